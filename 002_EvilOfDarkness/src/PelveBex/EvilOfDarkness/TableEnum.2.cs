@@ -1,0 +1,452 @@
+namespace PelveBex.EvilOfDarkness
+{
+	public static partial class TableEnum
+	{
+		/// <summary>
+		/// The enum names only the kind of figure, Percent or Constant. Values are given
+		/// explicitly, so reordering the members does not change a stored number.
+		/// </summary>
+		public enum JudgeDataType
+		{
+			Percent = 0,
+			Constant = 1,
+		}
+
+		/// <summary>
+		/// The members take implicit values 0 to 5 in declaration order. Inserting a member shifts
+		/// every later value.
+		/// </summary>
+		public enum Type
+		{
+			Logo,
+			Intro,
+			Login,
+			CharacterSelect,
+			Lobby,
+			GamePlay,
+		}
+
+		#region 몬스터 정의
+		/// <summary>
+		/// Grades are spaced ten apart so a grade can be added between two others without
+		/// renumbering. None is -1 so it never collides with Normal at 0.
+		/// </summary>
+		public enum eMonsterGrade
+		{
+			None = -1,
+			Normal = 0, //일반
+			Elite = 10,  // 정예 몬스터
+			Intermediate = 20, // 중간 보스
+			Boss = 30, // 보스
+			Servant = 100, // 서번트 몬스터
+		}
+
+		/// <summary>
+		/// Count is 9, one past the highest real member. Code that sizes arrays or loops by Count
+		/// must add any new member before it and raise it.
+		/// </summary>
+		public enum eTargetInventoryType
+		{
+			None = 0,
+			Weapon = 1,
+			Armor = 2,
+			Accessory = 3,
+			Others = 4,
+			Avatar = 5,                             // 아바타
+			RuneStone = 6,                          // 룬스톤 
+			GuardianStone = 7,                      // 수호석
+			Servant = 8,                            // 서번트
+			Count = 9,
+		}
+
+		/// <summary>
+		/// eNone is -1, so eGeneralMode is 0 and eEliteMode is 1. eDungeonType numbers the same
+		/// modes 1 and 2, so converting between the two enums needs an offset of one.
+		/// </summary>
+		public enum eDungeonStageDifficult
+		{
+			eNone = -1,
+			eGeneralMode,
+			eEliteMode,
+		}
+		#endregion // 몬스터 정의
+
+		#region 구역 정의
+		/// <summary> 인게임 종류 </summary>
+		public enum eInGameMode
+		{
+			/// <summary>
+			/// Every member after eNone has an implicit value: eStage is 1, eRiftStage is 12,
+			/// ePVPStage is 13 and eGuildTournamentStage4vs4 is 20. Add new modes only at the end,
+			/// or every stored or transmitted value after the insertion point shifts.
+			/// </summary>
+			eNone = 0,
+			eStage,
+			eEliteStage,
+			eRandomDungeon,             // 랜덤 던젼                                       
+			eDailyDungeon,              // 일일 던젼                                       
+			eWeekDungeon,               // 주간 던젼          
+			eTranscendence,             // 초월                                           
+			eDailyJewelryFarmingStage,  // 일일 보석 던전                                 
+			eDailyMaterialFarmingStage, // 일일 재료 던젼                                 
+			eWeekGoldFarmingStage,      // 주간 골드 던젼                                 
+			eWeekPotionFarmingStage,    // 주간 포션 던젼     
+			eWeeklyStage,               // 보스 토벌                                       
+			eRiftStage,                 // 균열 던전          
+			ePVPStage,                  // PVP                                           
+			eGuildPVPStage,             // 길드 PVP                                      
+			eWorldBossStage,            // 월드 보스 레이드                               
+			eRank,                      // Rank
+			eChallengeStage,            // 도전 스테이지
+			eOccupationStage,			// 직업 스테이지 
+			eRaidDungeon,				// 레이드 던전
+			eGuildTournamentStage4vs4,	// 길드 토너먼트 4vs4
+		}
+		#endregion // 구역 정의
+
+		#region 인벤토리 정의
+		/// <summary>
+		/// Values are explicit, so member order does not matter, but each number must stay unique.
+		/// </summary>
+		public enum eInventoryType
+		{
+			None = 0,
+			Inventory = 1,
+			RuneStoneRegistration = 2,
+			Avatar = 3,
+		}
+
+		public enum eInvenItemType
+		{
+			/// <summary>
+			/// Normal is -1 so it sits outside the All-to-Count range. A loop from All to Count
+			/// visits 0 to 4 and never reaches it.
+			/// </summary>
+			Normal = -1,
+			All = 0,
+			Weapon = 1,
+			Armor = 2,
+			Accesorry = 3,
+			Others = 4,
+			Count = 5,
+		}
+
+		#endregion // 인벤토리 정의
+
+		#region 아이템 정의
+
+		/// <summary>
+		/// The explicit values 0 to 3 are what get stored. Renumbering a member changes the meaning
+		/// of saved data.
+		/// </summary>
+		public enum eGroup
+		{
+			Equip = 0,                  // 장비 아이템
+			Gold = 1,                   // 돈
+			Cubic = 2,                  // 현질재화
+			Key = 3,                    // 열쇠
+		}
+
+		public enum ePriceType
+		{
+			Cash = 0,                   // 현금
+			Cubic = 1,                  // 루비
+		}
+
+		/// <summary>
+		/// Gold, Cubic and Key share their numbers with the same names in eGroup.
+		/// </summary>
+		public enum eProductType
+		{
+			LotteryItem = 0,
+			Gold = 1,
+			Cubic = 2,
+			Key = 3,
+		}
+
+		public enum eSaleType
+		{
+			Normal = 0,
+			Event = 1,
+			Hot = 2,
+			Limit = 3,
+		}
+
+		/// <summary>
+		/// 아이템 타입 정의
+		/// </summary>
+		public enum eItemDivision
+		{
+			/// <summary>
+			/// Normal is -1, meaning undefined, and lies below All. Count is 20, one past
+			/// ConsumableItem at 19; a new division goes before Count, and Count must be raised to
+			/// match.
+			/// </summary>
+			Normal = -1, //정의 되지 않음.
+			All = 0,						//모두
+			Weapon = 1,						//무기		
+			Armor = 2,						//방어구
+			Accesorry = 3,					//장신구
+			RuneStone = 4,                  //룬스톤
+			GuardianStone = 5,              //수호석
+			Material = 6,                   //재료
+			Others_1 = 7,                   //기타1
+			Others_2 = 8,                   //기타2
+			Others_3 = 9,                   //기타3
+			Gold = 10,						//골드
+			Gem = 11,						//보석
+			ItemChangeTicket = 12,			//아이템 변경권
+			Key = 13,						//열쇠
+			Trophy = 14,					//트로피
+			ItemIncreasTicket = 15,			//아이템 증폭권
+			ExperienceIncreaseTicket = 16,	//경함치 증폭권
+			GoldIncreaseTicket = 17,		//골드 증폭권
+			StageClearTicket = 18,			//스테이지 클리어권
+			ConsumableItem = 19,            //소모성 아이템
+			Count = 20, // 아이템 타입 갯수
+		}
+
+		/// <summary>
+		/// 보석함 타입 정의
+		/// </summary>
+		public enum eJewelBoxType
+		{
+			/// <summary>
+			/// None is 0, so a zero-initialised field reads as no jewel box.
+			/// </summary>
+			None = 0,						//없음
+			Rune = 1,                       //장신구보석함
+			RuneAbsorb = 2,					//흡수
+			GuardianStone = 3,				//수호석 보석함
+		}
+
+		#endregion
+
+		#region 제작소 정의
+		/// <summary>
+		/// Values are explicit and unique. A new smithy kind takes 6.
+		/// </summary>
+		public enum eSmithyType
+		{
+			None = 0,
+			Decomposition = 1,
+			Upgrade = 2,
+			Compose = 3,
+			Material = 4, // 정제
+			OptionExtraction = 5,        //옵션추출
+		}
+		#endregion // 제작소 정의
+
+		#region 스킬
+		public enum eSkillType
+		{
+			/// <summary>
+			/// The implicit values run from None 0 to GuildPassive 5. The SkillDefine strings
+			/// "Active", "CharacterPassive" and "GuardianPassive" equal these member names, so
+			/// renaming a member breaks that match.
+			/// </summary>
+			None,
+			Normal,
+			Active,
+			CharacterPassive,
+			GuardianPassive,
+			GuildPassive,
+		}
+
+		public enum eSkillEventType
+		{
+			/// <summary>
+			/// The implicit values run from None 0 to ShakeCamera 13. Add new event kinds at the
+			/// end so existing values keep their numbers.
+			/// </summary>
+			None,
+			MoveForward,
+			TeleportForward,
+			TeleportBack,
+			CreateProjectile,
+			CreateAllyMonster,
+			CreateMonster,
+			MoveDirection,
+			MoveToNearestTarget,
+			MoveForwardAutoToNearTarget,
+			RotateDirection,
+			RotateToNearestTarget,
+			Rotate,
+			ShakeCamera,
+		}
+
+		/// <summary>
+		/// Creator is 0, so an unset value spawns at the creator.
+		/// </summary>
+		public enum eSpawnType
+		{
+			Creator = 0,
+			NearestTarget = 1,
+		}
+
+		#endregion // 스킬
+
+		#region 클라이언트 인게임 리소스
+		public enum eDirection
+		{
+			Right,
+			Up,
+		}
+
+		public enum eShapeType
+		{
+			Sphere,
+			Line,
+		}
+
+		public enum eLevelSelectType
+		{
+			Creator,
+			StaticLevel,
+			/// <summary>
+			/// Max is 2 and counts the two real members before it.
+			/// </summary>
+			Max,
+		}
+
+		public enum eSummonGrade
+		{
+			/// <summary>
+			/// None is 0 and the real grades run from 1 to 7, Immortal being the highest.
+			/// </summary>
+			None = 0,
+			Normal = 1,
+			Superior = 2,
+			Rare = 3,
+			Unique = 4,
+			Heroic = 5,
+			Legendary = 6,
+			Immortal = 7,
+		}
+
+		public enum eStagePlayState
+		{
+			/// <summary>
+			/// None is 0, so a default-initialised state is not Playing.
+			/// </summary>
+			None = 0,
+			Playing,
+		}
+		#endregion
+
+		#region 인게임 데이터
+
+		public enum eBaseAbilityType
+		{
+			/// <summary>
+			/// The implicit order gives Attact 0, Defense 1, Life 2 and Resistance 3.
+			/// </summary>
+			Attact,
+			Defense,
+			Life,
+			Resistance,
+		}
+
+		/// <summary> 효과 종류 </summary>
+		public enum eActionEventType
+        {
+			/// <summary> 없음 </summary>
+			None = 0,
+			/// <summary> 이펙트 </summary>
+			PlayEffect = 1,             // 이펙트
+			/// <summary> 사운드 </summary>
+			PlaySound = 2,              // 사운드
+			/// <summary> 카메라 흔들기 </summary>
+			ShakeCamera = 3,            // 카메라 흔들기
+		}
+
+		public enum eSlotID
+		{
+			Slot_0,
+			Slot_1,
+			Slot_2,
+			/// <summary>
+			/// SlotCount is 3, the number of slots before it. A new slot goes above it.
+			/// </summary>
+			SlotCount
+		}
+
+		/// <summary> 밀어내기 종류 </summary>
+		public enum eAffectMoveType
+		{
+			/// <summary> 없음 </summary>
+			None = 0,
+			/// <summary> 밀기 </summary>
+			PushForward = 1,            // 밀기
+			/// <summary> 방향밀기 </summary>
+			PushDiffDirection = 2,      // 방향밀기
+			/// <summary> 당기기 </summary>
+			Pull = 3,                   // 당기기
+		}
+
+		/// <summary> 투사체 이벤트 종류 </summary>
+		public enum eProjectileEventType
+		{
+			/// <summary>
+			/// Values are explicit from 0 to 11. A new event kind takes 12.
+			/// </summary>
+			None = 0,
+			PlaySound = 1,
+			PlayEffect = 2,
+			ActivateDetection = 3,
+			DamageIgnoreDetection = 4,
+			TeamHealDetection = 5,
+			MyselfHelDetection = 6,
+			TeamAttPowDetection = 7,
+			TeamDefPowDetection = 8,
+			QuickDetection = 9,
+			CreateProjectile = 10,
+			ShakeCamera = 11,
+		}
+
+		public enum eHitType
+		{
+			/// <summary>
+			/// Only None is explicit. Knockdown is 1 through Restraint at 5, so inserting a member
+			/// renumbers the rest.
+			/// </summary>
+			None = 0,                     
+			Knockdown,                  // 넉다운
+			Stun,                       // 스턴
+			Ice,                        // 동결
+			Hit,                        // 히트
+			Restraint,                  // 속박
+		}
+
+		/// <summary>
+		/// 이동 타입 종류
+		/// </summary>
+		public enum eMoveType
+		{
+			/// <summary>
+			/// The implicit values run from None 0 to CreatorFollow 8.
+			/// </summary>
+			None = 0,
+			Straight, // 직선 이동
+			ArcHighAngle,
+			ArcMiddleAngle,
+			ArcLowAngle,
+			NearestEnemyAttatch,
+			NearestEnemyFollow,
+			CreatorAttatch,
+			CreatorFollow
+		}
+
+		public enum eDungeonType
+		{
+			/// <summary>
+			/// Normal is 1 and Elite is 2, one above the matching members of
+			/// eDungeonStageDifficult.
+			/// </summary>
+			None = 0,               // 없음
+			NormalDungeon = 1,      // 일반 던전
+			EliteDungeon = 2,       // 엘리트 던전
+		}
+		#endregion // 인게임 데이터
+	} // TableEnum partial class
+} // PelveBex.EvilOfDarkness

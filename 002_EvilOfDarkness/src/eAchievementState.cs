@@ -1,0 +1,12 @@
+/// <summary>
+/// Achievement progress states, ordered from None to Completed.
+/// </summary>
+public enum eAchievementState
+{
+	None,
+	Activated,
+	Succeeded,
+	RequestComplete,
+	PrividedReward,
+	Completed
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Coupon kinds, starting at None = 0.
+/// </summary>
+public enum eCouponType
+{
+	None,
+	OneTime,
+	Common
+}

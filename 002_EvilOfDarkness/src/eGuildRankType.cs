@@ -1,0 +1,8 @@
+/// <summary>
+/// 0 is Invalid. Experience is the only ranking kind.
+/// </summary>
+public enum eGuildRankType
+{
+	Invalid = 0,
+	Experience
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Reward kinds start at 0. None is -1.
+/// </summary>
+public enum eGuildRewardType
+{
+	None = -1,
+	WinReward,
+	LoseReward,
+	SeasonReward,
+	ContributeReward
+}

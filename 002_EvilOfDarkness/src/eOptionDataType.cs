@@ -1,0 +1,10 @@
+/// <summary>
+/// Constant starts at 1. None is -1.
+/// </summary>
+public enum eOptionDataType
+{
+	None = -1,
+	Constant = 1,   //상수
+	Percent,        //퍼센트
+	State           //상태
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Member values match player counts. For example, Party3 = 3. 0 is Invalid.
+/// </summary>
+public enum ePartyPlayMode
+{
+	Invalid = 0,
+	Single,
+	Party2,
+	Party3,
+	Party4
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Quest states, starting at None = 0.
+/// </summary>
+public enum eQuestState
+{
+	None,
+	Activated,
+	Completed
+}

@@ -1,0 +1,9 @@
+/// { 펫 등급
+public enum EPetGrade
+{
+    /// <summary>
+    /// eNormal is 0, so an unset grade reads as normal.
+    /// </summary>
+    eNormal,
+    eRare,
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Net;
+using System.Net.Sockets;
+using TableEnum;
+using EodGameCommon.NetworkProtocol;
+
+namespace EodNet
+{
+    /// <summary>
+    /// A queued UDP send: the bytes in mData go to the endpoint mDst.
+    /// </summary>
+    public class UdpJob
+    {
+        public IPEndPoint mDst;
+        public byte[] mData;
+    }
+}

@@ -1,0 +1,123 @@
+using UnityEngine;
+using PelveBex.EvilOfDarkness.GameDatascript;
+using PelveBex.EvilOfDarkness.GameDatascript.SkillEvent;
+using PelveBex.EvilOfDarkness.GameDatascript.SkillLevelup;
+
+#if UNITY_EDITOR
+using PelveBex.EvilOfDarkness;
+#endif
+
+namespace PelveBex.EvilOfDarkness.Client
+{
+    public static class SkillEventBuilder
+    {
+        public static TimeEvent CreateSkillEvent (Unit data, int skillGeneralKey)
+        {
+            switch(data.eventType)
+            {
+                case TableEnum.eSkillEventType.MOVE_FORWARD:
+                    return new SkillEventMoveFoward() {
+                        EventStartTime = data.skillEventStartTime,
+                        Duration = data.duration,
+                        moveSpeed = float.Parse(data.param1),
+                    };
+                case TableEnum.eSkillEventType.TELEPORT_FORWARD:
+                    return new SkillEventTeleportFoward() {
+                                    EventStartTime = data.skillEventStartTime,
+                                    Duration = data.duration,
+                                    _MoveLength = float.Parse(data.param1),
+                                    };
+                case TableEnum.eSkillEventType.TELEPORT_BACK:
+                    return new SkillEventTeleportBack() {
+                                    EventStartTime = data.skillEventStartTime,
+                                    Duration = data.duration,
+                                    _MoveLength = float.Parse(data.param1),
+                                    };
+                case TableEnum.eSkillEventType.CREATE_PROJECTILE:
+                    {
+                        SkillEventCreateProjectile SkillEvent = new SkillEventCreateProjectile();
+                        SkillEvent.EventStartTime = data.skillEventStartTime;
+                        SkillEvent.Duration = data.duration;
+                        SkillEvent.projectileKey = data.param1;
+                        SkillEvent.angle = float.Parse(data.param2);
+                        SkillEvent.m_strSocket = data.socket;
+
+                        if(SkillEvent.m_strSocket == "NoData" || SkillEvent.m_strSocket == "nodata" || SkillEvent.m_strSocket == "NoneData" || SkillEvent.m_strSocket == "nonedata")
+                        {
+                            SkillEvent.m_strSocket = string.Empty;
+                        }
+
+                        return SkillEvent;
+                    }
+
+                case TableEnum.eSkillEventType.SPAWN_MONSTER_FOR_GRD:
+                    {
+                        SkillEventAllyCreateMonster SkillEvent = new SkillEventAllyCreateMonster();
+                        SkillEvent.EventStartTime = data.skillEventStartTime;
+                        SkillEvent.Duration = data.duration;
+                        SkillEvent.spawnCode = int.Parse(data.param1);
+                        SkillEvent.count = int.Parse(data.param2);
+                        SkillEvent.maxCount = int.Parse(data.param3);
+                        if(SkillEvent.maxCount <=0 ) SkillEvent.maxCount = 1;
+                        return SkillEvent;
+                    }
+                case TableEnum.eSkillEventType.SPAWN_MONSTER:
+                    {
+                        SkillEventCreateMonster SkillEvent = new SkillEventCreateMonster();
+                        SkillEvent.EventStartTime = data.skillEventStartTime;
+                        SkillEvent.Duration = data.duration;
+                        SkillEvent.spawnCode = int.Parse(data.param1);
+                        SkillEvent.count = int.Parse(data.param2);
+                        SkillEvent.maxCount = int.Parse(data.param3);
+                        if(SkillEvent.maxCount <=0 ) SkillEvent.maxCount = 1;
+                        return SkillEvent;
+                    }
+                case TableEnum.eSkillEventType.MOVE_DIRECTION:
+                    return new SkillEventMoveDirection() {
+                                    EventStartTime = data.skillEventStartTime,
+                                    Duration = data.duration,
+                                    moveSpeed = float.Parse(data.param1),
+                                    };
+                case TableEnum.eSkillEventType.MOVE_TO_NEAREST_TARGET:
+                    return new SkillEventMoveToNearestTarget() {
+                                    EventStartTime = data.skillEventStartTime,
+                                    Duration = data.duration,
+                                    distance = float.Parse(data.param1),
+                                    maxDistance = float.Parse(data.param2)
+                                    };
+                case TableEnum.eSkillEventType.MOVE_AUTO_TO_NEAREST_TARGET:
+                    return new SkillEventMoveDirectAutoToNearTarget(){ 
+                                    EventStartTime = data.skillEventStartTime,
+                                    Duration = data.duration,
+                                    moveSpeed = float.Parse(data.param1),
+                                    };
+                case TableEnum.eSkillEventType.ROTATE_DIRECTION:
+                    return new SkillEventRotateDirection() { 
+                                    EventStartTime = data.skillEventStartTime,
+                                    Duration = data.duration
+                                    };
+                case TableEnum.eSkillEventType.ROTATE_TO_NEAREST_TARGET:
+                    return new SkillEventRotateToNearestTarget() {
+                                    EventStartTime = data.skillEventStartTime,
+                                    Duration = data.duration
+                                    };
+                case TableEnum.eSkillEventType.ROTATE:
+                    return new SkillEventRotate() {
+                                    EventStartTime = data.skillEventStartTime,
+                                    Duration = data.duration,
+                                    angle = float.Parse(data.param1),
+                                    };
+
+                case TableEnum.eSkillEventType.EVENT_SHAKE_CAMERA:
+                    return new SkillEventShakeCamera() {
+                                    EventStartTime = data.skillEventStartTime,
+                                    Duration = data.duration,
+                                    shakeEventKey = data.param1,
+                                    };
+            }
+
+            return null;
+        }
+
+    }
+}

@@ -1,0 +1,107 @@
+using System.Text;
+using PelveBex.EvilOfDarkness.Library.Define.Protocol;
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+using PelveBex.EvilOfDarkness.Protocol.Game.SellItemEquipment;
+
+
+namespace PelveBex.EvilOfDarkness.Client.Test
+{
+    /// <summary>
+    /// 판매 패킷 송신
+    /// </summary>
+    public sealed class NetworkEventSellItemEquipment : NetworkEvent<Request, Response>
+    {
+        public NetworkEventSellItemEquipment(IEodTestBase testObject) : this(testObject, -1, string.Empty, null) { }
+        public NetworkEventSellItemEquipment(IEodTestBase testObject, int index) : this(testObject, index, string.Empty, null) { }
+        public NetworkEventSellItemEquipment(IEodTestBase testObject, string key) : this(testObject, -1, key, null) { }
+        public NetworkEventSellItemEquipment(IEodTestBase testObject, ConditionCallback transferCondition) : this(testObject, -1, string.Empty, transferCondition) { }
+
+        public NetworkEventSellItemEquipment(IEodTestBase testObject, int index, string key) : this(testObject, index, key, null) { }
+        public NetworkEventSellItemEquipment(IEodTestBase testObject, int index, ConditionCallback transferCondition) : this(testObject, index, string.Empty, transferCondition) { }
+        public NetworkEventSellItemEquipment(IEodTestBase testObject, string key, ConditionCallback transferCondition) : this(testObject, -1, key, transferCondition) { }
+
+        public NetworkEventSellItemEquipment(IEodTestBase testObject, int index, string key, ConditionCallback transferCondition) : base(testObject)
+        {
+            this.index = index;
+            this.key = key;
+            this.transferCondition = transferCondition;
+
+            Clear();
+
+            // 초기화
+            networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<SellItemEquipmentEvent>(eProtocolCode.SELL_ITEM_EQUIPMENT);
+        }
+
+        public ulong characterID;
+        public ulong[] sellItems;
+
+        private int income;
+        public int Income { get { return income; } }
+
+
+        protected override void SetupTransfer()
+        {
+            // 재 할당
+            if (networkEventhandler == null)
+                networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<SellItemEquipmentEvent>(eProtocolCode.SELL_ITEM_EQUIPMENT);
+
+            SellItemEquipmentEvent handler = (SellItemEquipmentEvent)networkEventhandler;
+            handler.OnTransfer = OnTransfer;
+            handler.OnComplete = OnComplete;
+        }
+
+        protected override void Transfer(Request request)
+        {
+            request.authenticationNumber = authenticationNumber;
+            request.characterId = characterID;
+            request.sellItems = sellItems;
+        }
+
+        protected override void Complete(int result, Response response)
+        {
+            if (result != MessageErrorCode.SUCCESS)
+            {
+                Error(result, response);
+                return;
+            }
+
+            if (response == null)
+            {
+#if DISPLAY_LOG
+                LogManager.Log("Response data is null.");
+#endif
+                return;
+            }
+
+            sellItems = response.sellItems;
+            income = response.income;
+
+            StringBuilder builder = new StringBuilder();
+            builder.AppendLine("[ Response ] : Success");
+
+            builder.AppendLine("********** 장비 아이템 판매 **********");
+            builder.AppendLine("판매한 아이템들 : ");
+
+            if (sellItems != null)
+            {
+                foreach (var _item in sellItems) { builder.Append(string.Format("{0} ", _item)); }
+                builder.AppendLine();
+            }
+
+            builder.Remove(0, builder.Length);
+            builder.AppendLine(string.Format("판매 수익 : {0}", response.income));
+        }
+
+        protected override void Error(int result, Response response)
+        {
+#if DISPLAY_LOG
+            switch (result)
+            {
+                default:
+                    LogManager.LogError(string.Format("Result is Error [{0}]", result));
+                    break;
+            }
+#endif
+        }
+    }
+}

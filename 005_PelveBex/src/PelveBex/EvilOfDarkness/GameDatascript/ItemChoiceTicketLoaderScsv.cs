@@ -1,0 +1,71 @@
+namespace PelveBex.EvilOfDarkness.GameDatascript {
+	using PelveBex.EvilOfDarkness.Define.Character;
+	using System;
+	using System.Collections.Generic;
+	using UnityEngine;
+
+	/// <summary>
+	/// ItemChoiceTicket모델에 대한 외부 데이터 로더
+	/// </summary>
+	[System.Serializable]
+	public sealed class ItemChoiceTicketLoaderScsv : LoaderScsv {
+		public delegate void ParseCallback( List<ItemChoiceTicket> container );
+		private ParseCallback postCallback = null;
+
+
+		public ItemChoiceTicketLoaderScsv( ParseCallback postCallback ) {
+			this.postCallback = postCallback;
+		}
+
+
+		protected override void Parse( string text ) {
+			if ( string.IsNullOrEmpty( text ) == true ) {
+				return;
+			}
+
+			string scriptText = text.Trim();
+			string[] row = scriptText.Split( '\n' );
+			List<ItemChoiceTicket> container = new List<ItemChoiceTicket>( row.Length );
+
+			foreach ( string columns in row ) {
+				ParseRow( container, columns.Trim() );
+			}
+
+
+			// We call back into the client code after parsing so they can post-process each of the
+			// data objects if they wish.
+			if ( this.postCallback != null ) {
+				this.postCallback( container );
+			}
+		}
+
+		/// <summary>
+		/// 파싱된 스트링의 한줄(1행1열)을 읽어서 데이터를 파싱한다.
+		/// </summary>
+		private void ParseRow( List<ItemChoiceTicket> container, string text ) {
+			if ( string.IsNullOrEmpty( text ) == true ) {
+				return;
+			}
+
+			string[] columns = text.Split( ';' );
+			int GridListCount = 4;
+
+			if ( columns.Length < GridListCount ) {
+#if SF_EOD_DEBUG
+				Debug.LogErrorFormat( "{0} 데이터 스크립트의 필드 개수가 맞지 않음.\r\n[원래 필요한 개수] : {1}, [실제 탐지된 개수] : {2}\r\n[내용] : {3}", this.GetType().Name, GridListCount, columns.Length, text );
+#endif
+			}
+
+
+			// 리플렉션 실행가보다 그리드별 실행문 입력이 훨씬 작음. 그리드 개수에 따라 큰 차이가 있게됨.
+			int currentCursor = 0;
+			ItemChoiceTicket element = new ItemChoiceTicket();
+			element.generalTypeCode = this.ParseInt( columns[currentCursor++] );
+			element.itemChoiceGroupId = this.ParseInt( columns[currentCursor++] );
+			element.requiredClass = (eClass)this.ParseEnum( columns[currentCursor++], typeof( eClass ) );
+			element.itemListCode = this.ParseInt( columns[currentCursor++] );
+
+			container.Add( element );
+		}
+	}
+}

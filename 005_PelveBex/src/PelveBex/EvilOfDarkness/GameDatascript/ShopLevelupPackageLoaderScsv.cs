@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace PelveBex.EvilOfDarkness.GameDatascript
+{
+	/// <summary>
+	/// .\Scripts\Game\Datascript\Loader\ShopLevelupPackageLoaderScsv.cs
+	/// 본 문서는 자동 생성된 문서이므로 임의로 수정 하시면 안됩니다.
+	/// </summary>
+	[Serializable()]
+	public sealed class ShopLevelupPackageLoaderScsv : LoaderScsv
+	{
+		/// <summary>
+		/// 파싱 후 컨테이너 전달 시 참조될 콜백 대리자 입니다.
+		/// </summary>
+		/// <param name='container'>파싱 된 컨테이너</param>
+		public delegate void ParseCallback(List<ShopLevelupPackage> container);
+		
+		/// <summary>
+		/// 파싱 후 콜백 대리자 멤버 변수 입니다.
+		/// </summary>
+		private ParseCallback postCallback = null;
+		
+		/// <summary>
+		/// 생성자입니다.
+		/// </summary>
+		/// <param name='postCallback'>후 대리자</param>
+		public ShopLevelupPackageLoaderScsv(ParseCallback postCallback)
+		{
+			this.postCallback = postCallback;
+		}
+		
+		/// <summary>
+		/// 텍스트 파싱 작업을 수행합니다.
+		/// </summary>
+		/// <param name='text'>텍스트</param>
+		protected override void Parse(string text)
+		{
+			// Null or empty text returns without invoking the callback.
+			if (string.IsNullOrEmpty(text))
+				return;
+			
+			// Trim removes trailing newlines so no empty final row is produced.
+			string[] rows = text.Trim().Split('\n');
+			List<ShopLevelupPackage> container = new List<ShopLevelupPackage>(rows.Length);
+			foreach (var row in rows)
+			{
+				this.ParseRow(container, row.Trim());
+			}
+			
+			if (postCallback != null)
+				postCallback(container);
+		}
+		/// <summary>
+		/// 줄 파싱 작업을 수행합니다.
+		/// </summary>
+		/// <param name='container'>파싱 된 컨테이너</param>
+		/// <param name='text'>텍스트</param>
+		private void ParseRow(List<ShopLevelupPackage> container, string text)
+		{
+			// Blank rows are skipped.
+			if (string.IsNullOrEmpty(text))
+				return;
+			
+			// Fields are positional; a row needs at least 24 columns or indexing throws.
+			string[] cols = text.Split(';');
+			
+			int col = 0;
+			ShopLevelupPackage item = new ShopLevelupPackage();
+			item.generalTypeCode = this.ParseInt(cols[col++]);
+			item.productId = this.ParseString(cols[col++]);
+			item.clientKey = this.ParseInt(cols[col++]);
+			item.marketType = this.ParseInt(cols[col++]);
+			// characterLv sits between marketType and nameTextKey, so this layout differs from the
+			// regular package table.
+			item.characterLv = this.ParseInt(cols[col++]);
+			item.nameTextKey = this.ParseInt(cols[col++]);
+			item.descriptionTextCode = this.ParseInt(cols[col++]);
+			item.popupImageCode = this.ParseInt(cols[col++]);
+			item.priceType = (eEquipType)(object)this.ParseEnum(cols[col++], typeof(eEquipType));
+			// Price is a float, as for gem charges.
+			item.price = this.ParseSingle(cols[col++]);
+			item.limitedNum = this.ParseInt(cols[col++]);
+			// Six product type and amount pairs follow in fixed order, type first.
+			item.product1TypeCode = this.ParseInt(cols[col++]);
+			item.product1Amount = this.ParseInt(cols[col++]);
+			item.product2TypeCode = this.ParseInt(cols[col++]);
+			item.product2Amount = this.ParseInt(cols[col++]);
+			item.product3TypeCode = this.ParseInt(cols[col++]);
+			item.product3Amount = this.ParseInt(cols[col++]);
+			item.product4TypeCode = this.ParseInt(cols[col++]);
+			item.product4Amount = this.ParseInt(cols[col++]);
+			item.product5TypeCode = this.ParseInt(cols[col++]);
+			item.product5Amount = this.ParseInt(cols[col++]);
+			item.product6TypeCode = this.ParseInt(cols[col++]);
+			item.product6Amount = this.ParseInt(cols[col++]);
+			// The last column is buttonShow, not isShopShow as in the regular package table.
+			item.buttonShow = this.ParseBool(cols[col++]);
+			container.Add(item);
+		}
+	}
+}
