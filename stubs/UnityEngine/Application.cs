@@ -1,0 +1,163 @@
+// Stand-in for the Unity engine: Application, PlayerPrefs (kept in a file), Resources (from a folder on disk), TextAsset.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
+    public enum SystemLanguage { Korean = 23, English = 10, Japanese = 22, Chinese = 6, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
+
+    public static class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public static event LogCallback logMessageReceived;
+        internal static void RaiseLog(string c, string st, LogType t) { logMessageReceived?.Invoke(c, st, t); }
+
+        static string data, persistent;
+        /// <summary>The asset root: the repository's 005_PelveBex folder, found by walking up from the current
+        /// directory and then from this assembly's folder; a host or test may set it.</summary>
+        public static string dataPath
+        {
+            get { return data ?? (data = FindDataPath()); }
+            set { data = value; }
+        }
+        static string FindDataPath()
+        {
+            foreach (var start in new[] { Directory.GetCurrentDirectory(), Path.GetDirectoryName(typeof(Application).Assembly.Location) })
+                for (var d = start; !string.IsNullOrEmpty(d); d = Path.GetDirectoryName(d))
+                    if (Directory.Exists(Path.Combine(d, "005_PelveBex"))) return Path.Combine(d, "005_PelveBex").Replace('\\', '/');
+            return Directory.GetCurrentDirectory().Replace('\\', '/');
+        }
+        /// <summary>Writable per-user folder (~/.local/share/PelveBex, else the temp folder); a host or test may set it.</summary>
+        public static string persistentDataPath
+        {
+            get
+            {
+                if (persistent != null) return persistent;
+                var b = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+                persistent = Path.Combine(string.IsNullOrEmpty(b) ? Path.GetTempPath() : b, "PelveBex").Replace('\\', '/');
+                Directory.CreateDirectory(persistent);
+                return persistent;
+            }
+            set { persistent = value; }
+        }
+        public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
+        public static string temporaryCachePath { get { var p = Path.Combine(Path.GetTempPath(), "PelveBex").Replace('\\', '/'); Directory.CreateDirectory(p); return p; } }
+
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
+        public static bool isEditor { get { return false; } }
+        public static bool isPlaying { get { return true; } }
+        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
+        public static bool runInBackground { get; set; }
+        public static int targetFrameRate { get; set; } = -1;
+        public static string version { get; set; } = "1.0.0";
+        public static string bundleIdentifier { get; set; } = "com.pelvebex.evilofdarkness";
+        public static string identifier { get { return bundleIdentifier; } }
+        public static string productName { get; set; } = "PelveBex";
+        public static string companyName { get; set; } = "PelveBex";
+        public static string unityVersion { get { return "5.6.0f3"; } }
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.Korean;
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static ThreadPriority backgroundLoadingPriority { get; set; }
+        public static bool isLoadingLevel { get { return false; } }
+        public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
+        public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
+        public static void Quit() { PlayerLoop.QuitRequested = true; }
+        public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
+    }
+
+    /// <summary>Preferences kept in a text file (key \t type \t value, one a line) under Application.persistentDataPath.</summary>
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, object> values;
+        static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
+        static Dictionary<string, object> Values
+        {
+            get
+            {
+                if (values != null) return values;
+                values = new Dictionary<string, object>();
+                if (File.Exists(FilePath))
+                    foreach (var line in File.ReadAllLines(FilePath))
+                    {
+                        var p = line.Split(new[] { '\t' }, 3); if (p.Length < 3) continue;
+                        var v = Encoding.UTF8.GetString(Convert.FromBase64String(p[2]));
+                        values[Encoding.UTF8.GetString(Convert.FromBase64String(p[0]))] = p[1] == "i" ? int.Parse(v) : p[1] == "f" ? float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : (object)v;
+                    }
+                return values;
+            }
+        }
+        static string B(string s) { return Convert.ToBase64String(Encoding.UTF8.GetBytes(s)); }
+        public static void Save()
+        {
+            File.WriteAllLines(FilePath, Values.Select(kv => B(kv.Key) + "\t" + (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" +
+                B(kv.Value is float f ? f.ToString("R", System.Globalization.CultureInfo.InvariantCulture) : kv.Value.ToString())).ToArray());
+        }
+        public static void SetInt(string key, int value) { Values[key] = value; }
+        public static void SetFloat(string key, float value) { Values[key] = value; }
+        public static void SetString(string key, string value) { Values[key] = value ?? ""; }
+        public static int GetInt(string key, int defaultValue = 0) { object v; return Values.TryGetValue(key, out v) && v is int i ? i : defaultValue; }
+        public static float GetFloat(string key, float defaultValue = 0f) { object v; return Values.TryGetValue(key, out v) && v is float f ? f : defaultValue; }
+        public static string GetString(string key, string defaultValue = "") { object v; return Values.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
+        public static bool HasKey(string key) { return Values.ContainsKey(key); }
+        public static void DeleteKey(string key) { Values.Remove(key); }
+        public static void DeleteAll() { Values.Clear(); }
+        /// <summary>Drops the cached values so the next access re-reads the file (for hosts/tests that change persistentDataPath).</summary>
+        public static void Reload() { values = null; }
+    }
+
+    public class TextAsset : Object
+    {
+        readonly byte[] data;
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
+        internal TextAsset(byte[] bytes) { data = bytes; }
+        public string text { get { var s = Encoding.UTF8.GetString(data); return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s; } }
+        public byte[] bytes { get { return data; } }
+        public override string ToString() { return text; }
+    }
+
+    public class ResourceRequest : AsyncOperation { internal Object result; public Object asset { get { return result; } } }
+
+    /// <summary>Loads from Application.dataPath + "/Resources": text files become TextAsset; anything else is not there (null).</summary>
+    public static class Resources
+    {
+        static readonly string[] textExt = { ".txt", ".bytes", ".csv", ".json", ".xml", ".html", ".htm", ".yaml", ".fnt" };
+        static string Root { get { return Path.Combine(Application.dataPath, "Resources"); } }
+        static Object LoadFile(string file, Type type)
+        {
+            if (!textExt.Contains(Path.GetExtension(file).ToLowerInvariant())) return null;
+            if (type != null && !type.IsAssignableFrom(typeof(TextAsset))) return null;
+            return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) };
+        }
+        public static Object Load(string path) { return Load(path, null); }
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            var full = Path.Combine(Root, path.Replace('\\', '/'));
+            var dir = Path.GetDirectoryName(full);
+            if (!Directory.Exists(dir)) return null;
+            var name = Path.GetFileName(full);
+            foreach (var f in Directory.GetFiles(dir, name + ".*"))
+                if (Path.GetFileNameWithoutExtension(f) == name) { var o = LoadFile(f, systemTypeInstance); if (o != null) return o; }
+            return null;
+        }
+        public static ResourceRequest LoadAsync(string path) { return new ResourceRequest { result = Load(path) }; }
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest { result = Load<T>(path) }; }
+        public static Object[] LoadAll(string path) { return LoadAll(path, null); }
+        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).OfType<T>().ToArray(); }
+        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        {
+            var dir = Path.Combine(Root, path);
+            if (!Directory.Exists(dir)) return new Object[0];
+            return Directory.GetFiles(dir, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal).Select(f => LoadFile(f, systemTypeInstance)).Where(o => o != null).ToArray();
+        }
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+        public static void UnloadAsset(Object assetToUnload) { }
+    }
+}
