@@ -102,6 +102,7 @@ namespace UnityEngine
                 case WaitForEndOfFrame w: return phase == PlayerLoop.Phase.EndOfFrame;
                 case WaitForFixedUpdate w: return phase == PlayerLoop.Phase.FixedUpdate;
                 case Coroutine c: return phase == PlayerLoop.Phase.Update && c.done;
+                case AsyncOperation a: return phase == PlayerLoop.Phase.Update && a.isDone;
                 default: return phase == PlayerLoop.Phase.Update;
             }
         }

@@ -6,8 +6,8 @@ namespace UnityEngine
 {
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
+        public virtual bool isDone { get { return true; } }
+        public float progress { get { return isDone ? 1f : 0f; } }
         public int priority { get; set; }
         public bool allowSceneActivation { get; set; } = true;
         public event Action<AsyncOperation> completed { add { value?.Invoke(this); } remove { } }
