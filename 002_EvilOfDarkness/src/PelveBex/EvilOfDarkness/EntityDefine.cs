@@ -219,9 +219,9 @@ namespace PelveBex.EvilOfDarkness.Define
 		};
         #endregion
 		
-        public static bool IsValidPartyPlayMode(ePartyPlayMode mode) { return mode != ePartyPlayMode.None; }
+        public static bool IsValidPartyPlayMode(ePartyPlayMode mode) { return mode != ePartyPlayMode.Invalid; }
         public static bool IsPartyPlay(ePartyPlayMode mode) { return mode == ePartyPlayMode.Party2 || mode == ePartyPlayMode.Party3 || mode == ePartyPlayMode.Party4; }
-        public static bool IsValidPartyPlayRankType(ePartyPlayRankType type) { return type != ePartyPlayRankType.None; }
+        public static bool IsValidPartyPlayRankType(ePartyPlayRankType type) { return type != ePartyPlayRankType.Invalid; }
 		
         public static int GetPartyMemberCount(ePartyPlayMode mode)
         {
@@ -247,29 +247,29 @@ namespace PelveBex.EvilOfDarkness.Define
 
     public static class Achievement
     {
-	    public static bool IsValidState(eAchievementState state) { return state >= eAchievementState.Inactivated && state <= eAchievementState.ObtainForever; }
+	    public static bool IsValidState(eAchievementState state) { return state >= eAchievementState.None && state <= eAchievementState.Completed; }
 
 	    public static bool IsValidGroup(eAchievementGroupHigh high, eAchievementGroupMid mid, Int32 low) { if (!IsValidGroupHigh(high) || !IsValidGroupMid(mid) || !IsValidGroupLow(low)) { return false; } return true; }
-	    public static bool IsValidGroupHigh(eAchievementGroupHigh value) { return (value != eAchievementGroupHigh._NONE); }
-	    public static bool IsValidGroupMid(eAchievementGroupMid value) { return (value != eAchievementGroupMid._NONE); }
+	    public static bool IsValidGroupHigh(eAchievementGroupHigh value) { return (value != eAchievementGroupHigh.Invalid); }
+	    public static bool IsValidGroupMid(eAchievementGroupMid value) { return (value != eAchievementGroupMid.Invalid); }
 	    public static bool IsValidGroupLow(Int32 value) { return (value != 0); }
     }
     
     public static class Mission
     {
-	    public static bool IsValidState(eMissionState state) { return state >= eMissionState.Inactivated && state <= eMissionState.ObtainForever; }
+	    public static bool IsValidState(eMissionState state) { return state >= eMissionState.None && state <= eMissionState.PrividedReward; }
 
 	    public static bool IsValidGroup(eMissionGroupHigh high, eMissionGroupMid mid, eMissionGroupLow low) { if (!IsValidGroupHigh(high) || !IsValidGroupMid(mid) || !IsValidGroupLow(low)) { return false; } return true; }
-	    public static bool IsValidGroupHigh(eMissionGroupHigh value) { return (value != eMissionGroupHigh._NONE); }
-	    public static bool IsValidGroupMid(eMissionGroupMid value) { return (value != eMissionGroupMid._NONE); }
-	    public static bool IsValidGroupLow(eMissionGroupLow value) { return (value != eMissionGroupLow._NONE); }
+	    public static bool IsValidGroupHigh(eMissionGroupHigh value) { return (value != eMissionGroupHigh.Invalid); }
+	    public static bool IsValidGroupMid(eMissionGroupMid value) { return (value != eMissionGroupMid.Invalid); }
+	    public static bool IsValidGroupLow(eMissionGroupLow value) { return (value != eMissionGroupLow.Invalid); }
 
         public static bool IsValidPeriodType(eMissionPeriodType type) { return type >= eMissionPeriodType.None && type <= eMissionPeriodType.Monthly; }
     }
 
 	public static class Quest
 	{
-		public static bool IsValidState(eQuestState state) { return state >= eQuestState.ReadyToProgress && state <= eQuestState.Rewarded; }
+		public static bool IsValidState(eQuestState state) { return state >= eQuestState.None && state <= eQuestState.Completed; }
 	}
 
     public static class Guild

@@ -402,7 +402,7 @@ namespace PelveBex.EvilOfDarkness
         {
             get
             {
-                return (CurrentAttackDamage(MathUtility.ValueScope.eMinMax.Min));
+                return (CurrentAttackDamage(MathUtility.ValueScope.eMinMax.Minimum));
             }
         }
 
@@ -413,7 +413,7 @@ namespace PelveBex.EvilOfDarkness
         {
             get
             {
-                return (CurrentAttackDamage(MathUtility.ValueScope.eMinMax.Max));
+                return (CurrentAttackDamage(MathUtility.ValueScope.eMinMax.Maximum));
             }
         }
 

@@ -186,7 +186,7 @@ namespace PelveBex.EvilOfDarkness.Define
 
         public static bool IsWorth(eEquipType itemType)
         {
-            if (itemType <= eEquipType.Max) return false;
+            if (itemType <= eEquipType.Length) return false;
 
             return true;
         }

@@ -24,7 +24,7 @@ namespace PelveBex.EvilOfDarkness.Protocol.Cheat
             {
             }
 
-            public Request(ulong authenticationNumber, ulong characterId, Common.Data.Servant[] servants, EvilOfDarkness.Define.Character.Servant.SetupType setupType) : base(authenticationNumber, characterId)
+            public Request(ulong authenticationNumber, ulong characterId, Common.Data.Servant[] servants, Define.Character.Servant.SetupType setupType) : base(authenticationNumber, characterId)
             {
                 this.servants = servants;
                 this.setupType = (sbyte)setupType;

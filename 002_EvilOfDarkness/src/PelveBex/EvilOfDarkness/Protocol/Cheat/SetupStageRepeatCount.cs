@@ -42,7 +42,7 @@ namespace PelveBex.EvilOfDarkness.Protocol.Cheat
 				Boolean isRewardedFirstRepetition,
 
 				SByte actNumber = 1,
-				MathUtility.Operation.eType operationType = MathUtility.Operation.eType.Set
+				MathUtility.Operation.eType operationType = MathUtility.Operation.eType.Equal
 				)
 				: base(
 					authenticationNumber,

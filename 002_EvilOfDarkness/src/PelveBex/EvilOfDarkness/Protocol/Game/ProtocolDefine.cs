@@ -3,6 +3,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common;
 
 namespace PelveBex.EvilOfDarkness.Protocol.Game
 {
+	using Data = PelveBex.EvilOfDarkness.Protocol.Common.Data;
 	/// <summary>
 	/// Exchange that fetches the weekly stage progress for one day of the week, together with that
 	/// day's play-count and reset state.

@@ -4,7 +4,7 @@ namespace PelveBex.EvilOfDarkness.Protocol.Game
     using PelveBex.EvilOfDarkness.Protocol.Common;
     using PelveBex.EvilOfDarkness.Protocol.Common.Data;
     using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-    using PelveBex.EvilOfDarkness.Define.Stage;
+    using static PelveBex.EvilOfDarkness.Define.Stage;
 
     /// <summary>
     /// Message pair that reports the end of a guardian-raid run and returns its rewards.
