@@ -1,0 +1,22 @@
+// Stands in for the parts of Google Play Games for Unity (GooglePlayGames) that the SDK files in part 005 name but do not hold.
+namespace GooglePlayGames.BasicApi
+{
+    public enum CommonStatusCodes { }
+    public enum ResponseStatus { }
+    public class PlayerStats { }
+}
+
+namespace GooglePlayGames.BasicApi.Events
+{
+    public interface IEvent { }
+}
+
+namespace GooglePlayGames.BasicApi.Multiplayer
+{
+    public class Invitation { }
+}
+
+namespace GooglePlayGames.Native.PInvoke
+{
+    public class PlatformConfiguration { }
+}
