@@ -1,7 +1,6 @@
 using System;
 using GooglePlayGames.BasicApi;
 
-using GPGSStreams = global::Google.Developers.Streams;
 
 namespace GooglePlayGames {
     /// <summary>
