@@ -1,4 +1,3 @@
-#if UNITY_EDITOR
 using System.Text;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using eProtocolCode = PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode;
@@ -77,4 +76,3 @@ namespace PelveBex.EvilOfDarkness.Client.Test
         }
     }
 }
-#endif

@@ -1,4 +1,3 @@
-#if UNITY_EDITOR
 using System.Text;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using eProtocolCode = PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode;
@@ -75,4 +74,3 @@ namespace PelveBex.EvilOfDarkness.Client.Test
         }
     }
 }
-#endif

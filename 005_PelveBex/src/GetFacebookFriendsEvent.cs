@@ -1,0 +1,23 @@
+using PelveBex.EvilOfDarkness.Protocol.Common;
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+
+/// <summary>
+/// Get facebook friends request; the server dispatches on this code and version.
+/// </summary>
+public sealed class GetFacebookFriendsEvent : NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.GetFacebookFriends.Request, PelveBex.EvilOfDarkness.Protocol.Game.GetFacebookFriends.Response>
+{
+	public GetFacebookFriendsEvent()
+	{
+		request = new PelveBex.EvilOfDarkness.Protocol.Game.GetFacebookFriends.Request();
+	}
+	
+    public override eProtocolCode ProtocolCode
+    {
+        get { return (eProtocolCode) 6203; }
+    }
+
+    public override short ProtocolVersion
+    {
+        get { return 1; }
+    }  
+}

@@ -1,0 +1,23 @@
+using PelveBex.EvilOfDarkness.Protocol.Common;
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+
+/// <summary>
+/// Get last completed quest request; the server dispatches on this code and version.
+/// </summary>
+public sealed class GetLastCompletedQuestEvent : NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.GetLastCompletedQuest.Request, PelveBex.EvilOfDarkness.Protocol.Game.GetLastCompletedQuest.Response>
+{
+	public GetLastCompletedQuestEvent()
+	{
+		request = new PelveBex.EvilOfDarkness.Protocol.Game.GetLastCompletedQuest.Request();
+	}
+	
+    public override eProtocolCode ProtocolCode
+    {
+        get { return (eProtocolCode) 6031; }
+    }
+
+    public override short ProtocolVersion
+    {
+        get { return 1; }
+    }  
+}

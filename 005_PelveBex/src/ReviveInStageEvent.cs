@@ -1,0 +1,23 @@
+using PelveBex.EvilOfDarkness.Protocol.Common;
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+
+/// <summary>
+/// Revive in stage request; the server dispatches on this code and version.
+/// </summary>
+public sealed class ReviveInStageEvent : NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.ReviveInStage.Request, PelveBex.EvilOfDarkness.Protocol.Game.ReviveInStage.Response>
+{
+	public ReviveInStageEvent()
+	{
+		request = new PelveBex.EvilOfDarkness.Protocol.Game.ReviveInStage.Request();
+	}
+	
+    public override eProtocolCode ProtocolCode
+    {
+        get { return (eProtocolCode) 5401; }
+    }
+
+    public override short ProtocolVersion
+    {
+        get { return 1; }
+    }  
+}
