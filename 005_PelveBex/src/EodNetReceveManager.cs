@@ -6,13 +6,8 @@ using WelraRel;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Main;
-using PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Ability;
-using PelveBex.EvilOfDarkness.UI.StateControl;
-using PelveBex.EvilOfDarkness.Social;
-using PelveBex.EvilOfDarkness.Event;
+using static PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Compress;
 
 //=======================================================================

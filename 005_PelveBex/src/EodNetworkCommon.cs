@@ -1,20 +1,15 @@
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Protocol.Game.MatchPvpMatch;
-using PelveBex.EvilOfDarkness.Protocol.Game.MatchStageArenaAsync;
+using static PelveBex.EvilOfDarkness.Protocol.Game.MatchStageArenaAsync;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using CodeStage.AntiCheat.ObscuredTypes;
 using PelveBex.EvilOfDarkness.Data;
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.Protocol.REST.Payment;
 using PelveBex.EvilOfDarkness.Client;
-using PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Define.Item;
-using PelveBex.EvilOfDarkness.Protocol.Game.ReceiveArenaReward;
+using static PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Item;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.UpdateTutorial;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnterStageArenaAsync;
-using PelveBex.EvilOfDarkness.Protocol.Game.ArenaReplay;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnterStageArenaAsync;
 
 public sealed class EodNetworkCommon : MonoBehaviour
 {

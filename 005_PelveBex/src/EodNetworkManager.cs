@@ -8,7 +8,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 
 using PelveBex;
-using PelveBex.EvilOfDarkness.Client.Define.Network;
+using static PelveBex.EvilOfDarkness.Client.Define.Network;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 
@@ -209,11 +209,11 @@ public sealed class EodNetworkManager : MonoBehaviour
 		{
 			switch (EodGameManager.Get.developerTestOption.connectToServerType)
 			{
-			case eServiceRelease.CLIENT:
+			case eServiceRelease.LocalMachine:
 				return this.localGameServer;
-			case eServiceRelease.DEV:
+			case eServiceRelease.Development:
 				return this.developerGameServer;
-			case eServiceRelease.PUBLISH:
+			case eServiceRelease.Publish:
 				if (EodGameManager.Get.developerTestOption.forceConnectToGameServer)
 				{
 					return this.testGameServer;
@@ -350,8 +350,8 @@ public sealed class EodNetworkManager : MonoBehaviour
             this.authenticationServer = new ServerConnection();
         }
 
-        if (EodGameManager.Get.developerTestOption.connectToServerType == eServiceRelease.CLIENT 
-            || EodGameManager.Get.developerTestOption.connectToServerType == eServiceRelease.DEV_JP)
+        if (EodGameManager.Get.developerTestOption.connectToServerType == eServiceRelease.LocalMachine 
+            || EodGameManager.Get.developerTestOption.connectToServerType == eServiceRelease.BalanceTest)
         {
             eServiceRelease serviceType = EodGameManager.Get.developerTestOption.connectToServerType;
             int serviceRegion = EodGameManager.Get.developerTestOption.connectServiceRegion;
@@ -368,11 +368,11 @@ public sealed class EodNetworkManager : MonoBehaviour
         string serverAddress = string.Empty;
         switch (serviceType)
         {
-            case eServiceRelease.CLIENT: serverAddress = "http://localhost:60468/Index"; break;
-            case eServiceRelease.DEV: serverAddress = "http://dev.gamehost.example:7200/Authentication/Index"; break;
-            case eServiceRelease.RC: serverAddress = "http://rc.gamehost.example:7200/Authentication/Index"; break;
-            case eServiceRelease.PUBLISH: serverAddress = Address.Authentication.Publish[serviceRegion, serviceNode]; break;
-            case eServiceRelease.DEV_JP: serverAddress = "http://192.168.0.210:7200/Authentication/Index"; break;
+            case eServiceRelease.LocalMachine: serverAddress = "http://localhost:60468/Index"; break;
+            case eServiceRelease.Development: serverAddress = "http://dev.gamehost.example:7200/Authentication/Index"; break;
+            case eServiceRelease.QA: serverAddress = "http://rc.gamehost.example:7200/Authentication/Index"; break;
+            case eServiceRelease.Publish: serverAddress = Address.Authentication.Publish[serviceRegion, serviceNode]; break;
+            case eServiceRelease.BalanceTest: serverAddress = "http://192.168.0.210:7200/Authentication/Index"; break;
         }
         return serverAddress;
     }
@@ -382,10 +382,10 @@ public sealed class EodNetworkManager : MonoBehaviour
         string serverAddress = string.Empty;
         switch (serviceType)
         {
-            case eServiceRelease.CLIENT: serverAddress = "http://localhost:24514/Index"; break;
-            case eServiceRelease.DEV: serverAddress = "http://dev.gamehost.example:7200/Game/Index"; break;
-            case eServiceRelease.RC: serverAddress = "http://rc.gamehost.example:7200/Game/Index"; break;
-            case eServiceRelease.PUBLISH:
+            case eServiceRelease.LocalMachine: serverAddress = "http://localhost:24514/Index"; break;
+            case eServiceRelease.Development: serverAddress = "http://dev.gamehost.example:7200/Game/Index"; break;
+            case eServiceRelease.QA: serverAddress = "http://rc.gamehost.example:7200/Game/Index"; break;
+            case eServiceRelease.Publish:
                 int gameServerNumber = serverNumber;
                 if (randomize)
                 {
@@ -398,7 +398,7 @@ public sealed class EodNetworkManager : MonoBehaviour
                 }
                 serverAddress = Address.Game.Publish[serviceRegion, serviceNode, gameServerNumber];
                 break;
-            case eServiceRelease.DEV_JP: serverAddress = "http://192.168.0.210:7200/Game/Index"; break;
+            case eServiceRelease.BalanceTest: serverAddress = "http://192.168.0.210:7200/Game/Index"; break;
         }
         return serverAddress;
     }

@@ -1,4 +1,3 @@
-using EodGame;
 using UnityEngine;
 using System.Collections;
 using Newtonsoft.Json;
@@ -10,7 +9,6 @@ using PelveBex.EvilOfDarkness.Encrypt;
 using System;
 using System.Collections.Generic;
 using System.Text;
-using PelveBex.EvilOfDarkness.Client.Game;
 /// <summary>
 /// Base for one request/response exchange. Each instance holds its own request and state, and the
 /// transfer runs as a coroutine on this component, so the object must stay active until OnComplete
@@ -134,7 +132,7 @@ public abstract class NetworkEvent<TRequest, TResponse> :
     #endregion
     protected virtual void Awake()
     {
-        if (protocolSerializeSettings != null)
+        if (protocolSerializeSettings == null)
         {
             protocolSerializeSettings = new JsonSerializerSettings();
             protocolSerializeSettings.DefaultValueHandling
@@ -210,7 +208,7 @@ public abstract class NetworkEvent<TRequest, TResponse> :
         // octet-stream. Otherwise it is plain UTF-8 JSON. The response parsing below follows the
         // same switch.
         eServiceRelease serviceType = EodGameManager.Get.developerTestOption.connectToServerType;
-        if (serviceType == eServiceRelease.eDevServer)
+        if (serviceType == eServiceRelease.Development)
         {
             byte[] compressed = LZ4Compressor.Compress(postData);
             post = AESEncrypt.Encrypt(compressed);
@@ -233,7 +231,7 @@ public abstract class NetworkEvent<TRequest, TResponse> :
         }
 
         Dictionary<string, string> headers = new Dictionary<string, string>();
-        string contentType = serviceType == eServiceRelease.eDevServer ? "application/octet-stream" : "application/json";
+        string contentType = serviceType == eServiceRelease.Development ? "application/octet-stream" : "application/json";
         headers.Add("Content-Type", contentType);
 
         if (string.IsNullOrEmpty(serverConnection.sessionKey) == false)
@@ -307,7 +305,7 @@ public abstract class NetworkEvent<TRequest, TResponse> :
 
             bool isFailed = true;
 
-            if (serviceType == eServiceRelease.eDevServer)
+            if (serviceType == eServiceRelease.Development)
             {
                 // An encrypted reply must be longer than 4 bytes to be parsed. Anything shorter
                 // falls through to 607.

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Net;
 using System.Net.Sockets;
-using TableEnum;
-using EodGameCommon.NetworkProtocol;
 
 namespace EodNet
 {

@@ -1,9 +1,4 @@
 using UnityEngine;
-using PelveBex.Protocol;
-using EodGameClient.Domain;
-using EodGameCommon;
-using EodGameCommon.Domain;
-using FN.Network;
 
 using PROTOCOL = PelveBex.EvilOfDarkness.Protocol;
 using COMMON = PelveBex.EvilOfDarkness.Protocol.Common;

@@ -7,14 +7,13 @@ using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Cheat;
 using PelveBex.EvilOfDarkness.Protocol.Authentication;
 using PelveBex.EvilOfDarkness.Client;
-using PelveBex.Network;
 
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {
-	using PelveBex.EvilOfDarkness.Protocol.Game.DecomposeItem;
+	using static PelveBex.EvilOfDarkness.Protocol.Game.DecomposeItem;
 	/// <summary>
 	/// Test script that runs its network events in the order they are registered, each step reading
 	/// the user ID, authentication number and character the earlier steps stored in fields.

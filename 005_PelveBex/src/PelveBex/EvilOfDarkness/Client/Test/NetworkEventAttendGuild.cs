@@ -1,4 +1,4 @@
-using PelveBex.EvilOfDarkness.Protocol.Game.AttendGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.AttendGuild;
 using System;
 using System.Text;
 

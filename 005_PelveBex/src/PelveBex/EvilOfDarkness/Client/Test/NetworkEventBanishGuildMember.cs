@@ -1,4 +1,4 @@
-using PelveBex.EvilOfDarkness.Protocol.Game.BanishGuildMember;
+using static PelveBex.EvilOfDarkness.Protocol.Game.BanishGuildMember;
 using System;
 using System.Text;
 

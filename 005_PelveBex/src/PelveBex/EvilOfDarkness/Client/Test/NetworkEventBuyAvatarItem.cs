@@ -1,4 +1,4 @@
-using PelveBex.EvilOfDarkness.Protocol.Game.BuyAvatarItem;
+using static PelveBex.EvilOfDarkness.Protocol.Game.BuyAvatarItem;
 using System;
 using System.Text;
 

@@ -2,10 +2,6 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.CreateCharacter;
-using PelveBex.EvilOfDarkness.Protocol.Game.SignUpCharacter;
-using PelveBex.EvilOfDarkness.Protocol.Common.Define.Mapinfo;
-using PelveBex.EvilOfDarkness.Client.Define.Event;
 
 
 

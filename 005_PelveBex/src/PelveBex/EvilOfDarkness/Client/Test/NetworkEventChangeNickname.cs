@@ -1,7 +1,7 @@
 using System.Text;
 using UnityEngine;
 using DarkTonic.MasterAudio;
-using PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {

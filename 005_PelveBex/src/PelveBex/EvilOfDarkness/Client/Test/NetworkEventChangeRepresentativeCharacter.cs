@@ -1,4 +1,4 @@
-using PelveBex.EvilOfDarkness.Protocol.Game.ChangeRepresentativeCharacter;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeRepresentativeCharacter;
 using System.Text;
 
 namespace PelveBex.EvilOfDarkness.Client.Test

@@ -3,7 +3,7 @@ using System.Text;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.GenerateGuardianStone;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.GenerateGuardianStone;
 using PelveBex.EvilOfDarkness.Client.Test;
 using Newtonsoft.Json;
 

@@ -1,4 +1,4 @@
-using PelveBex.EvilOfDarkness.Protocol.Cheat.SetupAchievement;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupAchievement;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using System;
 using System.Text;

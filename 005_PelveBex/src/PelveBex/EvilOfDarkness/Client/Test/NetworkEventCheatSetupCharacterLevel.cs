@@ -2,7 +2,7 @@ using UnityEngine;
 
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.SetupCharacterLevel;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupCharacterLevel;
 using PelveBex.EvilOfDarkness.Client.Test;
 using System.Text;
 using PelveBex.EvilOfDarkness.GameDatascript;

@@ -2,7 +2,7 @@ using System.Text;
 
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.SetupGuardianLevel;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupGuardianLevel;
 using PelveBex.EvilOfDarkness.Client.Test;
 
 namespace PelveBex.EvilOfDarkness.Client.Test

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Character;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.SetupItemWorth;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupItemWorth;
 
 
 namespace PelveBex.EvilOfDarkness.Client.Test

@@ -1,12 +1,11 @@
 using System.Text;
 using System.Linq;
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.Define.Character.Servant;
+using static PelveBex.EvilOfDarkness.Define.Character.Servant;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Character;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.SetupServant;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupServant;
 
 
 namespace PelveBex.EvilOfDarkness.Client.Test

@@ -2,8 +2,7 @@ using System.Text;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Character;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.SetupStageEliteAccomplishment;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupStageEliteAccomplishment;
 
 
 namespace PelveBex.EvilOfDarkness.Client.Test

@@ -1,4 +1,4 @@
-using PelveBex.EvilOfDarkness.Protocol.Cheat.SetupStageTranscendenceAccomplishment;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupStageTranscendenceAccomplishment;
 using System;
 using System.Text;
 

@@ -1,4 +1,4 @@
-using PelveBex.EvilOfDarkness.Protocol.Cheat.SetupStageWeeklyAccomplishment;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupStageWeeklyAccomplishment;
 using System;
 using System.Text;
 

@@ -1,6 +1,6 @@
 using System.Text;
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.CheckAccountExistance;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.CheckAccountExistance;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {

@@ -1,7 +1,7 @@
 using System.Text;
 using UnityEngine;
 using DarkTonic.MasterAudio;
-using PelveBex.EvilOfDarkness.Protocol.Game.ClearStageImmediatelyElite;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ClearStageImmediatelyElite;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {

@@ -1,6 +1,6 @@
 using System.Text;
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Protocol.Game.CompleteAchievement;
+using static PelveBex.EvilOfDarkness.Protocol.Game.CompleteAchievement;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {

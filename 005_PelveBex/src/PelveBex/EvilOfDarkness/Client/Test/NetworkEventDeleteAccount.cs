@@ -1,6 +1,6 @@
 using System.Text;
 using PelveBex.EvilOfDarkness.Client;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.DeleteAccount;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.DeleteAccount;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 
 namespace PelveBex.EvilOfDarkness.Client.Test

@@ -1,7 +1,7 @@
 using System.Text;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.DeleteGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.DeleteGuild;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {

@@ -1,6 +1,6 @@
 using System.Text;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnhanceGuildSkill;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceGuildSkill;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {

@@ -4,7 +4,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnhanceServant;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceServant;
 using Request		= PelveBex.EvilOfDarkness.Protocol.Game.EnhanceServant.Request;
 using Response		= PelveBex.EvilOfDarkness.Protocol.Game.EnhanceServant.Response;
 

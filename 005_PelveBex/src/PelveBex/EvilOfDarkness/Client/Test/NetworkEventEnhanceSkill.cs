@@ -4,7 +4,7 @@ using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
 using Request		= PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill.Request;
 using Response		= PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill.Response;
 

@@ -3,7 +3,7 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnterStageElite;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnterStageElite;
 using Request		= PelveBex.EvilOfDarkness.Protocol.Game.EnterStageElite.Request;
 using Response		= PelveBex.EvilOfDarkness.Protocol.Game.EnterStageElite.Response;
 

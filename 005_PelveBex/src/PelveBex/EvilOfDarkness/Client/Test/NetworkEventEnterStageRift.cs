@@ -4,7 +4,7 @@ using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnterStageRift;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnterStageRift;
 
 //=================================================================================================
 namespace PelveBex.EvilOfDarkness.Client.Test

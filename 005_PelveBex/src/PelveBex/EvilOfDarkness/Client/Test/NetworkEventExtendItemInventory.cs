@@ -3,7 +3,7 @@ using System.Text;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.ExtendItemInventory;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ExtendItemInventory;
 
 //=================================================================================================
 namespace PelveBex.EvilOfDarkness.Client.Test

@@ -4,7 +4,7 @@ using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetAvatarItems;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetAvatarItems;
 
 //=================================================================================================
 namespace PelveBex.EvilOfDarkness.Client.Test

@@ -4,7 +4,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 
     using PelveBex.EvilOfDarkness.Protocol.Common.Data;
     using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-    using PelveBex.EvilOfDarkness.Protocol.Game.GetGuardianStones;
+    using static PelveBex.EvilOfDarkness.Protocol.Game.GetGuardianStones;
 
     /// <summary>
     /// Test request that asks the game server for one character's guardian stones. Unlike the

@@ -4,8 +4,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 
     using PelveBex.EvilOfDarkness.Protocol.Common.Data;
     using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-    using PelveBex.EvilOfDarkness.Protocol.Game.GetGuild;
-    using PelveBex.Utility;
+    using static PelveBex.EvilOfDarkness.Protocol.Game.GetGuild;
 
     /// <summary>
     /// Test request that asks the game server for guild details, sending both a character ID and a

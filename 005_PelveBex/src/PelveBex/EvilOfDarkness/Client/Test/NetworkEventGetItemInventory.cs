@@ -3,8 +3,7 @@ using UnityEngine;
 using System.Text;
 
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.FrontGame;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetItemInventory;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetItemInventory;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.FrontGame;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {

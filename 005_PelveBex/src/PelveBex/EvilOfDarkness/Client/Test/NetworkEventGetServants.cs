@@ -3,7 +3,7 @@ using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetServants;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetServants;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {

@@ -4,7 +4,7 @@ using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetSkills;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetSkills;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {

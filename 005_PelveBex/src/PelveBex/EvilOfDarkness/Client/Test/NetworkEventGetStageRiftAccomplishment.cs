@@ -2,7 +2,7 @@ using System.Text;
 using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetStageRiftAccomplishment;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetStageRiftAccomplishment;
 using UnityEngine;
 
 namespace PelveBex.EvilOfDarkness.Client.Test

@@ -1,5 +1,5 @@
 using System.Text;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetStageTranscendenceAccomplishment;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetStageTranscendenceAccomplishment;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {

@@ -1,5 +1,5 @@
 using System.Text;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetStageWeeklyAccomplishmentsInDay;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetStageWeeklyAccomplishmentsInDay;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {

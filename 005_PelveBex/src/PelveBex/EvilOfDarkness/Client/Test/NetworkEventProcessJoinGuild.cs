@@ -1,4 +1,4 @@
-using PelveBex.EvilOfDarkness.Protocol.Game.ProcessJoinGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ProcessJoinGuild;
 using System.Text;
 
 namespace PelveBex.EvilOfDarkness.Client.Test

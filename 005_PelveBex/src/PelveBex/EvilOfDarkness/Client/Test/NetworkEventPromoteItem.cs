@@ -1,4 +1,4 @@
-using PelveBex.EvilOfDarkness.Protocol.Game.PromoteItem;
+using static PelveBex.EvilOfDarkness.Protocol.Game.PromoteItem;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using System.Text;
 using Newtonsoft.Json;

@@ -1,5 +1,5 @@
 using Newtonsoft.Json;
-using PelveBex.EvilOfDarkness.Protocol.Game.PromoteServant;
+using static PelveBex.EvilOfDarkness.Protocol.Game.PromoteServant;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using System.Text;
 

@@ -1,5 +1,5 @@
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.RequestJoinGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.RequestJoinGuild;
 using System.Text;
 
 namespace PelveBex.EvilOfDarkness.Client.Test

@@ -1,7 +1,6 @@
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Protocol.Game.ResetCharacterSkill;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ResetCharacterSkill;
 using System.Text;
-using PelveBex.EvilOfDarkness.Protocol.Game.Data;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Protocol.Game.ResetGuardianSkill;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ResetGuardianSkill;
 using System.Text;
-using PelveBex.EvilOfDarkness.Protocol.Game.Data;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {

@@ -1,12 +1,9 @@
 using System.Text;
-using EodGameCommon;
 using PelveBex.EvilOfDarkness.Client;
-using PelveBex.EvilOfDarkness.Client.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 namespace PelveBex.EvilOfDarkness.Client.Test

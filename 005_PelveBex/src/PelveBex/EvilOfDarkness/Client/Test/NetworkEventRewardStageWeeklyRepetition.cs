@@ -1,11 +1,10 @@
 using System.Text;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Protocol.Game.Net;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.RewardStageWeeklyRepetition;
+using static PelveBex.EvilOfDarkness.Protocol.Game.RewardStageWeeklyRepetition;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 

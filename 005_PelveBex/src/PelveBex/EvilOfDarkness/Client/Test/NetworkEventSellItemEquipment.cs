@@ -1,7 +1,6 @@
 using System.Text;
-using PelveBex.EvilOfDarkness.Library.Define.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.SellItemEquipment;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SellItemEquipment;
 
 
 namespace PelveBex.EvilOfDarkness.Client.Test

@@ -1,8 +1,7 @@
 using System.Text;
-using PelveBex.EvilOfDarkness.Library.Define.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.SellItemWorth;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SellItemWorth;
 
 
 namespace PelveBex.EvilOfDarkness.Client.Test

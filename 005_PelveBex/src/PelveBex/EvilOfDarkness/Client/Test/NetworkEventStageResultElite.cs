@@ -1,8 +1,7 @@
-using PelveBex.EvilOfDarkness.Library.Define.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.StageResultElite;
+using static PelveBex.EvilOfDarkness.Protocol.Game.StageResultElite;
 using System.Text;
-using PelveBex.EvilOfDarkness.Define.Stage;
+using static PelveBex.EvilOfDarkness.Define.Stage;
 
 
 namespace PelveBex.EvilOfDarkness.Client.Test

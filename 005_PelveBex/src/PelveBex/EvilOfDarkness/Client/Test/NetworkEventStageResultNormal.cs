@@ -1,8 +1,7 @@
 using System.Text;
-using PelveBex.EvilOfDarkness.Define.Stage;
-using PelveBex.EvilOfDarkness.Library.Define.Protocol;
+using static PelveBex.EvilOfDarkness.Define.Stage;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.StageResultNormal;
+using static PelveBex.EvilOfDarkness.Protocol.Game.StageResultNormal;
 
 
 namespace PelveBex.EvilOfDarkness.Client.Test

@@ -6,12 +6,10 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 
 	using UnityEngine;
 
-	using MoreLinq;
 
-	using PelveBex.EvilOfDarkness.Common.Data;
-	using PelveBex.EvilOfDarkness.Define.Stage;
+	using static PelveBex.EvilOfDarkness.Define.Stage;
 	using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-	using PelveBex.EvilOfDarkness.Protocol.Game.StageResultRift;
+	using static PelveBex.EvilOfDarkness.Protocol.Game.StageResultRift;
 
 	/// <summary>
 	/// Test event that sends a rift stage result for one character and builds a summary of the

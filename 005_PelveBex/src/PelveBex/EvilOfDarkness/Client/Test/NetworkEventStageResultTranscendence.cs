@@ -3,10 +3,9 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 	using System;
 	using System.Text;
 
-	using PelveBex.EvilOfDarkness.Common.Data;
-	using PelveBex.EvilOfDarkness.Define.Stage;
+	using static PelveBex.EvilOfDarkness.Define.Stage;
 	using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-	using PelveBex.EvilOfDarkness.Protocol.Game.StageResultTranscendence;
+	using static PelveBex.EvilOfDarkness.Protocol.Game.StageResultTranscendence;
 
 	/// <summary>
 	/// Test event that sends a transcendence stage result. Unlike the rift event, it sends the

@@ -3,10 +3,9 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 	using System;
 	using System.Text;
 
-	using PelveBex.EvilOfDarkness.Common.Data;
-	using PelveBex.EvilOfDarkness.Define.Stage;
+	using static PelveBex.EvilOfDarkness.Define.Stage;
 	using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-	using PelveBex.EvilOfDarkness.Protocol.Game.StageResultWeekly;
+	using static PelveBex.EvilOfDarkness.Protocol.Game.StageResultWeekly;
 
 	/// <summary>
 	/// Test event that sends a weekly (day-of-week) stage result. It is shaped the same as the

@@ -5,11 +5,9 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 
 	using UnityEngine;
 
-	using MoreLinq;
 
-	using PelveBex.EvilOfDarkness.Common.Data;
 	using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-	using PelveBex.EvilOfDarkness.Protocol.Game.SummonServant;
+	using static PelveBex.EvilOfDarkness.Protocol.Game.SummonServant;
 
 	/// <summary>
 	/// Test event that asks the server to summon a helper by code and keeps the summoned helper
