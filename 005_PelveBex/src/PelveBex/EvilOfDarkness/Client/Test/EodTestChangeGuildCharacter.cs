@@ -2,7 +2,6 @@ using UnityEngine;
 
 using PROTOCOL = PelveBex.EvilOfDarkness.Protocol;
 using COMMON = PelveBex.EvilOfDarkness.Protocol.Common;
-using ERROR = PelveBex.EvilOfDarkness.Protocol.Error;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {

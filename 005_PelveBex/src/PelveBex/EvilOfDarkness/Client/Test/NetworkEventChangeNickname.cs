@@ -1,6 +1,5 @@
 using System.Text;
 using UnityEngine;
-using DarkTonic.MasterAudio;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
 
 namespace PelveBex.EvilOfDarkness.Client.Test

@@ -19,8 +19,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 		public int[] guardianStoneCodes;
 		public int enhanceLevel;
 
-		private GuardianStone[] generatedGuardianStones;
-		public GuardianStone[] GeneratedGuardianStones { get { return generatedGuardianStones; } }
+		private Protocol.Common.Data.GuardianStone[] generatedGuardianStones;
+		public Protocol.Common.Data.GuardianStone[] GeneratedGuardianStones { get { return generatedGuardianStones; } }
 
 		public NetworkEventCheatGenerateGuardianStone( IEodTestBase testObject ) : base( testObject )
 		{

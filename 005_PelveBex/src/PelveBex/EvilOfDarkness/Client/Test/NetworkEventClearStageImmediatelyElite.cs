@@ -1,6 +1,5 @@
 using System.Text;
 using UnityEngine;
-using DarkTonic.MasterAudio;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ClearStageImmediatelyElite;
 
 namespace PelveBex.EvilOfDarkness.Client.Test

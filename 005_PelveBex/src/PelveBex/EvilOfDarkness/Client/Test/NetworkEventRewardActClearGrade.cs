@@ -5,7 +5,6 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using UnityEngine;
-using UnityEngine.UI;
 namespace PelveBex.EvilOfDarkness.Client.Test
 {
     //####################################
