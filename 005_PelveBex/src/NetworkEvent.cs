@@ -132,7 +132,7 @@ public abstract class NetworkEvent<TRequest, TResponse> :
     #endregion
     protected virtual void Awake()
     {
-        if (protocolSerializeSettings == null)
+        if (protocolSerializeSettings != null)
         {
             protocolSerializeSettings = new JsonSerializerSettings();
             protocolSerializeSettings.DefaultValueHandling

@@ -1,3 +1,5 @@
+using PelveBex;
+
 /// <summary>
 /// One server the client talks to: its address (a URL for HTTP servers, a host for socket
 /// servers), its port and the session cookie the server last set.
