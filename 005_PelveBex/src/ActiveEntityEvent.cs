@@ -1,7 +1,6 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>
 /// Delays one entity's spawn until _ActiveStartTime seconds of accumulated frame time have passed.

@@ -774,6 +774,8 @@ public enum eStageClearState
     eCleared,
     eClearedDelay,
     eFailed,
+    eNormal = eNone,
+    eClearing = eClearingStart,
 }
 public enum eStatePosition
 {

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Protocol.Common.Type;
+using static PelveBex.EvilOfDarkness.Define.Character;
 
 
 /// <summary>

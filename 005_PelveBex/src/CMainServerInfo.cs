@@ -1,8 +1,6 @@
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Protocol.Common.Type;
 
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Common.ErrorCode;
 
 
 /// <summary>

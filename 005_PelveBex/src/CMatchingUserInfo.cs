@@ -2,8 +2,6 @@ using UnityEngine;
 
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Protocol.Common.Type;
-using PelveBex.EvilOfDarkness.Protocol.Common.ErrorCode;
 
 
 /// <summary>

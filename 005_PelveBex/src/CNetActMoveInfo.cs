@@ -1,13 +1,7 @@
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Client.Unity;
-using PelveBex.EvilOfDarkness.Client.Unity.UI;
-using PelveBex.EvilOfDarkness.Client.Network;
-using PelveBex.EvilOfDarkness.Client.Network.Data;
 using PelveBex.EvilOfDarkness.Client.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.GameSystem;
 using UnityEngine.SceneManagement;
-using Lightning;
 
 /// <summary>
 /// Pairs an entity with an index for a network movement action.

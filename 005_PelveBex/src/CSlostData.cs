@@ -1,8 +1,6 @@
 using UnityEngine;
-using Slot = EodGameCommon.Slot;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
 
 [System.Serializable]
 public class CSlostData

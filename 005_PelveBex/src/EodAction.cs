@@ -5,7 +5,6 @@ using UnityEngine;
 
 using PelveBex.EvilOfDarkness.GameDatascript;
 
-using EodActionDatabase = PelveBex.EvilOfDarkness.GameDatascript.Database<PelveBex.EvilOfDarkness.GameDatascript.Action.Unit, PelveBex.EvilOfDarkness.TableEnum.ActionID, PelveBex.EvilOfDarkness.TableSchemaDefine.ActionUnit>;
 
 public class EodAction
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using UnityEngine;
 [System.Serializable]
 public class CUserMovePath

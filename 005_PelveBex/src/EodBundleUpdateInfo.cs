@@ -1,7 +1,5 @@
 using UnityEngine;
-using Lightning;
 
-using EodGameCommon;
 
 /// <summary>
 /// The access version and cache space figures for a bundle update.

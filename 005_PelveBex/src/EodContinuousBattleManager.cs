@@ -2,12 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using BuildSettings = EodGameCommon.BuildSettings;
-using PelveBex.EvilOfDarkness.Asset;
-using PelveBex.EvilOfDarkness.Constant;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>
 /// Drives a run of repeated auto-played battles for one stage: entry checks, the per-run counter,

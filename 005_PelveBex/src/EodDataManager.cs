@@ -1,16 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using CodeStage.AntiCheat.ObscuredTypes;
-using ClientDataGenerator;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using Facebook.Unity;
-using Lightning;
-using Lightning.Protocol;
-using PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Utils;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Client;
 
 using Data = PelveBex.EvilOfDarkness.Data;

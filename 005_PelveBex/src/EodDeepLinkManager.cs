@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Client.Unity.UI;
 public sealed class EodDeepLinkManager : MonoBehaviour
 {
     public static class GameObjectName

@@ -5,7 +5,6 @@ using UnityEngine;
 
 using PelveBex.EvilOfDarkness.GameDatascript;
 
-using EodEffectDatabase = PelveBex.EvilOfDarkness.GameDatascript.Database<PelveBex.EvilOfDarkness.GameDatascript.Effect, PelveBex.EvilOfDarkness.TableEnum.EffectID, PelveBex.EvilOfDarkness.TableSchemaDefine.Effect>;
 
 /// <summary>
 /// Pooled visual effect placed on a character, a named socket or the life-bar position; it expires

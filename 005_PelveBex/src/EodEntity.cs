@@ -1,7 +1,6 @@
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.TableEnum;
-using Facebook.Unity;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,12 +9,9 @@ using Newtonsoft.Json;
 
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Client;
-using PelveBex.EvilOfDarkness.GameDatascript.Stat;
 using PelveBex.EvilOfDarkness.Client.Entity;
 
-using PelveBex.EvilOfDarkness.StateTable;
 
-using EodGameCommon;
 
 using Type = PelveBex.EvilOfDarkness.TableEnum.Type;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;

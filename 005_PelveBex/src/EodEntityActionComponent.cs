@@ -3,10 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Client.Entity;
-using EodEntity = PelveBex.EvilOfDarkness.Client.EodEntity;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Define.User;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
 /// <summary>

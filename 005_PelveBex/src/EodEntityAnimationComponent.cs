@@ -2,9 +2,9 @@ using UnityEngine;
 using System.Collections;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Client.Entity;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 
 /// <summary>
 /// Drives the Animator from entity state callbacks. Trigger-like bools are set on enter and cleared

@@ -1,13 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Lightning.Collection;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Client.Entity;
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Client.Scene;
 using Random = UnityEngine.Random;
 using GameDatascript = PelveBex.EvilOfDarkness.GameDatascript;
 using TableEnum = PelveBex.EvilOfDarkness.TableEnum;

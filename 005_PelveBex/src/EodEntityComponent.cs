@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using PelveBex.EvilOfDarkness.Client.Entity;
-using PelveBex.EvilOfDarkness.Client.Monster;
 
 public abstract class EodEntityComponent : MonoBehaviour
 {

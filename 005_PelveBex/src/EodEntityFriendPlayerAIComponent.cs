@@ -1,16 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Client.Entity;
-using PelveBex.EvilOfDarkness.Client.Skill;
 using PelveBex;
-using PelveBex.Security;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.GameDatascript.Monster;
-using PelveBex.EvilOfDarkness.GameDatascript.CharacterJob;
-using PelveBex.EvilOfDarkness.GameDatascript.MainAI;
-using PelveBex.EvilOfDarkness.UserData;
-using PelveBex.EvilOfDarkness.GameDatascript.GameOption;
 
 /// <summary>
 /// Companion and auto-battle AI. With a leader it keeps a side offset, teleports back when too far,

@@ -3,7 +3,7 @@ using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Client.Entity;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.CallFriendInStage;
+using static PelveBex.EvilOfDarkness.Protocol.Game.CallFriendInStage;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -3,7 +3,7 @@ using System.Collections;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Client.Entity;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
 public sealed class EodEntityInputComponent : EodEntityComponent, IEntityInputReader

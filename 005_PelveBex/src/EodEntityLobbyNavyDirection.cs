@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Client.Entity;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
 public sealed class EodEntityLobbyNavyDirection : EodEntityComponent

@@ -1,5 +1,3 @@
-using Lightning;
-using SfFoundation;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Client.Define;
@@ -7,7 +5,7 @@ using PelveBex.EvilOfDarkness.Client.Entity;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

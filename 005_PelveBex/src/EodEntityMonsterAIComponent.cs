@@ -1,8 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.GameDatascript.MainAI;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.GameDatascript.MainAI;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
-using PelveBex.ApplicationServices;
 using UnityEngine;
-using Rewired;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Client;
-using PelveBex.EvilOfDarkness.Client.Event;
 using PelveBex.EvilOfDarkness.Client.Entity;
-using PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.EvilOfDarkness.Client.UI;
-using PelveBex.EvilOfDarkness.Common;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>
 /// Entity move component.

@@ -1,9 +1,5 @@
-using PelveBex.EvilOfDarkness.Client.UI;
-using PelveBex.ApplicationServices;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Client.Entity;
-using PelveBex.EvilOfDarkness.Client.Event;
-using PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>
 /// Entity performance component.

@@ -2,11 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using PelveBex.EvilOfDarkness.Client.Entity;
-using PelveBex.EvilOfDarkness.GameDatascript.MainAI;
-using PelveBex.EvilOfDarkness.GameDatascript.MovePath;
+using static PelveBex.EvilOfDarkness.GameDatascript.MainAI;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness;
-using PelveBex.EvilOfDarkness.Command;
 
 public sealed class EodEntityPlayerAIComponent : EodEntityBaseAIComponent
 {

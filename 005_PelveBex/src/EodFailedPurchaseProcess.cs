@@ -5,14 +5,8 @@ using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Protocol.Game.BuyPackage;
-using PelveBex.EvilOfDarkness.Protocol.Game.BuyLevelupPackage;
-using PelveBex.EvilOfDarkness.Protocol.Game.BuyGem;
-using PelveBex.EvilOfDarkness.Protocol.Game.BuyPremiumPackage;
-using PelveBex.EvilOfDarkness.Protocol.Game.BuyEventPackage;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Result;
-using EodGameCommon.Face;
 
 /// <summary>
 /// Each instance resends one stored purchase, identified by billingId, for a single product kind.

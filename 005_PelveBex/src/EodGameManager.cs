@@ -7,10 +7,10 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Security.Cryptography;
 using UnityEngine;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 

@@ -2,14 +2,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Data;
 
-using PelveBex.ClientDataInfo;
 
 
 /// <summary>

@@ -6,7 +6,6 @@ using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
-using PelveBex.ClientDataInfo;
 
 /// <summary>
 /// Spawn point inside trigger content: creates monsters from genDatas and places them within radius

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using ProjectileEvent = PelveBex.EvilOfDarkness.Client.ProjectileEvent;
 public class EodProjectile : MonoBehaviour
 {

@@ -5,15 +5,12 @@ using System.Text;
 using UnityEngine;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Define.Item;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Protocol.Game.CompleteQuest;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 
 public sealed class EodQuestManager : MonoBehaviour

@@ -5,9 +5,8 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Linq;
 
-using PelveBex.Share.Defines;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 
 /// <summary>
 /// Keeps player settings in PlayerPrefs as strings. Whole objects are flattened into one string,

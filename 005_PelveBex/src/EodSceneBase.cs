@@ -1,25 +1,9 @@
 using PelveBex.EvilOfDarkness.Client;
-using PelveBex.EvilOfDarkness.Client.Game;
-using PelveBex.EvilOfDarkness.Client.Monster;
-using PelveBex.EvilOfDarkness.Client.Npc;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using System.Collections;
 using UnityEngine;
-using EodGame;
-/// <summary>
-/// The values are sent or compared as numbers, so their gaps must stay; 2 is unused.
-/// </summary>
-public enum eStageClearState
-{
-    eNone = -1,
-    eNonNetwork = 0, // 자동으로 클리어됨
-    eClear_Win = 1, // 클리어 성공
-    eClear_Lose = 3, // 클리어 실패
-    eClear_Error = 4, // 클리어 Fatal 오류
-    eMAX,
-}
 
 
 ///첫 스테이지 진입시 Entity 생성되고

@@ -1,7 +1,7 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Client;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 public sealed class EodSceneCharacterSelect : EodSceneBase
 {

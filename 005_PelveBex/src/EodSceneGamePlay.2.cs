@@ -5,44 +5,9 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness;
-using PelveBex.EvilOfDarkness.Define.Panel;
-using PelveBex.EvilOfDarkness.Define.Item;
-using PelveBex.EvilOfDarkness.Define.Character;
 
-public sealed class EodSceneGamePlay : EodSceneStage
+public sealed partial class EodSceneGamePlay : EodSceneStage
 {
-    //========================
-    //Public Variables
-    //========================
-    public bool m_bInGameStarting = false;
-    
-    //========================
-    //Private Variables
-    //========================
-    private EodEntity myEntity;
-    
-    //========================
-    //UI Variables
-    //========================
-    private EodUIBase m_GameStartUI;
-    private EodUIInGameChatting m_inGameChatting;
-    private EodUIGameButtons gameButtonsUI;
-    private EodUICharMiniInfo myInfoUI;
-    private EodUIServantMiniInfo servantInfoUI;
-    private EodUIGuildBattle guildBattleUI;
-    private EodUIPvPBattle    pvpBattleUI;
-    private EodUIOccupationGage m_pOccupationGageUI;
-    private EodUIGamePause gamePauseUI;
-    private EodUIStageHotTimeEvent hotTimeEventUI;
-    
-    //========================
-    //Animation Variables
-    //========================
-    public float checkEndDelay = 0.5f;
-    public float stageStartFXDuration = 2.0f;
-    public float fadeInDelayForGUI = 0.0f;
-    public float fadeOutDelayForGUI = 3.0f;
-    
     //========================
     //System Function
     //========================

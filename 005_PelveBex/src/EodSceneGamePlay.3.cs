@@ -1,4 +1,3 @@
-using Eod.Client.Achieve;
 using PelveBex.EvilOfDarkness;
 using System.Collections;
 using System.Collections.Generic;
@@ -6,11 +5,9 @@ using System.Linq;
 using UnityEngine;
 #region
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Data.Client;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Network.Client;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex;
 #endregion
 

@@ -6,9 +6,7 @@ using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnchantedInventory;
-using PelveBex.EvilOfDarkness.TableEnum;
-using PelvebexCommon;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using UnityEngine;
 
 public sealed partial class EodSceneGamePlay : EodSceneStage

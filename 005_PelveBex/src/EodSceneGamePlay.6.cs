@@ -1,19 +1,12 @@
 using System;
 using System.Collections.Generic;
-using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
-using Lightning;
-using Spine.Unity;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Define.Stage;
+using static PelveBex.EvilOfDarkness.Define.Stage;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Define.Skill;
-using PelveBex.EvilOfDarkness.TableEnum;
-using EBuffType = PelveBex.EvilOfDarkness.Define.EBuffType;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using eProtocolCode = PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode;
-using GamePlayLogManager = MiniEngineInterface.EngineToGame.GamePlayLogManager;
-using StartSettingData = MiniEngineInterface.EngineToGame.StartSettingData;
 
 public sealed partial class EodSceneGamePlay : EodSceneStage
 {

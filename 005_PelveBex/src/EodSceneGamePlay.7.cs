@@ -1,15 +1,12 @@
 using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
-using Lightning.Lib;
 using PelveBex.EvilOfDarkness.Client;
-using PelveBex.EvilOfDarkness.CommandMessage;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using UnityEngine;
 using ClearStageRiftWave = PelveBex.EvilOfDarkness.Protocol.Game.ClearStageRiftWave;
 using StageResultArenaAsync = PelveBex.EvilOfDarkness.Protocol.Game.StageResultArenaAsync;

@@ -1,8 +1,6 @@
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Protocol.Game.CheckPlayingStates;
+using static PelveBex.EvilOfDarkness.Define.Character;
 
 public sealed partial class EodSceneGamePlay : EodSceneStage
 {

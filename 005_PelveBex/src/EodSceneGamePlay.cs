@@ -1,11 +1,7 @@
 using PelveBex.EvilOfDarkness;
-using PelveBex.EvilOfDarkness.AssetData;
 using PelveBex.EvilOfDarkness.Client.Entity;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Gui;
-using PelveBex.EvilOfDarkness.PublicDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using PelveBex.EvilOfDarkness.Network;
-using PelveBex.EvilOfDarkness.Define.Route;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByAuthNumber;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 public sealed class EodSceneIntro : EodSceneBase {
 

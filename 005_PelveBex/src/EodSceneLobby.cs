@@ -5,14 +5,12 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using System.Threading;
-using CodeStage.AntiCheat.ObscuredTypes;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Client.Entity;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using Npc = PelveBex.EvilOfDarkness.Data.Npc;
 using Newtonsoft.Json;
 
 

@@ -1,22 +1,8 @@
 using System.Collections;
 using UnityEngine;
 using PelveBex;
-using PelveBex.Protocol.Server;
-using PelveBex.Protocol.Login;
-using PelveBex.Protocol.Character;
-using PelveBex.Protocol.Match;
-using PelveBex.Protocol.World;
-using PelveBex.Protocol.Chat;
-using PelveBex.Protocol.Community;
-using PelveBex.Protocol.Mail;
-using PelveBex.Protocol.Guardian;
-using PelveBex.Protocol.Pet;
-using PelveBex.Protocol.Wing;
-using PelveBex.Network;
-using PelveBex.Client;
 using PelveBex.EvilOfDarkness.Client;
-using PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.EvilOfDarkness.GameData;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>
 /// Login scene: after the shared loading tasks run, it marks the Login state, shows the login

@@ -1,10 +1,9 @@
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Define.Entity;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

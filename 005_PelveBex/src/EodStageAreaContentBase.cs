@@ -3,9 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Network;
 
 /// <summary>
 /// Holds the node lists found under a stage area's child objects. The Find methods must run before

@@ -2,7 +2,6 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
 
 public class EodStageAreaContentTranscendence : EodStageAreaContentBase
 {

@@ -1,4 +1,3 @@
-using PelveBex.EvilOfDarkness.Persistance;
 using System.Collections;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.TableEnum;
 
 public class EodTranscendenceMonsterGenInfo : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness;
-using PelveBex.EvilOfDarkness.Server.Json;
 
 public class EodTriggerChecker : MonoBehaviour
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Lightning;
-using EodGameCommon;
 
 #region 비동기 다운로딩 구조
 /// <summary>

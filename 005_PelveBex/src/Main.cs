@@ -1,13 +1,8 @@
 using UnityEngine;
-using UnityEngine.Purchasing;
-using CodeStage.AntiCheat.ObscuredTypes;
-using BestHTTP;
-using MiniJSON;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 
-using AssetBundles;
 
 using PelveBex.EvilOfDarkness;
 

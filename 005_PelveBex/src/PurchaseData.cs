@@ -1,4 +1,4 @@
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 
 
 /// <summary>
