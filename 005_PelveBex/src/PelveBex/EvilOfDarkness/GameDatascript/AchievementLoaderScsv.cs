@@ -5,8 +5,6 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
     using UnityEngine;
     using PelveBex.EvilOfDarkness.Encrypt;
     using PelveBex.EvilOfDarkness.Define;
-    using PelveBex.EvilOfDarkness.Define.Character;
-    using PelveBex.EvilOfDarkness.Define.Item;
 
     /// <summary>
     /// Parses the achievement table into Achievement records and passes the whole list to the

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Define.Achievement;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.Define.Item;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Item;
 using PelveBex.EvilOfDarkness;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Define.Datascript;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript

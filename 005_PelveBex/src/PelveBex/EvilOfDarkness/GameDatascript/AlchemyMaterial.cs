@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.Define.Item;
-using PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript

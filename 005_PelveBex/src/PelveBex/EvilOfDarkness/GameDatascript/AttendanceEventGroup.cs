@@ -1,6 +1,4 @@
 using System;
-using PelveBex.EvilOfDarkness.Define.Item;
-using PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Define.Datascript;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.Define.Character;
 
 
 namespace PelveBex.EvilOfDarkness.GameDatascript

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 
 
 namespace PelveBex.EvilOfDarkness.GameDatascript

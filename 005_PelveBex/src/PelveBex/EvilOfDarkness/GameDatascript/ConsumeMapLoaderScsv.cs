@@ -3,7 +3,7 @@ using PelveBex.EvilOfDarkness.Jh.Manager;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TableEnum;
+using PelveBex.EvilOfDarkness.TableEnum;
 using UnityEngineEx;
 
 

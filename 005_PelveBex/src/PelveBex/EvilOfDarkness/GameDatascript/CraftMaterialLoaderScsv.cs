@@ -1,4 +1,3 @@
-using PelveBex.EvilOfDarkness.Define.Item;
 using PelveBex.EvilOfDarkness.Manager.Instance;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Define.Datascript;
+using static PelveBex.EvilOfDarkness.Define.Datascript;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {

@@ -1,5 +1,4 @@
 using System;
-using PelveBex.EvilOfDarkness.Define.Skill;
 using UnityEngine;
 
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.Define.Character;
 
 // Guardian Stone을 착용했을때 면역 옵션에 걸리지 않는다.
 namespace PelveBex.EvilOfDarkness.GameDatascript

@@ -1,4 +1,3 @@
-using PelveBex.EvilOfDarkness.Define.Guild;
 using System.Collections.Generic;
 using System.Linq;
 

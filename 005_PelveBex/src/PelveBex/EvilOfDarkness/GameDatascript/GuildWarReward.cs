@@ -1,4 +1,4 @@
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 
 // 길드전 보상 그룹 정보
 namespace PelveBex.EvilOfDarkness.GameDatascript

@@ -1,5 +1,5 @@
 namespace PelveBex.EvilOfDarkness.GameDatascript {
-	using PelveBex.EvilOfDarkness.Define.Character;
+	using static PelveBex.EvilOfDarkness.Define.Character;
 	using System;
 	using System.Collections.Generic;
 	using UnityEngine;

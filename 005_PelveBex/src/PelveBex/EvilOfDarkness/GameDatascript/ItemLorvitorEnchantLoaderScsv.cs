@@ -1,7 +1,7 @@
 namespace PelveBex.EvilOfDarkness.GameDatascript {
 	using System;
 	using System.Collections.Generic;
-	using PelveBex.EvilOfDarkness.Define.Item;
+	using static PelveBex.EvilOfDarkness.Define.Item;
 	using UnityEngine;
 
 	/// <summary>

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using PelveBex.EvilOfDarkness.Define.Item;
+using static PelveBex.EvilOfDarkness.Define.Item;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {

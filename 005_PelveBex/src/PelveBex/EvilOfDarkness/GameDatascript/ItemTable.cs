@@ -1,5 +1,3 @@
-using PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Define.Item;
 using System.Collections.Generic;
 using System.Linq;
 

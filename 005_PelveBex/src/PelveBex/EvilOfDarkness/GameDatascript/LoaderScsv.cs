@@ -5,8 +5,6 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
     using UnityEngine;
     using PelveBex.EvilOfDarkness.Encrypt;
     using PelveBex.EvilOfDarkness.Define;
-    using PelveBex.EvilOfDarkness.Define.Character;
-    using PelveBex.EvilOfDarkness.Define.Item;
 
     /// <summary>
     /// Base class for table loaders. It fetches a TextAsset, AES-decrypts its bytes, decodes them

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using TableEnum;
+using PelveBex.EvilOfDarkness.TableEnum;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {

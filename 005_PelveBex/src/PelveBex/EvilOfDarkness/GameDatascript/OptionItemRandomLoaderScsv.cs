@@ -5,7 +5,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
     /// OptionItemRandom, and each distinct roll becomes a Group under it.
     /// </summary>
     [System.Serializable]
-    public sealed class OptionItemRandomLoaderScsv : global::LoaderScsv
+    public sealed class OptionItemRandomLoaderScsv : LoaderScsv
     {
         /// <summary>
         /// Receives the finished list once per Parse call. Groups appear in the order their id

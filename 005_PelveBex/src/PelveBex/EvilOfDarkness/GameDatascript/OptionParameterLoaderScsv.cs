@@ -5,7 +5,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
     /// grouping or duplicate removal.
     /// </summary>
     [System.Serializable]
-    public sealed class OptionParameterLoaderScsv : global::LoaderScsv
+    public sealed class OptionParameterLoaderScsv : LoaderScsv
     {
         /// <summary>
         /// Receives the list of all parsed rows, in table order.

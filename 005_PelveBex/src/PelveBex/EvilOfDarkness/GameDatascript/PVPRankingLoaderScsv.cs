@@ -5,7 +5,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
     /// merging, so duplicate rows stay duplicated.
     /// </summary>
     [System.Serializable]
-    public sealed class PVPRankingLoaderScsv : global::LoaderScsv
+    public sealed class PVPRankingLoaderScsv : LoaderScsv
     {
         /// <summary>
         /// Called once with every parsed row, in file order.

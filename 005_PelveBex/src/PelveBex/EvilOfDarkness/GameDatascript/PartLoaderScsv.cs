@@ -4,7 +4,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
     /// Loads the parts table. Each row maps a general type code to a model prefab code.
     /// </summary>
     [System.Serializable]
-    public sealed class PartLoaderScsv : global::LoaderScsv
+    public sealed class PartLoaderScsv : LoaderScsv
     {
         /// <summary>
         /// Gets the parts in table order. Repeated type codes are kept as separate entries.

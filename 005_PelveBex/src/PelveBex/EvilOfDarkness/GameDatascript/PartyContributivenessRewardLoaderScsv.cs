@@ -4,7 +4,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
     /// Loads the party contribution reward table, one record per row and no grouping.
     /// </summary>
     [System.Serializable]
-    public sealed class PartyContributivenessRewardLoaderScsv : global::LoaderScsv
+    public sealed class PartyContributivenessRewardLoaderScsv : LoaderScsv
     {
         /// <summary>
         /// Receives all rows in file order. Lookup by group code, user count or rank is left to the

@@ -4,7 +4,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
     /// Loads the passive skill table, one PassiveSkill per non-blank row.
     /// </summary>
     [System.Serializable]
-    public sealed class PassiveSkillLoaderScsv : global::LoaderScsv
+    public sealed class PassiveSkillLoaderScsv : LoaderScsv
     {
         /// <summary>
         /// Gets the skills in table order. The same skillCode appearing twice gives two entries.

@@ -5,7 +5,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
     /// becomes a Unit in that group's unitList.
     /// </summary>
     [System.Serializable]
-    public sealed class PlayerBaseStatusLoaderScsv : global::LoaderScsv
+    public sealed class PlayerBaseStatusLoaderScsv : LoaderScsv
     {
         /// <summary>
         /// Receives one PlayerBaseStatus per distinct generalTypeCode, in order of first

@@ -4,7 +4,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
     /// Loads the level experience table, one record per row.
     /// </summary>
     [System.Serializable]
-    public sealed class PlayerLevelExperienceLoaderScsv : global::LoaderScsv
+    public sealed class PlayerLevelExperienceLoaderScsv : LoaderScsv
     {
         /// <summary>
         /// Receives all levels in file order. Nothing here sorts them or checks that levels are

@@ -4,7 +4,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
     /// Loads the prefab table, mapping a general type code to a file path and name.
     /// </summary>
     [System.Serializable]
-    public sealed class PrefabLoaderScsv : global::LoaderScsv
+    public sealed class PrefabLoaderScsv : LoaderScsv
     {
         /// <summary>
         /// Called with every prefab row in table order. Duplicate codes stay as separate entries.

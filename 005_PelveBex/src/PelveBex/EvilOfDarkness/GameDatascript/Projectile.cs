@@ -29,7 +29,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 		/// <summary>
 		/// Enum fields have no shadow, so a changed shape, move, hit or spawn type is not detected.
 		/// </summary>
-		private global::TableEnum.eShapeType shapeType_Original;
+		private TableEnum.eShapeType shapeType_Original;
 
 		private float shapeSize_Original;
 
@@ -59,7 +59,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 
 		private float createdOffsetZ_Packing;
 
-		private global::TableEnum.eAffectMoveType affectMoveType_Original;
+		private TableEnum.eAffectMoveType affectMoveType_Original;
 
 		private float affectMoveDuration1_Original;
 
@@ -77,7 +77,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 
 		private float affectMoveSpeed2_Packing;
 
-		private global::TableEnum.eMoveType moveType_Original;
+		private TableEnum.eMoveType moveType_Original;
 
 		private float lifeTimeMoveLength_Original;
 
@@ -95,7 +95,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 
 		private int pierceCount_Packing;
 
-		private global::TableEnum.eHitType hitType_Original;
+		private TableEnum.eHitType hitType_Original;
 
 		/// <summary>
 		/// The bool flags isContinuous and hasSplashDamage are unguarded, unlike the numeric values
@@ -103,7 +103,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 		/// </summary>
 		private bool isContinuous_Original;
 
-		private global::TableEnum.eSpawnType spawnType_Original;
+		private TableEnum.eSpawnType spawnType_Original;
 
 		private float randomOffsetX_Original;
 
@@ -181,7 +181,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 			}
 		}
 
-		public global::TableEnum.eShapeType shapeType
+		public TableEnum.eShapeType shapeType
 		{
 			get
 			{
@@ -315,7 +315,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 			}
 		}
 
-		public global::TableEnum.eAffectMoveType affectMoveType
+		public TableEnum.eAffectMoveType affectMoveType
 		{
 			get
 			{
@@ -395,7 +395,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 			}
 		}
 
-		public global::TableEnum.eMoveType moveType
+		public TableEnum.eMoveType moveType
 		{
 			get
 			{
@@ -479,7 +479,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 			}
 		}
 
-		public global::TableEnum.eHitType hitType
+		public TableEnum.eHitType hitType
 		{
 			get
 			{
@@ -503,7 +503,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 			}
 		}
 
-		public global::TableEnum.eSpawnType spawnType
+		public TableEnum.eSpawnType spawnType
 		{
 			get
 			{

@@ -5,7 +5,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
     /// in that key's unitList.
     /// </summary>
     [System.Serializable]
-    public sealed class ProjectileEventLoaderScsv : global::LoaderScsv
+    public sealed class ProjectileEventLoaderScsv : LoaderScsv
     {
         /// <summary>
         /// Receives one ProjectileEvent per distinct keyName, in order of first appearance.

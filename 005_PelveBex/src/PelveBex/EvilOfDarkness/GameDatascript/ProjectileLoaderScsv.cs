@@ -5,7 +5,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
     /// merged.
     /// </summary>
     [System.Serializable]
-    public sealed class ProjectileLoaderScsv : global::LoaderScsv
+    public sealed class ProjectileLoaderScsv : LoaderScsv
     {
         /// <summary>
         /// Receives every projectile in file order.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Define.Character;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {

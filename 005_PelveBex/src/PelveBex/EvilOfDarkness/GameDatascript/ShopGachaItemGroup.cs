@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {

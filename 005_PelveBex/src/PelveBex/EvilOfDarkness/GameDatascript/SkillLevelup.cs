@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using PelveBex.EvilOfDarkness.Define.Character;
 
 using PelveBex.EvilOfDarkness.Define.Effect;
 

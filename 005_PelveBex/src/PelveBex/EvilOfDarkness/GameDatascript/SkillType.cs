@@ -1,8 +1,7 @@
 using System;
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Define.Effect;
-using PelveBex.EvilOfDarkness.Define.Skill;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using PelveBex.EvilOfDarkness.Define.Character;
 
 
 namespace PelveBex.EvilOfDarkness.GameDatascript

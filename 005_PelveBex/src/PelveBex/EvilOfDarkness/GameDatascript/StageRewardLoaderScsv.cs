@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System;
-using PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Define.Item;
+using static PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Item;
 
 
 namespace PelveBex.EvilOfDarkness.GameDatascript

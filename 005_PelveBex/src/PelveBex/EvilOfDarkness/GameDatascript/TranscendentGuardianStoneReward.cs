@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
-using PelveBex.EvilOfDarkness.Define.Item;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Item;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript

@@ -5,8 +5,6 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
     using UnityEngine;
     using PelveBex.EvilOfDarkness.Encrypt;
     using PelveBex.EvilOfDarkness.Define;
-    using PelveBex.EvilOfDarkness.Define.Character;
-    using PelveBex.EvilOfDarkness.Define.Item;
 
     /// <summary>
     /// Each numeric field is stored twice: the raw value and a packed copy made by

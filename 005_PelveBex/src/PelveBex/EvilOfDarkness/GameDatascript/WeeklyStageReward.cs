@@ -4,8 +4,8 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
     using UnityEngine;
     using PelveBex.EvilOfDarkness.Encrypt;
     using PelveBex.EvilOfDarkness.Define;
-    using PelveBex.EvilOfDarkness.Define.Character;
-    using PelveBex.EvilOfDarkness.Define.Item;
+    using static PelveBex.EvilOfDarkness.Define.Character;
+    using static PelveBex.EvilOfDarkness.Define.Item;
 
     /// <summary>
     /// A reward row for a weekly stage. It uses the same paired raw and packed storage as

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {
