@@ -4,7 +4,7 @@ using PelveBex;
 
 namespace PelveBex
 {
-    using EvilOfDarkness.Client.Define.Part;
+    using static EvilOfDarkness.Client.Define.Part;
 
 public class DefineAttributeExample : MonoBehaviour {
 

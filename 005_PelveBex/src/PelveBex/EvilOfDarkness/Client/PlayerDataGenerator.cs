@@ -1,10 +1,10 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using Facebook.MiniJSON;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using System.Collections.Generic;
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Define.Item;
+using static PelveBex.EvilOfDarkness.Define.Item;
 
 namespace PelveBex.EvilOfDarkness.Client
 {

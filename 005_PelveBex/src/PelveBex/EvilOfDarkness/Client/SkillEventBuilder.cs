@@ -1,7 +1,7 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.GameDatascript.SkillEvent;
-using PelveBex.EvilOfDarkness.GameDatascript.SkillLevelup;
+using static PelveBex.EvilOfDarkness.GameDatascript.SkillEvent;
+using static PelveBex.EvilOfDarkness.GameDatascript.SkillLevelup;
 
 #if UNITY_EDITOR
 using PelveBex.EvilOfDarkness;

@@ -1,7 +1,7 @@
 using PelveBex.EvilOfDarkness.Client.Entity;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.GameDatascript.SkillLevelup;
+using static PelveBex.EvilOfDarkness.GameDatascript.SkillLevelup;
 
 namespace PelveBex.EvilOfDarkness.Client
 {

@@ -7,7 +7,6 @@ namespace PelveBex.EvilOfDarkness.Data
 
   using PelveBex.EvilOfDarkness.Define;
   using PelveBex.EvilOfDarkness.Client;
-  using PelveBex.EvilOfDarkness.GameData;
 
   [System.Serializable]
   public sealed class Account

@@ -1,6 +1,6 @@
 namespace PelveBex.EvilOfDarkness.Data
 {
-    using TableEnum;
+    using static TableEnum;
 
     /// <summary>
     /// 연출 이벤트

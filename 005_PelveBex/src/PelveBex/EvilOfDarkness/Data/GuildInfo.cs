@@ -1,8 +1,8 @@
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.CheckGuildMembership;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.CheckGuildMembership;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetGuild;
 using System.Linq;
 
 namespace PelveBex.EvilOfDarkness.Data

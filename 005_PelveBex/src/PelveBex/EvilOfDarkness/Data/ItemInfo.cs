@@ -5,7 +5,7 @@ namespace PelveBex.EvilOfDarkness.Data
     using PelveBex.EvilOfDarkness.GameDatascript;
     using PelveBex.EvilOfDarkness.Protocol.Common.Data;
     using System.Collections.Generic;
-    using TableEnum;
+    using static TableEnum;
     using UnityEngine;
 
     /// <summary>

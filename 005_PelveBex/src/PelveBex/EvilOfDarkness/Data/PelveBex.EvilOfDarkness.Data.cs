@@ -1,9 +1,7 @@
 using PelveBex.EvilOfDarkness;
-using PelveBex.EvilOfDarkness.Core;
 
 namespace PelveBex.EvilOfDarkness.Data
 {
-    using PelveBex.EvilOfDarkness.Core;
     using PelveBex.EvilOfDarkness.GameDatascript;
     using System;
     using System.Collections.Generic;

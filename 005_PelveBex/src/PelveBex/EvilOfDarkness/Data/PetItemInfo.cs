@@ -2,7 +2,7 @@ namespace PelveBex.EvilOfDarkness.Data
 {
     using CodeStage.AntiCheat.ObscuredTypes;
     using PelveBex.EvilOfDarkness.GameDatascript;
-    using TableEnum;
+    using static TableEnum;
 
     /// <summary>
     /// 펫 장비 아이템 정보

@@ -5,7 +5,7 @@ namespace PelveBex.EvilOfDarkness.Client.Entity
     using System.Collections.Generic;
     using UnityEngine;
     using PelveBex.EvilOfDarkness.GameDatascript;
-    using PelveBex.EvilOfDarkness.GameDatascript.ApplyAI;
+    using static PelveBex.EvilOfDarkness.GameDatascript.ApplyAI;
 
     /// <summary>
     /// Base type for pooled events. Release hands the instance back to EventPool, so it must not be

@@ -1,5 +1,3 @@
-namespace PelveBex.EvilOfDarkness.Client.Data.UI
-{
     /// <summary>
     /// Intro banner for a stage; the caller sets the number and title text before it is shown.
     /// </summary>
@@ -22,4 +20,3 @@ namespace PelveBex.EvilOfDarkness.Client.Data.UI
             stageNumberLabel.text = stageNumber;
         }
     }
-}

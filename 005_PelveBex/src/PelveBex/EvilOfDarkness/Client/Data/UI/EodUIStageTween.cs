@@ -1,7 +1,5 @@
 using UnityEngine;
 
-namespace PelveBex.EvilOfDarkness.Client.Data.UI
-{
     public sealed class EodUIStageTween : MonoBehaviour
     {
         #region Variable
@@ -90,4 +88,3 @@ namespace PelveBex.EvilOfDarkness.Client.Data.UI
         }
         #endregion
     }
-}

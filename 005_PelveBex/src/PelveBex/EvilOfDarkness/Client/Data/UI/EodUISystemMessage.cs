@@ -1,9 +1,7 @@
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using System;
 using UnityEngine;
 
-namespace PelveBex.EvilOfDarkness.Client.Data.UI
-{
     /// <summary>
     /// Shared OK or OK/Cancel popup that reaches each button's action through stored callbacks.
     /// </summary>
@@ -208,4 +206,3 @@ namespace PelveBex.EvilOfDarkness.Client.Data.UI
         }
         #endregion
     }
-}

@@ -1,10 +1,8 @@
 using PelveBex.EvilOfDarkness.Client.Entity;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using UnityEngine;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 
-namespace PelveBex.EvilOfDarkness.Client.Data.UI
-{
     /// <summary>
     /// Town map window that sends the player to content, checks entry levels, and shows notice
     /// markers.
@@ -512,4 +510,3 @@ namespace PelveBex.EvilOfDarkness.Client.Data.UI
         }
         #endregion
     }
-}

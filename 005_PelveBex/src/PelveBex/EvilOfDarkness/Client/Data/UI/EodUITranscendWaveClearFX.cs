@@ -1,7 +1,5 @@
 using UnityEngine;
 
-namespace PelveBex.EvilOfDarkness.Client.Data.UI
-{
     /// <summary>
     /// Clear banner for a transcendent dungeon wave that removes itself after m_Duration seconds.
     /// </summary>
@@ -54,4 +52,3 @@ namespace PelveBex.EvilOfDarkness.Client.Data.UI
         }
         #endregion
     }
-}

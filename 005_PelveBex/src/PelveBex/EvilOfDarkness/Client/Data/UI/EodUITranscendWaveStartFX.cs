@@ -1,5 +1,3 @@
-namespace PelveBex.EvilOfDarkness.Client.Data.UI
-{
     /// <summary>
     /// Start banner for a transcendent dungeon wave that removes itself after m_Duration seconds.
     /// </summary>
@@ -53,4 +51,3 @@ namespace PelveBex.EvilOfDarkness.Client.Data.UI
         }
         #endregion
     }
-}
