@@ -4,7 +4,6 @@ using UnityEngine;
 
 using PelveBex.EvilOfDarkness.GameDatascript;
 
-using EodSkillDatabase = PelveBex.EvilOfDarkness.GameDatascript.Database<PelveBex.EvilOfDarkness.GameDatascript.SkillAction.Unit, PelveBex.EvilOfDarkness.TableEnum.SkillActionID, PelveBex.EvilOfDarkness.TableSchemaDefine.SkillActionUnit>;
 
 namespace PelveBex.EvilOfDarkness.Client
 {

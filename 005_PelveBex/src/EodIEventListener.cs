@@ -1,0 +1,6 @@
+/// <summary>
+/// Receiver that EodGameMessageManager.AddListener accepts.
+/// </summary>
+public interface EodIEventListener
+{
+}
