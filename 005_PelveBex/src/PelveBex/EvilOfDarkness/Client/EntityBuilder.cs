@@ -367,7 +367,7 @@ namespace PelveBex.EvilOfDarkness.Client
 			return entity;
 		}
 
-		public static EodEntity CreateCharacterUIPlayer( Define.Character.eClass eCharClass, int nAvatarSetNumber, bool bEquipAvatar = false )
+		public static EodEntity CreateCharacterUIPlayer( PelveBex.EvilOfDarkness.Define.Character.eClass eCharClass, int nAvatarSetNumber, bool bEquipAvatar = false )
 		{
 			// Random character data for the given class, optionally dressed in one avatar set.
 			Data.CharacterInfo info = PlayerDataGenerator.MakeRandomNpcByClass( eCharClass );

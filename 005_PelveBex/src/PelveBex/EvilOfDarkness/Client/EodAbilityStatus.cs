@@ -873,7 +873,7 @@ namespace PelveBex.EvilOfDarkness.Client
 				result = this.GetCoolTimeDecrease();
 				break;
 			case 60:
-				result = this.GetMoveSpeed(eOptionDataType.Value);
+				result = this.GetMoveSpeed(eOptionDataType.Constant);
 				break;
 			case 63:
 				result = (float)((int)this.GetDvForce());
@@ -969,7 +969,7 @@ namespace PelveBex.EvilOfDarkness.Client
 		{
 			switch (optionDataType)
 			{
-			case eOptionDataType.Value:
+			case eOptionDataType.Constant:
 				if (this.classkind == EClassKind.Player)
 				{
 					return this.AttackRatio;
@@ -1077,11 +1077,11 @@ namespace PelveBex.EvilOfDarkness.Client
 		/// Value mode returns units per second without time-control speed. Percent mode returns
 		/// only the bonus part, so a ratio of 1.2 reports 20.
 		/// </summary>
-		public float GetMoveSpeed(eOptionDataType optionDataType = eOptionDataType.Value)
+		public float GetMoveSpeed(eOptionDataType optionDataType = eOptionDataType.Constant)
 		{
 			switch (optionDataType)
 			{
-			case eOptionDataType.Value:
+			case eOptionDataType.Constant:
 				return this._TableMoveSpeedPerSec * this.MoveSpeedRatio;
 			case eOptionDataType.Percent:
 				return (this.MoveSpeedRatio - 1f) * 100f;

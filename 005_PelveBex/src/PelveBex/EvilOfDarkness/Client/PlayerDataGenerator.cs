@@ -1,5 +1,4 @@
 using CodeStage.AntiCheat.ObscuredTypes;
-using Facebook.MiniJSON;
 using PelveBex.EvilOfDarkness.Data;
 using static PelveBex.EvilOfDarkness.Define.Character;
 using System.Collections.Generic;
