@@ -1,13 +1,7 @@
 using UnityEngine;
-using PelveBex.Protocol;
-using EodGameClient.Domain;
-using EodGameCommon;
-using EodGameCommon.Domain;
-using FN.Network;
 
 using PROTOCOL = PelveBex.EvilOfDarkness.Protocol;
 using COMMON = PelveBex.EvilOfDarkness.Protocol.Common;
-using ERROR = PelveBex.EvilOfDarkness.Protocol.Error;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {
