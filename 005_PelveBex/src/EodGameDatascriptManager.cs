@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.IO;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using EodGameCommon;
 using System.Collections;
 
 /// <summary>

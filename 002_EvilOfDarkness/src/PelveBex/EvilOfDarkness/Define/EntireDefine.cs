@@ -129,6 +129,8 @@ namespace PelveBex.EvilOfDarkness.Define
 			SCSV	= 1,
 			XML		= 2,
             MySQL   = 3,
+            EXCEL   = 4,
+            JSON    = 5,
 		}
 	}
     

@@ -5,7 +5,6 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Utility;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {

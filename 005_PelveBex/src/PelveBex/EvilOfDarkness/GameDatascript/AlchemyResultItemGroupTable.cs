@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using PelveBex.Math;
 using PelveBex.EvilOfDarkness.Define;
 
 

@@ -47,8 +47,8 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 		/// <summary>
 		/// Enum fields carry no packed copy and are never checked.
 		/// </summary>
-		private Character.eClass        classType_Original;
-		public  Character.eClass        classType
+		private Define.Character.eClass        classType_Original;
+		public  Define.Character.eClass        classType
 		{ get { return this.classType_Original; } set { this.classType_Original = value; } }
 		private eEquipType        equipType_Original;
 		public  eEquipType        equipType

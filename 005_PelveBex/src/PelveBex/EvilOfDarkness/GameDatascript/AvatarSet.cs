@@ -58,8 +58,8 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 		/// <summary>
 		/// Enum field with no packed copy; it is stored and returned as is.
 		/// </summary>
-		private Character.eClass        classType_Original;
-		public  Character.eClass        classType
+		private Define.Character.eClass        classType_Original;
+		public  Define.Character.eClass        classType
 		{ get { return this.classType_Original; } set { this.classType_Original = value; } }
 		/// <summary>
 		/// Head, body, special and weapon each hold an avatar index; nothing here checks that the

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Ingame;
 using PelveBex.EvilOfDarkness.Define;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript

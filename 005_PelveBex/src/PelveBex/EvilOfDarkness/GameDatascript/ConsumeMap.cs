@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.Ingame;
 using PelveBex.EvilOfDarkness.Define;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript

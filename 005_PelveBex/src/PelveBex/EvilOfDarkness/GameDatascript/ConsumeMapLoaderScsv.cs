@@ -1,10 +1,8 @@
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Jh.Manager;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PelveBex.EvilOfDarkness.TableEnum;
-using UnityEngineEx;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 
 namespace PelveBex.EvilOfDarkness.GameDatascript

@@ -1,4 +1,3 @@
-using UnityEngineEx;
 using System;
 using System.Collections.Generic;
 

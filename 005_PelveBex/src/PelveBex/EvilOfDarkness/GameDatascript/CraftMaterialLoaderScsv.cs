@@ -1,8 +1,6 @@
-using PelveBex.EvilOfDarkness.Manager.Instance;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngineEx;
 
 
 namespace PelveBex.EvilOfDarkness.GameDatascript

@@ -42,7 +42,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 		/// <summary>
 		/// Only SCSV loads anything. EXCEL and JSON return silently, leaving the table empty.
 		/// </summary>
-		public void Load(string filePath, eDatascriptFormat format)
+		public void Load(string filePath, eDatascriptFormat format = eDatascriptFormat.SCSV)
 		{
 			switch (format)
 			{

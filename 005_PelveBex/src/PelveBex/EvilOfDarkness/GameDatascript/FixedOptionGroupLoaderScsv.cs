@@ -1,4 +1,3 @@
-using PelveBex.EvilOfDarkness.Define.Option;
 using System;
 using System.Collections.Generic;
 using System.Linq;

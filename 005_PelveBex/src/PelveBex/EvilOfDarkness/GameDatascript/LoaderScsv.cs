@@ -21,13 +21,13 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 
         /// <summary>
         /// Where the bytes come from depends on the manager's download mode. Any mode other than
-        /// NONE reads the cached download, and NONE reads the bundled resource.
+        /// LocalResourceLoad reads the cached download, and LocalResourceLoad reads the bundled resource.
         /// </summary>
         public void Load(String filePath)
         {
             TextAsset dataScsv = null;
 
-            if (EodGameManager.Get.DataDownLoadType != eDataDownLoadType.NONE)
+            if (EodGameManager.Get.DataDownLoadType != eDataDownLoadType.LocalResourceLoad)
             {
                 dataScsv = EodGameManager.Get.ResourceManager.LoadCacheResData(filePath, false, false) as TextAsset;
             }

@@ -1,5 +1,4 @@
 namespace PelveBex.EvilOfDarkness.GameDatascript {
-	using PelveBex.EvilOfDarkness.Define.AI;
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using static PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {

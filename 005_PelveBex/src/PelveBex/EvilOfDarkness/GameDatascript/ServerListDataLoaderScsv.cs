@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Define.Object.Custom;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PelveBex.EvilOfDarkness.CommonData;
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {
     /// <summary>

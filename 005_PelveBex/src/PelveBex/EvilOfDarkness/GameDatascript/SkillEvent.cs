@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.CommonData;
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {
     /// <summary>

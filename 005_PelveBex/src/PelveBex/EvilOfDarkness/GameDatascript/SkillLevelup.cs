@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 
-using PelveBex.EvilOfDarkness.Define.Effect;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {

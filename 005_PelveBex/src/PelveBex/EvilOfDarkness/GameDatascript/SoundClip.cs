@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-using PelveBex.EvilOfDarkness.Define.Sound;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-using PelveBex.EvilOfDarkness.Define.Character.Party;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {
