@@ -25,6 +25,7 @@ namespace WelraRel
     /// </summary>
     public class RP_OCCUPATION_BASE : UnityEngine.Object
     {
+        public const int DATA_ERROR = -1; // a reply too short to read
         /// <summary>
         /// Protocol id as received. The kind of record is carried separately by
         /// RPOccupationReceveData.rp_Enum.

@@ -10,6 +10,7 @@ namespace WelraRel
     /// </summary>
     public class RP_PARTY_BASE
     {
+        public const int DATA_ERROR = -1; // a reply too short to read
         public int prtocol;
         public int err_code;
     }

@@ -46,8 +46,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
             { networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CompleteMissionEvent>(eProtocolCode.Mission_CompleteMission_Request); }
 
             CompleteMissionEvent packet = networkEventhandler as CompleteMissionEvent;
-            packet.OnTransfer = new CallbackTransfer(OnTransfer);
-            packet.OnComplete = new CallbackComplete(OnComplete);
+            packet.OnTransfer = new CompleteMissionEvent.CallbackTransfer(OnTransfer);
+            packet.OnComplete = new CompleteMissionEvent.CallbackComplete(OnComplete);
         }
 
         protected override void Transfer(CompleteMission.Request request)

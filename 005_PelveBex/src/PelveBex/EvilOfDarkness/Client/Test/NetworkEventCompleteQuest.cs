@@ -43,8 +43,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
             { networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CompleteQuestEvent>(eProtocolCode.Quest_CompleteQuest_Request); }
 
             CompleteQuestEvent packet = networkEventhandler as CompleteQuestEvent;
-            packet.OnTransfer = new CallbackTransfer(OnTransfer);
-            packet.OnComplete = new CallbackComplete(OnComplete);
+            packet.OnTransfer = new CompleteQuestEvent.CallbackTransfer(OnTransfer);
+            packet.OnComplete = new CompleteQuestEvent.CallbackComplete(OnComplete);
         }
 
         protected override void Transfer(CompleteQuest.Request request)

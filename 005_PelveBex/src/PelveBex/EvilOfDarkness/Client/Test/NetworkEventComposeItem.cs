@@ -37,8 +37,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
             { networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<ComposeItemEvent>(eProtocolCode.Item_ComposeItem_Request); }
 
             ComposeItemEvent packet = networkEventhandler as ComposeItemEvent;
-            packet.OnTransfer = new CallbackTransfer(OnTransfer);
-            packet.OnComplete = new CallbackComplete(OnComplete);
+            packet.OnTransfer = new ComposeItemEvent.CallbackTransfer(OnTransfer);
+            packet.OnComplete = new ComposeItemEvent.CallbackComplete(OnComplete);
         }
 
         protected override void Transfer(ComposeItem.Request request)

@@ -39,8 +39,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
             { networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CreateAccountEvent>(eProtocolCode.Authentication_CreateAccount_Request); }
 
             CreateAccountEvent packet = networkEventhandler as CreateAccountEvent;
-            packet.OnTransfer = new CallbackTransfer(OnTransfer);
-            packet.OnComplete = new CallbackComplete(OnComplete);
+            packet.OnTransfer = new CreateAccountEvent.CallbackTransfer(OnTransfer);
+            packet.OnComplete = new CreateAccountEvent.CallbackComplete(OnComplete);
         }
         
         protected override void Transfer(CreateAccount.Request request)

@@ -44,8 +44,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
             { networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CreateGuildEvent>(eProtocolCode.Guild_CreateGuild_Request); }
 
             CreateGuildEvent packet = networkEventhandler as CreateGuildEvent;
-            packet.OnTransfer = new CallbackTransfer(OnTransfer);
-            packet.OnComplete = new CallbackComplete(OnComplete);
+            packet.OnTransfer = new CreateGuildEvent.CallbackTransfer(OnTransfer);
+            packet.OnComplete = new CreateGuildEvent.CallbackComplete(OnComplete);
         }
 
         protected override void Transfer(CreateGuild.Request request)

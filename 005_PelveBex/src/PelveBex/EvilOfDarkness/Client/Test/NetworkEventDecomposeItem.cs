@@ -44,8 +44,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 			DecomposeItemEvent handler = networkEventhandler as DecomposeItemEvent;
 			// Both callbacks are reassigned on every send, so this instance receives the next
 			// transfer and reply even if another instance used the same handler before.
-			handler.OnTransfer = new NetworkEvent<Request, Response>.CallbackTransfer(OnTransfer);
-			handler.OnComplete = new NetworkEvent<Request, Response>.CallbackComplete(OnComplete);
+			handler.OnTransfer = new global::NetworkEvent<Request, Response>.CallbackTransfer(OnTransfer);
+			handler.OnComplete = new global::NetworkEvent<Request, Response>.CallbackComplete(OnComplete);
 		}
 
 		// 전송 ---------------------------------------------------------------------------

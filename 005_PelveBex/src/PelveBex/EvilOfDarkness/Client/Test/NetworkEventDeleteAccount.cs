@@ -49,8 +49,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 			DeleteAccountEvent handler = networkEventhandler as DeleteAccountEvent;
 			// The callbacks are reassigned on each send, so the most recent instance to send gets
 			// the reply.
-			handler.OnTransfer = new NetworkEvent<Request, Response>.CallbackTransfer(OnTransfer);
-			handler.OnComplete = new NetworkEvent<Request, Response>.CallbackComplete(OnComplete);
+			handler.OnTransfer = new global::NetworkEvent<Request, Response>.CallbackTransfer(OnTransfer);
+			handler.OnComplete = new global::NetworkEvent<Request, Response>.CallbackComplete(OnComplete);
 		}
 		// Transfer 이벤트가 호출되고 전송 되기 직전 프로토콜 Request에 전송값을 설정해준다.
 		// 초기 프로토콜 등록시 설정한 authenticationNumber 값이 테스트 프로그램에 전달된 값들중 핸들러 대기 완료 인덱스에 해당하는 값으로 설정된다.

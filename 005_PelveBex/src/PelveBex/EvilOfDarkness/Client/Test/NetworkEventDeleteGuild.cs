@@ -42,8 +42,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 			DeleteGuildEvent handler = networkEventhandler as DeleteGuildEvent;
 			// The callbacks are rebound on each send, so the reply goes to whichever instance sent
 			// last.
-			handler.OnTransfer = new NetworkEvent<Request, Response>.CallbackTransfer(OnTransfer);
-			handler.OnComplete = new NetworkEvent<Request, Response>.CallbackComplete(OnComplete);
+			handler.OnTransfer = new global::NetworkEvent<Request, Response>.CallbackTransfer(OnTransfer);
+			handler.OnComplete = new global::NetworkEvent<Request, Response>.CallbackComplete(OnComplete);
 		}
 
 		// 전송 ---------------------------------------------------------------------------

@@ -55,8 +55,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 				networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<EnhanceGuardianStoneEvent>(eProtocolCode.ENHANCE_GUARDIAN_STONE);
 			}
 			EnhanceGuardianStoneEvent handler = networkEventhandler as EnhanceGuardianStoneEvent;
-			handler.OnTransfer = new NetworkEvent<Request, Response>.CallbackTransfer(OnTransfer);
-			handler.OnComplete = new NetworkEvent<Request, Response>.CallbackComplete(OnComplete);
+			handler.OnTransfer = new global::NetworkEvent<Request, Response>.CallbackTransfer(OnTransfer);
+			handler.OnComplete = new global::NetworkEvent<Request, Response>.CallbackComplete(OnComplete);
 		}
 		
 		// 전송 ---------------------------------------------------------------------------

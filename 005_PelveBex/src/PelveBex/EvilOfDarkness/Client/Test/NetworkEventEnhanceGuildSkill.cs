@@ -40,8 +40,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 			}
 			EnhanceGuildSkillEvent handler = networkEventhandler as EnhanceGuildSkillEvent;
 			// The callbacks are reassigned on each send, so the current instance gets the reply.
-			handler.OnTransfer = new NetworkEvent<Request, Response>.CallbackTransfer(OnTransfer);
-			handler.OnComplete = new NetworkEvent<Request, Response>.CallbackComplete(OnComplete);
+			handler.OnTransfer = new global::NetworkEvent<Request, Response>.CallbackTransfer(OnTransfer);
+			handler.OnComplete = new global::NetworkEvent<Request, Response>.CallbackComplete(OnComplete);
 		}
 		
 		// 전송 ---------------------------------------------------------------------------

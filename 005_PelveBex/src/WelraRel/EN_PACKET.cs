@@ -1,0 +1,50 @@
+using JalvaVo;
+
+namespace WelraRel
+{
+    /// <summary>
+    /// Occupation message ids as the occupation client names them, each the wire id of
+    /// eOccupationProtocol.
+    /// </summary>
+    enum EN_PACKET
+    {
+        EN_CS_OCCUPATION_DAMAGE = (int)eOccupationProtocol.CS_OCCUPATION_DAMAGE,
+        EN_CS_OCCUPATION_KILL = (int)eOccupationProtocol.CS_OCCUPATION_KILL,
+        EN_CS_OCCUPATION_MATCHING_START = (int)eOccupationProtocol.CS_OCCUPATION_MATCHING_START,
+        EN_CS_OCCUPATION_PING = (int)eOccupationProtocol.CS_PING,
+        EN_CS_OCCUPATION_PLAY_DATA = (int)eOccupationProtocol.CS_OCCUPATION_PLAY_DATA,
+        EN_CS_OCCUPATION_READY_COMPELTE = (int)eOccupationProtocol.CS_OCCUPATION_READY_COMPLETE,
+        EN_CS_OCCUPATION_SERVER_LIST = (int)eOccupationProtocol.CS_OCCUPATION_SERVER_LIST,
+        EN_CS_OCCUPATION_START_COUNTDOWN = (int)eOccupationProtocol.CS_OCCUPATION_COUNTDOWN_COMPLETE,
+        EN_CS_OCCUPATION_STATE = (int)eOccupationProtocol.CS_OCCUPATION_STATE,
+        EN_CS_OCCUPATION_TEAM_CREATE = (int)eOccupationProtocol.CS_OCCUPATION_TEAM_CREATE,
+        EN_CS_OCCUPATION_TEAM_JOIN = (int)eOccupationProtocol.CS_OCCUPATION_TEAM_JOIN,
+        EN_CS_OCCUPATION_TEAM_KICK = (int)eOccupationProtocol.CS_OCCUPATION_TEAM_KICK,
+        EN_CS_OCCUPATION_TEAM_LEAVE = (int)eOccupationProtocol.CS_OCCUPATION_TEAM_LEAVE,
+        EN_CS_OCCUPATION_TEAM_READY = (int)eOccupationProtocol.CS_OCCUPATION_TEAM_READY,
+        EN_SC_OCCUPATIONPING = (int)eOccupationProtocol.SC_PING,
+        EN_SC_OCCUPATION_MATCHING_COMPLETE = (int)eOccupationProtocol.SC_OCCUPATION_MATCHING_COMPLETE,
+        EN_SC_OCCUPATION_MATCHING_START = (int)eOccupationProtocol.SC_OCCUPATION_MATCHING_START,
+        EN_SC_OCCUPATION_PLAY_DATA = (int)eOccupationProtocol.SC_OCCUPATION_PLAY_DATA,
+        EN_SC_OCCUPATION_PLAY_RESULT = (int)eOccupationProtocol.SC_OCCUPATION_PLAY_RESULT,
+        EN_SC_OCCUPATION_READY_COMPLETE = (int)eOccupationProtocol.SC_OCCUPATION_READY_COMPLETE,
+        EN_SC_OCCUPATION_SERVER_LIST = (int)eOccupationProtocol.SC_OCCUPATION_SERVER_LIST,
+        EN_SC_OCCUPATION_START = (int)eOccupationProtocol.SC_OCCUPATION_START,
+        EN_SC_OCCUPATION_START_COUNTDOWN = (int)eOccupationProtocol.SC_OCCUPATION_STATR_COUNTDOWN,
+        EN_SC_OCCUPATION_TEAM_BREAK = (int)eOccupationProtocol.SC_OCCUPATION_TEAM_BREAK,
+        EN_SC_OCCUPATION_TEAM_COMPLETE = (int)eOccupationProtocol.SC_OCCUPATION_TEAM_COMPLETE,
+        EN_SC_OCCUPATION_TEAM_CREATE = (int)eOccupationProtocol.SC_OCCUPATION_TEAM_CREATE,
+        EN_SC_OCCUPATION_TEAM_JOIN = (int)eOccupationProtocol.SC_OCCUPATION_TEAM_JOIN,
+        EN_SC_OCCUPATION_TEAM_KICK = (int)eOccupationProtocol.SC_OCCUPATION_TEAM_KICK,
+        EN_SC_OCCUPATION_TEAM_LEAVE = (int)eOccupationProtocol.SC_OCCUPATION_TEAM_LEAVE,
+        EN_SC_OCCUPATION_TEAM_READY = (int)eOccupationProtocol.SC_OCCUPATION_TEAM_READY,
+        EN_SC_OCCUPATION_TEAM_READY_COMPLETE = (int)eOccupationProtocol.SC_OCCUPATION_TEAM_READY_COMPLETE,
+        EN_SC_USER_OCCUPATION_MATCHING_COMPLETE = (int)eOccupationProtocol.SC_USER_OCCUPATION_MATCHING_COMPLETE,
+        EN_SC_USER_OCCUPATION_READY_COMPLETE = (int)eOccupationProtocol.SC_USER_OCCUPATION_READY_COMPLETE,
+        EN_SC_USER_OCCUPATION_STATE = (int)eOccupationProtocol.SC_USER_OCCUPATION_STATE,
+        EN_SC_USER_OCCUPATION_TEAM_JOIN = (int)eOccupationProtocol.SC_USER_OCCUPATION_TEAM_JOIN,
+        EN_SC_USER_OCCUPATION_TEAM_KICK = (int)eOccupationProtocol.SC_USER_OCCUPATION_TEAM_KICK,
+        EN_SC_USER_OCCUPATION_TEAM_LEAVE = (int)eOccupationProtocol.SC_USER_OCCUPATION_TEAM_LEAVE,
+        EN_SC_USER_OCCUPATION_TEAM_READY = (int)eOccupationProtocol.SC_USER_OCCUPATION_TEAM_READY,
+    }
+}
