@@ -5,6 +5,7 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;
+using Action = System.Action;
 
 /// <summary>
 /// Drives a run of repeated auto-played battles for one stage: entry checks, the per-run counter,

@@ -10,6 +10,7 @@ using Random = UnityEngine.Random;
 using GameDatascript = PelveBex.EvilOfDarkness.GameDatascript;
 using TableEnum = PelveBex.EvilOfDarkness.TableEnum;
 using CharacterClass = PelveBex.EvilOfDarkness.Define.Character.eClass;
+using Skill = PelveBex.EvilOfDarkness.Client.Skill;
 
 public abstract class EodEntityBaseAIComponent : EodEntityComponent
 {

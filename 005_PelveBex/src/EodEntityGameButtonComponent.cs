@@ -4,6 +4,7 @@ using PelveBex.EvilOfDarkness.Client.Entity;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
 using static PelveBex.EvilOfDarkness.Protocol.Game.CallFriendInStage;
+using Skill = PelveBex.EvilOfDarkness.Client.Skill;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -4,6 +4,7 @@ using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using ProjectileEvent = PelveBex.EvilOfDarkness.Client.ProjectileEvent;
+using Skill = PelveBex.EvilOfDarkness.GameDatascript.Skill;
 public class EodProjectile : MonoBehaviour
 {
 
