@@ -11,7 +11,7 @@ using PelveBex.EvilOfDarkness.Result;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game.Event;
-using PelveBex.EvilOfDarkness.Protocol.Game.PromoteRunestone;
+using static PelveBex.EvilOfDarkness.Protocol.Game.PromoteRunestone;
 
 public sealed class EodUISelectRuneStoneInfoPopup : EodUIBase
 {

@@ -3,13 +3,13 @@ using UnityEngine;
 using PelveBex.Common;
 using PelveBex.EvilOfDarkness.Client.Test;
 using PelveBex.EvilOfDarkness.Protocol.Authentication;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
-using PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
-using PelveBex.EvilOfDarkness.Protocol.Game.BuySkillPoint;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
+using static PelveBex.EvilOfDarkness.Protocol.Game.BuySkillPoint;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 
 /// <summary>

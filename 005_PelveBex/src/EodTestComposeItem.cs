@@ -1,5 +1,5 @@
 using System.Linq;
-using PelveBex.EvilOfDarkness.Define.Item;
+using static PelveBex.EvilOfDarkness.Define.Item;
 
 public class EodTestComposeItem : EodTestBase
 {

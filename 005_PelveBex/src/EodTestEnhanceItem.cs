@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Client.Test;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.Utility;
+using static PelveBex.Utility;
 
 /// <summary>
 /// Test flow that logs in, selects or creates a character, grants money and essence, generates one

@@ -1,7 +1,7 @@
 using PelveBex.EvilOfDarkness.Client.Test;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Define.Character.Servant;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnhanceServant;
+using static PelveBex.EvilOfDarkness.Define.Character.Servant;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceServant;
 
 /// <summary>
 /// 서번트 강화 테스트 코드

@@ -1,19 +1,19 @@
 using System.Collections.Generic;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Client.Test;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
-using PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
-using PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetSkills;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetSkills;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
-using PelveBex.EvilOfDarkness.Protocol.Cheat.SetupGuardianLevel;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupGuardianLevel;
 
 /// <summary>
 /// Same login and selection chain as the skills test, then a cheat sets the guardian level and one

@@ -1,20 +1,20 @@
 using UnityEngine;
 
 using PelveBex.EvilOfDarkness.Client.Test;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetGuild;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
 using PelveBex.EvilOfDarkness.Protocol.Cheat.AddGuildExperience;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.SetupCharacterLevel;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupCharacterLevel;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
 
-using PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
-using PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
-using PelveBex.EvilOfDarkness.Protocol.Game.CreateGuild;
-using PelveBex.EvilOfDarkness.Protocol.Game.BanishGuildMember;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
+using static PelveBex.EvilOfDarkness.Protocol.Game.CreateGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.BanishGuildMember;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
-using PelveBex.EvilOfDarkness.Protocol.Game.RequestJoinGuild;
-using PelveBex.EvilOfDarkness.Protocol.Game.ProcessJoinGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
+using static PelveBex.EvilOfDarkness.Protocol.Game.RequestJoinGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ProcessJoinGuild;
 
 public class EodTestJoinAndLeaveGuild : EodTestBase
 {

@@ -4,19 +4,19 @@ using System.Linq;
 using UnityEngine;
 
 using PelveBex.EvilOfDarkness.Client.Test;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
-using PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
-using PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.GenerateRandomItemEquipment;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.SetupItemWorth;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.SetupEnhanceItemEquipment;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetItemInventory;
-using PelveBex.EvilOfDarkness.Protocol.Game.PromoteItem;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.GenerateRandomItemEquipment;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupItemWorth;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupEnhanceItemEquipment;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetItemInventory;
+using static PelveBex.EvilOfDarkness.Protocol.Game.PromoteItem;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Define.Item;
-using PelveBex.Utility;
+using static PelveBex.EvilOfDarkness.Define.Item;
+using static PelveBex.Utility;
 
 /// <summary>
 /// Scripted session that runs account, nickname, character, currency, item generation, inventory,

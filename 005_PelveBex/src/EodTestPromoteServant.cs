@@ -1,16 +1,16 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Client.Test;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
-using PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
 using PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerInformation;
-using PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
 using PelveBex.EvilOfDarkness.Protocol.Game.EquipItems;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Cheat;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
-using PelveBex.EvilOfDarkness.Protocol.Game.PromoteServant;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
+using static PelveBex.EvilOfDarkness.Protocol.Game.PromoteServant;
 
 /// <summary>
 /// 서번트 승급 관련 테스트

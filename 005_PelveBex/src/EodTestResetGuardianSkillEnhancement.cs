@@ -1,11 +1,11 @@
 using PelveBex.EvilOfDarkness.Client.Test;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.SetupGuardianLevel;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupGuardianLevel;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetSkills;
-using PelveBex.EvilOfDarkness.Protocol.Game.ResetGuardianSkill;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetSkills;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ResetGuardianSkill;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

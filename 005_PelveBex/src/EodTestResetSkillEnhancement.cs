@@ -6,18 +6,18 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Client.Test;
 using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
 using PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByGuest;
 using PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByDevice;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
-using PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
-using PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
 using PelveBex.EvilOfDarkness.Protocol.Game.CreateCharacter;
-using PelveBex.EvilOfDarkness.Protocol.Game.BuySkillPoint;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
-using PelveBex.EvilOfDarkness.Protocol.Game.ResetCharacterSkill;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetSkills;
+using static PelveBex.EvilOfDarkness.Protocol.Game.BuySkillPoint;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ResetCharacterSkill;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetSkills;
 
 public class EodTestResetSkillEnhancement : EodTestBase
 {

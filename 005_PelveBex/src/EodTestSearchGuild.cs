@@ -8,20 +8,20 @@ using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Client.Messaging;
 using PelveBex.EvilOfDarkness.Client.Resource;
 using PelveBex.EvilOfDarkness.Client.Test;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.SetupCharacterLevel;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupCharacterLevel;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.BanishGuildMember;
-using PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
-using PelveBex.EvilOfDarkness.Protocol.Game.CreateGuild;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetGuild;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
-using PelveBex.EvilOfDarkness.Protocol.Game.RequestJoinGuild;
-using PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
-using PelveBex.EvilOfDarkness.Protocol.Game.SearchGuild;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetRecommendGuilds;
+using static PelveBex.EvilOfDarkness.Protocol.Game.BanishGuildMember;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
+using static PelveBex.EvilOfDarkness.Protocol.Game.CreateGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
+using static PelveBex.EvilOfDarkness.Protocol.Game.RequestJoinGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SearchGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetRecommendGuilds;
 
 /// <summary>
 /// Drives the guild test scenario: it creates makeGuildCount guild masters and memberCountPerGuild

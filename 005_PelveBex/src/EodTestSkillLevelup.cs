@@ -1,17 +1,17 @@
 using PelveBex.EvilOfDarkness.Client.Test;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
-using PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
-using PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.SetupItemWorth;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupItemWorth;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.EvilOfDarkness.Protocol.Game.BuySkillPoint;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetSkills;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.Protocol.Game.BuySkillPoint;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetSkills;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using System.Collections.Generic;
 
 /// <summary>

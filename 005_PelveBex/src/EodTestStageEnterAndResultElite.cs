@@ -3,16 +3,16 @@ using PelveBex.EvilOfDarkness.Client.Test;
 using PelveBex.EvilOfDarkness.Common.Transfer;
 using PelveBex.EvilOfDarkness.Define.Authentication;
 using PelveBex.EvilOfDarkness.Define.Game;
-using PelveBex.EvilOfDarkness.Define.Stage;
+using static PelveBex.EvilOfDarkness.Define.Stage;
 using PelveBex.EvilOfDarkness.Protocol;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
-using PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnterStageElite;
-using PelveBex.EvilOfDarkness.Protocol.Game.StageResultElite;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnterStageElite;
+using static PelveBex.EvilOfDarkness.Protocol.Game.StageResultElite;
 
 /// <summary>
 /// Test script that drives one account through create, login, nickname, player data, character

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using PelveBex.EvilOfDarkness.Define.Stage;
+using static PelveBex.EvilOfDarkness.Define.Stage;
 
 using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Authentication;

@@ -1,13 +1,13 @@
 using dotnetUnityEventSystem;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Client.Test;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
 using PelveBex.EvilOfDarkness.Protocol.Cheat.GiveJewel;
 using PelveBex.EvilOfDarkness.Protocol.Cheat.GiveStone;
-using PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
-using PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
 using PelveBex.EvilOfDarkness.Protocol.Game.StoreOpenNormalItemCard;
 using Protocol = PelveBex.EvilOfDarkness.Protocol;
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Client.Test;
-using PelveBex.EvilOfDarkness.Define.Character.Servant;
+using static PelveBex.EvilOfDarkness.Define.Character.Servant;
 using PelveBex.EvilOfDarkness.Protocol.Cheat;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Game;

@@ -1,13 +1,13 @@
 using System;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Data.EodQuestEvent;
+using static PelveBex.EvilOfDarkness.Data.EodQuestEvent;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Code;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Client.Define;
 using PelveBex.EvilOfDarkness.Message.Common;
 using PelveBex.EvilOfDarkness.Message.Common.Packet;

@@ -1,15 +1,15 @@
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Define.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.AcceptFriend;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetFacebookFriends;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetRecommandFriends;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetRequestFriends;
-using PelveBex.EvilOfDarkness.Protocol.Game.RefuseFriend;
-using PelveBex.EvilOfDarkness.Protocol.Game.SearchFriend;
+using static PelveBex.EvilOfDarkness.Protocol.Game.AcceptFriend;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetFacebookFriends;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetRecommandFriends;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetRequestFriends;
+using static PelveBex.EvilOfDarkness.Protocol.Game.RefuseFriend;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SearchFriend;
 
 using PelveBex.EvilOfDarkness.Protocol.Game.AppealResult;
 using PelveBex.EvilOfDarkness.Protocol.Game.GetAlarm; 

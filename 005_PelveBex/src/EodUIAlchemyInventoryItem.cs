@@ -5,7 +5,7 @@ using PelveBex.EvilOfDarkness.AlchemyData;
 using PelveBex.EvilOfDarkness.Common;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using UnityEngine;
 
 public sealed class EodUIAlchemyInventoryItem : MonoBehaviour

@@ -1,5 +1,5 @@
 using EodGameCommon;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.Data;
 
 /// <summary>

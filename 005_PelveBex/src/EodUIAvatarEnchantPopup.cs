@@ -2,7 +2,7 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>
 /// Popup showing an avatar enchant's material cost, success count range and success rate, then

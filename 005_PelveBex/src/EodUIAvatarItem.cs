@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using UnityEngine;
 using Avatar = PelveBex.EvilOfDarkness.GameDatascript.Avatar;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;

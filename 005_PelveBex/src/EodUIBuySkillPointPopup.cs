@@ -1,7 +1,7 @@
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.BuySkillPoint;
+using static PelveBex.EvilOfDarkness.Protocol.Game.BuySkillPoint;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,5 @@
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 
 /// <summary>
 /// Character info panel: shows nickname, guild, character and guardian levels, PvP ranking and

@@ -5,8 +5,8 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness.Base;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.SetupAchievement;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupAchievement;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>
 /// Developer panel that sends a chosen achievement's record and state to the server.

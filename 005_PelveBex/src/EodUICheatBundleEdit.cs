@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 public class EodUICheatBundleEdit : MonoBehaviour 
 {

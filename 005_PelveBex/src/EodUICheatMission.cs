@@ -8,8 +8,8 @@ using PelveBex.EvilOfDarkness.Define.Game;
 using PelveBex.EvilOfDarkness.Protocol.Cheat;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 
 /// <summary>

@@ -5,7 +5,7 @@ using PelveBex.EvilOfDarkness.Client.Data;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define.Equip;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Protocol.Game.UsePotion;
+using static PelveBex.EvilOfDarkness.Protocol.Game.UsePotion;
 using UnityEngine;
 
 /// <summary>

@@ -5,7 +5,7 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Delegate;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
@@ -9,7 +9,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.FriendManager;
 
 using PelveBex.EvilOfDarkness.Result;
-using PelveBex.EvilOfDarkness.Protocol.Game.UseCoupon;
+using static PelveBex.EvilOfDarkness.Protocol.Game.UseCoupon;
 
 /// <summary>
 /// Coupon entry window: the code is tried with the game server first, and any failure there passes

@@ -1,6 +1,6 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Client.Define;

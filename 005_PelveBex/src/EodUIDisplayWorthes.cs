@@ -9,7 +9,7 @@ using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>
 /// Top bar showing currencies, entry tickets with a recharge countdown, the mail notice mark, and

@@ -17,7 +17,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 using Protocol = PelveBex.EvilOfDarkness.Protocol;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;

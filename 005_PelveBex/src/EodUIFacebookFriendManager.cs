@@ -4,11 +4,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Facebook.Unity;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.RelateAccount;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetRequestFriends;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetFacebookFriends;
-using PelveBex.EvilOfDarkness.Protocol.Game.AcceptFriend;
-using PelveBex.EvilOfDarkness.Protocol.Game.RefuseFriend;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.RelateAccount;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetRequestFriends;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetFacebookFriends;
+using static PelveBex.EvilOfDarkness.Protocol.Game.AcceptFriend;
+using static PelveBex.EvilOfDarkness.Protocol.Game.RefuseFriend;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 
 /// <summary>

@@ -2,11 +2,11 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetRequestFriends;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetFacebookFriends;
-using PelveBex.EvilOfDarkness.Protocol.Game.AcceptFriend;
-using PelveBex.EvilOfDarkness.Protocol.Game.RefuseFriend;
-using PelveBex.EvilOfDarkness.Protocol.Game.ViewPlayerCharacter;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetRequestFriends;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetFacebookFriends;
+using static PelveBex.EvilOfDarkness.Protocol.Game.AcceptFriend;
+using static PelveBex.EvilOfDarkness.Protocol.Game.RefuseFriend;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ViewPlayerCharacter;
 
 /// <summary>
 /// One row for an incoming friend request. It sends accept or refuse for friendCache.userId, then

@@ -3,7 +3,7 @@ using PelveBex.EvilOfDarkness.Client.Define;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using ItemGrade = PelveBex.EvilOfDarkness.Define.Item.eGrade;
 
 public sealed class EodUIFriendViewSelectItemInfo : EodUIBase

@@ -2,9 +2,9 @@ using UnityEngine;
 using System.Collections;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Define.Item;
-using PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Item;
+using static PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Client.Define;
 
 public sealed class EodUIGachaResultIcon : MonoBehaviour

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using PelveBex;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.Client;
 
 public sealed class EodUIGameButtons : EodUIBase, PelveBex.EvilOfDarkness.Client.IEntityInputGenerator

@@ -2,8 +2,8 @@ using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetFriends;
-using PelveBex.EvilOfDarkness.Protocol.Game.SendAllTrophy;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetFriends;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SendAllTrophy;
 
 /// <summary>
 /// Lists in-game friends, shows the friend count and sends one batch request to claim trophies from

@@ -1,7 +1,7 @@
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Client.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using System.Collections;
 using UnityEngine;
 

@@ -13,12 +13,12 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Protocol.Game.BuyAdmission;
-using PelveBex.EvilOfDarkness.Protocol.Game.BuyGacha;
-using PelveBex.EvilOfDarkness.Protocol.Game.BuyGem;
-using PelveBex.EvilOfDarkness.Protocol.Game.BuyGold;
-using PelveBex.EvilOfDarkness.Protocol.Game.BuyPackage;
-using PelveBex.EvilOfDarkness.Protocol.Game.PurchaseAtGuildShop;
+using static PelveBex.EvilOfDarkness.Protocol.Game.BuyAdmission;
+using static PelveBex.EvilOfDarkness.Protocol.Game.BuyGacha;
+using static PelveBex.EvilOfDarkness.Protocol.Game.BuyGem;
+using static PelveBex.EvilOfDarkness.Protocol.Game.BuyGold;
+using static PelveBex.EvilOfDarkness.Protocol.Game.BuyPackage;
+using static PelveBex.EvilOfDarkness.Protocol.Game.PurchaseAtGuildShop;
 
 using PelveBex.EvilOfDarkness.Result;
 

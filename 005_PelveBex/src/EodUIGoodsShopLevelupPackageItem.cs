@@ -7,7 +7,7 @@ using PelveBex.EvilOfDarkness.GameDatascript.Extension;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Extension;
-using PelveBex.EvilOfDarkness.Protocol.Game.BuyLevelupPackage;
+using static PelveBex.EvilOfDarkness.Protocol.Game.BuyLevelupPackage;
 using PelveBex.EvilOfDarkness.Result;
 using System.Collections.Generic;
 using UnityEngine;

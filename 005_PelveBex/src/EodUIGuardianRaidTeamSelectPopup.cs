@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using CodeStage.AntiCheat.ObscuredTypes;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetStageGuardianRaidPartySquad;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnterStageGuardianRaid;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetStageGuardianRaidPartySquad;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnterStageGuardianRaid;
 using PelveBex.EvilOfDarkness.Client;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 

@@ -5,7 +5,7 @@ using PelveBex.EvilOfDarkness.Protocol.Game;
 using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>
 /// One row in the raid team-selection popup. It shows a member's name, level, guardian level, guild

@@ -3,7 +3,7 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Define;
 using ClientEnums = PelveBex.EvilOfDarkness.Client.Enums;

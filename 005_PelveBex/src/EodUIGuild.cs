@@ -7,15 +7,15 @@ using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetGuild;
-using PelveBex.EvilOfDarkness.Protocol.Game.SearchGuild;
-using PelveBex.EvilOfDarkness.Protocol.Game.CheckGuildMembership;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SearchGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.CheckGuildMembership;
 
 using Define=PelveBex.EvilOfDarkness.Define;
 using TbSceneEnum = PelveBex.EvilOfDarkness.TableEnum.eNowSceneUIState;
 using TbInGameMode = PelveBex.EvilOfDarkness.TableEnum.eInGameMode;
 using PelveBex.EvilOfDarkness.Tween;
-using PelveBex.EvilOfDarkness.Data.EodQuestEvent;
+using static PelveBex.EvilOfDarkness.Data.EodQuestEvent;
 
 /// <summary>
 /// Guild screen root. Opening it asks the server for membership first, and only then fetches the

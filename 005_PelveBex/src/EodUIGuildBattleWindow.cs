@@ -12,7 +12,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using PelveBex.EvilOfDarkness.Result;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using UnityEngine;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 

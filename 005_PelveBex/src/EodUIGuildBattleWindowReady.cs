@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.StateMachine;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using eStatePosition = PelveBex.EvilOfDarkness.StateMachine.EvilOfDarkness.eStatePosition;
 

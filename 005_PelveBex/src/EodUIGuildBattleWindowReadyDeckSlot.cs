@@ -5,7 +5,7 @@ using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game.ViewGuildBattlePartyDeck;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 
 /// <summary>
 /// 길드전 준비 화면 덱 슬롯 클래스.

@@ -3,7 +3,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.ViewPlayerCharacter;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ViewPlayerCharacter;
 using PelveBex.EvilOfDarkness.Data;
 
 /// <summary>

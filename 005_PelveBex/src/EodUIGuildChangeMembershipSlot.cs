@@ -6,7 +6,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.ChangeGuildMembership;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeGuildMembership;
 
 /// <summary>
 /// 길마 위임 팝업 슬롯 클래스.

@@ -4,8 +4,8 @@ using PelveBex.EvilOfDarkness.Resource;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.ChangeGuildName;
-using PelveBex.EvilOfDarkness.Protocol.Game.CheckGuildName;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeGuildName;
+using static PelveBex.EvilOfDarkness.Protocol.Game.CheckGuildName;
 using Data = PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using EodGameCommon;
 

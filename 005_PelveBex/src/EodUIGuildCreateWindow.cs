@@ -7,8 +7,8 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using Data = PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Resource;
 using GameUtil = PelveBex.EvilOfDarkness.Util.GameUtil;
-using PelveBex.EvilOfDarkness.Protocol.Game.CreateGuild;
-using PelveBex.EvilOfDarkness.Protocol.Game.CheckGuildName;
+using static PelveBex.EvilOfDarkness.Protocol.Game.CreateGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.CheckGuildName;
 using EodGameCommon;
 
 /// <summary>

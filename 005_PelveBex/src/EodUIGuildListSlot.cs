@@ -5,7 +5,7 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.RequestJoinGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.RequestJoinGuild;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,8 +5,8 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.ChangeEnableToJoinGuild;
-using PelveBex.EvilOfDarkness.Protocol.Game.DeleteGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeEnableToJoinGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.DeleteGuild;
 using System;
 using UnityEngine;
 

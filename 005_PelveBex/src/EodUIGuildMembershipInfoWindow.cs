@@ -5,7 +5,7 @@ using System.Linq;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.CancelGuildMembership;
+using static PelveBex.EvilOfDarkness.Protocol.Game.CancelGuildMembership;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 
 public sealed class EodUIGuildMembershipInfoWindow : MonoBehaviour

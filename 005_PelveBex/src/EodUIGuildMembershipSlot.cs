@@ -1,7 +1,7 @@
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Protocol.Game.ViewPlayerCharacter;
-using PelveBex.EvilOfDarkness.Protocol.Game.BanishGuildMember;
-using PelveBex.EvilOfDarkness.Protocol.Game.AttendGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ViewPlayerCharacter;
+using static PelveBex.EvilOfDarkness.Protocol.Game.BanishGuildMember;
+using static PelveBex.EvilOfDarkness.Protocol.Game.AttendGuild;
 
 /// <summary>
 /// One row of the guild member list. It shows a member's class icon, levels, rank and last access

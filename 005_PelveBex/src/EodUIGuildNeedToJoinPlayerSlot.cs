@@ -1,5 +1,5 @@
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Protocol.Game.ProcessJoinGuild;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ProcessJoinGuild;
 
 /// <summary>
 /// One pending join request row, with approve and refuse buttons for an officer or guild master.

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Protocol.Game.CheckPlayingStates;
+using static PelveBex.EvilOfDarkness.Protocol.Game.CheckPlayingStates;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common;

@@ -1,12 +1,12 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnhanceGuildSkill;
-using PelveBex.EvilOfDarkness.Protocol.Game.ResetGuildSkill;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceGuildSkill;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ResetGuildSkill;
 using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Define.Item;
+using static PelveBex.EvilOfDarkness.Define.Item;
 
 /// <summary>
 /// Detail panel for the selected guild skill: shows costs and remaining points, and lets only the

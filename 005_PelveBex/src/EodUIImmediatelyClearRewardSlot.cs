@@ -6,7 +6,7 @@ using UnityEngine;
 using PelveBex;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 using CodeStage.AntiCheat;
 

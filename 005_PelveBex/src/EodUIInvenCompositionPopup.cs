@@ -4,9 +4,9 @@ using System.Collections;
 using System.Collections.Generic;
 using PelveBex;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.ComposeItem;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ComposeItem;
 using PelveBex.EvilOfDarkness.Result;
 
 /// <summary>

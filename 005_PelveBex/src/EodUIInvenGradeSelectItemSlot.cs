@@ -3,7 +3,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using PelveBex;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.Flow;
 
 /// <summary>

@@ -5,7 +5,7 @@ using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnhanceItem;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceItem;
 
 public sealed class EodUIInvenItemUpgradePopup : MonoBehaviour 
 {

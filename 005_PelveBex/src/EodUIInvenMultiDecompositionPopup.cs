@@ -2,11 +2,11 @@ using UnityEngine;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using State = PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 
 public sealed class EodUIInvenMultiDecompositionPopup : EodUIBase
 {

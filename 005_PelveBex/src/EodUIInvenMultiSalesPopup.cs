@@ -5,7 +5,7 @@ using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common;
-using PelveBex.EvilOfDarkness.Protocol.Game.SellItemEquipment;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SellItemEquipment;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,5 @@
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Define.Item;
+using static PelveBex.EvilOfDarkness.Define.Item;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using System.Collections;
 using UnityEngine;

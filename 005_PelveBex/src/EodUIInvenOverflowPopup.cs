@@ -1,4 +1,4 @@
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using System.Collections;
 using UnityEngine;
 

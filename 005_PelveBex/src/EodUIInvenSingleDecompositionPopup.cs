@@ -1,10 +1,10 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Protocol.Game.DecomposeItem;
+using static PelveBex.EvilOfDarkness.Protocol.Game.DecomposeItem;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.Result;
 
 public sealed class EodUIInvenSingleDecompositionPopup : MonoBehaviour

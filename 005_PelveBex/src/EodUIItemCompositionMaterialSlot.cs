@@ -1,7 +1,7 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Client;
-using PelveBex.EvilOfDarkness.Define.Item;
+using static PelveBex.EvilOfDarkness.Define.Item;
 
 /// <summary>
 /// Crafting material cell; slot index 0 to 5 picks the material of one grade, from Normal to

@@ -8,25 +8,25 @@ using UnityEngine;
 
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common;
-using PelveBex.EvilOfDarkness.Protocol.Game.ExtendItemInventory;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ExtendItemInventory;
 
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Client.Entity;
 using PelveBex.EvilOfDarkness.Client.Combat;
 
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
 using PelveBex.EvilOfDarkness.Define.UI;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Define.HeroStage.Battle;
 using PelveBex.EvilOfDarkness.Define.HeroStage.Battle.Skill;
 
 
 // support analytics
 using Facebook.Unity;
-using PelveBex.EvilOfDarkness.Protocol.Game.SaveCombatPower;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SaveCombatPower;
 using PelveBex.EvilOfDarkness.Protocol.Game.Login;
 using Newtonsoft.Json;
 

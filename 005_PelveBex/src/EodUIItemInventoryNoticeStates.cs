@@ -3,10 +3,10 @@ using System;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Protocol.Game.CheckPlayingStates;
+using static PelveBex.EvilOfDarkness.Protocol.Game.CheckPlayingStates;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 

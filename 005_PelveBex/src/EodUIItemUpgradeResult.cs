@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Client.Define;
-using PelveBex.EvilOfDarkness.Define.Item;
+using static PelveBex.EvilOfDarkness.Define.Item;
 
 //---------------------------------------------------------------------//
 //	class	: EodUIItemUpgradeResult.

@@ -7,7 +7,7 @@ using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Client.FeedHandlers;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using sfClientLibrary;
 using ClientEnums = PelveBex.EvilOfDarkness.Client.Enums;
 

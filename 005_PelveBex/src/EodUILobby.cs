@@ -1,13 +1,13 @@
 using UnityEngine;
 using System.Collections;
 
-using PelveBex.TimeUtility;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.TimeUtility;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Game;

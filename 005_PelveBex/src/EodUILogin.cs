@@ -4,8 +4,8 @@ using System.Linq;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using PelveBex.EvilOfDarkness;
-using PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.Define.Character;
 
 
 public sealed class EodUILogin : MonoBehaviour

@@ -4,16 +4,16 @@ using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.RelateAccount;
-using PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.CheckAccountExistance;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.RelateAccount;
+using static PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.CheckAccountExistance;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
 using Facebook.Unity;
 using PelveBex.EvilOfDarkness.Result;
 
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 
 public sealed class EodUILoginAndroid : MonoBehaviour
 {

@@ -3,7 +3,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game.PlayerNotice;
-using PelveBex.EvilOfDarkness.Protocol.Game.ReceivePost;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ReceivePost;
 
 /// <summary>
 /// One row in the mailbox list, bound to a single Post; claiming it sends RECEIVE_POST and, on

@@ -13,7 +13,7 @@ using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.CheckPlayingStates;
+using static PelveBex.EvilOfDarkness.Protocol.Game.CheckPlayingStates;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 
 //========================================================================================================

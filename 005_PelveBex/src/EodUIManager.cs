@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 public class EodUIManager : MonoBehaviour
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>
 /// Shows the latest mini chat lines as slots under one UITable, keeping at most three; older slots

@@ -5,7 +5,7 @@ using System.Text;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnterStageOccupationWar;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnterStageOccupationWar;
 
 /// <summary>
 /// Team lobby for territory battles: fills player slots, sends invites, times matchmaking up to a

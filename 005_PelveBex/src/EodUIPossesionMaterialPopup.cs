@@ -4,7 +4,7 @@ using System.Collections.Generic;    //List를 사용하기 위해서 사용함
 
 using PelveBex.EvilOfDarkness.Data;                       // 같은 서버 끼리 묶어 프로젝트 한다.
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 
 public sealed class EodUIPossesionMaterialPopup : MonoBehaviour

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.GameDatascript.AddReward;
+using static PelveBex.EvilOfDarkness.GameDatascript.AddReward;
 using PelveBex.EvilOfDarkness.Data;
 using UnityEngine;
 using Lightning;

@@ -1,4 +1,4 @@
-using PelveBex.EvilOfDarkness.GameDatascript.AddReward;
+using static PelveBex.EvilOfDarkness.GameDatascript.AddReward;
 using PelveBex.EvilOfDarkness.Client.Define;
 using PelveBex.EvilOfDarkness.Data;
 using UnityEngine;

@@ -3,10 +3,10 @@ using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnterStageRift;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetStageRiftAccomplishment;
-using PelveBex.EvilOfDarkness.Protocol.Game.ResetPlayCountStageRift;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnterStageRift;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetStageRiftAccomplishment;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ResetPlayCountStageRift;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using System.Text;
 using UnityEngine;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Client.Define;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Define.Item;
+using static PelveBex.EvilOfDarkness.Define.Item;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using UnityEngine;
 

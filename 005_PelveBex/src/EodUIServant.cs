@@ -1,8 +1,8 @@
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.SaveCombatPower;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SaveCombatPower;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Result;
 using UnityEngine;
 

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.RewardServantCollection;
+using static PelveBex.EvilOfDarkness.Protocol.Game.RewardServantCollection;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Result;

@@ -8,7 +8,7 @@ using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.DataStructure;
 using PelveBex.EvilOfDarkness.DataStructure.GameDatascript;
 using PelveBex.EvilOfDarkness.DataStructure.TableData;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Result;
@@ -16,8 +16,8 @@ using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.CheckPlayingStates;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetServantCollectionRewardInfos;
+using static PelveBex.EvilOfDarkness.Protocol.Game.CheckPlayingStates;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetServantCollectionRewardInfos;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 
 //========================================================================================================

@@ -1,7 +1,7 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Protocol.Game.BuyServantPiece;
+using static PelveBex.EvilOfDarkness.Protocol.Game.BuyServantPiece;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness.Client.Define;
 

@@ -3,9 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Protocol.Game.PromoteServant;
+using static PelveBex.EvilOfDarkness.Protocol.Game.PromoteServant;
 using PelveBex.EvilOfDarkness.Result;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 //-------------------------------------------------------------------
 // 2017.06.27.

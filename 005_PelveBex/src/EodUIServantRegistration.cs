@@ -1,9 +1,9 @@
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.ToggleServant;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ToggleServant;
 using PelveBex.EvilOfDarkness.Result;
 using UnityEngine;
 

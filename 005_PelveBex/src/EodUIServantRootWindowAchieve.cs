@@ -1,10 +1,10 @@
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetServantCollectionRewardInfos;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetServantCollectionRewardInfos;
 using PelveBex.EvilOfDarkness.Result;
 using UnityEngine;
 

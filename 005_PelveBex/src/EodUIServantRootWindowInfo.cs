@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Protocol.Game.SummonServant;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SummonServant;
 
 public sealed class EodUIServantRootWindowInfo : MonoBehaviour
 {

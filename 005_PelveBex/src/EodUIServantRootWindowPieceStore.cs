@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
@@ -10,9 +10,9 @@ using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 
 using PelveBex.EvilOfDarkness.Result;
-using PelveBex.EvilOfDarkness.Protocol.Game.OpenShopServantPiece;
+using static PelveBex.EvilOfDarkness.Protocol.Game.OpenShopServantPiece;
 using UnityEngine.UI;
-using PelveBex.EvilOfDarkness.Protocol.Game.ResetShopServantPiece;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ResetShopServantPiece;
 
 /// <summary>
 /// Shard shop tab: builds product slots once from the server list, refreshes them in place after a

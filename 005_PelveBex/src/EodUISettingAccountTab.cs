@@ -4,8 +4,8 @@ using UnityEngine;
 using GooglePlayGames;
 using Facebook.Unity;
 using PelveBex.EvilOfDarkness;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.RelateAccount;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.CheckAccountExistance;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.RelateAccount;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.CheckAccountExistance;
 
 // ############################################################################
 public sealed class EodUISettingAccountTab : MonoBehaviour

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Lightning.UI;
 using PelveBex.EvilOfDarkness;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.DeleteAccount;
+using static PelveBex.EvilOfDarkness.Protocol.Authentication.DeleteAccount;
 
 // ############################################################################
 public sealed class EodUISettingInformationTab : MonoBehaviour

@@ -1,5 +1,5 @@
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 
 public sealed class EodUISettingSystemOptionTab : MonoBehaviour
 {

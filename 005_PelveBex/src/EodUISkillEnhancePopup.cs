@@ -2,7 +2,7 @@ using UnityEngine;
 
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
 
 using PelveBex.EvilOfDarkness.GameDatascript;
 using eOptionDataType = PelveBex.EvilOfDarkness.TableEnum.eOptionDataType;

@@ -2,7 +2,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

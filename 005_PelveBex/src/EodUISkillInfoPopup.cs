@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 using PelveBex.EvilOfDarkness.Protocol.Game.SkillPointInitialize;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Result;

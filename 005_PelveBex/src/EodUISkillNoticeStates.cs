@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>
 /// Drives the skill notice marks from the selected character's skill points and open-but-unequipped

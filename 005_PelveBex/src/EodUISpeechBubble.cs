@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>
 /// Speech bubble that follows an entity's name position on screen and deletes itself 5 s after a

@@ -1,5 +1,5 @@
 using UnityEngine;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.Data;
 using System.Collections.Generic;
 

@@ -9,8 +9,8 @@ using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common;
-using PelveBex.EvilOfDarkness.Protocol.Game.ToggleSkill;
-using PelveBex.EvilOfDarkness.Protocol.Game.SaveCombatPower;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ToggleSkill;
+using static PelveBex.EvilOfDarkness.Protocol.Game.SaveCombatPower;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 
 

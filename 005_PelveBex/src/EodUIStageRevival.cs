@@ -5,8 +5,8 @@ using PelveBex.EvilOfDarkness.CombatAbilitySystem.Interface;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Protocol.Game.ReviveInStage;
-using PelveBex.EvilOfDarkness.Protocol.Game.ReviveInStageGuardianRaid;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ReviveInStage;
+using static PelveBex.EvilOfDarkness.Protocol.Game.ReviveInStageGuardianRaid;
 
 /// <summary>
 /// Popup that spends gems to revive the player's own entity in the current stage. Guardian raid

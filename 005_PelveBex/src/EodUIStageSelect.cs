@@ -8,12 +8,12 @@ using System.Linq;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.Define.Effect.Skill;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnterStageNormal;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetStageNormalAccomplishmentsInAct;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetStageEliteAccomplishmentsInAct;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnterStageNormal;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetStageNormalAccomplishmentsInAct;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetStageEliteAccomplishmentsInAct;
 using PelveBex.EvilOfDarkness.Client;
 
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using Lightning.Managers.Services;
 using PELRITRO;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.CompleteStory;
+using static PelveBex.EvilOfDarkness.Protocol.Game.CompleteStory;
 /// <summary>
 /// Story cutscene window. A dialogue group is loaded once, then shown one entry at a time; each
 /// entry sets background, speaker image, name and line. When the list runs out, the next tap or

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Character;
 using UnityEngine;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 

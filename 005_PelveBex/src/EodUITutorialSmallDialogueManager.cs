@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.GameDatascript.TutorialDialogue;
+using static PelveBex.EvilOfDarkness.GameDatascript.TutorialDialogue;
 
 /// <summary>
 /// Drives one tutorial dialogue group: loads its lines, shows up to two portraits (left and right),

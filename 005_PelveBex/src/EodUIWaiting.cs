@@ -1,5 +1,5 @@
 using UnityEngine;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>
 /// Blocking overlay shown during network waits. When the wait timer runs out it retries or shows an

@@ -4,9 +4,9 @@ using System;
 using System.Text;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetStageWeeklyAccomplishmentsInDay;
-using PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.Protocol.Game.GetStageWeeklyAccomplishmentsInDay;
+using static PelveBex.EvilOfDarkness.Define.Character;
 
 public sealed class EodUIWeeklyStageSelect : EodUIBase
 {
