@@ -7,7 +7,7 @@ namespace UnityEngine
 
     public interface ILogger { bool logEnabled { get; set; } LogType filterLogType { get; set; } void Log(object message); }
 
-    public class Logger : ILogger
+    internal class Logger : ILogger
     {
         public bool logEnabled { get; set; } = true;
         public LogType filterLogType { get; set; } = LogType.Log;

@@ -61,9 +61,10 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        readonly Dictionary<string, object> props = new Dictionary<string, object>();
+        readonly Dictionary<int, object> props = new Dictionary<int, object>();
+        static int Id(string n) { return Shader.PropertyToID(n); }
         public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; foreach (var kv in source.props) props[kv.Key] = kv.Value; }
+        public Material(Material source) { shader = source.shader; name = source.name; renderQueue = source.renderQueue; mainTextureOffset = source.mainTextureOffset; mainTextureScale = source.mainTextureScale; foreach (var kv in source.props) props[kv.Key] = kv.Value; }
         public Shader shader { get; set; }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
@@ -71,23 +72,33 @@ namespace UnityEngine
         public Vector2 mainTextureScale { get; set; } = Vector2.one;
         public int renderQueue { get; set; } = 2000;
         public int passCount { get { return 1; } }
-        T Get<T>(string n, T d) { object v; return props.TryGetValue(n, out v) && v is T t ? t : d; }
-        public bool HasProperty(string n) { return props.ContainsKey(n); }
-        public void SetColor(string n, Color v) { props[n] = v; }
-        public Color GetColor(string n) { return Get(n, Color.white); }
-        public void SetFloat(string n, float v) { props[n] = v; }
-        public float GetFloat(string n) { return Get(n, 0f); }
-        public void SetInt(string n, int v) { props[n] = v; }
-        public int GetInt(string n) { return Get(n, 0); }
-        public void SetVector(string n, Vector4 v) { props[n] = v; }
-        public Vector4 GetVector(string n) { return Get(n, Vector4.zero); }
-        public void SetTexture(string n, Texture v) { props[n] = v; }
-        public Texture GetTexture(string n) { return Get<Texture>(n, null); }
-        public void SetTextureOffset(string n, Vector2 v) { props[n + "_ST_o"] = v; }
-        public void SetTextureScale(string n, Vector2 v) { props[n + "_ST_s"] = v; }
-        public void EnableKeyword(string k) { props["kw:" + k] = true; }
-        public void DisableKeyword(string k) { props.Remove("kw:" + k); }
-        public bool IsKeywordEnabled(string k) { return props.ContainsKey("kw:" + k); }
+        T Get<T>(int n, T d) { object v; return props.TryGetValue(n, out v) && v is T t ? t : d; }
+        public bool HasProperty(string n) { return props.ContainsKey(Id(n)); }
+        public void SetColor(string n, Color v) { props[Id(n)] = v; }
+        public void SetColor(int n, Color v) { props[n] = v; }
+        public Color GetColor(string n) { return Get(Id(n), Color.white); }
+        public Color GetColor(int n) { return Get(n, Color.white); }
+        public void SetFloat(string n, float v) { props[Id(n)] = v; }
+        public void SetFloat(int n, float v) { props[n] = v; }
+        public float GetFloat(string n) { return Get(Id(n), 0f); }
+        public float GetFloat(int n) { return Get(n, 0f); }
+        public void SetInt(string n, int v) { props[Id(n)] = v; }
+        public void SetInt(int n, int v) { props[n] = v; }
+        public int GetInt(string n) { return Get(Id(n), 0); }
+        public int GetInt(int n) { return Get(n, 0); }
+        public void SetVector(string n, Vector4 v) { props[Id(n)] = v; }
+        public void SetVector(int n, Vector4 v) { props[n] = v; }
+        public Vector4 GetVector(string n) { return Get(Id(n), Vector4.zero); }
+        public Vector4 GetVector(int n) { return Get(n, Vector4.zero); }
+        public void SetTexture(string n, Texture v) { props[Id(n)] = v; }
+        public void SetTexture(int n, Texture v) { props[n] = v; }
+        public Texture GetTexture(string n) { return Get<Texture>(Id(n), null); }
+        public Texture GetTexture(int n) { return Get<Texture>(n, null); }
+        public void SetTextureOffset(string n, Vector2 v) { props[Id(n + "_ST_o")] = v; }
+        public void SetTextureScale(string n, Vector2 v) { props[Id(n + "_ST_s")] = v; }
+        public void EnableKeyword(string k) { props[Id("kw:" + k)] = true; }
+        public void DisableKeyword(string k) { props.Remove(Id("kw:" + k)); }
+        public bool IsKeywordEnabled(string k) { return props.ContainsKey(Id("kw:" + k)); }
         public void CopyPropertiesFromMaterial(Material m) { foreach (var kv in m.props) props[kv.Key] = kv.Value; }
     }
 
@@ -164,6 +175,19 @@ namespace UnityEngine
         public Color32[] colors32 { get; set; } = new Color32[0];
         public int[] triangles { get; set; } = new int[0];
         public int vertexCount { get { return vertices.Length; } }
+        public int subMeshCount { get; set; } = 1;
+        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes = true, bool useMatrices = true)
+        {
+            var v = new List<Vector3>(); var tri = new List<int>(); var uvs = new List<Vector2>();
+            foreach (var c in combine)
+            {
+                if (c.mesh == null) continue;
+                int off = v.Count;
+                v.AddRange(useMatrices ? Array.ConvertAll(c.mesh.vertices, p => c.transform.MultiplyPoint3x4(p)) : c.mesh.vertices);
+                uvs.AddRange(c.mesh.uv); foreach (var i in c.mesh.triangles) tri.Add(i + off);
+            }
+            vertices = v.ToArray(); triangles = tri.ToArray(); uv = uvs.ToArray(); subMeshCount = mergeSubMeshes ? 1 : Math.Max(1, combine.Length);
+        }
         public Bounds bounds { get; set; }
         public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; uv = new Vector2[0]; colors = new Color[0]; }
         public void RecalculateBounds() { var b = new Bounds(vertices.Length > 0 ? vertices[0] : Vector3.zero, Vector3.zero); foreach (var v in vertices) b.Encapsulate(v); bounds = b; }
@@ -171,17 +195,25 @@ namespace UnityEngine
         public void MarkDynamic() { }
     }
 
+    public struct CombineInstance { public Mesh mesh { get; set; } public int subMeshIndex { get; set; } public Matrix4x4 transform { get; set; } }
+
     public class MeshFilter : Component { public Mesh mesh { get; set; } public Mesh sharedMesh { get { return mesh; } set { mesh = value; } } }
 
     public class Renderer : Component
     {
         Material[] mats = new Material[0];
+        bool instanced;
         public bool enabled { get; set; } = true;
         public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-        public Material material { get { return mats.Length > 0 ? mats[0] : null; } set { mats = new[] { value }; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
-        public Material[] materials { get { return mats; } set { mats = value ?? new Material[0]; } }
-        public Material[] sharedMaterials { get { return mats; } set { materials = value; } }
+        public Material material { get { return materials.Length > 0 ? mats[0] : null; } set { mats = new[] { value }; instanced = true; } }
+        public Material sharedMaterial { get { return mats.Length > 0 ? mats[0] : null; } set { mats = new[] { value }; instanced = false; } }
+        /// <summary>Reading materials gives this renderer its own copies, as Unity does.</summary>
+        public Material[] materials
+        {
+            get { if (!instanced) { mats = Array.ConvertAll(mats, m => m == null ? null : new Material(m) { name = m.name + " (Instance)" }); instanced = true; } return mats; }
+            set { mats = value ?? new Material[0]; instanced = true; }
+        }
+        public Material[] sharedMaterials { get { return mats; } set { mats = value ?? new Material[0]; instanced = false; } }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
         public int sortingOrder { get; set; }
         public int sortingLayerID { get; set; }
