@@ -98,8 +98,8 @@ namespace UnityEngine
             {
                 var r = new System.Collections.Generic.List<MemberInfo>();
                 for (var ty = t; ty != null && ty != typeof(object); ty = ty.BaseType)
-                    foreach (var f in ty.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly) r.Insert(0, f);
+                    r.InsertRange(0, System.Linq.Enumerable.Where(ty.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly),
+                        f => (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly));
                 return r;
             }
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization ms) { var p = base.CreateProperty(member, ms); p.Readable = p.Writable = true; return p; }

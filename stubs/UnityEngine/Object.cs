@@ -22,7 +22,7 @@ namespace UnityEngine
 
         public int GetInstanceID() { return instanceId; }
         public override int GetHashCode() { return instanceId; }
-        public override bool Equals(object other) { var o = other as Object; return ReferenceEquals(this, other) || (o == null && destroyed && other == null) || (ReferenceEquals(o, null) ? false : ReferenceEquals(o, this)); }
+        public override bool Equals(object other) { return ReferenceEquals(this, other) || (other == null && destroyed); }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -95,7 +95,7 @@ namespace UnityEngine
             {
                 if (go.destroyed || !go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) r.Add(go);
-                foreach (var c in go.components) if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) r.Add(c);
+                foreach (var c in go.components) if (type.IsInstanceOfType(c)) r.Add(c);
             }
             return r.ToArray();
         }
@@ -146,11 +146,11 @@ namespace UnityEngine
             foreach (Transform ch in tr.children.ToArray()) if (ch.gameObject.activeSelfField) ch.gameObject.Activate();
         }
 
-        void Deactivate()
+        internal void Deactivate(bool force = false)
         {
-            if (!activeInHierarchy) return;
+            if (!force && !activeInHierarchy) return;
             foreach (var c in components.ToArray()) if (c is Behaviour b && !c.destroyed) b.OnDeactivated();
-            foreach (Transform ch in tr.children.ToArray()) if (ch.gameObject.activeSelfField) ch.gameObject.Deactivate();
+            foreach (Transform ch in tr.children.ToArray()) if (ch.gameObject.activeSelfField) ch.gameObject.Deactivate(force);
         }
 
         public static GameObject CreatePrimitive(PrimitiveType type) { var g = new GameObject(type.ToString()); g.AddComponent<MeshFilter>(); g.AddComponent<MeshRenderer>(); return g; }
@@ -257,7 +257,7 @@ namespace UnityEngine
         void DestroyTree()
         {
             foreach (Transform ch in tr.children.ToArray()) ch.gameObject.DestroyTree();
-            foreach (var c in components.ToArray()) c.DestroyNow();
+            foreach (var c in components.ToArray()) if (c is Transform) c.destroyed = true; else c.DestroyNow();
             destroyed = true;
             all.Remove(this);
         }
@@ -357,7 +357,7 @@ namespace UnityEngine
             var ps = m.GetParameters();
             object r;
             try { r = m.Invoke(this, ps.Length == 0 ? null : new[] { withArg || arg != null ? arg : (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) }); }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return true; }
+            catch (TargetInvocationException e) { PlayerLoop.Report(e.InnerException); return true; }
             if (r is IEnumerator en && this is MonoBehaviour mb) mb.StartCoroutine(en);
             return true;
         }
@@ -373,6 +373,8 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
+            if (go == null || !go.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!"); return null; }
+            PlayerLoop.Register(this);
             var c = new Coroutine(this, routine);
             coroutines.Add(c);
             c.Step(PlayerLoop.Phase.Now);

@@ -52,7 +52,7 @@ namespace UnityEngine
                 if (inv.at > Time.time || !invokes.Contains(inv)) continue;
                 if (inv.owner.destroyed) { invokes.Remove(inv); continue; }
                 if (inv.rate >= 0f) inv.at += Math.Max(inv.rate, 0.0001f); else invokes.Remove(inv);
-                if (inv.rate < 0f || inv.owner.isActiveAndEnabled) try { inv.owner.Call(inv.method); } catch (Exception e) { Report(e); }
+                if (inv.owner.gameObject != null && inv.owner.gameObject.activeInHierarchy) try { inv.owner.Call(inv.method); } catch (Exception e) { Report(e); }
             }
             foreach (var d in delayed.ToArray()) if (d.Key <= Time.time) { delayed.Remove(d); try { d.Value(); } catch (Exception e) { Report(e); } }
             Each(b => { if (b.started) b.Call("LateUpdate"); });

@@ -24,6 +24,7 @@ namespace UnityEngine
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
+            if (p == parentField) return;
             Vector3 wp = position, ws = lossyScale; Quaternion wr = rotation;
             bool wasActive = go != null && go.activeInHierarchy;
             parentField?.children.Remove(this);
@@ -31,6 +32,7 @@ namespace UnityEngine
             p?.children.Add(this);
             if (worldPositionStays) { position = wp; rotation = wr; var ps = p != null ? p.lossyScale : Vector3.one; localScale = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z)); }
             if (go != null && !go.destroyed && !wasActive && go.activeInHierarchy) go.Activate();
+            else if (go != null && !go.destroyed && wasActive && !go.activeInHierarchy) go.Deactivate(true);
         }
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
 
