@@ -341,24 +341,28 @@ namespace UnityEngine
             if (awoken) Call("OnDestroy");
         }
 
-        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-        internal static MethodInfo Find(Type type, string name)
+        static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
+        /// <summary>The most derived method of that name (any access) taking no parameter, or with oneArg also one taking one.</summary>
+        internal static MethodInfo Find(Type type, string name, bool oneArg = false)
         {
             MethodInfo m;
-            if (methods.TryGetValue((type, name), out m)) return m;
+            if (methods.TryGetValue((type, name, oneArg), out m)) return m;
             for (var t = type; m == null && t != null && t != typeof(Behaviour); t = t.BaseType)
-                m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
-            return methods[(type, name)] = m;
+            {
+                var ms = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(x => x.Name == name && !x.IsGenericMethodDefinition).ToArray();
+                m = ms.FirstOrDefault(x => x.GetParameters().Length == 0) ?? (oneArg ? ms.FirstOrDefault(x => x.GetParameters().Length == 1) : null);
+            }
+            return methods[(type, name, oneArg)] = m;
         }
-        internal bool Call(string name, object arg = null, bool withArg = false)
+        internal bool Call(string name, object arg = null, bool oneArg = false)
         {
-            var m = Find(GetType(), name);
+            var m = Find(GetType(), name, oneArg);
             if (m == null) return false;
             var ps = m.GetParameters();
             object r;
-            try { r = m.Invoke(this, ps.Length == 0 ? null : new[] { withArg || arg != null ? arg : (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) }); }
+            try { r = m.Invoke(this, ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) }); }
             catch (TargetInvocationException e) { PlayerLoop.Report(e.InnerException); return true; }
-            if (r is IEnumerator en && this is MonoBehaviour mb) mb.StartCoroutine(en);
+            if (r is IEnumerator en && this is MonoBehaviour mb && mb.isActiveAndEnabled) mb.StartCoroutine(en);
             return true;
         }
     }
@@ -383,7 +387,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            var m = Find(GetType(), methodName);
+            var m = Find(GetType(), methodName, true);
             if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             var en = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
             var c = StartCoroutine(en);

@@ -60,6 +60,13 @@ namespace UnityEngine
             FlushDestroys();
         }
 
+        /// <summary>Sends OnApplicationQuit to every live behaviour, as Unity does before the player exits.</summary>
+        public static void Quit()
+        {
+            QuitRequested = true;
+            foreach (var b in behaviours.ToArray()) if (!b.destroyed && b.awoken) b.Call("OnApplicationQuit");
+        }
+
         /// <summary>Runs the destroys that Object.Destroy queued (RunFrame does it at the end of each frame).</summary>
         public static void FlushDestroys()
         {
