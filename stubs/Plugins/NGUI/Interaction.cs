@@ -23,10 +23,11 @@ public class UIButton : UIButtonColor
     // Raised by the caller (as UICamera would on a click).
     protected virtual void OnClick()
     {
-        if (current != null || !isEnabled) return;
+        if (!isEnabled) return;
+        UIButton prev = current;
         current = this;
-        EventDelegate.Execute(onClick);
-        current = null;
+        try { EventDelegate.Execute(onClick); }
+        finally { current = prev; }
     }
 }
 
@@ -56,6 +57,8 @@ public class UIToggle : UIWidgetContainer
         get { return mStarted ? mIsActive : startsActive; }
         set { Set(value, true); }
     }
+
+    public bool isChecked { get { return value; } set { this.value = value; } }
 
     protected virtual void OnEnable() { list.Add(this); }
     protected virtual void OnDisable() { list.Remove(this); }
