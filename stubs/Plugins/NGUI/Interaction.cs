@@ -36,6 +36,13 @@ public class UIButtonScale : MonoBehaviour { }
 public class UIDragScrollView : MonoBehaviour
 {
     public UIScrollView scrollView;
+
+    // Raised by the caller (as UICamera would on a press); the scroll view reports drag start and end.
+    void OnPress(bool pressed)
+    {
+        if (scrollView == null) scrollView = NGUITools.FindInParents<UIScrollView>(gameObject);
+        if (scrollView != null) scrollView.Press(pressed);
+    }
 }
 
 public class UIToggle : UIWidgetContainer
