@@ -11,15 +11,12 @@ public class EventDelegate
     [SerializeField] MonoBehaviour mTarget;
     [SerializeField] string mMethodName;
     Callback mCachedCallback;
-    public bool oneShot;
 
     public EventDelegate() { }
     public EventDelegate(Callback call) { Set(call); }
     public EventDelegate(MonoBehaviour target, string methodName) { Set(target, methodName); }
 
     public MonoBehaviour target { get { return mTarget; } set { mTarget = value; mCachedCallback = null; } }
-    public string methodName { get { return mMethodName; } set { mMethodName = value; mCachedCallback = null; } }
-    public bool isValid { get { return mCachedCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); } }
 
     void Set(Callback call)
     {
@@ -57,17 +54,8 @@ public class EventDelegate
             EventDelegate del = list[i];
             if (del == null) { list.RemoveAt(i); continue; }
             del.Execute();
-            if (i >= list.Count) break;
-            if (list[i] != del) continue;
-            if (del.oneShot) { list.RemoveAt(i); continue; }
-            ++i;
+            if (i < list.Count && list[i] == del) ++i;
         }
-    }
-
-    public static bool IsValid(List<EventDelegate> list)
-    {
-        if (list != null) foreach (EventDelegate d in list) if (d != null && d.isValid) return true;
-        return false;
     }
 
     public static void Set(List<EventDelegate> list, Callback callback)
@@ -84,25 +72,21 @@ public class EventDelegate
         list.Add(del);
     }
 
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+    // A delegate already in the list is not added twice.
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
     {
         if (list == null) return null;
         foreach (EventDelegate d in list) if (d != null && d.Same(callback)) return d;
-        EventDelegate del = new EventDelegate(callback) { oneShot = oneShot };
+        EventDelegate del = new EventDelegate(callback);
         list.Add(del);
         return del;
     }
 
-    public static void Add(List<EventDelegate> list, EventDelegate ev) { Add(list, ev, ev != null && ev.oneShot); }
-
-    public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
+    public static void Add(List<EventDelegate> list, EventDelegate ev)
     {
         if (list == null || ev == null) return;
         foreach (EventDelegate d in list) if (d != null && d.Equals(ev)) return;
-        EventDelegate copy = new EventDelegate { mTarget = ev.mTarget, mMethodName = ev.mMethodName, mCachedCallback = ev.mCachedCallback, oneShot = oneShot };
-        list.Add(copy);
+        list.Add(new EventDelegate { mTarget = ev.mTarget, mMethodName = ev.mMethodName, mCachedCallback = ev.mCachedCallback });
     }
 
     public static bool Remove(List<EventDelegate> list, Callback callback)

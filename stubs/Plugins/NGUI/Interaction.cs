@@ -170,7 +170,6 @@ public class UIInput : MonoBehaviour
 
     public UILabel label;
     public OnReturnKey onReturnKey = OnReturnKey.Default;
-    public int characterLimit;
     public Color caretColor = new Color(1f, 1f, 1f, 0.8f);
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
@@ -195,7 +194,6 @@ public class UIInput : MonoBehaviour
         set
         {
             if (value == null) value = "";
-            if (characterLimit > 0 && value.Length > characterLimit) value = value.Substring(0, characterLimit);
             if (mValue == value) return;
             mValue = value;
             if (label != null) label.text = string.IsNullOrEmpty(value) ? mDefaultText : value;
@@ -213,8 +211,6 @@ public class UIInput : MonoBehaviour
         EventDelegate.Execute(onSubmit);
         current = prev;
     }
-
-    public void RemoveFocus() { isSelected = false; }
 }
 
 public class UICamera : MonoBehaviour
@@ -244,19 +240,11 @@ public class UIEventListener : MonoBehaviour
     public delegate void VectorDelegate(GameObject go, Vector2 delta);
 
     public VoidDelegate onClick;
-    public VoidDelegate onDoubleClick;
-    public VoidDelegate onSubmit;
     public BoolDelegate onPress;
-    public BoolDelegate onHover;
-    public BoolDelegate onSelect;
     public VectorDelegate onDrag;
 
     void OnClick() { if (onClick != null) onClick(gameObject); }
-    void OnDoubleClick() { if (onDoubleClick != null) onDoubleClick(gameObject); }
-    void OnSubmit() { if (onSubmit != null) onSubmit(gameObject); }
     void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
-    void OnHover(bool isOver) { if (onHover != null) onHover(gameObject, isOver); }
-    void OnSelect(bool selected) { if (onSelect != null) onSelect(gameObject, selected); }
     void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
 
     public static UIEventListener Get(GameObject go)
@@ -278,7 +266,6 @@ public class UIPlaySound : MonoBehaviour
 public class UIPlayTween : MonoBehaviour
 {
     public GameObject tweenTarget;
-    public int tweenGroup;
     public bool includeChildren;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
@@ -286,8 +273,7 @@ public class UIPlayTween : MonoBehaviour
     {
         GameObject go = tweenTarget == null ? gameObject : tweenTarget;
         UITweener[] tweens = includeChildren ? go.GetComponentsInChildren<UITweener>() : go.GetComponents<UITweener>();
-        foreach (UITweener tw in tweens)
-            if (tw.tweenGroup == tweenGroup) tw.Play(forward);
+        foreach (UITweener tw in tweens) tw.Play(forward);
         EventDelegate.Execute(onFinished);
     }
 }

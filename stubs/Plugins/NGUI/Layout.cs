@@ -5,8 +5,6 @@ using UnityEngine;
 public class UIGrid : UIWidgetContainer
 {
     public enum Arrangement { Horizontal, Vertical }
-    public delegate void OnReposition();
-
     public Arrangement arrangement = Arrangement.Horizontal;
     public UITable.Sorting sorting = UITable.Sorting.None;
     public int maxPerLine;
@@ -14,8 +12,6 @@ public class UIGrid : UIWidgetContainer
     public float cellHeight = 200f;
     public bool hideInactive;
     public bool repositionNow;
-    public OnReposition onReposition;
-
     protected virtual void Start() { Reposition(); }
 
     protected virtual void Update()
@@ -37,22 +33,17 @@ public class UIGrid : UIWidgetContainer
                 : new Vector3(cellWidth * y, -cellHeight * x, z);
             if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
         }
-        if (onReposition != null) onReposition();
     }
 }
 
 public class UITable : UIWidgetContainer
 {
     public enum Sorting { None, Alphabetic, Horizontal, Vertical, Custom }
-    public delegate void OnReposition();
-
     public int columns;
     public Sorting sorting = Sorting.None;
     public bool hideInactive = true;
     public Vector2 padding = Vector2.zero;
     public bool repositionNow;
-    public OnReposition onReposition;
-
     protected virtual void Start() { Reposition(); }
 
     protected virtual void LateUpdate()
@@ -100,7 +91,6 @@ public class UITable : UIWidgetContainer
             for (int k = 0; k < c; ++k) x += colWidth[k] + padding.x * 2f;
             children[i].localPosition = new Vector3(x, -y - padding.y, children[i].localPosition.z);
         }
-        if (onReposition != null) onReposition();
     }
 }
 
@@ -112,7 +102,6 @@ public class UIScrollView : MonoBehaviour
     public Movement movement = Movement.Horizontal;
     public bool restrictWithinPanel = true;
     public Vector3 currentMomentum = Vector3.zero;
-    public OnDragNotification onDragStarted;
     public OnDragNotification onDragFinished;
     public OnDragNotification onStoppedMoving;
 
@@ -157,7 +146,7 @@ public class UIScrollView : MonoBehaviour
     {
         if (pressed == mPressed) return;
         mPressed = pressed;
-        if (pressed) { currentMomentum = Vector3.zero; if (onDragStarted != null) onDragStarted(); }
+        if (pressed) currentMomentum = Vector3.zero;
         else
         {
             if (onDragFinished != null) onDragFinished();
@@ -205,17 +194,11 @@ public class SpringPanel : MonoBehaviour
 
 public class UICenterOnChild : MonoBehaviour
 {
-    public float springStrength = 8f;
     public SpringPanel.OnFinished onFinished;
-    GameObject mCenteredObject;
-
-    public GameObject centeredObject { get { return mCenteredObject; } }
-
     public void CenterOn(Transform target)
     {
         UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
         if (panel == null || target == null) return;
-        mCenteredObject = target.gameObject;
         Transform pt = panel.transform;
         Vector3 local = pt.InverseTransformPoint(target.position);
         Vector3 center = new Vector3(panel.clipOffset.x + panel.baseClipRegion.x, panel.clipOffset.y + panel.baseClipRegion.y, local.z);
@@ -224,6 +207,6 @@ public class UICenterOnChild : MonoBehaviour
         if (sv != null && sv.movement == UIScrollView.Movement.Horizontal) offset.y = 0f;
         if (sv != null && sv.movement == UIScrollView.Movement.Vertical) offset.x = 0f;
         offset.z = 0f;
-        SpringPanel.Begin(panel.cachedGameObject, pt.localPosition - offset, springStrength).onFinished = onFinished;
+        SpringPanel.Begin(panel.cachedGameObject, pt.localPosition - offset, 8f).onFinished = onFinished;
     }
 }

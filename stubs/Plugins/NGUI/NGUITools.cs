@@ -23,13 +23,6 @@ public static class NGUITools
         return mSource;
     }
 
-    public static GameObject AddChild(GameObject parent)
-    {
-        GameObject go = new GameObject();
-        Attach(parent, go);
-        return go;
-    }
-
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
         GameObject go = Object.Instantiate(prefab) as GameObject;
@@ -48,17 +41,8 @@ public static class NGUITools
         go.layer = parent.layer;
     }
 
-    public static T AddChild<T>(GameObject parent) where T : Component
-    {
-        GameObject go = AddChild(parent);
-        go.name = typeof(T).Name;
-        return go.AddComponent<T>();
-    }
-
     public static void SetActive(GameObject go, bool state) { if (go != null) go.SetActive(state); }
-    public static void SetActive(GameObject go, bool state, bool compatibilityMode) { SetActive(go, state); }
     public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
-    public static bool GetActive(Behaviour mb) { return mb != null && mb.enabled && mb.gameObject.activeInHierarchy; }
 
     public static T FindInParents<T>(GameObject go) where T : Component
     {

@@ -11,14 +11,10 @@ public abstract class UITweener : MonoBehaviour
     public Style style = Style.Once;
     public float delay;
     public float duration = 1f;
-    public int tweenGroup;
-    public bool ignoreTimeScale = true;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     float mFactor;
     bool mForward = true;
-
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
 
     // An enabled tween reaches its end in its next update; a one-shot tween then turns itself off and reports.
     protected void Update()
@@ -55,11 +51,8 @@ public abstract class UITweener : MonoBehaviour
         Sample(mFactor, false);
     }
 
-    public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-    public void SetOnFinished(EventDelegate del) { EventDelegate.Set(onFinished, del); }
     public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
     public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
-    public void RemoveOnFinished(EventDelegate del) { EventDelegate.Remove(onFinished, del); }
 
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
@@ -84,13 +77,7 @@ public class TweenPosition : UITweener
 {
     public Vector3 from;
     public Vector3 to;
-    public bool worldSpace;
-
-    public Vector3 value
-    {
-        get { return worldSpace ? transform.position : transform.localPosition; }
-        set { if (worldSpace) transform.position = value; else transform.localPosition = value; }
-    }
+    public Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
 
     protected override void OnUpdate(float factor, bool isFinished) { value = Lerp(from, to, factor); }
 
@@ -207,7 +194,6 @@ public class TweenLabelCounter : UITweener
 public class TypewriterEffect : MonoBehaviour
 {
     public static TypewriterEffect current;
-    public int charsPerSecond = 20;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
     bool mActive;
 

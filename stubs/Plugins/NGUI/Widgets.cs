@@ -25,8 +25,8 @@ public class UIWidget : UIRect
     public override float alpha { get { return mColor.a; } set { Color c = mColor; c.a = value; mColor = c; } }
     public Pivot pivot { get { return mPivot; } set { mPivot = value; } }
     public int depth { get { return mDepth; } set { mDepth = value; } }
-    public virtual int width { get { return mWidth; } set { mWidth = value < 2 ? 2 : value; } }
-    public virtual int height { get { return mHeight; } set { mHeight = value < 2 ? 2 : value; } }
+    public virtual int width { get { return mWidth; } set { mWidth = value; } }
+    public virtual int height { get { return mHeight; } set { mHeight = value; } }
     public virtual Texture mainTexture { get; set; }
     public virtual Material material { get; set; }
     public virtual void MakePixelPerfect() { }
