@@ -23,10 +23,11 @@ public class UIButton : UIButtonColor
     // Raised by the caller (as UICamera would on a click).
     protected virtual void OnClick()
     {
-        if (current != null || !isEnabled) return;
+        if (!isEnabled) return;
+        UIButton prev = current;
         current = this;
-        EventDelegate.Execute(onClick);
-        current = null;
+        try { EventDelegate.Execute(onClick); }
+        finally { current = prev; }
     }
 }
 
@@ -35,6 +36,13 @@ public class UIButtonScale : MonoBehaviour { }
 public class UIDragScrollView : MonoBehaviour
 {
     public UIScrollView scrollView;
+
+    // Raised by the caller (as UICamera would on a press); the scroll view reports drag start and end.
+    void OnPress(bool pressed)
+    {
+        if (scrollView == null) scrollView = NGUITools.FindInParents<UIScrollView>(gameObject);
+        if (scrollView != null) scrollView.Press(pressed);
+    }
 }
 
 public class UIToggle : UIWidgetContainer
@@ -56,6 +64,8 @@ public class UIToggle : UIWidgetContainer
         get { return mStarted ? mIsActive : startsActive; }
         set { Set(value, true); }
     }
+
+    public bool isChecked { get { return value; } set { this.value = value; } }
 
     protected virtual void OnEnable() { list.Add(this); }
     protected virtual void OnDisable() { list.Remove(this); }
