@@ -3,6 +3,7 @@ namespace PelveBex.EvilOfDarkness.Data
     using CodeStage.AntiCheat.ObscuredTypes;
     using PelveBex.EvilOfDarkness.Define;
     using PelveBex.EvilOfDarkness.GameDatascript;
+    using Character = PelveBex.EvilOfDarkness.Define.Character;
 
     /// <summary>
     /// 아바타 정보

@@ -124,7 +124,7 @@ namespace PelveBex.EvilOfDarkness.Data
 		{
 			RewardGeneralCode = -1;
 			StageGeneralCode = -1;
-			RequiredClass = eClass.NONE;
+			RequiredClass = eClass.None;
 			Act = -1;
 			StageNo = -1;
 			GeneralTypeCode = data.generalTypeCode;

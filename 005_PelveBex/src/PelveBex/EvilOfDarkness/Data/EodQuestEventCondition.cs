@@ -11,7 +11,7 @@ namespace PelveBex.EvilOfDarkness.Data
         /// </summary>
         public override void ChangeState()
         {
-            if (this.questState == eQuestState.Wait)
+            if (this.questState == eQuestState.Waiting)
             {
                 this.questState = eQuestState.Processing;
             }
@@ -29,7 +29,7 @@ namespace PelveBex.EvilOfDarkness.Data
             // move the step on without waiting.
             EodQuestManager.Get.CheckAlreadyQuestCondition();
 
-            while (this.questState == eQuestState.Wait)
+            while (this.questState == eQuestState.Waiting)
             {
                 yield return null;
             }

@@ -10,7 +10,7 @@ namespace PelveBex.EvilOfDarkness.Data
     {
         public override void ChangeState()
         {
-            if (this.questState == eQuestState.Wait)
+            if (this.questState == eQuestState.Waiting)
             {
                 this.questState = eQuestState.Processing;
             }
@@ -28,7 +28,7 @@ namespace PelveBex.EvilOfDarkness.Data
             // points correctly.
             this.SetUIState(EodStateManager.Get.GetNowState());
 
-            while (this.questState == eQuestState.Wait)
+            while (this.questState == eQuestState.Waiting)
             {
                 yield return null;
             }

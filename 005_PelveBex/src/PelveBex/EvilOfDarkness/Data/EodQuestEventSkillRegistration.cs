@@ -10,7 +10,7 @@ namespace PelveBex.EvilOfDarkness.Data
     {
         public override void ChangeState()
         {
-            if (this.questState == eQuestState.Wait)
+            if (this.questState == eQuestState.Waiting)
             {
                 this.questState = eQuestState.Processing;
             }
@@ -27,7 +27,7 @@ namespace PelveBex.EvilOfDarkness.Data
             // Places the guide for the screen already showing, lobby or skill window.
             this.SetUIState(EodStateManager.Get.GetNowState());
 
-            while (this.questState == eQuestState.Wait)
+            while (this.questState == eQuestState.Waiting)
             {
                 yield return null;
             }
