@@ -11,7 +11,6 @@ public class UIButtonColor : UIWidgetContainer
 
 public class UIButton : UIButtonColor
 {
-    public static UIButton current;
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
     public virtual bool isEnabled
@@ -23,11 +22,7 @@ public class UIButton : UIButtonColor
     // Raised by the caller (as UICamera would on a click).
     protected virtual void OnClick()
     {
-        if (!isEnabled) return;
-        UIButton prev = current;
-        current = this;
-        try { EventDelegate.Execute(onClick); }
-        finally { current = prev; }
+        if (isEnabled) EventDelegate.Execute(onClick);
     }
 }
 
@@ -106,7 +101,6 @@ public class UIToggle : UIWidgetContainer
 
 public class UIProgressBar : UIWidgetContainer
 {
-    public static UIProgressBar current;
     public int numberOfSteps;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     [SerializeField] protected float mValue = 1f;
@@ -122,13 +116,7 @@ public class UIProgressBar : UIWidgetContainer
         {
             float before = this.value;
             mValue = Mathf.Clamp01(value);
-            if (before != this.value)
-            {
-                UIProgressBar prev = current;
-                current = this;
-                EventDelegate.Execute(onChange);
-                current = prev;
-            }
+            if (before != this.value) EventDelegate.Execute(onChange);
         }
     }
 }
@@ -139,7 +127,6 @@ public class UIScrollBar : UISlider { }
 
 public class UIPopupList : UIWidgetContainer
 {
-    public static UIPopupList current;
     public List<string> items = new List<string>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
     [SerializeField] string mSelectedItem;
@@ -151,10 +138,7 @@ public class UIPopupList : UIWidgetContainer
         {
             if (mSelectedItem == value) return;
             mSelectedItem = value;
-            UIPopupList prev = current;
-            current = this;
             EventDelegate.Execute(onChange);
-            current = prev;
         }
     }
 
@@ -165,7 +149,6 @@ public class UIInput : MonoBehaviour
 {
     public enum OnReturnKey { Default, Submit, NewLine }
 
-    public static UIInput current;
     public static UIInput selection;
 
     public UILabel label;
@@ -197,20 +180,11 @@ public class UIInput : MonoBehaviour
             if (mValue == value) return;
             mValue = value;
             if (label != null) label.text = string.IsNullOrEmpty(value) ? mDefaultText : value;
-            UIInput prev = current;
-            current = this;
             EventDelegate.Execute(onChange);
-            current = prev;
         }
     }
 
-    public void Submit()
-    {
-        UIInput prev = current;
-        current = this;
-        EventDelegate.Execute(onSubmit);
-        current = prev;
-    }
+    public void Submit() { EventDelegate.Execute(onSubmit); }
 }
 
 public class UICamera : MonoBehaviour

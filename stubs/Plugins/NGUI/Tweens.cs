@@ -6,10 +6,7 @@ public abstract class UITweener : MonoBehaviour
 {
     public enum Style { Once, Loop, PingPong }
 
-    public static UITweener current;
-
     public Style style = Style.Once;
-    public float delay;
     public float duration = 1f;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
@@ -23,10 +20,7 @@ public abstract class UITweener : MonoBehaviour
         Sample(mFactor, style == Style.Once);
         if (style != Style.Once) return;
         enabled = false;
-        UITweener prev = current;
-        current = this;
         EventDelegate.Execute(onFinished);
-        current = prev;
     }
 
     public void Sample(float factor, bool isFinished) { OnUpdate(Mathf.Clamp01(factor), isFinished); }
@@ -193,7 +187,6 @@ public class TweenLabelCounter : UITweener
 // Shows a label's text as typed; the whole text is shown on the next update.
 public class TypewriterEffect : MonoBehaviour
 {
-    public static TypewriterEffect current;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
     bool mActive;
 
@@ -209,9 +202,6 @@ public class TypewriterEffect : MonoBehaviour
     {
         if (!mActive) return;
         mActive = false;
-        TypewriterEffect prev = current;
-        current = this;
         EventDelegate.Execute(onFinished);
-        current = prev;
     }
 }
