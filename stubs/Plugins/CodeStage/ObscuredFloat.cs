@@ -12,8 +12,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         public static implicit operator ObscuredFloat(float value) { return new ObscuredFloat(value); }
         public static implicit operator float(ObscuredFloat value) { return value.hiddenValue; }
-        public static ObscuredFloat operator ++(ObscuredFloat input) { return new ObscuredFloat(input.hiddenValue + 1); }
-        public static ObscuredFloat operator --(ObscuredFloat input) { return new ObscuredFloat(input.hiddenValue - 1); }
         public override bool Equals(object obj) { return obj is ObscuredFloat && hiddenValue.Equals(((ObscuredFloat)obj).hiddenValue); }
         public override int GetHashCode() { return hiddenValue.GetHashCode(); }
         public override string ToString() { return hiddenValue.ToString(); }

@@ -12,8 +12,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         public static implicit operator ObscuredLong(long value) { return new ObscuredLong(value); }
         public static implicit operator long(ObscuredLong value) { return value.hiddenValue; }
-        public static ObscuredLong operator ++(ObscuredLong input) { return new ObscuredLong(input.hiddenValue + 1); }
-        public static ObscuredLong operator --(ObscuredLong input) { return new ObscuredLong(input.hiddenValue - 1); }
         public override bool Equals(object obj) { return obj is ObscuredLong && hiddenValue.Equals(((ObscuredLong)obj).hiddenValue); }
         public override int GetHashCode() { return hiddenValue.GetHashCode(); }
         public override string ToString() { return hiddenValue.ToString(); }
