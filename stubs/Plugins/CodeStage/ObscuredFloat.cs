@@ -15,5 +15,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override bool Equals(object obj) { return obj is ObscuredFloat && hiddenValue.Equals(((ObscuredFloat)obj).hiddenValue); }
         public override int GetHashCode() { return hiddenValue.GetHashCode(); }
         public override string ToString() { return hiddenValue.ToString(); }
+        public string ToString(string format) { return hiddenValue.ToString(format); }
     }
 }

@@ -10,6 +10,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
         private ObscuredInt(int value) { hiddenValue = value; }
 
+        public int GetDecrypted() { return hiddenValue; }
+
         public static implicit operator ObscuredInt(int value) { return new ObscuredInt(value); }
         public static implicit operator int(ObscuredInt value) { return value.hiddenValue; }
         public static ObscuredInt operator ++(ObscuredInt input) { return new ObscuredInt(input.hiddenValue + 1); }
