@@ -6,7 +6,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
     [Serializable]
     public struct ObscuredBool
     {
-        private bool hiddenValue;
+        [UnityEngine.SerializeField] private bool hiddenValue;
 
         private ObscuredBool(bool value) { hiddenValue = value; }
 

@@ -6,7 +6,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
     [Serializable]
     public struct ObscuredFloat
     {
-        private float hiddenValue;
+        [UnityEngine.SerializeField] private float hiddenValue;
 
         private ObscuredFloat(float value) { hiddenValue = value; }
 

@@ -6,7 +6,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
     [Serializable]
     public struct ObscuredInt
     {
-        private int hiddenValue;
+        [UnityEngine.SerializeField] private int hiddenValue;
 
         private ObscuredInt(int value) { hiddenValue = value; }
 

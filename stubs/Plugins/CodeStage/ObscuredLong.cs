@@ -6,7 +6,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
     [Serializable]
     public struct ObscuredLong
     {
-        private long hiddenValue;
+        [UnityEngine.SerializeField] private long hiddenValue;
 
         private ObscuredLong(long value) { hiddenValue = value; }
 
