@@ -58,7 +58,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
             return this.datas.Values.Where(target =>
             {
                 bool isStage = (target.stageGeneralCode == stageCode) ? true : false;
-                bool isType = (target.requiredClass == classType || target.requiredClass == TableEnum.eRequiredClassType.all_classes) ? true : false;
+                bool isType = (target.requiredClass == classType || target.requiredClass == Define.Character.eClass.All) ? true : false;
 
                 return (isStage && isType) ? true : false;
             }).ToList();

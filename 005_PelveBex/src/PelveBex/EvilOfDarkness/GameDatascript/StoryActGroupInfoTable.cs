@@ -54,7 +54,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
             UnityEngine.Debug.Log("classType : " + classType);
             return this.datas.Values.FirstOrDefault(target =>
             {
-                bool isEqualClassType = (target.requiredClass == classType || target.requiredClass == TableEnum.eRequiredClassType.all_classes);
+                bool isEqualClassType = (target.requiredClass == classType || target.requiredClass == Define.Character.eClass.All);
                 bool isEqualActNumber = (target.actNumber == actNumber);
 
                 UnityEngine.Debug.Log("isEqualClassType : " + isEqualClassType);
@@ -66,7 +66,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
         public List<StoryActGroupInfo> Search(global::PelveBex.EvilOfDarkness.Define.Character.eClass classType)
         {
             // A class-specific row and an all-classes row are both included.
-            return this.datas.Values.Where(target => target.requiredClass == classType || target.requiredClass == TableEnum.eRequiredClassType.all_classes).ToList();
+            return this.datas.Values.Where(target => target.requiredClass == classType || target.requiredClass == Define.Character.eClass.All).ToList();
         }
 
         public int Count
