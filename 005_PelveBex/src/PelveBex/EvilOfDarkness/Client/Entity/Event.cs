@@ -7,6 +7,7 @@ namespace PelveBex.EvilOfDarkness.Client.Entity
     using PelveBex.EvilOfDarkness.GameDatascript;
     using static PelveBex.EvilOfDarkness.GameDatascript.ApplyAI;
     using Skill = PelveBex.EvilOfDarkness.Client.Skill;
+    using Character = PelveBex.EvilOfDarkness.Define.Character;
 
     /// <summary>
     /// Base type for pooled events. Release hands the instance back to EventPool, so it must not be
