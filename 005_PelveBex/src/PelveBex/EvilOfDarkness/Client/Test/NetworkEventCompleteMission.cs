@@ -1,4 +1,3 @@
-#if UNITY_EDITOR
 using System.Text;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using eProtocolCode = PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode;
@@ -47,8 +46,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
             { networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CompleteMissionEvent>(eProtocolCode.Mission_CompleteMission_Request); }
 
             CompleteMissionEvent packet = networkEventhandler as CompleteMissionEvent;
-            packet.OnTransfer = new CallbackTransfer(OnTransfer);
-            packet.OnComplete = new CallbackComplete(OnComplete);
+            packet.OnTransfer = new CompleteMissionEvent.CallbackTransfer(OnTransfer);
+            packet.OnComplete = new CompleteMissionEvent.CallbackComplete(OnComplete);
         }
 
         protected override void Transfer(CompleteMission.Request request)
@@ -92,4 +91,3 @@ namespace PelveBex.EvilOfDarkness.Client.Test
         }
     }
 }
-#endif

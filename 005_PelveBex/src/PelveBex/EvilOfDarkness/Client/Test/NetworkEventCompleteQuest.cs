@@ -1,4 +1,3 @@
-#if UNITY_EDITOR
 using System.Text;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using eProtocolCode = PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode;
@@ -44,8 +43,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
             { networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CompleteQuestEvent>(eProtocolCode.Quest_CompleteQuest_Request); }
 
             CompleteQuestEvent packet = networkEventhandler as CompleteQuestEvent;
-            packet.OnTransfer = new CallbackTransfer(OnTransfer);
-            packet.OnComplete = new CallbackComplete(OnComplete);
+            packet.OnTransfer = new CompleteQuestEvent.CallbackTransfer(OnTransfer);
+            packet.OnComplete = new CompleteQuestEvent.CallbackComplete(OnComplete);
         }
 
         protected override void Transfer(CompleteQuest.Request request)
@@ -77,4 +76,3 @@ namespace PelveBex.EvilOfDarkness.Client.Test
         }
     }
 }
-#endif

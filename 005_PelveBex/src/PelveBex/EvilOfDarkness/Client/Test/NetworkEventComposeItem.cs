@@ -1,4 +1,3 @@
-#if UNITY_EDITOR
 using System.Text;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using eProtocolCode = PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode;
@@ -38,8 +37,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
             { networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<ComposeItemEvent>(eProtocolCode.Item_ComposeItem_Request); }
 
             ComposeItemEvent packet = networkEventhandler as ComposeItemEvent;
-            packet.OnTransfer = new CallbackTransfer(OnTransfer);
-            packet.OnComplete = new CallbackComplete(OnComplete);
+            packet.OnTransfer = new ComposeItemEvent.CallbackTransfer(OnTransfer);
+            packet.OnComplete = new ComposeItemEvent.CallbackComplete(OnComplete);
         }
 
         protected override void Transfer(ComposeItem.Request request)
@@ -75,4 +74,3 @@ namespace PelveBex.EvilOfDarkness.Client.Test
         }
     }
 }
-#endif

@@ -1,7 +1,7 @@
 using System.Text;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.EnhanceGuardianStone;
+using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceGuardianStone;
 
 namespace PelveBex.EvilOfDarkness.Client.Test
 {
@@ -55,8 +55,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 				networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<EnhanceGuardianStoneEvent>(eProtocolCode.ENHANCE_GUARDIAN_STONE);
 			}
 			EnhanceGuardianStoneEvent handler = networkEventhandler as EnhanceGuardianStoneEvent;
-			handler.OnTransfer = new NetworkEvent<Request, Response>.CallbackTransfer(OnTransfer);
-			handler.OnComplete = new NetworkEvent<Request, Response>.CallbackComplete(OnComplete);
+			handler.OnTransfer = new global::NetworkEvent<Request, Response>.CallbackTransfer(OnTransfer);
+			handler.OnComplete = new global::NetworkEvent<Request, Response>.CallbackComplete(OnComplete);
 		}
 		
 		// 전송 ---------------------------------------------------------------------------
