@@ -2,8 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 using ProjectileEvent = PelveBex.EvilOfDarkness.Client.ProjectileEvent;
+using Skill = PelveBex.EvilOfDarkness.GameDatascript.Skill;
 public class EodProjectile : MonoBehaviour
 {
 

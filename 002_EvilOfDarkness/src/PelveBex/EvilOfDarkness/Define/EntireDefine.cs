@@ -129,6 +129,8 @@ namespace PelveBex.EvilOfDarkness.Define
 			SCSV	= 1,
 			XML		= 2,
             MySQL   = 3,
+            EXCEL   = 4,
+            JSON    = 5,
 		}
 	}
     
@@ -186,7 +188,7 @@ namespace PelveBex.EvilOfDarkness.Define
 
         public static bool IsWorth(eEquipType itemType)
         {
-            if (itemType <= eEquipType.Max) return false;
+            if (itemType <= eEquipType.Length) return false;
 
             return true;
         }

@@ -1,8 +1,8 @@
 using System;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Define.Item;
+using static PelveBex.EvilOfDarkness.Define.Character;
+using static PelveBex.EvilOfDarkness.Define.Item;
 
 namespace PelveBex.EvilOfDarkness.Data
 {
@@ -124,7 +124,7 @@ namespace PelveBex.EvilOfDarkness.Data
 		{
 			RewardGeneralCode = -1;
 			StageGeneralCode = -1;
-			RequiredClass = eClass.NONE;
+			RequiredClass = eClass.None;
 			Act = -1;
 			StageNo = -1;
 			GeneralTypeCode = data.generalTypeCode;

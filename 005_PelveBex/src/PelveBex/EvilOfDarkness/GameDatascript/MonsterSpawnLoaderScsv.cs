@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using TableEnum;
+using static PelveBex.EvilOfDarkness.TableEnum;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using PelveBex.EvilOfDarkness.Define.Character;
 
-using PelveBex.EvilOfDarkness.Define.Effect;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Define.Effect;
-using PelveBex.EvilOfDarkness.Define.Skill;
+using static PelveBex.EvilOfDarkness.Define.Character;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {

@@ -5,7 +5,8 @@ namespace PelveBex.EvilOfDarkness.Client.Entity
     using System.Collections.Generic;
     using UnityEngine;
     using PelveBex.EvilOfDarkness.GameDatascript;
-    using PelveBex.EvilOfDarkness.GameDatascript.ApplyAI;
+    using static PelveBex.EvilOfDarkness.GameDatascript.ApplyAI;
+    using Skill = PelveBex.EvilOfDarkness.Client.Skill;
 
     /// <summary>
     /// Base type for pooled events. Release hands the instance back to EventPool, so it must not be

@@ -3,7 +3,7 @@ using System.Text;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.GenerateGuardianStone;
+using static PelveBex.EvilOfDarkness.Protocol.Cheat.GenerateGuardianStone;
 using PelveBex.EvilOfDarkness.Client.Test;
 using Newtonsoft.Json;
 
@@ -19,8 +19,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 		public int[] guardianStoneCodes;
 		public int enhanceLevel;
 
-		private GuardianStone[] generatedGuardianStones;
-		public GuardianStone[] GeneratedGuardianStones { get { return generatedGuardianStones; } }
+		private Protocol.Common.Data.GuardianStone[] generatedGuardianStones;
+		public Protocol.Common.Data.GuardianStone[] GeneratedGuardianStones { get { return generatedGuardianStones; } }
 
 		public NetworkEventCheatGenerateGuardianStone( IEodTestBase testObject ) : base( testObject )
 		{

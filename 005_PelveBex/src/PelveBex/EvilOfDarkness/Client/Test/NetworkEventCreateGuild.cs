@@ -1,4 +1,3 @@
-#if UNITY_EDITOR
 using System.Text;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
@@ -45,8 +44,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
             { networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CreateGuildEvent>(eProtocolCode.Guild_CreateGuild_Request); }
 
             CreateGuildEvent packet = networkEventhandler as CreateGuildEvent;
-            packet.OnTransfer = new CallbackTransfer(OnTransfer);
-            packet.OnComplete = new CallbackComplete(OnComplete);
+            packet.OnTransfer = new CreateGuildEvent.CallbackTransfer(OnTransfer);
+            packet.OnComplete = new CreateGuildEvent.CallbackComplete(OnComplete);
         }
 
         protected override void Transfer(CreateGuild.Request request)
@@ -140,4 +139,3 @@ namespace PelveBex.EvilOfDarkness.Client.Test
         }
     }
 }
-#endif
