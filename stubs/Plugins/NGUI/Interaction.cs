@@ -11,7 +11,6 @@ public class UIButtonColor : UIWidgetContainer
 
 public class UIButton : UIButtonColor
 {
-    public static UIButton current;
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
     public virtual bool isEnabled
@@ -23,10 +22,7 @@ public class UIButton : UIButtonColor
     // Raised by the caller (as UICamera would on a click).
     protected virtual void OnClick()
     {
-        if (current != null || !isEnabled) return;
-        current = this;
-        EventDelegate.Execute(onClick);
-        current = null;
+        if (isEnabled) EventDelegate.Execute(onClick);
     }
 }
 
@@ -35,6 +31,13 @@ public class UIButtonScale : MonoBehaviour { }
 public class UIDragScrollView : MonoBehaviour
 {
     public UIScrollView scrollView;
+
+    // Raised by the caller (as UICamera would on a press); the scroll view reports drag start and end.
+    void OnPress(bool pressed)
+    {
+        if (scrollView == null) scrollView = NGUITools.FindInParents<UIScrollView>(gameObject);
+        if (scrollView != null) scrollView.Press(pressed);
+    }
 }
 
 public class UIToggle : UIWidgetContainer
@@ -56,6 +59,8 @@ public class UIToggle : UIWidgetContainer
         get { return mStarted ? mIsActive : startsActive; }
         set { Set(value, true); }
     }
+
+    public bool isChecked { get { return value; } set { this.value = value; } }
 
     protected virtual void OnEnable() { list.Add(this); }
     protected virtual void OnDisable() { list.Remove(this); }
@@ -96,7 +101,6 @@ public class UIToggle : UIWidgetContainer
 
 public class UIProgressBar : UIWidgetContainer
 {
-    public static UIProgressBar current;
     public int numberOfSteps;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     [SerializeField] protected float mValue = 1f;
@@ -112,13 +116,7 @@ public class UIProgressBar : UIWidgetContainer
         {
             float before = this.value;
             mValue = Mathf.Clamp01(value);
-            if (before != this.value)
-            {
-                UIProgressBar prev = current;
-                current = this;
-                EventDelegate.Execute(onChange);
-                current = prev;
-            }
+            if (before != this.value) EventDelegate.Execute(onChange);
         }
     }
 }
@@ -129,7 +127,6 @@ public class UIScrollBar : UISlider { }
 
 public class UIPopupList : UIWidgetContainer
 {
-    public static UIPopupList current;
     public List<string> items = new List<string>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
     [SerializeField] string mSelectedItem;
@@ -141,10 +138,7 @@ public class UIPopupList : UIWidgetContainer
         {
             if (mSelectedItem == value) return;
             mSelectedItem = value;
-            UIPopupList prev = current;
-            current = this;
             EventDelegate.Execute(onChange);
-            current = prev;
         }
     }
 
@@ -155,12 +149,10 @@ public class UIInput : MonoBehaviour
 {
     public enum OnReturnKey { Default, Submit, NewLine }
 
-    public static UIInput current;
     public static UIInput selection;
 
     public UILabel label;
     public OnReturnKey onReturnKey = OnReturnKey.Default;
-    public int characterLimit;
     public Color caretColor = new Color(1f, 1f, 1f, 0.8f);
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
@@ -185,26 +177,14 @@ public class UIInput : MonoBehaviour
         set
         {
             if (value == null) value = "";
-            if (characterLimit > 0 && value.Length > characterLimit) value = value.Substring(0, characterLimit);
             if (mValue == value) return;
             mValue = value;
             if (label != null) label.text = string.IsNullOrEmpty(value) ? mDefaultText : value;
-            UIInput prev = current;
-            current = this;
             EventDelegate.Execute(onChange);
-            current = prev;
         }
     }
 
-    public void Submit()
-    {
-        UIInput prev = current;
-        current = this;
-        EventDelegate.Execute(onSubmit);
-        current = prev;
-    }
-
-    public void RemoveFocus() { isSelected = false; }
+    public void Submit() { EventDelegate.Execute(onSubmit); }
 }
 
 public class UICamera : MonoBehaviour
@@ -234,19 +214,11 @@ public class UIEventListener : MonoBehaviour
     public delegate void VectorDelegate(GameObject go, Vector2 delta);
 
     public VoidDelegate onClick;
-    public VoidDelegate onDoubleClick;
-    public VoidDelegate onSubmit;
     public BoolDelegate onPress;
-    public BoolDelegate onHover;
-    public BoolDelegate onSelect;
     public VectorDelegate onDrag;
 
     void OnClick() { if (onClick != null) onClick(gameObject); }
-    void OnDoubleClick() { if (onDoubleClick != null) onDoubleClick(gameObject); }
-    void OnSubmit() { if (onSubmit != null) onSubmit(gameObject); }
     void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
-    void OnHover(bool isOver) { if (onHover != null) onHover(gameObject, isOver); }
-    void OnSelect(bool selected) { if (onSelect != null) onSelect(gameObject, selected); }
     void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
 
     public static UIEventListener Get(GameObject go)
@@ -268,7 +240,6 @@ public class UIPlaySound : MonoBehaviour
 public class UIPlayTween : MonoBehaviour
 {
     public GameObject tweenTarget;
-    public int tweenGroup;
     public bool includeChildren;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
@@ -276,8 +247,7 @@ public class UIPlayTween : MonoBehaviour
     {
         GameObject go = tweenTarget == null ? gameObject : tweenTarget;
         UITweener[] tweens = includeChildren ? go.GetComponentsInChildren<UITweener>() : go.GetComponents<UITweener>();
-        foreach (UITweener tw in tweens)
-            if (tw.tweenGroup == tweenGroup) tw.Play(forward);
+        foreach (UITweener tw in tweens) tw.Play(forward);
         EventDelegate.Execute(onFinished);
     }
 }
