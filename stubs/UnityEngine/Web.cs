@@ -18,6 +18,8 @@ namespace UnityEngine
             {
                 var req = (HttpWebRequest)WebRequest.Create(url);
                 req.Method = method;
+                req.ServicePoint.Expect100Continue = false;
+                if (req.RequestUri.IsLoopback) req.Proxy = null;
                 if (headers != null)
                     foreach (var kv in headers)
                     {
