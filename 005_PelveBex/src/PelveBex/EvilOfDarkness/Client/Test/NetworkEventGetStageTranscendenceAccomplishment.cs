@@ -60,7 +60,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 		protected override void Complete(int result, Response response)
 		{
 			// Any result other than Success goes to Error and skips the response handling below.
-			if (result != PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolResult.Success)
+			if (result != (int)PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolResult.Success)
 			{
                 Error(result, response);
 				return;

@@ -58,7 +58,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 		protected override void Complete(int result, Response response)
 		{
 			// Failed results are handed to Error before any use of the response.
-			if (result != PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolResult.Success)
+			if (result != (int)PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolResult.Success)
 			{
                 Error(result, response);
 				return;

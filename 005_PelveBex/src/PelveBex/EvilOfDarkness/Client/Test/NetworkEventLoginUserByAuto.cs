@@ -60,7 +60,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 		{
 			// Only Success continues. Other codes go to Error and leave authenticationNumber
 			// unchanged.
-			if (result != PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolResult.Success)
+			if (result != (int)PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolResult.Success)
 			{
                 Error(result, response);
 				return;

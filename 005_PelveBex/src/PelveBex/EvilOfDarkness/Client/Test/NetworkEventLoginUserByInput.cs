@@ -67,7 +67,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 		protected override void Complete(int result, PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput.Response response)
 		{
 			// Failure codes are routed to Error, and the stored number stays as it was.
-			if (result != PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolResult.Success)
+			if (result != (int)PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolResult.Success)
 			{
                 Error(result, response);
 				return;

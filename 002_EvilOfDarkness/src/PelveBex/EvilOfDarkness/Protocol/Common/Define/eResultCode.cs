@@ -35,5 +35,10 @@ namespace PelveBex.EvilOfDarkness.Protocol.Common.Define
 		E_DATABASE_GET_CACHE_CHARACTER = 3302,
 		// Shop
 		RC_GOODS_SHOP_ITEM_BUY_LIMIT = 3401,
+		// Requests
+		RESULT_CODE_NOT_ENOUGH_PARAMETER = 3501,
+		LIMIT_CALL_FRQUENCY_WAIT_ERROR = 3502,
+		NOT_ENOUGH_POINT = 3503,
+		Game_No_Nick_Name_Card = 3504,
 	}
 }

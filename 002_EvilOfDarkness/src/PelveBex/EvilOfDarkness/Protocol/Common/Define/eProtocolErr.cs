@@ -1,0 +1,11 @@
+namespace PelveBex.EvilOfDarkness.Protocol.Common.Define
+{
+	/// <summary>
+	/// Result codes under the names some callers use; the numbers are those of eResultCode.
+	/// </summary>
+	public enum eProtocolErr
+	{
+		Success = (int)eResultCode.R_SUCCESS,
+		Game_No_Nick_Name_Card = (int)eResultCode.Game_No_Nick_Name_Card,
+	}
+}
