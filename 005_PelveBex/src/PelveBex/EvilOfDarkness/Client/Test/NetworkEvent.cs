@@ -147,6 +147,11 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 		{
 		}
 
+		protected void Log(string text)
+		{
+			UnityEngine.Debug.Log(text);
+		}
+
         public IEodNetworkEvent NetworkEventhandler => networkEventhandler;
     }
 }

@@ -5,6 +5,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
     using PelveBex.EvilOfDarkness.Protocol.Common.Data;
     using PelveBex.EvilOfDarkness.Protocol.Common.Define;
     using static PelveBex.EvilOfDarkness.Protocol.Game.GetGuild;
+    using static PelveBex.Utility;
 
     /// <summary>
     /// Test request that asks the game server for guild details, sending both a character ID and a
