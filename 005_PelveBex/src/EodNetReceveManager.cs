@@ -2798,7 +2798,7 @@ public sealed class EodNetReceveManager : MonoBehaviour
                                 serializedClassData.m_nPartyNo = pData.mTeamNo;
                                 EodOccupationManager.Get.CreateRoomTeamNo = pData.mTeamNo;
                                 EodOccupationManager.Get.AddOccupationUserData(serializedClassData, true);
-                                EodOccupationManager.Get.SetPartyLeader((int)serializedClassData.m_nPartyNo, (bool)pData.mLeader);
+                                EodOccupationManager.Get.SetPartyLeader((int)serializedClassData.m_nPartyNo, pData.mLeader);
 
 #if UNITY_EDITOR
                                 Debug.Log("<PelveBex> <color=#0000FFFF>" +  "EodNetReceveManager.RP_SC_USER_OCCUPATION_TEAM_JOIN create User" + "</color>");
