@@ -6,9 +6,11 @@ namespace CodeStage.AntiCheat.ObscuredTypes
     [Serializable]
     public struct ObscuredInt
     {
-        private int hiddenValue;
+        [UnityEngine.SerializeField] private int hiddenValue;
 
         private ObscuredInt(int value) { hiddenValue = value; }
+
+        public int GetDecrypted() { return hiddenValue; }
 
         public static implicit operator ObscuredInt(int value) { return new ObscuredInt(value); }
         public static implicit operator int(ObscuredInt value) { return value.hiddenValue; }
