@@ -6,19 +6,12 @@ public abstract class UITweener : MonoBehaviour
 {
     public enum Style { Once, Loop, PingPong }
 
-    public static UITweener current;
-
     public Style style = Style.Once;
-    public float delay;
     public float duration = 1f;
-    public int tweenGroup;
-    public bool ignoreTimeScale = true;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     float mFactor;
     bool mForward = true;
-
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
 
     // An enabled tween reaches its end in its next update; a one-shot tween then turns itself off and reports.
     protected void Update()
@@ -27,10 +20,7 @@ public abstract class UITweener : MonoBehaviour
         Sample(mFactor, style == Style.Once);
         if (style != Style.Once) return;
         enabled = false;
-        UITweener prev = current;
-        current = this;
         EventDelegate.Execute(onFinished);
-        current = prev;
     }
 
     public void Sample(float factor, bool isFinished) { OnUpdate(Mathf.Clamp01(factor), isFinished); }
@@ -55,11 +45,8 @@ public abstract class UITweener : MonoBehaviour
         Sample(mFactor, false);
     }
 
-    public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-    public void SetOnFinished(EventDelegate del) { EventDelegate.Set(onFinished, del); }
     public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
     public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
-    public void RemoveOnFinished(EventDelegate del) { EventDelegate.Remove(onFinished, del); }
 
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
@@ -84,13 +71,7 @@ public class TweenPosition : UITweener
 {
     public Vector3 from;
     public Vector3 to;
-    public bool worldSpace;
-
-    public Vector3 value
-    {
-        get { return worldSpace ? transform.position : transform.localPosition; }
-        set { if (worldSpace) transform.position = value; else transform.localPosition = value; }
-    }
+    public Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
 
     protected override void OnUpdate(float factor, bool isFinished) { value = Lerp(from, to, factor); }
 
@@ -206,8 +187,6 @@ public class TweenLabelCounter : UITweener
 // Shows a label's text as typed; the whole text is shown on the next update.
 public class TypewriterEffect : MonoBehaviour
 {
-    public static TypewriterEffect current;
-    public int charsPerSecond = 20;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
     bool mActive;
 
@@ -223,9 +202,6 @@ public class TypewriterEffect : MonoBehaviour
     {
         if (!mActive) return;
         mActive = false;
-        TypewriterEffect prev = current;
-        current = this;
         EventDelegate.Execute(onFinished);
-        current = prev;
     }
 }
