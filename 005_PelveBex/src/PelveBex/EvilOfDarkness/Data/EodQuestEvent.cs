@@ -90,7 +90,7 @@ namespace PelveBex.EvilOfDarkness.Data
         /// </summary>
         protected IEnumerator MoveCharacter(EodWayPoint.eType position)
         {
-            if (position == EodWayPoint.eType.NONE)
+            if (position == EodWayPoint.eType.None)
                 yield break;
 
             if (EodSceneManager.Get.m_eInGameMode != TableEnum.eInGameMode.TOWN)
