@@ -1217,7 +1217,7 @@ namespace PelveBex.EvilOfDarkness.Client
 					// Servant stats come from the selected character's equipped servant. They
 					// combine the servant's own data with level-up growth for its grade and level.
 					global::PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = global::EodDataManager.Get.GetCharacterInfo(global::EodDataManager.Get.SelectCharacterID);
-					Servant data2 = global::EodGameDatascriptManager.Get.ServantTable.GetData(generalTypeCode);
+					GameDatascript.Servant data2 = global::EodGameDatascriptManager.Get.ServantTable.GetData(generalTypeCode);
 					global::PelveBex.EvilOfDarkness.GameDatascript.ServantLevelUPStatus data3 = global::EodGameDatascriptManager.Get.ServantLevelUPStatusTable.GetData(data2.generalTypeCode);
 					global::PelveBex.EvilOfDarkness.Data.ServantInfo generalTypeCodeServant = characterInfo.GetEquipGeneralTypeCodeServant(generalTypeCode);
 					if (generalTypeCodeServant != null)
@@ -1333,7 +1333,7 @@ namespace PelveBex.EvilOfDarkness.Client
 
 		public float GetBaseAbility(EOptionBase optionBase, bool bMax = false)
 		{
-			if (this._OptionMngBase == null || optionBase == EOptionBase.Non)
+			if (this._OptionMngBase == null || optionBase == EOptionBase.None)
 			{
 				return 0f;
 			}
@@ -1355,7 +1355,7 @@ namespace PelveBex.EvilOfDarkness.Client
 
 		public float GetSumAbility(EOptionBase optionBase)
 		{
-			if (this._OptionMngSum == null || optionBase == EOptionBase.Non)
+			if (this._OptionMngSum == null || optionBase == EOptionBase.None)
 			{
 				return 0f;
 			}

@@ -19,8 +19,8 @@ namespace PelveBex.EvilOfDarkness.Client
         public string   m_strSocket = string.Empty;
 
 
-        Skill           skill;         
-        public Skill SkillScript
+        GameDatascript.Skill skill;         
+        public GameDatascript.Skill SkillScript
         {
             get
             {

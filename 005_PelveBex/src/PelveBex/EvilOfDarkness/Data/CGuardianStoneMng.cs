@@ -288,7 +288,7 @@ namespace PelveBex.EvilOfDarkness.Data
 			}
 			// Local position is zeroed first, then world position is set to the offset, so the
 			// effect starts exactly on the offset point.
-			m_UIEffect = EodEffectManager.Get.ActivateEffect(strEffect, m_pMyEntity);
+			m_UIEffect = EodEffectManager.Get.ActivateEffect(strEffect, m_pMyEntity, m_trUI, 0.0f);
 			m_UIEffect.transform.localPosition = Vector3.zero;
 			m_UIEffect.transform.position = m_trUI.position;
 			m_bCreatedUI = true;
@@ -382,7 +382,7 @@ namespace PelveBex.EvilOfDarkness.Data
 					if(m_pMyEntity != null)
 					{
 						m_pMyEntity.GetCombateAblility().GetOptMngSum.SetEctOption(pTable, EOptionBase.GuardianStone_DvFrcPercent,
-						                                                           pTable.preconditionAbility);
+						                                                           pTable.preconditionAbility, 0f, false);
 					}
 				}
 				break;
