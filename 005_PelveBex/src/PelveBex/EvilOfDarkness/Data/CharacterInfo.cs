@@ -75,6 +75,7 @@ namespace PelveBex.EvilOfDarkness.Data
 		public List<StageInfo> NormalStageInfo = new List<StageInfo>();
 		public List<StageInfo> EliteStageInfo = new List<StageInfo>();
 		public List<ServantInfo> ServantRack = new List<ServantInfo>();
+		public ItemInfo EquipedCostumeItem;
 		public ActRewardInfo StageActRewardInfo = new ActRewardInfo();
 		public MyPvPRankInfo MyPvPRankInfoData = new MyPvPRankInfo();
 		public StageNormalInfo StageNormalInfoData = new StageNormalInfo();
