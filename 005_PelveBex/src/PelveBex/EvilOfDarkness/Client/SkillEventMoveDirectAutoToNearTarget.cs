@@ -1,6 +1,5 @@
 using PelveBex.EvilOfDarkness.Client.Entity;
 using UnityEngine;
-using TableEnum;
 
 namespace PelveBex.EvilOfDarkness.Client
 {
@@ -93,7 +92,7 @@ namespace PelveBex.EvilOfDarkness.Client
             else
             {
                 // 클래스가 전사일때만 꺽임.
-                if(owner.ClassKind == ePcClassKind.GLADIATOR)
+                if(owner.ClassType == PelveBex.EvilOfDarkness.Define.Character.eClass.Berserker)
                 {
                     owner.RotateToDirection();
                 }
