@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Data;
 using static PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Define.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using static PelveBex.EvilOfDarkness.Protocol.Game.AcceptFriend;
@@ -11,9 +10,6 @@ using static PelveBex.EvilOfDarkness.Protocol.Game.GetRequestFriends;
 using static PelveBex.EvilOfDarkness.Protocol.Game.RefuseFriend;
 using static PelveBex.EvilOfDarkness.Protocol.Game.SearchFriend;
 
-using PelveBex.EvilOfDarkness.Protocol.Game.AppealResult;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetAlarm; 
-using PelveBex.EvilOfDarkness.Protocol.Game.Alarm;
 
 
 using UnityEngine;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
-using PelveBex.EvilOfDarkness.AlchemyData;
-using PelveBex.EvilOfDarkness.Common;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;

@@ -1,4 +1,3 @@
-using EodGameCommon;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.Data;
 

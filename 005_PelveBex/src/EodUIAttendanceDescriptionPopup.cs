@@ -1,4 +1,3 @@
-using EodGameCommon;
 
 /// <summary>
 /// Popup that explains the attendance reward rules. Its labels are filled each time it is shown,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Data;

@@ -19,7 +19,7 @@ public sealed class EodUIAvatarItemSlot : MonoBehaviour
 	public UILabel m_labelAvatarEnchantLevel = null;		// 인챈트 레벨
 
 	public UISprite m_ItemIcon = null;						// 아바타 아이템 이미지
-	public GameDatascript.Avatar m_AvatarTabel = null;		// 아바타 데이터 테이블
+	public PelveBex.EvilOfDarkness.GameDatascript.Avatar m_AvatarTabel = null;		// 아바타 데이터 테이블
 	public AvatarInfo m_AvatarInfo = null;					// 아바타 정보
 
 	public int m_SlotIndex = 0;								// 슬롯 번호
@@ -60,7 +60,7 @@ public sealed class EodUIAvatarItemSlot : MonoBehaviour
     }
 
     public void SetAvatarItemSlot(EodUIAvatarItemPopup pParent, int nSlot,
-                                    GameDatascript.Avatar pAvatarInfo)
+                                    PelveBex.EvilOfDarkness.GameDatascript.Avatar pAvatarInfo)
 	{
 		// Reset first so a null row leaves the slot blank rather than showing the last costume.
 		Initialize();

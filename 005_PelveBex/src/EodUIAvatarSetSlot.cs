@@ -13,7 +13,7 @@ public sealed class EodUIAvatarSetSlot : MonoBehaviour
 
 	public UISprite checkItem = null;							// 체크
 
-	public GameDatascript.AvatarSet avatarSetTabelInfo = null;
+	public PelveBex.EvilOfDarkness.GameDatascript.AvatarSet avatarSetTabelInfo = null;
 	/// <summary>
 	/// Expected to be set in the inspector to match this slot's position in the parent list.
 	/// </summary>
@@ -44,7 +44,7 @@ public sealed class EodUIAvatarSetSlot : MonoBehaviour
     {
 	}
 	
-	public void SetAvatarSetSlot(GameDatascript.AvatarSet avatarSetInfo)
+	public void SetAvatarSetSlot(PelveBex.EvilOfDarkness.GameDatascript.AvatarSet avatarSetInfo)
 	{
 		Initialize();
 		avatarSetTabelInfo = avatarSetInfo;

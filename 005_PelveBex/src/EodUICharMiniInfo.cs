@@ -4,8 +4,6 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ReviveInStageTranscendence;
 using static PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.EvilOfDarkness.Unity;
-using PelveBex.Protocol.Game;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Client;
-using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Security;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using Character = PelveBex.EvilOfDarkness.Define.Character;
 

@@ -7,22 +7,15 @@ using _Random = UnityEngine.Random;
 using Random=System.Random;
 
 using PelveBex;
-using PelveBex.ThirdParty.Reflection.Extensions;
-using PelveBex.Eventdispatcher;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Define;
 using static PelveBex.EvilOfDarkness.Define.Character;
 using static PelveBex.EvilOfDarkness.Define.Item;
-using PelveBex.EvilOfDarkness.Define.UI;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetItemData;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
-using PelveBex.EvilOfDarkness.Table.GameData;
 using static PelveBex.Utility;
-using PelveBex.EvilOfDarkness.UI;
-using PelveBex.EvilOfDarkness.GameState;
 
 /// <summary>
 /// This is the name-entry screen. It checks the typed name against the allowed characters, the

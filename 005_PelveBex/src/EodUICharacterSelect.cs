@@ -11,7 +11,6 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeRepresentativeCharacter;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using static PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.MessageBox;
 using static PelveBex.EvilOfDarkness.Define.Item;
 using PelveBex.EvilOfDarkness.Client;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using Character = PelveBex.EvilOfDarkness.Define.Character;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
 /// <summary>

@@ -1,8 +1,5 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Client.GameScene;
-using PelveBex.EvilOfDarkness.Contents;
-using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 

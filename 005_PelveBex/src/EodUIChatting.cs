@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using ValueType = EodGameCommon.ValueType;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
 

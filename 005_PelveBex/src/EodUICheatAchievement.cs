@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using PelveBex.EvilOfDarkness.Base;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupAchievement;

@@ -2,14 +2,6 @@ using PelveBex;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Hud;
-using PelveBex.EvilOfDarkness.Protocol.Character;
-using PelveBex.EvilOfDarkness.Protocol.Common.ObscuredData;
-using PelveBex.EvilOfDarkness.Protocol.Lobby;
-using PelveBex.EvilOfDarkness.Protocol.Payment;
-using PelveBex.Functions;
-using PelveBex.Localization;
-using PelveBex.Localization.IKP;
 using UnityEngine;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 

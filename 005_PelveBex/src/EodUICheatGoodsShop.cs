@@ -1,16 +1,9 @@
 using PelveBex;
-using PelveBex.Functions;
-using PelveBex.Localization;
-using PelveBex.Localization.IKP;
 using UnityEngine;
 
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
-using PelveBex.EvilOfDarkness.Protocol.Character;
-using PelveBex.EvilOfDarkness.Protocol.Lobby;
-using PelveBex.EvilOfDarkness.Protocol.Payment;
-using PelveBex.Hud;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness;
 using static PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Define.Game;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Result;
 using static PelveBex.EvilOfDarkness.TableEnum;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Define.Game;
 using PelveBex.EvilOfDarkness.Protocol.Cheat;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness.GameDatascript;

@@ -6,7 +6,6 @@ using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Delegate;
 using PelveBex.EvilOfDarkness.Client.Define;
 
 using Item = PelveBex.EvilOfDarkness.GameDatascript.Item;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using NetJson.Network;
 
 /// <summary>
 /// Reward item icon: picture, grade background, name, grade and count.

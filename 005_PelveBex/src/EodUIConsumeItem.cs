@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.Client.Foundation;
-using PelveBex.EvilOfDarkness.Client.Data;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Define.Equip;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.Protocol.Game.UsePotion;
 using UnityEngine;

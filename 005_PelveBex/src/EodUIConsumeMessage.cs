@@ -4,7 +4,6 @@ using UnityEngine;
 
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Delegate;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;

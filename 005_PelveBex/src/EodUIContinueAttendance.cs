@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.Common;
-using PelveBex.EvilOfDarkness.Common.Client;
 using PelveBex.EvilOfDarkness.Data;
 using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Protocol;
@@ -10,7 +8,6 @@ using PelveBex.EvilOfDarkness.Protocol.Game;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetAttendanceContinueReward;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Game.Item;
 
 /// <summary>
 /// Cumulative attendance panel: shows the total number of days, the reward already reached and the

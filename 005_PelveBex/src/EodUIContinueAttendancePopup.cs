@@ -1,6 +1,5 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Game.Item;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
 /// <summary>

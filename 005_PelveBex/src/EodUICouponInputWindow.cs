@@ -6,7 +6,6 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Common.FriendManager;
 
 using PelveBex.EvilOfDarkness.Result;
 using static PelveBex.EvilOfDarkness.Protocol.Game.UseCoupon;
@@ -67,7 +66,7 @@ public sealed class EodUICouponInputWindow : EodUIBase
         useCouponEvent.Transfer();
     }
 
-    private void OnTransferUseCoupon(UseCoupon.Request request) {
+    private void OnTransferUseCoupon(Request request) {
         CAutoLoginAccount autoLoginData = new CAutoLoginAccount();
 
         if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginData, eClass.None)) {
@@ -84,7 +83,7 @@ public sealed class EodUICouponInputWindow : EodUIBase
         }
     }
 
-    private void OnCompleteUseCoupon(int result, UseCoupon.Response response) {
+    private void OnCompleteUseCoupon(int result, Response response) {
         EodUIManager.Get.RemoveWaitingUI();
 
         switch (result) {

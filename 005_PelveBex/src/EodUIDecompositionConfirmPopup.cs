@@ -4,7 +4,6 @@ using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Delegate;
 using PelveBex.EvilOfDarkness.Client.Define;
 
 /// <summary>

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using PelveBex;
-using PelveBex.Network;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;

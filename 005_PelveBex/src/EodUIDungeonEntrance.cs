@@ -2,15 +2,11 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
 
-using Lightning;
-using Lightning.UI;
 
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Define.Network;
-using PelveBex.EvilOfDarkness.Game;
 using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;

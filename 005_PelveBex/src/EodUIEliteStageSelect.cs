@@ -4,7 +4,6 @@ using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using static PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.Foundation.Ect;
 using System;
 using System.Collections.Generic;
 using System.Linq;

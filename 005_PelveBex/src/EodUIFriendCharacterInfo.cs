@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Network.autobahn;
 using Client = PelveBex.EvilOfDarkness.Client;
 using Data = PelveBex.EvilOfDarkness.Data;
 using TableEnum = PelveBex.EvilOfDarkness.TableEnum;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PelveBex.Protocol;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Client;

@@ -1,9 +1,7 @@
 using UnityEngine;
-using PelveBex.Protocol.Game;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Client.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Network.autobahn;
 using PelveBex.EvilOfDarkness.Data;
 using Define = PelveBex.EvilOfDarkness.Define;
 

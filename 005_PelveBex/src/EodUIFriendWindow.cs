@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetFriendSuggestions;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetFriendProposals;
 
 /// <summary>
 /// Hosts the four friend tabs and keeps only one tab's manager object active at a time, chosen by
