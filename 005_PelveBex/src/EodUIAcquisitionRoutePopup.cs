@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
+using Item = PelveBex.EvilOfDarkness.GameDatascript.Item;
 
 /// <summary>
 /// Lists where a crafting material can be obtained, one slot per positive gain route in the item

@@ -12,6 +12,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Avatar = PelveBex.EvilOfDarkness.GameDatascript.Avatar;
+using Item = PelveBex.EvilOfDarkness.GameDatascript.Item;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 
 public sealed class EodUIAvatarInfoPopup : MonoBehaviour

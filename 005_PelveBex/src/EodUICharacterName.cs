@@ -238,7 +238,7 @@ public sealed class EodUICharacterName		:	EodUIBase
 		changeNicknameEvent.Transfer();
 	}
 
-	void OnTransferCreateCharacterName(ChangeNicknameEvent.Request request)
+	void OnTransferCreateCharacterName(PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname.Request request)
 	{
 		CAutoLoginAccount accout = new CAutoLoginAccount();
 
@@ -255,7 +255,7 @@ public sealed class EodUICharacterName		:	EodUIBase
 		}
 	}
 
-	void OnCompleteCreateCharacterName(int _result, ChangeNicknameEvent.Response response)
+	void OnCompleteCreateCharacterName(int _result, PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname.Response response)
 	{
 			// A non-null response counts as success whatever _result holds. Only with a null
 			// response are the codes 1101 to 1107 checked, each mapping in order to text 167 to

@@ -14,6 +14,8 @@ using static PelveBex.EvilOfDarkness.Define.Character;
 using static PelveBex.EvilOfDarkness.Define.Item;
 using PelveBex.EvilOfDarkness.Client;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
+using Action = System.Action;
+using Character = PelveBex.EvilOfDarkness.Define.Character;
 
 public partial class EodUICharacterSelect : EodUIBase
 {
@@ -63,7 +65,7 @@ public partial class EodUICharacterSelect : EodUIBase
     int m_CharacterSlot3Index = 0;
     public int nowAvatarSetNumer = 0;
     public int networkConnectionCharInfoDataCount = 0;
-    public Character.eClass nowCharacterClass = Character.eClass.MAX;
+    public Character.eClass nowCharacterClass = Character.eClass.None;
 
     bool bGameStart = false;
     public bool m_checkCharacterInfoData = false;
@@ -143,12 +145,12 @@ public partial class EodUICharacterSelect : EodUIBase
             ActiveBtnAvatarSelect(false);
             ActiveCharacterDataInfoManager(true);
 
-            nowCharacterClass = Character.eClass.MAX;
+            nowCharacterClass = Character.eClass.None;
             nowSelectSlotIndex = -1;
             networkConnectionCharInfoDataCount = 0;
 
             EodDataManager.Get.SelectCharacterID = -1;
-            EodDataManager.Get.selectClassType = Character.eClass.MAX;
+            EodDataManager.Get.selectClassType = Character.eClass.None;
 
             for (int i = 0; i < characterSlotList.Count; ++i)
             {
@@ -195,7 +197,7 @@ public partial class EodUICharacterSelect : EodUIBase
         NGUITools.SetActive(btnAvatarSelect, bCheck);
 
         // The costume icons are rebuilt for the current class even when the button is being
-        // hidden. When the class is MAX, the table lookup decides whether anything is built.
+        // hidden. When the class is None, the table lookup decides whether anything is built.
         List<AvatarSet> avatarSetList = EodGameDatascriptManager.Get.AvatarSetTable.GetDatas(nowCharacterClass);
 
         if (avatarSetList != null)
@@ -255,7 +257,7 @@ public partial class EodUICharacterSelect : EodUIBase
 
         nowSelectSlotIndex = -1;
         EodDataManager.Get.SelectCharacterID = -1;
-        EodDataManager.Get.selectClassType = Character.eClass.MAX;
+        EodDataManager.Get.selectClassType = Character.eClass.None;
         EodSceneManager.Get.eNowSceneUIState = eNowSceneUIState.eCharacterSelect;
         EodStateManager.Get.InState(eStatePosition.CharacterSel);
 
@@ -299,15 +301,15 @@ public partial class EodUICharacterSelect : EodUIBase
     {
         switch( eClassType)
         {
-            case Character.eClass.DK:
+            case Character.eClass.Berserker:
                 nowAvatarSetNumer = 2;
                 break;
-            case Character.eClass.DH:
+            case Character.eClass.DemonHunter:
                 nowAvatarSetNumer = 5;
                 break;
            
-            case Character.eClass.ARCHON:
-            case Character.eClass.KNIGHT:
+            case Character.eClass.Archon:
+            case Character.eClass.Knight:
                 nowAvatarSetNumer = 1;
                 break;
         }
@@ -392,7 +394,7 @@ public partial class EodUICharacterSelect : EodUIBase
                 case eEquipType.WEAPON:
                     equipments.weapon = avatarInfo.PartModelCode;
                     // DH and KNIGHT use the same weapon model for both hands.
-                    if ( nowCharacterClass == Character.eClass.DH || nowCharacterClass == Character.eClass.KNIGHT)
+                    if ( nowCharacterClass == Character.eClass.DemonHunter || nowCharacterClass == Character.eClass.Knight)
                     {
                         equipments.subWeapon = avatarInfo.PartModelCode;
                     }
@@ -527,10 +529,10 @@ public partial class EodUICharacterSelect : EodUIBase
 
         switch (eCharacterType)
         {
-            case Character.eClass.DK: equipmentsSets = TestEquipmentSetBerserker; break;
-            case Character.eClass.DH: equipmentsSets = TestEquipmentSetDemonHunter; break;
-            case Character.eClass.ARCHON: equipmentsSets = TestEquipmentSetArchon; break;
-            case Character.eClass.KNIGHT: equipmentsSets = TestEquipmentSetKnight; break;
+            case Character.eClass.Berserker: equipmentsSets = TestEquipmentSetBerserker; break;
+            case Character.eClass.DemonHunter: equipmentsSets = TestEquipmentSetDemonHunter; break;
+            case Character.eClass.Archon: equipmentsSets = TestEquipmentSetArchon; break;
+            case Character.eClass.Knight: equipmentsSets = TestEquipmentSetKnight; break;
         }
 
         if (equipmentsSets == null)
@@ -632,7 +634,7 @@ public partial class EodUICharacterSelect : EodUIBase
 
     public void OnClickTestChangeHero_0()
     {
-        ChangeEquipmentSet(Character.eClass.DK, m_CharacterSlot0Index);
+        ChangeEquipmentSet(Character.eClass.Berserker, m_CharacterSlot0Index);
 
         ++m_CharacterSlot0Index;
 
@@ -646,7 +648,7 @@ public partial class EodUICharacterSelect : EodUIBase
 
     public void OnClickTestChangeHero_1()
     {
-        ChangeEquipmentSet(Character.eClass.DH, m_CharacterSlot1Index);
+        ChangeEquipmentSet(Character.eClass.DemonHunter, m_CharacterSlot1Index);
 
         ++m_CharacterSlot1Index;
 
@@ -658,7 +660,7 @@ public partial class EodUICharacterSelect : EodUIBase
 
     public void OnClickTestChangeHero_2()
     {
-        ChangeEquipmentSet(Character.eClass.ARCHON, m_CharacterSlot2Index);
+        ChangeEquipmentSet(Character.eClass.Archon, m_CharacterSlot2Index);
 
         ++m_CharacterSlot2Index;
 
@@ -670,7 +672,7 @@ public partial class EodUICharacterSelect : EodUIBase
 
     public void OnClickTestChangeHero_3()
     {
-        ChangeEquipmentSet(Character.eClass.KNIGHT, m_CharacterSlot3Index);
+        ChangeEquipmentSet(Character.eClass.Knight, m_CharacterSlot3Index);
 
         ++m_CharacterSlot3Index;
 
@@ -782,7 +784,7 @@ public partial class EodUICharacterSelect : EodUIBase
     {
         if (Input.touchCount > 1) return;
 
-        if (nowCharacterClass == Character.eClass.MAX)
+        if (nowCharacterClass == Character.eClass.None)
         {
             return;
         }
@@ -820,7 +822,7 @@ public partial class EodUICharacterSelect : EodUIBase
     {
         CAutoLoginAccount test = new CAutoLoginAccount();         
 
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, test, PelveBex.EvilOfDarkness.Define.Character.eClass.MAX))
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, test, PelveBex.EvilOfDarkness.Define.Character.eClass.None))
         {
             // ulong.Parse throws if the saved auto-login number is not numeric. When no saved
             // account exists, the request goes out without an authentication number.
@@ -1004,14 +1006,14 @@ public partial class EodUICharacterSelect : EodUIBase
                         }
                         else
                         {
-                            EodDataManager.Get.selectClassType = Character.eClass.MAX;
+                            EodDataManager.Get.selectClassType = Character.eClass.None;
                         }
 
                         ActiveCharacterSelectMainPanel(true);
                     }
                     else
                     {
-                        EodDataManager.Get.selectClassType = Character.eClass.MAX;
+                        EodDataManager.Get.selectClassType = Character.eClass.None;
                         ActiveCharacterSelectMainPanel(true);
                         characterSlotList[0].OnClickCharacterSelect();
                     }
@@ -1031,7 +1033,7 @@ public partial class EodUICharacterSelect : EodUIBase
                     CTranscendencePartyPlayData RejoinData = new CTranscendencePartyPlayData();
                     // Saved party rejoin data is only offered when it was written on the same
                     // login server; data from any other server is left in place and ignored.
-                    if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eTranscendencePartyPlayData, RejoinData, Character.eClass.MAX ))
+                    if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eTranscendencePartyPlayData, RejoinData, Character.eClass.None ))
                     {
                         if (EodDataManager.Get.m_LoginServerGTC == RejoinData.m_nServerIndex )
                         {
@@ -1059,7 +1061,7 @@ public partial class EodUICharacterSelect : EodUIBase
                     // The team-match rejoin marks the waiting UI and the occupation manager as
                     // rejoining before the message appears, so the OK handler can continue an
                     // interrupted match.
-                    if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eOccupationTeamData, OccupationRejoinData, Character.eClass.MAX))
+                    if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eOccupationTeamData, OccupationRejoinData, Character.eClass.None))
                     {
                         if (EodDataManager.Get.m_LoginServerGTC == OccupationRejoinData.m_nServerIndex)
                         {
@@ -1164,13 +1166,13 @@ public partial class EodUICharacterSelect : EodUIBase
     void OnMessagePartyPlayCancel()
     {
         CTranscendencePartyPlayData test = new CTranscendencePartyPlayData();         
-        EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eTranscendencePartyPlayData, test, PelveBex.EvilOfDarkness.Define.Character.eClass.MAX);
+        EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eTranscendencePartyPlayData, test, PelveBex.EvilOfDarkness.Define.Character.eClass.None);
 
         CPlayerLastLife testPlayerLastLife = new CPlayerLastLife();
-        EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eMainPlayerLastLife, testPlayerLastLife, PelveBex.EvilOfDarkness.Define.Character.eClass.MAX);
+        EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eMainPlayerLastLife, testPlayerLastLife, PelveBex.EvilOfDarkness.Define.Character.eClass.None);
 
         CMyLastReviveCount myLastReviveCount = new CMyLastReviveCount();
-        EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eMainPlayerLastReviveCount, myLastReviveCount, PelveBex.EvilOfDarkness.Define.Character.eClass.MAX);
+        EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eMainPlayerLastReviveCount, myLastReviveCount, PelveBex.EvilOfDarkness.Define.Character.eClass.None);
 
         EodUIManager.Get.RemoveUI("Waiting");
     }
@@ -1178,7 +1180,7 @@ public partial class EodUICharacterSelect : EodUIBase
     void OnMessageOccupationPlayOk()
     {
         COccupationTeamData OccupationRejoinData = new COccupationTeamData();
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eOccupationTeamData, OccupationRejoinData, Character.eClass.MAX))
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eOccupationTeamData, OccupationRejoinData, Character.eClass.None))
         {
             EodDataManager.Get.CurrentSelectedStageCode = OccupationRejoinData.m_nCurrentSelectedStageCode;
 
@@ -1189,13 +1191,13 @@ public partial class EodUICharacterSelect : EodUIBase
     public void RejoinFailNetSeletPlayerCharacter()
     {
         CTranscendencePartyPlayData test = new CTranscendencePartyPlayData();
-        EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eTranscendencePartyPlayData, test, PelveBex.EvilOfDarkness.Define.Character.eClass.MAX);
+        EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eTranscendencePartyPlayData, test, PelveBex.EvilOfDarkness.Define.Character.eClass.None);
 
         CPlayerLastLife testPlayerLastLife = new CPlayerLastLife();
-        EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eMainPlayerLastLife, testPlayerLastLife, PelveBex.EvilOfDarkness.Define.Character.eClass.MAX);
+        EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eMainPlayerLastLife, testPlayerLastLife, PelveBex.EvilOfDarkness.Define.Character.eClass.None);
 
         CMyLastReviveCount myLastReviveCount = new CMyLastReviveCount();
-        EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eMainPlayerLastReviveCount, myLastReviveCount, PelveBex.EvilOfDarkness.Define.Character.eClass.MAX);
+        EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eMainPlayerLastReviveCount, myLastReviveCount, PelveBex.EvilOfDarkness.Define.Character.eClass.None);
 
         EodStateManager.Get.InState(eStatePosition.OkMessageButton);
 
@@ -1215,7 +1217,7 @@ public partial class EodUICharacterSelect : EodUIBase
     public void RejoinOccupationFailNetSeletPlayerCharacter()
     {
         COccupationTeamData OccupationRejoinData = new COccupationTeamData();
-        EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eOccupationTeamData, OccupationRejoinData, Character.eClass.MAX);
+        EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eOccupationTeamData, OccupationRejoinData, Character.eClass.None);
 
         EodSceneManager.Get.NetworkGameMode = ENetworkGameMode.eSingle_Normal;
         EodOccupationManager.Get.OccupationRejoinState = ENetReJoinState.eFirst_Join;
@@ -1288,7 +1290,7 @@ public partial class EodUICharacterSelect : EodUIBase
         CAutoLoginAccount test = new CAutoLoginAccount();
         // The select request is left unfilled when there is no saved login or no selected
         // character.
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, test, PelveBex.EvilOfDarkness.Define.Character.eClass.MAX) == false)
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, test, PelveBex.EvilOfDarkness.Define.Character.eClass.None) == false)
         {
             return;
         }
@@ -1322,7 +1324,7 @@ public partial class EodUICharacterSelect : EodUIBase
     {
         CAutoLoginAccount test = new CAutoLoginAccount();
 
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, test, PelveBex.EvilOfDarkness.Define.Character.eClass.MAX))
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, test, PelveBex.EvilOfDarkness.Define.Character.eClass.None))
         {
             request.authenticationNumber = ulong.Parse(test.strAutoLoginNumber);
 

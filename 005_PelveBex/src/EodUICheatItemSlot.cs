@@ -6,6 +6,9 @@ using PelveBex.EvilOfDarkness.Result;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
+using Item = PelveBex.EvilOfDarkness.GameDatascript.Item;
+using Mission = PelveBex.EvilOfDarkness.GameDatascript.Mission;
+using Achievement = PelveBex.EvilOfDarkness.GameDatascript.Achievement;
 
 /// <summary>
 /// One slot prefab serves three lists: items, missions and achievements. Only the field set by the

@@ -10,6 +10,7 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+using Mission = PelveBex.EvilOfDarkness.GameDatascript.Mission;
 
 /// <summary>
 /// The mission cheat panel. A slot click picks the mission, the toggles pick the state, the slider

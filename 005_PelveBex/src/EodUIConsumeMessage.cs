@@ -11,6 +11,7 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using ClientDefine = PelveBex.EvilOfDarkness.Client.Define;
 
 using Item = PelveBex.EvilOfDarkness.GameDatascript.Item;
+using Action = System.Action;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 
 
