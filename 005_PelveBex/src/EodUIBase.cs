@@ -318,7 +318,7 @@ public abstract class EodUIBase : MonoBehaviour
 
             // Servant piece boxes use the clipping mask material; other items clear it, since the
             // texture may be reused.
-            if (itemData.equipType == eEquipType.E_EquipType_ServantPieceBox)
+            if (itemData.equipType == eEquipType.SupporterPiece)
             {
                 Material Mat = EodResourceManager.Get.LoadLocalResData("GameData/Icon/Servant/ClippingMask", eResFileType.Prefab
                 , false, false) as Material;
@@ -338,7 +338,7 @@ public abstract class EodUIBase : MonoBehaviour
 	    if (texBackground == null)
             return;
 
-        if (itemData.equipType == eEquipType.E_EquipType_LottoKey)        // 로또키
+        if (itemData.equipType == eEquipType.Lotto)        // 로또키
         {
             // 배경 재설정
             texBackground.gameObject.SetActive(true);
@@ -349,7 +349,7 @@ public abstract class EodUIBase : MonoBehaviour
 
             texBackground.mainTexture = EodResourceManager.Get.LoadTexture(_BackResourceFolder + bgName);
         }
-        else if (itemData.equipType == eEquipType.E_EquipType_ServantPieceBox)    // 서번트 조각상자
+        else if (itemData.equipType == eEquipType.SupporterPiece)    // 서번트 조각상자
         {
             var servantData = EodGameDatascriptManager.Get.ServantTable.GetDataByServantPieceCode( itemData.generalTypeCode );
             // When no servant matches, the background keeps its previous state.
