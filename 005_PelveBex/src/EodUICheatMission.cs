@@ -4,13 +4,13 @@ using System.Collections.Generic;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Define.Game;
 using PelveBex.EvilOfDarkness.Protocol.Cheat;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+using Mission = PelveBex.EvilOfDarkness.GameDatascript.Mission;
 
 /// <summary>
 /// The mission cheat panel. A slot click picks the mission, the toggles pick the state, the slider
