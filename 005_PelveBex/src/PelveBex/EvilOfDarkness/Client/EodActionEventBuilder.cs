@@ -13,12 +13,12 @@ namespace PelveBex.EvilOfDarkness.Client
 		{
 			switch( data.EventType )
 			{
-			case PelveBex.EvilOfDarkness.TableEnum.eActionEventType.EFFECT :
+			case PelveBex.EvilOfDarkness.TableEnum.eActionEventType.PlayEffect :
 				// Param1 holds the key for every event type.
 				return new ActionEventPlayEffect() { EventStartTime = data.StartTime , Duration = data.Duration , effectKey = data.Param1 };
-			case PelveBex.EvilOfDarkness.TableEnum.eActionEventType.SOUND :
+			case PelveBex.EvilOfDarkness.TableEnum.eActionEventType.PlaySound :
 				return new ActionEventPlaySound() { EventStartTime = data.StartTime , Duration = data.Duration , soundKey = data.Param1 };
-			case PelveBex.EvilOfDarkness.TableEnum.eActionEventType.SHAKE_CAMERA :
+			case PelveBex.EvilOfDarkness.TableEnum.eActionEventType.ShakeCamera :
 				return new ActionEventShakeCamera() { EventStartTime = data.StartTime , Duration = data.Duration , shakeKey = data.Param1 };
 			default :
 				return null;

@@ -29,7 +29,7 @@ namespace PelveBex.EvilOfDarkness.Client
                 case TableEnum.eProjectileEventType.DamageIgnoreDetection:
                     return new EodProjectileEventDamageIgnoreDetection1() { startTime = data.startTime, duration = data.duration };
 
-                case TableEnum.eProjectileEventType.HealDetection:
+                case TableEnum.eProjectileEventType.TeamHealDetection:
                     eodProjectileEventHealDetection = new EodProjectileEventHealDetection();
                     {
                         eodProjectileEventHealDetection.m_bOwnerTarget = false;
@@ -63,7 +63,7 @@ namespace PelveBex.EvilOfDarkness.Client
                     }
                     return eodProjectileEventHealDetection;
 
-                case TableEnum.eProjectileEventType.OwnerHealDetection:
+                case TableEnum.eProjectileEventType.MyselfHelDetection:
                     eodProjectileEventOwnerHealDetection = new EodProjectileEventHealDetection();
                     {
                         eodProjectileEventOwnerHealDetection.m_bOwnerTarget = true;
@@ -79,7 +79,7 @@ namespace PelveBex.EvilOfDarkness.Client
                     }
                     return eodProjectileEventOwnerHealDetection;
 
-                case TableEnum.eProjectileEventType.AttackPowBuffDetection:
+                case TableEnum.eProjectileEventType.TeamAttPowDetection:
                     eodProjectileEventAttPowDetection = new EodProjectileEventAttPowDetection();
                     {
                         eodProjectileEventAttPowDetection.startTime = data.startTime;
@@ -92,7 +92,7 @@ namespace PelveBex.EvilOfDarkness.Client
                     }
                     return eodProjectileEventAttPowDetection;
 
-                case TableEnum.eProjectileEventType.DefensePowBuffDetection:
+                case TableEnum.eProjectileEventType.TeamDefPowDetection:
                     eodProjectileEventDefPowDetection = new EodProjectileEventDefPowDetection();
                     {
                         eodProjectileEventDefPowDetection.startTime = data.startTime;

@@ -30,9 +30,9 @@ namespace PelveBex.EvilOfDarkness.Client
 
         public override void Start()
         {
-            // TargetAttatch projectiles parent the effect to their target so it follows the
+            // NearestEnemyAttatch projectiles parent the effect to their target so it follows the
             // target.
-            if (projectile.Data.moveType == TableEnum.eMoveType.TargetAttatch)
+            if (projectile.Data.moveType == TableEnum.eMoveType.NearestEnemyAttatch)
                 this.effect = EodEffectManager.Get.ActivateEffectParentAttatch(this.effectKey, base.projectile.Owner, base.projectile.ProjectileTarget, base.projectile.transform, base.duration);
             else
                 this.effect = EodEffectManager.Get.ActivateEffect(this.effectKey, base.projectile.Owner, base.projectile.transform, base.duration);

@@ -58,7 +58,7 @@ namespace PelveBex.EvilOfDarkness.Client
             subSkillStartCheck = true;
             subSkillUseTiming = false;
 
-            if (Data.skillType == TableEnum.eSkillType.NormalAttack || Data.skillType == TableEnum.eSkillType.ChainAttack)
+            if (Data.skillType == TableEnum.eSkillType.Normal || Data.skillType == TableEnum.eSkillType.ChainAttack)
             {
                 // Only normal and chain attacks use attack speed; other skills keep the last
                 // attackSpeedRatio, which starts at 1.
@@ -221,7 +221,7 @@ namespace PelveBex.EvilOfDarkness.Client
 
             int skillLevel = 1;
 
-            if (owner.ClassKind == EClassKind.Player && data.skillType != TableEnum.eSkillType.NormalAttack)
+            if (owner.ClassKind == EClassKind.Player && data.skillType != TableEnum.eSkillType.Normal)
             {
                 SkillInfo skillInfo = EodDataManager.Get.GetFollowTypeCharacterSkillInfo(Owner.CharacterInfo, data.generalTypeCode);
                 // A player with no skill info gets no skill code on this event.
@@ -244,7 +244,7 @@ namespace PelveBex.EvilOfDarkness.Client
             float resultCoolTime = 0f;
             int skillLevel = 1;
 
-            if (owner.ClassKind == EClassKind.Player && data.skillType != TableEnum.eSkillType.NormalAttack)
+            if (owner.ClassKind == EClassKind.Player && data.skillType != TableEnum.eSkillType.Normal)
             {
                 SkillInfo skillInfo = EodDataManager.Get.GetFollowTypeCharacterSkillInfo(Owner.CharacterInfo, data.generalTypeCode);
                 // Without skill info this returns early and leaves the old cooldown in place.

@@ -15,25 +15,25 @@ namespace PelveBex.EvilOfDarkness.Client
         {
             switch(data.eventType)
             {
-                case TableEnum.eSkillEventType.MOVE_FORWARD:
+                case TableEnum.eSkillEventType.MoveForward:
                     return new SkillEventMoveFoward() {
                         EventStartTime = data.skillEventStartTime,
                         Duration = data.duration,
                         moveSpeed = float.Parse(data.param1),
                     };
-                case TableEnum.eSkillEventType.TELEPORT_FORWARD:
+                case TableEnum.eSkillEventType.TeleportForward:
                     return new SkillEventTeleportFoward() {
                                     EventStartTime = data.skillEventStartTime,
                                     Duration = data.duration,
                                     _MoveLength = float.Parse(data.param1),
                                     };
-                case TableEnum.eSkillEventType.TELEPORT_BACK:
+                case TableEnum.eSkillEventType.TeleportBack:
                     return new SkillEventTeleportBack() {
                                     EventStartTime = data.skillEventStartTime,
                                     Duration = data.duration,
                                     _MoveLength = float.Parse(data.param1),
                                     };
-                case TableEnum.eSkillEventType.CREATE_PROJECTILE:
+                case TableEnum.eSkillEventType.CreateProjectile:
                     {
                         SkillEventCreateProjectile SkillEvent = new SkillEventCreateProjectile();
                         SkillEvent.EventStartTime = data.skillEventStartTime;
@@ -50,7 +50,7 @@ namespace PelveBex.EvilOfDarkness.Client
                         return SkillEvent;
                     }
 
-                case TableEnum.eSkillEventType.SPAWN_MONSTER_FOR_GRD:
+                case TableEnum.eSkillEventType.CreateAllyMonster:
                     {
                         SkillEventAllyCreateMonster SkillEvent = new SkillEventAllyCreateMonster();
                         SkillEvent.EventStartTime = data.skillEventStartTime;
@@ -61,7 +61,7 @@ namespace PelveBex.EvilOfDarkness.Client
                         if(SkillEvent.maxCount <=0 ) SkillEvent.maxCount = 1;
                         return SkillEvent;
                     }
-                case TableEnum.eSkillEventType.SPAWN_MONSTER:
+                case TableEnum.eSkillEventType.CreateMonster:
                     {
                         SkillEventCreateMonster SkillEvent = new SkillEventCreateMonster();
                         SkillEvent.EventStartTime = data.skillEventStartTime;
@@ -72,43 +72,43 @@ namespace PelveBex.EvilOfDarkness.Client
                         if(SkillEvent.maxCount <=0 ) SkillEvent.maxCount = 1;
                         return SkillEvent;
                     }
-                case TableEnum.eSkillEventType.MOVE_DIRECTION:
+                case TableEnum.eSkillEventType.MoveDirection:
                     return new SkillEventMoveDirection() {
                                     EventStartTime = data.skillEventStartTime,
                                     Duration = data.duration,
                                     moveSpeed = float.Parse(data.param1),
                                     };
-                case TableEnum.eSkillEventType.MOVE_TO_NEAREST_TARGET:
+                case TableEnum.eSkillEventType.MoveToNearestTarget:
                     return new SkillEventMoveToNearestTarget() {
                                     EventStartTime = data.skillEventStartTime,
                                     Duration = data.duration,
                                     distance = float.Parse(data.param1),
                                     maxDistance = float.Parse(data.param2)
                                     };
-                case TableEnum.eSkillEventType.MOVE_AUTO_TO_NEAREST_TARGET:
+                case TableEnum.eSkillEventType.MoveForwardAutoToNearTarget:
                     return new SkillEventMoveDirectAutoToNearTarget(){ 
                                     EventStartTime = data.skillEventStartTime,
                                     Duration = data.duration,
                                     moveSpeed = float.Parse(data.param1),
                                     };
-                case TableEnum.eSkillEventType.ROTATE_DIRECTION:
+                case TableEnum.eSkillEventType.RotateDirection:
                     return new SkillEventRotateDirection() { 
                                     EventStartTime = data.skillEventStartTime,
                                     Duration = data.duration
                                     };
-                case TableEnum.eSkillEventType.ROTATE_TO_NEAREST_TARGET:
+                case TableEnum.eSkillEventType.RotateToNearestTarget:
                     return new SkillEventRotateToNearestTarget() {
                                     EventStartTime = data.skillEventStartTime,
                                     Duration = data.duration
                                     };
-                case TableEnum.eSkillEventType.ROTATE:
+                case TableEnum.eSkillEventType.Rotate:
                     return new SkillEventRotate() {
                                     EventStartTime = data.skillEventStartTime,
                                     Duration = data.duration,
                                     angle = float.Parse(data.param1),
                                     };
 
-                case TableEnum.eSkillEventType.EVENT_SHAKE_CAMERA:
+                case TableEnum.eSkillEventType.ShakeCamera:
                     return new SkillEventShakeCamera() {
                                     EventStartTime = data.skillEventStartTime,
                                     Duration = data.duration,
