@@ -1163,7 +1163,7 @@ public class EodCamera : MonoBehaviour
                     {
                         bUsetTick = false;
 
-                        int nRand = Random.Range(0, 2);
+                        int nRand = UnityEngine.Random.Range(0, 2);
                         float fAccount = 1.0f;
                         if (nRand == 0)
                             fAccount = -1.0f;

@@ -1211,7 +1211,7 @@ public sealed class EodDataManager : MonoBehaviour
 			if (pCharacterInfo.activeSkills != null)
 			{
 				
-				foreach (Skill pActiveSkill in pCharacterInfo.activeSkills)
+				foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.Skill pActiveSkill in pCharacterInfo.activeSkills)
 				{
 					{
 						SkillInfo skinfo = pCharacter.FindActiveSkillByCode(pActiveSkill.skillCode);
@@ -1236,7 +1236,7 @@ public sealed class EodDataManager : MonoBehaviour
 
 			if (pCharacterInfo.passiveSkills != null)
 			{
-				foreach (Skill pPassiveSkill in pCharacterInfo.passiveSkills)
+				foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.Skill pPassiveSkill in pCharacterInfo.passiveSkills)
 				{
 					SkillInfo skinfo = pCharacter.FindPassiveSkillByCode(pPassiveSkill.skillCode);
 
@@ -1255,7 +1255,7 @@ public sealed class EodDataManager : MonoBehaviour
 			if (pCharacterInfo.guardianPassiveSkills != null)
 			{
                 
-                foreach (Skill pPassiveSkill in pCharacterInfo.guardianPassiveSkills)
+                foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.Skill pPassiveSkill in pCharacterInfo.guardianPassiveSkills)
 				{
 					
 					SkillInfo skinfo = pCharacter.FindGuardianSkillByCode(pPassiveSkill.skillCode);

@@ -123,7 +123,7 @@ public sealed class EodEntityActionComponent : EodEntityComponent {
 			}
 			else
 			{
-				Servant servantData = EodGameDatascriptManager.Get.ServantTable.GetData(typeCode);
+				PelveBex.EvilOfDarkness.GameDatascript.Servant servantData = EodGameDatascriptManager.Get.ServantTable.GetData(typeCode);
 				if (servantData != null && servantData.targetTypeCode > 0)
 				{
 					typeCode = servantData.targetTypeCode;

@@ -124,7 +124,7 @@ public class EodMonsterGenInfo : MonoBehaviour
             {
                 PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = pTrigger.MakeMonsterInfo(nMonsterCode);
                 // 몬스터 레벨 정보 구하기.
-                int currentMonsterLevelPart = Stage.Singleton.GetMonsterLevel();
+                int currentMonsterLevelPart = PelveBex.EvilOfDarkness.Client.Stage.Singleton.GetMonsterLevel();
                 //몬스터 레벨 설정.
                 characterInfo.Level = (ObscuredInt)data.GetLevel(currentMonsterLevelPart);
 

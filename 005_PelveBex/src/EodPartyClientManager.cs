@@ -468,7 +468,7 @@ public class EodPartyClientManager : MonoBehaviour
 		
 		CTranscendencePartyPlayData Data = new CTranscendencePartyPlayData();
 		
-		if(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eTranscendencePartyPlayData, Data, Character.eClass.NONE) == true)
+		if(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eTranscendencePartyPlayData, Data, PelveBex.EvilOfDarkness.Define.Character.eClass.NONE) == true)
 		{
 			strPlayerName = Data.strPlayerName;
 		}
@@ -522,7 +522,7 @@ public class EodPartyClientManager : MonoBehaviour
 		
 		CTranscendencePartyPlayData Data = new CTranscendencePartyPlayData();
 
-		if(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eTranscendencePartyPlayData, Data, Character.eClass.NONE) == true)
+		if(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eTranscendencePartyPlayData, Data, PelveBex.EvilOfDarkness.Define.Character.eClass.NONE) == true)
 		{
 			EodChatServerManager.Get.m_checkFirstChatServerList = true;
 			EodDataManager.Get.m_LastSelectTranscendenceStage = Data.m_nLastSelectTranscendenceStage;
@@ -874,7 +874,7 @@ public class EodPartyClientManager : MonoBehaviour
 
 		CTranscendencePartyPlayData Data = new CTranscendencePartyPlayData();
 
-		if(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eTranscendencePartyPlayData, Data, Character.eClass.NONE) == false)
+		if(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eTranscendencePartyPlayData, Data, PelveBex.EvilOfDarkness.Define.Character.eClass.NONE) == false)
 		{
 			return;
 		}
@@ -959,7 +959,7 @@ public class EodPartyClientManager : MonoBehaviour
 		Data.m_nTriggerIndex = TranscnednceTriggerIndex;
 		Data.m_nServerIndex = EodDataManager.Get.m_LoginServerGTC;
 		
-		EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eTranscendencePartyPlayData, Data, Character.eClass.NONE);
+		EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eTranscendencePartyPlayData, Data, PelveBex.EvilOfDarkness.Define.Character.eClass.NONE);
 		
 	}
 
@@ -1261,14 +1261,14 @@ public class EodPartyClientManager : MonoBehaviour
 		if(EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eMulty_Transcendence )
 		{
 			CTranscendencePartyPlayData Data = new CTranscendencePartyPlayData();
-			EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eTranscendencePartyPlayData, Data, Character.eClass.NONE);
+			EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eTranscendencePartyPlayData, Data, PelveBex.EvilOfDarkness.Define.Character.eClass.NONE);
 
 
 			CPlayerLastLife pPlayerLifeData = new CPlayerLastLife();
-			EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eMainPlayerLastLife, pPlayerLifeData, Character.eClass.NONE);
+			EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eMainPlayerLastLife, pPlayerLifeData, PelveBex.EvilOfDarkness.Define.Character.eClass.NONE);
 			
 			CMyLastReviveCount pPlayerLastReviveCount = new CMyLastReviveCount();
-			EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eMainPlayerLastReviveCount, pPlayerLastReviveCount, Character.eClass.NONE);
+			EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eMainPlayerLastReviveCount, pPlayerLastReviveCount, PelveBex.EvilOfDarkness.Define.Character.eClass.NONE);
 		}
 	}
 
@@ -1765,7 +1765,7 @@ public class EodPartyClientManager : MonoBehaviour
 
 			PlayerLastLife.nLastLife = (int)fLife;
 
-			EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eMainPlayerLastLife, PlayerLastLife, Character.eClass.NONE);
+			EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eMainPlayerLastLife, PlayerLastLife, PelveBex.EvilOfDarkness.Define.Character.eClass.NONE);
 		}
 	}
 	

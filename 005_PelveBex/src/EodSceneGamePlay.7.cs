@@ -31,7 +31,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
         CAutoLoginAccount autoLoginAccountReg = new CAutoLoginAccount();
         // If the stored auto-login account cannot be loaded, the request is left unfilled and is
         // still sent. The same early return appears in every transfer handler here.
-        if (!EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccountReg, Character.eClass.None))
+        if (!EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccountReg, PelveBex.EvilOfDarkness.Define.Character.eClass.None))
         {
             return;
         }
@@ -68,13 +68,13 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
             // the first has been added.
             if (EodSceneManager.Get.CurrentScene.GetAddWave() >= 1)
             {
-                response.resultType = (int)Stage.eResult.Clear;
-                m_resultType = (int)Stage.eResult.Clear;
+                response.resultType = (int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Clear;
+                m_resultType = (int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Clear;
             }
 
-            switch ((Stage.eResult)m_resultType)
+            switch ((PelveBex.EvilOfDarkness.Define.Stage.eResult)m_resultType)
             {
-                case Stage.eResult.Clear:
+                case PelveBex.EvilOfDarkness.Define.Stage.eResult.Clear:
                     m_stageExp = (int)response.experience;
                     m_starGrade = response.clearGrade;
                     m_resultType = response.resultType;
@@ -177,7 +177,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 
                     PostProcessStageClear();
                     break;
-                case Stage.eResult.Failed:
+                case PelveBex.EvilOfDarkness.Define.Stage.eResult.Failed:
                     // Here the wave is appended with no separator, unlike the "-" form used in the
                     // Clear branch.
                     AnalyticsDungeonFailedLog(0, stage.GetActNumber().ToString() + response.clearWaveLevel, GamePlayTime, character.Level, character.GuardianLevel);
@@ -222,7 +222,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
     {
         CAutoLoginAccount autoLoginAccountReg = new CAutoLoginAccount();
 
-        if (false == EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccountReg, Character.eClass.None))
+        if (false == EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccountReg, PelveBex.EvilOfDarkness.Define.Character.eClass.None))
         {
             return;
         }
@@ -292,7 +292,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
     private void OnTransferStageResultTranscendence(StageResultTranscendence.Request request)
     {
         CAutoLoginAccount autoLoginAccountReg = new CAutoLoginAccount();
-        if (!EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccountReg, Character.eClass.None))
+        if (!EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccountReg, PelveBex.EvilOfDarkness.Define.Character.eClass.None))
             return;
 
         request.authenticationNumber = ulong.Parse(autoLoginAccountReg.strAutoLoginNumber);
@@ -327,10 +327,10 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 
             // Transcendence applies rewards on both Clear and Failed. Only other values go to the
             // error path.
-            switch ((Stage.eResult)m_resultType)
+            switch ((PelveBex.EvilOfDarkness.Define.Stage.eResult)m_resultType)
             {
-                case Stage.eResult.Clear:
-                case Stage.eResult.Failed:
+                case PelveBex.EvilOfDarkness.Define.Stage.eResult.Clear:
+                case PelveBex.EvilOfDarkness.Define.Stage.eResult.Failed:
                     m_stageExp = (int)response.experience;
                     m_starGrade = response.clearGrade;
                     m_resultType = response.resultType;
@@ -361,7 +361,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
                         }
                         else
                         {
-                            foreach (GuardianStone rewardGuardianStone in response.rewardGuardianStones)
+                            foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.GuardianStone rewardGuardianStone in response.rewardGuardianStones)
                             {
                                 var gameItem = EodGameDatascriptManager.Get.ItemTable.GetData(rewardGuardianStone.typeCode);
                                 if (gameItem != null)
@@ -554,7 +554,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
     private void OnTransferStageResultArenaAsync(StageResultArenaAsync.Request request)
     {
         CAutoLoginAccount autoLoginAccountReg = new CAutoLoginAccount();
-        if (!EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccountReg, Character.eClass.None))
+        if (!EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccountReg, PelveBex.EvilOfDarkness.Define.Character.eClass.None))
             return;
 
         request.authenticationNumber = ulong.Parse(autoLoginAccountReg.strAutoLoginNumber);
@@ -609,7 +609,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
     private void OnTransferStageResultOccupationWar(StageResultOccupationWar.Request request)
     {
         CAutoLoginAccount autoLoginAccountReg = new CAutoLoginAccount();
-        if (!EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccountReg, Character.eClass.None))
+        if (!EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccountReg, PelveBex.EvilOfDarkness.Define.Character.eClass.None))
             return;
 
         request.authenticationNumber = ulong.Parse(autoLoginAccountReg.strAutoLoginNumber);
@@ -681,7 +681,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
     private void OnTransferStageResultGuildWarAsync(StageResultGuildWarAsync.Request request)
     {
         CAutoLoginAccount autoLoginAccountReg = new CAutoLoginAccount();
-        if (!EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccountReg, Character.eClass.None))
+        if (!EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccountReg, PelveBex.EvilOfDarkness.Define.Character.eClass.None))
             return;
 
         // The kill count defaults to 0 when there is no local entity, so the request can still be
@@ -709,7 +709,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
         request.myCharacterKillCount = myCharKillCount;
         request.remainSeconds = (int)xRemainSeconds;
         // 승리했을 때만 체크하도록 한다.
-        request.isAllBlood = (m_resultType == (int)Stage.eResult.Clear && 0f < xRemainSeconds);
+        request.isAllBlood = (m_resultType == (int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Clear && 0f < xRemainSeconds);
     }
 
     private void OnCompleteStageResultGuildWarAsync(int result, StageResultGuildWarAsync.Response response)
@@ -741,11 +741,11 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
             PostProcessStageClear();
 
             // Only Clear and Failed are logged. Any other result type sends no win or loss event.
-            if (m_resultType == (int)Stage.eResult.Clear)
+            if (m_resultType == (int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Clear)
             {
                 AnalyticsManager.Instance.LogGuildWin(GamePlayTime);
             }
-            else if (m_resultType == (int)Stage.eResult.Failed)
+            else if (m_resultType == (int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Failed)
             {
                 AnalyticsManager.Instance.LogGuildLose(GamePlayTime);
             }

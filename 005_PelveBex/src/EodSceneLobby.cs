@@ -1161,7 +1161,7 @@ public sealed class EodSceneLobby : EodSceneBase
 		pEquipInfo.subWeapon = 0;
 		pEquipInfo.special = 0;
         
-        Character characterData = EodGameDatascriptManager.Get.CharacterTable.GetData(characterInfo.GeneralTypeCode);
+        PelveBex.EvilOfDarkness.GameDatascript.Character characterData = EodGameDatascriptManager.Get.CharacterTable.GetData(characterInfo.GeneralTypeCode);
 
         List<ItemInfo> listItemRack = null;
 
@@ -1178,7 +1178,7 @@ public sealed class EodSceneLobby : EodSceneBase
                         pEquipInfo.weapon = itemRack.PartModelCode;
                         // Magician and Negora classes show the weapon model in the sub-weapon slot
                         // as well.
-                        if (characterData.classType == Character.eClass.Magician || characterData.classType == Character.eClass.Negora)
+                        if (characterData.classType == PelveBex.EvilOfDarkness.Define.Character.eClass.Magician || characterData.classType == PelveBex.EvilOfDarkness.Define.Character.eClass.Negora)
                             pEquipInfo.subWeapon = itemRack.PartModelCode;
                     }                                                                   break;
                 case eEquipType.Special:  pEquipInfo.special = itemRack.PartModelCode;  break;
@@ -1218,7 +1218,7 @@ public sealed class EodSceneLobby : EodSceneBase
 		pEquipInfo.special = 0;
 
 
-        Character characterData = EodGameDatascriptManager.Get.CharacterTable.GetData(characterInfo.GeneralTypeCode);
+        PelveBex.EvilOfDarkness.GameDatascript.Character characterData = EodGameDatascriptManager.Get.CharacterTable.GetData(characterInfo.GeneralTypeCode);
 
 		List<AvatarInfo> listAvatarRack = characterInfo.AvatarRack.Where(n => n.IsEquipCheck == true).ToList<AvatarInfo>();
 
@@ -1241,7 +1241,7 @@ public sealed class EodSceneLobby : EodSceneBase
                 case eEquipType.Weapon:
                     {
                         pEquipInfo.weapon = pAvatar.PartModelCode;
-                        if (characterData.classType == Character.eClass.Magician || characterData.classType == Character.eClass.Negora)
+                        if (characterData.classType == PelveBex.EvilOfDarkness.Define.Character.eClass.Magician || characterData.classType == PelveBex.EvilOfDarkness.Define.Character.eClass.Negora)
                             pEquipInfo.subWeapon = pAvatar.PartModelCode;
                     }
                     break;
@@ -1262,7 +1262,7 @@ public sealed class EodSceneLobby : EodSceneBase
                     case eEquipType.Weapon:
                         {
                             pEquipInfo.weapon = itemRack.PartModelCode;
-                            if (characterData.classType == Character.eClass.Magician || characterData.classType == Character.eClass.Negora)
+                            if (characterData.classType == PelveBex.EvilOfDarkness.Define.Character.eClass.Magician || characterData.classType == PelveBex.EvilOfDarkness.Define.Character.eClass.Negora)
                                 pEquipInfo.subWeapon = itemRack.PartModelCode;
                         }
                         break;

@@ -261,7 +261,7 @@ public sealed class EodSceneManager : MonoBehaviour
             Monster bossTable = EodGameDatascriptManager.Get.MonsterTable.GetData(lastMonsterData.gtc);
             CharacterInfo bossInfo = MakeBossMonsterInfo(lastMonsterData.gtc);
 
-            int level = Stage.Singleton.GetMonsterLevel();
+            int level = PelveBex.EvilOfDarkness.Client.Stage.Singleton.GetMonsterLevel();
             bossInfo.Level = lastMonsterData.GetLevel(level);
 
             EodEntity boss;

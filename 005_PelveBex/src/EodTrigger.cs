@@ -243,7 +243,7 @@ public class EodTrigger : MonoBehaviour
 
             // The level grows with the wave count. For example, a base level of 30 at wave 2 gives
             // 32 before data.GetLevel adjusts it.
-            int nMonsterLevel = Stage.Singleton.GetMonsterLevel() + EodSceneManager.Get.CurrentScene.GetAddWave();
+            int nMonsterLevel = PelveBex.EvilOfDarkness.Client.Stage.Singleton.GetMonsterLevel() + EodSceneManager.Get.CurrentScene.GetAddWave();
 
             characterInfo.Level = data.GetLevel(nMonsterLevel);
             PelveBex.EvilOfDarkness.GameDatascript.Monster common_monster_data = EodGameDatascriptManager.Get.MonsterTable.GetData(data.gtc);
@@ -617,7 +617,7 @@ public class EodTrigger : MonoBehaviour
 
                     CharacterInfo characterInfo = MakeMonsterInfo(monsterCode);
 
-                    int nMonsterLevel = Stage.Singleton.GetMonsterLevel();
+                    int nMonsterLevel = PelveBex.EvilOfDarkness.Client.Stage.Singleton.GetMonsterLevel();
                     characterInfo.Level = data.GetLevel(nMonsterLevel);
                     PelveBex.EvilOfDarkness.GameDatascript.Monster common_monster_data = EodGameDatascriptManager.Get.MonsterTable.GetData(data.gtc);
                     EodEntity monsterEntity = EntityBuilder.CreateMonster(null, characterInfo, common_monster_data, EodEntity.eForce.Red);
