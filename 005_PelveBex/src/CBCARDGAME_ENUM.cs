@@ -967,7 +967,15 @@ public enum eStatePosition
     LorvitorItemAbiliityChangePopup,     // 녹스 어빌리티 확인 팝업
     LorvitorItemAbilityChangeResult,     // 녹스 어빌리리 리스트 팝업
     AlchemyWindow,      /// 연금술사 창
-    AttendanceSpecialEvent, /// 남아있는 보상(출석) 보상받기 창
+    AttendanceSpecialEvent, /// 남아있는 보상(출석) 보상받기 창,
+    ContinuousBattle,
+    DisplayWorthes,
+    GuardianStoneUpgradePopup,
+    Logo,
+    RewardGuardianStone,
+    StageSelect = NormalStageWindow,
+    EliteStageSelect = EliteStageWindow,
+    WeeklyStageSelect = WeeklyStageWindow,
 }
 public enum eStoryModeCharType
 {

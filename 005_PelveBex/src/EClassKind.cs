@@ -7,5 +7,8 @@ public enum EClassKind
     /// </summary>
     Player = 0,
     Monster = 1,
-    Npc = 2
+    Npc = 2,
+    General = 3,
+    User = Player,
+    PlayerCharacter = Player
 }

@@ -4,5 +4,6 @@
 public enum ENetReJoinState
 {
     eFirst_Join,
-    eRePlay_Join
+    eRePlay_Join,
+    eNone = eFirst_Join
 }

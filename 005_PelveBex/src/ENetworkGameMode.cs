@@ -5,5 +5,6 @@ public enum ENetworkGameMode
 {
     eSingle_Normal,
     eMulty_Transcendence,
-    eOccupationMode
+    eOccupationMode,
+    eNetVillage
 }

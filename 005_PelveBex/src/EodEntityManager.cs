@@ -320,7 +320,7 @@ public sealed class EodEntityManager : MonoBehaviour
 				
 			}	
 		}else
-		if (EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eSingle )
+		if (EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eSingle_Normal )
 		{
 			entity._EntityKey = GetKey();
 		}

@@ -132,7 +132,7 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
             // NormalAttack or SkillAttack status is restored afterwards; any other status is left
             // as ForceIdle set it.
             if (selectedUsingSkill.IsFinished
-                && entity.ActiveState != EodEntity.eState.Dead)
+                && entity.ActiveState != EodEntity.eState.Die)
             {
                 EodEntity.eAiSelfStatus oldStat = entity.AiSelfStatus;
 

@@ -290,7 +290,7 @@ public sealed class EodResourceManager : MonoBehaviour
 	public string GetResPath(string strResPath, eResFileType eFileType = eResFileType.Prefab)
 	{
 		// Only resolves editor-side LocalData paths in Local mode. Otherwise it returns null.
-		if (EodGameManager.Get.DataDownLoadType != EodGameManager.EDataLoadType.Local)
+		if (EodGameManager.Get.DataDownLoadType != eDataDownLoadType.LocalResourceLoad)
 		{
 			return null;
 		}
@@ -349,7 +349,7 @@ public sealed class EodResourceManager : MonoBehaviour
 			if (objData == null)
 			{
 				// step 3: 캐쉬된 파일없고 Resources->LOCAL에도 없으면 Cache 폴더에서 찾기(네트워크 다운 파일)
-				if (EodGameManager.Get.DataDownLoadType != EodGameManager.EDataLoadType.Local)
+				if (EodGameManager.Get.DataDownLoadType != eDataDownLoadType.LocalResourceLoad)
 				{
 					objData = this.LoadCacheResData(path, false, bMonster);
 				}
@@ -379,7 +379,7 @@ public sealed class EodResourceManager : MonoBehaviour
 			// step 3: 캐쉬된 파일없고 Resources->LOCAL에도 없으면 Cache 폴더에서 찾기(네트워크 다운 파일)
 			if (objData == null)
 			{
-				if (EodGameManager.Get.DataDownLoadType != EodGameManager.EDataLoadType.Local)
+				if (EodGameManager.Get.DataDownLoadType != eDataDownLoadType.LocalResourceLoad)
 				{
 					objData = this.LoadCacheResData(path, true, false);
 				}

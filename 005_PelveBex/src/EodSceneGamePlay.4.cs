@@ -355,7 +355,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
             entity.UseAI(false, 0, false);
 
             var isWin = (entity.forceType == EodEntity.eForce.Blue && isBlueWin) || (entity.forceType == EodEntity.eForce.Red && !isBlueWin);
-            entity.ChangeState(isWin ? EodEntity.eState.Win : EodEntity.eState.Dead);
+            entity.ChangeState(isWin ? EodEntity.eState.Win : EodEntity.eState.Die);
         }
 
         // Waits for the count between rounds to finish before the HP totals and win marks are

@@ -751,7 +751,7 @@ public sealed class EodSceneLobby : EodSceneBase
         // loaded objects alive.
         if (!EodGameManager.Get.IsMapSceneInsert)
         {
-            if (EodGameManager.Get.DataDownLoadType != EodGameManager.eDataDownLoadType.ResourcesLoad)
+            if (EodGameManager.Get.DataDownLoadType != eDataDownLoadType.LocalResourceLoad)
             {
                 string strMapDataPath = string.Format("{0}{1}/{2}", "GameData/Map/", mapData.fileName, mapData.fileName);
                 string strMapFullPath = EodBundleDownloadManager.Get.GetBundleFileSavePath(strMapDataPath);

@@ -93,7 +93,7 @@ public sealed class EodSceneLogo : EodSceneBase
     /// </summary>
     protected IEnumerator CDN_CheckProcess()
     {
-        if(EodGameManager.Get.DataDownLoadType == eDataDownLoadType.Local) {
+        if(EodGameManager.Get.DataDownLoadType == eDataDownLoadType.LocalResourceLoad) {
             EodCdnDownManager.Get.CndDownLoadStart = true;
             yield return true;
         }
@@ -122,7 +122,7 @@ public sealed class EodSceneLogo : EodSceneBase
     /// </summary>
     protected IEnumerator Infomation_CheckProcess()
     {
-        if(EodGameManager.Get.DataDownLoadType == eDataDownLoadType.Local) {
+        if(EodGameManager.Get.DataDownLoadType == eDataDownLoadType.LocalResourceLoad) {
             EodCdnDownManager.Get.InfomationDownLoadStart = true;
             yield return true;
         }

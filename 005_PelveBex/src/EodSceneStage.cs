@@ -314,7 +314,7 @@ yield break;
 AssetBundle assetData=null;
 // The map bundle is loaded only when map scenes are not built in and data is not the ExistingData
 // download type. Its path is "GameData/Map/" + fileName + "/" + fileName.
-if(EodGameManager.Get.IsMapSceneInsert==false&&EodGameManager.Get.DataDownLoadType!=EodGameManager.E_DataDownLoadType.ExistingData){
+if(EodGameManager.Get.IsMapSceneInsert==false&&EodGameManager.Get.DataDownLoadType!=eDataDownLoadType.LocalResourceLoad){
 string strMapDataPath=string.Format("{0}{1}/{2}","GameData/Map/",mapData.fileName,mapData.fileName);
 string strMapFullPath=EodBundleDownloadManager.Get.GetBundleFileSavePath(strMapDataPath);
 assetData=EodBundleDownloadManager.Get.Load_AssetBundle(strMapFullPath);
