@@ -415,7 +415,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
     private void OnTransferCompleteAchievement(PelveBex.EvilOfDarkness.Protocol.Game.CompleteAchievement.Request request)
     {
         CAutoLoginAccount autoLoginAccount = new CAutoLoginAccount();
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccount, eClass.UNKNOWN) == true)
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccount, eClass.None) == true)
         {
             request.authenticationNumber = UInt64.Parse(autoLoginAccount.strAutoLoginNumber);
 
@@ -528,7 +528,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
     private void OnTransferCompleteMission(PelveBex.EvilOfDarkness.Protocol.Game.CompleteMission.Request request)
     {
         CAutoLoginAccount autoLoginAccount = new CAutoLoginAccount();
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccount, eClass.UNKNOWN) == true)
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccount, eClass.None) == true)
         {
             request.authenticationNumber = UInt64.Parse(autoLoginAccount.strAutoLoginNumber);
 

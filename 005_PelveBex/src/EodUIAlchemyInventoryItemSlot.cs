@@ -169,7 +169,7 @@ public sealed class EodUIAlchemyInventoryItemSlot : EodUIBase
 
     private void SetItemCount()
     {
-        if (this.m_itemInfo.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Etc)
+        if (this.m_itemInfo.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Others)
         {
             // Only Etc items show a stack count. The count is written with thousands separators,
             // e.g. 12345 becomes "X 12,345".
@@ -190,22 +190,22 @@ public sealed class EodUIAlchemyInventoryItemSlot : EodUIBase
         int gradeIndex;
         switch (this.m_itemInfo.ItemGrade)
         {
-            case PelveBex.EvilOfDarkness.Define.Item.eGrade.Common:
+            case PelveBex.EvilOfDarkness.Define.Item.eGrade.Normal:
                 gradeIndex = 0;
                 break;
-            case PelveBex.EvilOfDarkness.Define.Item.eGrade.Uncommon:
+            case PelveBex.EvilOfDarkness.Define.Item.eGrade.Superior:
                 gradeIndex = 1;
                 break;
             case PelveBex.EvilOfDarkness.Define.Item.eGrade.Rare:
                 gradeIndex = 2;
                 break;
-            case PelveBex.EvilOfDarkness.Define.Item.eGrade.Epic:
+            case PelveBex.EvilOfDarkness.Define.Item.eGrade.Unique:
                 gradeIndex = 3;
                 break;
             case PelveBex.EvilOfDarkness.Define.Item.eGrade.Legendary:
                 gradeIndex = 4;
                 break;
-            case PelveBex.EvilOfDarkness.Define.Item.eGrade.Mythic:
+            case PelveBex.EvilOfDarkness.Define.Item.eGrade.Immortal:
                 gradeIndex = 5;
                 break;
             default:
@@ -301,7 +301,7 @@ public sealed class EodUIAlchemyInventoryItemSlot : EodUIBase
     {
         // Etc items have no sockets, so both rune buttons are hidden and the socket list is never
         // read.
-        if (this.m_itemInfo.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Etc)
+        if (this.m_itemInfo.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Others)
         {
             this.m_BtnRuneStoneSlot1.SetActive(false);
             this.m_BtnRuneStoneSlot2.SetActive(false);
@@ -352,7 +352,7 @@ public sealed class EodUIAlchemyInventoryItemSlot : EodUIBase
 
     private void SetItemGrade()
     {
-        if (this.m_itemInfo.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Etc)
+        if (this.m_itemInfo.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Others)
         {
             this.m_GradeRoot.SetActive(false);
         }
@@ -368,7 +368,7 @@ public sealed class EodUIAlchemyInventoryItemSlot : EodUIBase
         // The character is looked up before the Etc and equipped early returns, but it is used
         // only in the comparison below.
         PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
-        if (this.m_itemInfo.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Etc)
+        if (this.m_itemInfo.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Others)
         {
             NGUITools.SetActive(this.m_LabelAbilityVariation.gameObject, false);
             return;

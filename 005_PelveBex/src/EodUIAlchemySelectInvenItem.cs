@@ -136,7 +136,7 @@ public sealed class EodUIAlchemySelectInvenItem : UnityEngine.MonoBehaviour
     {
         // This reads m_ItemInfo before the null check below, so that check only matters after the
         // Etc test has passed. The only caller passes a non-null item.
-        if (this.m_ItemInfo.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Etc)
+        if (this.m_ItemInfo.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Others)
         {
             this.m_RuneStoneSlot1.SetActive(false);
             this.m_RuneStoneSlot2.SetActive(false);
@@ -191,7 +191,7 @@ public sealed class EodUIAlchemySelectInvenItem : UnityEngine.MonoBehaviour
 
     private void SetItemUpgradeLevel()
     {
-        if (this.m_ItemInfo.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Etc)
+        if (this.m_ItemInfo.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Others)
         {
             NGUITools.SetActive(this.m_LabelUpgradeLevel.gameObject, false);
             return;
@@ -209,7 +209,7 @@ public sealed class EodUIAlchemySelectInvenItem : UnityEngine.MonoBehaviour
 
     private void SetItemCount()
     {
-        if (this.m_ItemInfo.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Etc)
+        if (this.m_ItemInfo.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Others)
         {
             // Unlike the inventory slot, the count here has no thousands separators, e.g. 12345
             // shows as "X 12345".
@@ -222,7 +222,7 @@ public sealed class EodUIAlchemySelectInvenItem : UnityEngine.MonoBehaviour
 
     private void SetItemGrade()
     {
-        if (this.m_ItemInfo.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Etc)
+        if (this.m_ItemInfo.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Others)
         {
             NGUITools.SetActive(this.m_GradeRoot, false);
             return;

@@ -103,7 +103,7 @@ public sealed class EodUIAttendanceItemSlot : MonoBehaviour
 
 			// Only LOTTO items get a background texture, loaded from a path built from the item's
 			// grade; other items leave textureItemBackIcon unchanged.
-			if(dataItem.equipType == eEquipType.LOTTO)
+			if(dataItem.equipType == eEquipType.Lotto)
 			{
 				const string ResourcePath = "GameData/";
 				const string ImagePath = "Image/";

@@ -107,7 +107,7 @@ public sealed class EodUIAttendanceSpecialEvent : EodUIBase
             {
                 // LOTTO rewards show the item name; other items show the amount, e.g. 1500 becomes
                 // "x1,500". If the item is not found, the label is left unchanged.
-                if(itemData.equipType == eEquipType.LOTTO)
+                if(itemData.equipType == eEquipType.Lotto)
                 {
                     slot.labelItemNameFirst.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)itemData.nameTextKey);
                 }
@@ -125,7 +125,7 @@ public sealed class EodUIAttendanceSpecialEvent : EodUIBase
             Item itemData = EodGameDatascriptManager.Get.ItemTable.GetData((int)data.rewardItemCode2);
             if(null != itemData)
             {
-                if(itemData.equipType == eEquipType.LOTTO)
+                if(itemData.equipType == eEquipType.Lotto)
                 {
                     slot.labelItemNameSecond.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)itemData.nameTextKey);
                 }

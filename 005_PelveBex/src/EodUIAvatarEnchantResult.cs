@@ -216,7 +216,7 @@ public sealed class EodUIAvatarEnchantResult : EodUIBase
     //옵션 수치
     public void SetOptionValue(OptionParameter optionParameterTable)
     {
-        bool checkPercent = optionParameterTable.optionDataType == eOptionDataType.optionValuePercent ? true : false;
+        bool checkPercent = optionParameterTable.optionDataType == eOptionDataType.Percent ? true : false;
 
         m_labelAvatarAbilityValue.text = string.Empty;
 

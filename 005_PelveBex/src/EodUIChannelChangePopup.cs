@@ -180,7 +180,7 @@ public class EodUIChannelChangePopup : MonoBehaviour
 					CharacterDataInfo characterDataInfo2 = new CharacterDataInfo();
 					characterDataInfo2.GeneralTypeCode = item2.GeneralTypeCode;
 					characterDataInfo2.EquipType = item2.EquipType;
-					characterDataInfo2.ItemGrade = Item.eGrade.Common;
+					characterDataInfo2.ItemGrade = Item.eGrade.Normal;
 					characterDataInfo2.IsEquipCheck = item2.IsEquipCheck;
 					characterItemData.AvatarRack.Add(characterDataInfo2);
 				}

@@ -63,13 +63,13 @@ public sealed class EodUICharacterSelectAvatarSetSlot : MonoBehaviour
 				case PelveBex.EvilOfDarkness.Define.Character.eClass.Berserker:
 					imageCode = 530112001;
 					break;
-				case PelveBex.EvilOfDarkness.Define.Character.eClass.Graverobber:
+				case PelveBex.EvilOfDarkness.Define.Character.eClass.DemonHunter:
 					imageCode = 530122001;
 					break;
 				case PelveBex.EvilOfDarkness.Define.Character.eClass.Archon:
 					imageCode = 530132001;
 					break;
-				case PelveBex.EvilOfDarkness.Define.Character.eClass.DeathKnight:
+				case PelveBex.EvilOfDarkness.Define.Character.eClass.Knight:
 					imageCode = 530142001;
 					break;
 			}

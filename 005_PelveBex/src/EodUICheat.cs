@@ -133,12 +133,12 @@ public sealed class EodUICheat : MonoBehaviour
         }
         if (demonhunterMaxlevelToggle.value)
         {
-            SetData(Character.eClass.Graverobber, cheatLevel, lastStageCode);
+            SetData(Character.eClass.DemonHunter, cheatLevel, lastStageCode);
             someOneChanged = true;
         }
         if (demonhunterResetToggle.value)
         {
-            SetData(Character.eClass.Graverobber, 1, 0);
+            SetData(Character.eClass.DemonHunter, 1, 0);
             someOneChanged = true;
         }
         // The account is saved only once, and only if something changed.

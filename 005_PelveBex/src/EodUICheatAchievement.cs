@@ -21,7 +21,7 @@ public sealed class EodUICheatAchievement : MonoBehaviour
 	public UIToggle					toggleComplete							= null;
 	
 	private Achievement				achievementData							= null;
-	private eAchievementState		achievementState						= eAchievementState.eLOCK;	
+	private eAchievementState		achievementState						= eAchievementState.None;	
 	private CheatSetupAchievementEvent 	cheatSetupAchievementEvent			= null;
 	
 	public Achievement AchievementData
@@ -98,17 +98,17 @@ public sealed class EodUICheatAchievement : MonoBehaviour
 		
 		if(toggle == toggleActivated)
 		{
-			achievementState	= eAchievementState.eACTIVATED;
+			achievementState	= eAchievementState.Activated;
 		}
 		
 		if(toggle == toggleSuccess)
 		{
-			achievementState	= eAchievementState.eSUCCESS;
+			achievementState	= eAchievementState.Succeeded;
 		}
 		
 		if(toggle == toggleComplete)
 		{
-			achievementState	= eAchievementState.eCOMPLETE;
+			achievementState	= eAchievementState.Completed;
 		}
 	}
 	
@@ -160,7 +160,7 @@ public sealed class EodUICheatAchievement : MonoBehaviour
 		CAutoLoginAccount cAutoLoginAccount					= new CAutoLoginAccount();
 		bool bLoad											= EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, 
 																										cAutoLoginAccount,
-																										PelveBex.EvilOfDarkness.Define.Character.eClass.UNKNOWN);
+																										PelveBex.EvilOfDarkness.Define.Character.eClass.None);
 		
 		if(true == bLoad)										
 		{			

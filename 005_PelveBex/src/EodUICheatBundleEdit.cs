@@ -10,7 +10,7 @@ public class EodUICheatBundleEdit : MonoBehaviour
 	/// </summary>
 	public void OnClickDatascriptClear()
 	{
-		if (EodGameManager.eAssetLoadType.eBUNDLE_DATA_DOWNLOAD != EodGameManager.Get.DataDownLoadType) 
+		if (eDataDownLoadType.NetBundleDown != EodGameManager.Get.DataDownLoadType) 
 		{
 			return;
 		}
@@ -30,7 +30,7 @@ public class EodUICheatBundleEdit : MonoBehaviour
 	
 	public void OnClickBundleAllClear()
 	{
-		if (EodGameManager.eAssetLoadType.eBUNDLE_DATA_DOWNLOAD != EodGameManager.Get.DataDownLoadType) 
+		if (eDataDownLoadType.NetBundleDown != EodGameManager.Get.DataDownLoadType) 
 		{
 			return;
 		}
@@ -67,6 +67,6 @@ public class EodUICheatBundleEdit : MonoBehaviour
 		
 		// 인트로부터 다시 시작.
 		EodCamera.Get.SetMapCullingMask(EodCamera.eCulMode.Orginal);
-		EodSceneManager.Get.LoadScene(Type.SCENE_INTRO, eInGameMode.INGAME_MOD_NONE_GAME);
+		EodSceneManager.Get.LoadScene(Type.Intro, eInGameMode.eNone);
 	}
 }

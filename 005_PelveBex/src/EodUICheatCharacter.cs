@@ -232,7 +232,7 @@ public sealed class EodUICheatCharacter : MonoBehaviour
 
         switch (result)
         {
-            case Result.Success:
+            case PelveBex.EvilOfDarkness.Result.Common.Success:
 
                 if (response != null)
                 {
@@ -330,7 +330,7 @@ public sealed class EodUICheatCharacter : MonoBehaviour
 
         switch (result)
         {
-            case Result.Success:
+            case PelveBex.EvilOfDarkness.Result.Common.Success:
 
                 if (response != null)
                 {

@@ -95,7 +95,7 @@ public sealed class EodUICheatDungeon : MonoBehaviour
 
         switch (result)
         {
-            case Result.Success:
+            case PelveBex.EvilOfDarkness.Result.Common.Success:
                 if (response != null)
                 {
                     {
@@ -150,7 +150,7 @@ public sealed class EodUICheatDungeon : MonoBehaviour
 
         switch (result)
         {
-            case Result.Success:
+            case PelveBex.EvilOfDarkness.Result.Common.Success:
                 if (response != null)
                 {
                     {

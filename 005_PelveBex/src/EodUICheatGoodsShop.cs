@@ -56,7 +56,7 @@ public sealed class EodUICheatGoodsShop : MonoBehaviour
 
         switch (result)
         {
-            case Result.Success:
+            case PelveBex.EvilOfDarkness.Result.Common.Success:
                 // Only the local premium package count is cleared. The response content is not
                 // read.
                 EodDataManager.Get.CurrentBoughtPremiumPackage = 0;

@@ -94,11 +94,11 @@ public sealed class EodUICheatMission : MonoBehaviour
             }
             if (toggle == toggleSuccess)    // [핵심] 성공
             {
-                missionState = eMissionState.Success;
+                missionState = eMissionState.Succeeded;
             }
             if (toggle == toggleComplete)   // [핵심] 완료
             {
-                missionState = eMissionState.Complete;
+                missionState = eMissionState.Completed;
             }
         }
     }

@@ -47,7 +47,7 @@ public sealed class EodUICheatQuest : MonoBehaviour
         // at index 3.
         int index = mainQuestDatas.IndexOf(questMainData);
         // When the first quest is picked, index - 1 is -1 and nothing is sent.
-        if (Define.GeneralTypeCode.IsNone(index - 1) == false)
+        if (GeneralTypeCode.IsNone(index - 1) == false)
         {
             selectedMainQuestData = mainQuestDatas[index - 1];
             if (selectedMainQuestData != null)

@@ -154,19 +154,19 @@ public sealed class EodUIClearRewardItemSlot : EodUIBase
 
         if (null != tableData)
         {
-            if (eGrade.NORMAL == tableData.grade)
+            if (eGrade.Normal == tableData.grade)
             {
                 m_LabelItemName.color = new Color(EodDataManager.Get.ItemGradeColor[0].r, EodDataManager.Get.ItemGradeColor[0].g,EodDataManager.Get.ItemGradeColor[0].b,1.0f);
             }
-            else if (eGrade.SPECIAL == tableData.grade)
+            else if (eGrade.Superior == tableData.grade)
             {
                 m_LabelItemName.color = new Color(EodDataManager.Get.ItemGradeColor[1].r, EodDataManager.Get.ItemGradeColor[1].g, EodDataManager.Get.ItemGradeColor[1].b, 1.0f);
             }
-            else if (eGrade.UNIQUE == tableData.grade)
+            else if (eGrade.Rare == tableData.grade)
             {
                 m_LabelItemName.color = new Color(EodDataManager.Get.ItemGradeColor[2].r, EodDataManager.Get.ItemGradeColor[2].g, EodDataManager.Get.ItemGradeColor[2].b, 1.0f);
             }
-            else if (eGrade.ETERNAL == tableData.grade)
+            else if (eGrade.Unique == tableData.grade)
             {
                 m_LabelItemName.color = new Color(EodDataManager.Get.ItemGradeColor[3].r, EodDataManager.Get.ItemGradeColor[3].g, EodDataManager.Get.ItemGradeColor[3].b, 1.0f);
             }

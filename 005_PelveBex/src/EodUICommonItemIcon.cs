@@ -55,7 +55,7 @@ public sealed class EodUICommonItemIcon : MonoBehaviour
 
         // The lottery background is only set for lottery items. Other items keep whatever texture
         // it already had.
-        if (itemData.equipType == eEquipType.eLottery)
+        if (itemData.equipType == eEquipType.Lotto)
         {
             string gradeLottoBagName = PelveBex.EvilOfDarkness.Client.Define.BackgroundGradeName.GetLottoBackgroundName(itemData.grade);
             textureItemIconLottoBack.mainTexture = EodUIBase.GetTexture(atlasName + gradeLottoBagName);
@@ -74,7 +74,7 @@ public sealed class EodUICommonItemIcon : MonoBehaviour
         // items.
         ItemGradeMark.SetActive((itemData.grade <= 0) ? false : true);
 
-        if (itemData.equipType == eEquipType.eLottery)
+        if (itemData.equipType == eEquipType.Lotto)
         {
             ItemGradeMark.SetActive(false);
         }

@@ -213,7 +213,7 @@ public sealed class EodUIContinueAttendance : MonoBehaviour
 		// The id and auth number are set only when the stored auto-login account loads; otherwise
 		// the request goes out with its default values.
 		CAutoLoginAccount RegAccount = new CAutoLoginAccount();
-		if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, RegAccount, eClass.UNDEFINED))
+		if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, RegAccount, eClass.None))
 		{
 			// ulong.Parse throws if the stored number is empty or not numeric.
 			request.authenticationNumber = ulong.Parse(RegAccount.strAutoLoginNumber);

@@ -136,7 +136,7 @@ public sealed class EodUIFacebookProposalFriendSlot : MonoBehaviour
         {
             // Set AutoLogin General Account.
             CAutoLoginAccount clsAutoLoginAccount = new CAutoLoginAccount();
-            if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, clsAutoLoginAccount, PelveBex.EvilOfDarkness.Define.Character.eClass.Invalied_One))
+            if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, clsAutoLoginAccount, PelveBex.EvilOfDarkness.Define.Character.eClass.None))
             {
                 ProtocolRequest.authenticationNumber = ulong.Parse(clsAutoLoginAccount.strAutoLoginNumber);
             }
@@ -166,7 +166,7 @@ public sealed class EodUIFacebookProposalFriendSlot : MonoBehaviour
 
             switch (Result)
             {
-                case PelveBex.EvilOfDarkness.Protocol.Common.Define.eResultCode.RESULT_OK:
+                case (int)PelveBex.EvilOfDarkness.Protocol.Common.Define.eResultCode.RESULT_OK:
                     {
                         if (ProtocolReponse != null)
                         {
@@ -176,7 +176,7 @@ public sealed class EodUIFacebookProposalFriendSlot : MonoBehaviour
                         break;
                     }
                 // The friend list is full on one side or the other, so the row stays.
-                case PelveBex.EvilOfDarkness.Protocol.Common.Define.eResultCode.ERROR_ACCEPT_FRIEND_FAIL_FOR_FULL_FRIEND_COUNT:
+                case (int)PelveBex.EvilOfDarkness.Protocol.Common.Define.eResultCode.ERROR_ACCEPT_FRIEND_FAIL_FOR_FULL_FRIEND_COUNT:
                     {
                         EodStateManager.Get.InState(eStatePosition.OkMessageButton);
                         EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, "친구 목록이 가득 찼거나, 상대방의 친구 목록이 가득찼습니다.");
@@ -205,7 +205,7 @@ public sealed class EodUIFacebookProposalFriendSlot : MonoBehaviour
         {
             // Set AutoLogin General Account.
             CAutoLoginAccount clsAutoLoginAccount = new CAutoLoginAccount();
-            if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, clsAutoLoginAccount, PelveBex.EvilOfDarkness.Define.Character.eClass.Invalied_One))
+            if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, clsAutoLoginAccount, PelveBex.EvilOfDarkness.Define.Character.eClass.None))
             {
                 ProtocolRequest.authenticationNumber = ulong.Parse(clsAutoLoginAccount.strAutoLoginNumber);
             }

@@ -141,7 +141,7 @@ public sealed class EodUIFriendCharacterInfo : MonoBehaviour
                     findPassiveSkill.SkillEquipeLane = passiveSkill.skillLane;
                     findPassiveSkill.SkillLaneIndex = passiveSkill.slotIndex;
                     findPassiveSkill.SkillUpgradeLv = passiveSkill.level;
-                    findPassiveSkill.SkillType = TableEnum.eSkillType.SkillType_Passive;
+                    findPassiveSkill.SkillType = TableEnum.eSkillType.CharacterPassive;
                     findPassiveSkill.IsEquip = true;
                 }
             }
@@ -191,7 +191,7 @@ public sealed class EodUIFriendCharacterInfo : MonoBehaviour
                     findGuardianSkill.SkillEquipeLane = guardianSkill.skillLane;
                     findGuardianSkill.SkillLaneIndex = guardianSkill.slotIndex;
                     findGuardianSkill.SkillUpgradeLv = guardianSkill.level;
-                    findGuardianSkill.SkillType = TableEnum.eSkillType.SkillType_GUARDIAN;
+                    findGuardianSkill.SkillType = TableEnum.eSkillType.GuardianPassive;
                     findGuardianSkill.IsEquip = true;
                 }
             }

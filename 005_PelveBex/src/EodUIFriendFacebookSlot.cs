@@ -148,7 +148,7 @@ public sealed class EodUIFriendFacebookSlot : MonoBehaviour
     private void OnTransferRequestFriend(PelveBex.EvilOfDarkness.Protocol.Game.RequestFriend.Request request)
     {
         var autoLoginInfo = new CAutoLoginAccount();
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginInfo, Define.Character.eClass.Invalid))
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginInfo, Define.Character.eClass.None))
         {
             // ulong.Parse throws if the saved number is empty or not numeric.
             request.authenticationNumber = ulong.Parse(autoLoginInfo.strAutoLoginNumber);
@@ -233,7 +233,7 @@ public sealed class EodUIFriendFacebookSlot : MonoBehaviour
     private void OnTransferViewPlayerCharacter(PelveBex.EvilOfDarkness.Protocol.Game.ViewPlayerCharacter.Request request)
     {
         var autoLoginInfo = new CAutoLoginAccount();
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginInfo, Define.Character.eClass.Invalid))
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginInfo, Define.Character.eClass.None))
         {
             request.authenticationNumber = ulong.Parse(autoLoginInfo.strAutoLoginNumber);
         }

@@ -81,7 +81,7 @@ public sealed class EodUIFriendNoticeStates : MonoBehaviour
 		CharacterInfo selectedCharacterInfo = EodDataManager.Get.GetCharacterInfo( EodDataManager.Get.SelectCharacterID );
 
 		// 새로운 친구맺기 수락신청이 옴을 체크하는 상태가 있으면
-		if ( selectedCharacterInfo.noticeStateInfo.GetNoticeCheckValue( eNoticeState.ReceiveFriendship ) )
+		if ( selectedCharacterInfo.noticeStateInfo.GetNoticeCheckValue( eNoticeState.Friend ) )
 		{
 			// 해당 상태를 서버와 교환해야하기 때문에 상태를 날릴 준비를 한다.
 			this.SendNetworkEventCheckPlayingStates();
@@ -107,7 +107,7 @@ public sealed class EodUIFriendNoticeStates : MonoBehaviour
 	{
 		CAutoLoginAccount autoLoginAccount = new CAutoLoginAccount();
 
-		if ( EodRegistManager.Get.LoadReg_Class( EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccount, PelveBex.EvilOfDarkness.Define.Character.eClass.NONE ) )
+		if ( EodRegistManager.Get.LoadReg_Class( EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccount, PelveBex.EvilOfDarkness.Define.Character.eClass.None ) )
 		{
 			// ulong.Parse throws if the stored auto-login number is empty or not numeric, and the
 			// request is then left unfilled.
@@ -122,8 +122,8 @@ public sealed class EodUIFriendNoticeStates : MonoBehaviour
 
 				// The same ReceiveFriendship state goes in both the player-level and
 				// character-level fields, so the server can clear it in either set.
-				request.checkedPlayerNotice		= Player.ToNoticeState( eNoticeState.ReceiveFriendship );
-				request.checkedCharacterNotice  = Player.ToNoticeState( eNoticeState.ReceiveFriendship );
+				request.checkedPlayerNotice		= Player.ToNoticeState( eNoticeState.Friend );
+				request.checkedCharacterNotice  = Player.ToNoticeState( eNoticeState.Friend );
 			}
 		}
 		else

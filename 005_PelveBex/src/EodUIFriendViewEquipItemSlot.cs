@@ -109,7 +109,7 @@ public sealed class EodUIFriendViewEquipItemSlot : MonoBehaviour
         string spriteName = string.Empty;
         switch (equipType)
         {
-            case eEquipType.Helmet:
+            case eEquipType.Head:
                 {
                     spriteName = "icon_helmet";
                 }
@@ -119,17 +119,17 @@ public sealed class EodUIFriendViewEquipItemSlot : MonoBehaviour
                     spriteName = "icon_weapon";
                 }
                 break;
-            case eEquipType.Armor:
+            case eEquipType.Body:
                 {
                     spriteName = "icon_armor";
                 }
                 break;
-            case eEquipType.Gloves:
+            case eEquipType.Glove:
                 {
                     spriteName = "icon_hands";
                 }
                 break;
-            case eEquipType.Legs:
+            case eEquipType.Pants:
                 {
                     spriteName = "icon_pants";
                 }
