@@ -73,7 +73,7 @@ public sealed class EodUIAchievementNoticeStates : MonoBehaviour
             }
         }
 
-        bool achievemntCurrentCheck = eodCharacterInfo.noticeStateInfo.GetNoticeCheckValue(eNoticeState.AchievementCurrent);
+        bool achievemntCurrentCheck = eodCharacterInfo.noticeStateInfo.GetNoticeCheckValue(eNoticeState.Achievement);
         bool achievemntCommonCheck = eodCharacterInfo.noticeStateInfo.GetNoticeCheckValue(eNoticeState.Achievement);
 
         if(achievemntCurrentCheck == true || achievemntCommonCheck == true)
@@ -120,7 +120,7 @@ public sealed class EodUIAchievementNoticeStates : MonoBehaviour
                 // The two notice-state values are added together to form the acknowledged set.
                 // This matches a bitwise OR only when the two values have no bits in common.
                 uint totalAchievement = PelveBex.EvilOfDarkness.Define.Player.ToNoticeState(eNoticeState.Achievement);
-                uint achievementCurrent = PelveBex.EvilOfDarkness.Define.Player.ToNoticeState(eNoticeState.AchievementCurrent);
+                uint achievementCurrent = PelveBex.EvilOfDarkness.Define.Player.ToNoticeState(eNoticeState.Achievement);
 
                 request.characterId = eodCharacterInfo.CharacterID;
                 request.checkedPlayerNotice = totalAchievement + achievementCurrent;

@@ -65,7 +65,7 @@ public sealed class EodUIAlchemyInventoryItem : MonoBehaviour
 		InitializeText();
 		ActiveBlockGuardianStone(true);
 		ActiveBlockRuneStone(true);
-		m_eNowInventoryType = eTargetInventoryType.eTargetInventoryType_Weapon;
+		m_eNowInventoryType = eTargetInventoryType.Weapon;
 		m_nowAlchemyItemData = null;
 		// The weapon tab is turned on and all the others off, in step with m_eNowInventoryType
 		// being set to weapon above.
@@ -127,18 +127,18 @@ public sealed class EodUIAlchemyInventoryItem : MonoBehaviour
 		{
 			switch (m_eNowInventoryType)
 			{
-			case eTargetInventoryType.eTargetInventoryType_Weapon:
+			case eTargetInventoryType.Weapon:
 				CreateAlchemyInvenItem();
 				break;
-			case eTargetInventoryType.eTargetInventoryType_Armor:
+			case eTargetInventoryType.Armor:
 				CreateAlchemyInvenItem();
 				break;
-			case eTargetInventoryType.eTargetInventoryType_Accessory:
+			case eTargetInventoryType.Accessory:
 				CreateAlchemyInvenItem();
 				break;
-			case eTargetInventoryType.eTargetInventoryType_Guardian_Stone:
+			case eTargetInventoryType.GuardianStone:
 				break;
-			case eTargetInventoryType.eTargetInventoryType_Rune_Stone:
+			case eTargetInventoryType.RuneStone:
 				break;
 			}
 		}
@@ -181,7 +181,7 @@ public sealed class EodUIAlchemyInventoryItem : MonoBehaviour
 		// on the table.
 		DeleteAlchemyInvenItem();
 		var list = new List<ItemInfo>();
-		if (m_nowAlchemyItemData.inventoryType == eTargetInventoryType.eTargetInventoryType_Armor || m_nowAlchemyItemData.inventoryType == eTargetInventoryType.eTargetInventoryType_Weapon || m_nowAlchemyItemData.inventoryType == eTargetInventoryType.eTargetInventoryType_Accessory)
+		if (m_nowAlchemyItemData.inventoryType == eTargetInventoryType.Armor || m_nowAlchemyItemData.inventoryType == eTargetInventoryType.Weapon || m_nowAlchemyItemData.inventoryType == eTargetInventoryType.Accessory)
 		{
 			list = GetGradeTypeSortingList();
 			var slotPrefab = EodUIManager.Get.CreateSubUI("AlchemyInventoryItemSlot");
@@ -248,7 +248,7 @@ public sealed class EodUIAlchemyInventoryItem : MonoBehaviour
 		{
 			return;
 		}
-		m_eNowInventoryType = eTargetInventoryType.eTargetInventoryType_Weapon;
+		m_eNowInventoryType = eTargetInventoryType.Weapon;
 		SetInventoryBaseInfo();
 	}
 	public void ClickTabArmor()
@@ -257,7 +257,7 @@ public sealed class EodUIAlchemyInventoryItem : MonoBehaviour
 		{
 			return;
 		}
-		m_eNowInventoryType = eTargetInventoryType.eTargetInventoryType_Armor;
+		m_eNowInventoryType = eTargetInventoryType.Armor;
 		SetInventoryBaseInfo();
 	}
 	public void ClickTabAccessory()
@@ -266,7 +266,7 @@ public sealed class EodUIAlchemyInventoryItem : MonoBehaviour
 		{
 			return;
 		}
-		m_eNowInventoryType = eTargetInventoryType.eTargetInventoryType_Accessory;
+		m_eNowInventoryType = eTargetInventoryType.Accessory;
 		SetInventoryBaseInfo();
 	}
 	public void ClickTabGuardianStone()
@@ -275,7 +275,7 @@ public sealed class EodUIAlchemyInventoryItem : MonoBehaviour
 		{
 			return;
 		}
-		m_eNowInventoryType = eTargetInventoryType.eTargetInventoryType_Guardian_Stone;
+		m_eNowInventoryType = eTargetInventoryType.GuardianStone;
 		SetInventoryBaseInfo();
 	}
 	public void ClickTabRuneStone()
@@ -284,7 +284,7 @@ public sealed class EodUIAlchemyInventoryItem : MonoBehaviour
 		{
 			return;
 		}
-		m_eNowInventoryType = eTargetInventoryType.eTargetInventoryType_Rune_Stone;
+		m_eNowInventoryType = eTargetInventoryType.RuneStone;
 		SetInventoryBaseInfo();
 	}
 	public void OnClickClose()

@@ -79,8 +79,8 @@ public sealed class EodUIAlchemyWindow : EodUIBase
         m_tabMetamorphosis.startsActive = false;
         m_tabConversion.startsActive = false;
 
-        m_eAlchemyType = eAlchemyType.Ductility;
-        m_eSelectInventoryType = eTargetInventoryType.Equip;
+        m_eAlchemyType = eAlchemyType.eTransmutation;
+        m_eSelectInventoryType = eTargetInventoryType.Weapon;
     }
 
     private void InitializeText()
@@ -155,17 +155,17 @@ public sealed class EodUIAlchemyWindow : EodUIBase
     {
         switch (m_eAlchemyType)
         {
-            case eAlchemyType.Ductility:
+            case eAlchemyType.eTransmutation:
                 {
                     m_labelNowAlchemyTitle.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21452);
                 }
                 break;
-            case eAlchemyType.Metamorphosis:
+            case eAlchemyType.eMetamorphosis:
                 {
                     m_labelNowAlchemyTitle.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21453);
                 }
                 break;
-            case eAlchemyType.Conversion:
+            case eAlchemyType.eConversion:
                 {
                     m_labelNowAlchemyTitle.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21454);
                 }
@@ -183,19 +183,19 @@ public sealed class EodUIAlchemyWindow : EodUIBase
 
         switch (m_eAlchemyType)
         {
-            case eAlchemyType.Ductility:
+            case eAlchemyType.eTransmutation:
                 {
                     ActiveDuctilityManager(true);
                     m_transmutationManager.SetTransmutationManagerInfo();
                 }
                 break;
-            case eAlchemyType.Metamorphosis :
+            case eAlchemyType.eMetamorphosis :
                 {
                     ActiveMetamorphosisManager(true);
                     m_metamorphosisManager.SetMetamorphosisManagerInfo();
                 }
                 break;
-            case eAlchemyType.Conversion:
+            case eAlchemyType.eConversion:
                 {
                     ActiveConversionManager(true);
                     m_conversionManager.SetConversionManagerInfo();
@@ -216,18 +216,18 @@ public sealed class EodUIAlchemyWindow : EodUIBase
         {
             switch (m_eAlchemyType)
             {
-                case eAlchemyType.Ductility:
+                case eAlchemyType.eTransmutation:
                     {
                         m_transmutationManager.SetSelectTransmutationItemInfo(selectItemInfo, materialGroupID);
                     }
                     break;
-                case eAlchemyType.Metamorphosis:
+                case eAlchemyType.eMetamorphosis:
                     {
                         ActiveMetamorphosisManager(true);
                         m_metamorphosisManager.SetMetamorphosisManagerInfo();
                     }
                     break;
-                case eAlchemyType.Conversion:
+                case eAlchemyType.eConversion:
                     {
                         ActiveConversionManager(true);
                         m_conversionManager.SetConversionManagerInfo();
@@ -278,7 +278,7 @@ public sealed class EodUIAlchemyWindow : EodUIBase
             return;
         }
 
-        m_eAlchemyType = eAlchemyType.Ductility;
+        m_eAlchemyType = eAlchemyType.eTransmutation;
 
         SetAlchemyInfo();
     }
@@ -290,7 +290,7 @@ public sealed class EodUIAlchemyWindow : EodUIBase
             return;
         }
 
-        m_eAlchemyType = eAlchemyType.Metamorphosis;
+        m_eAlchemyType = eAlchemyType.eMetamorphosis;
 
         SetAlchemyInfo();
     }
@@ -302,7 +302,7 @@ public sealed class EodUIAlchemyWindow : EodUIBase
             return;
         }
 
-        m_eAlchemyType = eAlchemyType.Conversion;
+        m_eAlchemyType = eAlchemyType.eConversion;
 
         SetAlchemyInfo();
     }

@@ -156,7 +156,7 @@ public sealed class EodUICharacterCreate : EodUIBase
 				labelClassName.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(1001);
 				break;
 
-			case Character.eClass.Graverobber:
+			case Character.eClass.DemonHunter:
 				labelClassName.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(1002);
 				break;
 
@@ -164,7 +164,7 @@ public sealed class EodUICharacterCreate : EodUIBase
 				labelClassName.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(1003);
 				break;
 
-			case Character.eClass.DeathKnight:
+			case Character.eClass.Knight:
 				labelClassName.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(1004);
 				break;
 		}
@@ -180,7 +180,7 @@ public sealed class EodUICharacterCreate : EodUIBase
 				labelClassDescription.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(1007);
 				break;
 				
-			case Character.eClass.Graverobber:
+			case Character.eClass.DemonHunter:
 				labelClassDescription.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(1008);
 				break;
 				
@@ -188,7 +188,7 @@ public sealed class EodUICharacterCreate : EodUIBase
 				labelClassDescription.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(1009);
 				break;
 				
-			case Character.eClass.DeathKnight:
+			case Character.eClass.Knight:
 				labelClassDescription.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(1010);
 				break;
 		}
@@ -222,13 +222,13 @@ public sealed class EodUICharacterCreate : EodUIBase
             case Character.eClass.Berserker:
                     nowAvatarSetNumer = 2;
                         break;
-            case Character.eClass.Graverobber:
+            case Character.eClass.DemonHunter:
     		        nowAvatarSetNumer = 5;
                         break;
             case Character.eClass.Archon:
                     nowAvatarSetNumer = 1;
                         break;
-            case Character.eClass.DeathKnight:
+            case Character.eClass.Knight:
                     nowAvatarSetNumer = 1;
                         break;
         }
@@ -250,7 +250,7 @@ public sealed class EodUICharacterCreate : EodUIBase
                 setGetCharacterNumber = 5;
                 break;
 
-            case Character.eClass.Graverobber:
+            case Character.eClass.DemonHunter:
                 setGetCharacterNumber = 6;
                 break;
 
@@ -258,7 +258,7 @@ public sealed class EodUICharacterCreate : EodUIBase
                 setGetCharacterNumber = 7;
                 break;
 
-            case Character.eClass.DeathKnight:
+            case Character.eClass.Knight:
                 setGetCharacterNumber = 5;
                 break;
         }
@@ -382,7 +382,7 @@ public sealed class EodUICharacterCreate : EodUIBase
 		if (btnDemonHunterSlot.value != true)
 			return;
 
-		nowCharacterClass = Character.eClass.Graverobber;
+		nowCharacterClass = Character.eClass.DemonHunter;
 
 		EodDataManager.Get.selectClassType = nowCharacterClass;
 
@@ -418,7 +418,7 @@ public sealed class EodUICharacterCreate : EodUIBase
 		if (btnKnightSlot.value != true)
 			return;
 
-        nowCharacterClass = Character.eClass.DeathKnight;
+        nowCharacterClass = Character.eClass.Knight;
 
 		EodDataManager.Get.selectClassType = nowCharacterClass;
 

@@ -146,16 +146,16 @@ public sealed class EodUICharacterDataInfoManager : MonoBehaviour
 			// Classes not listed here leave the label empty.
 			switch (characterInfo.ClassType)
 			{
-			case eClass.ORIGIN:
+			case eClass.Berserker:
 				this.m_labelCharacterType.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21262);
 				break;
-			case eClass.INPER:
+			case eClass.DemonHunter:
 				this.m_labelCharacterType.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21263);
 				break;
-			case eClass.STONER:
+			case eClass.Archon:
 				this.m_labelCharacterType.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21264);
 				break;
-			case eClass.FREEZE:
+			case eClass.Knight:
 				this.m_labelCharacterType.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21265);
 				break;
 			}
@@ -175,16 +175,16 @@ public sealed class EodUICharacterDataInfoManager : MonoBehaviour
 			// Classes not listed here leave the description empty.
 			switch (characterInfo.ClassType)
 			{
-			case eClass.ORIGIN:
+			case eClass.Berserker:
 				this.m_labelCharacterTypeDesc.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 1007 );
 				break;
-			case eClass.INPER:
+			case eClass.DemonHunter:
 				this.m_labelCharacterTypeDesc.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 1008 );
 				break;
-			case eClass.STONER:
+			case eClass.Archon:
 				this.m_labelCharacterTypeDesc.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 1009 );
 				break;
-			case eClass.FREEZE:
+			case eClass.Knight:
 				this.m_labelCharacterTypeDesc.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 1010 );
 				break;
 			}

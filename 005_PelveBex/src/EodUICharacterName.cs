@@ -194,7 +194,7 @@ public sealed class EodUICharacterName		:	EodUIBase
 			// This is checked after the character test because an empty string passes that test.
 			if( m_strCharacterName == string.Empty )
 			{
-				EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+				EodStateManager.Get.InState(eStatePosition.OkMessageButton);
 				
 				EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK,
 								EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(87), null, null );
@@ -203,7 +203,7 @@ public sealed class EodUICharacterName		:	EodUIBase
 		}
 		else
 		{
-			EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+			EodStateManager.Get.InState(eStatePosition.OkMessageButton);
 			
 			EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK,
 								EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(88), null, null );
@@ -211,7 +211,7 @@ public sealed class EodUICharacterName		:	EodUIBase
 		}
 
 		if (CheckBanFilter()) {
-			EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+			EodStateManager.Get.InState(eStatePosition.OkMessageButton);
 			
 			EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK,
 			                               EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(363), null, null );
@@ -278,37 +278,37 @@ public sealed class EodUICharacterName		:	EodUIBase
 				EodUIManager.Get.SetVisible("CharacterName", false);
 			}
         else if (_result == 1101) {
-            EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+            EodStateManager.Get.InState(eStatePosition.OkMessageButton);
             
             EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK, 
                                            EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(167), null, null );
         } else if (_result == 1102) {
-            EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+            EodStateManager.Get.InState(eStatePosition.OkMessageButton);
             
             EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK, 
                                            EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(168), null, null );
         } else if (_result == 1103) {
-            EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+            EodStateManager.Get.InState(eStatePosition.OkMessageButton);
             
             EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK, 
                                            EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(169), null, null );
         } else if (_result == 1104) {
-            EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+            EodStateManager.Get.InState(eStatePosition.OkMessageButton);
             
             EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK, 
                                            EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(170), null, null );
         } else if (_result == 1105) {
-            EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+            EodStateManager.Get.InState(eStatePosition.OkMessageButton);
             
             EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK, 
                                            EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(171), null, null );
         } else if (_result == 1106) {
-            EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+            EodStateManager.Get.InState(eStatePosition.OkMessageButton);
             
             EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK, 
                                            EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(172), null, null );
         } else if (_result == 1107) {
-            EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+            EodStateManager.Get.InState(eStatePosition.OkMessageButton);
             
             EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK, 
                                            EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(173), null, null );

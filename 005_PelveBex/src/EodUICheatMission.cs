@@ -170,7 +170,7 @@ public sealed class EodUICheatMission : MonoBehaviour
 
         switch (result)
         {
-            case (int)eNetworkEventResult.eReqOk:
+            case PelveBex.EvilOfDarkness.Result.Common.Success:
                 break;
             default:
                 if (PelveBex.EvilOfDarkness.Result.Common.IsValid(result) == true)

@@ -94,7 +94,7 @@ public sealed class EodUICheatQuest : MonoBehaviour
 
         switch (result)
         {
-            case (int)eNetworkEventResult.eReqOk:
+            case PelveBex.EvilOfDarkness.Result.Common.Success:
                 {
 					// On success, the quest window's pending complete stamp is cleared and the
 					// client quest state is rebuilt to match the server.
@@ -148,7 +148,7 @@ public sealed class EodUICheatQuest : MonoBehaviour
         string message;
         switch (result)
         {
-            case (int)eNetworkEventResult.eReqOk:
+            case PelveBex.EvilOfDarkness.Result.Common.Success:
                 {
                     if(currentMainQuestData!=null)
                     {

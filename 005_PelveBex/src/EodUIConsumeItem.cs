@@ -291,7 +291,7 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 		{
 			m_itemInfo	=	characterInfo.Worthes.Find( delegate( ItemInfo item )
 				{
-					return ( item.EquipType == eEquipType.CONSUMABLES ) && ( item.IsEquipCheck == true );
+					return ( item.EquipType == eEquipType.Consume ) && ( item.IsEquipCheck == true );
 				}
 			);
 
@@ -537,7 +537,7 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 	{
 		switch( m_eConsumeType )
 		{
-		case	eConsumeType.Hp:
+		case	eConsumeType.HpHeal:
 			{
 				if( EodSceneManager.Get.CurrentScene.GetMyEntity().transform.GetComponent<EodEntityModelComponent>() != null )
 				{
@@ -557,7 +557,7 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 				}
 			}
 			break;
-		case	eConsumeType.Sp:
+		case	eConsumeType.StmHeal:
 			{
 				if( EodSceneManager.Get.CurrentScene.GetMyEntity().transform.GetComponent<EodEntityModelComponent>() != null )
 				{
@@ -577,7 +577,7 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 				}
 			}
 			break;
-		case	eConsumeType.Combine:
+		case	eConsumeType.DualHeal:
 			{
 			}
 			break;
@@ -651,7 +651,7 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 
 		switch( m_eConsumeType )
 		{
-		case	eConsumeType.Hp:
+		case	eConsumeType.HpHeal:
 			{
 				if( EodSceneManager.Get.CurrentScene.GetMyEntity() == null )
 				{
@@ -670,7 +670,7 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 				}
 			}
 			break;
-		case	eConsumeType.Sp:
+		case	eConsumeType.StmHeal:
 			{
 				if( EodSceneManager.Get.CurrentScene.GetMyEntity().transform.GetComponent<EodEntityModelComponent>() != null )
 				{
@@ -684,7 +684,7 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 				}
 			}
 			break;
-		case	eConsumeType.Combine:
+		case	eConsumeType.DualHeal:
 			{
 			}
 			break;

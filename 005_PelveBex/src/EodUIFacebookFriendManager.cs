@@ -320,7 +320,7 @@ public sealed class EodUIFacebookFriendManager : EodUIBase
                     this.SendNetworkEventGetFacebookFriends();
                 }
                 break;
-            case eFBApiResult.ParseFail:
+            case eFBApiResult.Fail:
                 {
 
                 }
@@ -486,7 +486,7 @@ public sealed class EodUIFacebookFriendManager : EodUIBase
         {
             // Set AutoLogin General Account.
             CAutoLoginAccount clsAutoLoginAccount = new CAutoLoginAccount();
-            if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, clsAutoLoginAccount, PelveBex.EvilOfDarkness.Define.Character.eClass.Invalied_One))
+            if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, clsAutoLoginAccount, PelveBex.EvilOfDarkness.Define.Character.eClass.None))
             {
                 // ulong.Parse throws if the stored number is missing or not numeric.
                 ProtocolRequest.authenticationNumber = ulong.Parse(clsAutoLoginAccount.strAutoLoginNumber);
@@ -511,15 +511,15 @@ public sealed class EodUIFacebookFriendManager : EodUIBase
 
             switch (Result)
             {
-                case PelveBex.EvilOfDarkness.Protocol.Common.Define.eResultCode.RESULT_OK:
+                case (int)PelveBex.EvilOfDarkness.Protocol.Common.Define.eResultCode.RESULT_OK:
                     {
                         if (ProtocolReponse != null)
                         {
                             CAutoLoginAccount clsAutoLoginAccount = new CAutoLoginAccount();
-                            EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, clsAutoLoginAccount, PelveBex.EvilOfDarkness.Define.Character.eClass.Invalied_One);
+                            EodRegistManager.Get.DeleteReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, clsAutoLoginAccount, PelveBex.EvilOfDarkness.Define.Character.eClass.None);
                             clsAutoLoginAccount.strUserID = "0";
                             clsAutoLoginAccount.strAutoLoginNumber = ProtocolReponse.authenticationNumber.ToString();
-                            EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, clsAutoLoginAccount, PelveBex.EvilOfDarkness.Define.Character.eClass.Invalied_One);
+                            EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, clsAutoLoginAccount, PelveBex.EvilOfDarkness.Define.Character.eClass.None);
 
                             EodStateManager.Get.InState(eStatePosition.OkMessageButton);
                             EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, string.Format("페이스북 로그인에 성공하였습니다."));
@@ -558,7 +558,7 @@ public sealed class EodUIFacebookFriendManager : EodUIBase
         {
             // Set AutoLogin General Account.
             CAutoLoginAccount clsAutoLoginAccount = new CAutoLoginAccount();
-            if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, clsAutoLoginAccount, PelveBex.EvilOfDarkness.Define.Character.eClass.Invalied_One))
+            if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, clsAutoLoginAccount, PelveBex.EvilOfDarkness.Define.Character.eClass.None))
             {
                 ProtocolRequest.authenticationNumber = ulong.Parse(clsAutoLoginAccount.strAutoLoginNumber);
 
@@ -588,7 +588,7 @@ public sealed class EodUIFacebookFriendManager : EodUIBase
 
             switch (Result)
             {
-                case PelveBex.EvilOfDarkness.Protocol.Common.Define.eResultCode.RESULT_OK:
+                case (int)PelveBex.EvilOfDarkness.Protocol.Common.Define.eResultCode.RESULT_OK:
                     {
                         // Device.
                         EodLogManager.Get.LogToGUI("페이스북 친구 정보 가져오기 성공", this);
@@ -602,7 +602,7 @@ public sealed class EodUIFacebookFriendManager : EodUIBase
                                 EodLogManager.Get.LogToGUI("페이스북 친구 목록 : " + ProtocolReponse.facebookFriends.Length.ToString(), this);
 
                                 // FriendWindow FacebookFriends.
-                                var EodUIFriendWindow = EodUIManager.Get.GetUIUnit("FriendWindow") as EodUIFriendWindow;
+                                var EodUIFriendWindow = EodUIManager.Get.GetUIUnit("FriendWindow") as global::EodUIFriendWindow;
                                 if (EodUIFriendWindow != null)
                                 {
                                     // The friend window keeps its own copy of the list for other
@@ -640,7 +640,7 @@ public sealed class EodUIFacebookFriendManager : EodUIBase
         {
             // Set AutoLogin General Account.
             CAutoLoginAccount clsAutoLoginAccount = new CAutoLoginAccount();
-            if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, clsAutoLoginAccount, PelveBex.EvilOfDarkness.Define.Character.eClass.Invalied_One))
+            if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, clsAutoLoginAccount, PelveBex.EvilOfDarkness.Define.Character.eClass.None))
             {
                 ProtocolRequest.authenticationNumber = ulong.Parse(clsAutoLoginAccount.strAutoLoginNumber);
             }

@@ -133,7 +133,7 @@ public sealed class EodUIFriendFacebookSlot : MonoBehaviour
         // result code.
         EodUIManager.Get.CreateWaitingUI(true, true, true);
         
-        eventHandlerRequestFriend = EodNetworkManager.Get.GetEventHandlerTest<RequestFriendEvent>((PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode)ePacketProtocol.REQUEST_FRIEND);
+        eventHandlerRequestFriend = EodNetworkManager.Get.GetEventHandlerTest<RequestFriendEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.REQUEST_FRIEND);
 
         eventHandlerRequestFriend.OnTransfer = OnTransferRequestFriend;
         eventHandlerRequestFriend.OnComplete = OnCompleteRequestFriend;
@@ -217,7 +217,7 @@ public sealed class EodUIFriendFacebookSlot : MonoBehaviour
     {
         EodUIManager.Get.CreateWaitingUI(true, true, true);
 
-        eventHandlerViewPlayerCharacter = EodNetworkManager.Get.GetEventHandlerTest<ViewPlayerCharacterEvent>((PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode)ePacketProtocol.VIEW_PLAYER_CHARACTER);
+        eventHandlerViewPlayerCharacter = EodNetworkManager.Get.GetEventHandlerTest<ViewPlayerCharacterEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.ViewPlayerCharacter);
 
         eventHandlerViewPlayerCharacter.OnTransfer = OnTransferViewPlayerCharacter;
         eventHandlerViewPlayerCharacter.OnComplete = OnCompleteViewPlayerCharacter;
