@@ -94,11 +94,11 @@ public sealed class EodUICheatMission : MonoBehaviour
             }
             if (toggle == toggleSuccess)    // [핵심] 성공
             {
-                missionState = eMissionState.Success;
+                missionState = eMissionState.Succeeded;
             }
             if (toggle == toggleComplete)   // [핵심] 완료
             {
-                missionState = eMissionState.Complete;
+                missionState = eMissionState.Completed;
             }
         }
     }
@@ -170,7 +170,7 @@ public sealed class EodUICheatMission : MonoBehaviour
 
         switch (result)
         {
-            case (int)eNetworkEventResult.eReqOk:
+            case PelveBex.EvilOfDarkness.Result.Common.Success:
                 break;
             default:
                 if (PelveBex.EvilOfDarkness.Result.Common.IsValid(result) == true)

@@ -133,7 +133,7 @@ public sealed class EodUIFriendFacebookSlot : MonoBehaviour
         // result code.
         EodUIManager.Get.CreateWaitingUI(true, true, true);
         
-        eventHandlerRequestFriend = EodNetworkManager.Get.GetEventHandlerTest<RequestFriendEvent>((PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode)ePacketProtocol.REQUEST_FRIEND);
+        eventHandlerRequestFriend = EodNetworkManager.Get.GetEventHandlerTest<RequestFriendEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.REQUEST_FRIEND);
 
         eventHandlerRequestFriend.OnTransfer = OnTransferRequestFriend;
         eventHandlerRequestFriend.OnComplete = OnCompleteRequestFriend;
@@ -148,7 +148,7 @@ public sealed class EodUIFriendFacebookSlot : MonoBehaviour
     private void OnTransferRequestFriend(PelveBex.EvilOfDarkness.Protocol.Game.RequestFriend.Request request)
     {
         var autoLoginInfo = new CAutoLoginAccount();
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginInfo, Define.Character.eClass.Invalid))
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginInfo, Define.Character.eClass.None))
         {
             // ulong.Parse throws if the saved number is empty or not numeric.
             request.authenticationNumber = ulong.Parse(autoLoginInfo.strAutoLoginNumber);
@@ -217,7 +217,7 @@ public sealed class EodUIFriendFacebookSlot : MonoBehaviour
     {
         EodUIManager.Get.CreateWaitingUI(true, true, true);
 
-        eventHandlerViewPlayerCharacter = EodNetworkManager.Get.GetEventHandlerTest<ViewPlayerCharacterEvent>((PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode)ePacketProtocol.VIEW_PLAYER_CHARACTER);
+        eventHandlerViewPlayerCharacter = EodNetworkManager.Get.GetEventHandlerTest<ViewPlayerCharacterEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.ViewPlayerCharacter);
 
         eventHandlerViewPlayerCharacter.OnTransfer = OnTransferViewPlayerCharacter;
         eventHandlerViewPlayerCharacter.OnComplete = OnCompleteViewPlayerCharacter;
@@ -233,7 +233,7 @@ public sealed class EodUIFriendFacebookSlot : MonoBehaviour
     private void OnTransferViewPlayerCharacter(PelveBex.EvilOfDarkness.Protocol.Game.ViewPlayerCharacter.Request request)
     {
         var autoLoginInfo = new CAutoLoginAccount();
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginInfo, Define.Character.eClass.Invalid))
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginInfo, Define.Character.eClass.None))
         {
             request.authenticationNumber = ulong.Parse(autoLoginInfo.strAutoLoginNumber);
         }
