@@ -83,5 +83,6 @@ public enum eAbilityOption
 	/// ClientLength is NowAbsorbManaPercent + 1. It covers every member from Life onward.
 	/// </summary>
 	ClientLength = NowAbsorbManaPercent + 1,
-	ClientLast = NowAbsorbManaPercent
+	ClientLast = NowAbsorbManaPercent,
+	LightningJumping = 66,
 }

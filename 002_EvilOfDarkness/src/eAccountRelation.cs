@@ -8,5 +8,14 @@ public enum eAccountRelation
 	Google,
 	Apple,
 	Facebook,
-	OneStore
+	OneStore,
+	None,
+	eAccountRelation_Teltevan,
+	Uid,
+	// names callers use for the members above
+	eGoogle = Google,
+	GOOGLE = Google,
+	FACEBOOK = Facebook,
+	eNone = None,
+	NONE = None,
 }

@@ -11,5 +11,13 @@ public enum eAchievementGroupHigh
 	EnhanceSkill,			// 스킬강화
 	UpgradeGuardianStone,	//가디언석승급
 	Achievement,			// 업적달성
-	FirstAccomplishment		// 최초완료
+	FirstAccomplishment,		// 최초완료
+	COLOSSEUM,
+	COUNT_SUM,
+	CRACK,
+	EVOLUTION,
+	GUARDIAN,
+	LIMITUPGRADE,
+	LOTTOCHAR,
+	UPGRADE,
 };

@@ -8,5 +8,6 @@ public enum eAchievementState
 	Succeeded,
 	RequestComplete,
 	PrividedReward,
-	Completed
+	Completed,
+	Received,
 }

@@ -6,5 +6,10 @@ public enum eAlchemyType
 	eNone = -1,
 	eTransmutation,
 	eMetamorphosis, 
-	eConversion
+	eConversion,
+	Lorvitor,
+	Normal,
+	eAlchemyType_Enchant,
+	eAlchemyType_Increase,
+	eAlchemyType_Rune,
 }

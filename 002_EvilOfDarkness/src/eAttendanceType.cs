@@ -8,5 +8,9 @@ public enum eAttendanceType
 	Continue,	// 연속
 	ComeBack,	// 복귀
 	Event7,		// 이벤트7
-	Event14		// 이벤트14
+	Event14,		// 이벤트14
+	HotTime,
+	Monthly,
+	Disable,
+	NoRewards,
 }

@@ -8,5 +8,28 @@ public enum eBonusType
 
 	BonusExp,
 
-	BonusItem
+	BonusItem,
+	BonusRewardItemCount,
+	Buff_Critical,
+	Buff_Defense,
+	Buff_Power,
+	Elite,
+	Evol,
+	INVALID,
+	Reinforce,
+	EXP_PERCENT,
+	ExpIncreaseRate,
+	GOLD_PERCENT,
+	GOLD_VALUE,
+	GetEquip,
+	GoldIncreaseRate,
+	ItemDropRate,
+	// names callers use for the members above
+	GOLD = BonusGold,
+	Gold = BonusGold,
+	EXP = BonusExp,
+	Exp = BonusExp,
+	ITEM = BonusItem,
+	Item = BonusItem,
+	Invalid = INVALID,
 }

@@ -34,4 +34,5 @@ public enum eGachaType
 
 	/// 재료
 	Material = 10,
+	Special = 11,
 }

@@ -32,4 +32,20 @@ public enum eGameServiceEventType
 	IncreaseGainExperienceAmountInStage,
 
 	IncreaseGainMoneyGamePlayAmountInStage,
+	EnchantCost_Negation,
+	Gold,
+	GoldBuy,
+	AdmissionBuy,
+	AdmissionExchage,
+	Exp,
+	GoldExchage,
+	ItemCompositeGoldDiscount,
+	ItemPromotion,
+	EnhancementCost,
+	ExpIncrease,
+	Gemestone,
+	GoldIncrease,
+	stage_weekly_event,
+	// names callers use for the members above
+	EXP = Exp,
 }

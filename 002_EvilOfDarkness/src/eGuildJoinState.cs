@@ -21,5 +21,6 @@ public enum eGuildJoinState
 	/// <summary>
 	/// 길드 가입 거부
 	/// </summary>
-	Refused
+	Refused,
+	NONE,
 }

@@ -8,5 +8,18 @@ public enum eGuildMembership
 	Withdrawal,
 	Member,
 	Elder,
-	Master
+	Master,
+	Lord,
+	SubLord,
+	BOSS,
+	Common,
+	Invalid,
+	Officer,
+	GuildRequested,
+	NORMAL,
+	// names callers use for the members above
+	None = NotMember,
+	ELDER = Elder,
+	GuildMaster = Master,
+	eMaster = Master,
 }

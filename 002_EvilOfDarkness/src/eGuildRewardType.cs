@@ -7,5 +7,7 @@ public enum eGuildRewardType
 	WinReward,
 	LoseReward,
 	SeasonReward,
-	ContributeReward
+	ContributeReward,
+	GUILD_CONTRIBUTE,
+	GUILD_RANKING,
 }

@@ -6,5 +6,6 @@ public enum eGuildState
 	Public = 0,
 	Private,
 	Full,
-	Dissolved
+	Dissolved,
+	NONE,
 }

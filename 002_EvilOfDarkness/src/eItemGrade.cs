@@ -10,5 +10,7 @@ public enum eItemGrade
 	Unique,
 	Heroic,
 	Legendary,
-	Immortal
+	Immortal,
+	I,
+	goldCard,
 }

@@ -10,4 +10,20 @@ public enum eMarketType
 	Appstore,
 
 	OneStore,
+	UNUSE,
+	// names callers use for the members above
+	None = Invalid,
+	INVALID = Invalid,
+	Null = Invalid,
+	NONE = Invalid,
+	GOOGLE_PLAY = Playstore,
+	GooglePlay = Playstore,
+	Google = Playstore,
+	GOOGLE = Playstore,
+	APPLE_APPSTORE = Appstore,
+	AppStore = Appstore,
+	Ios = Appstore,
+	APPLE = Appstore,
+	ONE_STORE = OneStore,
+	ONE = OneStore,
 }

@@ -33,5 +33,6 @@ public enum eMissionState
 	/// <summary>
 	/// 완료
 	/// </summary>
-	Completed
+	Completed,
+	Received,
 }

@@ -84,5 +84,26 @@ public enum eNoticeState
 	/// <summary>
 	/// 길드 스킬
 	/// </summary>
-	GuildSkill
+	GuildSkill,
+	LOBBY_MAP_GUILD,
+	ItemInvenVisit,
+	JewelryBox,
+	LOBBY_FRIEND,
+	LeaderGiveActiveSkillPoint,
+	ReceiveGuildship,
+	DONE,
+	GUILD_WAR,
+	GoodsShopVisit,
+	LOBBY_GUILD,
+	EQUIP_SHOP,
+	HOT_TIME_EVENT,
+	LOBBY_GUILD_SUBMENU,
+	LOBBY_HOME_SKILL_MENU,
+	Post,
+	checkInstantitemScheduler,
+	// names callers use for the members above
+	NONE = None,
+	GUILD = Guild,
+	SERVANT = Servant,
+	JEWELRY_BOX = JewelryBox,
 }

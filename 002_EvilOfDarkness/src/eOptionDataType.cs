@@ -6,5 +6,16 @@ public enum eOptionDataType
 	None = -1,
 	Constant = 1,   //상수
 	Percent,        //퍼센트
-	State           //상태
+	State,           //상태
+	GENERAL_RATIO,
+	Rate,
+	BaseOption,
+	TotalOption,
+	optionValuePercent,
+	// names callers use for the members above
+	Percentage = Percent,
+	Per = Percent,
+	edt_Percent = Percent,
+	PERCENT = Percent,
+	rate = Rate,
 }

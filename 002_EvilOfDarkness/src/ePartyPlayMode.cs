@@ -7,5 +7,7 @@ public enum ePartyPlayMode
 	Single,
 	Party2,
 	Party3,
-	Party4
+	Party4,
+	Party,
+	Solo,
 }

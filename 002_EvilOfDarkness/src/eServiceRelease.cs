@@ -7,5 +7,6 @@ public enum eServiceRelease
 	Development,
 	QA,
 	Publish,
-	BalanceTest
+	BalanceTest,
+	Eod3TestRelease,
 }

@@ -5,5 +5,7 @@ public enum eSkillLane
 {
 	None = 0,		// 사용안함
 	Active,			// 액티브
-	Sequence		// 연계
+	Sequence,		// 연계
+	Main,
+	Sub,
 }

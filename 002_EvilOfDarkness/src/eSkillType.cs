@@ -11,5 +11,14 @@ public enum eSkillType
 
 	CharacterPassive,
 
-	GuardianPassive
+	GuardianPassive,
+	Guardian,
+	Additional,
+	USER,
+	Passive,
+	GuardianSkill,
+	PassiveSkill,
+	// names callers use for the members above
+	ACTIVE = Active,
+	GUARDIAN = Guardian,
 }

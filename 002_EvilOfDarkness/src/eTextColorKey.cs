@@ -13,5 +13,26 @@ public enum eTextColorKey
 	Violet,
 
 	/// <summary> 진홍색 </summary>
-	Magenta
+	Magenta,
+	Gray,
+	Basic,
+	Blue,
+	Chef,
+	Fisherman,
+	Gold,
+	Green,
+	Killer,
+	Police,
+	Pro,
+	Red,
+	Thief,
+	Union,
+	eTC_30BCF9,
+	eTC_FF0000,
+	eTC_FFC600,
+	eTC_GUARDIAN,
+	eTC_IMPERIUM,
+	eTC_IMPERIUMNGUARDIAN,
+	eTC_bc9fec,
+	eTC_cFFFFFF,
 }

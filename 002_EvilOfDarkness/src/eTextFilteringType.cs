@@ -10,5 +10,7 @@ public enum eTextFilteringType
 
 	Forbidden,
 
-	Slang
+	Slang,
+	ePopup,
+	ChattingLanguage,
 }

@@ -100,6 +100,7 @@ public enum eDataDownLoadAddressType
     Publish_Onestore,
     Publish_Google,
     Publish_IOS,
+    Reserve,
 }
 public enum eDataDownLoadType
 {
@@ -188,6 +189,8 @@ public enum eDeepLinkCommand
 	special_1_package = 8,
 	special_2_package = 9,
 	Max,
+	// names callers use for the members above
+	max = Max,
 }
 
 public enum eDirectPositionType
@@ -718,6 +721,7 @@ public enum eRoomMakeType
 	eNone			= -1,
 	eRoomMaker		= 0,
 	eNormalUser,
+	eRoomMake,
 }
 public enum eRuneStoneType
 {

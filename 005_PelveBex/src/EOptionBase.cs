@@ -171,6 +171,8 @@ public enum EOptionBase
     Heal                 = 1010,     /// 타겟에 회복
 
     GlobalHeal           = 1011,     /// 파티에 회복
+    Fear_Factor = 3001,
+    Prvk_Factor = 3002,
 }
 
 /// <summary>

@@ -7,4 +7,6 @@ public enum EPlayerFollowType
     eFriend,
     ePvPUser,
     eGuild,
+    eGuildAlly,
+    eGuildEnemy,
 }

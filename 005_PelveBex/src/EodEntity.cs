@@ -35,7 +35,8 @@ public class EodEntity : MonoBehaviour
         Fear,
         Confuse,
         Stun,
-        Stelath
+        Stelath,
+        Live,
     }
 
     public enum eSubState

@@ -821,6 +821,8 @@ public abstract class EodEntityBaseAIComponent : EodEntityComponent
 		Confuse,
 		Disappear,
 		ReviveReady,
+		// names callers use for the members above
+		NONE = None,
 	}
 
 	protected void StartFSM()

@@ -28,7 +28,10 @@ public sealed class EodUIGoodsShop : EodUIBase
         Admission,
         Ruby,
         Other,
-        GuildCoin
+        GuildCoin,
+        Cash,
+        GreenGem,
+        RainbowGem,
     }
 
     public List<UIToggle> toogleGoods;

@@ -24,6 +24,49 @@ namespace PelveBex.EvilOfDarkness
 			CharacterSelect,
 			Lobby,
 			GamePlay,
+			InGameMap,
+			InGameMode,
+			NonPlayerArea,
+			TranscendenceScene,
+			eTranscendenceRoom,
+			EodLogin,
+			EodMain,
+			Dungeon,
+			SCENE_DUNGEON,
+			Tower,
+			Town,
+			eVillage,
+			CINEMA,
+			COMMUNITY,
+			Common,
+			EnterTheStage,
+			GuildBattle,
+			INVALID_ID,
+			InGameNormal,
+			LocalField,
+			Map,
+			Open,
+			PVP,
+			SceneLobbyForOccupationWar,
+			TOWNMAP,
+			eDimension,
+			eMAIN,
+			eTYPE_STAGE,
+			// names callers use for the members above
+			eLogo = Logo,
+			eIntro = Intro,
+			eLogin = Login,
+			eCharacterSelect = CharacterSelect,
+			eLobby = Lobby,
+			LOBBY = Lobby,
+			LobbyScene = Lobby,
+			InGame = GamePlay,
+			eGamePlay = GamePlay,
+			IN_GAME = GamePlay,
+			Ingame = GamePlay,
+			IngameScene = GamePlay,
+			DUNGEON = Dungeon,
+			Village = eVillage,
 		}
 
 		#region 몬스터 정의
@@ -39,6 +82,23 @@ namespace PelveBex.EvilOfDarkness
 			Intermediate = 20, // 중간 보스
 			Boss = 30, // 보스
 			Servant = 100, // 서번트 몬스터
+			MONSTER_GRADE_SERVANT = 101,
+			MiddleBoss = 102,
+			ELITE_MISSION = 103,
+			GuardianSlotC = 104,
+			GuardianSlotE = 105,
+			HD_Monster = 106,
+			LastBoss = 107,
+			NON_ELITE = 108,
+			EMG_KING = 109,
+			Hero_Monster = 110,
+			MonsterAI = 111,
+			MySummon = 112,
+			Named = 113,
+			Normal_Boss = 114,
+			Numbne = 115,
+			Slaughterer = 116,
+			eMonsterGrade_Special = 117,
 		}
 
 		/// <summary>
@@ -57,6 +117,39 @@ namespace PelveBex.EvilOfDarkness
 			GuardianStone = 7,                      // 수호석
 			Servant = 8,                            // 서번트
 			Count = 9,
+			Currency = 10,
+			InventoryResource = 11,
+			eTIT_Accessory = 12,
+			eTIT_Armor = 13,
+			eTIT_Weapon = 14,
+			AddInventorySlotPerOneOther = 15,
+			Equip = 16,
+			Inventory = 17,
+			Worthes = 18,
+			eTargetInventoryType_Ornaments = 19,
+			AddInventorySlotPerOneAccessory = 20,
+			AddInventorySlotPerOneArmor = 21,
+			AddInventorySlotPerOneWeapon = 22,
+			ArtifactInventory = 23,
+			Card = 24,
+			ETargetInventoryTypeAccessory = 25,
+			ETargetInventoryTypeArmor = 26,
+			ETargetInventoryTypeWeapon = 27,
+			EventInventory = 28,
+			InventoryCharacterBelt = 29,
+			InventoryCharacterEquip = 30,
+			InventoryEquip = 31,
+			JEWELRY = 32,
+			PET = 33,
+			Storage = 34,
+			SubMissionInventory = 35,
+			WORTH = 36,
+			eTargetInventoryType_Other = 37,
+			rune = 38,
+			// names callers use for the members above
+			eTargetInventoryType_Weapon = Weapon,
+			eTargetInventoryType_Armor = Armor,
+			Worth = WORTH,
 		}
 
 		/// <summary>
@@ -101,6 +194,234 @@ namespace PelveBex.EvilOfDarkness
 			eOccupationStage,			// 직업 스테이지 
 			eRaidDungeon,				// 레이드 던전
 			eGuildTournamentStage4vs4,	// 길드 토너먼트 4vs4
+			GuardianRaid,
+			Adventure,
+			eIGM_Manuculturing_Occupation,
+			Guild,
+			GuildMission,
+			SpecialWeeklyStage,
+			eIGM_StoryMode,
+			DungeonWarrior,
+			eIGM_BearTeam,
+			eIGM_GuildMode_Normal,
+			eIGM_Manuculturing,
+			BattleArea,
+			Achievement,
+			GuildRaid,
+			Lobby,
+			Sharuan,
+			Town,
+			Cathedral,
+			GuildBattleTraining,
+			GuildMaster,
+			LimitTime,
+			PK_MP,
+			QuestDefence,
+			Survival,
+			Underground,
+			ArenaSync,
+			BOSSRAID_MODE,
+			DARKTEMPLE_2F_MODE,
+			DARKTEMPLE_MODE,
+			DOWNLOAD,
+			Easy,
+			GuildOccupationWarDefence,
+			GuildWorldBossMode,
+			InGame_MainMenu,
+			InGame_Room,
+			PVE_MODE,
+			PVF1_MODE,
+			PVF2_MODE,
+			PveAbyss,
+			WAVE_MODE,
+			Weekend,
+			eDungeonPvPMode,
+			eGuildWarEnemyTest,
+			eHuntingDungeon,
+			eIGM_Mine,
+			stageAttack,
+			AccumulationDungeon,
+			BOSS_EVNET,
+			ChallangeTranscendenceStage,
+			ChallengeWeekStage,
+			Crevice,
+			DefenceStage,
+			Dungeon_Total_Boss,
+			EIGM_BOSS,
+			EVENT_EXTREME,
+			EVIL_BOSS_EVENT,
+			EXTRAHIT,
+			Forge,
+			GameMode_1vs1,
+			GameMode_1vs1_AI,
+			GameMode_3vs3,
+			GuardianDefence,
+			GuardianStone,
+			GuildOccupationWar,
+			Hit,
+			HolyLand,
+			InGame,
+			InGame_Campaign_ChallengeMode,
+			InGame_Campaign_ClearMode,
+			InGame_Campaign_KeyBattle,
+			InGame_Celebrity_Revival,
+			InGame_Hero_Dungeon,
+			LadderGame,
+			MONSTER_EVENT,
+			MarathonDungeon,
+			Material,
+			Ordeal,
+			PveDarkHoleRaid,
+			PveForest,
+			PveSilrentCamp,
+			Pvp1vs1,
+			Pvp1vs1PersonalSystem,
+			Pvp3vs3PersonalSystem,
+			Pvp3vs3Room,
+			RIFT_DUNGEON_EVENT,
+			Ranking_Raid_Modle,
+			RiftCollapseDungeon,
+			RiftWorldInGameMode,
+			SanctumMain,
+			SelectedCharacter_Sanctuary,
+			Single,
+			SkyCastle,
+			TeleportDungeon,
+			Think,
+			TranscendenceChallenger,
+			Transcendence_Multy,
+			WasherRoyale,
+			eDungeonGuardian,
+			eIGM_tutorial,
+			eInGame_CoopGame,
+			eInGame_EvilOfDarkness_Lobby,
+			eInGame_EvilOfDarkness_MiniGameTown,
+			eInGame_EvilOfDarkness_MiniGameWarmSetting,
+			eInGame_MultyGame,
+			eInGame_MultyGameBoss,
+			eInGame_MultyGameRaids,
+			eInGame_RoamingMonster,
+			eInGame_RoamingMonster_Baker,
+			eInGame_RoamingMonster_Cutter,
+			eInGame_StickMan,
+			eInGame_StickmanAI,
+			eMulty_BossRaid,
+			eMulty_GuardianRaid,
+			eWeeklyMissionMode,
+			erosion,
+			// names callers use for the members above
+			None = eNone,
+			eIGM_none = eNone,
+			eInGameMode_None = eNone,
+			Normal = eStage,
+			NormalDungeon = eStage,
+			NORMAL = eStage,
+			NormalStage = eStage,
+			NomalStage = eStage,
+			E_DUNGEON = eStage,
+			Stage = eStage,
+			E_NORMAL = eStage,
+			STAGE = eStage,
+			eIGM_Normal = eStage,
+			Dungeon = eStage,
+			normal = eStage,
+			StageDungeon = eStage,
+			InGame_Normal_Dungeon = eStage,
+			eNormalMode = eStage,
+			EliteStage = eEliteStage,
+			EliteDungeon = eEliteStage,
+			Elite = eEliteStage,
+			eInGameMode_ELITE_DUNGEON = eEliteStage,
+			DungeonElite = eEliteStage,
+			InGame_Elite_Dungeon = eEliteStage,
+			eEliteDungeon = eEliteStage,
+			E_ELITE = eEliteStage,
+			EliteStageDungeon = eEliteStage,
+			elite = eEliteStage,
+			Transcendence = eTranscendence,
+			TranscendentStage = eTranscendence,
+			Transcendent = eTranscendence,
+			E_TRANSCEND = eTranscendence,
+			TranscendentDungeon = eTranscendence,
+			eInGameMode_Transcendence = eTranscendence,
+			TranscendenceStage = eTranscendence,
+			Trancendence = eTranscendence,
+			eIGM_Transcendence = eTranscendence,
+			transcendent = eTranscendence,
+			TranscendenceDungeon = eTranscendence,
+			eTranscendenceMode = eTranscendence,
+			Weekly = eWeeklyStage,
+			WeeklyDungeon = eWeeklyStage,
+			E_WEEKLY = eWeeklyStage,
+			WeeklyStage = eWeeklyStage,
+			eInGameMode_Weekly = eWeeklyStage,
+			weekly_normal = eWeeklyStage,
+			InGame_Weekly_Dungeon = eWeeklyStage,
+			eWeeklyRaid = eWeeklyStage,
+			Rift = eRiftStage,
+			RiftStage = eRiftStage,
+			RiftDungeon = eRiftStage,
+			RIFT_STAGE = eRiftStage,
+			eRift = eRiftStage,
+			rift = eRiftStage,
+			EIGM_RIFT = eRiftStage,
+			eRiftMode = eRiftStage,
+			PvP = ePVPStage,
+			ePvPMode = ePVPStage,
+			E_ARENA = ePVPStage,
+			E_PVP = ePVPStage,
+			PVP_STAGE = ePVPStage,
+			PVP = ePVPStage,
+			PVP_MODE = ePVPStage,
+			eArena = ePVPStage,
+			EIGM_PVP = ePVPStage,
+			GuildBattle = eGuildPVPStage,
+			E_GUILD_WAR = eGuildPVPStage,
+			GuildWar = eGuildPVPStage,
+			GuildWarPvP = eGuildPVPStage,
+			WORLDBOSS_MODE = eWorldBossStage,
+			WorldBossMode = eWorldBossStage,
+			WorldBoss = eWorldBossStage,
+			WorldBossDungeon = eWorldBossStage,
+			Challenge = eChallengeStage,
+			ChallengeMode = eChallengeStage,
+			eChallenge = eChallengeStage,
+			eOccupationMode = eOccupationStage,
+			E_OCCUPATION = eOccupationStage,
+			E_OCCUPATION_WAR = eOccupationStage,
+			Occupation = eOccupationStage,
+			eIGM_OccupationWarfare = eOccupationStage,
+			eOccupation = eOccupationStage,
+			InGame_Occupation_Dungeon = eOccupationStage,
+			OCCUPATION = eOccupationStage,
+			OccupationDungeon = eOccupationStage,
+			OccupationMode = eOccupationStage,
+			OccupationWar = eOccupationStage,
+			eIGM_RaidMode = eRaidDungeon,
+			RAID = eRaidDungeon,
+			Raid = eRaidDungeon,
+			GUILD_STAGE_4VS4 = eGuildTournamentStage4vs4,
+			Guild4v4 = eGuildTournamentStage4vs4,
+			GuildWar4vs4 = eGuildTournamentStage4vs4,
+			GuildWarPvP4vs4 = eGuildTournamentStage4vs4,
+			E_GUARDIAN_RAID = GuardianRaid,
+			GUARDIAN_RAID = GuardianRaid,
+			eInGame_GuardianRaid = GuardianRaid,
+			GUARDIANRAID = GuardianRaid,
+			eGuardianRaid = GuardianRaid,
+			ADVENTURE = Adventure,
+			eIGM_GuildMode = Guild,
+			GuildDungeon = Guild,
+			eGuild = Guild,
+			eGuildMode = Guild,
+			Story = eIGM_StoryMode,
+			eInGame_Story = eIGM_StoryMode,
+			GUILD_BOSS_STAGE = GuildRaid,
+			GuildBoss = GuildRaid,
+			guildraid = GuildRaid,
+			guildboss = GuildRaid,
+			LobbyMode = Lobby,
+			TOWN = Town,
 		}
 		#endregion // 구역 정의
 
@@ -114,6 +435,8 @@ namespace PelveBex.EvilOfDarkness
 			Inventory = 1,
 			RuneStoneRegistration = 2,
 			Avatar = 3,
+			EINVENTORY_TYPE_EQUIP = 4,
+			RegistrationItem = 5,
 		}
 
 		public enum eInvenItemType
@@ -204,6 +527,26 @@ namespace PelveBex.EvilOfDarkness
 			StageClearTicket = 18,			//스테이지 클리어권
 			ConsumableItem = 19,            //소모성 아이템
 			Count = 20, // 아이템 타입 갯수
+			accessory = 21,
+			Rune = 22,
+			Worth = 23,
+			CostumeChest = 24,
+			CostumeClass = 25,
+			CostumeFashion = 26,
+			Den = 27,
+			JEWELRY = 28,
+			None = 29,
+			Ornament = 30,
+			PROTECTION = 31,
+			Potion = 32,
+			SkullChest = 33,
+			Soul = 34,
+			// names callers use for the members above
+			weapon = Weapon,
+			WEAPON = Weapon,
+			armor = Armor,
+			guardianStone = GuardianStone,
+			Accessory = accessory,
 		}
 
 		/// <summary>
@@ -218,6 +561,8 @@ namespace PelveBex.EvilOfDarkness
 			Rune = 1,                       //장신구보석함
 			RuneAbsorb = 2,					//흡수
 			GuardianStone = 3,				//수호석 보석함
+			// names callers use for the members above
+			eRune = Rune,
 		}
 
 		#endregion
@@ -234,6 +579,15 @@ namespace PelveBex.EvilOfDarkness
 			Compose = 3,
 			Material = 4, // 정제
 			OptionExtraction = 5,        //옵션추출
+			RUNE_STONE_SOCKET = 6,
+			eSmithyType_Composition = 7,
+			// names callers use for the members above
+			DECOMPOSITION = Decomposition,
+			eSmithyType_Decomposition = Decomposition,
+			UPGRADE = Upgrade,
+			eSmithyType_Upgrade = Upgrade,
+			eSmithyType_Material = Material,
+			eSmithyType_OptionExtraction = OptionExtraction,
 		}
 		#endregion // 제작소 정의
 
@@ -251,6 +605,25 @@ namespace PelveBex.EvilOfDarkness
 			CharacterPassive,
 			GuardianPassive,
 			GuildPassive,
+			GUARDIAN,
+			PASSIVE,
+			DashSkill,
+			Evasion,
+			ChainAttack,
+			Core,
+			eGENERAL_SKILL,
+			Action,
+			ActiveSkill,
+			Common,
+			NormalSkill,
+			SKILL,
+			eCHARACTER_PEECULIARITY,
+			// names callers use for the members above
+			NONE = None,
+			NORMAL = Normal,
+			ACTIVE = Active,
+			Guardian = GUARDIAN,
+			Passive = PASSIVE,
 		}
 
 		public enum eSkillEventType
@@ -282,6 +655,8 @@ namespace PelveBex.EvilOfDarkness
 		{
 			Creator = 0,
 			NearestTarget = 1,
+			KnockBackDir = 2,
+			Target = 3,
 		}
 
 		#endregion // 스킬
@@ -291,12 +666,15 @@ namespace PelveBex.EvilOfDarkness
 		{
 			Right,
 			Up,
+			Husizontaily,
+			Vertical,
 		}
 
 		public enum eShapeType
 		{
 			Sphere,
 			Line,
+			Rectangle,
 		}
 
 		public enum eLevelSelectType
@@ -307,6 +685,10 @@ namespace PelveBex.EvilOfDarkness
 			/// Max is 2 and counts the two real members before it.
 			/// </summary>
 			Max,
+			EQUAL,
+			CreatorAddValue,
+			StaticValuePlus,
+			Value,
 		}
 
 		public enum eSummonGrade
@@ -322,6 +704,25 @@ namespace PelveBex.EvilOfDarkness
 			Heroic = 5,
 			Legendary = 6,
 			Immortal = 7,
+			ePriceAttack = 8,
+			ePriceCapture = 9,
+			ePriceProtect = 10,
+			Epic = 11,
+			Acceptable = 12,
+			Common = 13,
+			Good = 14,
+			Hero = 15,
+			SILVER = 16,
+			ServantE = 17,
+			UnCommon = 18,
+			ePriceDevil = 19,
+			ePriceProduct = 20,
+			// names callers use for the members above
+			NORMAL = Normal,
+			RARE = Rare,
+			Legend = Legendary,
+			LEGEND = Legendary,
+			EPIC = Epic,
 		}
 
 		public enum eStagePlayState
@@ -368,7 +769,9 @@ namespace PelveBex.EvilOfDarkness
 			/// <summary>
 			/// SlotCount is 3, the number of slots before it. A new slot goes above it.
 			/// </summary>
-			SlotCount
+			SlotCount,
+			FIRST,
+			SECOND,
 		}
 
 		/// <summary> 밀어내기 종류 </summary>
@@ -382,6 +785,9 @@ namespace PelveBex.EvilOfDarkness
 			PushDiffDirection = 2,      // 방향밀기
 			/// <summary> 당기기 </summary>
 			Pull = 3,                   // 당기기
+			EnemyIndication = 4,
+			SkillFrom = 5,
+			SkillTo = 6,
 		}
 
 		/// <summary> 투사체 이벤트 종류 </summary>
@@ -416,6 +822,17 @@ namespace PelveBex.EvilOfDarkness
 			Ice,                        // 동결
 			Hit,                        // 히트
 			Restraint,                  // 속박
+			SACRED_DAMAGE,
+			BombitPoison,
+			Freezing,
+			GeneratedHittingType,
+			HitPower,
+			KnockBack,
+			Progressive,
+			Slash,
+			eDebuff,
+			// names callers use for the members above
+			KnockDown = Knockdown,
 		}
 
 		/// <summary>
@@ -446,6 +863,11 @@ namespace PelveBex.EvilOfDarkness
 			None = 0,               // 없음
 			NormalDungeon = 1,      // 일반 던전
 			EliteDungeon = 2,       // 엘리트 던전
+			// names callers use for the members above
+			Normal = NormalDungeon,
+			NORMAL = NormalDungeon,
+			Elite = EliteDungeon,
+			ELITE = EliteDungeon,
 		}
 		#endregion // 인게임 데이터
 	} // TableEnum partial class

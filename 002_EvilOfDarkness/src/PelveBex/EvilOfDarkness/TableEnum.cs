@@ -41,6 +41,26 @@ namespace PelveBex.EvilOfDarkness
 			GuildUIState = 15,
 			/// <summary> 길드 레이드 </summary>
 			GuardianRaidUIState = 16,
+			EliteStageWindow = 17,
+			GuardianRaidStageWindow = 18,
+			RiftStageWindow = 19,
+			StageWindow = 20,
+			TranscendentStageWindow = 21,
+			WeeklyBossStageWindow = 22,
+			eCharacterSelect = 23,
+			ELITE_STAGE_SELECT = 24,
+			NORMAL_STAGE_SELECT = 25,
+			STAGE = 26,
+			StageUI = 27,
+			eNowSceneUIState_LobbyScene = 28,
+			eNowSceneUIState_StageSelect = 29,
+			eNowSceneUIState_WeeklyDungeonSelectScene = 30,
+			eOnlyDunGeonMainUI = 31,
+			// names callers use for the members above
+			Lobby = LobbyUIState,
+			eNowSceneUIState_Lobby = LobbyUIState,
+			LOBBY = LobbyUIState,
+			LobbyUI = LobbyUIState,
         }
     }
 }
