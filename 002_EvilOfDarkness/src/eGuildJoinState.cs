@@ -22,5 +22,7 @@ public enum eGuildJoinState
 	/// 길드 가입 거부
 	/// </summary>
 	Refused,
+	JOINED,
 	NONE,
+	WAIT,
 }

@@ -13,7 +13,9 @@ public enum eSkillType
 
 	GuardianPassive,
 	Guardian,
+	ActiveSkill,
 	Additional,
+	Dash,
 	USER,
 	Passive,
 	GuardianSkill,

@@ -376,6 +376,7 @@ namespace PelveBex.EvilOfDarkness
 			PVP = ePVPStage,
 			PVP_MODE = ePVPStage,
 			EIGM_PVP = ePVPStage,
+			pvp = ePVPStage,
 			GuildBattle = eGuildPVPStage,
 			E_GUILD_WAR = eGuildPVPStage,
 			GuildWar = eGuildPVPStage,
@@ -422,6 +423,7 @@ namespace PelveBex.EvilOfDarkness
 			guildraid = GuildRaid,
 			LobbyMode = Lobby,
 			TOWN = Town,
+			tutorial = eIGM_tutorial,
 		}
 		#endregion // 구역 정의
 
