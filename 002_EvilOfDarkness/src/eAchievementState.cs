@@ -10,4 +10,6 @@ public enum eAchievementState
 	PrividedReward,
 	Completed,
 	Received,
+	// names callers use for the members above
+	Complete = Succeeded,
 }

@@ -5,5 +5,7 @@ public enum eEnableToSellType
 {
 	None = -1,
 	Possible = 0,
-	Impossible = 1
+	Impossible = 1,
+	Disable = 2,
+	Enable = 3,
 }

@@ -11,6 +11,7 @@ public enum eMarketType
 
 	OneStore,
 	UNUSE,
+	UnityPurchase,
 	// names callers use for the members above
 	None = Invalid,
 	INVALID = Invalid,

@@ -35,4 +35,6 @@ public enum eMissionState
 	/// </summary>
 	Completed,
 	Received,
+	// names callers use for the members above
+	Complete = Succeeded,
 }

@@ -853,7 +853,15 @@ namespace PelveBex.EvilOfDarkness
 			NearestEnemyAttatch,
 			NearestEnemyFollow,
 			CreatorAttatch,
-			CreatorFollow
+			CreatorFollow,
+			化C,
+			化D,
+			化E,
+			目_T,
+			至_T,
+			までC,
+			至_F,
+			追C,
 		}
 
 		public enum eDungeonType
