@@ -973,9 +973,9 @@ public enum eStatePosition
     GuardianStoneUpgradePopup,
     Logo,
     RewardGuardianStone,
-    StageSelect = NormalStageWindow,
-    EliteStageSelect = EliteStageWindow,
-    WeeklyStageSelect = WeeklyStageWindow,
+    StageSelect,
+    EliteStageSelect,
+    WeeklyStageSelect,
 }
 public enum eStoryModeCharType
 {

@@ -95,7 +95,7 @@ sealed public class EodEffectManager : MonoBehaviour
                                     OnEffectLoaded);
     }
 
-    public EodEffect ActivateEffect(string effectKey, EodEntity onwerEntity, Transform owner, float duration, bool useLifebarPos = false, bool bOwnerDieCheck = true)
+    public EodEffect ActivateEffect(string effectKey, EodEntity onwerEntity, Transform owner = null, float duration = 0f, bool useLifebarPos = false, bool bOwnerDieCheck = true)
     {
         EodEffect effect = GenerateEffect(effectKey);
         if (effect == null)

@@ -340,7 +340,7 @@ public sealed class EodEntityGameButtonComponent : EodEntityComponent
             friendEntity.Position = GetRandomLandPosition(myEntity.Position, 50.0f / 100.0f);
             friendEntity.RotateToEulerAngles(myEntity.Rotation.eulerAngles);
             friendEntity.ActivateEntityState(EodEntity.eState.Spawn);
-            friendEntity.UseAI(true);
+            friendEntity.UseAI(true, 2);
         }
     }
 }

@@ -666,7 +666,7 @@ public sealed class EodEntityManager : MonoBehaviour
 			
 			// This depends on the grade enum's order: Intermediate and every grade declared after
 			// it pass.
-			if ( entity.eGrade < EodEntity.eGrade.Intermediate )
+			if ( entity.eGrade < eMonsterGrade.Intermediate )
 				continue;
 			
 			pLstEntitys.Add(entity);

@@ -20,7 +20,7 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
     List<Skill> baseSkills = new List<Skill>();
     List<Skill> equipSkills = new List<Skill>();
     int currentBaseSkillComboIndex = 0;
-    eSkillType eSkillType = eSkillType.Dash;
+    PelveBex.EvilOfDarkness.TableEnum.eSkillType eSkillType = PelveBex.EvilOfDarkness.TableEnum.eSkillType.Dash;
 
     float comboResetRemainTime = 0.0f;
 
@@ -132,7 +132,7 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
             // NormalAttack or SkillAttack status is restored afterwards; any other status is left
             // as ForceIdle set it.
             if (selectedUsingSkill.IsFinished
-                && entity.ActiveState != EodEntity.eState.Die)
+                && entity.ActiveState != (int)EodEntity.eState.Die)
             {
                 EodEntity.eAiSelfStatus oldStat = entity.AiSelfStatus;
 
@@ -173,7 +173,7 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
     {
         if (entity.HasInputDirection)
         {
-            if (selectedUsingSkill.Data.skillType == eSkillType.Active)
+            if (selectedUsingSkill.Data.skillType == PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active)
             {
                 entity.SetRotateInputDirection();
                 return;
@@ -378,7 +378,7 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
         {
             // Analytics count non-Active skill uses for users. This happens before the Usable and
             // CanAttack checks, so refused attempts are counted too.
-            if(skillVar.Data.skillType != eSkillType.Active && entity.classKind == EClassKind.User)
+            if(skillVar.Data.skillType != PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active && entity.classKind == EClassKind.User)
             {
                 EodDataManager.Get.analyticsRecord.SetSkillCount();
             }
@@ -409,8 +409,8 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
             // cleared so the new skill can start.
             if ((isTimeState == false) && 
                 (selectedUsingSkill != null) &&
-                (skillVar.Data.skillType != eSkillType.Dash) &&
-                (selectedUsingSkill.Data.skillType == eSkillType.Dash))
+                (skillVar.Data.skillType != PelveBex.EvilOfDarkness.TableEnum.eSkillType.Dash) &&
+                (selectedUsingSkill.Data.skillType == PelveBex.EvilOfDarkness.TableEnum.eSkillType.Dash))
             {
                 this.selectedUsingSkill.Stop();
                 this.selectedUsingSkill = null;
@@ -582,7 +582,7 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
         });
     }
 
-    Skill GetUsableSkillCheck(int SkillIndex, eSkillType eType = eSkillType.Active)
+    Skill GetUsableSkillCheck(int SkillIndex, PelveBex.EvilOfDarkness.TableEnum.eSkillType eType = PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active)
     {
         Skill usableSKill = null;
 
@@ -618,7 +618,7 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
 
         bool bTypeCheck = false;
 
-        if(eType != eSkillType.Active)
+        if(eType != PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active)
         {
             bTypeCheck = true;
         }
@@ -661,7 +661,7 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
 
                     // An Active-type match is dropped while the AI component's m_bUseDash is set.
                     // This assumes the entity has an EodEntityBaseAIComponent.
-                    if(current.Data.skillType == eSkillType.Active)
+                    if(current.Data.skillType == PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active)
                     {
                         if(entity.GetComponent<EodEntityBaseAIComponent>().m_bUseDash == true)
                         {
@@ -677,7 +677,7 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
         return usableSKill;
     }
 
-    Skill GetMonsterSkill(eSkillType eType = eSkillType.Active)
+    Skill GetMonsterSkill(PelveBex.EvilOfDarkness.TableEnum.eSkillType eType = PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active)
     {
         Skill usableSKill = null;
 
@@ -910,11 +910,11 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
         {
             usableSKill = GetCurrentComboBaseAttackSkill();
         }
-        else if (bOldDashed == true && usableSKill.Data.skillType == eSkillType.Active)
+        else if (bOldDashed == true && usableSKill.Data.skillType == PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active)
 		{
 			usableSKill = GetCurrentComboBaseAttackSkill();
 		}
-        else if(bOldDashed == false && usableSKill.Data.skillType == eSkillType.Active)
+        else if(bOldDashed == false && usableSKill.Data.skillType == PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active)
         {
             bool bType = true;
 
@@ -965,11 +965,11 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
 
         if (usableSKill != null)
         {
-            eSkillType oldDashType = usableSKill.Data.skillType;
+            PelveBex.EvilOfDarkness.TableEnum.eSkillType oldDashType = usableSKill.Data.skillType;
 
             // While silenced, any skill that is not Active is withheld and the result is null, not
             // the base attack.
-            if (oldDashType != eSkillType.Active)
+            if (oldDashType != PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active)
             {
                 if (entity.GetCombateAblility().GetSumAbility(EOptionBase.Silence_State) > 0.0f)
                 {
@@ -1067,7 +1067,7 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
 
         try
         {
-            if (list2[index].Data.skillType != eSkillType.Active)
+            if (list2[index].Data.skillType != PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active)
             {
                 if (entity.ClassKind == EClassKind.User)
                 {

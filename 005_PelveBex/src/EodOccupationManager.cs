@@ -865,11 +865,11 @@ public class EodOccupationManager : MonoBehaviour
     {
         if (pUserData.m_nTeamNo == 1)
         {
-            pUserData.m_eForce = EodEntity.eForce.Blue;
+            pUserData.m_eForce = (int)EodEntity.eForce.Blue;
         }
         else
         {
-            pUserData.m_eForce = EodEntity.eForce.Red;
+            pUserData.m_eForce = (int)EodEntity.eForce.Red;
         }
     }
 

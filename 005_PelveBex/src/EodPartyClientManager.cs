@@ -1732,7 +1732,7 @@ public class EodPartyClientManager : MonoBehaviour
 		CmdPartyDataSend((int)eEnum, data);
 	}
 	
-	public void Send_DamageNetUIData(int nServantKey, EodEntity pDefenderEntity, int nDamage, float fMaxLife, float fLife, bool bCritical, bool bNormalColor )
+	public void Send_DamageNetUIData(int nServantKey, EodEntity pDefenderEntity, int nDamage, float fMaxLife, float fLife, bool bCritical = false, bool bNormalColor = false )
 	{
 		WelraRel.E_PARTYDATA eEnum = WelraRel.E_PARTYDATA.eSend_DamageUIData;
 		
@@ -1751,7 +1751,7 @@ public class EodPartyClientManager : MonoBehaviour
 		CmdPartyDataSend((int)eEnum, data);
 
 
-		if(pDefenderEntity.ClassKind == global::Character.eClassKind.Player )
+		if(pDefenderEntity.ClassKind == EClassKind.Player )
 		{
 			// A life of 0 is saved as full life, so a rejoin after death does not restore a dead
 			// player. Only player defenders are saved, and the packet above still carries the real

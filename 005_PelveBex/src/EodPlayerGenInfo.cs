@@ -245,7 +245,7 @@ public sealed class EodPlayerGenInfo : MonoBehaviour {
         guardianRaidPlayer.RotateToEulerAngles(transform.localRotation.eulerAngles);
         guardianRaidPlayer.ActivateEntityState(EodEntity.eState.Spawn);
 
-        guardianRaidPlayer.UseAI(isAI: true, aiMode: 2, isReset: true);
+        guardianRaidPlayer.UseAI(true, 2, true);
     }
 
     /// <summary>
@@ -282,10 +282,10 @@ public sealed class EodPlayerGenInfo : MonoBehaviour {
             }
 
             if (player.PlayerFollowType == EPlayerFollowType.ePvPUser) {
-                player.UseAI(isAI: true, aiMode: 2, isReset: false);
+                player.UseAI(true, 2, false);
             }
             else if (player.PlayerFollowType == EPlayerFollowType.eGuild) {
-                player.UseAI(isAI: true, aiMode: 2, isReset: false);
+                player.UseAI(true, 2, false);
             }
         });
     }
