@@ -1286,22 +1286,22 @@ public class EodCamera : MonoBehaviour
 
     void OnPillarShow(GameObject pillar)
     {
-        pillar.SetAlphaMeshRenderer(1.0f);
+        UnityUtility.SetAlphaMeshRenderer(pillar, 1.0f);
     }
 
     void OnPillarHide(GameObject pillar)
     {
-        pillar.SetAlphaMeshRenderer(pillarAlpha);
+        UnityUtility.SetAlphaMeshRenderer(pillar, pillarAlpha);
     }
 
     void OnObjectRenderOn(GameObject pillar)
     {
-        pillar.SetMeshRedererOnOff(true);
+        UnityUtility.SetMeshRedererOnOff(pillar, true);
     }
 
     void OnObjectRenderOff(GameObject pillar)
     {
-        pillar.SetMeshRedererOnOff(false);
+        UnityUtility.SetMeshRedererOnOff(pillar, false);
     }
 
     private Vector3 LookAtPosition

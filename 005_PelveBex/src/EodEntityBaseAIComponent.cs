@@ -535,7 +535,7 @@ public abstract class EodEntityBaseAIComponent : EodEntityComponent
 				}
 				else
 				{
-					FindUsableSkill pData = global::FindUsableSkill.Create();
+					FindUsableSkill pData = FindUsableSkill.Create();
 					pData.m_lst_ApplyAiCode = lstApplyCode;
 					pData.m_bAutoSkill = m_bAutoSkillUse;
 					entity.SendEvent(pData);
@@ -560,7 +560,7 @@ public abstract class EodEntityBaseAIComponent : EodEntityComponent
 				}
 				else
 				{
-					FindUsableSkill pData = global::FindUsableSkill.Create();
+					FindUsableSkill pData = FindUsableSkill.Create();
 					pData.m_lst_ApplyAiCode = lstApplyCode;
 					pData.m_bAutoSkill = m_bAutoSkillUse;
 					entity.SendEvent(pData);
@@ -578,7 +578,7 @@ public abstract class EodEntityBaseAIComponent : EodEntityComponent
 		}
 		else
 		{
-			FindUsableSkill pData = global::FindUsableSkill.Create();
+			FindUsableSkill pData = FindUsableSkill.Create();
 			pData.m_lst_ApplyAiCode = lstApplyCode;
 			pData.m_bAutoSkill = m_bAutoSkillUse;
 			entity.SendEvent(pData);

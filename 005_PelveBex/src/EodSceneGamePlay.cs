@@ -232,7 +232,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 		// reported even if the component lookup below fails.
 		EodChatServerManager.Get.CmdSetUserState(EodChatServerManager.Get.m_nowUserState);
 		EodStateManager.Get.InState(eStatePosition.InGamePlay);
-		GameObject gameObject = EodGameManager.Get.ResourceManager.GetResData("GameData/Scene/EodGamePlayScene", eResFileType.Prefab, stream: false) as GameObject;
+		GameObject gameObject = EodGameManager.Get.ResourceManager.GetResData("GameData/Scene/EodGamePlayScene", eResFileType.Prefab, false) as GameObject;
 		GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject);
 		gameObject2.name = "SceneGamePlay";
 		gameObject2.transform.parent = parent;
