@@ -58,7 +58,7 @@ public sealed class EodDeepLinkManager : MonoBehaviour
                 // The command must equal an enum member name exactly, with case-sensitive
                 // ordinal-by-culture comparison; only values from shop up to but not including max
                 // are tried.
-                for (int i = (int)eDeepLinkCommand.shop; i < (int)eDeepLinkCommand.max; i++)
+                for (int i = (int)eDeepLinkCommand.shop; i < (int)eDeepLinkCommand.Max; i++)
                 {
                     cmd = (eDeepLinkCommand)(i);
                     // string.Compare returns 0 on equality, so the first matching member wins and

@@ -397,7 +397,7 @@ public sealed class EodEntityInputComponent : EodEntityComponent, IEntityInputRe
 
 		_ContentUpdate = false;
 		// Only lobby scenes poll for entrance prompts in Update.
-		if(EodSceneManager.Get.CurrentScene.SceneType == PelveBex.EvilOfDarkness.TableEnum.Type.eLobby)
+		if(EodSceneManager.Get.CurrentScene.SceneType == PelveBex.EvilOfDarkness.TableEnum.Type.Lobby)
 		{
 			_ContentUpdate = true;
 		}

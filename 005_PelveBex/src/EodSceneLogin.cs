@@ -89,7 +89,7 @@ public sealed class EodSceneLogin : EodSceneBase
 
     private void OnGamePlay()
     {
-        EodSceneManager.Get.LoadScene( eScene.Select, eInGameMode.Normal );
+        EodSceneManager.Get.LoadScene( PelveBex.EvilOfDarkness.TableEnum.Type.CharacterSelect, eInGameMode.Normal );
     }
 
 	#endregion

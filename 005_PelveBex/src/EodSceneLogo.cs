@@ -528,13 +528,13 @@ public sealed class EodSceneLogo : EodSceneBase
 
 		switch (Application.platform) {
 			case RuntimePlatform.Android:
-				EodSceneManager.Get.LoadScene( eScene.Login, eInGameMode.Normal );
+				EodSceneManager.Get.LoadScene( PelveBex.EvilOfDarkness.TableEnum.Type.Login, eInGameMode.Normal );
 				break;
 			case RuntimePlatform.IPhonePlayer:
-				EodSceneManager.Get.LoadScene( eScene.Login, eInGameMode.Normal );
+				EodSceneManager.Get.LoadScene( PelveBex.EvilOfDarkness.TableEnum.Type.Login, eInGameMode.Normal );
 				break;
 			default:
-				EodSceneManager.Get.LoadScene( eScene.Login, eInGameMode.Normal );
+				EodSceneManager.Get.LoadScene( PelveBex.EvilOfDarkness.TableEnum.Type.Login, eInGameMode.Normal );
 				break;
 		}
 	}

@@ -61,7 +61,7 @@ public sealed class EodSceneManager : MonoBehaviour
     private Transform cachedTransform;
     EodSceneBase currentScene;
 
-    Type newSceneType = Type.eIntro;
+    Type newSceneType = Type.Intro;
 
     public int m_progressTutorialCode;
 
@@ -116,19 +116,19 @@ public sealed class EodSceneManager : MonoBehaviour
     {
         switch (currentScene.SceneType)
         {
-            case Type.eIntro:
+            case Type.Intro:
                 EodResourceManager.Get.DestroyRes();
                 break;
-            case Type.eCharacterSelect:
+            case Type.CharacterSelect:
                 EodResourceManager.Get.DestroyRes();
                 break;
-            case Type.eLogin:
+            case Type.Login:
                 EodResourceManager.Get.DestroyRes();
                 break;
-            case Type.eLobby:
+            case Type.Lobby:
                 EodResourceManager.Get.DestroyRes();
                 break;
-            case Type.eGamePlay:
+            case Type.GamePlay:
                 EodResourceManager.Get.DestroyRes();
                 break;
         }
@@ -370,22 +370,22 @@ public sealed class EodSceneManager : MonoBehaviour
         EodSceneBase scene = null;
         switch (sceneType)
         {
-            case Type.eLogo:
+            case Type.Logo:
                 scene = EodSceneLogo.Create(cachedTransform);
                 break;
-            case Type.eIntro:
+            case Type.Intro:
                 scene = EodSceneIntro.Create(cachedTransform);
                 break;
-            case Type.eLogin:
+            case Type.Login:
                 scene = EodSceneLogin.Create(cachedTransform);
                 break;
-            case Type.eCharacterSelect:
+            case Type.CharacterSelect:
                 scene = EodSceneCharacterSelect.Create(cachedTransform);
                 break;
-            case Type.eLobby:
+            case Type.Lobby:
                 scene = EodSceneLobby.Create(cachedTransform);
                 break;
-            case Type.eGamePlay:
+            case Type.GamePlay:
                 scene = EodSceneGamePlay.Create(cachedTransform);
                 break;
             default:
