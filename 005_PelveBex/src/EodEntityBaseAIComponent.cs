@@ -535,7 +535,7 @@ public abstract class EodEntityBaseAIComponent : EodEntityComponent
 				}
 				else
 				{
-					FindUsableSkill pData = FindUsableSkill.Create();
+					PelveBex.EvilOfDarkness.Client.Entity.FindUsableSkill pData = PelveBex.EvilOfDarkness.Client.Entity.FindUsableSkill.Create();
 					pData.m_lst_ApplyAiCode = lstApplyCode;
 					pData.m_bAutoSkill = m_bAutoSkillUse;
 					entity.SendEvent(pData);
@@ -560,7 +560,7 @@ public abstract class EodEntityBaseAIComponent : EodEntityComponent
 				}
 				else
 				{
-					FindUsableSkill pData = FindUsableSkill.Create();
+					PelveBex.EvilOfDarkness.Client.Entity.FindUsableSkill pData = PelveBex.EvilOfDarkness.Client.Entity.FindUsableSkill.Create();
 					pData.m_lst_ApplyAiCode = lstApplyCode;
 					pData.m_bAutoSkill = m_bAutoSkillUse;
 					entity.SendEvent(pData);
@@ -578,7 +578,7 @@ public abstract class EodEntityBaseAIComponent : EodEntityComponent
 		}
 		else
 		{
-			FindUsableSkill pData = FindUsableSkill.Create();
+			PelveBex.EvilOfDarkness.Client.Entity.FindUsableSkill pData = PelveBex.EvilOfDarkness.Client.Entity.FindUsableSkill.Create();
 			pData.m_lst_ApplyAiCode = lstApplyCode;
 			pData.m_bAutoSkill = m_bAutoSkillUse;
 			entity.SendEvent(pData);

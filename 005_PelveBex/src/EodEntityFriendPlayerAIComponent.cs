@@ -278,7 +278,7 @@ public sealed class EodEntityFriendPlayerAIComponent : EodEntityBaseAIComponent
         if (entity.cameraenterfocususe == true)
             return true;
 
-        if (EodSceneManager.Get.CurrentScene.eStageClearState == PelveBex.eStageClearState.eCleared)
+        if (EodSceneManager.Get.CurrentScene.eStageClearState == global::eStageClearState.eCleared)
         {
             EodEntityManager.Get.ForceDie(entity);
             target = null;

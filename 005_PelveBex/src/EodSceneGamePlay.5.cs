@@ -33,7 +33,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
                         EodGameManager.Get.ServerdateTime = response.nowTime;
 
                         //입장료.
-                        characterInfo.AddWorthesItemCount(PelveBex.EvilOfDarkness.eEquipType.Worthes_Admission, response.admission, true);
+                        characterInfo.AddWorthesItemCount(global::eEquipType.Worthes_Admission, response.admission, true);
                     }
                     else
                     {
@@ -179,7 +179,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 						EodGameManager.Get.ServerdateTime = response.nowTime;
 						
 						//입장료.
-						characterInfo.AddWorthesItemCount(PelveBex.EvilOfDarkness.eEquipType.Worthes_Admission, response.admission, true);	
+						characterInfo.AddWorthesItemCount(global::eEquipType.Worthes_Admission, response.admission, true);	
 
 						PelveBex.EvilOfDarkness.GameDatascript.EliteStage eliteStage = EodGameDatascriptManager.Get.EliteStageTable.GetData(response.stageCode);
 						if (eliteStage != null)
@@ -377,7 +377,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 						EodGameManager.Get.ServerdateTime = response.nowTime;
 						
 						//입장료.
-						characterInfo.AddWorthesItemCount(PelveBex.EvilOfDarkness.eEquipType.Worthes_Admission, response.admission, true);	
+						characterInfo.AddWorthesItemCount(global::eEquipType.Worthes_Admission, response.admission, true);	
 													
 						if (EodDataManager.Get.GetAutoConnectionSkillState(TableEnum.eInGameMode.Rift))
 						{

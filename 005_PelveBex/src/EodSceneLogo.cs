@@ -312,7 +312,7 @@ public sealed class EodSceneLogo : EodSceneBase
 
                     if(result.maxCount ==EodBundleDownloadManager.Get.BundleDownSuccessCount) {
                         EodBundleDownloadManager.Get.SetBundleListFilesDownloadAllSuccess();
-                        PelveBex.AnalyticsManager.Instance.LogResourceLoaded();
+                        AnalyticsManager.Instance.LogResourceLoaded();
                         IsBundleInfoDownloadEnd=true;
                     }
                     else {

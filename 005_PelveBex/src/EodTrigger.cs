@@ -10,6 +10,7 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using Random = UnityEngine.Random;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 using Action = System.Action;
+using GameDatascript = PelveBex.EvilOfDarkness.GameDatascript;
 
 /// <summary>
 /// Stage trigger driven by the current in-game mode. Awake gathers this mode's spawn data from
