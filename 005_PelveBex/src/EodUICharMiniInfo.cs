@@ -273,13 +273,13 @@ public sealed class EodUICharMiniInfo : EodUIBase
 			NGUITools.SetActive(m_LobbyObjec, true);
 			SetGuardiansLevel(characterInfo.GuardianLevel);
 			break;
-		case Type.InGameMap:
+		case Type.GamePlay:
 			NGUITools.SetActive(m_InGameObjec, true);
 			break;
 		}
 		// In a timed dungeon the revive wait starts at zero seconds, so the first death can revive
 		// at once.
-		if (EodSceneManager.Get.m_eInGameMode == eInGameMode.TranscendentDungeon)
+		if (EodSceneManager.Get.m_eInGameMode == eInGameMode.eTranscendence)
 		{
 			NGUITools.SetActive(m_Transcendent, true);
 			m_fLastReviveTime = 0f;
@@ -300,7 +300,7 @@ public sealed class EodUICharMiniInfo : EodUIBase
 		m_fGageSize = m_GameEnd.localPosition.x;
 		// The revive count only carries over from the saved registry value in this mode. In other
 		// modes it keeps whatever value it held before.
-		if (EodSceneManager.Get.m_eInGameMode == eInGameMode.ChallangeTranscendenceStage)
+		if (EodSceneManager.Get.m_eInGameMode == eInGameMode.eChallengeStage)
 		{
 			CMyLastReviveCount destVal = new CMyLastReviveCount();
 			if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eMainPlayerLastReviveCount, destVal))
@@ -413,7 +413,7 @@ public sealed class EodUICharMiniInfo : EodUIBase
 		Vector3 zero = Vector3.zero;
 		zero.x = m_fLineStartX + m_fGageSize * num;
 		m_TimeLineSprite.transform.localPosition = zero;
-		if (EodSceneManager.Get.m_eInGameMode == eInGameMode.TranscendentDungeon)
+		if (EodSceneManager.Get.m_eInGameMode == eInGameMode.eTranscendence)
 		{
 			m_TranscendentPlayTime.text = $"{m_nPlayMinitue:00}:{m_nPlaySeccond:00}";
 		}
@@ -492,7 +492,7 @@ public sealed class EodUICharMiniInfo : EodUIBase
 				EndDelayCount();
 			}
 		}
-		if (EodSceneManager.Get.m_eInGameMode == eInGameMode.TranscendentDungeon)
+		if (EodSceneManager.Get.m_eInGameMode == eInGameMode.eTranscendence)
 		{
 			Update_Revive();
 		}
@@ -637,21 +637,21 @@ public sealed class EodUICharMiniInfo : EodUIBase
 		labelNowStage.text = string.Empty;
 		switch (EodSceneManager.Get.m_eInGameMode)
 		{
-		case eInGameMode.StageDungeon:
+		case eInGameMode.eStage:
 		{
 			PelveBex.EvilOfDarkness.GameDatascript.Stage data2 = EodGameDatascriptManager.Get.StageTable.GetData(EodDataManager.Get.CurrentSelectedStageCode);
 			string textByCurrentLanguage2 = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(data2.nameTextKey);
 			labelNowStage.text = textByCurrentLanguage2;
 			break;
 		}
-		case eInGameMode.EliteStageDungeon:
+		case eInGameMode.eEliteStage:
 		{
 			EliteStage data3 = EodGameDatascriptManager.Get.EliteStageTable.GetData(EodDataManager.Get.CurrentSelectedStageCode);
 			string textByCurrentLanguage3 = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(data3.nameTextKey);
 			labelNowStage.text = textByCurrentLanguage3;
 			break;
 		}
-		case eInGameMode.RiftDungeon:
+		case eInGameMode.eRiftStage:
 		{
 			int waveCount = EodSceneManager.Get.CurrentScene.GetStage().WaveCount;
 			RiftStage dataByWaveLevel = EodGameDatascriptManager.Get.RiftStageTable.GetDataByWaveLevel(waveCount);
@@ -659,14 +659,14 @@ public sealed class EodUICharMiniInfo : EodUIBase
 			labelNowStage.text = $"{textByCurrentLanguage4} - Wave {EodSceneManager.Get.CurrentScene.GetAddWave() + 1}";
 			break;
 		}
-		case eInGameMode.WeeklyDungeon:
+		case eInGameMode.eWeeklyStage:
 		{
 			WeeklyStage data = EodGameDatascriptManager.Get.WeeklyStageTable.GetData(EodDataManager.Get.CurrentSelectedStageCode);
 			string textByCurrentLanguage = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(data.nameTextKey);
 			labelNowStage.text = textByCurrentLanguage;
 			break;
 		}
-		case eInGameMode.TranscendentDungeon:
+		case eInGameMode.eTranscendence:
 		{
 			TranscendentStage dataByDifficultyLevel = EodGameDatascriptManager.Get.TranscendentStageTable.GetDataByDifficultyLevel(EodDataManager.Get.CurrentSelectedStageCode);
 			string textByCurrentLanguage5 = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(dataByDifficultyLevel.nameTextKey);
@@ -731,7 +731,7 @@ public sealed class EodUICharMiniInfo : EodUIBase
 		case Type.Lobby:
 			experienceInfo.transform.localPosition = m_vecExpPosition[0];
 			break;
-		case Type.InGameMap:
+		case Type.GamePlay:
 			experienceInfo.transform.localPosition = m_vecExpPosition[1];
 			break;
 		default:
@@ -801,7 +801,7 @@ public sealed class EodUICharMiniInfo : EodUIBase
 		{
 		case Type.Lobby:
 			break;
-		case Type.InGameMap:
+		case Type.GamePlay:
 		{
 			float value = 0f;
 			if (!PelveBex.Utility.EqualEpsilon(MaxValue, 0f))
@@ -818,7 +818,7 @@ public sealed class EodUICharMiniInfo : EodUIBase
 
 	public void SetTranscendentGage(float CurrentValue, float MaxValue)
 	{
-		if (EodSceneManager.Get.m_eInGameMode == eInGameMode.TranscendentDungeon)
+		if (EodSceneManager.Get.m_eInGameMode == eInGameMode.eTranscendence)
 		{
 			float value = 0f;
 			if (!PelveBex.Utility.EqualEpsilon(MaxValue, 0f))
@@ -844,7 +844,7 @@ public sealed class EodUICharMiniInfo : EodUIBase
 		{
 		case Type.Lobby:
 			break;
-		case Type.InGameMap:
+		case Type.GamePlay:
 		{
 			float value = 0f;
 			if (!PelveBex.Utility.EqualEpsilon(MaxValue, 0f))
@@ -865,7 +865,7 @@ public sealed class EodUICharMiniInfo : EodUIBase
 		{
 		case Type.Lobby:
 			break;
-		case Type.InGameMap:
+		case Type.GamePlay:
 		{
 			float value = 0f;
 			if (!PelveBex.Utility.EqualEpsilon(MaxValue, 0f))
