@@ -120,7 +120,7 @@ public sealed class EodUIAchievement : EodUIBase
         {
             switch(missions[i].periodType)
             {
-                case eMissionPeriodType.Day:
+                case eMissionPeriodType.Daily:
                 {
                     GameObject slotObj = NGUITools.AddChild(tableDailyMission.gameObject, slotPrefab);
                     EodUIAchievementItem missionSlot = slotObj.GetComponent<EodUIAchievementItem>();
@@ -128,7 +128,7 @@ public sealed class EodUIAchievement : EodUIBase
                     dailyMissions.Add(missionSlot);
                     break;
                 }
-                case eMissionPeriodType.Week:
+                case eMissionPeriodType.Weekly:
                 {
                     GameObject slotObj = NGUITools.AddChild(tableWeeklyMission.gameObject, slotPrefab);
                     EodUIAchievementItem missionSlot = slotObj.GetComponent<EodUIAchievementItem>();
@@ -136,7 +136,7 @@ public sealed class EodUIAchievement : EodUIBase
                     weeklyMissions.Add(missionSlot);
                     break;
                 }
-                case eMissionPeriodType.Month:
+                case eMissionPeriodType.Monthly:
                 {
                     GameObject slotObj = NGUITools.AddChild(tableMonthlyMission.gameObject, slotPrefab);
                     EodUIAchievementItem missionSlot = slotObj.GetComponent<EodUIAchievementItem>();
@@ -185,9 +185,9 @@ public sealed class EodUIAchievement : EodUIBase
 
     private void RefreshMissionSlot()
     {
-        List<Mission> dailyMissions = EodGameDatascriptManager.Get.MissionTable.GetDataListByPeriodType(eMissionPeriodType.Day);
-        List<Mission> weeklyMissions = EodGameDatascriptManager.Get.MissionTable.GetDataListByPeriodType(eMissionPeriodType.Week);
-        List<Mission> monthlyMissions = EodGameDatascriptManager.Get.MissionTable.GetDataListByPeriodType(eMissionPeriodType.Month);
+        List<Mission> dailyMissions = EodGameDatascriptManager.Get.MissionTable.GetDataListByPeriodType(eMissionPeriodType.Daily);
+        List<Mission> weeklyMissions = EodGameDatascriptManager.Get.MissionTable.GetDataListByPeriodType(eMissionPeriodType.Weekly);
+        List<Mission> monthlyMissions = EodGameDatascriptManager.Get.MissionTable.GetDataListByPeriodType(eMissionPeriodType.Monthly);
         List<Achievement> achievementDatas = EodGameDatascriptManager.Get.AchievementTable.GetDataList();
 
         // Slots are rebound by index against the per-period lists from the table. This assumes
@@ -246,9 +246,9 @@ public sealed class EodUIAchievement : EodUIBase
 
     public void SetMissionNotice()
     {
-        bool isDailyMissionReceptible = dailyMissions.Exists(target => target.ResponseMission != null && target.ResponseMission.state == (sbyte)ProtocolCommon.Define.eMissionState.Succeeded);
-        bool isWeeklyMissionReceptible = weeklyMissions.Exists(target => target.ResponseMission != null && target.ResponseMission.state == (sbyte)ProtocolCommon.Define.eMissionState.Succeeded);
-        bool isMonthlyMissionReceptible = monthlyMissions.Exists(target => target.ResponseMission != null && target.ResponseMission.state == (sbyte)ProtocolCommon.Define.eMissionState.Succeeded);
+        bool isDailyMissionReceptible = dailyMissions.Exists(target => target.ResponseMission != null && target.ResponseMission.state == (sbyte)eMissionState.Succeeded);
+        bool isWeeklyMissionReceptible = weeklyMissions.Exists(target => target.ResponseMission != null && target.ResponseMission.state == (sbyte)eMissionState.Succeeded);
+        bool isMonthlyMissionReceptible = monthlyMissions.Exists(target => target.ResponseMission != null && target.ResponseMission.state == (sbyte)eMissionState.Succeeded);
 
         if(noticeStates != null)
         {
@@ -260,7 +260,7 @@ public sealed class EodUIAchievement : EodUIBase
 
     public void SetAchievementNotice()
     {
-        bool isAchievementRecptible = achievements.Exists(target => target.ResponseAchievement != null && target.ResponseAchievement.state == (sbyte)ProtocolCommon.Define.eAchievementState.Complete);
+        bool isAchievementRecptible = achievements.Exists(target => target.ResponseAchievement != null && target.ResponseAchievement.state == (sbyte)eAchievementState.Succeeded);
 
         if(noticeStates != null)
         {
@@ -274,10 +274,10 @@ public sealed class EodUIAchievement : EodUIBase
     /// </summary>
     private void CheckNoticeBeforeClosing()
     {
-        bool isDailyMissionReceptible = dailyMissions.Exists(target => target.ResponseMission != null && target.ResponseMission.state == (sbyte)ProtocolCommon.Define.eMissionState.Succeeded);
-        bool isWeeklyMissionReceptible = weeklyMissions.Exists(target => target.ResponseMission != null && target.ResponseMission.state == (sbyte)ProtocolCommon.Define.eMissionState.Succeeded);
-        bool isMonthlyMissionReceptible = monthlyMissions.Exists(target => target.ResponseMission != null && target.ResponseMission.state == (sbyte)ProtocolCommon.Define.eMissionState.Succeeded);
-        bool isAchievementReceptible = achievements.Exists(target => target.ResponseAchievement != null && target.ResponseAchievement.state == (sbyte)ProtocolCommon.Define.eAchievementState.Complete);
+        bool isDailyMissionReceptible = dailyMissions.Exists(target => target.ResponseMission != null && target.ResponseMission.state == (sbyte)eMissionState.Succeeded);
+        bool isWeeklyMissionReceptible = weeklyMissions.Exists(target => target.ResponseMission != null && target.ResponseMission.state == (sbyte)eMissionState.Succeeded);
+        bool isMonthlyMissionReceptible = monthlyMissions.Exists(target => target.ResponseMission != null && target.ResponseMission.state == (sbyte)eMissionState.Succeeded);
+        bool isAchievementReceptible = achievements.Exists(target => target.ResponseAchievement != null && target.ResponseAchievement.state == (sbyte)eAchievementState.Succeeded);
 
         bool isAchievementNoticingRemained = isDailyMissionReceptible || isWeeklyMissionReceptible || isMonthlyMissionReceptible || isAchievementReceptible;
 
@@ -342,14 +342,14 @@ public sealed class EodUIAchievement : EodUIBase
     private void SetMissionSlotSorting(List<EodUIAchievementItem> missions)
     {
         List<EodUIAchievementItem> succeededMissions = new List<EodUIAchievementItem>();
-        missions.ForEach(target => { if (target.ResponseMission != null && target.ResponseMission.state == (sbyte)ProtocolCommon.Define.eMissionState.Succeeded) succeededMissions.Add(target); });
+        missions.ForEach(target => { if (target.ResponseMission != null && target.ResponseMission.state == (sbyte)eMissionState.Succeeded) succeededMissions.Add(target); });
         succeededMissions.ForEach(target => missions.Remove(target));
         // Example: states [none, Succeeded, Complete, Succeeded] become [Succeeded, Succeeded,
         // none, Complete].
         missions.InsertRange(0, succeededMissions);
 
         List<EodUIAchievementItem> completedMissions = new List<EodUIAchievementItem>();
-        missions.ForEach(target => { if (target.ResponseMission != null && target.ResponseMission.state == (sbyte)ProtocolCommon.Define.eMissionState.Complete) completedMissions.Add(target); });
+        missions.ForEach(target => { if (target.ResponseMission != null && target.ResponseMission.state == (sbyte)eMissionState.Completed) completedMissions.Add(target); });
         completedMissions.ForEach(target => missions.Remove(target));
         missions.InsertRange(missions.Count, completedMissions);
 
@@ -372,7 +372,7 @@ public sealed class EodUIAchievement : EodUIBase
     {
         switch(missionData.periodType)
         {
-            case eMissionPeriodType.Day:
+            case eMissionPeriodType.Daily:
             {
                 if(missionData.missionType == (int)eMissionType.AddFriend)
                 {
@@ -383,7 +383,7 @@ public sealed class EodUIAchievement : EodUIBase
                         // A matching slot with no server record yet would have a null
                         // ResponseMission here.
                         missionItem.ResponseMission.record += 1;
-                        missionItem.ResponseMission.state = missionItem.ResponseMission.record == missionItem.MissionData.clearValue ? (sbyte)(ProtocolCommon.Define.eMissionState.Succeeded) : missionItem.ResponseMission.state;
+                        missionItem.ResponseMission.state = missionItem.ResponseMission.record == missionItem.MissionData.clearValue ? (sbyte)(eMissionState.Succeeded) : missionItem.ResponseMission.state;
                         missionItem.SetMissionRecord(missionItem.ResponseMission);
                     }
                 }
@@ -394,7 +394,7 @@ public sealed class EodUIAchievement : EodUIBase
                     if (missionItem != null)
                     {
                         missionItem.ResponseMission.record += 1;
-                        missionItem.ResponseMission.state = missionItem.ResponseMission.record == missionItem.MissionData.clearValue ? (sbyte)(ProtocolCommon.Define.eMissionState.Succeeded) : missionItem.ResponseMission.state;
+                        missionItem.ResponseMission.state = missionItem.ResponseMission.record == missionItem.MissionData.clearValue ? (sbyte)(eMissionState.Succeeded) : missionItem.ResponseMission.state;
                         missionItem.SetMissionRecord(missionItem.ResponseMission);
                     }
                 }
@@ -402,7 +402,7 @@ public sealed class EodUIAchievement : EodUIBase
                 break;
             }
 
-            case eMissionPeriodType.Week:
+            case eMissionPeriodType.Weekly:
             {
                 if(missionData.missionType == (int)eMissionType.AddFriend && missionData.subMissionType == 2)
                 {
@@ -411,7 +411,7 @@ public sealed class EodUIAchievement : EodUIBase
                     if (missionItem != null)
                     {
                         missionItem.ResponseMission.record += 1;
-                        missionItem.ResponseMission.state = missionItem.ResponseMission.record == missionItem.MissionData.clearValue ? (sbyte)(ProtocolCommon.Define.eMissionState.Succeeded) : missionItem.ResponseMission.state;
+                        missionItem.ResponseMission.state = missionItem.ResponseMission.record == missionItem.MissionData.clearValue ? (sbyte)(eMissionState.Succeeded) : missionItem.ResponseMission.state;
                         missionItem.SetMissionRecord(missionItem.ResponseMission);
                     }
                 }
@@ -422,7 +422,7 @@ public sealed class EodUIAchievement : EodUIBase
                     if (missionItem != null)
                     {
                         missionItem.ResponseMission.record += 1;
-                        missionItem.ResponseMission.state = missionItem.ResponseMission.record == missionItem.MissionData.clearValue ? (sbyte)(ProtocolCommon.Define.eMissionState.Succeeded) : missionItem.ResponseMission.state;
+                        missionItem.ResponseMission.state = missionItem.ResponseMission.record == missionItem.MissionData.clearValue ? (sbyte)(eMissionState.Succeeded) : missionItem.ResponseMission.state;
                         missionItem.SetMissionRecord(missionItem.ResponseMission);
                     }
                 }
@@ -430,7 +430,7 @@ public sealed class EodUIAchievement : EodUIBase
                 break;
             }
 
-            case eMissionPeriodType.Month:
+            case eMissionPeriodType.Monthly:
             {
                 if (!(missionData.missionType == (int)eMissionType.AddFriend && missionData.subMissionType == 2))
                 {
@@ -439,7 +439,7 @@ public sealed class EodUIAchievement : EodUIBase
                     if (missionItem != null)
                     {
                         missionItem.ResponseMission.record += 1;
-                        missionItem.ResponseMission.state = missionItem.ResponseMission.record == missionItem.MissionData.clearValue ? (sbyte)(ProtocolCommon.Define.eMissionState.Succeeded) : missionItem.ResponseMission.state;
+                        missionItem.ResponseMission.state = missionItem.ResponseMission.record == missionItem.MissionData.clearValue ? (sbyte)(eMissionState.Succeeded) : missionItem.ResponseMission.state;
                         missionItem.SetMissionRecord(missionItem.ResponseMission);
                     }
                 }
@@ -550,7 +550,7 @@ public sealed class EodUIAchievement : EodUIBase
                 List<EodUIAchievementItem> succeededAchievements = new List<EodUIAchievementItem>();
                 // Only achievements in the Complete state are pulled forward; there is no step
                 // that moves them to the end.
-                achievements.ForEach(target => { if (target.ResponseAchievement != null && target.ResponseAchievement.state == (sbyte)ProtocolCommon.Define.eAchievementState.Complete) succeededAchievements.Add(target); });
+                achievements.ForEach(target => { if (target.ResponseAchievement != null && target.ResponseAchievement.state == (sbyte)eAchievementState.Succeeded) succeededAchievements.Add(target); });
                 succeededAchievements.ForEach(target => achievements.Remove(target));
                 achievements.InsertRange(0, succeededAchievements);
 

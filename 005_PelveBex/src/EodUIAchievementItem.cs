@@ -125,7 +125,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
         if (achievementData != null)
         {
             missionCode = achievementData.generalTypeCode;
-            missionPeriodType = eMissionPeriodType.Achievement;
+            missionPeriodType = eMissionPeriodType.None;
 
             SetMissionNameText(achievementData.nameTextKey);
             SetMissionContentText(achievementData.descriptionTextCode);
@@ -181,18 +181,18 @@ public sealed class EodUIAchievementItem : MonoBehaviour
     {
         colliderButton.enabled = missionState == eMissionState.Completed ? true : false;
         spriteButtonCover.gameObject.SetActive(missionState == eMissionState.Completed ? false : true);
-        spriteRewardComplete.gameObject.SetActive(missionState == eMissionState.Received ? true : false);
+        spriteRewardComplete.gameObject.SetActive(missionState == eMissionState.Completed ? true : false);
 
-        labelBtnReward.text = missionState == eMissionState.Received ? "완료" : "보상 받기";
+        labelBtnReward.text = missionState == eMissionState.Completed ? "완료" : "보상 받기";
     }
 
     void SetButtonState(eAchievementState achievementState)
     {
         colliderButton.enabled = achievementState == eAchievementState.Completed ? true : false;
         spriteButtonCover.gameObject.SetActive(achievementState == eAchievementState.Completed ? false : true);
-        spriteRewardComplete.gameObject.SetActive(achievementState == eAchievementState.Received ? true : false);
+        spriteRewardComplete.gameObject.SetActive(achievementState == eAchievementState.Completed ? true : false);
 
-        labelBtnReward.text = achievementState == eAchievementState.Received ? "완료" : "보상 받기";
+        labelBtnReward.text = achievementState == eAchievementState.Completed ? "완료" : "보상 받기";
     }
 
     void SetMissionNameText(int nameKey)
@@ -213,7 +213,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
     /// </summary>
     void SetMissionAchieveValue(int achieveCount, int totalCount)
     {
-        if (missionPeriodType == eMissionPeriodType.Achievement)
+        if (missionPeriodType == eMissionPeriodType.None)
         {
             // achievementData is only read on this branch. missionPeriodType is Achievement only
             // after the achievement overload of SetEodUIAchievementItem has been given non-null
@@ -381,7 +381,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
     /// </summary>
     public void OnClickReceiveReward()
     {
-        if (missionPeriodType == eMissionPeriodType.Achievement)
+        if (missionPeriodType == eMissionPeriodType.None)
         {
             SendNetworkEventCompleteAchievement();
         }
@@ -435,7 +435,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
         // Results other than SUCCESS leave the row unchanged and show no message.
         switch (result)
         {
-            case ResultCode.SUCCESS:
+            case PelveBex.EvilOfDarkness.Result.Common.SUCCESS:
                 {
                     if (response != null)
                     {
@@ -505,7 +505,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
                             }
 
                             //  임무 수행 체크
-                            EodQuestManager.Get.SetState(eQuestKindType.AchievementComplete, eQuestState.Completed);
+                            EodQuestManager.Get.SetState(eQuestKindType.AchievementComplete, EodQuestEvent.eQuestState.Completed);
                         }
                     }
                 }
@@ -547,7 +547,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
 
         switch (result)
         {
-            case ResultCode.SUCCESS:
+            case PelveBex.EvilOfDarkness.Result.Common.SUCCESS:
                 {
                     if (response != null)
                     {
@@ -566,13 +566,13 @@ public sealed class EodUIAchievementItem : MonoBehaviour
                             }
 
                             //  임무 수행 체크
-                            EodQuestManager.Get.SetState(eQuestKindType.AchievementComplete, eQuestState.Completed);
+                            EodQuestManager.Get.SetState(eQuestKindType.AchievementComplete, EodQuestEvent.eQuestState.Completed);
 
                             CharacterInfo Info = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
                             // Only missions with the DailyMission equip type are logged. Daily and
                             // Week periods go to separate events, and any other period is not
                             // logged.
-                            if(missionData != null && missionData.equipType == eEquipType.DailyMission)
+                            if(missionData != null && missionData.equipType == eEquipType.Gem)
                             {
                                 //  일일 미션
                                 if(missionData.periodType == eMissionPeriodType.Daily)
@@ -580,7 +580,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
                                     AnalyticsManager.Instance.LogDayGetGem(missionData.rewardCount, (int)Info.Level, (int)Info.GuardianLevel);
                                 }
                                 //  주간 미션
-                                else if(MissionData.periodType == eMissionPeriodType.Week)
+                                else if(MissionData.periodType == eMissionPeriodType.Weekly)
                                 {
                                     AnalyticsManager.Instance.LogWeekGetGem(MissionData.rewardCount, (int)Info.Level, (int)Info.GuardianLevel);
                                 }

@@ -131,7 +131,7 @@ public partial class EodUICharacterSelect : EodUIBase
         base.SetVisible(visible);
         if (visible)
         {
-            EodSceneManager.Get.eNowSceneUIState = eNowSceneUIState.eCharacterSelect;
+            EodSceneManager.Get.eNowSceneUIState = eNowSceneUIState.CharacterSelectUIState;
             EodStateManager.Get.InState(eStatePosition.CharacterSel);
 
             m_networkState = eNetworkState.eNone;
@@ -258,7 +258,7 @@ public partial class EodUICharacterSelect : EodUIBase
         nowSelectSlotIndex = -1;
         EodDataManager.Get.SelectCharacterID = -1;
         EodDataManager.Get.selectClassType = Character.eClass.None;
-        EodSceneManager.Get.eNowSceneUIState = eNowSceneUIState.eCharacterSelect;
+        EodSceneManager.Get.eNowSceneUIState = eNowSceneUIState.CharacterSelectUIState;
         EodStateManager.Get.InState(eStatePosition.CharacterSel);
 
         ActiveBtnAvatarSelect(false);
@@ -387,11 +387,11 @@ public partial class EodUICharacterSelect : EodUIBase
         {
             switch (avatarInfo.EquipType)
             {
-                case eEquipType.HEAD: equipments.head = avatarInfo.PartModelCode; break;
-                case eEquipType.BODY: equipments.body = avatarInfo.PartModelCode; break;
-                case eEquipType.SPECIAL: equipments.special = avatarInfo.PartModelCode; break;
+                case eEquipType.Head: equipments.head = avatarInfo.PartModelCode; break;
+                case eEquipType.Body: equipments.body = avatarInfo.PartModelCode; break;
+                case eEquipType.Special: equipments.special = avatarInfo.PartModelCode; break;
 
-                case eEquipType.WEAPON:
+                case eEquipType.Weapon:
                     equipments.weapon = avatarInfo.PartModelCode;
                     // DH and KNIGHT use the same weapon model for both hands.
                     if ( nowCharacterClass == Character.eClass.DemonHunter || nowCharacterClass == Character.eClass.Knight)

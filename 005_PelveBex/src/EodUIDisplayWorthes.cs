@@ -66,15 +66,15 @@ public sealed class EodUIDisplayWorthes : EodUIBase
 		CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo( EodDataManager.Get.SelectCharacterID );
 		if( null != characterInfo )
         {
-			labelRiftStone.Value = characterInfo.GetWorthesItemCount(eEquipType.RIFT_STONE);
+			labelRiftStone.Value = characterInfo.GetWorthesItemCount(eEquipType.RiftKeystone);
 			UpdateLabelCounterTween(labelRiftStone, labelRiftStone.Value);
-			labelGamePlayMoney.Value = characterInfo.GetWorthesItemCount(eEquipType.GAME_MONEY);
+			labelGamePlayMoney.Value = characterInfo.GetWorthesItemCount(eEquipType.Gold);
 			UpdateLabelCounterTween(labelGamePlayMoney, labelGamePlayMoney.Value);
 			labelFriendshipPoint.Value = characterInfo.GetWorthesItemCount(eEquipType.FRIENDSHIP_POINT);
 			UpdateLabelCounterTween(labelFriendshipPoint, labelFriendshipPoint.Value);
-			labelGameCashMoney.Value = characterInfo.GetWorthesItemCount(eEquipType.CASH_MONEY);
+			labelGameCashMoney.Value = characterInfo.GetWorthesItemCount(eEquipType.Gem);
 			UpdateLabelCounterTween(labelGameCashMoney, labelGameCashMoney.Value);
-			labelRuby.Value = characterInfo.GetWorthesItemCount(eEquipType.RUBY);
+			labelRuby.Value = characterInfo.GetWorthesItemCount(eEquipType.Ruby);
 			UpdateLabelCounterTween(labelRuby, labelRuby.Value);
 			UpdateAdmissionTicketCounter();
 		}
@@ -85,11 +85,11 @@ public sealed class EodUIDisplayWorthes : EodUIBase
 		CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
 		if (null != characterInfo)
         {
-			UpdateLabelCounterTween(labelRiftStone, characterInfo.GetWorthesItemCount(eEquipType.RIFT_STONE));
-			UpdateLabelCounterTween(labelGamePlayMoney, characterInfo.GetWorthesItemCount(eEquipType.GAME_MONEY));
+			UpdateLabelCounterTween(labelRiftStone, characterInfo.GetWorthesItemCount(eEquipType.RiftKeystone));
+			UpdateLabelCounterTween(labelGamePlayMoney, characterInfo.GetWorthesItemCount(eEquipType.Gold));
 			UpdateLabelCounterTween(labelFriendshipPoint, characterInfo.GetWorthesItemCount(eEquipType.FRIENDSHIP_POINT));
-			UpdateLabelCounterTween(labelGameCashMoney, characterInfo.GetWorthesItemCount(eEquipType.CASH_MONEY));
-			UpdateLabelCounterTween(labelRuby, characterInfo.GetWorthesItemCount(eEquipType.RUBY));
+			UpdateLabelCounterTween(labelGameCashMoney, characterInfo.GetWorthesItemCount(eEquipType.Gem));
+			UpdateLabelCounterTween(labelRuby, characterInfo.GetWorthesItemCount(eEquipType.Ruby));
 
 			UpdateAdmissionTicketCounter();
 		}
@@ -112,7 +112,7 @@ public sealed class EodUIDisplayWorthes : EodUIBase
 		CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo();
 		if (null != characterInfo)
 		{
-			bool noticeState = characterInfo.noticeStateInfo.GetNoticeCheckValue(eNoticeState.Post);
+			bool noticeState = characterInfo.noticeStateInfo.GetNoticeCheckValue(eNoticeState.MailBox);
 			mailboxNoticeMark.SetActive(noticeState);
 		}
 	}
@@ -136,9 +136,9 @@ public sealed class EodUIDisplayWorthes : EodUIBase
 			if (null != playerLevelExpData)
 			{
 				int maxAdmission = playerLevelExpData.keySave;
-				labelAdmissionTicket.text = string.Format("{0:#,##0}/{1:#,##0}", characterInfo.GetWorthesItemCount(eEquipType.TICKET), maxAdmission);
+				labelAdmissionTicket.text = string.Format("{0:#,##0}/{1:#,##0}", characterInfo.GetWorthesItemCount(eEquipType.Ticket), maxAdmission);
 
-				if (characterInfo.GetWorthesItemCount(eEquipType.TICKET) >= maxAdmission)
+				if (characterInfo.GetWorthesItemCount(eEquipType.Ticket) >= maxAdmission)
 				{
 					labelAdmissionRechargeTime.gameObject.SetActive(false);
 
@@ -202,12 +202,12 @@ public sealed class EodUIDisplayWorthes : EodUIBase
 		// wait.
 		if (hours + minutes + seconds == 0)
 		{
-			characterInfo.AddWorthesItemCount(eEquipType.TICKET, playerLevelExpData.keyGift, false);
+			characterInfo.AddWorthesItemCount(eEquipType.Ticket, playerLevelExpData.keyGift, false);
 
-			if (characterInfo.GetWorthesItemCount(eEquipType.TICKET) > playerLevelExpData.keySave)
+			if (characterInfo.GetWorthesItemCount(eEquipType.Ticket) > playerLevelExpData.keySave)
             {
-				characterInfo.SetWorthesItemCount(eEquipType.TICKET, playerLevelExpData.keySave);
-				labelAdmissionTicket.text = string.Format("{0:#,##0}/{1:#,##0}", characterInfo.GetWorthesItemCount(eEquipType.TICKET), playerLevelExpData.keySave);
+				characterInfo.SetWorthesItemCount(eEquipType.Ticket, playerLevelExpData.keySave);
+				labelAdmissionTicket.text = string.Format("{0:#,##0}/{1:#,##0}", characterInfo.GetWorthesItemCount(eEquipType.Ticket), playerLevelExpData.keySave);
 				labelAdmissionRechargeTime.gameObject.SetActive(false);
 
 				yield break;
@@ -215,7 +215,7 @@ public sealed class EodUIDisplayWorthes : EodUIBase
 			else
             {
 				characterInfo.AdmissionRechargeDateTime = EodGameManager.Get.ServerdateTime;
-				labelAdmissionTicket.text = string.Format("{0:#,##0}/{1:#,##0}", characterInfo.GetWorthesItemCount(eEquipType.TICKET), playerLevelExpData.keySave);
+				labelAdmissionTicket.text = string.Format("{0:#,##0}/{1:#,##0}", characterInfo.GetWorthesItemCount(eEquipType.Ticket), playerLevelExpData.keySave);
 
 				ticketEnumerator = AdmissionRechargeTime(characterInfo);
 				StartCoroutine(ticketEnumerator);

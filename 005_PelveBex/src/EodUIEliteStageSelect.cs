@@ -110,7 +110,7 @@ public sealed class EodUIEliteStageSelect : EodUIBase
   {
     this.SetAlpha(1f);
     this.InitializeText();
-    EodSceneManager.Get.eNowSceneUIState = eNowSceneUIState.ELITE_STAGE_SELECT;
+    EodSceneManager.Get.eNowSceneUIState = eNowSceneUIState.EliteDungeonStageUIState;
     this.StartGamePlay = false;
     this.StagePanelPress = false;
     CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
@@ -213,7 +213,7 @@ public sealed class EodUIEliteStageSelect : EodUIBase
       // so they must be set before this call.
       PelveBex.EvilOfDarkness.GameDatascript.EliteStage data = EodGameDatascriptManager.Get.EliteStageTable.GetData((int) this.m_NowAct, (int) this.m_Nowstage, 0);
       if (data != null)
-        uiStageInformationPopup.SetDungeonStageInfo(eInGameMode.eInGameMode_ELITE_DUNGEON, data.generalTypeCode, data.nameTextKey, data.stageDescriptionKey, data.stageExp, data.stageGold, data.rewardGeneralCode, data.rewardGeneralCode1, data.entryCostAmount, data.recommendAtk, data.addRewardGroupCode);
+        uiStageInformationPopup.SetDungeonStageInfo(eInGameMode.eEliteStage, data.generalTypeCode, data.nameTextKey, data.stageDescriptionKey, data.stageExp, data.stageGold, data.rewardGeneralCode, data.rewardGeneralCode1, data.entryCostAmount, data.recommendAtk, data.addRewardGroupCode);
     }
   }
 
@@ -234,7 +234,7 @@ public sealed class EodUIEliteStageSelect : EodUIBase
       {
         this.StartGamePlay = true;
         EodDataManager.Get.CurrentSelectedStageCode = data.generalTypeCode;
-        EodSceneManager.Get.LoadScene(PelveBex.EvilOfDarkness.TableEnum.Type.SCENE_DUNGEON, eInGameMode.eInGameMode_ELITE_DUNGEON);
+        EodSceneManager.Get.LoadScene(PelveBex.EvilOfDarkness.TableEnum.Type.GamePlay, eInGameMode.eEliteStage);
         this.OnClose();
       }
       else
@@ -304,22 +304,22 @@ public sealed class EodUIEliteStageSelect : EodUIBase
     switch (EodDataManager.Get.SelectCharacterID)
     {
       case 0:
-        flag = EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot0_Class, data, eClass.BEGIN);
+        flag = EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot0_Class, data, eClass.None);
         break;
       case 1:
-        flag = EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot1_Class, data, eClass.BEGIN);
+        flag = EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot1_Class, data, eClass.None);
         break;
       case 2:
-        flag = EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot2_Class, data, eClass.BEGIN);
+        flag = EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot2_Class, data, eClass.None);
         break;
       case 3:
-        flag = EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot3_Class, data, eClass.BEGIN);
+        flag = EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot3_Class, data, eClass.None);
         break;
       case 4:
-        flag = EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot4_Class, data, eClass.BEGIN);
+        flag = EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot4_Class, data, eClass.None);
         break;
       case 5:
-        flag = EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot5_Class, data, eClass.BEGIN);
+        flag = EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot5_Class, data, eClass.None);
         break;
     }
     return flag;
@@ -332,22 +332,22 @@ public sealed class EodUIEliteStageSelect : EodUIBase
     switch (EodDataManager.Get.SelectCharacterID)
     {
       case 0:
-        EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot0_Class, data, eClass.BEGIN);
+        EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot0_Class, data, eClass.None);
         break;
       case 1:
-        EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot1_Class, data, eClass.BEGIN);
+        EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot1_Class, data, eClass.None);
         break;
       case 2:
-        EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot2_Class, data, eClass.BEGIN);
+        EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot2_Class, data, eClass.None);
         break;
       case 3:
-        EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot3_Class, data, eClass.BEGIN);
+        EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot3_Class, data, eClass.None);
         break;
       case 4:
-        EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot4_Class, data, eClass.BEGIN);
+        EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot4_Class, data, eClass.None);
         break;
       case 5:
-        EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot5_Class, data, eClass.BEGIN);
+        EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLastPlayEliteStageSlot5_Class, data, eClass.None);
         break;
     }
     return data;
@@ -364,7 +364,7 @@ public sealed class EodUIEliteStageSelect : EodUIBase
     {
       CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
       // A missing character skips the level check and goes straight to the popup.
-      if (characterInfo != null && (int) characterInfo.Level < EodDataManager.Get.GetDungeonEntryLevel(eInGameMode.eInGameMode_ELITE_DUNGEON))
+      if (characterInfo != null && (int) characterInfo.Level < EodDataManager.Get.GetDungeonEntryLevel(eInGameMode.eEliteStage))
       {
         EodStateManager.Get.InState(eStatePosition.OkMessageButton);
         EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(291), (Action) null, (Action) null, (Action) null);
@@ -390,7 +390,7 @@ public sealed class EodUIEliteStageSelect : EodUIBase
 
   public void EliteStageSeletBack()
   {
-    EodSceneManager.Get.eNowSceneUIState = eNowSceneUIState.NORMAL_STAGE_SELECT;
+    EodSceneManager.Get.eNowSceneUIState = eNowSceneUIState.NormalDungeonStageUIState;
     this.SetVisible(false);
     // The state stack is popped only when the normal stage window is on top, so leaving this
     // screen does not remove some other state.
@@ -463,23 +463,23 @@ public sealed class EodUIEliteStageSelect : EodUIBase
   private void OnTransferEnterStageElite(PelveBex.EvilOfDarkness.Protocol.Game.EnterStageElite.Request request)
   {
     CAutoLoginAccount account = new CAutoLoginAccount();
-    if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account, eClass.BEGIN))
+    if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account, eClass.None))
       request.authenticationNumber = ulong.Parse(account.strAutoLoginNumber);
     CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
     if (characterInfo != null)
     {
       request.stageCode = this.m_SelectStageGeneralTypeCode;
       request.characterId = characterInfo.CharacterID;
-      request.autoUsingSequalceSkill = EodDataManager.Get.GetAutoConnectionSkillState(eInGameMode.eInGameMode_ELITE_DUNGEON);
+      request.autoUsingSequalceSkill = EodDataManager.Get.GetAutoConnectionSkillState(eInGameMode.eEliteStage);
       request.ignoreInventoryWarning = characterInfo.IgnoreInventoryWarning();
     }
     List<int> intList = new List<int>();
     // Each applicable bonus ticket adds its item code. The array is empty when no ticket applies.
-    if (EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eInGameMode_ELITE_DUNGEON, eBonusType.Elite, false))
+    if (EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eEliteStage, eBonusType.Elite, false))
       intList.Add((int) characterInfo.GetWorthesType(eEquipType.GrowthTicket_Elite).GeneralTypeCode);
-    if (EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eInGameMode_ELITE_DUNGEON, eBonusType.Evol, false))
+    if (EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eEliteStage, eBonusType.Evol, false))
       intList.Add((int) characterInfo.GetWorthesType(eEquipType.GrowthTicket_Evol).GeneralTypeCode);
-    if (EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eInGameMode_ELITE_DUNGEON, eBonusType.Reinforce, false))
+    if (EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eEliteStage, eBonusType.Reinforce, false))
       intList.Add((int) characterInfo.GetWorthesType(eEquipType.GrowthTicket_Reinforce).GeneralTypeCode);
     request.applyEnchantedEffects = intList.ToArray();
   }
@@ -502,18 +502,18 @@ public sealed class EodUIEliteStageSelect : EodUIBase
           {
             characterInfo.AdmissionRechargeDateTime = response.admissionRechargeDateTime;
             EodGameManager.Get.ServerdateTime = response.nowTime;
-            characterInfo.AddWorthesItemCount(eEquipType.Admission, response.admission, true);
+            characterInfo.AddWorthesItemCount(eEquipType.Ticket, response.admission, true);
             this.m_SoundConsumeKey.Play();
             // The quest state is completed if any bonus ticket applies. This check runs before the
             // ticket counts are decremented below, since CheckIncreaseTicket is evaluated again
             // each time.
-            if (EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eInGameMode_ELITE_DUNGEON, eBonusType.Elite, false) || EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eInGameMode_ELITE_DUNGEON, eBonusType.Evol, false) || EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eInGameMode_ELITE_DUNGEON, eBonusType.Reinforce, false))
+            if (EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eEliteStage, eBonusType.Elite, false) || EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eEliteStage, eBonusType.Evol, false) || EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eEliteStage, eBonusType.Reinforce, false))
               EodQuestManager.Get.SetState(eQuestKindType.IncreaseTicketUse, EodQuestEvent.eQuestState.Completed, -1);
-            if (EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eInGameMode_ELITE_DUNGEON, eBonusType.Elite, false))
+            if (EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eEliteStage, eBonusType.Elite, false))
               characterInfo.AddWorthesItemCount(eEquipType.GrowthTicket_Elite, -1, false);
-            if (EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eInGameMode_ELITE_DUNGEON, eBonusType.Evol, false))
+            if (EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eEliteStage, eBonusType.Evol, false))
               characterInfo.AddWorthesItemCount(eEquipType.GrowthTicket_Evol, -1, false);
-            if (EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eInGameMode_ELITE_DUNGEON, eBonusType.Reinforce, false))
+            if (EodDataManager.Get.CheckIncreaseTicket(eInGameMode.eEliteStage, eBonusType.Reinforce, false))
               characterInfo.AddWorthesItemCount(eEquipType.GrowthTicket_Reinforce, -1, false);
             // The stage just entered is stored as last played, so the next initialisation reopens
             // this act.
@@ -529,7 +529,7 @@ public sealed class EodUIEliteStageSelect : EodUIBase
         }
         EodDataManager.Get.CurrentSelectedStageCode = this.m_SelectStageGeneralTypeCode;
         this.OnClose();
-        EodSceneManager.Get.LoadScene(PelveBex.EvilOfDarkness.TableEnum.Type.SCENE_DUNGEON, eInGameMode.eInGameMode_ELITE_DUNGEON);
+        EodSceneManager.Get.LoadScene(PelveBex.EvilOfDarkness.TableEnum.Type.GamePlay, eInGameMode.eEliteStage);
         break;
       case 2342:
         EodStateManager.Get.InState(eStatePosition.OkMessageButton);
@@ -557,7 +557,7 @@ public sealed class EodUIEliteStageSelect : EodUIBase
   private void OnTransferGetStageNormalAccomplishmentsInAct(PelveBex.EvilOfDarkness.Protocol.Game.GetStageNormalAccomplishmentsInAct.Request request)
   {
     CAutoLoginAccount account = new CAutoLoginAccount();
-    if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account, eClass.BEGIN))
+    if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account, eClass.None))
       request.authenticationNumber = ulong.Parse(account.strAutoLoginNumber);
     CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
     if (characterInfo != null)
@@ -598,7 +598,7 @@ public sealed class EodUIEliteStageSelect : EodUIBase
         this.InitStarAccumulationReward(response.sumOfStageNormalClearGrades + response.sumOfStageEliteClearGrades, response.actRecordNormal, response.actRecordElite);
         if (response.accomplishments != null)
         {
-          foreach (StageNormal accomplishment in response.accomplishments)
+          foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.StageNormal accomplishment in response.accomplishments)
           {
             stringBuilder.AppendLine("stageInfo.stageNumberInAct : " + (object) accomplishment.stageNumberInAct);
             PelveBex.EvilOfDarkness.Data.StageInfo stageInfo1 = selectedCharacter.FindNormalStage((int) accomplishment.actNumber, (int) accomplishment.stageNumberInAct);
@@ -654,7 +654,7 @@ public sealed class EodUIEliteStageSelect : EodUIBase
     PelveBex.EvilOfDarkness.Protocol.Game.GetStageEliteAccomplishmentsInAct.Request request)
   {
     CAutoLoginAccount account = new CAutoLoginAccount();
-    if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account, eClass.BEGIN))
+    if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account, eClass.None))
       request.authenticationNumber = ulong.Parse(account.strAutoLoginNumber);
     // The act sent is the one the screen is switching to, not necessarily the one currently shown.
     request.actNumber = (sbyte) this.m_ActNowCount;
