@@ -133,28 +133,28 @@ public sealed class EodUIFriendViewSelectItemInfo : EodUIBase
         int gradeTextCode = 0;
         switch(itemData.grade)
         {
-            case ItemGrade.Common:
+            case ItemGrade.Normal:
                 gradeTextCode = 21065;
                 break;
-            case ItemGrade.Uncommon:
+            case ItemGrade.Superior:
                 gradeTextCode = 21066;
                 break;
             case ItemGrade.Rare:
                 gradeTextCode = 21067;
                 break;
-            case ItemGrade.Epic:
+            case ItemGrade.Unique:
                 gradeTextCode = 21068;
                 break;
-            case ItemGrade.Legend:
+            case ItemGrade.Heroic:
                 gradeTextCode = 21069;
                 break;
-            case ItemGrade.Myth:
+            case ItemGrade.Legendary:
                 gradeTextCode = 21070;
                 break;
-            case ItemGrade.Qliphoth:
+            case ItemGrade.Immortal:
                 gradeTextCode = 21157;
                 break;
-            // Any grade not listed above falls back to the Common text.
+            // Any grade not listed above falls back to the Normal text.
             default:
                 gradeTextCode = 21065;
                 break;
@@ -188,13 +188,13 @@ public sealed class EodUIFriendViewSelectItemInfo : EodUIBase
         switch (itemData.equipType)
         {
             case eEquipType.Weapon:
-            case eEquipType.Armor:
-            case eEquipType.Amulet:
+            case eEquipType.Body:
+            case eEquipType.Necklace:
             case eEquipType.Glove:
-            case eEquipType.Leg:
+            case eEquipType.Pants:
                 abilityDesc = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21007);
                 break;
-            case eEquipType.Bracelet:
+            case eEquipType.Armlet:
                 abilityDesc = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21006);
                 break;
             case eEquipType.Wings:
@@ -236,7 +236,7 @@ public sealed class EodUIFriendViewSelectItemInfo : EodUIBase
                 // Rate values keep up to two decimals and get " %", so 12.5 shows as "12.5 %".
                 // Other values are rounded to whole numbers with grouping, so 1500 shows as
                 // "1,500".
-                bool isRate = targetOption.optionDataType == eOptionDataType.Rate ? true : false;
+                bool isRate = targetOption.optionDataType == eOptionDataType.Percent ? true : false;
                 labelFixedOptionValue.text = string.Format("{0}{1}{2}"
                     , targetOption.optionInitial.Contains("Adjust") ? "+ " : string.Empty
                     , isRate ? itemInfo.FixedOptionList[0].value.ToString("0.##") : itemInfo.FixedOptionList[0].value.ToString("#,##0")
@@ -265,7 +265,7 @@ public sealed class EodUIFriendViewSelectItemInfo : EodUIBase
                 if (targetOption != null)
                 {
                     labelRandomOptionDesc[i].text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(targetOption.optionTextCode);
-                    bool isRate = targetOption.optionDataType == eOptionDataType.Rate ? true : false;
+                    bool isRate = targetOption.optionDataType == eOptionDataType.Percent ? true : false;
                     labelRandomOptionValue[i].text = string.Format("{0}{1}{2}"
                         , targetOption.optionInitial.Contains("Adjust") ? "+ " : string.Empty
                         , isRate ? targetValu.ToString("0.##") : targetValu.ToString("#,##0")

@@ -242,16 +242,16 @@ public sealed class EodUIFriendViewWindow : EodUIBase
 
         // This order is the order the slots are created in and added to equipSlots. The grid
         // reposition then lays them out.
-        List<PelveBex.EvilOfDarkness.Define.eEquipType> equipType = new List<PelveBex.EvilOfDarkness.Define.eEquipType>();
-        equipType.Add(PelveBex.EvilOfDarkness.Define.eEquipType.Helmet);
-        equipType.Add(PelveBex.EvilOfDarkness.Define.eEquipType.Weapon);
-        equipType.Add(PelveBex.EvilOfDarkness.Define.eEquipType.Armor);
-        equipType.Add(PelveBex.EvilOfDarkness.Define.eEquipType.Cloak);
-        equipType.Add(PelveBex.EvilOfDarkness.Define.eEquipType.Ring);
-        equipType.Add(PelveBex.EvilOfDarkness.Define.eEquipType.Wing);
-        equipType.Add(PelveBex.EvilOfDarkness.Define.eEquipType.Necklace);
-        equipType.Add(PelveBex.EvilOfDarkness.Define.eEquipType.TalismanStone);
-        foreach (PelveBex.EvilOfDarkness.Define.eEquipType type in equipType)
+        List<eEquipType> equipType = new List<eEquipType>();
+        equipType.Add(eEquipType.Head);
+        equipType.Add(eEquipType.Weapon);
+        equipType.Add(eEquipType.Body);
+        equipType.Add(eEquipType.Special);
+        equipType.Add(eEquipType.Ring);
+        equipType.Add(eEquipType.Wing);
+        equipType.Add(eEquipType.Necklace);
+        equipType.Add(eEquipType.TalismanStone);
+        foreach (eEquipType type in equipType)
         {
             var slotOj = NGUITools.AddChild(gridItemEquipSlot.gameObject, slotObject);
             EodUIFriendViewEquipItemSlot slot = slotOj.GetComponent<EodUIFriendViewEquipItemSlot>();
@@ -453,19 +453,19 @@ public sealed class EodUIFriendViewWindow : EodUIBase
         // equipped weapon item replaces the weapon, and then equipped avatar items replace any of
         // the four parts. For duplicate avatar types, the later entry wins.
         var equipItemsInfo = new EquipmentSetInfo();
-        equipItemsInfo.weapon = SetDefaultAvatar(PelveBex.EvilOfDarkness.Define.eEquipType.Weapon);
+        equipItemsInfo.weapon = SetDefaultAvatar(eEquipType.Weapon);
         // Only DemonHunter and Knight carry a second weapon model, and they reuse the main weapon
         // code for it. Other classes get -1 here.
-        equipItemsInfo.subWeapon = (currentClassType == eClass.DemonHunter || currentClassType == eClass.Knight) ? SetDefaultAvatar(PelveBex.EvilOfDarkness.Define.eEquipType.Weapon) : -1;
-        equipItemsInfo.head = SetDefaultAvatar(PelveBex.EvilOfDarkness.Define.eEquipType.Helmet);
-        equipItemsInfo.body = SetDefaultAvatar(PelveBex.EvilOfDarkness.Define.eEquipType.Armor);
-        equipItemsInfo.special = SetDefaultAvatar(PelveBex.EvilOfDarkness.Define.eEquipType.Cloak);
+        equipItemsInfo.subWeapon = (currentClassType == eClass.DemonHunter || currentClassType == eClass.Knight) ? SetDefaultAvatar(eEquipType.Weapon) : -1;
+        equipItemsInfo.head = SetDefaultAvatar(eEquipType.Head);
+        equipItemsInfo.body = SetDefaultAvatar(eEquipType.Body);
+        equipItemsInfo.special = SetDefaultAvatar(eEquipType.Special);
 
         // A null or empty equipment array leaves the default weapon in place.
         if (playerCharacters[currentClassType].equippedItems != null && playerCharacters[currentClassType].equippedItems.Length > 0)
         {
             //기본 아바타 셋팅 : 장착 중인 무기로 설정
-            EquipmentItem weaponItem = playerCharacters[currentClassType].equippedItems.FirstOrDefault(target => target.equipType == (int)PelveBex.EvilOfDarkness.Define.eEquipType.Weapon);
+            EquipmentItem weaponItem = playerCharacters[currentClassType].equippedItems.FirstOrDefault(target => target.equipType == (int)eEquipType.Weapon);
             if (weaponItem != null)
             {
                 PelveBex.EvilOfDarkness.GameDatascript.Item data = EodGameDatascriptManager.Get.ItemTable.GetData(weaponItem.itemCode);
@@ -488,17 +488,17 @@ public sealed class EodUIFriendViewWindow : EodUIBase
                     // model.
                     switch (data.equipType)
                     {
-                        case PelveBex.EvilOfDarkness.Define.eEquipType.Weapon:
+                        case eEquipType.Weapon:
                             equipItemsInfo.weapon = data.avatarPartsGeneralCode;
                             equipItemsInfo.subWeapon = (currentClassType == eClass.DemonHunter || currentClassType == eClass.Knight) ? data.avatarPartsGeneralCode : equipItemsInfo.subWeapon;
                             break;
-                        case PelveBex.EvilOfDarkness.Define.eEquipType.Helmet:
+                        case eEquipType.Head:
                             equipItemsInfo.head = data.avatarPartsGeneralCode;
                             break;
-                        case PelveBex.EvilOfDarkness.Define.eEquipType.Armor:
+                        case eEquipType.Body:
                             equipItemsInfo.body = data.avatarPartsGeneralCode;
                             break;
-                        case PelveBex.EvilOfDarkness.Define.eEquipType.Cloak:
+                        case eEquipType.Special:
                             equipItemsInfo.special = data.avatarPartsGeneralCode;
                             break;
                     };
@@ -528,21 +528,21 @@ public sealed class EodUIFriendViewWindow : EodUIBase
                     return avatarWeapon.avatarPartsGeneralCode;
                 }
                 break;
-            case eEquipType.Helmet:
+            case eEquipType.Head:
                 PelveBex.EvilOfDarkness.GameDatascript.Avatar avatarHead = EodGameDatascriptManager.Get.AvatarTable.GetData(data.avatarIndexHead);
                 if (avatarHead != null)
                 {
                     return avatarHead.avatarPartsGeneralCode;
                 }
                 break;
-            case eEquipType.Armor:
+            case eEquipType.Body:
                 PelveBex.EvilOfDarkness.GameDatascript.Avatar avatarBody = EodGameDatascriptManager.Get.AvatarTable.GetData(data.avatarIndexBody);
                 if (avatarBody != null)
                 {
                     return avatarBody.avatarPartsGeneralCode;
                 }
                 break;
-            case eEquipType.Cloak:
+            case eEquipType.Special:
                 PelveBex.EvilOfDarkness.GameDatascript.Avatar avatarSpecial = EodGameDatascriptManager.Get.AvatarTable.GetData(data.avatarIndexSpecial);
                 if (avatarSpecial != null)
                 {
