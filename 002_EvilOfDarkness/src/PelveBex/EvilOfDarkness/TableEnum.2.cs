@@ -626,6 +626,7 @@ namespace PelveBex.EvilOfDarkness
 			ACTIVE = Active,
 			Guardian = GUARDIAN,
 			Passive = PASSIVE,
+			Dash = DashSkill,
 		}
 
 		public enum eSkillEventType
