@@ -1,0 +1,4 @@
+public enum CommonResult
+{
+	RESULT_SUCCESS,
+}

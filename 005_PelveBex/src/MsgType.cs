@@ -1,0 +1,7 @@
+public enum MsgType
+{
+	CHAT_TALK_DATA,
+	CHAT_WHISPER_DATA,
+	CHAT_PARTY_DATA,
+	CHAT_GUILD_DATA,
+}

@@ -1,0 +1,6 @@
+public enum ServerCheckState
+{
+	Complete,
+	Maintenance,
+	Approve,
+}

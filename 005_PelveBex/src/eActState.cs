@@ -1,0 +1,4 @@
+public enum eActState
+{
+	eActState_Wait,
+}

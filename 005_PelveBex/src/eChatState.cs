@@ -1,0 +1,6 @@
+public enum eChatState
+{
+	eAnnouncement,
+	eEvent,
+	eSystem,
+}

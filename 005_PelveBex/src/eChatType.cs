@@ -1,0 +1,10 @@
+public enum eChatType
+{
+	eSend,
+	CT_NORMAL,
+	CT_WHISPER,
+	CT_GUILD,
+	CT_PARTY,
+	SYSTEM_GUILD_JOIN_INFO,
+	SYSTEM_GUILD_LEAVE_INFO,
+}

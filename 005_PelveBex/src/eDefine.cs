@@ -1,0 +1,4 @@
+public enum eDefine
+{
+	eSTAGE_MAX,
+}

@@ -1,0 +1,6 @@
+public enum eDefine_DefaultValue
+{
+	ELITE_DUNGEON_RESET_COUNT,
+	DEFAULT_GUARDIAN_MAX_LEVEL,
+	RIFT_GRADE,
+}

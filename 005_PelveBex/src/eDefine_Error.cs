@@ -1,0 +1,6 @@
+public enum eDefine_Error
+{
+	OK,
+	SERVER_INCORRECT_DUNGEON_ENTRY,
+	CLIENT_NOT_OPENED_STAGE,
+}

@@ -1,0 +1,5 @@
+public enum eEodUILabelColor
+{
+	White,
+	Red,
+}

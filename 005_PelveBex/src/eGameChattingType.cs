@@ -1,0 +1,7 @@
+public enum eGameChattingType
+{
+	eGlobal,
+	eWorld,
+	eWhisper,
+	eGuild,
+}

@@ -1,0 +1,4 @@
+public enum eGameErrorCode
+{
+	eErr_None,
+}

@@ -1,0 +1,4 @@
+public enum eGuildError
+{
+	eGuildError_JoinedGuildUnitMember,
+}

@@ -1,0 +1,5 @@
+public enum eLabelTextColor
+{
+	Green,
+	Gray,
+}

@@ -1,0 +1,4 @@
+public enum eProtocolType_Type_Case
+{
+	Error,
+}

@@ -1,0 +1,5 @@
+public enum eResultType
+{
+	Win,
+	Lose,
+}

@@ -1,0 +1,6 @@
+public enum eWorthType
+{
+	ENHANCE10_SILVER,
+	ENHANCE10_GOLD,
+	ENHANCE10_PLATINUM,
+}
