@@ -1,4 +1,4 @@
 public enum EActiveState
 {
-	Hit,
+	Hit = 8, // EodEntity.eState.Hit, as ActiveState holds it
 }

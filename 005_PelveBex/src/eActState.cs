@@ -1,4 +1,4 @@
 public enum eActState
 {
-	eActState_Wait,
+	eActState_Wait = 2, // EodEntity.eState.Idle, as ActiveState holds it
 }

@@ -62,5 +62,22 @@ namespace PelveBex.EvilOfDarkness
 			LOBBY = LobbyUIState,
 			LobbyUI = LobbyUIState,
         }
+
+        /// <summary> Text keys of result windows; callers pass them as text codes. </summary>
+        public enum eString
+        {
+            OccupationModeGameClearTitle,
+            StageTimeGoldBonus,
+            StageResultHot,
+            GotoTownGame,
+            CHARACTER_LEVEL,
+            GUARDIAN_LEVEL,
+        }
+
+        /// <summary> Entity action states as FiniteStateManager.ActiveState holds them (EodEntity.eState numbers). </summary>
+        public enum Act_State
+        {
+            Ice = 10, // EodEntity.eState.Ice
+        }
     }
 }
