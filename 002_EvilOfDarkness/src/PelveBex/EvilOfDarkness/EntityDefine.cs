@@ -158,6 +158,7 @@ namespace PelveBex.EvilOfDarkness.Define
 		    eTypeBow = 135,
 		    eTypeSpear = 136,
 		    eTypeWand = 137,
+		    Healer = 138,
 		    // names callers use for the members above
 		    ARCHON = Archon,
 		    KNIGHT = Knight,

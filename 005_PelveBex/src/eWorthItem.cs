@@ -1,0 +1,4 @@
+public enum eWorthItem
+{
+	Gold = (int)eEquipType.Gold,
+}
