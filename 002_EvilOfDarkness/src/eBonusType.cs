@@ -15,7 +15,6 @@ public enum eBonusType
 	Buff_Power,
 	Elite,
 	Evol,
-	INVALID,
 	Reinforce,
 	EXP_PERCENT,
 	ExpIncreaseRate,
@@ -32,4 +31,5 @@ public enum eBonusType
 	ITEM = BonusItem,
 	Item = BonusItem,
 	Invalid = INVALID,
+	INVALID = None,
 }

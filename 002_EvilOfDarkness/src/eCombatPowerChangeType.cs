@@ -14,7 +14,6 @@ public enum eCombatPowerChangeType
 	GuardianStone			= 1 << 6,
 	Servent 				= 1 << 7,
 	AvatarItem = 256,
-	CombatPowerChangeType_None = 512,
 	ServantPromotion = 1024,
 	ChangeEquip = 2048,
 	EquipGuardianStone = 4096,
@@ -29,4 +28,5 @@ public enum eCombatPowerChangeType
 	UNEQUIP_ITEM = 2097152,
 	// names callers use for the members above
 	NONE = None,
+	CombatPowerChangeType_None = None,
 }

@@ -22,7 +22,8 @@ public enum eGuildJoinState
 	/// 길드 가입 거부
 	/// </summary>
 	Refused,
-	JOINED,
 	NONE,
-	WAIT,
+	// names callers use for the members above
+	JOINED = Completed,
+	WAIT = Requested,
 }

@@ -537,7 +537,6 @@ namespace PelveBex.EvilOfDarkness
 			CostumeFashion = 26,
 			Den = 27,
 			JEWELRY = 28,
-			None = 29,
 			Ornament = 30,
 			PROTECTION = 31,
 			Potion = 32,
@@ -549,6 +548,7 @@ namespace PelveBex.EvilOfDarkness
 			armor = Armor,
 			guardianStone = GuardianStone,
 			Accessory = accessory,
+			None = Normal,
 		}
 
 		/// <summary>
@@ -773,8 +773,9 @@ namespace PelveBex.EvilOfDarkness
 			/// SlotCount is 3, the number of slots before it. A new slot goes above it.
 			/// </summary>
 			SlotCount,
-			FIRST,
-			SECOND,
+			// names callers use for the members above
+			FIRST = Slot_0,
+			SECOND = Slot_1,
 		}
 
 		/// <summary> 밀어내기 종류 </summary>
