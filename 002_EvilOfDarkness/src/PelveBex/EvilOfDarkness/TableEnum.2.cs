@@ -295,7 +295,6 @@ namespace PelveBex.EvilOfDarkness
 			TranscendenceChallenger,
 			Transcendence_Multy,
 			WasherRoyale,
-			WorldBoss,
 			eDungeonGuardian,
 			eIGM_tutorial,
 			eInGame_CoopGame,
@@ -424,6 +423,7 @@ namespace PelveBex.EvilOfDarkness
 			LobbyMode = Lobby,
 			TOWN = Town,
 			tutorial = eIGM_tutorial,
+			WorldBoss = eWorldBossStage,
 		}
 		#endregion // 구역 정의
 
