@@ -1,0 +1,55 @@
+// The start: does Unity's part for the client. It builds the objects that the first scene holds (the
+// GameManager object with the child managers that EodGameManager.Initialize looks up by name), selects the
+// local service setting so that every server address is on this machine, then runs the engine stand-in's
+// player loop until the game quits or the frame count given as the first argument is reached.
+using System;
+using System.Threading;
+using UnityEngine;
+
+static class Program
+{
+    // Child object name and its manager component, as the GameManager prefab held them.
+    static readonly string[,] managers =
+    {
+        { "GameDatascriptManager", "EodGameDatascriptManager" }, { "SceneManager", "EodSceneManager" },
+        { "UIManager", "EodUIManager" }, { "SoundManager", "EodSoundManager" }, { "DataManager", "EodDataManager" },
+        { "ChatServerManager", "EodChatServerManager" }, { "RankServerManager", "EodRankServerManager" },
+        { "NetworkCommon", "EodNetworkCommon" }, { "ResourceManager", "EodResourceManager" },
+        { "BundleDownloadManager", "EodBundleDownloadManager" }, { "CdnDownManager", "EodCdnDownManager" },
+        { "DeepLinkManager", "EodDeepLinkManager" }, { "GameSettings", "EodGameSettings" },
+        { "InputManager", "EodInputManager" }, { "EntityManager", "EodEntityManager" },
+        { "EffectManager", "EodEffectManager" }, { "ProjectileManager", "EodProjectileManager" },
+        { "PhysicsManager", "EodPhysicsManager" }, { "StateManager", "EodStateManager" },
+        { "PathManager", "EodPathManager" }, { "NetworkManager", "EodNetworkManager" },
+        { "NetReceveManager", "EodNetReceveManager" }, { "PartyClientManager", "EodPartyClientManager" },
+        { "OccupationManager", "EodOccupationManager" }, { "RegistManager", "EodRegistManager" },
+        { "LogManager", "EodLogManager" }, { "CameraEffectManager", "EodCameraEffectManager" },
+        { "TutorialManager", "EodTutorialManager" }, { "QuestManager", "EodQuestManager" },
+        { "ContinuousBattleManager", "EodContinuousBattleManager" }, { "AntiHack", "EodAntiHack" },
+        { "FPSCounter", "FPSCounter" },
+    };
+
+    static int Main(string[] args)
+    {
+        int frameLimit = args.Length > 0 ? int.Parse(args[0]) : -1;
+
+        var gameManager = new GameObject(EodGameManager.GameObjectName.Owner);
+        gameManager.SetActive(false);
+        for (int i = 0; i < managers.GetLength(0); i++)
+        {
+            var child = new GameObject(managers[i, 0]);
+            child.transform.SetParent(gameManager.transform, false);
+            child.AddComponent(typeof(EodGameManager).Assembly.GetType(managers[i, 1], true));
+        }
+        var game = gameManager.AddComponent<EodGameManager>();
+        game.developerTestOption.connectToServerType = eServiceRelease.LocalMachine;
+        gameManager.SetActive(true);
+
+        for (int frame = 0; frame != frameLimit && !PlayerLoop.QuitRequested; frame++)
+        {
+            PlayerLoop.RunFrame();
+            Thread.Sleep(16);
+        }
+        return 0;
+    }
+}
