@@ -6,39 +6,28 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
     public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
     public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
-    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
 
     public class AnimationClip : Object
     {
         public float length { get; set; }
-        public float frameRate { get; set; } = 30f;
-        public WrapMode wrapMode { get; set; }
-        public bool legacy { get; set; }
     }
 
-    public class RuntimeAnimatorController : Object { public AnimationClip[] animationClips { get; set; } = new AnimationClip[0]; }
 
     public struct AnimatorStateInfo
     {
         internal int hash; internal float len, time;
         public int nameHash { get { return hash; } }
-        public int fullPathHash { get { return hash; } }
-        public int shortNameHash { get { return hash; } }
         public float length { get { return len; } }
         public float normalizedTime { get { return time; } }
         public float speed { get { return 1f; } }
         public bool loop { get { return false; } }
         public bool IsName(string name) { return Animator.StringToHash(name) == hash; }
-        public bool IsTag(string tag) { return false; }
     }
 
     public class StateMachineBehaviour : ScriptableObject
     {
-        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 
@@ -48,21 +37,13 @@ namespace UnityEngine
         int state;
         public float speed { get; set; } = 1f;
         public bool applyRootMotion { get; set; }
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public AnimatorCullingMode cullingMode { get; set; }
-        public AnimatorUpdateMode updateMode { get; set; }
-        public bool isInitialized { get { return true; } }
-        public int layerCount { get { return 1; } }
         public static int StringToHash(string name) { unchecked { int h = (int)2166136261; foreach (var c in name ?? "") h = (h ^ c) * 16777619; return h; } }
         T Get<T>(int id) { object v; return parameters.TryGetValue(id, out v) && v is T t ? t : default(T); }
         public void SetBool(string name, bool value) { parameters[StringToHash(name)] = value; }
         public void SetBool(int id, bool value) { parameters[id] = value; }
-        public bool GetBool(string name) { return Get<bool>(StringToHash(name)); }
-        public bool GetBool(int id) { return Get<bool>(id); }
         public void SetInteger(string name, int value) { parameters[StringToHash(name)] = value; }
         public void SetInteger(int id, int value) { parameters[id] = value; }
-        public int GetInteger(string name) { return Get<int>(StringToHash(name)); }
-        public int GetInteger(int id) { return Get<int>(id); }
         public void SetFloat(string name, float value) { parameters[StringToHash(name)] = value; }
         public void SetFloat(int id, float value) { parameters[id] = value; }
         public void SetFloat(string name, float value, float dampTime, float deltaTime) { SetFloat(name, value); }
@@ -70,16 +51,9 @@ namespace UnityEngine
         public float GetFloat(int id) { return Get<float>(id); }
         public void SetTrigger(string name) { parameters[StringToHash(name)] = true; }
         public void SetTrigger(int id) { parameters[id] = true; }
-        public void ResetTrigger(string name) { parameters.Remove(StringToHash(name)); }
-        public void ResetTrigger(int id) { parameters.Remove(id); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { hash = state, time = 1f }; }
-        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
-        public bool IsInTransition(int layerIndex) { return false; }
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { state = StringToHash(stateName); }
         public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { state = stateNameHash; }
-        public void CrossFade(string stateName, float transitionDuration, int layer = -1, float normalizedTime = 0f) { Play(stateName); }
-        public void CrossFadeInFixedTime(string stateName, float transitionDuration, int layer = -1, float fixedTime = 0f) { Play(stateName); }
-        public void Rebind() { parameters.Clear(); state = 0; }
         public void Update(float deltaTime) { }
         public T GetBehaviour<T>() where T : StateMachineBehaviour { return null; }
         public T[] GetBehaviours<T>() where T : StateMachineBehaviour { return new T[0]; }
@@ -95,7 +69,6 @@ namespace UnityEngine
         public float normalizedTime { get; set; }
         public float weight { get; set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
-        public WrapMode wrapMode { get; set; }
         public int layer { get; set; }
     }
 
@@ -104,25 +77,15 @@ namespace UnityEngine
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         string playing;
         public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
-        public WrapMode wrapMode { get; set; }
         public bool isPlaying { get { return playing != null; } }
         public AnimationState this[string name] { get { AnimationState s; return states.TryGetValue(name, out s) ? s : null; } }
-        public int GetClipCount() { return states.Count; }
-        public void AddClip(AnimationClip c, string newName) { states[newName] = new AnimationState { clip = c, name = newName }; }
-        public void RemoveClip(string name) { states.Remove(name); }
         public AnimationClip GetClip(string name) { var s = this[name]; return s?.clip; }
         public bool Play() { return clip != null && Play(clip.name); }
         public bool Play(string animation) { if (!states.ContainsKey(animation) && (clip == null || clip.name != animation)) return false; playing = animation; return true; }
         public bool Play(string animation, PlayMode mode) { return Play(animation); }
-        public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer) { Play(animation); }
-        public AnimationState PlayQueued(string animation, QueueMode queue = QueueMode.CompleteOthers) { Play(animation); return this[animation]; }
-        public bool IsPlaying(string name) { return playing == name; }
         public void Stop() { playing = null; }
         public void Stop(string name) { if (playing == name) playing = null; }
         public void Sample() { }
-        public void Rewind() { }
         public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
     }
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 }

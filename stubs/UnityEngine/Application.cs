@@ -8,9 +8,6 @@ using System.Text;
 namespace UnityEngine
 {
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
-    public enum SystemLanguage { Korean = 23, English = 10, Japanese = 22, Chinese = 6, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
 
     public static class Application
     {
@@ -52,23 +49,14 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
         public static string version { get; set; } = "1.0.0";
         public static string bundleIdentifier { get; set; } = "com.pelvebex.evilofdarkness";
         public static string identifier { get { return bundleIdentifier; } }
         public static string productName { get; set; } = "PelveBex";
-        public static string companyName { get; set; } = "PelveBex";
-        public static string unityVersion { get { return "5.6.0f3"; } }
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.Korean;
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static ThreadPriority backgroundLoadingPriority { get; set; }
-        public static bool isLoadingLevel { get { return false; } }
-        public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
         public static void Quit() { PlayerLoop.QuitRequested = true; }
-        public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
     }
 
     /// <summary>Preferences kept in a text file (key \t type \t value, one a line) under Application.persistentDataPath.</summary>
@@ -158,6 +146,5 @@ namespace UnityEngine
             return Directory.GetFiles(dir, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal).Select(f => LoadFile(f, systemTypeInstance)).Where(o => o != null).ToArray();
         }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 }

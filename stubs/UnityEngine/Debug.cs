@@ -20,7 +20,6 @@ namespace UnityEngine
         public static ILogger logger { get { return logger0; } }
         public static ILogger unityLogger { get { return logger0; } }
         public static bool isDebugBuild { get; set; } = true;
-        public static bool developerConsoleVisible { get; set; }
 
         static void Write(LogType type, object message)
         {
@@ -36,7 +35,6 @@ namespace UnityEngine
         public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
         public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
-        public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
         public static void LogError(object message) { Write(LogType.Error, message); }
         public static void LogError(object message, Object context) { Write(LogType.Error, message); }
         public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }

@@ -4,9 +4,7 @@ using System;
 namespace UnityEngine
 {
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
     public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
-    public enum DeviceType { Unknown, Handheld, Console, Desktop }
     public enum KeyCode
     {
         None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
@@ -25,7 +23,6 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -43,17 +40,10 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
-        public static float dpi { get; set; } = 96f;
         public static bool fullScreen { get; set; }
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-        public static bool autorotateToPortrait { get; set; }
-        public static bool autorotateToPortraitUpsideDown { get; set; }
-        public static bool autorotateToLandscapeLeft { get; set; } = true;
-        public static bool autorotateToLandscapeRight { get; set; } = true;
-        public static bool showCursor { get; set; } = true;
         public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
-        public static Resolution[] resolutions { get { return new[] { currentResolution }; } }
         public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
         public static void SetResolution(int w, int h, bool full, int preferredRefreshRate) { SetResolution(w, h, full); }
     }
@@ -62,16 +52,7 @@ namespace UnityEngine
     {
         public static int touchCount { get { return 0; } }
         public static Touch[] touches { get { return new Touch[0]; } }
-        public static Touch GetTouch(int index) { throw new IndexOutOfRangeException("Index out of bounds."); }
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static bool touchSupported { get { return false; } }
-        public static bool anyKey { get { return false; } }
-        public static bool anyKeyDown { get { return false; } }
-        public static string inputString { get { return ""; } }
         public static Vector3 mousePosition { get { return Vector3.zero; } }
-        public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
-        public static Vector3 acceleration { get { return Vector3.zero; } }
-        public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.Unknown; } }
         public static bool GetKey(KeyCode key) { return false; }
         public static bool GetKey(string name) { return false; }
         public static bool GetKeyDown(KeyCode key) { return false; }
@@ -80,33 +61,14 @@ namespace UnityEngine
         public static bool GetKeyUp(string name) { return false; }
         public static bool GetMouseButton(int button) { return false; }
         public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
-        public static bool GetButton(string name) { return false; }
-        public static bool GetButtonDown(string name) { return false; }
-        public static bool GetButtonUp(string name) { return false; }
         public static float GetAxis(string name) { return 0f; }
-        public static float GetAxisRaw(string name) { return 0f; }
-        public static void ResetInputAxes() { }
     }
 
     public static class SystemInfo
     {
         public static string deviceModel { get { return "PC"; } }
-        public static string deviceName { get { return Environment.MachineName; } }
-        public static DeviceType deviceType { get { return DeviceType.Desktop; } }
         public static string deviceUniqueIdentifier { get { return Environment.MachineName + "-" + Environment.UserName; } }
         public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-        public static int systemMemorySize { get { return 4096; } }
-        public static int graphicsMemorySize { get { return 1024; } }
-        public static string graphicsDeviceName { get { return "None"; } }
-        public static string graphicsDeviceVersion { get { return "None"; } }
-        public static int graphicsShaderLevel { get { return 30; } }
-        public static int processorCount { get { return Environment.ProcessorCount; } }
-        public static string processorType { get { return "CPU"; } }
-        public static int maxTextureSize { get { return 4096; } }
-        public static bool supportsImageEffects { get { return false; } }
-        public static bool supportsRenderTextures { get { return false; } }
-        public static bool SupportsRenderTextureFormat(RenderTextureFormat format) { return false; }
     }
 
     public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
@@ -117,8 +79,5 @@ namespace UnityEngine
         public static bool PlayFullScreenMovie(string path, Color bgColor) { return PlayFullScreenMovie(path); }
         public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode) { return PlayFullScreenMovie(path); }
         public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode) { return PlayFullScreenMovie(path); }
-        public static void Vibrate() { }
-        public static void StartActivityIndicator() { }
-        public static void StopActivityIndicator() { }
     }
 }

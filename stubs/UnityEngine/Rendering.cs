@@ -4,11 +4,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
     public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, ETC_RGB4 = 34 }
     public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp }
     public enum LightType { Spot, Directional, Point, Area }
     public enum LightShadows { None, Hard, Soft }
 
@@ -18,45 +15,26 @@ namespace UnityEngine
         public Camera() { cams.Add(this); }
         public static Camera main { get { foreach (var c in cams) if (c && c.isActiveAndEnabled && c.gameObject.CompareTag("MainCamera")) return c; return null; } }
         public static Camera current { get { return main; } }
-        public static Camera[] allCameras { get { return cams.FindAll(c => c && c.isActiveAndEnabled).ToArray(); } }
-        public static int allCamerasCount { get { return allCameras.Length; } }
-        public float fieldOfView { get; set; } = 60f;
         public float orthographicSize { get; set; } = 5f;
         public bool orthographic { get; set; }
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
         public float aspect { get { return (float)Screen.width / Screen.height; } set { } }
         public int cullingMask { get; set; } = -1;
-        public int eventMask { get; set; } = -1;
-        public Color backgroundColor { get; set; }
-        public CameraClearFlags clearFlags { get; set; }
-        public RenderTexture targetTexture { get; set; }
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-        public Rect pixelRect { get { return new Rect(0, 0, pixelWidth, pixelHeight); } set { } }
         public int pixelWidth { get { return Screen.width; } }
         public int pixelHeight { get { return Screen.height; } }
-        public bool useOcclusionCulling { get; set; }
-        public bool allowHDR { get; set; }
-        public Matrix4x4 worldToCameraMatrix { get { return transform.worldToLocalMatrix; } }
         public Vector3 WorldToScreenPoint(Vector3 p) { var v = transform.InverseTransformPoint(p); return new Vector3(Screen.width * (0.5f + v.x / 10f), Screen.height * (0.5f + v.y / 10f), v.z); }
         public Vector3 WorldToViewportPoint(Vector3 p) { var s = WorldToScreenPoint(p); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
         public Vector3 ScreenToWorldPoint(Vector3 p) { return transform.TransformPoint(new Vector3((p.x / Screen.width - 0.5f) * 10f, (p.y / Screen.height - 0.5f) * 10f, p.z)); }
         public Vector3 ViewportToWorldPoint(Vector3 p) { return ScreenToWorldPoint(new Vector3(p.x * Screen.width, p.y * Screen.height, p.z)); }
-        public Vector3 ScreenToViewportPoint(Vector3 p) { return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z); }
-        public Vector3 ViewportToScreenPoint(Vector3 p) { return new Vector3(p.x * Screen.width, p.y * Screen.height, p.z); }
         public Ray ScreenPointToRay(Vector3 p) { return new Ray(transform.position, ScreenToWorldPoint(new Vector3(p.x, p.y, 1f)) - transform.position); }
-        public Ray ViewportPointToRay(Vector3 p) { return ScreenPointToRay(ViewportToScreenPoint(p)); }
         public void Render() { }
-        public void ResetAspect() { }
     }
 
     public class Shader : Object
     {
         public static Shader Find(string name) { return new Shader { name = name }; }
         public static int PropertyToID(string name) { return name.GetHashCode(); }
-        public int maximumLOD { get; set; }
-        public bool isSupported { get { return true; } }
     }
 
     public class Material : Object
@@ -71,7 +49,6 @@ namespace UnityEngine
         public Vector2 mainTextureOffset { get; set; }
         public Vector2 mainTextureScale { get; set; } = Vector2.one;
         public int renderQueue { get; set; } = 2000;
-        public int passCount { get { return 1; } }
         T Get<T>(int n, T d) { object v; return props.TryGetValue(n, out v) && v is T t ? t : d; }
         public bool HasProperty(string n) { return props.ContainsKey(Id(n)); }
         public void SetColor(string n, Color v) { props[Id(n)] = v; }
@@ -86,30 +63,17 @@ namespace UnityEngine
         public void SetInt(int n, int v) { props[n] = v; }
         public int GetInt(string n) { return Get(Id(n), 0); }
         public int GetInt(int n) { return Get(n, 0); }
-        public void SetVector(string n, Vector4 v) { props[Id(n)] = v; }
-        public void SetVector(int n, Vector4 v) { props[n] = v; }
-        public Vector4 GetVector(string n) { return Get(Id(n), Vector4.zero); }
-        public Vector4 GetVector(int n) { return Get(n, Vector4.zero); }
         public void SetTexture(string n, Texture v) { props[Id(n)] = v; }
         public void SetTexture(int n, Texture v) { props[n] = v; }
         public Texture GetTexture(string n) { return Get<Texture>(Id(n), null); }
         public Texture GetTexture(int n) { return Get<Texture>(n, null); }
         public void SetTextureOffset(string n, Vector2 v) { props[Id(n + "_ST_o")] = v; }
-        public void SetTextureScale(string n, Vector2 v) { props[Id(n + "_ST_s")] = v; }
-        public void EnableKeyword(string k) { props[Id("kw:" + k)] = true; }
-        public void DisableKeyword(string k) { props.Remove(Id("kw:" + k)); }
-        public bool IsKeywordEnabled(string k) { return props.ContainsKey(Id("kw:" + k)); }
-        public void CopyPropertiesFromMaterial(Material m) { foreach (var kv in m.props) props[kv.Key] = kv.Value; }
     }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; }
-        public TextureWrapMode wrapMode { get; set; }
-        public int anisoLevel { get; set; }
-        public float mipMapBias { get; set; }
     }
 
     public class Texture2D : Texture
@@ -118,24 +82,10 @@ namespace UnityEngine
         public TextureFormat format { get; private set; }
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) { this.width = width; this.height = height; this.format = format; pixels = new Color[Math.Max(0, width * height)]; }
-        public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); for (int i = 0; i < 16; i++) t.pixels[i] = Color.white; return t; } }
-        public static Texture2D blackTexture { get { return new Texture2D(4, 4); } }
-        public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
-        public bool LoadImage(byte[] data, bool markNonReadable) { return LoadImage(data); }
-        public byte[] EncodeToPNG() { return new byte[0]; }
-        public byte[] EncodeToJPG() { return new byte[0]; }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
         public bool Resize(int w, int h) { width = w; height = h; pixels = new Color[w * h]; return true; }
-        public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
-        public Color GetPixel(int x, int y) { return x >= 0 && y >= 0 && x < width && y < height ? pixels[y * width + x] : Color.clear; }
-        public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-        public void SetPixels(Color[] c) { Array.Copy(c, pixels, Math.Min(c.Length, pixels.Length)); }
-        public Color32[] GetPixels32() { return Array.ConvertAll(pixels, c => (Color32)c); }
-        public void SetPixels32(Color32[] c) { SetPixels(Array.ConvertAll(c, x => (Color)x)); }
-        public void ReadPixels(Rect source, int destX, int destY) { }
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
         public void Compress(bool highQuality) { }
     }
 
@@ -145,15 +95,9 @@ namespace UnityEngine
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) : this(width, height, depth) { this.format = format; }
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
-        public int antiAliasing { get; set; } = 1;
-        public bool useMipMap { get; set; }
         public static RenderTexture active { get; set; }
         public bool Create() { return true; }
         public void Release() { }
-        public bool IsCreated() { return true; }
-        public void DiscardContents() { }
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0) { return new RenderTexture(width, height, depthBuffer); }
-        public static void ReleaseTemporary(RenderTexture temp) { }
     }
 
     public class Sprite : Object
@@ -172,9 +116,7 @@ namespace UnityEngine
         public Vector3[] normals { get; set; } = new Vector3[0];
         public Vector2[] uv { get; set; } = new Vector2[0];
         public Color[] colors { get; set; } = new Color[0];
-        public Color32[] colors32 { get; set; } = new Color32[0];
         public int[] triangles { get; set; } = new int[0];
-        public int vertexCount { get { return vertices.Length; } }
         public int subMeshCount { get; set; } = 1;
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes = true, bool useMatrices = true)
         {
@@ -191,8 +133,6 @@ namespace UnityEngine
         public Bounds bounds { get; set; }
         public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; uv = new Vector2[0]; colors = new Color[0]; }
         public void RecalculateBounds() { var b = new Bounds(vertices.Length > 0 ? vertices[0] : Vector3.zero, Vector3.zero); foreach (var v in vertices) b.Encapsulate(v); bounds = b; }
-        public void RecalculateNormals() { }
-        public void MarkDynamic() { }
     }
 
     public struct CombineInstance { public Mesh mesh { get; set; } public int subMeshIndex { get; set; } public Matrix4x4 transform { get; set; } }
@@ -213,17 +153,7 @@ namespace UnityEngine
             get { if (!instanced) { mats = Array.ConvertAll(mats, m => m == null ? null : new Material(m) { name = m.name + " (Instance)" }); instanced = true; } return mats; }
             set { mats = value ?? new Material[0]; instanced = true; }
         }
-        public Material[] sharedMaterials { get { return mats; } set { mats = value ?? new Material[0]; instanced = false; } }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-        public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public bool receiveShadows { get; set; }
-        public bool castShadows { get; set; }
-        public Rendering.ShadowCastingMode shadowCastingMode { get; set; }
-        public int lightmapIndex { get; set; } = -1;
-        public void GetPropertyBlock(MaterialPropertyBlock dest) { }
-        public void SetPropertyBlock(MaterialPropertyBlock properties) { }
     }
     public class MaterialPropertyBlock
     {
@@ -235,26 +165,16 @@ namespace UnityEngine
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh { get; set; } public Transform[] bones { get; set; } = new Transform[0]; public Transform rootBone { get; set; } public bool updateWhenOffscreen { get; set; } public Bounds localBounds { get; set; } }
-    public class SpriteRenderer : Renderer { public Sprite sprite { get; set; } public Color color { get; set; } = Color.white; public bool flipX { get; set; } public bool flipY { get; set; } }
 
     public class LineRenderer : Renderer
     {
         readonly List<Vector3> points = new List<Vector3>();
-        public int positionCount { get { return points.Count; } set { while (points.Count < value) points.Add(Vector3.zero); if (points.Count > value) points.RemoveRange(value, points.Count - value); } }
-        public int numPositions { get { return positionCount; } set { positionCount = value; } }
-        public bool useWorldSpace { get; set; } = true;
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
         public Color startColor { get; set; } = Color.white;
         public Color endColor { get; set; } = Color.white;
-        public void SetVertexCount(int count) { positionCount = count; }
         public void SetPosition(int index, Vector3 position) { points[index] = position; }
         public Vector3 GetPosition(int index) { return points[index]; }
-        public void SetPositions(Vector3[] positions) { points.Clear(); points.AddRange(positions); }
-        public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
         public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
     }
-    public class TrailRenderer : Renderer { public float time { get; set; } = 5f; public float startWidth { get; set; } = 1f; public float endWidth { get; set; } public bool autodestruct { get; set; } public void Clear() { } }
 
     public class Light : Behaviour
     {
@@ -262,35 +182,20 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
         public float intensity { get; set; } = 1f;
         public float range { get; set; } = 10f;
-        public float spotAngle { get; set; } = 30f;
         public LightShadows shadows { get; set; }
         public int cullingMask { get; set; } = -1;
     }
 
-    public class Projector : Behaviour { public Material material { get; set; } public float orthographicSize { get; set; } = 10f; public bool orthographic { get; set; } public float farClipPlane { get; set; } = 100f; }
-    public class LODGroup : Component { public void ForceLOD(int index) { } public bool enabled { get; set; } = true; }
 
     public static class RenderSettings
     {
         public static Color ambientLight { get; set; }
         public static bool fog { get; set; }
         public static Color fogColor { get; set; }
-        public static float fogDensity { get; set; }
-        public static float fogStartDistance { get; set; }
-        public static float fogEndDistance { get; set; } = 300f;
-        public static FogMode fogMode { get; set; } = FogMode.ExponentialSquared;
-        public static Material skybox { get; set; }
     }
-    public enum FogMode { Linear = 1, Exponential, ExponentialSquared }
 
     public static class QualitySettings
     {
-        public static int vSyncCount { get; set; }
-        public static int antiAliasing { get; set; }
-        public static int pixelLightCount { get; set; }
-        public static int masterTextureLimit { get; set; }
-        public static float shadowDistance { get; set; }
-        public static float lodBias { get; set; } = 1f;
         public static int GetQualityLevel() { return level; }
         public static void SetQualityLevel(int index) { level = index; }
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
@@ -300,12 +205,9 @@ namespace UnityEngine
 
     public static class Graphics
     {
-        public static void Blit(Texture source, RenderTexture dest) { }
-        public static void Blit(Texture source, RenderTexture dest, Material mat) { }
     }
 }
 
 namespace UnityEngine.Rendering
 {
-    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
 }

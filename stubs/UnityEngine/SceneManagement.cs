@@ -9,7 +9,6 @@ namespace UnityEngine
         public virtual bool isDone { get { return true; } }
         public float progress { get { return isDone ? 1f : 0f; } }
         public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
         public event Action<AsyncOperation> completed { add { value?.Invoke(this); } remove { } }
     }
 }
@@ -22,8 +21,6 @@ namespace UnityEngine.SceneManagement
     {
         internal int index;
         public string name { get; internal set; }
-        public int buildIndex { get { return index; } }
-        public bool isLoaded { get { return name != null; } }
         public bool IsValid() { return name != null; }
         public string path { get { return name == null ? null : "Assets/Scenes/" + name + ".unity"; } }
     }
@@ -34,10 +31,7 @@ namespace UnityEngine.SceneManagement
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
         public static event UnityAction<Scene> sceneUnloaded;
         public static event UnityAction<Scene, Scene> activeSceneChanged;
-        public static int sceneCount { get { return 1; } }
-        public static int sceneCountInBuildSettings { get { return 1; } }
         public static Scene GetActiveScene() { return active; }
-        public static bool SetActiveScene(Scene scene) { var old = active; active = scene; activeSceneChanged?.Invoke(old, scene); return true; }
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Load(new Scene { name = "Scene" + sceneBuildIndex, index = sceneBuildIndex }, mode); }
@@ -45,8 +39,6 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { LoadScene(sceneName, mode); return new AsyncOperation(); }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { LoadScene(sceneBuildIndex); return new AsyncOperation(); }
-        public static AsyncOperation UnloadSceneAsync(string sceneName) { sceneUnloaded?.Invoke(new Scene { name = sceneName }); return new AsyncOperation(); }
-        public static Scene GetSceneByName(string name) { return active.name == name ? active : new Scene(); }
         static void Load(Scene s, LoadSceneMode mode)
         {
             Debug.Log("SceneManager.LoadScene: " + s.name);

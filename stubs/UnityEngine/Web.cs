@@ -81,19 +81,14 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !done; } }
         public bool isDone { get { return done; } }
         public float progress { get { return done ? 1f : 0f; } }
-        public float uploadProgress { get { return done ? 1f : 0f; } }
         public string error { get { return done ? err : null; } }
         public byte[] bytes { get { return done ? data : new byte[0]; } }
-        public int bytesDownloaded { get { return bytes.Length; } }
         public string text { get { if (!done) return ""; var s = Encoding.UTF8.GetString(data); return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s; } }
         public Dictionary<string, string> responseHeaders { get { return done ? headers : new Dictionary<string, string>(); } }
         public Texture2D texture { get { return new Texture2D(2, 2); } }
-        public AssetBundle assetBundle { get { return null; } }
         public void Dispose() { }
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? "").Replace("%20", "+"); }
         public static string EscapeURL(string s, Encoding e) { return EscapeURL(s); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString((s ?? "").Replace('+', ' ')); }
-        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
     }
 
     public class WWWForm
@@ -118,12 +113,9 @@ namespace UnityEngine
         readonly string path;
         AssetBundle(string path) { this.path = path; }
         public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? new AssetBundle(path) { name = Path.GetFileNameWithoutExtension(path) } : null; }
-        public static AssetBundle LoadFromMemory(byte[] binary) { return null; }
         public Object LoadAsset(string name) { return null; }
         public T LoadAsset<T>(string name) where T : Object { return null; }
         public Object LoadAsset(string name, Type type) { return null; }
-        public Object[] LoadAllAssets() { return new Object[0]; }
-        public string[] GetAllAssetNames() { return new string[0]; }
         public bool Contains(string name) { return false; }
         public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
     }
@@ -134,7 +126,6 @@ namespace UnityEngine.Experimental.Networking
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
         internal UnityWebRequest req;
-        public UnityWebRequest webRequest { get { return req; } }
         public override bool isDone { get { return req.isDone; } }
     }
 
@@ -161,18 +152,12 @@ namespace UnityEngine.Experimental.Networking
         public string error { get; private set; }
         public bool isDone { get { return done; } }
         public bool isError { get { return done && error != null && responseCode == 0; } }
-        public bool isNetworkError { get { return isError; } }
-        public bool isHttpError { get { return responseCode >= 400; } }
-        public float downloadProgress { get { return done ? 1f : 0f; } }
         public int timeout { get; set; }
 
         public UnityWebRequest() { }
         public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET") { downloadHandler = new DownloadHandlerBuffer() }; }
         public static UnityWebRequest Post(string uri, string postData) { return new UnityWebRequest(uri, "POST") { uploadData = Encoding.UTF8.GetBytes(postData ?? ""), downloadHandler = new DownloadHandlerBuffer() }; }
-        public void SetRequestHeader(string name, string value) { reqHeaders[name] = value; }
-        public string GetResponseHeader(string name) { string v; return respHeaders.TryGetValue(name.ToUpperInvariant(), out v) ? v : null; }
-        public Dictionary<string, string> GetResponseHeaders() { return respHeaders; }
         public UnityWebRequestAsyncOperation Send()
         {
             var t = new Thread(() =>
@@ -186,7 +171,6 @@ namespace UnityEngine.Experimental.Networking
             t.Start();
             return new UnityWebRequestAsyncOperation { req = this };
         }
-        public UnityWebRequestAsyncOperation SendWebRequest() { return Send(); }
         public void Abort() { }
         public void Dispose() { }
     }
