@@ -383,7 +383,7 @@ public class EodGameDatascriptManager : MonoBehaviour
 	private GuardianStoneRemoveOptionGroupTable guardianStoneRemoveOptionGroupTable;
 	private GDStoneUpgradeTable               gdStoneUpgradeTable;
     private BombbitTable                     bombbitTable;
-    private UITable		uiTable;
+    private PelveBex.EvilOfDarkness.GameDatascript.UITable		uiTable;
     
     private DefaultValueTable defaultValueTable;
     private MissionTable missionTable;
@@ -1490,7 +1490,7 @@ public class EodGameDatascriptManager : MonoBehaviour
     public GDStoneUpgradeTable GDStoneUpgradeTable { get { return gdStoneUpgradeTable; } }
 
 
-    public UITable UITable
+    public PelveBex.EvilOfDarkness.GameDatascript.UITable UITable
     {
         get { return uiTable; }
     }
@@ -1711,7 +1711,7 @@ public class EodGameDatascriptManager : MonoBehaviour
 
         gdStoneUpgradeTable = new GDStoneUpgradeTable();
 
-        uiTable = new UITable();
+        uiTable = new PelveBex.EvilOfDarkness.GameDatascript.UITable();
         
         defaultValueTable = new DefaultValueTable();
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using static PelveBex.EvilOfDarkness.Define.Character;
-using static PelveBex.EvilOfDarkness.TableEnum;
 
 namespace PelveBex.EvilOfDarkness.GameDatascript
 {
@@ -68,7 +67,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
             var columnIndex = 0;
             var eachRow = new OccupationtSkillSetting();
             eachRow.skillCode = ParseInt(columns[columnIndex++]);
-            eachRow.skillType = (eSkillType)ParseEnum(columns[columnIndex++], typeof(eSkillType));
+            eachRow.skillType = (TableEnum.eSkillType)ParseEnum(columns[columnIndex++], typeof(TableEnum.eSkillType));
             // eClass is qualified with its full namespace, so the Define.Character type is the one
             // used.
             eachRow.requiredClass = (PelveBex.EvilOfDarkness.Define.Character.eClass)ParseEnum(columns[columnIndex++], typeof(PelveBex.EvilOfDarkness.Define.Character.eClass));

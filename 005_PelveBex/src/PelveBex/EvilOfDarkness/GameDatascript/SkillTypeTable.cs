@@ -66,7 +66,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
             if ((this.datas == null) || (this.datas.Count < 0))
                 return null;
 
-            return this.datas.Values.Where(target => (target.requiredClass == characterClass || target.requiredClass == TableEnum.eRequiredClassType.all_classes) == true).ToList();
+            return this.datas.Values.Where(target => (target.requiredClass == characterClass || target.requiredClass == Define.Character.eClass.All) == true).ToList();
         }
 
         public List<SkillType> GetCharacterClassSkillsInGroup(global::PelveBex.EvilOfDarkness.Define.Character.eClass characterClass, TableEnum.eSkillType skillType)
@@ -76,7 +76,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 
             return this.datas.Values.Where(target =>
             {
-                bool isClass = (target.requiredClass == characterClass || target.requiredClass == TableEnum.eRequiredClassType.all_classes) ? true : false;
+                bool isClass = (target.requiredClass == characterClass || target.requiredClass == Define.Character.eClass.All) ? true : false;
                 bool isType = (target.skillType == skillType) ? true : false;
 
                 return (isClass && isType) ? true : false;
@@ -96,7 +96,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
             List<SkillType> datasList = this.datas.Values.ToList();
             foreach (SkillType data in datasList)
             {
-                if (data.requiredClass != characterClass && data.requiredClass != TableEnum.eRequiredClassType.all_classes)
+                if (data.requiredClass != characterClass && data.requiredClass != Define.Character.eClass.All)
                     continue;
 
                 foreach (TableEnum.eSkillType type in skillTypes)

@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using PelveBex.EvilOfDarkness.Encrypt;
+using PelveBex.EvilOfDarkness.GameDatascript;
+using UnityEngine;
+using Xunit;
+
+public class DatascriptTests : IDisposable
+{
+    const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+    const string Scripts = "GameData/GameDatascript/";
+    static readonly string Folder = Path.Combine(Application.dataPath, "Resources", "GameData", "GameDatascript");
+    readonly GameObject owner;
+
+    // The loaders reach the resources through EodGameManager.Get.ResourceManager: an inactive owner
+    // holds both managers without running the game's start.
+    public DatascriptTests()
+    {
+        owner = new GameObject("GameManager");
+        owner.SetActive(false);
+        var manager = owner.AddComponent<EodGameManager>();
+        typeof(EodGameManager).GetField("resourceManager", Any).SetValue(manager, owner.AddComponent<EodResourceManager>());
+        typeof(EodGameManager).GetField("singleton", Any).SetValue(null, manager);
+    }
+
+    public void Dispose()
+    {
+        typeof(EodGameManager).GetField("singleton", Any).SetValue(null, null);
+        UnityEngine.Object.DestroyImmediate(owner);
+    }
+
+    static void Parse(LoaderScsv loader, string text)
+    {
+        try { typeof(LoaderScsv).GetMethod("Parse", Any).Invoke(loader, new object[] { text }); }
+        catch (TargetInvocationException e) { throw e.InnerException; }
+    }
+
+    [Fact]
+    public void TextTableLoadsFromResourcesAndAnswersByLanguage()
+    {
+        var table = new TextDataTable();
+        table.LoadFromResources(Scripts + "TextCommon");
+        Assert.Equal("Text 301", table.GetSelectLanguage(301, 1));
+        Assert.Equal(string.Empty, table.GetSelectLanguage(12345, 1));
+    }
+
+    [Fact]
+    public void UiTableLoadsThroughTheResourceManager()
+    {
+        var table = new UITable();
+        table.Load(Scripts + "UI");
+        Assert.Equal("Intro/Intro", table.GetData("Intro").resourcePath);
+        Assert.True(table.GetData("Loading").dontDestroy);
+    }
+
+    [Fact]
+    public void MissingResourceLeavesTheTableEmpty()
+    {
+        var table = new TextDataTable();
+        table.LoadFromResources(Scripts + "NoSuchTable");
+        Assert.Equal(0, table.Count);
+    }
+
+    [Fact]
+    public void BlankRowsAreSkippedAndNoDataCellsAreEmpty()
+    {
+        var rows = new List<TextData>();
+        Parse(new TextDataLoaderScsv(c => rows.AddRange(c)), "7;NoData;Seven;x\r\n\r\n8;A;B;C\r\n");
+        Assert.Equal(2, rows.Count);
+        Assert.Equal(string.Empty, rows[0].textKorean);
+        Assert.Equal("Seven", rows[0].textEnglish);
+    }
+
+    [Fact]
+    public void ShortRowThrowsAfterItsCountCheck()
+    {
+        Assert.Throws<IndexOutOfRangeException>(() => Parse(new TextDataLoaderScsv(c => { }), "9;only two"));
+    }
+
+    [Fact]
+    public void EveryDataFileIsItsSourceEncrypted()
+    {
+        foreach (var source in Directory.GetFiles(Path.Combine(Folder, "Source"), "*.scsv"))
+        {
+            var bytes = File.ReadAllBytes(Path.Combine(Folder, Path.GetFileNameWithoutExtension(source) + ".bytes"));
+            Assert.Equal(File.ReadAllText(source, Encoding.UTF8), Encoding.UTF8.GetString(AESEncrypt.Decrypt(bytes)));
+        }
+    }
+}
