@@ -100,6 +100,7 @@ public enum eDataDownLoadAddressType
     Publish_Onestore,
     Publish_Google,
     Publish_IOS,
+    Reserve,
 }
 public enum eDataDownLoadType
 {

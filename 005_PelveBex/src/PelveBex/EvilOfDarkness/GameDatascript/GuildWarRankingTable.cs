@@ -54,23 +54,23 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
         }
 
         /// <summary>
-        /// Rows whose rewardType is GUILD_RANKING; empty list when there are none. Order follows
+        /// Rows whose rewardType is SeasonReward (the ranking reward); empty list when there are none. Order follows
         /// dictionary enumeration.
         /// </summary>
         public List<GuildWarRanking> GetGuildRankingReward()
         {
             return (from target in datas.Values
-                    where target.rewardType == eGuildRewardType.GUILD_RANKING
+                    where target.rewardType == eGuildRewardType.SeasonReward
                     select target).ToList();
         }
 
         /// <summary>
-        /// The same scan for GUILD_CONTRIBUTE rows.
+        /// The same scan for ContributeReward rows.
         /// </summary>
         public List<GuildWarRanking> GetContributeReward()
         {
             return (from target in datas.Values
-                    where target.rewardType == eGuildRewardType.GUILD_CONTRIBUTE
+                    where target.rewardType == eGuildRewardType.ContributeReward
                     select target).ToList();
         }
 

@@ -212,7 +212,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
         {
             // Level is based on the creator's level. Example: creatorLevel 10, offsets -2 and 3,
             // gives a level from 8 to 12.
-            if (levelSelectType == TableEnum.eLevelSelectType.CreatorAddValue)
+            if (levelSelectType == TableEnum.eLevelSelectType.Creator)
             {
                 // When min equals max, Range returns min, so the offset is fixed. When min is
                 // greater than max, the bounds act reversed.
@@ -226,7 +226,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 
                 return calculatedLevel;
             }
-            else if (levelSelectType == TableEnum.eLevelSelectType.StaticValuePlus)
+            else if (levelSelectType == TableEnum.eLevelSelectType.StaticLevel)
             {
                 int addValue = UnityEngine.Random.Range(levelOffsetMin, levelOffsetMax);
                 int calculatedLevel = levelSelectStaticValue + addValue;
