@@ -434,7 +434,7 @@ public sealed class EodUIAddFriendManager : EodUIBase
 	void OnTransferGetRequestFriends (PelveBex.EvilOfDarkness.Protocol.Game.GetRequestFriends.Request request)
 	{
 		CAutoLoginAccount account = new CAutoLoginAccount();
-		if(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account, eClass.MAX))
+		if(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account, eClass.None))
 		{
 			// ulong.Parse throws if the stored number is not a valid unsigned integer. If no
 			// account is stored, the field is left unset.
@@ -508,7 +508,7 @@ public sealed class EodUIAddFriendManager : EodUIBase
 	void OnTransferGetRecommandFriends (PelveBex.EvilOfDarkness.Protocol.Game.GetRecommandFriends.Request request)
 	{
 		CAutoLoginAccount account = new CAutoLoginAccount();
-		if(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account, eClass.MAX))
+		if(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account, eClass.None))
 		{
 			request.authenticationNumber = ulong.Parse(account.strAutoLoginNumber);
 		}
@@ -580,7 +580,7 @@ public sealed class EodUIAddFriendManager : EodUIBase
 	void OnTransferSearchFriend (PelveBex.EvilOfDarkness.Protocol.Game.SearchFriend.Request request)
 	{
 		CAutoLoginAccount account = new CAutoLoginAccount();
-		if(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account, eClass.MAX))
+		if(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account, eClass.None))
 		{
 			request.authenticationNumber = ulong.Parse(account.strAutoLoginNumber);
 		}

@@ -948,7 +948,7 @@ public sealed class EodUIAvatarInfoPopup : MonoBehaviour
 				m_Parent.ActiveAvatarInfoPopup(false);
 				EodEntityManager.Get.MyEntity.GetCombateAblility().RefreshOptionMakager(characterInfo);
 				m_Parent.m_Parent.m_InvenCharacterInfo.SetCharacterInformation();
-				m_Parent.m_Parent.SetBattlePowerChanged(eCombatPowerChangeType.AvatarItem);
+				m_Parent.m_Parent.SetBattlePowerChanged(eCombatPowerChangeType.Avatar);
 				EodStateManager.Get.OutState();
 			}
 		}
@@ -1061,7 +1061,7 @@ public sealed class EodUIAvatarInfoPopup : MonoBehaviour
 				// attempt still consumes scrolls and shows the result screen.
 				if (response.isSuccess)
 				{
-					m_Parent.m_Parent.SetBattlePowerChanged(eCombatPowerChangeType.AvatarItem);
+					m_Parent.m_Parent.SetBattlePowerChanged(eCombatPowerChangeType.Avatar);
 				}
 			}
 			break;

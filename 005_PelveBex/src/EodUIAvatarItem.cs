@@ -153,7 +153,7 @@ public sealed class EodUIAvatarItem : MonoBehaviour
 	{
 		if (toggle.value)
 		{
-			SetAvatarSlotActiavate(eEquipType.EQUIP_TYPE_WEAPON_RIGHT);
+			SetAvatarSlotActiavate(eEquipType.Weapon);
 		}
 	}
 
@@ -161,7 +161,7 @@ public sealed class EodUIAvatarItem : MonoBehaviour
 	{
 		if (toggle.value)
 		{
-			SetAvatarSlotActiavate(eEquipType.EQUIP_TYPE_HEAD);
+			SetAvatarSlotActiavate(eEquipType.Head);
 		}
 	}
 
@@ -169,7 +169,7 @@ public sealed class EodUIAvatarItem : MonoBehaviour
 	{
 		if (toggle.value)
 		{
-			SetAvatarSlotActiavate(eEquipType.EQUIP_TYPE_ARMOR);
+			SetAvatarSlotActiavate(eEquipType.Body);
 		}
 	}
 
@@ -177,7 +177,7 @@ public sealed class EodUIAvatarItem : MonoBehaviour
 	{
 		if (toggle.value)
 		{
-			SetAvatarSlotActiavate(eEquipType.EQUIP_TYPE_TAIL);
+			SetAvatarSlotActiavate(eEquipType.Special);
 		}
 	}
 
@@ -235,7 +235,7 @@ public sealed class EodUIAvatarItem : MonoBehaviour
 	public void AvatarItemPopupBack()
 	{
 		SetCharacterModelPosition(defaultPosition);
-		m_Parent.m_eInventoryType = eInventoryType.EINVENTORY_TYPE_EQUIP;
+		m_Parent.m_eInventoryType = eInventoryType.Inventory;
 		m_Parent.SetInventoryTypeState();
 		m_Parent.StartCoroutine(m_Parent.ChangeInvenCharacterParts(null));
 	}

@@ -216,7 +216,7 @@ public sealed class EodUIAvatarItemPopup : MonoBehaviour
 	{
 		if (toggle.value)
 		{
-			SetAvatarSlotActiavate(eEquipType.EQUIP_TYPE_WEAPON_RIGHT);
+			SetAvatarSlotActiavate(eEquipType.Weapon);
 		}
 	}
 
@@ -224,7 +224,7 @@ public sealed class EodUIAvatarItemPopup : MonoBehaviour
 	{
 		if (toggle.value)
 		{
-			SetAvatarSlotActiavate(eEquipType.EQUIP_TYPE_HEAD);
+			SetAvatarSlotActiavate(eEquipType.Head);
 		}
 	}
 
@@ -232,7 +232,7 @@ public sealed class EodUIAvatarItemPopup : MonoBehaviour
 	{
 		if (toggle.value)
 		{
-			SetAvatarSlotActiavate(eEquipType.EQUIP_TYPE_ARMOR);
+			SetAvatarSlotActiavate(eEquipType.Body);
 		}
 	}
 
@@ -240,7 +240,7 @@ public sealed class EodUIAvatarItemPopup : MonoBehaviour
 	{
 		if (toggle.value)
 		{
-			SetAvatarSlotActiavate(eEquipType.EQUIP_TYPE_TAIL);
+			SetAvatarSlotActiavate(eEquipType.Special);
 		}
 	}
 
@@ -279,7 +279,7 @@ public sealed class EodUIAvatarItemPopup : MonoBehaviour
 
 	public void AvatarItemPopupBack()
 	{
-		m_Parent.m_eInventoryType = eInventoryType.EINVENTORY_TYPE_EQUIP;
+		m_Parent.m_eInventoryType = eInventoryType.Inventory;
 		m_Parent.SetInventoryTypeState();
 		m_Parent.StartCoroutine(m_Parent.ChangeInvenCharacterParts(null));
 	}
@@ -397,25 +397,25 @@ public sealed class EodUIAvatarItemPopup : MonoBehaviour
 		// change nothing.
 		switch (m_SelectItemEquipType)
 		{
-		case eEquipType.EQUIP_TYPE_WEAPON_RIGHT:
+		case eEquipType.Weapon:
 			foreach (EodUIAvatarItemSlot weaponItemSlot in m_WeaponItemSlotList)
 			{
 				weaponItemSlot.UpdateAvatarItemSlotState();
 			}
 			break;
-		case eEquipType.EQUIP_TYPE_HEAD:
+		case eEquipType.Head:
 			foreach (EodUIAvatarItemSlot helmetItemSlot in m_HelmetItemSlotList)
 			{
 				helmetItemSlot.UpdateAvatarItemSlotState();
 			}
 			break;
-		case eEquipType.EQUIP_TYPE_ARMOR:
+		case eEquipType.Body:
 			foreach (EodUIAvatarItemSlot armorItemSlot in m_ArmorItemSlotList)
 			{
 				armorItemSlot.UpdateAvatarItemSlotState();
 			}
 			break;
-		case eEquipType.EQUIP_TYPE_TAIL:
+		case eEquipType.Special:
 			foreach (EodUIAvatarItemSlot specialItemSlot in m_SpecialItemSlotList)
 			{
 				specialItemSlot.UpdateAvatarItemSlotState();
@@ -470,16 +470,16 @@ public sealed class EodUIAvatarItemPopup : MonoBehaviour
 					{
 						switch (data2.equipType)
 						{
-						case eEquipType.EQUIP_TYPE_WEAPON_RIGHT:
+						case eEquipType.Weapon:
 							list.Add(data2);
 							break;
-						case eEquipType.EQUIP_TYPE_HEAD:
+						case eEquipType.Head:
 							list2.Add(data2);
 							break;
-						case eEquipType.EQUIP_TYPE_ARMOR:
+						case eEquipType.Body:
 							list3.Add(data2);
 							break;
-						case eEquipType.EQUIP_TYPE_TAIL:
+						case eEquipType.Special:
 							list4.Add(data2);
 							break;
 						}
@@ -490,10 +490,10 @@ public sealed class EodUIAvatarItemPopup : MonoBehaviour
 			{
 				// When unchecked, the full class list for each type comes from the avatar table;
 				// any of these may be null and is then skipped below.
-				list = EodGameDatascriptManager.Get.AvatarTable.GetParticularEquipments(data.classType, eEquipType.EQUIP_TYPE_WEAPON_RIGHT);
-				list2 = EodGameDatascriptManager.Get.AvatarTable.GetParticularEquipments(data.classType, eEquipType.EQUIP_TYPE_HEAD);
-				list3 = EodGameDatascriptManager.Get.AvatarTable.GetParticularEquipments(data.classType, eEquipType.EQUIP_TYPE_ARMOR);
-				list4 = EodGameDatascriptManager.Get.AvatarTable.GetParticularEquipments(data.classType, eEquipType.EQUIP_TYPE_TAIL);
+				list = EodGameDatascriptManager.Get.AvatarTable.GetParticularEquipments(data.classType, eEquipType.Weapon);
+				list2 = EodGameDatascriptManager.Get.AvatarTable.GetParticularEquipments(data.classType, eEquipType.Head);
+				list3 = EodGameDatascriptManager.Get.AvatarTable.GetParticularEquipments(data.classType, eEquipType.Body);
+				list4 = EodGameDatascriptManager.Get.AvatarTable.GetParticularEquipments(data.classType, eEquipType.Special);
 			}
 			if (list != null)
 			{

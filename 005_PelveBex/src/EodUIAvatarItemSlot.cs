@@ -131,9 +131,9 @@ public sealed class EodUIAvatarItemSlot : MonoBehaviour
 	{
 		// Exactly one currency icon is shown when priceType matches one of the three; any other
 		// type leaves all three hidden.
-		NGUITools.SetActive(m_GoldObject, (m_AvatarTabel.priceType == eEquipType.E_EquipType_Gold));
-		NGUITools.SetActive(m_GemObject, (m_AvatarTabel.priceType == eEquipType.E_EquipType_Gem));
-		NGUITools.SetActive(m_RubyObject, (m_AvatarTabel.priceType == eEquipType.E_EquipType_Ruby));
+		NGUITools.SetActive(m_GoldObject, (m_AvatarTabel.priceType == eEquipType.Gold));
+		NGUITools.SetActive(m_GemObject, (m_AvatarTabel.priceType == eEquipType.Gem));
+		NGUITools.SetActive(m_RubyObject, (m_AvatarTabel.priceType == eEquipType.Ruby));
 		m_LabelItemPrice.text = m_AvatarTabel.price.ToString();
 	}
 	

@@ -109,7 +109,7 @@ public sealed class EodUICharacterOptionInfoSlot : MonoBehaviour
 
         }
 
-        bool checkPercent = m_optionParameterTable.optionDataType == eOptionDataType.optionValuePercent ? true : false;
+        bool checkPercent = m_optionParameterTable.optionDataType == eOptionDataType.Percent ? true : false;
 
         // Percent values use one optional decimal, so 12.5 becomes "12.5 %" and 12.0 becomes "12
         // %". Flat values are grouped, so 1234 becomes "1,234".

@@ -125,12 +125,12 @@ public sealed class EodUIDecompositionPopup : MonoBehaviour
         m_LabelSelectItemWarPowerValue.text = string.Empty;
         m_LabelSelectItemUpgradeValue.text = string.Empty;
 
-        m_LabelMainTitle.text = PelveBex.EvilOfDarkness.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21079);
-        m_LabelDecompositionResultTitle.text = PelveBex.EvilOfDarkness.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21083);
-        m_LabelDecompositionSelectDesc.text = PelveBex.EvilOfDarkness.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(44);
-        m_LabelDecompositionResultDesc.text = PelveBex.EvilOfDarkness.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(45);
-        m_LabelSelectItemWarPowerDesc.text = PelveBex.EvilOfDarkness.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21094);
-        m_LabelSelectItemUpgradeDesc.text = PelveBex.EvilOfDarkness.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21080);
+        m_LabelMainTitle.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21079);
+        m_LabelDecompositionResultTitle.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21083);
+        m_LabelDecompositionSelectDesc.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(44);
+        m_LabelDecompositionResultDesc.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(45);
+        m_LabelSelectItemWarPowerDesc.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21094);
+        m_LabelSelectItemUpgradeDesc.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21080);
     }
 
     private void DeleteItemSlot()
@@ -297,10 +297,10 @@ public sealed class EodUIDecompositionPopup : MonoBehaviour
     {
         m_LabelSelectItemName.text = string.Empty;
 
-        PelveBex.EvilOfDarkness.GameDatascript.Item ItemData = PelveBex.EvilOfDarkness.EodGameDatascriptManager.Get.ItemTable.GetData(nGeneralCode);
+        PelveBex.EvilOfDarkness.GameDatascript.Item ItemData = EodGameDatascriptManager.Get.ItemTable.GetData(nGeneralCode);
         if (ItemData != null)
         {
-            m_LabelSelectItemName.text = PelveBex.EvilOfDarkness.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(ItemData.nameTextKey);
+            m_LabelSelectItemName.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(ItemData.nameTextKey);
         }
         else
         {
@@ -323,27 +323,27 @@ public sealed class EodUIDecompositionPopup : MonoBehaviour
             {
                 //잡동품
                 case Item.eGrade.Junk:
-                    m_LabelSelectItemWarPowerValue.text = string.Format("{0}", PelveBex.EvilOfDarkness.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21065));
+                    m_LabelSelectItemWarPowerValue.text = string.Format("{0}", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21065));
                     break;
                 //평범
                 case Item.eGrade.Normal:
-                    m_LabelSelectItemWarPowerValue.text = string.Format("{0}", PelveBex.EvilOfDarkness.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21066));
+                    m_LabelSelectItemWarPowerValue.text = string.Format("{0}", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21066));
                     break;
                 //고급
                 case Item.eGrade.Magic:
-                    m_LabelSelectItemWarPowerValue.text = string.Format("{0}", PelveBex.EvilOfDarkness.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21067));
+                    m_LabelSelectItemWarPowerValue.text = string.Format("{0}", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21067));
                     break;
                 //희귀
                 case Item.eGrade.Rare:
-                    m_LabelSelectItemWarPowerValue.text = string.Format("{0}", PelveBex.EvilOfDarkness.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21068));
+                    m_LabelSelectItemWarPowerValue.text = string.Format("{0}", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21068));
                     break;
                 //전설
                 case Item.eGrade.Unique:
-                    m_LabelSelectItemWarPowerValue.text = string.Format("{0}", PelveBex.EvilOfDarkness.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21069));
+                    m_LabelSelectItemWarPowerValue.text = string.Format("{0}", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21069));
                     break;
                 //영웅
                 case Item.eGrade.Legend:
-                    m_LabelSelectItemWarPowerValue.text = string.Format("{0}", PelveBex.EvilOfDarkness.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21070));
+                    m_LabelSelectItemWarPowerValue.text = string.Format("{0}", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21070));
                     break;
             }
         }
@@ -465,7 +465,7 @@ public sealed class EodUIDecompositionPopup : MonoBehaviour
                 EodStateManager.Get.InState(eStatePosition.OkMessageButton);
 
                 EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK,
-                PelveBex.EvilOfDarkness.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(43));
+                EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(43));
                 return;
             }
         }
