@@ -13,6 +13,7 @@ using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.Result;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 using Item = PelveBex.EvilOfDarkness.GameDatascript.Item;
+using GuardianStone = PelveBex.EvilOfDarkness.Protocol.Common.Data.GuardianStone;
 
 /// <summary>
 /// Developer cheat panel: lists catalogue items per equipment slot for the selected character, and
@@ -60,19 +61,19 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 		// Class-bound slots keep only items whose required class matches the current character,
 		// and only the normal grade. Higher grades are reached through the grade slider, by
 		// matching nameTextKey.
-		AllItems.Add(eEquipType.weapon, allItems.FindAll(target => (target.equipType == eEquipType.weapon) && (target.requiredClass == characterInfo.ClassType) && (target.grade == PelveBex.EvilOfDarkness.Define.Item.eGrade.normal)));
-		AllItems.Add(eEquipType.head, allItems.FindAll(target => (target.equipType == eEquipType.head) && (target.requiredClass == characterInfo.ClassType) && (target.grade == PelveBex.EvilOfDarkness.Define.Item.eGrade.normal)));
-		AllItems.Add(eEquipType.body, allItems.FindAll(target => (target.equipType == eEquipType.body) && (target.requiredClass == characterInfo.ClassType) && (target.grade == PelveBex.EvilOfDarkness.Define.Item.eGrade.normal)));
-		AllItems.Add(eEquipType.pants, allItems.FindAll(target => (target.equipType == eEquipType.pants) && (target.requiredClass == characterInfo.ClassType) && (target.grade == PelveBex.EvilOfDarkness.Define.Item.eGrade.normal)));
-		AllItems.Add(eEquipType.shoes, allItems.FindAll(target => (target.equipType == eEquipType.shoes) && (target.requiredClass == characterInfo.ClassType) && (target.grade == PelveBex.EvilOfDarkness.Define.Item.eGrade.normal)));
-		AllItems.Add(eEquipType.gloves, allItems.FindAll(target => (target.equipType == eEquipType.gloves) && (target.requiredClass == characterInfo.ClassType) && (target.grade == PelveBex.EvilOfDarkness.Define.Item.eGrade.normal)));
+		AllItems.Add(eEquipType.Weapon, allItems.FindAll(target => (target.equipType == eEquipType.Weapon) && (target.requiredClass == characterInfo.ClassType) && (target.grade == PelveBex.EvilOfDarkness.Define.Item.eGrade.Normal)));
+		AllItems.Add(eEquipType.Head, allItems.FindAll(target => (target.equipType == eEquipType.Head) && (target.requiredClass == characterInfo.ClassType) && (target.grade == PelveBex.EvilOfDarkness.Define.Item.eGrade.Normal)));
+		AllItems.Add(eEquipType.Body, allItems.FindAll(target => (target.equipType == eEquipType.Body) && (target.requiredClass == characterInfo.ClassType) && (target.grade == PelveBex.EvilOfDarkness.Define.Item.eGrade.Normal)));
+		AllItems.Add(eEquipType.Pants, allItems.FindAll(target => (target.equipType == eEquipType.Pants) && (target.requiredClass == characterInfo.ClassType) && (target.grade == PelveBex.EvilOfDarkness.Define.Item.eGrade.Normal)));
+		AllItems.Add(eEquipType.Shoes, allItems.FindAll(target => (target.equipType == eEquipType.Shoes) && (target.requiredClass == characterInfo.ClassType) && (target.grade == PelveBex.EvilOfDarkness.Define.Item.eGrade.Normal)));
+		AllItems.Add(eEquipType.Glove, allItems.FindAll(target => (target.equipType == eEquipType.Glove) && (target.requiredClass == characterInfo.ClassType) && (target.grade == PelveBex.EvilOfDarkness.Define.Item.eGrade.Normal)));
 		// Necklaces and rings have no class filter, so every class sees the same accessory list.
-		AllItems.Add(eEquipType.necklace, allItems.FindAll(target => (target.equipType == eEquipType.necklace) && (target.grade == PelveBex.EvilOfDarkness.Define.Item.eGrade.normal)));
-		AllItems.Add(eEquipType.ring, allItems.FindAll(target => (target.equipType == eEquipType.ring) && (target.grade == PelveBex.EvilOfDarkness.Define.Item.eGrade.normal)));
+		AllItems.Add(eEquipType.Necklace, allItems.FindAll(target => (target.equipType == eEquipType.Necklace) && (target.grade == PelveBex.EvilOfDarkness.Define.Item.eGrade.Normal)));
+		AllItems.Add(eEquipType.Ring, allItems.FindAll(target => (target.equipType == eEquipType.Ring) && (target.grade == PelveBex.EvilOfDarkness.Define.Item.eGrade.Normal)));
 		// Everything that is not weapon, armor or accessory goes under "others". Costumes are then
 		// removed in a second pass.
-		AllItems.Add(eEquipType.others, allItems.FindAll(target => target.itemDivision != eItemDivision.weapon && target.itemDivision != eItemDivision.armor && target.itemDivision != eItemDivision.accessory));
-		AllItems[eEquipType.others] = AllItems[eEquipType.others].FindAll(target => (target.equipType != eEquipType.costume));
+		AllItems.Add(eEquipType.None, allItems.FindAll(target => target.itemDivision != eItemDivision.Weapon && target.itemDivision != eItemDivision.Armor && target.itemDivision != eItemDivision.Accesorry));
+		AllItems[eEquipType.None] = AllItems[eEquipType.None].FindAll(target => (target.equipType != eEquipType.costume));
 	}
 
 	// Use this for initialization
@@ -184,7 +185,7 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 		inputItemCount.value = string.Empty;
 		inputReadOnlyTypeCode.value = selectItemData.generalTypeCode.ToString();
 
-		if (itemData.itemDivision == eItemDivision.weapon || itemData.itemDivision == eItemDivision.armor || itemData.itemDivision == eItemDivision.accessory)
+		if (itemData.itemDivision == eItemDivision.Weapon || itemData.itemDivision == eItemDivision.Armor || itemData.itemDivision == eItemDivision.Accesorry)
 		{
 			itemGradeSlider.gameObject.SetActive(true);
 			itemEnhanceSlider.gameObject.SetActive(true);
@@ -198,7 +199,7 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 			// OnClickGradeSlider uses CeilToInt instead, which would give 3.
 			labelGradeValue.text = (((int)(itemGradeSlider.value * (sameItem.Count - 1))) + sameItem[0].itemGrade).ToString();
 		}
-		else if (itemData.itemDivision == eItemDivision.guardianStone) 
+		else if (itemData.itemDivision == eItemDivision.GuardianStone) 
 		{
 			itemGradeSlider.gameObject.SetActive(false);
 			itemEnhanceSlider.gameObject.SetActive(true);
@@ -282,15 +283,15 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 		{
 			switch (itemInfo.EquipType) 
 			{
-			case eEquipType.weapon:
-			case eEquipType.head:
-			case eEquipType.body:
-			case eEquipType.pants:
-			case eEquipType.gloves:
-			case eEquipType.shoes:
-			case eEquipType.necklace:
-			case eEquipType.ring:
-			case eEquipType.mask:
+			case eEquipType.Weapon:
+			case eEquipType.Head:
+			case eEquipType.Body:
+			case eEquipType.Pants:
+			case eEquipType.Glove:
+			case eEquipType.Shoes:
+			case eEquipType.Necklace:
+			case eEquipType.Ring:
+			case eEquipType.Face:
 				{
 					if ((int)itemInfo.Grade >= 5)
 					{
@@ -322,7 +323,7 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 			if (item != null)
 			{
 				// An item of the key equip type is kept as the cash balance, not as a worth entry.
-				if (item.equipType == eEquipType.key)
+				if (item.equipType == eEquipType.Gem)
 				{
 					EodDataManager.Get.GameCashMoney = count;
 				}
@@ -335,7 +336,7 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 					itemInfo.Grade = item.itemGrade;
 					itemInfo.ItemGrade = item.grade;
 
-					if (item.equipType == eEquipType.guardianStone)
+					if (item.equipType == eEquipType.GuardianStone)
 					{
 						itemInfo.IsNewItem = true;
 						// SlotIndex -1 is the same value used for newly created guardian stones in
@@ -458,9 +459,9 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 		if (selectItemData == null)
 			return;
 
-		if (selectItemData.itemDivision == eItemDivision.weapon || selectItemData.itemDivision == eItemDivision.armor || selectItemData.itemDivision == eItemDivision.accessory)
+		if (selectItemData.itemDivision == eItemDivision.Weapon || selectItemData.itemDivision == eItemDivision.Armor || selectItemData.itemDivision == eItemDivision.Accesorry)
 			SendNetworkCheatGenerateRandomItem();
-		else if (selectItemData.itemDivision == eItemDivision.guardianStone)
+		else if (selectItemData.itemDivision == eItemDivision.GuardianStone)
 			SendNetworkCheatGenerateGuardianStone();
 		else
 			SendNetworkCheatSetupWorth();
@@ -491,7 +492,7 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 
 		// Guardian stone enhance runs 0..200, and other items 0..20. The label holds the value the
 		// transfer handlers later parse.
-		if (selectItemData.equipType == eEquipType.guardianStone)
+		if (selectItemData.equipType == eEquipType.GuardianStone)
 		{
 			itemEnhanceSlider.numberOfSteps = 200;
 			labelEnhanceValue.text = ((int)(itemEnhanceSlider.value * 200)).ToString();
@@ -561,7 +562,7 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 		{
 			foreach (var item in kvp.Value)
 			{
-				if (itemData.itemDivision == eItemDivision.weapon || itemData.itemDivision == eItemDivision.armor || itemData.itemDivision == eItemDivision.accessory)
+				if (itemData.itemDivision == eItemDivision.Weapon || itemData.itemDivision == eItemDivision.Armor || itemData.itemDivision == eItemDivision.Accesorry)
 				{
 					if (item.nameTextKey == itemData.nameTextKey)
 					{
@@ -589,7 +590,7 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 		List<Item> items;
 		// Toggle events also fire when a toggle turns off, so only the newly on toggle rebuilds
 		// the list.
-		if (toggle.value && AllItems.TryGetValue(eEquipType.weapon, out items))
+		if (toggle.value && AllItems.TryGetValue(eEquipType.Weapon, out items))
 			CreateItemSlot(items);
 	}
 
@@ -599,7 +600,7 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 			 return;
 
 		List<Item> items;
-		if (toggle.value && AllItems.TryGetValue(eEquipType.head, out items))
+		if (toggle.value && AllItems.TryGetValue(eEquipType.Head, out items))
 			CreateItemSlot(items);
 	}
 
@@ -609,7 +610,7 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 			 return;
 
 		List<Item> items;
-		if (toggle.value && AllItems.TryGetValue(eEquipType.body, out items))
+		if (toggle.value && AllItems.TryGetValue(eEquipType.Body, out items))
 			CreateItemSlot(items);
 	}
 
@@ -619,7 +620,7 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 			 return;
 
 		List<Item> items;
-		if (toggle.value && AllItems.TryGetValue(eEquipType.pants, out items))
+		if (toggle.value && AllItems.TryGetValue(eEquipType.Pants, out items))
 			CreateItemSlot(items);
 	}
 
@@ -629,7 +630,7 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 			 return;
 
 		List<Item> items;
-		if (toggle.value && AllItems.TryGetValue(eEquipType.shoes, out items))
+		if (toggle.value && AllItems.TryGetValue(eEquipType.Shoes, out items))
 			CreateItemSlot(items);
 	}
 
@@ -639,7 +640,7 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 			 return;
 
 		List<Item> items;
-		if (toggle.value && AllItems.TryGetValue(eEquipType.gloves, out items))
+		if (toggle.value && AllItems.TryGetValue(eEquipType.Glove, out items))
 			CreateItemSlot(items);
 	}
 
@@ -649,7 +650,7 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 			 return;
 
 		List<Item> items;
-		if (toggle.value && AllItems.TryGetValue(eEquipType.necklace, out items))
+		if (toggle.value && AllItems.TryGetValue(eEquipType.Necklace, out items))
 			CreateItemSlot(items);
 	}
 
@@ -659,7 +660,7 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 			 return;
 
 		List<Item> items;
-		if (toggle.value && AllItems.TryGetValue(eEquipType.ring, out items))
+		if (toggle.value && AllItems.TryGetValue(eEquipType.Ring, out items))
 			CreateItemSlot(items);
 	}
 
@@ -669,7 +670,7 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 			 return;
 
 		List<Item> items;
-		if (toggle.value && AllItems.TryGetValue(eEquipType.others, out items))
+		if (toggle.value && AllItems.TryGetValue(eEquipType.None, out items))
 			CreateItemSlot(items);
 	}
 
