@@ -320,7 +320,7 @@ public sealed class EodEntityManager : MonoBehaviour
 				
 			}	
 		}else
-		if (EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eSingle )
+		if (EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eSingle_Normal )
 		{
 			entity._EntityKey = GetKey();
 		}
@@ -666,7 +666,7 @@ public sealed class EodEntityManager : MonoBehaviour
 			
 			// This depends on the grade enum's order: Intermediate and every grade declared after
 			// it pass.
-			if ( entity.eGrade < EodEntity.eGrade.Intermediate )
+			if ( entity.eGrade < eMonsterGrade.Intermediate )
 				continue;
 			
 			pLstEntitys.Add(entity);

@@ -93,7 +93,7 @@ public sealed class EodSceneLogo : EodSceneBase
     /// </summary>
     protected IEnumerator CDN_CheckProcess()
     {
-        if(EodGameManager.Get.DataDownLoadType == eDataDownLoadType.Local) {
+        if(EodGameManager.Get.DataDownLoadType == eDataDownLoadType.LocalResourceLoad) {
             EodCdnDownManager.Get.CndDownLoadStart = true;
             yield return true;
         }
@@ -122,7 +122,7 @@ public sealed class EodSceneLogo : EodSceneBase
     /// </summary>
     protected IEnumerator Infomation_CheckProcess()
     {
-        if(EodGameManager.Get.DataDownLoadType == eDataDownLoadType.Local) {
+        if(EodGameManager.Get.DataDownLoadType == eDataDownLoadType.LocalResourceLoad) {
             EodCdnDownManager.Get.InfomationDownLoadStart = true;
             yield return true;
         }
@@ -312,7 +312,7 @@ public sealed class EodSceneLogo : EodSceneBase
 
                     if(result.maxCount ==EodBundleDownloadManager.Get.BundleDownSuccessCount) {
                         EodBundleDownloadManager.Get.SetBundleListFilesDownloadAllSuccess();
-                        PelveBex.AnalyticsManager.Instance.LogResourceLoaded();
+                        AnalyticsManager.Instance.LogResourceLoaded();
                         IsBundleInfoDownloadEnd=true;
                     }
                     else {
@@ -528,13 +528,13 @@ public sealed class EodSceneLogo : EodSceneBase
 
 		switch (Application.platform) {
 			case RuntimePlatform.Android:
-				EodSceneManager.Get.LoadScene( eScene.Login, eInGameMode.Normal );
+				EodSceneManager.Get.LoadScene( PelveBex.EvilOfDarkness.TableEnum.Type.Login, eInGameMode.Normal );
 				break;
 			case RuntimePlatform.IPhonePlayer:
-				EodSceneManager.Get.LoadScene( eScene.Login, eInGameMode.Normal );
+				EodSceneManager.Get.LoadScene( PelveBex.EvilOfDarkness.TableEnum.Type.Login, eInGameMode.Normal );
 				break;
 			default:
-				EodSceneManager.Get.LoadScene( eScene.Login, eInGameMode.Normal );
+				EodSceneManager.Get.LoadScene( PelveBex.EvilOfDarkness.TableEnum.Type.Login, eInGameMode.Normal );
 				break;
 		}
 	}
