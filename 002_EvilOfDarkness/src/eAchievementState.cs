@@ -8,5 +8,8 @@ public enum eAchievementState
 	Succeeded,
 	RequestComplete,
 	PrividedReward,
-	Completed
+	Completed,
+	Received,
+	// names callers use for the members above
+	Complete = Succeeded,
 }
