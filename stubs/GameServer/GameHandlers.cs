@@ -1,0 +1,335 @@
+// Stands in for the game's servers: the game server's protocols (player data, characters, lobby, goods,
+// items, stages, friends, guilds, posts, missions, cheats). The client's game-data tables ship empty,
+// so prices, costs and grades follow the small rules written here.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using PelveBex.EvilOfDarkness.Protocol.Common.Data;
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+using PelveBex.EvilOfDarkness.Protocol.Game;
+using PelveBex.EvilOfDarkness.Protocol.Cheat;
+using Stage = PelveBex.EvilOfDarkness.Define.Stage;
+
+namespace GameServer
+{
+    public sealed partial class Handlers
+    {
+        // Gold exchange products: code -> (price in gems, gold received).
+        static readonly Dictionary<int, int[]> GoldProducts = new Dictionary<int, int[]> { { 1, new[] { 10, 10000 } }, { 2, new[] { 50, 55000 } }, { 3, new[] { 100, 120000 } } };
+        const int StageEntryAdmission = 1, FriendCountMax = 50;
+        static int EnhanceCost(int level) { return 100 * (level + 1); }
+
+        void AddGame()
+        {
+            On<PelveBex.EvilOfDarkness.Protocol.Ping.Ping.Request>(eProtocolCode.Ping, (c, r) => new PelveBex.EvilOfDarkness.Protocol.Ping.Ping.Response(r.ping));
+
+            On<GetPlayerData.Request>(GetPlayerData.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                return new GetPlayerData.Response(account.Player, account.Characters.Select(x => x.Data).ToArray());
+            });
+
+            // The character window selects a slot by class; a class without a character yet gets a new one.
+            On<SelectPlayerCharacter.Request>(SelectPlayerCharacter.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = account.Characters.FirstOrDefault(x => x.Id == r.characterId && r.characterId != 0)
+                    ?? account.Characters.FirstOrDefault(x => x.Data.basicInfo.characterClass == r.characterClass);
+                if (character == null)
+                {
+                    if (!PelveBex.EvilOfDarkness.Define.Character.IsValidClass((eCharacterClass)r.characterClass)) throw new Fail(Results.CharacterNotFound);
+                    character = world.CreateCharacter(account, r.characterClass);
+                    c.Note = "created character " + character.Id;
+                }
+                account.Player.lastPlayedCharacter = character.Id;
+                return new SelectPlayerCharacter.Response { myCharacter = character.Data, itemInventory = character.Items.ToArray(), missions = character.Missions.Values.ToArray() };
+            });
+
+            On<EnterLobby.Request>(EnterLobby.ProtocolCode, (c, r) =>
+            {
+                var p = Session(c, r).Player;
+                return new EnterLobby.Response { currentBoughtPremiumPackage = p.currentBoughtPremiumPackage, remainMonthlyRewardCount = p.remainMonthlyRewardCount, deletableFriendCount = p.deletableFriendCount };
+            });
+
+            On<ChangeRepresentativeCharacter.Request>(ChangeRepresentativeCharacter.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                account.Player.representativeCharacterId = CharacterOf(account, r.changeCharacterId).Id;
+                return new ChangeRepresentativeCharacter.Response { representativeCharacterId = account.Player.representativeCharacterId };
+            });
+
+            On<ChangeNickname.Request>(ChangeNickname.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                if (string.IsNullOrWhiteSpace(r.nickname)) throw new Fail(Results.BadParameter);
+                var other = world.ByNickname(r.nickname);
+                if (other != null && other != account) throw new Fail(Results.DuplicateAccount);
+                account.Player.nickname = r.nickname;
+                return new ChangeNickname.Response { nickname = r.nickname };
+            });
+
+            On<GetCurrentServerDatetime.Request>(GetCurrentServerDatetime.ProtocolCode, (c, r) => { Session(c, r); return new GetCurrentServerDatetime.Response(DateTime.Now); });
+
+            On<CheckPlayingStates.Request>(CheckPlayingStates.ProtocolCode, (c, r) =>
+            {
+                var w = CharacterOf(c, r).Data.worthCore;
+                return new CheckPlayingStates.Response { admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+            });
+
+            On<GetItemInventory.Request>(GetItemInventory.ProtocolCode, (c, r) => new GetItemInventory.Response { items = CharacterOf(c, r).Items.ToArray() });
+
+            On<CompleteTutorial.Request>(CompleteTutorial.ProtocolCode, (c, r) => { Session(c, r).Player.isCompletedTutorial = true; return new CompleteTutorial.Response(); });
+
+            AddGoods();
+            AddStages();
+            AddSocial();
+            AddCheats();
+        }
+
+        void AddGoods()
+        {
+            // Gold is bought with gems: the price is taken, the gold added.
+            On<BuyGold.Request>(BuyGold.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                int[] product;
+                if (!GoldProducts.TryGetValue(r.productGTC, out product)) throw new Fail(Results.BadParameter);
+                if (account.Player.moneyGameCash < product[0]) throw new Fail(Results.NotEnoughPoint);
+                account.Player.moneyGameCash -= product[0];
+                character.Data.worthCore.moneyGamePlay += product[1];
+                c.Note = "gems " + account.Player.moneyGameCash + ", gold " + character.Data.worthCore.moneyGamePlay;
+                return new BuyGold.Response();
+            });
+
+            // Purchases through the app store carry a receipt that only the store can confirm: answered unpaid.
+            On<BuyGem.Request>(BuyGem.ProtocolCode, (c, r) => Unpaid(c, r));
+            On<BuyPackage.Request>(BuyPackage.ProtocolCode, (c, r) => Unpaid(c, r));
+            On<BuyPremiumPackage.Request>(BuyPremiumPackage.ProtocolCode, (c, r) => Unpaid(c, r));
+            On<BuyEventPackage.Request>(BuyEventPackage.ProtocolCode, (c, r) => Unpaid(c, r));
+            On<BuyLevelupPackage.Request>(BuyLevelupPackage.ProtocolCode, (c, r) => Unpaid(c, r));
+
+            On<EnhanceItem.Request>(EnhanceItem.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var item = character.Items.Concat(character.Data.basicInfo.equippedItems ?? new EquipmentItem[0]).FirstOrDefault(x => x.itemId == r.itemId);
+                if (item == null) throw new Fail(Results.ItemNotFound);
+                if (item.enhanceLevel != r.enhanceLevel) throw new Fail((int)eResultCode.RESULT_ERROR_ENHANCE_ITEM_ALREADY_ENHANCED);
+                int cost = EnhanceCost(item.enhanceLevel);
+                if (character.Data.worthCore.moneyGamePlay < cost) throw new Fail(Results.NotEnoughMoney);
+                character.Data.worthCore.moneyGamePlay -= cost;
+                item.enhanceLevel++;
+                c.Note = "item " + item.itemId + " +" + item.enhanceLevel;
+                return new EnhanceItem.Response { itemId = item.itemId, enhanceLevel = item.enhanceLevel, paidMoneyGamePlay = cost };
+            });
+        }
+
+        object Unpaid(Call call, PelveBex.EvilOfDarkness.Protocol.Common.ProtocolGameRequest request)
+        {
+            Session(call, request);
+            call.Note = "store purchase not verified";
+            throw new Fail(Results.PurchaseUnpaid);
+        }
+
+        void AddStages()
+        {
+            On<EnterStageNormal.Request>(EnterStageNormal.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var w = character.Data.worthCore;
+                if (r.stageCode <= 0) throw new Fail(Results.InvalidStage);
+                if (w.admission < StageEntryAdmission) throw new Fail(Results.NotEnoughPoint);
+                w.admission -= StageEntryAdmission;
+                character.EnteredStageCode = r.stageCode;
+                character.EnteredStageAuth = world.NextId();
+                return new EnterStageNormal.Response { stageCode = r.stageCode, stageAuthNumber = character.EnteredStageAuth, admission = w.admission,
+                    admissionRechargeDateTime = w.admissionRechargeDateTime, autoUsingSequalceSkill = r.autoUsingSequalceSkill };
+            });
+
+            // A won stage is recorded with a grade by its time: 3 stars within a minute, 2 within two.
+            On<StageResultNormal.Request>(StageResultNormal.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                if (r.stageCode != character.EnteredStageCode || r.stageAuthNumber != character.EnteredStageAuth) throw new Fail(Results.InvalidStage);
+                character.EnteredStageAuth = 0;
+                sbyte grade = 0;
+                if (r.stageResult == (sbyte)Stage.eResult.Win)
+                {
+                    grade = (sbyte)(r.playSeconds <= 60 ? 3 : r.playSeconds <= 120 ? 2 : 1);
+                    StageNormal record;
+                    if (!character.NormalStages.TryGetValue(r.stageCode, out record))
+                        character.NormalStages[r.stageCode] = record = new StageNormal { topSecond = int.MaxValue };
+                    record.clearGrade = Math.Max(record.clearGrade, grade);
+                    record.topSecond = Math.Min(record.topSecond, r.playSeconds);
+                    record.stageAuthNumber = r.stageAuthNumber;
+                    c.Note = "stage " + r.stageCode + " cleared, grade " + grade;
+                }
+                var w = character.Data.worthCore;
+                return new StageResultNormal.Response { resultType = r.stageResult, clearGrade = grade, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+            });
+
+            On<GetStageRecord.Request>(GetStageRecord.ProtocolCode, (c, r) => new GetStageRecord.Response { record = CharacterOf(c, r).Data.stageRecord });
+        }
+
+        void AddSocial()
+        {
+            On<RequestFriend.Request>(RequestFriend.ProtocolCode, (c, r) => AskFriend(c, r, world.ByUser(r.requestFriendUserId), new RequestFriend.Response()));
+            On<RequestFriendByNickname.Request>(RequestFriendByNickname.ProtocolCode, (c, r) => AskFriend(c, r, world.ByNickname(r.nickname), new RequestFriendByNickname.Response()));
+
+            On<GetRequestFriends.Request>(GetRequestFriends.ProtocolCode, (c, r) =>
+                new GetRequestFriends.Response { requestFriends = Session(c, r).FriendRequests.Select(world.ByUser).Where(a => a != null).Select(world.Cache).ToArray() });
+
+            On<AcceptFriend.Request>(AcceptFriend.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var other = world.ByUser(r.friendUserId);
+                if (other == null || !account.FriendRequests.Remove(r.friendUserId)) throw new Fail(Results.BadParameter);
+                if (account.Friends.Count >= FriendCountMax || other.Friends.Count >= FriendCountMax) throw new Fail(Results.FriendsFull);
+                account.Friends.Add(other.Player.userId);
+                other.Friends.Add(account.Player.userId);
+                return new AcceptFriend.Response();
+            });
+
+            On<RefuseFriend.Request>(RefuseFriend.ProtocolCode, (c, r) =>
+            {
+                if (!Session(c, r).FriendRequests.Remove(r.friendUserId)) throw new Fail(Results.BadParameter);
+                return new RefuseFriend.Response();
+            });
+
+            On<DeleteFriend.Request>(DeleteFriend.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                if (!account.Friends.Remove(r.friendUserId)) throw new Fail(Results.BadParameter);
+                world.ByUser(r.friendUserId)?.Friends.Remove(account.Player.userId);
+                return new DeleteFriend.Response { deletableFriendCount = account.Player.deletableFriendCount };
+            });
+
+            On<GetFriends.Request>(GetFriends.ProtocolCode, (c, r) =>
+                new GetFriends.Response(Session(c, r).Friends.Select(world.ByUser).Where(a => a != null)
+                    .Select(a => new Friend { friendUserId = a.Player.userId, playerCache = world.Cache(a) }).ToArray()));
+
+            On<SearchFriend.Request>(SearchFriend.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var other = world.ByNickname(r.nickname);
+                if (other == null) throw new Fail(Results.BadParameter);
+                return new SearchFriend.Response { playerCache = world.Cache(other), isAlreadyFriend = account.Friends.Contains(other.Player.userId), isAlreadyRequest = other.FriendRequests.Contains(account.Player.userId) };
+            });
+
+            On<CheckGuildName.Request>(CheckGuildName.ProtocolCode, (c, r) =>
+            {
+                Session(c, r);
+                if (string.IsNullOrWhiteSpace(r.guildName) || world.Guilds.Values.Any(g => g.name == r.guildName)) throw new Fail(Results.BadParameter);
+                return new CheckGuildName.Response { registerKey = r.guildName };
+            });
+
+            On<CreateGuild.Request>(CreateGuild.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                if (account.Player.guildId != 0 || string.IsNullOrWhiteSpace(r.guildName) || world.Guilds.Values.Any(g => g.name == r.guildName)) throw new Fail(Results.BadParameter);
+                var guild = new Guild { guildId = world.NextId(), name = r.guildName, markCode = r.guildMarkCode, markBorderCode = r.guildMarkBorderCode,
+                    markEffectCode = r.guildMarkEffectCode, description = r.description, level = 1, masterPlayerId = account.Player.userId, memberCount = 1 };
+                world.Guilds[guild.guildId] = guild;
+                account.Player.guildId = guild.guildId;
+                account.Player.guildName = guild.name;
+                foreach (var x in account.Characters) x.Data.basicInfo.guild = guild.guildId;
+                c.Note = "guild " + guild.guildId;
+                return new CreateGuild.Response { guild = GuildView(guild) };
+            });
+
+            On<GetGuild.Request>(GetGuild.ProtocolCode, (c, r) =>
+            {
+                Session(c, r);
+                Guild guild;
+                if (!world.Guilds.TryGetValue(r.guildId, out guild)) throw new Fail(Results.BadParameter);
+                var ranked = world.Guilds.Values.OrderByDescending(g => g.level).ThenByDescending(g => g.experience).ToList();
+                return new GetGuild.Response { guild = GuildView(guild), rankByGuildLevel = ranked.IndexOf(guild) + 1 };
+            });
+
+            On<GetPosts.Request>(GetPosts.ProtocolCode, (c, r) => new GetPosts.Response { posts = Session(c, r).Posts.ToArray() });
+        }
+
+        object AskFriend(Call call, PelveBex.EvilOfDarkness.Protocol.Common.ProtocolGameRequest request, Account other, object response)
+        {
+            var account = Session(call, request);
+            if (other == null || other == account || account.Friends.Contains(other.Player.userId)) throw new Fail(Results.BadParameter);
+            other.FriendRequests.Add(account.Player.userId);
+            return response;
+        }
+
+        Guild GuildView(Guild guild)
+        {
+            var members = world.Accounts.Where(a => a.Player.guildId == guild.guildId).ToList();
+            guild.memberCount = members.Count;
+            guild.members = members.Select(world.Cache).ToArray();
+            guild.masterPlayer = members.Where(a => a.Player.userId == guild.masterPlayerId).Select(world.Cache).FirstOrDefault();
+            return guild;
+        }
+
+        void AddCheats()
+        {
+            On<GetEnabledMissions.Request>(GetEnabledMissions.ProtocolCode, (c, r) => new GetEnabledMissions.Response { missions = CharacterOf(c, r).Missions.Values.ToArray() });
+
+            // A mission whose goal was reached is completed; any other state is refused.
+            On<CompleteMission.Request>(CompleteMission.ProtocolCode, (c, r) =>
+            {
+                Mission mission;
+                if (!CharacterOf(c, r).Missions.TryGetValue(r.missionCode, out mission) || mission.state != (sbyte)eMissionState.Succeeded) throw new Fail(Results.BadParameter);
+                mission.state = (sbyte)eMissionState.Completed;
+                return new CompleteMission.Response { mission = mission };
+            });
+
+            On<SetupMission.Request>(SetupMission.ProtocolCode, (c, r) =>
+            {
+                var mission = new Mission { typeCode = r.missionCode, state = r.setupState, record = r.setupRecord };
+                CharacterOf(c, r).Missions[r.missionCode] = mission;
+                return new SetupMission.Response { mission = mission };
+            });
+
+            On<SetupCharacterLevel.Request>(SetupCharacterLevel.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                if (r.characterLevel < 1) throw new Fail(Results.BadParameter);
+                character.Data.basicInfo.level = r.characterLevel;
+                character.Data.detailInfo.experience += r.addCharacterExperience;
+                var w = character.Data.worthCore;
+                c.Note = "level " + r.characterLevel;
+                return new SetupCharacterLevel.Response { characterLevel = r.characterLevel, characterExperience = character.Data.detailInfo.experience,
+                    guardianLevel = account.Player.guardianLevel, guardianExperience = account.Player.guardianExperience, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+            });
+
+            On<GenerateRandomItemEquipment.Request>(GenerateRandomItemEquipment.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var items = (r.itemCodes ?? new int[0]).Select(code => new EquipmentItem { itemId = world.NextId(), itemCode = code, enhanceLevel = r.enhanceLevel, amount = 1,
+                    fixedOptions = new ItemOption[0], randomOptions = new ItemOption[0], runestoneOptions = new ItemOption[0], optionChangeNominates = new ItemOption[0] }).ToArray();
+                character.Items.AddRange(items);
+                return new GenerateRandomItemEquipment.Response { generatedItems = items };
+            });
+
+            // Worth codes are eEquipType values: gold and rift keystones and rubies belong to the character, gems to the player.
+            On<SetupItemWorth.Request>(SetupItemWorth.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var w = CharacterOf(account, r.characterId).Data.worthCore;
+                var op = (PelveBex.MathUtility.Operation.eType)r.operationType;
+                var result = new List<Worth>();
+                foreach (var worth in r.worthes ?? new Worth[0])
+                {
+                    int amount;
+                    switch ((eEquipType)worth.worthCode)
+                    {
+                        case eEquipType.Gold: amount = w.moneyGamePlay = PelveBex.MathUtility.Operation.Operate(w.moneyGamePlay, worth.amount, op); break;
+                        case eEquipType.Gem: amount = account.Player.moneyGameCash = PelveBex.MathUtility.Operation.Operate(account.Player.moneyGameCash, worth.amount, op); break;
+                        case eEquipType.RiftKeystone: amount = w.riftKeystone = PelveBex.MathUtility.Operation.Operate(w.riftKeystone, worth.amount, op); break;
+                        case eEquipType.Ruby: amount = w.ruby = PelveBex.MathUtility.Operation.Operate(w.ruby, worth.amount, op); break;
+                        default: throw new Fail(Results.BadParameter);
+                    }
+                    result.Add(new Worth(worth.worthCode, amount));
+                }
+                return new SetupItemWorth.Response { worthes = result.ToArray() };
+            });
+        }
+    }
+}

@@ -1,0 +1,53 @@
+// Stands in for the game's servers: one console program on 127.0.0.1 with the authentication server,
+// the game server (HTTP, JSON ProtocolBase) and the chat server (socket), on the ports that the
+// client's local-development settings name.
+using System;
+using System.Threading;
+
+namespace GameServer
+{
+    public static class Program
+    {
+        static readonly object logLock = new object();
+
+        public static void Log(string who, string line)
+        {
+            lock (logLock) Console.WriteLine("[" + DateTime.Now.ToString("HH:mm:ss") + "] " + who + ": " + line);
+        }
+
+        // Arguments: [--auth PORT] [--game PORT] [--chat PORT]
+        public static int Main(string[] args)
+        {
+            var ports = new Ports();
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                int value;
+                if (!int.TryParse(args[i + 1], out value)) { Console.Error.WriteLine("not a port: " + args[i + 1]); return 2; }
+                switch (args[i])
+                {
+                    case "--auth": ports.Authentication = value; break;
+                    case "--game": ports.Game = value; break;
+                    case "--chat": ports.Chat = value; break;
+                    default: Console.Error.WriteLine("usage: GameServer.exe [--auth PORT] [--game PORT] [--chat PORT]"); return 2;
+                }
+            }
+
+            var registry = new ProtocolRegistry(typeof(PelveBex.EvilOfDarkness.Protocol.Common.ProtocolBase).Assembly);
+            var handlers = new Handlers(new World(), registry, ports);
+            new HttpFront("auth", ports.Authentication, handlers).Start();
+            new HttpFront("game", ports.Game, handlers).Start();
+            new ChatServer(ports.Chat).Start();
+            Log("server", string.Format("authentication http://localhost:{0}/Index, game http://localhost:{1}/Index, chat 127.0.0.1:{2}; {3} protocols known, {4} handled",
+                ports.Authentication, ports.Game, ports.Chat, registry.Count, handlers.Count));
+            Thread.Sleep(Timeout.Infinite);
+            return 0;
+        }
+    }
+
+    public sealed class Ports
+    {
+        public int Authentication = 60468;
+        public int Game = 24514;
+        public int Chat = 24600;
+    }
+}

@@ -1,0 +1,111 @@
+// Stands in for the game's servers: the state they keep (accounts, players, characters, goods, items,
+// friends, guilds, posts, stage records), in memory for as long as the program runs.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using PelveBex.EvilOfDarkness.Protocol.Common.Data;
+
+namespace GameServer
+{
+    public sealed class Account
+    {
+        public string SerialCode;
+        public ulong AuthenticationNumber;
+        public sbyte Relation;
+        public string Name;
+        public string Session;
+        public Player Player;
+        public DateTime LastLogin;
+        public readonly List<Character> Characters = new List<Character>();
+        public readonly HashSet<ulong> Friends = new HashSet<ulong>();
+        public readonly HashSet<ulong> FriendRequests = new HashSet<ulong>();
+        public readonly List<Post> Posts = new List<Post>();
+    }
+
+    public sealed class Character
+    {
+        public PlayerCharacter Data;
+        public readonly List<EquipmentItem> Items = new List<EquipmentItem>();
+        public readonly Dictionary<int, StageNormal> NormalStages = new Dictionary<int, StageNormal>();
+        public readonly Dictionary<int, Mission> Missions = new Dictionary<int, Mission>();
+        public int EnteredStageCode;
+        public ulong EnteredStageAuth;
+        public ulong Id { get { return Data.basicInfo.characterId; } }
+    }
+
+    public sealed class World
+    {
+        // What a new player and a new character start with (the game-data tables of the client ship
+        // empty, so the stand-in keeps its own starting purse).
+        public const int StartGold = 10000, StartGems = 100, StartAdmission = 20;
+
+        public readonly object Lock = new object();
+        public readonly List<Account> Accounts = new List<Account>();
+        public readonly Dictionary<ulong, Guild> Guilds = new Dictionary<ulong, Guild>();
+        readonly Random random = new Random();
+        ulong nextId = 1000;
+
+        public ulong NextId() { return ++nextId; }
+
+        public ulong NewAuthenticationNumber()
+        {
+            var bytes = new byte[8];
+            ulong n;
+            do { random.NextBytes(bytes); n = BitConverter.ToUInt64(bytes, 0) >> 1; }
+            while (n == 0 || Accounts.Any(a => a.AuthenticationNumber == n));
+            return n;
+        }
+
+        public string NewToken(int length)
+        {
+            const string digits = "0123456789ABCDEF";
+            var chars = new char[length];
+            for (int i = 0; i < length; i++) chars[i] = digits[random.Next(digits.Length)];
+            return new string(chars);
+        }
+
+        public Account ByAuth(ulong number) { return Accounts.FirstOrDefault(a => a.AuthenticationNumber == number); }
+        public Account ByUser(ulong userId) { return Accounts.FirstOrDefault(a => a.Player.userId == userId); }
+        public Account ByNickname(string name) { return Accounts.FirstOrDefault(a => a.Player.nickname == name); }
+
+        // A guest account is found by its serial code (the client keeps it as the account name).
+        public Account ByRelation(sbyte relation, string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            return Accounts.FirstOrDefault(a => (a.Relation == relation && a.Name == name) || a.SerialCode == name);
+        }
+
+        public Account CreateAccount(sbyte relation, string name)
+        {
+            var account = new Account { Relation = relation, SerialCode = NewToken(16), AuthenticationNumber = NewAuthenticationNumber() };
+            account.Name = string.IsNullOrEmpty(name) ? account.SerialCode : name;
+            ulong userId = NextId();
+            account.Player = new Player { userId = userId, nickname = "Player" + userId, moneyGameCash = StartGems, enableToChangeNickname = true, guardianLevel = 1 };
+            Accounts.Add(account);
+            return account;
+        }
+
+        public Character CreateCharacter(Account account, sbyte characterClass)
+        {
+            var basic = new PlayerCharacter.Basic { characterId = NextId(), characterClass = characterClass, level = 1, title = string.Empty,
+                equippedItems = new EquipmentItem[0], equippedAvatarItems = new AvatarItem[0], activeSkills = new Skill[0], passiveSkills = new Skill[0],
+                guardianPassiveSkills = new Skill[0], equippedGuardianStones = new GuardianStone[0], equippedServants = new Servant[0] };
+            var character = new Character { Data = new PlayerCharacter(basic, new PlayerCharacter.Detail(), new PlayerCharacter.WorthCore { moneyGamePlay = StartGold, admission = StartAdmission, admissionRechargeDateTime = DateTime.Now }, new StageRecord()) };
+            account.Characters.Add(character);
+            if (account.Player.representativeCharacterId == 0) account.Player.representativeCharacterId = character.Id;
+            return character;
+        }
+
+        public PlayerCache Cache(Account account)
+        {
+            var p = account.Player;
+            var last = account.Characters.FirstOrDefault(c => c.Id == p.lastPlayedCharacter) ?? account.Characters.FirstOrDefault();
+            var rep = account.Characters.FirstOrDefault(c => c.Id == p.representativeCharacterId) ?? last;
+            return new PlayerCache { userId = p.userId, nickname = p.nickname, guardianLevel = p.guardianLevel, lastLoginDatetime = account.LastLogin,
+                lastPlayedCharacterId = last?.Id ?? 0, characterLevel = last?.Data.basicInfo.level ?? 0, characterClass = last?.Data.basicInfo.characterClass ?? -1,
+                representativeCharacterId = rep?.Id ?? 0, representativeCharacterLevel = rep?.Data.basicInfo.level ?? 0,
+                representativeCharacterClass = rep?.Data.basicInfo.characterClass ?? -1, representativeCharacterCombatPower = rep?.Data.basicInfo.combatPower ?? 0,
+                guild = p.guildId, guildName = p.guildName, guildMembership = p.guildMembership, guildAttendanceDateTime = p.guildAttendanceDateTime };
+        }
+    }
+}
