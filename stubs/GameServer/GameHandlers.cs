@@ -45,11 +45,41 @@ namespace GameServer
                 return new SelectPlayerCharacter.Response { myCharacter = character.Data, itemInventory = character.Items.ToArray(), missions = character.Missions.Values.ToArray() };
             });
 
+            // The first lobby entry of a day counts as attendance and opens that day's reward.
             On<EnterLobby.Request>(EnterLobby.ProtocolCode, (c, r) =>
             {
-                var p = Session(c, r).Player;
-                return new EnterLobby.Response { currentBoughtPremiumPackage = p.currentBoughtPremiumPackage, remainMonthlyRewardCount = p.remainMonthlyRewardCount, deletableFriendCount = p.deletableFriendCount };
+                var account = Session(c, r);
+                if (account.AttendanceDays.Add(DateTime.Now.Date)) account.AttendanceRewardOpen = true;
+                var p = account.Player;
+                return new EnterLobby.Response { attendanceRecords = Attendance(account), currentBoughtPremiumPackage = p.currentBoughtPremiumPackage,
+                    remainMonthlyRewardCount = p.remainMonthlyRewardCount, deletableFriendCount = p.deletableFriendCount };
             });
+
+            On<OpenAttendanceRecord.Request>(OpenAttendanceRecord.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var records = Attendance(account);
+                account.AttendanceRewardOpen = false;
+                return new OpenAttendanceRecord.Response { attendanceRecords = records };
+            });
+
+            // A new title takes one title ticket; the answer carries the tickets left.
+            On<ChangeCharacterTitle.Request>(ChangeCharacterTitle.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                int code = (int)eEquipType.CharacterTitleTicket, tickets;
+                if (!character.Worthes.TryGetValue(code, out tickets) || tickets < 1) throw new Fail(Results.NotEnoughPoint);
+                character.Worthes[code] = --tickets;
+                character.Data.basicInfo.title = r.title ?? string.Empty;
+                character.Data.basicInfo.titleColorKey = r.colorKey;
+                return new ChangeCharacterTitle.Response { characterTitleTicket = new Worth(code, tickets) };
+            });
+
+            On<GetShopBuyCounts.Request>(GetShopBuyCounts.ProtocolCode, (c, r) => new GetShopBuyCounts.Response { shopBuyCounts = Session(c, r).ShopBuys.Values.ToArray() });
+
+            // Log records (sent by the servers to the log server) are kept in memory.
+            foreach (var info in registry.All.Where(i => typeof(PelveBex.EvilOfDarkness.Protocol.Common.ProtocolLogRequest).IsAssignableFrom(i.Request)))
+                table[info.Code] = c => { world.Logs.Add(c.Request); c.Note = "logged"; return null; };
 
             On<ChangeRepresentativeCharacter.Request>(ChangeRepresentativeCharacter.ProtocolCode, (c, r) =>
             {
@@ -98,6 +128,10 @@ namespace GameServer
                 if (account.Player.moneyGameCash < product[0]) throw new Fail(Results.NotEnoughPoint);
                 account.Player.moneyGameCash -= product[0];
                 character.Data.worthCore.moneyGamePlay += product[1];
+                ShopBuyCount count;
+                if (!account.ShopBuys.TryGetValue(r.productGTC, out count)) account.ShopBuys[r.productGTC] = count = new ShopBuyCount { productCode = r.productGTC };
+                count.count++;
+                count.purchasedDateTime = DateTime.Now;
                 c.Note = "gems " + account.Player.moneyGameCash + ", gold " + character.Data.worthCore.moneyGamePlay;
                 return new BuyGold.Response();
             });
@@ -122,6 +156,11 @@ namespace GameServer
                 c.Note = "item " + item.itemId + " +" + item.enhanceLevel;
                 return new EnhanceItem.Response { itemId = item.itemId, enhanceLevel = item.enhanceLevel, paidMoneyGamePlay = cost };
             });
+        }
+
+        static AttendanceRecord[] Attendance(Account account)
+        {
+            return new[] { new AttendanceRecord { attendanceType = 0, isExistReward = account.AttendanceRewardOpen, attendanceCount = (sbyte)Math.Min(account.AttendanceDays.Count, sbyte.MaxValue) } };
         }
 
         object Unpaid(Call call, PelveBex.EvilOfDarkness.Protocol.Common.ProtocolGameRequest request)
@@ -308,11 +347,12 @@ namespace GameServer
                 return new GenerateRandomItemEquipment.Response { generatedItems = items };
             });
 
-            // Worth codes are eEquipType values: gold and rift keystones and rubies belong to the character, gems to the player.
+            // Worth codes are eEquipType values: gems belong to the player, the other goods to the character.
             On<SetupItemWorth.Request>(SetupItemWorth.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
-                var w = CharacterOf(account, r.characterId).Data.worthCore;
+                var character = CharacterOf(account, r.characterId);
+                var w = character.Data.worthCore;
                 var op = (PelveBex.MathUtility.Operation.eType)r.operationType;
                 var result = new List<Worth>();
                 foreach (var worth in r.worthes ?? new Worth[0])
@@ -324,7 +364,11 @@ namespace GameServer
                         case eEquipType.Gem: amount = account.Player.moneyGameCash = PelveBex.MathUtility.Operation.Operate(account.Player.moneyGameCash, worth.amount, op); break;
                         case eEquipType.RiftKeystone: amount = w.riftKeystone = PelveBex.MathUtility.Operation.Operate(w.riftKeystone, worth.amount, op); break;
                         case eEquipType.Ruby: amount = w.ruby = PelveBex.MathUtility.Operation.Operate(w.ruby, worth.amount, op); break;
-                        default: throw new Fail(Results.BadParameter);
+                        default:
+                            int held;
+                            character.Worthes.TryGetValue(worth.worthCode, out held);
+                            amount = character.Worthes[worth.worthCode] = PelveBex.MathUtility.Operation.Operate(held, worth.amount, op);
+                            break;
                     }
                     result.Add(new Worth(worth.worthCode, amount));
                 }

@@ -1,5 +1,6 @@
 // Stands in for the game's servers: finds every protocol of part 002 (a class with a const
-// eProtocolCode ProtocolCode and nested Request/Response types) by reflection.
+// eProtocolCode ProtocolCode and a nested Request type, and a Response type unless it is a log record)
+// by reflection.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,6 +22,7 @@ namespace GameServer
         readonly Dictionary<eProtocolCode, ProtocolInfo> byCode = new Dictionary<eProtocolCode, ProtocolInfo>();
 
         public int Count { get { return byCode.Count; } }
+        public IEnumerable<ProtocolInfo> All { get { return byCode.Values; } }
 
         public ProtocolRegistry(Assembly assembly)
         {
@@ -34,7 +36,7 @@ namespace GameServer
                 if (field == null || !field.IsLiteral || field.FieldType != typeof(eProtocolCode)) continue;
                 var request = type.GetNestedType("Request");
                 var response = type.GetNestedType("Response");
-                if (request == null || response == null) continue;
+                if (request == null) continue;
                 var code = (eProtocolCode)field.GetRawConstantValue();
                 if (!byCode.ContainsKey(code))
                     byCode[code] = new ProtocolInfo { Code = code, Name = type.Name, Request = request, Response = response };

@@ -20,6 +20,9 @@ namespace GameServer
         public readonly HashSet<ulong> Friends = new HashSet<ulong>();
         public readonly HashSet<ulong> FriendRequests = new HashSet<ulong>();
         public readonly List<Post> Posts = new List<Post>();
+        public readonly Dictionary<int, ShopBuyCount> ShopBuys = new Dictionary<int, ShopBuyCount>();
+        public readonly HashSet<DateTime> AttendanceDays = new HashSet<DateTime>();
+        public bool AttendanceRewardOpen;
     }
 
     public sealed class Character
@@ -28,6 +31,8 @@ namespace GameServer
         public readonly List<EquipmentItem> Items = new List<EquipmentItem>();
         public readonly Dictionary<int, StageNormal> NormalStages = new Dictionary<int, StageNormal>();
         public readonly Dictionary<int, Mission> Missions = new Dictionary<int, Mission>();
+        // Goods other than those of WorthCore and Player (tickets, stones...), by worth code (eEquipType).
+        public readonly Dictionary<int, int> Worthes = new Dictionary<int, int>();
         public int EnteredStageCode;
         public ulong EnteredStageAuth;
         public ulong Id { get { return Data.basicInfo.characterId; } }
@@ -42,6 +47,7 @@ namespace GameServer
         public readonly object Lock = new object();
         public readonly List<Account> Accounts = new List<Account>();
         public readonly Dictionary<ulong, Guild> Guilds = new Dictionary<ulong, Guild>();
+        public readonly List<object> Logs = new List<object>();
         readonly Random random = new Random();
         ulong nextId = 1000;
 
