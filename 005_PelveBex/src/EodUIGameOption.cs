@@ -1,5 +1,4 @@
 using UnityEngine;
-using Lightning;
 
 /// <summary>
 /// Popup shell with no widgets or behaviour of its own; Awake only routes into Initialize, which is

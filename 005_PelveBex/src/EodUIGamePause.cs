@@ -1,5 +1,4 @@
 using UnityEngine;
-using Lightning;
 using TableEnum = PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Lightning;
 
 /// <summary>
 /// Stage-start banner that hides itself after duration seconds once DoPlayFX runs.

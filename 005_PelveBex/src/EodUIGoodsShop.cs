@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using PelveBex.EvilOfDarkness.Define.Common;
-using PelveBex.EvilOfDarkness.Define.Login;
 
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using PelveBex.EvilOfDarkness.Define.Common;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 

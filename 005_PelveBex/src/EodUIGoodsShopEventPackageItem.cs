@@ -1,8 +1,6 @@
 using Facebook.Unity;
-using Lightning;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SfFoundation.Game;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Define.Protocol;
 using static PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Define.Inventory;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
@@ -14,7 +12,6 @@ using BuyGachaRequest = PelveBex.EvilOfDarkness.Protocol.Game.BuyGacha.Request;
 using BuyGachaResponse = PelveBex.EvilOfDarkness.Protocol.Game.BuyGacha.Response;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 using PelveBex;
-using PelveBex.Protocol;
 using System.Collections;
 using UnityEngine;
 

@@ -1,12 +1,8 @@
-using EodGameCommon;
-using EodNetwork;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.GameDatascript.Extension;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Common.Extension;
 using static PelveBex.EvilOfDarkness.Protocol.Game.BuyLevelupPackage;
 using PelveBex.EvilOfDarkness.Result;
 using System.Collections.Generic;

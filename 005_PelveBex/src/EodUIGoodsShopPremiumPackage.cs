@@ -1,12 +1,8 @@
-using SfClientUnityEngine;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using GameDataEnum = PelveBex.EvilOfDarkness.TableEnum;
-using Error = PelveBex.EvilOfDarkness.Result.Error;
 using Common = PelveBex.EvilOfDarkness.Result.Common;
-using JsonClass = PelveBex.EvilOfDarkness.Data.JsonClass;
-using StaticFunction = PelveBex.EvilOfDarkness.StaticFunction;
 
 /// <summary>
 /// Popup for the stepwise premium package. The steps follow nextStepCode in the table, and only the

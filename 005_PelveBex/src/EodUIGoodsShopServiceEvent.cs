@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Badge on a shop item showing either a bonus ("Extra") or a discount ("Sale") event with its

@@ -6,7 +6,6 @@ using PelveBex.EvilOfDarkness.Data;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.NetworkProtocols;
 
 /// <summary>
 /// Popup showing the guardian stone upgrade outcome; it removes itself from the UI manager a fixed

@@ -6,7 +6,6 @@ using PelveBex.EvilOfDarkness.Data;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Define;
-using ClientEnums = PelveBex.EvilOfDarkness.Client.Enums;
 
 /// <summary>
 /// One selectable guardian stone cell in the upgrade popup; m_Parent must be set through

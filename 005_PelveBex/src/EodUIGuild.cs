@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
@@ -14,7 +13,6 @@ using static PelveBex.EvilOfDarkness.Protocol.Game.CheckGuildMembership;
 using Define=PelveBex.EvilOfDarkness.Define;
 using TbSceneEnum = PelveBex.EvilOfDarkness.TableEnum.eNowSceneUIState;
 using TbInGameMode = PelveBex.EvilOfDarkness.TableEnum.eInGameMode;
-using PelveBex.EvilOfDarkness.Tween;
 using static PelveBex.EvilOfDarkness.Data.EodQuestEvent;
 
 /// <summary>

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Network;
 
 using Define=PelveBex.EvilOfDarkness.Define;
 

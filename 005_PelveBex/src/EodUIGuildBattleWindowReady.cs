@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.StateMachine;
 using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using eStatePosition = PelveBex.EvilOfDarkness.StateMachine.EvilOfDarkness.eStatePosition;
 
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Game;
@@ -208,7 +206,7 @@ public class EodUIGuildBattleWindowReady : EodUIBase
 
         int LimitLevel = 0;
         // When the table has no entry, LimitLevel stays 0 and every member is listed.
-        PelveBex.EvilOfDarkness.GameDatascript.DefaultValue tResult = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.DefaultValueTable.GetData(1014028);
+        PelveBex.EvilOfDarkness.GameDatascript.DefaultValue tResult = EodGameDatascriptManager.Get.DefaultValueTable.GetData(1014028);
         if (tResult != null)
         {
             LimitLevel = (int)tResult.value;
@@ -384,7 +382,7 @@ public class EodUIGuildBattleWindowReady : EodUIBase
 
         // 출전 레벨 제한 레벨
         int LimitLevel = 0;
-        PelveBex.EvilOfDarkness.GameDatascript.DefaultValue tResult = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.DefaultValueTable.GetData(1014028);
+        PelveBex.EvilOfDarkness.GameDatascript.DefaultValue tResult = EodGameDatascriptManager.Get.DefaultValueTable.GetData(1014028);
         if (tResult != null)
         {
             LimitLevel = (int)tResult.value;

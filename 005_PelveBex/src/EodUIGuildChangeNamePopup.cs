@@ -1,13 +1,10 @@
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Common;
-using PelveBex.EvilOfDarkness.Resource;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeGuildName;
 using static PelveBex.EvilOfDarkness.Protocol.Game.CheckGuildName;
 using Data = PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using EodGameCommon;
 
 /// <summary>
 /// Popup that renames the player's guild: the new name must pass a server name check before the

@@ -1,15 +1,11 @@
 using UnityEngine;
 using System.Linq;
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.Common;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using Data = PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Resource;
-using GameUtil = PelveBex.EvilOfDarkness.Util.GameUtil;
 using static PelveBex.EvilOfDarkness.Protocol.Game.CreateGuild;
 using static PelveBex.EvilOfDarkness.Protocol.Game.CheckGuildName;
-using EodGameCommon;
 
 /// <summary>
 /// Window for founding a guild. The player checks the name, picks one mark, one border and one

@@ -1,5 +1,3 @@
-using Icaria.Engine.Networking;
-using Lightning.UI;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common;

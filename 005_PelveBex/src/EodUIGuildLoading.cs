@@ -1,4 +1,3 @@
-using Lightning.UI;
 using PelveBex.EvilOfDarkness.Data;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Lightning.UI;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using UnityEngine;

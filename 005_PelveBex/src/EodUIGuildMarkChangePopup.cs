@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using PelveBex.EvilOfDarkness.Protocol.Common.Data.Equipment;
 
 /// <summary>
 /// Popup listing every guild mark, border and effect from the data table; the chosen set is sent to

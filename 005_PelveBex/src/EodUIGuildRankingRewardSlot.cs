@@ -1,20 +1,16 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using Pathfinding.Serialization.JsonFx;
 using PelveBex.EvilOfDarkness.Define;
 using static PelveBex.EvilOfDarkness.Define.Character;
 using static PelveBex.EvilOfDarkness.Define.Skill;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Computation;
 using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetGuildRank;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness.Result;
 
 

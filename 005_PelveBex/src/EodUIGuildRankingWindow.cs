@@ -5,12 +5,10 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetGuildRankByGuildLevel;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using static PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Define.ClassEquipment;
 
 /// <summary>
 /// Requests the guild ranking by guild level as soon as it is set up and returns to the guild

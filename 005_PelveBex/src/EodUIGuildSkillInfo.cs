@@ -3,7 +3,6 @@ using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceGuildSkill;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ResetGuildSkill;
-using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.Define.Item;

@@ -6,7 +6,6 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Client.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using Lightning;
 using TableEnum = PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>

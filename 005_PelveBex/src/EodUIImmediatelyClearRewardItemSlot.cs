@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Client.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using Lightning;
 
 /// <summary>
 /// One reward item slot showing icon, grade background, grade marks and a bonus mark.

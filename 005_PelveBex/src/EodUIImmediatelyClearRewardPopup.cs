@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using Lightning;
 using TableEnum = PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Character;
-using PelveBex.EvilOfDarkness.GameDataStorage;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
 /// <summary>

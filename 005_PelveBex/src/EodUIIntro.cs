@@ -1,6 +1,4 @@
 using UnityEngine;
-using Lightning.NGUI.POPUP;
-using Lightning.ENUM;
 
 public sealed class EodUIIntro : EodUIBase
 {

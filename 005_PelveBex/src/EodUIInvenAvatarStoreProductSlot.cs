@@ -51,12 +51,12 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
 
     private void SetAvatarName()
     {
-        labelAvatarName.text = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(avatarData.nameTextKey);
+        labelAvatarName.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(avatarData.nameTextKey);
     }
 
     private void SetAvatarImage()
     {
-        PelveBex.EvilOfDarkness.GameDatascript.Image iconImage = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.ImageTable.GetData(avatarData.iconImageCode);
+        PelveBex.EvilOfDarkness.GameDatascript.Image iconImage = EodGameDatascriptManager.Get.ImageTable.GetData(avatarData.iconImageCode);
 
         if(iconImage != null)
         {
@@ -68,7 +68,7 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
     private void SetWorthImage()
     {
         PelveBex.EvilOfDarkness.Define.eEquipType tempType = AvatarData.priceType;
-        PelveBex.EvilOfDarkness.GameDatascript.Item item = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.ItemTable.GetItemType(tempType);
+        PelveBex.EvilOfDarkness.GameDatascript.Item item = EodGameDatascriptManager.Get.ItemTable.GetItemType(tempType);
 
         if(item != null)
         {
@@ -82,7 +82,7 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
     /// </summary>
     public void SetAvatarpriceOrState()
     {
-        PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = PelveBex.EvilOfDarkness.Data.EodDataManager.Get.GetCharacterInfo(PelveBex.EvilOfDarkness.Data.EodDataManager.Get.SelectCharacterID);
+        PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
         PelveBex.EvilOfDarkness.Data.AvatarInfo avatarInfo = characterInfo.FindAvatarGeneralCode(avatarData.avatarIndex);
 
         if(avatarInfo != null)
@@ -113,12 +113,12 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
         if (UnityEngine.Input.touchCount > 1)
             return;
 
-        PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = PelveBex.EvilOfDarkness.Data.EodDataManager.Get.GetCharacterInfo(PelveBex.EvilOfDarkness.Data.EodDataManager.Get.SelectCharacterID);
+        PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
 
         PelveBex.EvilOfDarkness.Define.eEquipType tempType = AvatarData.priceType;
         int needCost = avatarData.price;
 
-        PelveBex.EvilOfDarkness.GameDatascript.Item item = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.ItemTable.GetItemType(tempType);
+        PelveBex.EvilOfDarkness.GameDatascript.Item item = EodGameDatascriptManager.Get.ItemTable.GetItemType(tempType);
 
         if(item != null)
         {
@@ -126,14 +126,14 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
             // request is only sent from the confirm dialog's OK callback.
             if (characterInfo.GetWorthesItemCount(tempType) < needCost)
             {
-                string text = string.Format("{0}이(가) 부족합니다.", PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(item.nameTextKey));
+                string text = string.Format("{0}이(가) 부족합니다.", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(item.nameTextKey));
                 EodStateManager.Get.InState(eStatePosition.OkMessageButton);
                 EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, text, null, null, null);
 
                 return;
             }
 
-            string msg = string.Format("{0} {1}이(가) 소모됩니다. 정말 구매하시겠습니까?", PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(item.nameTextKey), needCost);
+            string msg = string.Format("{0} {1}이(가) 소모됩니다. 정말 구매하시겠습니까?", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(item.nameTextKey), needCost);
             EodStateManager.Get.InState(eStatePosition.OkMessageButton);
             EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OKCancel, msg, SendNetworkBuyAvatarItem, null, null);
         }
@@ -148,7 +148,7 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
         if (UnityEngine.Input.touchCount > 1)
             return;
         
-        PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = PelveBex.EvilOfDarkness.Data.EodDataManager.Get.GetCharacterInfo(PelveBex.EvilOfDarkness.Data.EodDataManager.Get.SelectCharacterID);
+        PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
         
         PelveBex.EvilOfDarkness.Data.AvatarInfo avatarInfo = characterInfo.FindAvatarGeneralCode(avatarData.avatarIndex);
 
@@ -190,7 +190,7 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
             // then never filled.
             request.authenticationNumber = ulong.Parse(pAutoLogin.strAutoLoginNumber);
 
-            PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = PelveBex.EvilOfDarkness.Data.EodDataManager.Get.GetCharacterInfo(PelveBex.EvilOfDarkness.Data.EodDataManager.Get.SelectCharacterID);
+            PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
             // If character data is missing, the request keeps its default character and item
             // codes.
             if (characterInfo != null)
@@ -220,11 +220,11 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
             case (int)PelveBex.EvilOfDarkness.Protocol.Game.BuyAvatarItem.eResult.SUCCESS:
                 if(response != null)
                 {
-                    PelveBex.EvilOfDarkness.GameDatascript.Avatar avatar = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.AvatarTable.GetData(response.avatarItemCode);
+                    PelveBex.EvilOfDarkness.GameDatascript.Avatar avatar = EodGameDatascriptManager.Get.AvatarTable.GetData(response.avatarItemCode);
 
                     if(avatar != null)
                     {
-                        PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = PelveBex.EvilOfDarkness.Data.EodDataManager.Get.GetCharacterInfo(PelveBex.EvilOfDarkness.Data.EodDataManager.Get.SelectCharacterID);
+                        PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
 
                         // Only one piece per equip type is worn. The piece already in this slot is
                         // unequipped before the bought one is added as equipped.
@@ -288,7 +288,7 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
         {
             request.authenticationNumber = ulong.Parse(pAutoLogin.strAutoLoginNumber);
 
-            PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = PelveBex.EvilOfDarkness.Data.EodDataManager.Get.GetCharacterInfo(PelveBex.EvilOfDarkness.Data.EodDataManager.Get.SelectCharacterID);
+            PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
 
             if (characterInfo != null)
             {
@@ -325,7 +325,7 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
                 {
                     if(PelveBex.EvilOfDarkness.Define.GeneralTypeCode.IsValid(response.avatarItemCode))
                     {
-                        PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = PelveBex.EvilOfDarkness.Data.EodDataManager.Get.GetCharacterInfo(PelveBex.EvilOfDarkness.Data.EodDataManager.Get.SelectCharacterID);
+                        PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
 
                         // The local flag for this equip type is cleared first. Then the server's
                         // reported state is applied, and equipType 0 means unequipped.

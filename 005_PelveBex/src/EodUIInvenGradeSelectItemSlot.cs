@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using PelveBex;
 using PelveBex.EvilOfDarkness.Data;
 using static PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.Flow;
 
 /// <summary>
 /// Slot for one item grade that tracks, per inventory type, whether that type is checked and which

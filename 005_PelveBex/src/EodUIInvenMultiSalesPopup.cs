@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Eod.Event.Game.SellItemEquipment;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;

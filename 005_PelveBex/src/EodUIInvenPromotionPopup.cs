@@ -4,13 +4,11 @@ using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 using PelveBex;
-using PelveBex.Network;
 
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Data.Quest;
 using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using Result = PelveBex.EvilOfDarkness.Result;

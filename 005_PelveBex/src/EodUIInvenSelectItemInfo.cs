@@ -6,7 +6,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Manager;
 using PelveBex.EvilOfDarkness.Data;
 
 using Item = PelveBex.EvilOfDarkness.GameDatascript.Item;

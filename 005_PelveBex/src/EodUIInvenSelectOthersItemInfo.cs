@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using EnumerateNetworkData;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Definition;
-using PelveBex.EvilOfDarkness.Data.Pool;
-using PelveBex.EvilOfDarkness.Protocol.Game.UseTimeLimitItem;
 using Define = PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Define;
 

@@ -13,21 +13,16 @@ using static PelveBex.EvilOfDarkness.Protocol.Game.ExtendItemInventory;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Client.Entity;
-using PelveBex.EvilOfDarkness.Client.Combat;
 
 using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
-using PelveBex.EvilOfDarkness.Define.UI;
 using static PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Define.HeroStage.Battle;
-using PelveBex.EvilOfDarkness.Define.HeroStage.Battle.Skill;
 
 
 // support analytics
 using Facebook.Unity;
 using static PelveBex.EvilOfDarkness.Protocol.Game.SaveCombatPower;
-using PelveBex.EvilOfDarkness.Protocol.Game.Login;
 using Newtonsoft.Json;
 
 public sealed class EodUIItemInventory : EodUIBase

@@ -154,16 +154,16 @@ public sealed class EodUIItemUpgradePopup : MonoBehaviour
 
         // Text keys index the text data table and are read in the current language. The same key
         // 21080 is reused for the title and the OK button.
-        m_LabelMainTitle.text                   = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21080 );               // 업 그 레 이 드.
-        m_LabelItemUpgradeResultTitle.text      = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21087 );               // [010e4d] 업그레이드 결과.
+        m_LabelMainTitle.text                   = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21080 );               // 업 그 레 이 드.
+        m_LabelItemUpgradeResultTitle.text      = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21087 );               // [010e4d] 업그레이드 결과.
 
-        m_LabelUpgradeItemSelectDesc.text       = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 44 );                  // [010e4d] 업그레이드 할 장비를 선택 해 주세요.
-        m_LabelUpgradeItemAbilityDesc.text      = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 47 );                  // [010e4d] 장비를 선택하면 어빌리티 정보가 표시됩니다.
+        m_LabelUpgradeItemSelectDesc.text       = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 44 );                  // [010e4d] 업그레이드 할 장비를 선택 해 주세요.
+        m_LabelUpgradeItemAbilityDesc.text      = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 47 );                  // [010e4d] 장비를 선택하면 어빌리티 정보가 표시됩니다.
 
-        m_LabelUpgradeSuccessRateDesc.text      = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21088 );               // [010e4d] 업그레이드 성공 확률
-        m_LabelItemUpgradePriceDesc.text        = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21089 );               // [010e4d] 장비 업그레이드 비용
-        m_LabelItemUpgradeOK.text               = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21080 );               // 업 그 레 이 드.
-        m_LabelItemUpgradeCancel.text           = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21086 );               // 취소.
+        m_LabelUpgradeSuccessRateDesc.text      = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21088 );               // [010e4d] 업그레이드 성공 확률
+        m_LabelItemUpgradePriceDesc.text        = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21089 );               // [010e4d] 장비 업그레이드 비용
+        m_LabelItemUpgradeOK.text               = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21080 );               // 업 그 레 이 드.
+        m_LabelItemUpgradeCancel.text           = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21086 );               // 취소.
     } // InitializeText( )
 
 

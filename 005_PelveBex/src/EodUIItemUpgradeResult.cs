@@ -108,12 +108,12 @@ public sealed class EodUIItemUpgradeResult : MonoBehaviour
         m_LabelUpgradeName.text                         = String.Empty;
         m_LabelWarPowerName.text                        = String.Empty;
 
-        m_LabelBaseOptionDesc.text                      = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 5065 );     // [010e4d] 기본 옵션
-        m_LabelRandomOptionDesc.text                    = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 5066 );     // [010e4d] 추가 옵션
-        m_LabelSocketOptionDesc.text                    = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 5067 );     // [010e4d] 추가 소켓
+        m_LabelBaseOptionDesc.text                      = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 5065 );     // [010e4d] 기본 옵션
+        m_LabelRandomOptionDesc.text                    = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 5066 );     // [010e4d] 추가 옵션
+        m_LabelSocketOptionDesc.text                    = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 5067 );     // [010e4d] 추가 소켓
 
-        m_LabelGradeName.text                           = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21094 );    // [010e4d] 등급 : 
-        m_LabelUpgradeName.text                         = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21080 );    // 업 그 레 이 드.
+        m_LabelGradeName.text                           = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21094 );    // [010e4d] 등급 : 
+        m_LabelUpgradeName.text                         = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21080 );    // 업 그 레 이 드.
     } // InitializeText( )
 
     //---------------------------------------------------------------------//
@@ -195,32 +195,32 @@ public sealed class EodUIItemUpgradeResult : MonoBehaviour
             {
                 case eGrade.COMMON:
                 {
-                    m_LabelGradeValue.text = string.Format( "{0}", PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21065 ) );
+                    m_LabelGradeValue.text = string.Format( "{0}", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21065 ) );
                     break;
                 }
                 case eGrade.UNCOMMON:
                 {
-                    m_LabelGradeValue.text = string.Format( "{0}", PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21066 ) );
+                    m_LabelGradeValue.text = string.Format( "{0}", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21066 ) );
                     break;
                 }
                 case eGrade.RARE:
                 {
-                    m_LabelGradeValue.text = string.Format( "{0}", PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21067 ) );
+                    m_LabelGradeValue.text = string.Format( "{0}", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21067 ) );
                     break;
                 }
                 case eGrade.EPIC:
                 {
-                    m_LabelGradeValue.text = string.Format( "{0}", PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21068 ) );
+                    m_LabelGradeValue.text = string.Format( "{0}", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21068 ) );
                     break;
                 }
                 case eGrade.LEGENDARY:
                 {
-                    m_LabelGradeValue.text = string.Format( "{0}", PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21069 ) );
+                    m_LabelGradeValue.text = string.Format( "{0}", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21069 ) );
                     break;
                 }
                 case eGrade.MYSTIC:
                 {
-                    m_LabelGradeValue.text = string.Format( "{0}", PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21070 ) );
+                    m_LabelGradeValue.text = string.Format( "{0}", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21070 ) );
                     break;
                 }
             }
@@ -319,10 +319,10 @@ public sealed class EodUIItemUpgradeResult : MonoBehaviour
     void SetItmeName( )
     {
         // A missing table row blanks the name rather than keeping the previous item's name.
-        PelveBex.EvilOfDarkness.GameDatascript.Item rowItem = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.ItemTable.GetData( (int)m_itemInfo.GeneralTypeCode );
+        PelveBex.EvilOfDarkness.GameDatascript.Item rowItem = EodGameDatascriptManager.Get.ItemTable.GetData( (int)m_itemInfo.GeneralTypeCode );
         if( rowItem != null )
         {
-            m_LabelItemName.text = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( rowItem.nameTextKey );
+            m_LabelItemName.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( rowItem.nameTextKey );
         }
         else
         {
@@ -342,10 +342,10 @@ public sealed class EodUIItemUpgradeResult : MonoBehaviour
         // The background file name depends only on grade and is loaded under "Image/".
         filePath = BackgroundGradeName.GetBackgroundGradeName( m_itemInfo.ItemGrade );
 
-        PelveBex.EvilOfDarkness.GameDatascript.Item rowItem = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.ItemTable.GetData( (int)m_itemInfo.GeneralTypeCode );
+        PelveBex.EvilOfDarkness.GameDatascript.Item rowItem = EodGameDatascriptManager.Get.ItemTable.GetData( (int)m_itemInfo.GeneralTypeCode );
         if( rowItem != null )
         {
-            PelveBex.EvilOfDarkness.GameDatascript.Image rowImage = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager.Get.ImageTable.GetData( rowItem.iconImageCode );
+            PelveBex.EvilOfDarkness.GameDatascript.Image rowImage = EodGameDatascriptManager.Get.ImageTable.GetData( rowItem.iconImageCode );
             if( rowImage != null )
             {
                 // The icon path is the table's filePath and fileName joined with nothing between

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Lightning.TABLE;
-using PelveBex.TableEnum;
 using PelveBex.EvilOfDarkness.Client;
 
 /// <summary>

@@ -4,12 +4,9 @@ using System.Collections.Generic;
 
 using Facebook.Unity;
 using PelveBex.EvilOfDarkness.Client;
-using PelveBex.EvilOfDarkness.Client.FeedHandlers;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;
-using sfClientLibrary;
-using ClientEnums = PelveBex.EvilOfDarkness.Client.Enums;
 
 /// <summary>
 /// Level-up popup: shows new level, stat gains and one opened content, then lets the player close

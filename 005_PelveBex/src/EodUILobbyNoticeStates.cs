@@ -6,7 +6,6 @@ using static PelveBex.EvilOfDarkness.Protocol.Game.GetFriends;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetRequestFriends;
 using PelveBex.EvilOfDarkness.Result;
 using static PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.EvilOfDarkness.Unit;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.TimeUtility;
