@@ -189,6 +189,8 @@ public enum eDeepLinkCommand
 	special_1_package = 8,
 	special_2_package = 9,
 	Max,
+	// names callers use for the members above
+	max = Max,
 }
 
 public enum eDirectPositionType
@@ -719,6 +721,7 @@ public enum eRoomMakeType
 	eNone			= -1,
 	eRoomMaker		= 0,
 	eNormalUser,
+	eRoomMake,
 }
 public enum eRuneStoneType
 {
@@ -968,7 +971,15 @@ public enum eStatePosition
     LorvitorItemAbiliityChangePopup,     // 녹스 어빌리티 확인 팝업
     LorvitorItemAbilityChangeResult,     // 녹스 어빌리리 리스트 팝업
     AlchemyWindow,      /// 연금술사 창
-    AttendanceSpecialEvent, /// 남아있는 보상(출석) 보상받기 창
+    AttendanceSpecialEvent, /// 남아있는 보상(출석) 보상받기 창,
+    ContinuousBattle,
+    DisplayWorthes,
+    GuardianStoneUpgradePopup,
+    Logo,
+    RewardGuardianStone,
+    StageSelect,
+    EliteStageSelect,
+    WeeklyStageSelect,
 }
 public enum eStoryModeCharType
 {

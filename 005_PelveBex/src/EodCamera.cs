@@ -1163,7 +1163,7 @@ public class EodCamera : MonoBehaviour
                     {
                         bUsetTick = false;
 
-                        int nRand = Random.Range(0, 2);
+                        int nRand = UnityEngine.Random.Range(0, 2);
                         float fAccount = 1.0f;
                         if (nRand == 0)
                             fAccount = -1.0f;
@@ -1286,22 +1286,22 @@ public class EodCamera : MonoBehaviour
 
     void OnPillarShow(GameObject pillar)
     {
-        pillar.SetAlphaMeshRenderer(1.0f);
+        UnityUtility.SetAlphaMeshRenderer(pillar, 1.0f);
     }
 
     void OnPillarHide(GameObject pillar)
     {
-        pillar.SetAlphaMeshRenderer(pillarAlpha);
+        UnityUtility.SetAlphaMeshRenderer(pillar, pillarAlpha);
     }
 
     void OnObjectRenderOn(GameObject pillar)
     {
-        pillar.SetMeshRedererOnOff(true);
+        UnityUtility.SetMeshRedererOnOff(pillar, true);
     }
 
     void OnObjectRenderOff(GameObject pillar)
     {
-        pillar.SetMeshRedererOnOff(false);
+        UnityUtility.SetMeshRedererOnOff(pillar, false);
     }
 
     private Vector3 LookAtPosition

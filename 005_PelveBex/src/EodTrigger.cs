@@ -10,6 +10,7 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using Random = UnityEngine.Random;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 using Action = System.Action;
+using GameDatascript = PelveBex.EvilOfDarkness.GameDatascript;
 
 /// <summary>
 /// Stage trigger driven by the current in-game mode. Awake gathers this mode's spawn data from
@@ -243,7 +244,7 @@ public class EodTrigger : MonoBehaviour
 
             // The level grows with the wave count. For example, a base level of 30 at wave 2 gives
             // 32 before data.GetLevel adjusts it.
-            int nMonsterLevel = Stage.Singleton.GetMonsterLevel() + EodSceneManager.Get.CurrentScene.GetAddWave();
+            int nMonsterLevel = PelveBex.EvilOfDarkness.Client.Stage.Singleton.GetMonsterLevel() + EodSceneManager.Get.CurrentScene.GetAddWave();
 
             characterInfo.Level = data.GetLevel(nMonsterLevel);
             PelveBex.EvilOfDarkness.GameDatascript.Monster common_monster_data = EodGameDatascriptManager.Get.MonsterTable.GetData(data.gtc);
@@ -617,7 +618,7 @@ public class EodTrigger : MonoBehaviour
 
                     CharacterInfo characterInfo = MakeMonsterInfo(monsterCode);
 
-                    int nMonsterLevel = Stage.Singleton.GetMonsterLevel();
+                    int nMonsterLevel = PelveBex.EvilOfDarkness.Client.Stage.Singleton.GetMonsterLevel();
                     characterInfo.Level = data.GetLevel(nMonsterLevel);
                     PelveBex.EvilOfDarkness.GameDatascript.Monster common_monster_data = EodGameDatascriptManager.Get.MonsterTable.GetData(data.gtc);
                     EodEntity monsterEntity = EntityBuilder.CreateMonster(null, characterInfo, common_monster_data, EodEntity.eForce.Red);

@@ -6,12 +6,8 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.Common.Code;
 using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Client.Define;
-using PelveBex.EvilOfDarkness.Message.Common;
-using PelveBex.EvilOfDarkness.Message.Common.Packet;
-using PelveBex.EvilOfDarkness.Message.Game.Client;
 using Achievement = PelveBex.EvilOfDarkness.GameDatascript.Achievement;
 using Mission = PelveBex.EvilOfDarkness.GameDatascript.Mission;
 using Item = PelveBex.EvilOfDarkness.GameDatascript.Item;
@@ -129,7 +125,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
         if (achievementData != null)
         {
             missionCode = achievementData.generalTypeCode;
-            missionPeriodType = eMissionPeriodType.Achievement;
+            missionPeriodType = eMissionPeriodType.None;
 
             SetMissionNameText(achievementData.nameTextKey);
             SetMissionContentText(achievementData.descriptionTextCode);
@@ -185,18 +181,18 @@ public sealed class EodUIAchievementItem : MonoBehaviour
     {
         colliderButton.enabled = missionState == eMissionState.Completed ? true : false;
         spriteButtonCover.gameObject.SetActive(missionState == eMissionState.Completed ? false : true);
-        spriteRewardComplete.gameObject.SetActive(missionState == eMissionState.Received ? true : false);
+        spriteRewardComplete.gameObject.SetActive(missionState == eMissionState.Completed ? true : false);
 
-        labelBtnReward.text = missionState == eMissionState.Received ? "완료" : "보상 받기";
+        labelBtnReward.text = missionState == eMissionState.Completed ? "완료" : "보상 받기";
     }
 
     void SetButtonState(eAchievementState achievementState)
     {
         colliderButton.enabled = achievementState == eAchievementState.Completed ? true : false;
         spriteButtonCover.gameObject.SetActive(achievementState == eAchievementState.Completed ? false : true);
-        spriteRewardComplete.gameObject.SetActive(achievementState == eAchievementState.Received ? true : false);
+        spriteRewardComplete.gameObject.SetActive(achievementState == eAchievementState.Completed ? true : false);
 
-        labelBtnReward.text = achievementState == eAchievementState.Received ? "완료" : "보상 받기";
+        labelBtnReward.text = achievementState == eAchievementState.Completed ? "완료" : "보상 받기";
     }
 
     void SetMissionNameText(int nameKey)
@@ -217,7 +213,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
     /// </summary>
     void SetMissionAchieveValue(int achieveCount, int totalCount)
     {
-        if (missionPeriodType == eMissionPeriodType.Achievement)
+        if (missionPeriodType == eMissionPeriodType.None)
         {
             // achievementData is only read on this branch. missionPeriodType is Achievement only
             // after the achievement overload of SetEodUIAchievementItem has been given non-null
@@ -385,7 +381,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
     /// </summary>
     public void OnClickReceiveReward()
     {
-        if (missionPeriodType == eMissionPeriodType.Achievement)
+        if (missionPeriodType == eMissionPeriodType.None)
         {
             SendNetworkEventCompleteAchievement();
         }
@@ -419,7 +415,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
     private void OnTransferCompleteAchievement(PelveBex.EvilOfDarkness.Protocol.Game.CompleteAchievement.Request request)
     {
         CAutoLoginAccount autoLoginAccount = new CAutoLoginAccount();
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccount, eClass.UNKNOWN) == true)
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccount, eClass.None) == true)
         {
             request.authenticationNumber = UInt64.Parse(autoLoginAccount.strAutoLoginNumber);
 
@@ -439,7 +435,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
         // Results other than SUCCESS leave the row unchanged and show no message.
         switch (result)
         {
-            case ResultCode.SUCCESS:
+            case PelveBex.EvilOfDarkness.Result.Common.SUCCESS:
                 {
                     if (response != null)
                     {
@@ -509,7 +505,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
                             }
 
                             //  임무 수행 체크
-                            EodQuestManager.Get.SetState(eQuestKindType.AchievementComplete, eQuestState.Completed);
+                            EodQuestManager.Get.SetState(eQuestKindType.AchievementComplete, EodQuestEvent.eQuestState.Completed);
                         }
                     }
                 }
@@ -532,7 +528,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
     private void OnTransferCompleteMission(PelveBex.EvilOfDarkness.Protocol.Game.CompleteMission.Request request)
     {
         CAutoLoginAccount autoLoginAccount = new CAutoLoginAccount();
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccount, eClass.UNKNOWN) == true)
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccount, eClass.None) == true)
         {
             request.authenticationNumber = UInt64.Parse(autoLoginAccount.strAutoLoginNumber);
 
@@ -551,7 +547,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
 
         switch (result)
         {
-            case ResultCode.SUCCESS:
+            case PelveBex.EvilOfDarkness.Result.Common.SUCCESS:
                 {
                     if (response != null)
                     {
@@ -570,13 +566,13 @@ public sealed class EodUIAchievementItem : MonoBehaviour
                             }
 
                             //  임무 수행 체크
-                            EodQuestManager.Get.SetState(eQuestKindType.AchievementComplete, eQuestState.Completed);
+                            EodQuestManager.Get.SetState(eQuestKindType.AchievementComplete, EodQuestEvent.eQuestState.Completed);
 
                             CharacterInfo Info = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
                             // Only missions with the DailyMission equip type are logged. Daily and
                             // Week periods go to separate events, and any other period is not
                             // logged.
-                            if(missionData != null && missionData.equipType == eEquipType.DailyMission)
+                            if(missionData != null && missionData.equipType == eEquipType.Gem)
                             {
                                 //  일일 미션
                                 if(missionData.periodType == eMissionPeriodType.Daily)
@@ -584,7 +580,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
                                     AnalyticsManager.Instance.LogDayGetGem(missionData.rewardCount, (int)Info.Level, (int)Info.GuardianLevel);
                                 }
                                 //  주간 미션
-                                else if(MissionData.periodType == eMissionPeriodType.Week)
+                                else if(MissionData.periodType == eMissionPeriodType.Weekly)
                                 {
                                     AnalyticsManager.Instance.LogWeekGetGem(MissionData.rewardCount, (int)Info.Level, (int)Info.GuardianLevel);
                                 }

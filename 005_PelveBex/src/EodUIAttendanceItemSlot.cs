@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Game.Item;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
 /// <summary>
@@ -104,7 +103,7 @@ public sealed class EodUIAttendanceItemSlot : MonoBehaviour
 
 			// Only LOTTO items get a background texture, loaded from a path built from the item's
 			// grade; other items leave textureItemBackIcon unchanged.
-			if(dataItem.equipType == eEquipType.LOTTO)
+			if(dataItem.equipType == eEquipType.Lotto)
 			{
 				const string ResourcePath = "GameData/";
 				const string ImagePath = "Image/";

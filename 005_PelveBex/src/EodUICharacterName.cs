@@ -7,22 +7,15 @@ using _Random = UnityEngine.Random;
 using Random=System.Random;
 
 using PelveBex;
-using PelveBex.ThirdParty.Reflection.Extensions;
-using PelveBex.Eventdispatcher;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Define;
 using static PelveBex.EvilOfDarkness.Define.Character;
 using static PelveBex.EvilOfDarkness.Define.Item;
-using PelveBex.EvilOfDarkness.Define.UI;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetItemData;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
-using PelveBex.EvilOfDarkness.Table.GameData;
 using static PelveBex.Utility;
-using PelveBex.EvilOfDarkness.UI;
-using PelveBex.EvilOfDarkness.GameState;
 
 /// <summary>
 /// This is the name-entry screen. It checks the typed name against the allowed characters, the
@@ -201,7 +194,7 @@ public sealed class EodUICharacterName		:	EodUIBase
 			// This is checked after the character test because an empty string passes that test.
 			if( m_strCharacterName == string.Empty )
 			{
-				EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+				EodStateManager.Get.InState(eStatePosition.OkMessageButton);
 				
 				EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK,
 								EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(87), null, null );
@@ -210,7 +203,7 @@ public sealed class EodUICharacterName		:	EodUIBase
 		}
 		else
 		{
-			EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+			EodStateManager.Get.InState(eStatePosition.OkMessageButton);
 			
 			EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK,
 								EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(88), null, null );
@@ -218,7 +211,7 @@ public sealed class EodUICharacterName		:	EodUIBase
 		}
 
 		if (CheckBanFilter()) {
-			EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+			EodStateManager.Get.InState(eStatePosition.OkMessageButton);
 			
 			EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK,
 			                               EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(363), null, null );
@@ -245,7 +238,7 @@ public sealed class EodUICharacterName		:	EodUIBase
 		changeNicknameEvent.Transfer();
 	}
 
-	void OnTransferCreateCharacterName(ChangeNicknameEvent.Request request)
+	void OnTransferCreateCharacterName(PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname.Request request)
 	{
 		CAutoLoginAccount accout = new CAutoLoginAccount();
 
@@ -262,7 +255,7 @@ public sealed class EodUICharacterName		:	EodUIBase
 		}
 	}
 
-	void OnCompleteCreateCharacterName(int _result, ChangeNicknameEvent.Response response)
+	void OnCompleteCreateCharacterName(int _result, PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname.Response response)
 	{
 			// A non-null response counts as success whatever _result holds. Only with a null
 			// response are the codes 1101 to 1107 checked, each mapping in order to text 167 to
@@ -285,37 +278,37 @@ public sealed class EodUICharacterName		:	EodUIBase
 				EodUIManager.Get.SetVisible("CharacterName", false);
 			}
         else if (_result == 1101) {
-            EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+            EodStateManager.Get.InState(eStatePosition.OkMessageButton);
             
             EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK, 
                                            EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(167), null, null );
         } else if (_result == 1102) {
-            EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+            EodStateManager.Get.InState(eStatePosition.OkMessageButton);
             
             EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK, 
                                            EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(168), null, null );
         } else if (_result == 1103) {
-            EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+            EodStateManager.Get.InState(eStatePosition.OkMessageButton);
             
             EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK, 
                                            EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(169), null, null );
         } else if (_result == 1104) {
-            EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+            EodStateManager.Get.InState(eStatePosition.OkMessageButton);
             
             EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK, 
                                            EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(170), null, null );
         } else if (_result == 1105) {
-            EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+            EodStateManager.Get.InState(eStatePosition.OkMessageButton);
             
             EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK, 
                                            EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(171), null, null );
         } else if (_result == 1106) {
-            EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+            EodStateManager.Get.InState(eStatePosition.OkMessageButton);
             
             EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK, 
                                            EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(172), null, null );
         } else if (_result == 1107) {
-            EodStateManager.Get.InState(PelveBex.EvilOfDarkness.System.eStatePosition.OkMessageButton);
+            EodStateManager.Get.InState(eStatePosition.OkMessageButton);
             
             EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK, 
                                            EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(173), null, null );

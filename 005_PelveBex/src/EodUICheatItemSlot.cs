@@ -1,12 +1,14 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness;
 using static PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Define.Game;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Result;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
+using Item = PelveBex.EvilOfDarkness.GameDatascript.Item;
+using Mission = PelveBex.EvilOfDarkness.GameDatascript.Mission;
+using Achievement = PelveBex.EvilOfDarkness.GameDatascript.Achievement;
 
 /// <summary>
 /// One slot prefab serves three lists: items, missions and achievements. Only the field set by the

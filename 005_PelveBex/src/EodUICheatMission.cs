@@ -4,13 +4,13 @@ using System.Collections.Generic;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Define.Game;
 using PelveBex.EvilOfDarkness.Protocol.Cheat;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+using Mission = PelveBex.EvilOfDarkness.GameDatascript.Mission;
 
 /// <summary>
 /// The mission cheat panel. A slot click picks the mission, the toggles pick the state, the slider
@@ -94,11 +94,11 @@ public sealed class EodUICheatMission : MonoBehaviour
             }
             if (toggle == toggleSuccess)    // [핵심] 성공
             {
-                missionState = eMissionState.Success;
+                missionState = eMissionState.Succeeded;
             }
             if (toggle == toggleComplete)   // [핵심] 완료
             {
-                missionState = eMissionState.Complete;
+                missionState = eMissionState.Completed;
             }
         }
     }
@@ -170,7 +170,7 @@ public sealed class EodUICheatMission : MonoBehaviour
 
         switch (result)
         {
-            case (int)eNetworkEventResult.eReqOk:
+            case PelveBex.EvilOfDarkness.Result.Common.Success:
                 break;
             default:
                 if (PelveBex.EvilOfDarkness.Result.Common.IsValid(result) == true)

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.Client.Foundation;
-using PelveBex.EvilOfDarkness.Client.Data;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Define.Equip;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.Protocol.Game.UsePotion;
 using UnityEngine;
@@ -294,7 +291,7 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 		{
 			m_itemInfo	=	characterInfo.Worthes.Find( delegate( ItemInfo item )
 				{
-					return ( item.EquipType == eEquipType.CONSUMABLES ) && ( item.IsEquipCheck == true );
+					return ( item.EquipType == eEquipType.Consume ) && ( item.IsEquipCheck == true );
 				}
 			);
 
@@ -540,7 +537,7 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 	{
 		switch( m_eConsumeType )
 		{
-		case	eConsumeType.Hp:
+		case	eConsumeType.HpHeal:
 			{
 				if( EodSceneManager.Get.CurrentScene.GetMyEntity().transform.GetComponent<EodEntityModelComponent>() != null )
 				{
@@ -560,7 +557,7 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 				}
 			}
 			break;
-		case	eConsumeType.Sp:
+		case	eConsumeType.StmHeal:
 			{
 				if( EodSceneManager.Get.CurrentScene.GetMyEntity().transform.GetComponent<EodEntityModelComponent>() != null )
 				{
@@ -580,7 +577,7 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 				}
 			}
 			break;
-		case	eConsumeType.Combine:
+		case	eConsumeType.DualHeal:
 			{
 			}
 			break;
@@ -654,7 +651,7 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 
 		switch( m_eConsumeType )
 		{
-		case	eConsumeType.Hp:
+		case	eConsumeType.HpHeal:
 			{
 				if( EodSceneManager.Get.CurrentScene.GetMyEntity() == null )
 				{
@@ -673,7 +670,7 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 				}
 			}
 			break;
-		case	eConsumeType.Sp:
+		case	eConsumeType.StmHeal:
 			{
 				if( EodSceneManager.Get.CurrentScene.GetMyEntity().transform.GetComponent<EodEntityModelComponent>() != null )
 				{
@@ -687,7 +684,7 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 				}
 			}
 			break;
-		case	eConsumeType.Combine:
+		case	eConsumeType.DualHeal:
 			{
 			}
 			break;

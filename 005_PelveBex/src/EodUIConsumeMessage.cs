@@ -4,7 +4,6 @@ using UnityEngine;
 
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Delegate;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
@@ -12,6 +11,7 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using ClientDefine = PelveBex.EvilOfDarkness.Client.Define;
 
 using Item = PelveBex.EvilOfDarkness.GameDatascript.Item;
+using Action = System.Action;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using PelveBex.EvilOfDarkness.Common;
-using PelveBex.EvilOfDarkness.Common.Client;
 using PelveBex.EvilOfDarkness.Data;
 using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Protocol;
@@ -10,7 +8,6 @@ using PelveBex.EvilOfDarkness.Protocol.Game;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetAttendanceContinueReward;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Game.Item;
 
 /// <summary>
 /// Cumulative attendance panel: shows the total number of days, the reward already reached and the
@@ -216,7 +213,7 @@ public sealed class EodUIContinueAttendance : MonoBehaviour
 		// The id and auth number are set only when the stored auto-login account loads; otherwise
 		// the request goes out with its default values.
 		CAutoLoginAccount RegAccount = new CAutoLoginAccount();
-		if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, RegAccount, eClass.UNDEFINED))
+		if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, RegAccount, eClass.None))
 		{
 			// ulong.Parse throws if the stored number is empty or not numeric.
 			request.authenticationNumber = ulong.Parse(RegAccount.strAutoLoginNumber);
