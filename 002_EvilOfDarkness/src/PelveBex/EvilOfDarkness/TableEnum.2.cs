@@ -228,7 +228,6 @@ namespace PelveBex.EvilOfDarkness
 			DARKTEMPLE_2F_MODE,
 			DARKTEMPLE_MODE,
 			DOWNLOAD,
-			Easy,
 			GuildOccupationWarDefence,
 			GuildWorldBossMode,
 			InGame_MainMenu,
@@ -238,7 +237,6 @@ namespace PelveBex.EvilOfDarkness
 			PVF2_MODE,
 			PveAbyss,
 			WAVE_MODE,
-			Weekend,
 			eDungeonPvPMode,
 			eGuildWarEnemyTest,
 			eHuntingDungeon,
@@ -424,6 +422,8 @@ namespace PelveBex.EvilOfDarkness
 			TOWN = Town,
 			tutorial = eIGM_tutorial,
 			WorldBoss = eWorldBossStage,
+			Easy = eEliteStage,
+			Weekend = eWeeklyStage,
 		}
 		#endregion // 구역 정의
 
