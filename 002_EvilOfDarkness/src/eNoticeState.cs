@@ -87,7 +87,6 @@ public enum eNoticeState
 	GuildSkill,
 	LOBBY_MAP_GUILD,
 	ItemInvenVisit,
-	JewelryBox,
 	LOBBY_FRIEND,
 	LeaderGiveActiveSkillPoint,
 	ReceiveGuildship,
@@ -106,4 +105,5 @@ public enum eNoticeState
 	GUILD = Guild,
 	SERVANT = Servant,
 	JEWELRY_BOX = JewelryBox,
+	JewelryBox = JewelBox,
 }

@@ -11,11 +11,11 @@ public enum eOptionDataType
 	Rate,
 	BaseOption,
 	TotalOption,
-	optionValuePercent,
 	// names callers use for the members above
 	Percentage = Percent,
 	Per = Percent,
 	edt_Percent = Percent,
 	PERCENT = Percent,
 	rate = Rate,
+	optionValuePercent = Percent,
 }

@@ -82,23 +82,24 @@ namespace PelveBex.EvilOfDarkness
 			Intermediate = 20, // 중간 보스
 			Boss = 30, // 보스
 			Servant = 100, // 서번트 몬스터
-			MONSTER_GRADE_SERVANT = 101,
-			MiddleBoss = 102,
-			ELITE_MISSION = 103,
-			GuardianSlotC = 104,
-			GuardianSlotE = 105,
-			HD_Monster = 106,
-			LastBoss = 107,
-			NON_ELITE = 108,
-			EMG_KING = 109,
-			Hero_Monster = 110,
-			MonsterAI = 111,
-			MySummon = 112,
-			Named = 113,
-			Normal_Boss = 114,
-			Numbne = 115,
-			Slaughterer = 116,
-			eMonsterGrade_Special = 117,
+			ELITE_MISSION = 101,
+			GuardianSlotC = 102,
+			GuardianSlotE = 103,
+			HD_Monster = 104,
+			LastBoss = 105,
+			NON_ELITE = 106,
+			EMG_KING = 107,
+			Hero_Monster = 108,
+			MonsterAI = 109,
+			MySummon = 110,
+			Named = 111,
+			Normal_Boss = 112,
+			Numbne = 113,
+			Slaughterer = 114,
+			eMonsterGrade_Special = 115,
+			// names callers use for the members above
+			MONSTER_GRADE_SERVANT = Servant,
+			MiddleBoss = Intermediate,
 		}
 
 		/// <summary>
@@ -122,23 +123,20 @@ namespace PelveBex.EvilOfDarkness
 			AddInventorySlotPerOneOther = 12,
 			Equip = 13,
 			Inventory = 14,
-			Worthes = 15,
-			eTargetInventoryType_Ornaments = 16,
-			AddInventorySlotPerOneAccessory = 17,
-			AddInventorySlotPerOneArmor = 18,
-			AddInventorySlotPerOneWeapon = 19,
-			ArtifactInventory = 20,
-			Card = 21,
-			EventInventory = 22,
-			InventoryCharacterBelt = 23,
-			InventoryCharacterEquip = 24,
-			InventoryEquip = 25,
-			JEWELRY = 26,
-			PET = 27,
-			Storage = 28,
-			SubMissionInventory = 29,
-			WORTH = 30,
-			rune = 31,
+			AddInventorySlotPerOneAccessory = 15,
+			AddInventorySlotPerOneArmor = 16,
+			AddInventorySlotPerOneWeapon = 17,
+			ArtifactInventory = 18,
+			Card = 19,
+			EventInventory = 20,
+			InventoryCharacterBelt = 21,
+			InventoryCharacterEquip = 22,
+			InventoryEquip = 23,
+			JEWELRY = 24,
+			PET = 25,
+			Storage = 26,
+			SubMissionInventory = 27,
+			WORTH = 28,
 			// names callers use for the members above
 			eTIT_Weapon = Weapon,
 			eTargetInventoryType_Weapon = Weapon,
@@ -150,6 +148,9 @@ namespace PelveBex.EvilOfDarkness
 			ETargetInventoryTypeAccessory = Accessory,
 			eTargetInventoryType_Other = Others,
 			Worth = WORTH,
+			rune = RuneStone,
+			eTargetInventoryType_Ornaments = Accessory,
+			Worthes = WORTH,
 		}
 
 		/// <summary>
@@ -529,19 +530,17 @@ namespace PelveBex.EvilOfDarkness
 			StageClearTicket = 18,			//스테이지 클리어권
 			ConsumableItem = 19,            //소모성 아이템
 			Count = 20, // 아이템 타입 갯수
-			accessory = 21,
-			Rune = 22,
-			Worth = 23,
-			CostumeChest = 24,
-			CostumeClass = 25,
-			CostumeFashion = 26,
-			Den = 27,
-			JEWELRY = 28,
-			Ornament = 30,
-			PROTECTION = 31,
-			Potion = 32,
-			SkullChest = 33,
-			Soul = 34,
+			Worth = 21,
+			CostumeChest = 22,
+			CostumeClass = 23,
+			CostumeFashion = 24,
+			Den = 25,
+			JEWELRY = 26,
+			Ornament = 27,
+			PROTECTION = 28,
+			Potion = 29,
+			SkullChest = 30,
+			Soul = 31,
 			// names callers use for the members above
 			weapon = Weapon,
 			WEAPON = Weapon,
@@ -549,6 +548,8 @@ namespace PelveBex.EvilOfDarkness
 			guardianStone = GuardianStone,
 			Accessory = accessory,
 			None = Normal,
+			accessory = Accesorry,
+			Rune = RuneStone,
 		}
 
 		/// <summary>
@@ -828,7 +829,6 @@ namespace PelveBex.EvilOfDarkness
 			Restraint,                  // 속박
 			SACRED_DAMAGE,
 			BombitPoison,
-			Freezing,
 			GeneratedHittingType,
 			HitPower,
 			KnockBack,
@@ -837,6 +837,7 @@ namespace PelveBex.EvilOfDarkness
 			eDebuff,
 			// names callers use for the members above
 			KnockDown = Knockdown,
+			Freezing = Ice,
 		}
 
 		/// <summary>
