@@ -12,15 +12,15 @@ public enum eSkillType
 	CharacterPassive,
 
 	GuardianPassive,
-	Guardian,
-	ActiveSkill,
 	Additional,
 	Dash,
 	USER,
-	Passive,
-	GuardianSkill,
-	PassiveSkill,
 	// names callers use for the members above
 	ACTIVE = Active,
 	GUARDIAN = Guardian,
+	Passive = CharacterPassive,
+	PassiveSkill = CharacterPassive,
+	Guardian = GuardianPassive,
+	GuardianSkill = GuardianPassive,
+	ActiveSkill = Active,
 }

@@ -608,17 +608,13 @@ namespace PelveBex.EvilOfDarkness
 			CharacterPassive,
 			GuardianPassive,
 			GuildPassive,
-			GUARDIAN,
-			PASSIVE,
 			DashSkill,
 			Evasion,
 			ChainAttack,
 			Core,
 			eGENERAL_SKILL,
 			Action,
-			ActiveSkill,
 			Common,
-			NormalSkill,
 			SKILL,
 			eCHARACTER_PEECULIARITY,
 			// names callers use for the members above
@@ -628,6 +624,10 @@ namespace PelveBex.EvilOfDarkness
 			Guardian = GUARDIAN,
 			Passive = PASSIVE,
 			Dash = DashSkill,
+			GUARDIAN = GuardianPassive,
+			PASSIVE = CharacterPassive,
+			ActiveSkill = Active,
+			NormalSkill = Normal,
 		}
 
 		public enum eSkillEventType
@@ -715,18 +715,18 @@ namespace PelveBex.EvilOfDarkness
 			Acceptable = 12,
 			Common = 13,
 			Good = 14,
-			Hero = 15,
-			SILVER = 16,
-			ServantE = 17,
-			UnCommon = 18,
-			ePriceDevil = 19,
-			ePriceProduct = 20,
+			SILVER = 15,
+			ServantE = 16,
+			UnCommon = 17,
+			ePriceDevil = 18,
+			ePriceProduct = 19,
 			// names callers use for the members above
 			NORMAL = Normal,
 			RARE = Rare,
 			Legend = Legendary,
 			LEGEND = Legendary,
 			EPIC = Epic,
+			Hero = Heroic,
 		}
 
 		public enum eStagePlayState
