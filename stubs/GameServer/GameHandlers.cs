@@ -244,8 +244,11 @@ namespace GameServer
             });
 
             On<GetFriends.Request>(GetFriends.ProtocolCode, (c, r) =>
-                new GetFriends.Response(Session(c, r).Friends.Select(world.ByUser).Where(a => a != null)
-                    .Select(a => new Friend { friendUserId = a.Player.userId, playerCache = world.Cache(a) }).ToArray()));
+            {
+                var account = Session(c, r);
+                return new GetFriends.Response(account.Friends.Select(world.ByUser).Where(a => a != null).Select(a => new Friend { friendUserId = a.Player.userId,
+                    trophySendDatatime = account.TrophySent.ContainsKey(a.Player.userId) ? account.TrophySent[a.Player.userId] : DateTime.MinValue, playerCache = world.Cache(a) }).ToArray());
+            });
 
             On<SearchFriend.Request>(SearchFriend.ProtocolCode, (c, r) =>
             {
@@ -347,29 +350,16 @@ namespace GameServer
                 return new GenerateRandomItemEquipment.Response { generatedItems = items };
             });
 
-            // Worth codes are eEquipType values: gems belong to the player, the other goods to the character.
             On<SetupItemWorth.Request>(SetupItemWorth.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
                 var character = CharacterOf(account, r.characterId);
-                var w = character.Data.worthCore;
                 var op = (PelveBex.MathUtility.Operation.eType)r.operationType;
                 var result = new List<Worth>();
                 foreach (var worth in r.worthes ?? new Worth[0])
                 {
-                    int amount;
-                    switch ((eEquipType)worth.worthCode)
-                    {
-                        case eEquipType.Gold: amount = w.moneyGamePlay = PelveBex.MathUtility.Operation.Operate(w.moneyGamePlay, worth.amount, op); break;
-                        case eEquipType.Gem: amount = account.Player.moneyGameCash = PelveBex.MathUtility.Operation.Operate(account.Player.moneyGameCash, worth.amount, op); break;
-                        case eEquipType.RiftKeystone: amount = w.riftKeystone = PelveBex.MathUtility.Operation.Operate(w.riftKeystone, worth.amount, op); break;
-                        case eEquipType.Ruby: amount = w.ruby = PelveBex.MathUtility.Operation.Operate(w.ruby, worth.amount, op); break;
-                        default:
-                            int held;
-                            character.Worthes.TryGetValue(worth.worthCode, out held);
-                            amount = character.Worthes[worth.worthCode] = PelveBex.MathUtility.Operation.Operate(held, worth.amount, op);
-                            break;
-                    }
+                    int amount = PelveBex.MathUtility.Operation.Operate(GetWorth(account, character, worth.worthCode), worth.amount, op);
+                    SetWorth(account, character, worth.worthCode, amount);
                     result.Add(new Worth(worth.worthCode, amount));
                 }
                 return new SetupItemWorth.Response { worthes = result.ToArray() };

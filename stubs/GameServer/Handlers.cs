@@ -38,6 +38,7 @@ namespace GameServer
             this.ports = ports;
             AddAuthentication();
             AddGame();
+            AddMore();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)

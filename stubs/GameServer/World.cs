@@ -21,6 +21,7 @@ namespace GameServer
         public readonly HashSet<ulong> FriendRequests = new HashSet<ulong>();
         public readonly List<Post> Posts = new List<Post>();
         public readonly Dictionary<int, ShopBuyCount> ShopBuys = new Dictionary<int, ShopBuyCount>();
+        public readonly Dictionary<ulong, DateTime> TrophySent = new Dictionary<ulong, DateTime>();
         public readonly HashSet<DateTime> AttendanceDays = new HashSet<DateTime>();
         public bool AttendanceRewardOpen;
     }
@@ -33,6 +34,12 @@ namespace GameServer
         public readonly Dictionary<int, Mission> Missions = new Dictionary<int, Mission>();
         // Goods other than those of WorthCore and Player (tickets, stones...), by worth code (eEquipType).
         public readonly Dictionary<int, int> Worthes = new Dictionary<int, int>();
+        public readonly List<Skill> Skills = new List<Skill>();
+        public readonly List<Servant> Servants = new List<Servant>();
+        public readonly List<GuardianStone> GuardianStones = new List<GuardianStone>();
+        public readonly List<AvatarItem> AvatarItems = new List<AvatarItem>();
+        public readonly List<Achievement> Achievements = new List<Achievement>();
+        public Quest LastQuest;
         public int EnteredStageCode;
         public ulong EnteredStageAuth;
         public ulong Id { get { return Data.basicInfo.characterId; } }
