@@ -16,7 +16,7 @@ namespace GameServer
     {
         // Gold exchange products: code -> (price in gems, gold received).
         static readonly Dictionary<int, int[]> GoldProducts = new Dictionary<int, int[]> { { 1, new[] { 10, 10000 } }, { 2, new[] { 50, 55000 } }, { 3, new[] { 100, 120000 } } };
-        const int StageEntryAdmission = 1, FriendCountMax = 50;
+        const int StageEntryAdmission = 1, ElitePlaysPerDay = 3, FriendCountMax = 50;
         static int EnhanceCost(int level) { return 100 * (level + 1); }
 
         void AddGame()
@@ -158,6 +158,33 @@ namespace GameServer
             });
         }
 
+        // Entering a stage takes its admission and hands out the number its result must bring back.
+        ulong EnterStage(Character character, int stageCode)
+        {
+            var w = character.Data.worthCore;
+            if (stageCode <= 0) throw new Fail(Results.InvalidStage);
+            if (w.admission < StageEntryAdmission) throw new Fail(Results.NotEnoughPoint);
+            w.admission -= StageEntryAdmission;
+            character.EnteredStageCode = stageCode;
+            return character.EnteredStageAuth = world.NextId();
+        }
+
+        // A won stage is recorded with a grade by its time: 3 stars within a minute, 2 within two.
+        static sbyte FinishStage(Call call, Character character, Dictionary<int, StageNormal> records, int stageCode, ulong stageAuthNumber, sbyte result, int playSeconds)
+        {
+            if (stageCode != character.EnteredStageCode || stageAuthNumber != character.EnteredStageAuth || stageAuthNumber == 0) throw new Fail(Results.InvalidStage);
+            character.EnteredStageAuth = 0;
+            if (result != (sbyte)Stage.eResult.Win) return 0;
+            sbyte grade = (sbyte)(playSeconds <= 60 ? 3 : playSeconds <= 120 ? 2 : 1);
+            StageNormal record;
+            if (!records.TryGetValue(stageCode, out record)) records[stageCode] = record = new StageNormal { topSecond = int.MaxValue };
+            record.clearGrade = Math.Max(record.clearGrade, grade);
+            record.topSecond = Math.Min(record.topSecond, playSeconds);
+            record.stageAuthNumber = stageAuthNumber;
+            call.Note = "stage " + stageCode + " cleared, grade " + grade;
+            return grade;
+        }
+
         static AttendanceRecord[] Attendance(Account account)
         {
             return new[] { new AttendanceRecord { attendanceType = 0, isExistReward = account.AttendanceRewardOpen, attendanceCount = (sbyte)Math.Min(account.AttendanceDays.Count, sbyte.MaxValue) } };
@@ -176,35 +203,38 @@ namespace GameServer
             {
                 var character = CharacterOf(c, r);
                 var w = character.Data.worthCore;
-                if (r.stageCode <= 0) throw new Fail(Results.InvalidStage);
-                if (w.admission < StageEntryAdmission) throw new Fail(Results.NotEnoughPoint);
-                w.admission -= StageEntryAdmission;
-                character.EnteredStageCode = r.stageCode;
-                character.EnteredStageAuth = world.NextId();
-                return new EnterStageNormal.Response { stageCode = r.stageCode, stageAuthNumber = character.EnteredStageAuth, admission = w.admission,
+                return new EnterStageNormal.Response { stageCode = r.stageCode, stageAuthNumber = EnterStage(character, r.stageCode), admission = w.admission,
                     admissionRechargeDateTime = w.admissionRechargeDateTime, autoUsingSequalceSkill = r.autoUsingSequalceSkill };
             });
 
-            // A won stage is recorded with a grade by its time: 3 stars within a minute, 2 within two.
             On<StageResultNormal.Request>(StageResultNormal.ProtocolCode, (c, r) =>
             {
                 var character = CharacterOf(c, r);
-                if (r.stageCode != character.EnteredStageCode || r.stageAuthNumber != character.EnteredStageAuth) throw new Fail(Results.InvalidStage);
-                character.EnteredStageAuth = 0;
-                sbyte grade = 0;
-                if (r.stageResult == (sbyte)Stage.eResult.Win)
-                {
-                    grade = (sbyte)(r.playSeconds <= 60 ? 3 : r.playSeconds <= 120 ? 2 : 1);
-                    StageNormal record;
-                    if (!character.NormalStages.TryGetValue(r.stageCode, out record))
-                        character.NormalStages[r.stageCode] = record = new StageNormal { topSecond = int.MaxValue };
-                    record.clearGrade = Math.Max(record.clearGrade, grade);
-                    record.topSecond = Math.Min(record.topSecond, r.playSeconds);
-                    record.stageAuthNumber = r.stageAuthNumber;
-                    c.Note = "stage " + r.stageCode + " cleared, grade " + grade;
-                }
+                sbyte grade = FinishStage(c, character, character.NormalStages, r.stageCode, r.stageAuthNumber, r.stageResult, r.playSeconds);
                 var w = character.Data.worthCore;
                 return new StageResultNormal.Response { resultType = r.stageResult, clearGrade = grade, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+            });
+
+            On<EnterStageElite.Request>(EnterStageElite.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                if (character.EliteDay != DateTime.Now.Date) { character.EliteDay = DateTime.Now.Date; character.ElitePlays.Clear(); }
+                int played;
+                character.ElitePlays.TryGetValue(r.stageCode, out played);
+                if (played >= ElitePlaysPerDay) throw new Fail(Results.NotEnoughPoint);
+                ulong auth = EnterStage(character, r.stageCode);
+                character.ElitePlays[r.stageCode] = ++played;
+                var w = character.Data.worthCore;
+                return new EnterStageElite.Response { stageCode = r.stageCode, stageAuthNumber = auth, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime,
+                    remainPlayCount = ElitePlaysPerDay - played, autoUsingSequalceSkill = r.autoUsingSequalceSkill };
+            });
+
+            On<StageResultElite.Request>(StageResultElite.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                sbyte grade = FinishStage(c, character, character.EliteStages, r.stageCode, r.stageAuthNumber, r.stageResult, r.playSeconds);
+                var w = character.Data.worthCore;
+                return new StageResultElite.Response { resultType = r.stageResult, clearGrade = grade, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
             });
 
             On<GetStageRecord.Request>(GetStageRecord.ProtocolCode, (c, r) => new GetStageRecord.Response { record = CharacterOf(c, r).Data.stageRecord });

@@ -34,9 +34,17 @@ namespace GameServer
 
             var registry = new ProtocolRegistry(typeof(PelveBex.EvilOfDarkness.Protocol.Common.ProtocolBase).Assembly);
             var handlers = new Handlers(new World(), registry, ports);
-            new HttpFront("auth", ports.Authentication, handlers).Start();
-            new HttpFront("game", ports.Game, handlers).Start();
-            new ChatServer(ports.Chat).Start();
+            try
+            {
+                new HttpFront("auth", ports.Authentication, handlers).Start();
+                new HttpFront("game", ports.Game, handlers).Start();
+                new ChatServer(ports.Chat).Start();
+            }
+            catch (Exception e) when (e is System.Net.HttpListenerException || e is System.Net.Sockets.SocketException)
+            {
+                Console.Error.WriteLine("cannot listen: " + e.Message);
+                return 1;
+            }
             Log("server", string.Format("authentication http://localhost:{0}/Index, game http://localhost:{1}/Index, chat 127.0.0.1:{2}; {3} protocols known, {4} handled",
                 ports.Authentication, ports.Game, ports.Chat, registry.Count, handlers.Count));
             Thread.Sleep(Timeout.Infinite);
