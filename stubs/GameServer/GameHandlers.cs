@@ -23,10 +23,12 @@ namespace GameServer
         {
             On<PelveBex.EvilOfDarkness.Protocol.Ping.Ping.Request>(eProtocolCode.Ping, (c, r) => new PelveBex.EvilOfDarkness.Protocol.Ping.Ping.Response(r.ping));
 
+            // A player without characters gets no list (the character window then opens the creation of the first slot).
             On<GetPlayerData.Request>(GetPlayerData.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
-                return new GetPlayerData.Response(account.Player, account.Characters.Select(x => x.Data).ToArray());
+                c.KeepNulls = true;
+                return new GetPlayerData.Response(account.Player, account.Characters.Count == 0 ? null : account.Characters.Select(x => x.Data).ToArray());
             });
 
             // The character window selects a slot by class; a class without a character yet gets a new one.

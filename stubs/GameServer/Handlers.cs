@@ -20,6 +20,7 @@ namespace GameServer
         public string Content;
         public string SetCookie;
         public string Note;
+        public bool KeepNulls;
     }
 
     public sealed partial class Handlers
@@ -64,7 +65,7 @@ namespace GameServer
                 lock (world.Lock) response = handler(call);
                 var game = response as ProtocolGameResponse;
                 if (game != null) game.nowTime = DateTime.Now;
-                FillArrays(response);
+                if (!call.KeepNulls) FillArrays(response);
                 call.Result = Results.Success;
                 call.Content = response == null ? null : JsonConvert.SerializeObject(response);
             }
