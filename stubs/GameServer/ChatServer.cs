@@ -4,18 +4,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using EodNet;
 using P = WelraRel.CHAT_PROTOCOL;
 
 namespace GameServer
 {
-    public sealed class ChatServer
+    public sealed class ChatServer : SocketServer
     {
         public const int ChannelFirst = 1, ChannelLast = 10, UsersPerChannel = 50;
-        const int MaxFrame = 20480 * 2;
 
         sealed class User
         {
@@ -25,58 +22,26 @@ namespace GameServer
             public int X, Y, Z, Direct, Speed, Index, AtkSpeed, ActCode, State, Channel;
         }
 
-        readonly int port;
         readonly List<User> users = new List<User>();
 
-        public ChatServer(int port) { this.port = port; }
+        public ChatServer(int port) : base("chat", port) { }
 
-        public void Start()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, port);
-            listener.Start();
-            new Thread(() => { while (true) { var socket = listener.AcceptSocket(); new Thread(() => Serve(socket)) { IsBackground = true }.Start(); } }) { IsBackground = true, Name = "chat" }.Start();
-        }
-
-        void Serve(Socket socket)
+        protected override object Open(Socket socket)
         {
             var user = new User { Socket = socket };
-            lock (users) users.Add(user);
-            var buffer = new byte[MaxFrame];
-            int filled = 0;
-            try
-            {
-                while (true)
-                {
-                    int read = socket.Receive(buffer, filled, buffer.Length - filled, SocketFlags.None);
-                    if (read <= 0) break;
-                    filled += read;
-                    while (filled >= 8)
-                    {
-                        int size = BitConverter.ToInt32(buffer, 0);
-                        if (size < 8 || size > MaxFrame) throw new InvalidOperationException("bad frame length " + size);
-                        if (size > filled) break;
-                        var frame = new byte[size];
-                        Array.Copy(buffer, frame, size);
-                        Array.Copy(buffer, size, buffer, 0, filled - size);
-                        filled -= size;
-                        lock (users) Handle(user, frame);
-                    }
-                }
-            }
-            catch (Exception e) when (e is SocketException || e is InvalidOperationException || e is ObjectDisposedException) { }
-            lock (users)
-            {
-                Leave(user);
-                users.Remove(user);
-            }
-            try { socket.Close(); } catch (Exception) { }
+            users.Add(user);
+            return user;
         }
 
-        void Handle(User user, byte[] frame)
+        protected override void Close(object connection)
         {
-            var p = new Packet();
-            p.SetReadPacket(ref frame);
-            int id = p.GetPacketID();
+            Leave((User)connection);
+            users.Remove((User)connection);
+        }
+
+        protected override void Handle(object connection, int id, Packet p)
+        {
+            var user = (User)connection;
             switch (id)
             {
                 case P.RQ_PING: Send(user, P.RP_PING, w => w.write(0).write(p.readInt())); break;
@@ -196,15 +161,6 @@ namespace GameServer
                 .write(u.Index).write(u.AtkSpeed).write(u.ActCode).write(u.State).write(u.Channel);
         }
 
-        static void Send(User to, int id, Action<Packet> body)
-        {
-            var buffer = new byte[MaxFrame];
-            var p = new Packet();
-            p.SetWritePacket(ref buffer, id);
-            body(p);
-            p.writeFlush();
-            var data = p.GetWriteData();
-            try { to.Socket.Send(data); } catch (Exception e) when (e is SocketException || e is ObjectDisposedException) { }
-        }
+        static void Send(User to, int id, Action<Packet> body) { Send(to.Socket, id, body); }
     }
 }
