@@ -110,6 +110,7 @@ namespace GameServer
 
         NetworkAddress[] GameServers() { return new[] { new NetworkAddress { address = "http://127.0.0.1:" + ports.Game + "/Index", port = ports.Game } }; }
         NetworkAddress[] ChatServers() { return new[] { new NetworkAddress { address = "127.0.0.1", port = ports.Chat } }; }
+        NetworkAddress[] PartyServers() { return new[] { new NetworkAddress { address = "127.0.0.1", port = ports.Party } }; }
         NetworkAddress[] RankServers() { return new[] { new NetworkAddress { address = "127.0.0.1", port = ports.Rank } }; }
     }
 }

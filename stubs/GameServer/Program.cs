@@ -1,6 +1,6 @@
 // Stands in for the game's servers: one console program on 127.0.0.1 with the authentication server,
 // the game server (HTTP, JSON ProtocolBase) on the ports that the client's local-development settings
-// name, and the chat and ranking servers (sockets) on the ports its login answer gives the client.
+// name, and the chat, ranking and party servers (sockets) on the ports its login answer gives the client.
 using System;
 using System.Threading;
 
@@ -15,7 +15,7 @@ namespace GameServer
             lock (logLock) Console.WriteLine("[" + DateTime.Now.ToString("HH:mm:ss") + "] " + who + ": " + line);
         }
 
-        // Arguments: [--auth PORT] [--game PORT] [--chat PORT] [--rank PORT]
+        // Arguments: [--auth PORT] [--game PORT] [--chat PORT] [--rank PORT] [--party PORT]
         public static int Main(string[] args)
         {
             var ports = new Ports();
@@ -29,7 +29,8 @@ namespace GameServer
                     case "--game": ports.Game = value; break;
                     case "--chat": ports.Chat = value; break;
                     case "--rank": ports.Rank = value; break;
-                    default: Console.Error.WriteLine("usage: GameServer.exe [--auth PORT] [--game PORT] [--chat PORT] [--rank PORT]"); return 2;
+                    case "--party": ports.Party = value; break;
+                    default: Console.Error.WriteLine("usage: GameServer.exe [--auth PORT] [--game PORT] [--chat PORT] [--rank PORT] [--party PORT]"); return 2;
                 }
             }
 
@@ -41,14 +42,15 @@ namespace GameServer
                 new HttpFront("game", ports.Game, handlers).Start();
                 new ChatServer(ports.Chat).Start();
                 new RankServer(ports.Rank).Start();
+                new PartyServer(ports.Party).Start();
             }
             catch (Exception e) when (e is System.Net.HttpListenerException || e is System.Net.Sockets.SocketException)
             {
                 Console.Error.WriteLine("cannot listen: " + e.Message);
                 return 1;
             }
-            Log("server", string.Format("authentication http://localhost:{0}/Index, game http://localhost:{1}/Index, chat 127.0.0.1:{2}, ranking 127.0.0.1:{3}; {4} protocols known, {5} handled",
-                ports.Authentication, ports.Game, ports.Chat, ports.Rank, registry.Count, handlers.Count));
+            Log("server", string.Format("authentication http://localhost:{0}/Index, game http://localhost:{1}/Index, chat 127.0.0.1:{2}, ranking 127.0.0.1:{3}, party 127.0.0.1:{4}; {5} protocols known, {6} handled",
+                ports.Authentication, ports.Game, ports.Chat, ports.Rank, ports.Party, registry.Count, handlers.Count));
             Thread.Sleep(Timeout.Infinite);
             return 0;
         }
@@ -60,5 +62,6 @@ namespace GameServer
         public int Game = 24514;
         public int Chat = 24600;
         public int Rank = 24601;
+        public int Party = 24602;
     }
 }

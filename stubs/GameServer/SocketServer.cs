@@ -1,4 +1,4 @@
-// Stands in for the game's servers: the socket side shared by the chat and ranking servers. A frame is
+// Stands in for the game's servers: the socket side shared by the chat, ranking and party servers. A frame is
 // the client's EodNet.Packet: int total length (header included), int message id, body.
 using System;
 using System.Net;
