@@ -1,6 +1,5 @@
 // Stands in for the game's servers: the authentication server's protocols (accounts, login, server list).
 using System;
-using System.Linq;
 using PelveBex.EvilOfDarkness.Protocol.Authentication;
 
 namespace GameServer

@@ -144,6 +144,13 @@ namespace GameServer
             On<BuyPremiumPackage.Request>(BuyPremiumPackage.ProtocolCode, (c, r) => Unpaid(c, r));
             On<BuyEventPackage.Request>(BuyEventPackage.ProtocolCode, (c, r) => Unpaid(c, r));
             On<BuyLevelupPackage.Request>(BuyLevelupPackage.ProtocolCode, (c, r) => Unpaid(c, r));
+            foreach (var info in registry.All.Where(i => typeof(PelveBex.EvilOfDarkness.Protocol.Common.ProtocolBillingRequest).IsAssignableFrom(i.Request)))
+                table[info.Code] = c =>
+                {
+                    Session(c, ((PelveBex.EvilOfDarkness.Protocol.Common.ProtocolBillingRequest)c.Request).authenticationNumber);
+                    c.Note = "store purchase not verified";
+                    throw new Fail(Results.PurchaseUnpaid);
+                };
 
             On<EnhanceItem.Request>(EnhanceItem.ProtocolCode, (c, r) =>
             {
