@@ -21,5 +21,8 @@ public enum eGuildJoinState
 	/// <summary>
 	/// 길드 가입 거부
 	/// </summary>
-	Refused
+	Refused,
+	JOINED,
+	NONE,
+	WAIT,
 }

@@ -33,5 +33,8 @@ public enum eMissionState
 	/// <summary>
 	/// 완료
 	/// </summary>
-	Completed
+	Completed,
+	Received,
+	// names callers use for the members above
+	Complete = Succeeded,
 }

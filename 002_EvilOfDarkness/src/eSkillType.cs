@@ -11,5 +11,16 @@ public enum eSkillType
 
 	CharacterPassive,
 
-	GuardianPassive
+	GuardianPassive,
+	Guardian,
+	ActiveSkill,
+	Additional,
+	Dash,
+	USER,
+	Passive,
+	GuardianSkill,
+	PassiveSkill,
+	// names callers use for the members above
+	ACTIVE = Active,
+	GUARDIAN = Guardian,
 }
