@@ -306,7 +306,7 @@ public class CameraRotate : CameraActionBase
 		_RotatePostion.y = _Mng.GetCamera().transform.eulerAngles.y;
 		
 		// Down subtracts from the base pitch; any other type adds.
-		if ((int)_CameraRotateX._eRotateX == (int)CRotateXData.Type.Down)
+		if ((int)_CameraRotateX._eRotateX == (int)ERotateXDirection.FrontToDown)
 			_RotatePostion.x = _FistAngleX - _ResultLerpRotateX;
 		else
 			_RotatePostion.x = _FistAngleX + _ResultLerpRotateX;
@@ -353,7 +353,7 @@ public class CameraRotate : CameraActionBase
 		_RotatePostion.x = _Mng.GetCamera().transform.eulerAngles.x;
 		
 		// Right adds to the base yaw; any other type subtracts.
-		if ((int)_CameraRotateY._eRotateY == (int)CRotateYData.Type.Right)
+		if ((int)_CameraRotateY._eRotateY == (int)ERotateYDirection.Clockwise)
 			_RotatePostion.y = _FistAngleY + _ResultLerpRotateY;
 		else
 			_RotatePostion.y = _FistAngleY - _ResultLerpRotateY;

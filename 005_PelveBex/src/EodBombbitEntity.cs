@@ -431,7 +431,7 @@ public class EodBombbitEntity : MonoBehaviour
 		bool bNetworkGame = false;
 		// Outside a multiplayer scene nothing is sent. Inside one, the nActCode argument is
 		// ignored and the current m_eState is always transmitted.
-		if( EodSceneManager.Get.CurrentScene.SceneType == ESceneType.eMultyPlay )
+		if( EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eMulty_Transcendence )
 			bNetworkGame = true;
 			
 		if( bNetworkGame == false ) return;

@@ -533,11 +533,11 @@ public sealed class EodChatServerManager : MonoBehaviour
     public void SetReStartChatSerJoin()
     {
         m_checkChatServerList = false;
-        if (EodSceneManager.Get.NetworkGameMode == eNetworkGameMode.eNormal)
+        if (EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eSingle_Normal)
         {
             m_checkCompleteSelectPlayerCharacter = false;
         }
-        else if (EodPartyClientManager.Get.NetReJoinState == PartyNetReJoinType.ChatServerNoSuccess)
+        else if (EodPartyClientManager.Get.NetReJoinState == ENetReJoinState.eRePlay_Join)
         {
             m_checkCompleteSelectPlayerCharacter = false;
         }

@@ -9,6 +9,7 @@ using PelveBex.EvilOfDarkness.Client;
 
 using Data = PelveBex.EvilOfDarkness.Data;
 using GameDataScript = PelveBex.EvilOfDarkness.GameDatascript;
+using eUIName = PelveBex.EvilOfDarkness.Client.Define.UISetKeyName;
 
 /// <summary>
 /// Client-side store for account, slot, roster and shop state. It is reached through
@@ -290,7 +291,7 @@ public sealed class EodDataManager : MonoBehaviour
 
 	public PurchaseData LoadPurchaseData()
 	{
-		PelveBex.EvilOfDarkness.Data.PurchaseData purchaseData = new PelveBex.EvilOfDarkness.Data.PurchaseData();
+		PurchaseData purchaseData = new PurchaseData();
 		EodRegistManager.Get.LoadReg_Class(
 			EodRegistManager.ERegID.eInApppurchaseClassType,
 			purchaseData, PelveBex.EvilOfDarkness.Define.Character.eClass.Unknow);
@@ -1084,8 +1085,8 @@ public sealed class EodDataManager : MonoBehaviour
         pItemData.GeneralTypeCode = pCache.ctpImageCharacter;
         pItemData.Count = 1;
         pItemData.Grade = 1;
-        pItemData.IsEquip = false;
-        pItemData.ItemGrade = eItemGrade.I;
+        pItemData.IsEquipCheck = false;
+        pItemData.ItemGrade = PelveBex.EvilOfDarkness.Define.Item.eGrade.eNormal;
 
         pCharacter.EquipedCostumeItem = pItemData;
         PelveBex.EvilOfDarkness.GameDatascript.Character pData = EodGameDatascriptManager.Get.CharacterTable.GetDataByClass(pCharacter.ClassType);
@@ -1221,7 +1222,7 @@ public sealed class EodDataManager : MonoBehaviour
 							skinfo.SkillLaneIndex = pActiveSkill.slotIndex;
 							skinfo.SkillEquipeLane = pActiveSkill.skillLane;
 							skinfo.SkillUpgradeLv = pActiveSkill.level;
-							skinfo.SkillType = eSkillType.Additional;
+							skinfo.SkillType = PelveBex.EvilOfDarkness.TableEnum.eSkillType.Additional;
 							// An active skill is equipped only when it has a non-zero lane and a
 							// real slot index. Passive and guardian skills below are always marked
 							// equipped.
@@ -1246,7 +1247,7 @@ public sealed class EodDataManager : MonoBehaviour
 						skinfo.SkillLaneIndex = pPassiveSkill.slotIndex;
 						skinfo.SkillEquipeLane = pPassiveSkill.skillLane;
 						skinfo.SkillUpgradeLv = pPassiveSkill.level;
-						skinfo.SkillType = eSkillType.Additional;
+						skinfo.SkillType = PelveBex.EvilOfDarkness.TableEnum.eSkillType.Additional;
 						skinfo.IsEquip = true;
 					}
 				}
@@ -1265,7 +1266,7 @@ public sealed class EodDataManager : MonoBehaviour
 						skinfo.SkillLaneIndex = pPassiveSkill.slotIndex;
 						skinfo.SkillEquipeLane = pPassiveSkill.skillLane;
 						skinfo.SkillUpgradeLv = pPassiveSkill.level;
-						skinfo.SkillType = eSkillType.Additional;
+						skinfo.SkillType = PelveBex.EvilOfDarkness.TableEnum.eSkillType.Additional;
 						skinfo.IsEquip = true;
 				
 					}

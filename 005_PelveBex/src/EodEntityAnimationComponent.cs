@@ -430,7 +430,7 @@ public sealed class EodEntityAnimationComponent : EodEntityComponent {
 		animator.SetInteger(AnimationKey.Skill, 0);
 
 		// The AI battle tick is reset after each attack only for the eClass.Haman class.
-		if (entity.ClassKind == eClass.Haman && entity.GetComponent<EodEntityBaseAIComponent> () != null)
+		if (entity.ClassType == eClass.Haman && entity.GetComponent<EodEntityBaseAIComponent> () != null)
 			entity.GetComponent<EodEntityBaseAIComponent> ().InitBattleTick ();
 
 

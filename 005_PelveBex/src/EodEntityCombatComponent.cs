@@ -6,6 +6,7 @@ using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using System;
 using System.Linq;
+using UIUNITNAME = PelveBex.EvilOfDarkness.Client.Define.UISetKeyName;
 
 public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 필요한 값들 관리
 {
@@ -159,7 +160,7 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
 		if (EodSceneManager.Get.m_eInGameMode == TableEnum.eInGameMode.GuildBattle ||
 			EodSceneManager.Get.m_eInGameMode == TableEnum.eInGameMode.GuildMission)
 		{
-			EodUIGuildBattle guildBattleUI = EodUIManager.Get.GenerateUIUnit(UIUNITNAME.GUILD_BATTLE) as EodUIGuildBattle;
+			EodUIGuildBattle guildBattleUI = EodUIManager.Get.GenerateUIUnit(UIUNITNAME.GuildBattle) as EodUIGuildBattle;
 
 			if (guildBattleUI != null)
 			{
@@ -174,7 +175,7 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
 		// PVP
 		if (EodSceneManager.Get.m_eInGameMode == TableEnum.eInGameMode.Challenge)
 		{
-			EodUIPvPBattle pvpBattleUI = EodUIManager.Get.GenerateUIUnit(UIUNITNAME.PvP_BATTLE) as EodUIPvPBattle;
+			EodUIPvPBattle pvpBattleUI = EodUIManager.Get.GenerateUIUnit(UIUNITNAME.PvPBattle) as EodUIPvPBattle;
 
 			if (pvpBattleUI != null)
 			{
@@ -1354,7 +1355,7 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
 
             if (EodSceneManager.Get.m_eInGameMode == TableEnum.eInGameMode.Transcendence)
             {
-                EodUICharMiniInfo charMiniui = EodUIManager.Get.GenerateUIUnit(UIUNITNAME.CHARACTER) as EodUICharMiniInfo;
+                EodUICharMiniInfo charMiniui = EodUIManager.Get.GenerateUIUnit(UIUNITNAME.CharacterMiniInfo) as EodUICharMiniInfo;
                 charMiniui.StartRevive();
             }
             else if (EodSceneManager.Get.NetworkGameMode != ENetworkGameMode.eOccupationMode)
@@ -1457,7 +1458,7 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
             EodSceneManager.Get.CurrentScene.MonsterGage = tsData.bossSpawnHpAmount;                  
         }
 
-        EodUICharMiniInfo _minifo = EodUIManager.Get.GenerateUIUnit(UIUNITNAME.CHARACTER) as EodUICharMiniInfo;
+        EodUICharMiniInfo _minifo = EodUIManager.Get.GenerateUIUnit(UIUNITNAME.CharacterMiniInfo) as EodUICharMiniInfo;
         _minifo.SetTranscendentGage(EodSceneManager.Get.CurrentScene.MonsterGage, tsData.bossSpawnHpAmount);
 
         if (_minifo.IsTranscendentGageFull() == true)
@@ -1621,7 +1622,7 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
 		if (EodSceneManager.Get.m_eInGameMode == TableEnum.eInGameMode.GuildBattle || 
 			EodSceneManager.Get.m_eInGameMode == TableEnum.eInGameMode.GuildMission)
 		{
-			EodUIGuildBattle guildBattleUI = EodUIManager.Get.GenerateUIUnit(UIUNITNAME.GUILD_BATTLE) as EodUIGuildBattle;
+			EodUIGuildBattle guildBattleUI = EodUIManager.Get.GenerateUIUnit(UIUNITNAME.GuildBattle) as EodUIGuildBattle;
 
 			if (guildBattleUI != null)
 			{
@@ -1645,7 +1646,7 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
 		// PVP
 		if (EodSceneManager.Get.m_eInGameMode == TableEnum.eInGameMode.Challenge)
 		{
-			EodUIPvPBattle pvpBattleUI = EodUIManager.Get.GenerateUIUnit(UIUNITNAME.PvP_BATTLE) as EodUIPvPBattle;
+			EodUIPvPBattle pvpBattleUI = EodUIManager.Get.GenerateUIUnit(UIUNITNAME.PvPBattle) as EodUIPvPBattle;
 
 			if (pvpBattleUI != null)
 			{

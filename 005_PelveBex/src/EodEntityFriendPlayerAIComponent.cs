@@ -123,7 +123,7 @@ public sealed class EodEntityFriendPlayerAIComponent : EodEntityBaseAIComponent
             if (EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eMulty_Transcendence
                 || EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eOccupationMode)
             {
-                if (entity.m_bNetworkUser == true && entity.ClassKind == ClassKind.eCommon)
+                if (entity.m_bNetworkUser == true && entity.ClassKind == EClassKind.Player)
                 {
                     state = eState.ReviveReady;
                 }

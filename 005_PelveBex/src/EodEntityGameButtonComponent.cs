@@ -144,7 +144,7 @@ public sealed class EodEntityGameButtonComponent : EodEntityComponent
 
         if (basePlayerStatus != null)
         {
-            uiGamePlayButtons.matrixButton.SetMatrix(true, basePlayerStatus);
+            uiGamePlayButtons.matrixButton.SetMatrix(true, basePlayerStatus, uiGamePlayButtons.matrixButton.GetComponentInChildren<UITexture>());
         }
         else
         { }

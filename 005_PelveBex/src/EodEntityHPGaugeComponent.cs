@@ -1,4 +1,5 @@
 using PelveBex.EvilOfDarkness.Client.Entity;
+using TableEnum = PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>
 /// Pops up a pooled HP gauge when the entity is damaged and gives it back when the entity dies.

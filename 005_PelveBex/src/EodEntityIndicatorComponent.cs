@@ -1,6 +1,7 @@
 using PelveBex.EvilOfDarkness.Client.Entity;
 using PelveBex.EvilOfDarkness.Define;
 using UnityEngine;
+using TableEnum = PelveBex.EvilOfDarkness.TableEnum;
 
 /// <summary>
 /// Points arrows toward the path destination, or toward the nearest enemy while enemies remain.

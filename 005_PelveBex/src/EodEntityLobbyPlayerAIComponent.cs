@@ -42,7 +42,7 @@ public sealed class EodEntityLobbyPlayerAIComponent : EodEntityBaseAIComponent
     
     private void Start()
     {
-        if (entity.ClassKind == PelveBex.EvilOfDarkness.TableEnum.ClassKind.Synchro)
+        if (entity.ClassKind == EClassKind.None)
         {
             state = eState.None;
         }

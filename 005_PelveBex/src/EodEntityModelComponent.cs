@@ -146,7 +146,7 @@ public sealed class EodEntityModelComponent : EodEntityComponent
 
         // SetActiveShadow takes an inverted flag: true hides the shadow object. That is why the
         // Off setting passes true.
-        if (EodGameSettings.Get.GetShadowOnOff() == ScrollOnOff.Off)
+        if (EodGameSettings.Get.GetShadowOnOff() == EOptionShadowOnOff.Off)
         {
             SetActiveShadow(true);
         }
@@ -279,7 +279,7 @@ public sealed class EodEntityModelComponent : EodEntityComponent
         }
         // After the white flash, the colour is chosen in priority order: ice first, then poison,
         // otherwise the colours cached when the renderers were found.
-        if (entity.ActiveState == (int)PelveBex.EvilOfDarkness.TableEnum.Act_State.Ice)
+        if (entity.ActiveState == (int)EodEntity.eState.Ice)
         {
             SetColors(iceColor);
         }
@@ -1194,7 +1194,7 @@ public sealed class EodEntityModelComponent : EodEntityComponent
         {
             // When poison ends on a frozen entity, the ice tint is kept rather than the original
             // colours.
-            if (entity.ActiveState == (int)PelveBex.EvilOfDarkness.TableEnum.Act_State.Ice)
+            if (entity.ActiveState == (int)EodEntity.eState.Ice)
             {
                 SetColors(iceColor);
             }

@@ -360,7 +360,7 @@ public sealed class EodEntityMoveComponent : EodEntityComponent
 	/// <param name="entityEvent">Entity event.</param>
 	private void OnUpdateNearestToTarget(RotateToNearestTarget entityEvent)
 	{
-		EodEntity target = EodEntityManager.Get.GetNearestEnemy(entity, PelveBex.EvilOfDarkness.Define.Character.eClass.ALL);
+		EodEntity target = EodEntityManager.Get.GetNearestEnemy(entity, 0);
 		if (target != null)
 			this.entity.RotateToTarget(target);
 	}

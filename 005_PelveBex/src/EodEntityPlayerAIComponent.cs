@@ -66,7 +66,7 @@ public sealed class EodEntityPlayerAIComponent : EodEntityBaseAIComponent
         }
         if ((EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eMulty_Transcendence) || (EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eOccupationMode))
         {
-            if (entity.m_bNetworkUser && (entity.ClassKind == ClassKind.Youngma))
+            if (entity.m_bNetworkUser && (entity.ClassKind == EClassKind.Player))
             {
                 state = eState.ReviveReady;
                 return;
@@ -432,7 +432,7 @@ public sealed class EodEntityPlayerAIComponent : EodEntityBaseAIComponent
 		// resumes the checks below in the same frame.
 		if (state == eState.ReviveReady)
 		{
-			if( entity.ActiveState != (int)EActiveState.Hit )
+			if( entity.ActiveState != (int)EodEntity.eState.Hit )
 			{
 				state = eState.Chase;
 				entity.AiSelfStatus = EodEntity.eAiSelfStatus.Move;

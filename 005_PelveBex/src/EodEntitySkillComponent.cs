@@ -107,9 +107,9 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
                 var skillInfo = entity.CharacterInfo.FindActiveSkillByCode(selectedUsingSkill.Data.generalTypeCode);
                 if (skillInfo != null)
                 {
-                    if (skillInfo.SkillEquipeLane == EquipeLane.Proactive)
+                    if (skillInfo.SkillEquipeLane == (int)eSkillLane.Active)
                     {
-                        var subSkillInfo = entity.CharacterInfo.FindEquipSkillInfo(skillInfo.SkillLaneIndex, EquipeLane.Preemptive);
+                        var subSkillInfo = entity.CharacterInfo.FindEquipSkillInfo(skillInfo.SkillLaneIndex, (int)eSkillLane.Sequence);
                         if (subSkillInfo != null)
                         {
                             EodUIGameButtons uiGameButton = EodUIManager.Get.GetUIUnit("GameButtons") as EodUIGameButtons;
@@ -117,7 +117,7 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
                             {
                                 if (isMain == true)
                                 {
-                                    if (entity.PlayerFollowType == PlayerFollow.Primary)
+                                    if (entity.PlayerFollowType == EPlayerFollowType.eMe)
                                         uiGameButton.SetSubButtonShow(skillInfo.SkillLaneIndex, 3.0f);
 
                                     entity.SetSubSkillUsable(subSkillInfo.GeneralTypeCode, true);
@@ -628,7 +628,7 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
         {
             // Preemptive-lane skills for users need auto-connection turned on for the current game
             // mode and an open sub-skill window.
-            if (activeSkill.SkillEquipeLane == EquipeLane.Preemptive)
+            if (activeSkill.SkillEquipeLane == (int)eSkillLane.Sequence)
             {
                 bool bNextSkill = EodDataManager.Get.GetAutoConnectionSkillState(EodSceneManager.Get.m_eInGameMode);
                 if (bNextSkill == false)
@@ -716,7 +716,7 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
         {
             // Only the first equipped Dash entry in the rack is checked. If its skill is not
             // usable the result is null, even when a later Dash entry would be usable.
-            if (skill.IsEquip && skill.SkillType == SkillType.Dash)
+            if (skill.IsEquip && skill.SkillType == PelveBex.EvilOfDarkness.TableEnum.eSkillType.Dash)
             {
                 foreach (Skill current in equipSkills)
                 {
@@ -1049,7 +1049,7 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
 
                 // For the main player, Preemptive-lane skills are left out of auto play; they are
                 // reached only through the sub-skill window.
-                if (classKind2 == EClassKind.User && currentFollowTypeCharacterSkillInfo != null && currentFollowTypeCharacterSkillInfo.SkillEquipeLane == EquipeLane.Preemptive && entity.m_bMainPlayer == true)
+                if (classKind2 == EClassKind.User && currentFollowTypeCharacterSkillInfo != null && currentFollowTypeCharacterSkillInfo.SkillEquipeLane == (int)eSkillLane.Sequence && entity.m_bMainPlayer == true)
                 {
                     continue;
                 }

@@ -763,7 +763,7 @@ public class EodProjectile : MonoBehaviour
             EodProjectile VarEodProjectile = EodProjectileManager.Get.GenerateProjcetile(data.hitProjectile);
             int VarSkillLv = 1;
             // Follow-up projectiles always use skill level 1.
-            if (skill.skillType == eSkillType.Passive)
+            if (skill.skillType == PelveBex.EvilOfDarkness.TableEnum.eSkillType.Passive)
             {
                 VarSkillLv = 1;
             }

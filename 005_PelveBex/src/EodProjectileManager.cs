@@ -35,7 +35,7 @@ public sealed class EodProjectileManager : MonoBehaviour {
 		// the wrong data.
 		loadingDataQueue.Enqueue(projectileData);
 
-		EodResourceManager.Get.LoadAsync(0, resourcePath, Define.Part.eType.Invalid, OnLoadingComplete);
+		EodResourceManager.Get.LoadAsync(0, resourcePath, PelveBex.EvilOfDarkness.Client.Define.Part.eType.Invalid, OnLoadingComplete);
 	}
 	
 	//! 이펙트 생성

@@ -6,7 +6,6 @@ using System.IO;
 
 using System.Text;
 using UnityEngine;
-using UnityEngine.UI;
 using PelveBex.EvilOfDarkness.Define;
 
 /// <summary>
@@ -537,7 +536,7 @@ public sealed class EodResourceManager : MonoBehaviour
 					// Healer weapons and sub-weapons both attach to "Weapon_Dummy001". Other
 					// classes use the right hand for the weapon and the left hand for the
 					// sub-weapon.
-					if( gameDataCharacter.classType == eClass.Healer )
+					if( gameDataCharacter.classType == PelveBex.EvilOfDarkness.Define.Character.eClass.Healer )
 					{
 						objInstance.GetComponent<EodPart>().boneName = "Weapon_Dummy001";
 					}
@@ -551,7 +550,7 @@ public sealed class EodResourceManager : MonoBehaviour
 
 					objInstance.GetComponent<EodPart>().partType = partType;
 					
-					if( gameDataCharacter.classType == eClass.Healer )
+					if( gameDataCharacter.classType == PelveBex.EvilOfDarkness.Define.Character.eClass.Healer )
 					{
 						objInstance.GetComponent<EodPart>().boneName = "Weapon_Dummy001";
 					}

@@ -240,7 +240,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 			CPlayerLastLife pMyLastLife = new CPlayerLastLife();
 	        // The stored last life is applied only if the registry load succeeds. Otherwise the
 	        // entity keeps the life it got from UpdateStatus.
-	        if(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eMainPlayerLastLife, pMyLastLife, Character.eClass.eClass_None))
+	        if(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eMainPlayerLastLife, pMyLastLife, PelveBex.EvilOfDarkness.Define.Character.eClass.None))
 	        {
 	            myEntity.GetCombateAblility().Life = pMyLastLife.nLastLife;
 	        }
@@ -434,7 +434,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
             if (EodOccupationManager.Get.OccupationRejoinState == ENetReJoinState.eRePlay_Join)
             {
                 COccupationTeamData pOccupationTeamData = new COccupationTeamData();
-                if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eOccupationTeamData, pOccupationTeamData, Character.eClass.eClass_None))
+                if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eOccupationTeamData, pOccupationTeamData, PelveBex.EvilOfDarkness.Define.Character.eClass.None))
                 {
                     if (pOccupationTeamData.m_nTeam == 1)
                     {
@@ -508,7 +508,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
                 else
                 {
                     COccupationTeamData pOccupationTeamData = new COccupationTeamData();
-                    if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eOccupationTeamData, pOccupationTeamData, Character.eClass.eClass_None))
+                    if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eOccupationTeamData, pOccupationTeamData, PelveBex.EvilOfDarkness.Define.Character.eClass.None))
                     {
                         EodEntity.eForce forceType = EodEntity.eForce.Blue;
 

@@ -126,7 +126,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
         EodUIManager.Get.SetVisible("StageFailFX", true);
 
         yield return new WaitForSeconds(stageFailedFXDuration);
-        EodSceneManager.Get.LoadScene(eGameScene.Title);
+        EodSceneManager.Get.LoadScene(Type.Login, eInGameMode.Normal);
 
         yield return null;
 
@@ -474,7 +474,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
         var failedMessage = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(263);
         EodUISystemMessage.Get.SetText_NotOutState(EodUISystemMessage.eState.OK, failedMessage, () =>
         {
-            EodSceneManager.Get.LoadScene(eGameScene.Title);
+            EodSceneManager.Get.LoadScene(Type.Login, eInGameMode.Normal);
         });
 
         yield return null;

@@ -499,7 +499,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 					stage = EodGameDatascriptManager.Get.TranscendentStageTable.GetData(stage.generalTypeCode);
 					if (stage != null)
 					{
-						AnalyticsDungeonStartLog(eDungeonType.Transcendence, stage.stageNumberInAct, (int)characterInfo.Level, (int)characterInfo.GuardianLevel);
+						AnalyticsDungeonStartLog(0, stage.stageNumberInAct, (int)characterInfo.Level, (int)characterInfo.GuardianLevel);
 					}
 
 					//스테이지 시작. 

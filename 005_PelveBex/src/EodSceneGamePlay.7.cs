@@ -47,7 +47,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
         // The play time is rounded up, so 12.1 seconds is sent as 13.
         request.playSeconds = (int)System.Math.Ceiling(GamePlayTime);
 
-        request.partyPlayMode = (sbyte)EodNetworkParty.PartyPlayMode.Single;
+        request.partyPlayMode = (sbyte)ePartyPlayMode.Single;
         request.stageAuthNumber = 0;
     }
 
@@ -303,11 +303,11 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 
         if (EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eMulty_Transcendence)
         {
-            request.partyPlayMode = (sbyte)EodNetworkParty.PartyPlayMode.Party;
+            request.partyPlayMode = (sbyte)ePartyPlayMode.Party;
         }
         else
         {
-            request.partyPlayMode = (sbyte)EodNetworkParty.PartyPlayMode.Single;
+            request.partyPlayMode = (sbyte)ePartyPlayMode.Single;
         }
 
         request.stageAuthNumber = 0;

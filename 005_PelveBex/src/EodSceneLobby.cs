@@ -12,6 +12,7 @@ using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using Newtonsoft.Json;
+using eUI = PelveBex.EvilOfDarkness.Client.Define.UISetKeyName;
 
 
 public sealed class EodSceneLobby : EodSceneBase

@@ -36,7 +36,7 @@ public class EodSpeechBubbleManager : MonoBehaviour
 			// afterwards.
 			gameObject2.transform.localScale = gameObject.transform.localScale;
 			dicUserSpeechBubble[strName] = component;
-			component.ActivateSpeechBubble(bisibleAll, entity);
+			component.ActivateSpeechBubble(bisibleAll, entity, 0);
 		}
 	}
 

@@ -20,6 +20,7 @@ using GameDatascript = PelveBex.EvilOfDarkness.GameDatascript;
 public class EodTrigger : MonoBehaviour
 {
     private int m_nUsedState = 0;
+    public static class E_TriggerState { public const int e_Playing = 2; } // UsedState values: 0 off, 1 used, 2 playing
     public int m_nTriggerIndex = 0;
     public EodTrigger forceTargetTrigger;
     /// <summary>
@@ -1215,7 +1216,7 @@ public class EodTrigger : MonoBehaviour
         monsterInfo.Experience = 0;
         monsterInfo.EquipItems = new List<ulong>();
         monsterInfo.ItemRack = new List<ItemInfo>();
-        monsterInfo.ClassType = Define.Character.eClass.INVALID;
+        monsterInfo.ClassType = PelveBex.EvilOfDarkness.Define.Character.eClass.INVALID;
         PlayerDataGenerator.MakeDefaultSkills(monsterInfo, gtc, false);
 
         return monsterInfo;

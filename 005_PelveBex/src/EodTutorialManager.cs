@@ -184,7 +184,7 @@ public sealed class EodTutorialManager : UnityEngine.MonoBehaviour
     public List<TutorialData> GetAllClearTutorialData()
     {
         List<TutorialData> resultList = new List<TutorialData>();
-        WrapTutorialDataTable_TutorialData tutorialDataTable = null;
+        TutorialDataTable tutorialDataTable = null;
 
         CharacterInfo character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
         if (character != null)
@@ -229,7 +229,7 @@ public sealed class EodTutorialManager : UnityEngine.MonoBehaviour
     public void SetProgressTutorialData()
     {
         List<TutorialData> resultList = new List<TutorialData>();
-        WrapTutorialDataTable_TutorialData tutorialDataTable = null;
+        TutorialDataTable tutorialDataTable = null;
 
         CharacterInfo character = EodDataManager.Get.SelectedCharacter;
         if (character != null)
@@ -477,7 +477,7 @@ public sealed class EodTutorialManager : UnityEngine.MonoBehaviour
     {
         bool bGetResult = false;
         List<TutorialData> resultList = new List<TutorialData>();
-        WrapTutorialDataTable_TutorialData tutorialDataTable = null;
+        TutorialDataTable tutorialDataTable = null;
 
         CharacterInfo character = EodDataManager.Get.SelectedCharacter;
         if (character != null)

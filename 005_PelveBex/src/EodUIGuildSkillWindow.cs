@@ -56,4 +56,10 @@ public sealed class EodUIGuildSkillWindow : EodUIBase
 			guildSkillInfo.SetEodUIGuildSkillInfo(guildData, guildSkillData);
 		}
 	}
+
+	// Closing removes the window's unit; EodStateManager pops its state first.
+	public void OnClose()
+	{
+		EodUIManager.Get.RemoveUI("GuildSkillWindow");
+	}
 }

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
-using UnityEngine.UI;
 using UnityEngine.Experimental.Networking;
 
 using UnityEngine.SceneManagement;

@@ -59,7 +59,7 @@ public class EodCameraTriggerConfig : MonoBehaviour
 				{
 					if ( false == _TriggerIn )
 					{
-						if ( (EodCamera.CameraMode.ISOMETRIC_TOPVIEW == EodCamera.Get.Mode ) &&
+						if ( (EodCamera.eMode.Normal == EodCamera.Get.Mode ) &&
 						    ( false == EodCamera.Get.IsCameraEvent() ) )
 						{
 							_TriggerIn = true;
@@ -84,7 +84,7 @@ public class EodCameraTriggerConfig : MonoBehaviour
 					if ( _TriggerIn == true )
 					{
 						// 백업한 원본을 불러온다.
-						if ( ( EodCamera.CameraMode.ISOMETRIC_TOPVIEW == EodCamera.Get.Mode ) ||
+						if ( ( EodCamera.eMode.Normal == EodCamera.Get.Mode ) ||
 						    ( true == EodCamera.Get.IsCameraEvent() ) )
 						{
 							_TriggerIn = false;

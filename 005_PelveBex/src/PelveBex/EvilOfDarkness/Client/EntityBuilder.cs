@@ -409,7 +409,7 @@ namespace PelveBex.EvilOfDarkness.Client
 			}
 
 			int nLevel = pMatchingData.m_nLevel;
-			Define.Character.eClass tempClass = tableInfo.classType;
+			EvilOfDarkness.Define.Character.eClass tempClass = tableInfo.classType;
 
 			Data.CharacterInfo info = new Data.CharacterInfo();
 			info.InstanceID = InstanceID;
@@ -448,7 +448,7 @@ namespace PelveBex.EvilOfDarkness.Client
 				item.IsEquipCheck = true;
 				item.EquipType = cdi.EquipType;
 				item.Count = 1;
-				item.ItemGrade = (PelveBex.EvilOfDarkness.Define.eItemGrade)cdi.ItemGrade;
+				item.ItemGrade = (PelveBex.EvilOfDarkness.Define.Item.eGrade)cdi.ItemGrade;
 				item.Grade = (int)cdi.ItemGrade;
 				item.EnhanceLevel = 0;
 				item.PartModelCode = itemData.partModelCode;
@@ -574,7 +574,7 @@ namespace PelveBex.EvilOfDarkness.Client
 			info.Experience = 0;
 			info.EquipItems = new List<ulong>();
 			info.ItemRack = new List<Data.ItemInfo>();
-			info.ClassType = Define.Character.eClass.NONE;
+			info.ClassType = EvilOfDarkness.Define.Character.eClass.NONE;
 			info.Name = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( servantData.nameTextKey );
 			PlayerDataGenerator.MakeDefaultSkills( info, monsterGeneralTypeCode, false );
 
@@ -609,9 +609,9 @@ namespace PelveBex.EvilOfDarkness.Client
 			entity.IsMySummonFriend = true;
 			entity.name = info.Name;
 
-			// The servant character type is stored through the class enum, so this value may have
-			// no matching class entry.
-			info.ClassType = (Define.Character.eClass)ECharacterType.eServant;
+			// The servant is stored with the Summon class, which LoadActions reads as a monster;
+			// it has no character table entry.
+			info.ClassType = EvilOfDarkness.Define.Character.eClass.Summon;
 			entity.CharacterInfo = info;
 
 			if ( entity.transform.GetComponent<EodEntityHPGaugeComponent>() != null )
@@ -674,7 +674,7 @@ namespace PelveBex.EvilOfDarkness.Client
 			info.Experience = 0;
 			info.EquipItems = new List<ulong>();
 			info.ItemRack = new List<Data.ItemInfo>();
-			info.ClassType = Define.Character.eClass.NONE;
+			info.ClassType = EvilOfDarkness.Define.Character.eClass.NONE;
 			PlayerDataGenerator.MakeDefaultSkills( info, data.monsterCode, false );
 			
 			return info;
@@ -696,7 +696,7 @@ namespace PelveBex.EvilOfDarkness.Client
 			entity.IsMySummonFriend = true;
 			// Spawned monsters are stored with the servant character type, in both the entity and
 			// its info.
-			entity.ClassType = (Define.Character.eClass)ECharacterType.eServant;
+			entity.ClassType = EvilOfDarkness.Define.Character.eClass.Summon;
 			info.ClassType = entity.ClassType;
 
 			return entity;

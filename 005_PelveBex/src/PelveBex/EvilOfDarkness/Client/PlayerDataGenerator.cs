@@ -1435,7 +1435,7 @@ namespace PelveBex.EvilOfDarkness.Client
                 rankData.InstanceID = 10000;        // 고유 ID
                 // The draw is 0 to 2. The same number indexes characterBaseCode and becomes the
                 // ClassType, so the two must line up.
-                int nSelectClass = Random.Range(0, 3);
+                int nSelectClass = UnityEngine.Random.Range(0, 3);
                 rankData.GeneralTypeCode = global::EodDataManager.Get.characterBaseCode[nSelectClass];
                 rankData.LastSelectCharacterID = 0;
                 rankData.Name = GetUserName();
@@ -1473,7 +1473,7 @@ namespace PelveBex.EvilOfDarkness.Client
 
                 // The max bound is exclusive. For example, a level 8 player draws -2 to 2 and gets
                 // an opponent of level 6 to 10.
-                int nRandomLevel = Random.Range(minLevel, maxLevel);
+                int nRandomLevel = UnityEngine.Random.Range(minLevel, maxLevel);
                 int nGetLevel = nRandomLevel + mainCharacter.Level;
                 // Clamps the result to 1..50, the same range as MakeRandomCharacterByClass.
                 if (nGetLevel < 1)
@@ -1593,7 +1593,7 @@ namespace PelveBex.EvilOfDarkness.Client
         public static string GetUserName()
         {
             // Draws a row key from 0 to 99. A key missing from the table yields an empty name.
-            int randomName = Random.Range(0, 100);
+            int randomName = UnityEngine.Random.Range(0, 100);
             GameDatascript.TestUserInfo userInfo = global::EodGameDatascriptManager.Get.TestUserInfoTable.GetData(randomName);
             string userName = string.Empty;
             if (userInfo != null)

@@ -507,9 +507,9 @@ namespace PelveBex.EvilOfDarkness.Data
 					if ((checkHPPercnet <= dic_GuardinalStone[(int)checkGuardianStone].GetTable.param1)) return false;
 					break;
 					case eGuardianStone.Judge:
-					// Only targets graded from Mvp up to, but not including, LastMonster qualify;
+					// Only targets graded from Elite up to, but not including, Servant qualify;
 					// the target must be non-null here.
-					if ((int)m_pTargetEntity.eGrade < (int)GameDefine_Globals.eEntityGrade.Mvp || (int)m_pTargetEntity.eGrade >= (int)GameDefine_Globals.eEntityGrade.LastMonster) return false;
+					if ((int)m_pTargetEntity.eGrade < (int)TableEnum.eMonsterGrade.Elite || (int)m_pTargetEntity.eGrade >= (int)TableEnum.eMonsterGrade.Servant) return false;
 					break;
 				}
 
@@ -556,10 +556,10 @@ namespace PelveBex.EvilOfDarkness.Data
 					case eGuardianStone.Poison:
 					break;
 					case eGuardianStone.Judge:
-					if ((int)m_pTargetEntity.eGrade < (int)GameDefine_Globals.eEntityGrade.Mvp || (int)m_pTargetEntity.eGrade >= (int)GameDefine_Globals.eEntityGrade.LastMonster) return false;
+					if ((int)m_pTargetEntity.eGrade < (int)TableEnum.eMonsterGrade.Elite || (int)m_pTargetEntity.eGrade >= (int)TableEnum.eMonsterGrade.Servant) return false;
 					break;
 					case eGuardianStone.Control:
-					if ((int)m_pTargetEntity.eGrade < (int)GameDefine_Globals.eEntityGrade.Mvp || (int)m_pTargetEntity.eGrade >= (int)GameDefine_Globals.eEntityGrade.LastMonster) return false;
+					if ((int)m_pTargetEntity.eGrade < (int)TableEnum.eMonsterGrade.Elite || (int)m_pTargetEntity.eGrade >= (int)TableEnum.eMonsterGrade.Servant) return false;
 					break;
 					case eGuardianStone.Protect:
 					break;
@@ -668,7 +668,7 @@ namespace PelveBex.EvilOfDarkness.Data
 			vcRight.Normalize();
 			
 			// Outside the wait state the effect holds its current offset instead of swaying.
-			if (m_pMyEntity.ActiveState != (int)eActState.eActState_Wait)
+			if (m_pMyEntity.ActiveState != (int)EodEntity.eState.Idle)
 			{
 				vcDir = vcRight * m_fUIMove;
 				m_UIEffect.transform.position = m_trUI.position + vcDir;

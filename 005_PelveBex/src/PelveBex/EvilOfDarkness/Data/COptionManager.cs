@@ -489,7 +489,7 @@ namespace PelveBex.EvilOfDarkness.Data {
         void AddAttributeOptionEntity(OptionAttribute pOptAtt, EodEntity optTargetEntity, EodEntity otpMakerEntity)
         {
             // apply_rate..   1 ~ 100                
-            int nRand = Random.Range(0, 100);
+            int nRand = UnityEngine.Random.Range(0, 100);
             // nRand falls in 0..99, and the option applies when nRand <= rate-1. A rate of 30
             // gives a 30% chance, a rate of 100 always applies, and a rate of 0 never applies.
             if (pOptAtt.optionApplyRate - 1 < nRand)

@@ -420,7 +420,7 @@ namespace PelveBex.EvilOfDarkness.Data
 			}
 			else
 			{
-				Log.Error("characterInfo is null");
+				UnityEngine.Debug.LogError("characterInfo is null");
 			}
 		}
 		public void SetBeforeCharacterLevel(int nLevel)
@@ -492,7 +492,7 @@ namespace PelveBex.EvilOfDarkness.Data
 				}
 				else
 				{
-					Log.Error("AddMaterialCount Item Data Null - generalTypeCode : " + generalTypeCode + " nCount : " + nCount);
+					UnityEngine.Debug.LogError("AddMaterialCount Item Data Null - generalTypeCode : " + generalTypeCode + " nCount : " + nCount);
 				}
 			}
 		}
@@ -528,7 +528,7 @@ namespace PelveBex.EvilOfDarkness.Data
 				// false.
 				if (nAct == 1 && stageNo == 1)
 				{
-					Log.Error("SetNormalStageOpenState Data is null : " + nAct + " " + stageNo);
+					UnityEngine.Debug.LogError("SetNormalStageOpenState Data is null : " + nAct + " " + stageNo);
 				}
 			}
 			return result;
@@ -835,7 +835,7 @@ namespace PelveBex.EvilOfDarkness.Data
 				}
 				else
 				{
-					Log.Error("~~~~~~~~ Null *** AppendWorthes ~~~~~~~~~eEquipType : " + equipType);
+					UnityEngine.Debug.LogError("~~~~~~~~ Null *** AppendWorthes ~~~~~~~~~eEquipType : " + equipType);
 				}
 			}
 			return itemInfo;
@@ -885,7 +885,7 @@ namespace PelveBex.EvilOfDarkness.Data
 				}
 				else
 				{
-					Log.Error("~~~~~~~~ Null *** AppendWorthes ~~~~~~~~~generalTypeCode : " + generalTypeCode);
+					UnityEngine.Debug.LogError("~~~~~~~~ Null *** AppendWorthes ~~~~~~~~~generalTypeCode : " + generalTypeCode);
 				}
 			}
 			return itemInfo;
@@ -1597,7 +1597,7 @@ namespace PelveBex.EvilOfDarkness.Data
 					GameDatascript.Item data = EodGameDatascriptManager.Get.ItemTable.GetData(current.GeneralTypeCode);
 					if (data == null)
 					{
-						Log.Error("Item Data Null : " + current.GeneralTypeCode);
+						UnityEngine.Debug.LogError("Item Data Null : " + current.GeneralTypeCode);
 					}
 					else
 					{
@@ -1626,7 +1626,7 @@ namespace PelveBex.EvilOfDarkness.Data
 				GameDatascript.PassiveSkill data2 = EodGameDatascriptManager.Get.PassiveSkillTable.GetData(current6.GeneralTypeCode);
 				if (data2 == null)
 				{
-					Log.Error("PassiveSkill Data Null : " + current6.GeneralTypeCode);
+					UnityEngine.Debug.LogError("PassiveSkill Data Null : " + current6.GeneralTypeCode);
 				}
 				else
 				{
@@ -1658,7 +1658,7 @@ namespace PelveBex.EvilOfDarkness.Data
 				GameDatascript.PassiveSkill data3 = EodGameDatascriptManager.Get.PassiveSkillTable.GetData(current8.GeneralTypeCode);
 				if (data3 == null)
 				{
-					Log.Error("GuardianSkill Data Null : " + current8.GeneralTypeCode);
+					UnityEngine.Debug.LogError("GuardianSkill Data Null : " + current8.GeneralTypeCode);
 				}
 				else
 				{
@@ -1666,7 +1666,7 @@ namespace PelveBex.EvilOfDarkness.Data
 					// yet open is only logged at debug level and skipped.
 					if (data3.openLevel > this.GuardianLevel)
 					{
-						Log.Debug("뭔가 이상함 서버가 다루는게 나을듯" + current8.SkillEquipeLane + " " + data3.generalTypeCode + " " + data3.openLevel);
+						UnityEngine.Debug.Log("뭔가 이상함 서버가 다루는게 나을듯" + current8.SkillEquipeLane + " " + data3.skillCode + " " + data3.openLevel);
 					}
 					else
 					{

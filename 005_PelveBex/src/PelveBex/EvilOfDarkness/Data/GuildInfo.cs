@@ -132,7 +132,7 @@ namespace PelveBex.EvilOfDarkness.Data
         {
             switch (result)
             {
-                case Error.NoError:                 // 정상 처리 되었음.
+                case Result.Common.Success:                 // 정상 처리 되었음.
                 {
                     if (response != null)
                     {
@@ -231,7 +231,7 @@ namespace PelveBex.EvilOfDarkness.Data
         {
             switch (result)
             {
-                case Error.NoError:                 // 정상 처리 되었음.
+                case Result.Common.Success:                 // 정상 처리 되었음.
                 {
                     if (response != null)
                     {
