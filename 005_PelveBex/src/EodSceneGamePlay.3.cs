@@ -299,7 +299,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
         isCompleted = true;
         // Win is the default. Only the Transcendence, DungeonWarrior and occupation cases override
         // it.
-        m_resultType = (int)Stage.eResult.Win;
+        m_resultType = (int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win;
 
         switch (EodSceneManager.Get.m_eInGameMode)
         {
@@ -315,7 +315,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
                 if (GamePlayTime >= stage.GetLimitTime())
                 {
                     // Reaching the time limit turns a Transcendence clear into a loss.
-                    m_resultType = (int)Stage.eResult.Defeat;
+                    m_resultType = (int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Defeat;
                 }
                 SendNetworkStageResultTranscendence();
                 break;
@@ -331,7 +331,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
             case eInGameMode.DungeonWarrior:
                 if (GamePlayTime >= stage.GetLimitTime())
                 {
-                    m_resultType = (int)Stage.eResult.Defeat;        
+                    m_resultType = (int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Defeat;        
                 }
                 SendNetworkStageResultGuardianRaid();
                 break;
@@ -353,11 +353,11 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
             case eInGameMode.GuildOccupationWarDefence:
                 if (winCheck == true)
                 {
-                    m_resultType = (int)Stage.eResult.Win;
+                    m_resultType = (int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win;
                 }
                 else
                 {
-                    m_resultType = (int)Stage.eResult.Defeat;
+                    m_resultType = (int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Defeat;
                 }
                 SendNetworkstageResultOccupationWarEvent();
                 break;
@@ -378,7 +378,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
                 break;
             case eInGameMode.GuildBattle:
             case eInGameMode.GuildRaid:
-                if (m_resultType == (int)Stage.eResult.Win)
+                if (m_resultType == (int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win)
                 {
                     StartCoroutine(this.ProcessGuildSuccess());
                 }
@@ -478,7 +478,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
         // * Achieve Section.
         EodQuestManager.Get.SetState(eQuestKindType.PvpRanking, PelveBex.EvilOfDarkness.Data.EodQuestEvent.eQuestState.Completed);
 
-        if (m_resultType == (int)Stage.eResult.Win)
+        if (m_resultType == (int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win)
         {
             AnalyticsManager.Instance.LogPVPWin(GamePlayTime);
         }

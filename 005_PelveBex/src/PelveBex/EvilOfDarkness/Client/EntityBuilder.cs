@@ -409,7 +409,7 @@ namespace PelveBex.EvilOfDarkness.Client
 			}
 
 			int nLevel = pMatchingData.m_nLevel;
-			EvilOfDarkness.Define.Character.eClass tempClass = tableInfo.classType;
+			global::PelveBex.EvilOfDarkness.Define.Character.eClass tempClass = tableInfo.classType;
 
 			Data.CharacterInfo info = new Data.CharacterInfo();
 			info.InstanceID = InstanceID;
@@ -574,7 +574,7 @@ namespace PelveBex.EvilOfDarkness.Client
 			info.Experience = 0;
 			info.EquipItems = new List<ulong>();
 			info.ItemRack = new List<Data.ItemInfo>();
-			info.ClassType = EvilOfDarkness.Define.Character.eClass.NONE;
+			info.ClassType = global::PelveBex.EvilOfDarkness.Define.Character.eClass.NONE;
 			info.Name = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( servantData.nameTextKey );
 			PlayerDataGenerator.MakeDefaultSkills( info, monsterGeneralTypeCode, false );
 
@@ -611,7 +611,7 @@ namespace PelveBex.EvilOfDarkness.Client
 
 			// The servant is stored with the Summon class, which LoadActions reads as a monster;
 			// it has no character table entry.
-			info.ClassType = EvilOfDarkness.Define.Character.eClass.Summon;
+			info.ClassType = global::PelveBex.EvilOfDarkness.Define.Character.eClass.Summon;
 			entity.CharacterInfo = info;
 
 			if ( entity.transform.GetComponent<EodEntityHPGaugeComponent>() != null )
@@ -674,7 +674,7 @@ namespace PelveBex.EvilOfDarkness.Client
 			info.Experience = 0;
 			info.EquipItems = new List<ulong>();
 			info.ItemRack = new List<Data.ItemInfo>();
-			info.ClassType = EvilOfDarkness.Define.Character.eClass.NONE;
+			info.ClassType = global::PelveBex.EvilOfDarkness.Define.Character.eClass.NONE;
 			PlayerDataGenerator.MakeDefaultSkills( info, data.monsterCode, false );
 			
 			return info;
@@ -696,7 +696,7 @@ namespace PelveBex.EvilOfDarkness.Client
 			entity.IsMySummonFriend = true;
 			// Spawned monsters are stored with the servant character type, in both the entity and
 			// its info.
-			entity.ClassType = EvilOfDarkness.Define.Character.eClass.Summon;
+			entity.ClassType = global::PelveBex.EvilOfDarkness.Define.Character.eClass.Summon;
 			info.ClassType = entity.ClassType;
 
 			return entity;
