@@ -1,6 +1,3 @@
-/// <summary>
-/// States shown under a user name (EodUserName.SetUserState), numbered in declaration order.
-/// </summary>
 public enum eCharacterStateType
 {
 	eNone,
