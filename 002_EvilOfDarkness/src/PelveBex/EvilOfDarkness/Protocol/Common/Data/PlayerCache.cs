@@ -31,6 +31,10 @@ namespace PelveBex.EvilOfDarkness.Protocol.Common.Data
 		/// </summary>
 		public SByte guildMembership;
 		public DateTime guildAttendanceDateTime;
+		/// <summary>
+		/// Item code of the costume shown as the player's image; 0 when none is set.
+		/// </summary>
+		public Int32 ctpImageCharacter;
 
 		public PlayerCache()
 		{
