@@ -16,6 +16,7 @@ using PelveBex.EvilOfDarkness.Client;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 using Action = System.Action;
 using Character = PelveBex.EvilOfDarkness.Define.Character;
+using Entity = PelveBex.EvilOfDarkness.Client.Entity;
 
 public partial class EodUICharacterSelect : EodUIBase
 {

@@ -21,6 +21,8 @@ using Character = PelveBex.EvilOfDarkness.Define.Character;
 using Avatar = PelveBex.EvilOfDarkness.GameDatascript.Avatar;
 using Skill = PelveBex.EvilOfDarkness.Protocol.Common.Data.Skill;
 using Servant = PelveBex.EvilOfDarkness.Protocol.Common.Data.Servant;
+using GuardianStone = PelveBex.EvilOfDarkness.Protocol.Common.Data.GuardianStone;
+using StageNormal = PelveBex.EvilOfDarkness.Protocol.Common.Data.StageNormal;
 
 public sealed class EodUIDungeonEntrance : EodUIBase
 {
@@ -1221,7 +1223,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 								{
 									l_ItemInfo	= new ItemInfo();
 									l_ItemInfo.GeneralTypeCode	=	(int)m_EquipmentItem.typeCode;
-									l_ItemInfo.EquipType		=	eEquipType.GUARDIAN_STONE;
+									l_ItemInfo.EquipType		=	eEquipType.GuardianStone;
 									l_ItemInfo.EnhanceLevel		=	m_EquipmentItem.level;
 									l_ItemInfo.Count			=	1;
 									l_ItemInfo.SlotIndex		=	(int)m_EquipmentItem.equipSlotIndex;
@@ -1253,7 +1255,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 									l_SkillInfomation.SkillLaneIndex				=	l_SkillInfo.slotIndex;
 									l_SkillInfomation.SkillEquipeLane				=	l_SkillInfo.skillLane;
 									l_SkillInfomation.SkillUpgradeLv					=	l_SkillInfo.level;
-									l_SkillInfomation.SkillType						=	eSkillType.GUARDIAN;
+									l_SkillInfomation.SkillType						=	eSkillType.GuardianPassive;
 									// An active skill counts as equipped only if it has a nonzero
 									// lane and a slot other than -1. Passive and guardian passive
 									// skills below are always marked equipped.
@@ -1278,7 +1280,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 									l_SkillInfomation.SkillLaneIndex = l_PassiveSkillInfo.slotIndex;
 									l_SkillInfomation.SkillEquipeLane = l_PassiveSkillInfo.skillLane;
 									l_SkillInfomation.SkillUpgradeLv = l_PassiveSkillInfo.level;
-									l_SkillInfomation.SkillType = eSkillType.GUARDIAN;
+									l_SkillInfomation.SkillType = eSkillType.GuardianPassive;
 									l_SkillInfomation.IsEquip = true;
 								}
 							}
@@ -1296,7 +1298,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 									l_SkillInfomation.SkillLaneIndex = l_PassiveSkillInfo.slotIndex;
 									l_SkillInfomation.SkillEquipeLane = l_PassiveSkillInfo.skillLane;
 									l_SkillInfomation.SkillUpgradeLv = l_PassiveSkillInfo.level;
-									l_SkillInfomation.SkillType = eSkillType.GUARDIAN;
+									l_SkillInfomation.SkillType = eSkillType.GuardianPassive;
 									l_SkillInfomation.IsEquip = true;
 								}
 							}
