@@ -77,7 +77,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 	/// </summary>
 	void Initialize()
 	{
-		m_eInGameMode	=	eInGameMode.normal;
+		m_eInGameMode	=	eInGameMode.eStage;
 		IsReset			=	true;
 		InitText();
 		InitDungeonImage();
@@ -110,7 +110,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 
 		switch ( m_eInGameMode )
 		{
-			case eInGameMode.normal :
+			case eInGameMode.eStage :
 			case eInGameMode.tutorial :
 			{
 				NGUITools.SetActive(m_lstSpriteObject[ 0 ].gameObject, true) ;
@@ -118,28 +118,28 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 			}
 			break;
 			
-			case eInGameMode.transcendent:
+			case eInGameMode.eTranscendence:
 			{
 				NGUITools.SetActive(m_lstSpriteObject[ 1 ].gameObject, true) ;
 				m_LabelBtnEntrance.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(6020);
 			}
 			break;
 
-			case eInGameMode.rift	:
+			case eInGameMode.eRiftStage	:
             {
 				NGUITools.SetActive(m_lstSpriteObject[ 2 ].gameObject, true) ;
             	m_LabelBtnEntrance.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(6021);
 			}
             break;
             
-            case eInGameMode.weekly_normal	:
+            case eInGameMode.eWeeklyStage	:
             {
 				NGUITools.SetActive(m_lstSpriteObject[ 3 ].gameObject, true) ;
             	m_LabelBtnEntrance.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(6023);
 			}
             break;
 
-            case eInGameMode.elite:
+            case eInGameMode.eEliteStage:
             case eInGameMode.erosion:
             {
 				NGUITools.SetActive(m_lstSpriteObject[ 5].gameObject, true) ;
@@ -147,7 +147,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 			}
             break;
 
-            case eInGameMode.pvp:
+            case eInGameMode.ePVPStage:
             {
 
 			}
@@ -214,7 +214,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 		
 		switch ( m_eInGameMode )
 		{
-			case eInGameMode.normal :
+			case eInGameMode.eStage :
 			{	
 				ePalyStageType	lastPalyStageType = (ePalyStageType)EodRegistManager.Get.LoadReg_Int(EodRegistManager.ERegID.eLastPlayStageType);
 				
@@ -243,7 +243,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 			break;
 
 			// 초월던젼 레벨체크
-			case eInGameMode.transcendent :
+			case eInGameMode.eTranscendence :
 			{
 				CharacterInfo l_CInfo = EodDataManager.Get.SelectedCharacter;
 				
@@ -252,7 +252,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 				
 				// A low level blocks entry unless m_ignoreCharacterLevel is set. The return skips
 				// hiding this popup and the lobby scene UI.
-				if( l_CInfo.Level < EodDataManager.Get.GetDungeonEntryLevel( eInGameMode.transcendent ) ) 
+				if( l_CInfo.Level < EodDataManager.Get.GetDungeonEntryLevel( eInGameMode.eTranscendence ) ) 
 				{
 					if( m_ignoreCharacterLevel == false )
 					{
@@ -267,14 +267,14 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 			}
 			break;
 
-			case eInGameMode.rift :
+			case eInGameMode.eRiftStage :
 			{
 				CharacterInfo l_CInfo = EodDataManager.Get.SelectedCharacter;
 				
 				if( l_CInfo == null )
 					break;
 				
-				if( l_CInfo.Level < EodDataManager.Get.GetDungeonEntryLevel( eInGameMode.rift ) )
+				if( l_CInfo.Level < EodDataManager.Get.GetDungeonEntryLevel( eInGameMode.eRiftStage ) )
 				{
 					if( m_ignoreCharacterLevel == false )
 					{
@@ -290,7 +290,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 			break;
 			
 			// weeklyDungeon Entry Lv Check
-			case eInGameMode.weekly_normal :
+			case eInGameMode.eWeeklyStage :
 			{
 				CharacterInfo l_CInfo = EodDataManager.Get.SelectedCharacter;
 				
@@ -299,7 +299,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 				if( l_CInfo == null )
 					break;
 				
-				if( l_CInfo.Level < EodDataManager.Get.GetDungeonEntryLevel( eInGameMode.weekly_normal ) )
+				if( l_CInfo.Level < EodDataManager.Get.GetDungeonEntryLevel( eInGameMode.eWeeklyStage ) )
 				{					
 					if( m_ignoreCharacterLevel == false )
 					{
@@ -314,7 +314,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 			}
 			break;
 
-			case eInGameMode.elite:
+			case eInGameMode.eEliteStage:
             case eInGameMode.erosion:
 			{
 				l_bCMDProcess = true;
@@ -744,7 +744,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 			// The level is checked again after the reply, so a character below the weekly entry
 			// level gets the message and never reaches the weekly window, even if the request was
 			// sent.
-			if( l_CInfo.Level < EodDataManager.Get.GetDungeonEntryLevel( eInGameMode.weekly_normal ))
+			if( l_CInfo.Level < EodDataManager.Get.GetDungeonEntryLevel( eInGameMode.eWeeklyStage ))
 			{
 				if( m_ignoreCharacterLevel == false )
 				{
