@@ -1052,7 +1052,7 @@ public sealed class EodUICharMiniInfo : EodUIBase
 		if (UnityEngine.Input.touchCount <= 1)
 		{
 			NGUITools.SetActive(m_QuitGame, false);
-			EodSceneManager.Get.LoadScene(Type.Lobby);
+			EodSceneManager.Get.LoadScene(Type.Lobby, eInGameMode.eNone);
 		}
 	}
 

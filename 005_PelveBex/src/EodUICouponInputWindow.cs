@@ -120,7 +120,7 @@ public sealed class EodUICouponInputWindow : EodUIBase
         if (characterInfo != null) {
             // A partner redemption has no server response, so the coupon notice is marked locally
             // and the lobby badge is refreshed.
-            NoticeData noticeData = characterInfo.noticeStateInfo.GetNoticeData(PelveBex.EvilOfDarkness.Protocol.Common.Define.eNoticeState.Coupon);
+            NoticeData noticeData = characterInfo.noticeStateInfo.GetNoticeData(eNoticeState.MailBox);
             if (noticeData != null) {
                 noticeData.checkValue = true;
                 characterInfo.noticeStateInfo.UpdateLobbyNotice();

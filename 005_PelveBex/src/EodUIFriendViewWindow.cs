@@ -136,8 +136,8 @@ public sealed class EodUIFriendViewWindow : EodUIBase
 
     private void SetSelectCharacter(eClass classType)
     {
-        // eClass.Max is not a real class and has no toggle, model or labels, so it is ignored.
-        if (classType == eClass.Max)
+        // eClass.None is not a real class and has no toggle, model or labels, so it is ignored.
+        if (classType == eClass.None)
         {
             return;
         }
@@ -561,7 +561,7 @@ public sealed class EodUIFriendViewWindow : EodUIBase
         }
 
         player.gameObject.SetActive(true);
-        player.ActivateEntity(EodEntity.eState.Win);
+        player.ActivateEntity(EodEntity.eState.Win, false);
     }
 
     private void SetEquipItemSlot()
@@ -686,7 +686,7 @@ public sealed class EodUIFriendViewWindow : EodUIBase
     private void OnTransferDeleteFriend(PelveBex.EvilOfDarkness.Protocol.Game.DeleteFriend.Request request)
     {
         CAutoLoginAccount regAutoLogin = new CAutoLoginAccount();
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, regAutoLogin, eClass.Max))
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, regAutoLogin, eClass.None))
         {
             // ulong.Parse throws if the stored auto-login number is not a valid unsigned integer.
             request.authenticationNumber = ulong.Parse(regAutoLogin.strAutoLoginNumber);
@@ -735,7 +735,7 @@ public sealed class EodUIFriendViewWindow : EodUIBase
     private void OnTransferRequestFriend(PelveBex.EvilOfDarkness.Protocol.Game.RequestFriend.Request request)
     {
         CAutoLoginAccount regAutoLogin = new CAutoLoginAccount();
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, regAutoLogin, eClass.Max))
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, regAutoLogin, eClass.None))
         {
             request.authenticationNumber = ulong.Parse(regAutoLogin.strAutoLoginNumber);
         }
