@@ -225,7 +225,7 @@ public sealed class EodUIAttendanceBook : EodUIBase
         }
 
         // A null table is logged and returns, leaving no slots but keeping the title already set.
-        List<AttendanceReward> attendanceRewardTable = EodGameDatascriptManager.Get.AttendanceRewardTable.GetDatasByAttendaceTypeTableIndex(attendanceInfo.attendanceType);
+        List<AttendanceReward> attendanceRewardTable = EodGameDatascriptManager.Get.AttendanceRewardTable.GetDatasByAttendaceType(attendanceInfo.attendanceType);
         if (attendanceRewardTable == null)
         {
             EodSystem.Warning("[EodUIAttendanceBook : CreateAttendanceSlot] cannot get attendanceType " + attendanceInfo.attendanceType);
