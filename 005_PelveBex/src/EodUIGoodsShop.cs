@@ -307,7 +307,7 @@ public sealed class EodUIGoodsShop : EodUIBase
         }
         else
         {
-            EodDebug.Log("OnTransferGetShopBuyCounts - Failed to Load AutoLogin Info ");
+            Debug.Log("OnTransferGetShopBuyCounts - Failed to Load AutoLogin Info ");
         }
     }
 
@@ -371,7 +371,7 @@ public sealed class EodUIGoodsShop : EodUIBase
                         }
                         else
                         {
-                            EodDebug.Log("OnCompleteGetShopBuyCounts - response.shopBuyCounts = null");
+                            Debug.Log("OnCompleteGetShopBuyCounts - response.shopBuyCounts = null");
                         }
                         // Runs even when shopBuyCounts is null, so the marks are recomputed from
                         // whatever the items currently hold.
@@ -379,7 +379,7 @@ public sealed class EodUIGoodsShop : EodUIBase
                     }
                     else
                     {
-                        EodDebug.Log("OnCompleteGetShopBuyCounts - response = null");
+                        Debug.Log("OnCompleteGetShopBuyCounts - response = null");
                     }
                 }
                 break;

@@ -348,7 +348,7 @@ public class EodUIGoodsShopEventPackageItem : MonoBehaviour
             }
             else
             {
-                EodTrace.Error("Select Character InValid");
+                Debug.LogError("Select Character InValid");
             }
         }
     }

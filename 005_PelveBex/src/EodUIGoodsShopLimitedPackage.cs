@@ -241,7 +241,7 @@ public class EodUIGoodsShopLimitedPackage : EodUIBase
 				AnalyticsManager.Instance.LogTransaction(productId, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(shopGemCharge.nameTextKey), orderNumber, shopGemCharge.price, (int)characterInfo.Level, (int)characterInfo.GuardianLevel);
 				// The local gem count is raised by the base amount plus the extra amount,
 				// mirroring the grant without another server round trip.
-				characterInfo.AddWorthesItemCount (GameDataEnum.eEquipType.ItemLogicWorthesGem, shopGemCharge.chargeAmount + shopGemCharge.addAmount);
+				characterInfo.AddWorthesItemCount (eEquipType.ItemLogicWorthesGem, shopGemCharge.chargeAmount + shopGemCharge.addAmount);
 
 				Dictionary<int, int> goodsItemInfos = new Dictionary<int, int>();
 				// A type code of 0 means the slot is empty. A code repeated across slots would

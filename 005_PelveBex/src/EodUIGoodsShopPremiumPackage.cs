@@ -146,7 +146,7 @@ public class EodUIGoodsShopPremiumPackage : EodUIBase
 		
 		PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo();
 
-		PelveBex.EvilOfDarkness.GameDatascript.Item item = EodGameDatascriptManager.Get.ItemTable.GetItemType(PelveBex.EvilOfDarkness.TableEnum.eEquipType.ItemLogicWorthesPailGuardianLevel);
+		PelveBex.EvilOfDarkness.GameDatascript.Item item = EodGameDatascriptManager.Get.ItemTable.GetItemType(eEquipType.ItemLogicWorthesPailGuardianLevel);
 
 		if (item != null) {
 			// The purchase is refused up front if product2Amount would overflow the stack of the

@@ -25,7 +25,7 @@ public class EodUIGoodsShopPremiumPackageItem : MonoBehaviour
 
 			// Only collection boxes get the grade-based lotto background. For other items the back
 			// texture keeps whatever it had.
-			if (item.equipType == PelveBex.EvilOfDarkness.TableEnum.eEquipType.ItemLogicItemCollectionBox) {
+			if (item.equipType == eEquipType.ItemLogicItemCollectionBox) {
 				string strImagePath = "Image/";
 				string strImageName = PelveBex.EvilOfDarkness.Client.Define.BackgroundGradeName.GetLottoBackgroundName(item.grade);
 				textureItemBackIcon.mainTexture = EodUIBase.GetTexture (strImagePath + strImageName);

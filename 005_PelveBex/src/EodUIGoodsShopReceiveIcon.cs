@@ -53,7 +53,7 @@ public sealed class EodUIGoodsShopReceiveIcon : MonoBehaviour
 
 		// The lotto background is set only for collection boxes. Otherwise the previous texture
 		// stays, which matters if the icon is reused.
-		if (itemData.equipType == PelveBex.EvilOfDarkness.TableEnum.eEquipType.ItemLogicItemCollectionBox) {
+		if (itemData.equipType == eEquipType.ItemLogicItemCollectionBox) {
 			string strImageName2 = PelveBex.EvilOfDarkness.Client.Define.BackgroundGradeName.GetLottoBackgroundName(itemData.grade);
 			textureItemIconLottoBack.mainTexture = EodUIBase.GetTexture (strImagePath + strImageName2);
 		}

@@ -125,7 +125,7 @@ public sealed class EodUIGuardianRaidTeamSelectSlot : MonoBehaviour
 			SetButtonState();
 		}
 		else
-			NcDebug.Assert(false, "슬롯에 아무정보도 없음.");
+			UnityEngine.Debug.Assert(false, "슬롯에 아무정보도 없음.");
 	}
 
 	public void SetUserInfo()
@@ -233,7 +233,7 @@ public sealed class EodUIGuardianRaidTeamSelectSlot : MonoBehaviour
 			m_ClassImage.spriteName = eodCharData.iconImageName;
 		}
 		else
-			NcDebug.LogError("Character class is invalid : " + (PelveBex.EvilOfDarkness.Define.Character.eClass)m_userData.player.representativeCharacterClass);
+			Debug.LogError("Character class is invalid : " + (PelveBex.EvilOfDarkness.Define.Character.eClass)m_userData.player.representativeCharacterClass);
 	}
 
 	/// <summary>

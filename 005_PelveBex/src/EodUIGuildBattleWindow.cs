@@ -778,7 +778,7 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 		}
 		else
 		{
-			Log.Show("Character is NULL", Log.ColorType.Red);
+			Debug.LogError("Character is NULL");
 		}
 		characterInfo.Name = pCache.nickname;
 		characterInfo.Level = pCharacterInfo.level;
@@ -816,7 +816,7 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 				}
 				else
 				{
-					Log.Show("AvatarInfo is NULL", Log.ColorType.Red);
+					Debug.LogError("AvatarInfo is NULL");
 				}
 			}
 		}
@@ -871,7 +871,7 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 					}
 					else
 					{
-						Log.Show("ItemData is NULL", Log.ColorType.Red);
+						Debug.LogError("ItemData is NULL");
 					}
 					characterInfo.GuardianStones.Add(itemInfo);
 				}

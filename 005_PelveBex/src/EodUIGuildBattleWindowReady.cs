@@ -723,7 +723,7 @@ public class EodUIGuildBattleWindowReady : EodUIBase
 
 				if (!PelveBex.EvilOfDarkness.Result.Common.IsValid(result))
 				{
-					EodDebug.LogError(string.Format("Result : {0}", result));
+					Debug.LogError(string.Format("Result : {0}", result));
 				}
 
 				string message = string.Format("{0} result : {1}", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(271), result);

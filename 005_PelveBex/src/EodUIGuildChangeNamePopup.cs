@@ -177,7 +177,7 @@ public sealed class EodUIGuildChangeNamePopup : EodUIBase
 					if (defaultValue != null)
 					{
 						PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
-						characterInfo.AddWorthesItemCount(PelveBex.EvilOfDarkness.Common.eEquipType.Worthes,-(int)defaultValue.value);
+						characterInfo.AddWorthesItemCount(eEquipType.Worthes,-(int)defaultValue.value);
 						
 						EodUILobby eodUILobby = EodUIManager.Get.GetUIUnit("Lobby") as EodUILobby;
 						if (eodUILobby != null)

@@ -197,12 +197,12 @@ public sealed class EodUIGuildRanking : MonoBehaviour
 			}
 			else
 			{
-				NcDebug.Assert(false, "선택된 캐릭터 데이타가 NULL 입니다.");
+				UnityEngine.Debug.Assert(false, "선택된 캐릭터 데이타가 NULL 입니다.");
 			}
 		}
 		else
 		{
-			NcDebug.Assert(false, "인증 정보가 없음");
+			UnityEngine.Debug.Assert(false, "인증 정보가 없음");
 		}
 	}
 
@@ -235,7 +235,7 @@ public sealed class EodUIGuildRanking : MonoBehaviour
 				}
 				else
 				{
-					NcDebug.Assert(false, "ErrorCode. response is null.");
+					UnityEngine.Debug.Assert(false, "ErrorCode. response is null.");
 				}
 				break;
 
@@ -247,7 +247,7 @@ public sealed class EodUIGuildRanking : MonoBehaviour
 				}
 				else
 				{
-					NcDebug.LogError("UnKnown Status Code. result : " + result);
+					Debug.LogError("UnKnown Status Code. result : " + result);
 				}
 				break;
 		}
@@ -279,12 +279,12 @@ public sealed class EodUIGuildRanking : MonoBehaviour
 			}
 			else
 			{
-				NcDebug.Assert(false, "선택된 캐릭터 데이타가 NULL 입니다.");
+				UnityEngine.Debug.Assert(false, "선택된 캐릭터 데이타가 NULL 입니다.");
 			}
 		}
 		else
 		{
-			NcDebug.Assert(false, "인증 정보가 없음");
+			UnityEngine.Debug.Assert(false, "인증 정보가 없음");
 		}
 	}
 
@@ -316,7 +316,7 @@ public sealed class EodUIGuildRanking : MonoBehaviour
 				}
 				else
 				{
-					NcDebug.Assert(false, "ErrorCode. response is null.");
+					UnityEngine.Debug.Assert(false, "ErrorCode. response is null.");
 				}
 				break;
 
@@ -326,7 +326,7 @@ public sealed class EodUIGuildRanking : MonoBehaviour
 				}
 				else
 				{
-					NcDebug.LogError("UnKnown Status Code. result : " + result);
+					Debug.LogError("UnKnown Status Code. result : " + result);
 				}
 				break;
 		}

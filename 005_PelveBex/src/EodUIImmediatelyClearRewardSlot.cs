@@ -314,7 +314,7 @@ public sealed class EodUIImmediatelyClearRewardSlot : MonoBehaviour
                             }
                             else
                             {
-                                PwDebug.AnormalPatternWord(string.Format("ItemTable 데이터가 없습니다. GeneralCode = {0}", rewardItemInfo.GeneralTypeCode));
+                                Debug.LogWarning(string.Format("ItemTable 데이터가 없습니다. GeneralCode = {0}", rewardItemInfo.GeneralTypeCode));
                             }
 
                             m_RewardItemList.Add(rewardItemInfo);
@@ -331,7 +331,7 @@ public sealed class EodUIImmediatelyClearRewardSlot : MonoBehaviour
                             }
                             else
                             {
-                                PwDebug.AnormalPatternWord(string.Format("ItemTable 데이터가 없습니다. GeneralCode = {0}", rewardItemInfo.GeneralTypeCode));
+                                Debug.LogWarning(string.Format("ItemTable 데이터가 없습니다. GeneralCode = {0}", rewardItemInfo.GeneralTypeCode));
                             }
 
                             m_RewardItemList.Add(rewardItemInfo);
@@ -449,7 +449,7 @@ public sealed class EodUIImmediatelyClearRewardSlot : MonoBehaviour
                                 }
                                 else
                                 {
-                                    PwDebug.AnormalPatternWord(string.Format("ItemTable 데이터가 없습니다. GeneralCode = {0}", rewardItemInfo.GeneralTypeCode));
+                                    Debug.LogWarning(string.Format("ItemTable 데이터가 없습니다. GeneralCode = {0}", rewardItemInfo.GeneralTypeCode));
                                 }
 
                                 m_RewardItemList.Add(rewardItemInfo);
@@ -535,7 +535,7 @@ public sealed class EodUIImmediatelyClearRewardSlot : MonoBehaviour
                         }
                         else
                         {
-                            PwDebug.AnormalPatternWord(string.Format("ItemTable 데이터가 없습니다. GeneralCode = {0}", rewardItemInfo.GeneralTypeCode));
+                            Debug.LogWarning(string.Format("ItemTable 데이터가 없습니다. GeneralCode = {0}", rewardItemInfo.GeneralTypeCode));
                         }
 
                         m_RewardItemList.Add(rewardItemInfo);
@@ -565,7 +565,7 @@ public sealed class EodUIImmediatelyClearRewardSlot : MonoBehaviour
         Item itemData = EodGameDatascriptManager.Get.ItemTable.GetData(pItemInfo.GeneralTypeCode);
         if (itemData == null)
         {
-            PwDebug.AnormalPatternWord("아이템 테이블 없는 장비 코드 : " + pItemInfo.GeneralTypeCode);
+            Debug.LogWarning("아이템 테이블 없는 장비 코드 : " + pItemInfo.GeneralTypeCode);
         }
     }
 
@@ -835,7 +835,7 @@ public sealed class EodUIImmediatelyClearRewardSlot : MonoBehaviour
             if (downCount >= 10000)
             {
                 isNew = false;
-                PwDebug.Log("ItemID : " + newItemID);
+                Debug.Log("ItemID : " + newItemID);
             }
             downCount++;
         }

@@ -67,7 +67,7 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
 
     private void SetWorthImage()
     {
-        PelveBex.EvilOfDarkness.Define.eEquipType tempType = AvatarData.priceType;
+        eEquipType tempType = AvatarData.priceType;
         PelveBex.EvilOfDarkness.GameDatascript.Item item = EodGameDatascriptManager.Get.ItemTable.GetItemType(tempType);
 
         if(item != null)
@@ -115,7 +115,7 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
 
         PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
 
-        PelveBex.EvilOfDarkness.Define.eEquipType tempType = AvatarData.priceType;
+        eEquipType tempType = AvatarData.priceType;
         int needCost = avatarData.price;
 
         PelveBex.EvilOfDarkness.GameDatascript.Item item = EodGameDatascriptManager.Get.ItemTable.GetItemType(tempType);

@@ -232,7 +232,7 @@ public sealed class EodUIInvenSelectOthersItemInfo : EodUIBase
 
         switch (m_ItemInfo.EquipType)                                                                            // 장비 부분
         {
-            case Define.eEquipType.Equipment_Potion:                                                             // 소모품                      
+            case eEquipType.Equipment_Potion:                                                             // 소모품                      
             {
                 CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
 
@@ -252,7 +252,7 @@ public sealed class EodUIInvenSelectOthersItemInfo : EodUIBase
                 { }
             } 
             break;    
-            case Define.eEquipType.Consume_RegistrationTitle:
+            case eEquipType.Consume_RegistrationTitle:
             {
                 ActiveButtonRegistraionTitle(true);
             } 
@@ -316,7 +316,7 @@ public sealed class EodUIInvenSelectOthersItemInfo : EodUIBase
         {
             switch(m_ItemInfo.EquipType)
             {
-                case Define.eEquipType.Equipment_Potion:                                                        // 소모품
+                case eEquipType.Equipment_Potion:                                                        // 소모품
                 {
                     SendNetworkEquipPotion();
                 } 
@@ -338,7 +338,7 @@ public sealed class EodUIInvenSelectOthersItemInfo : EodUIBase
         {
             switch (m_ItemInfo.EquipType)
             {
-                case Define.eEquipType.Equipment_Potion:                                                        // 소모품
+                case eEquipType.Equipment_Potion:                                                        // 소모품
                 {
                     SendNetworkEquipPotion();
                 } 
@@ -432,7 +432,7 @@ public sealed class EodUIInvenSelectOthersItemInfo : EodUIBase
                        // Only one potion may be equipped at a time. Every potion flag is cleared
                        // before the chosen one is set, so switching potions leaves exactly one
                        // marked.
-                       List<ItemInfo> findItem      = characterInfo.Worthes.FindAll(n => n.EquipType == Define.eEquipType.Equipment_Potion);
+                       List<ItemInfo> findItem      = characterInfo.Worthes.FindAll(n => n.EquipType == eEquipType.Equipment_Potion);
                         
                         foreach (ItemInfo removeItem in findItem) 
                         {

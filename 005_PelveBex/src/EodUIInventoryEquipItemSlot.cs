@@ -36,7 +36,7 @@ public sealed class EodUIInventoryEquipItemSlot : MonoBehaviour
     /// Stays None until SetEodUIInventoryEquipItemSlot gets a real slot type, so a refresh before
     /// that finds no item.
     /// </summary>
-    private PelveBex.EvilOfDarkness.Define.Item.eEquipType m_eItemEquipType = PelveBex.EvilOfDarkness.Define.Item.eEquipType.None;
+    private eEquipType m_eItemEquipType = eEquipType.None;
 
     /// <summary>
     /// Set only by SetItemSetEffect and read by FindSetGroupID; it keeps its last value when an
@@ -88,10 +88,10 @@ public sealed class EodUIInventoryEquipItemSlot : MonoBehaviour
     //==============================================================
     // Common
     //==============================================================
-    public void SetEodUIInventoryEquipItemSlot(PelveBex.EvilOfDarkness.Define.Item.eEquipType equipType)
+    public void SetEodUIInventoryEquipItemSlot(eEquipType equipType)
     {
         // equipType 이 none 일때는 처리하지 않기
-        if (equipType == PelveBex.EvilOfDarkness.Define.Item.eEquipType.None)
+        if (equipType == eEquipType.None)
             return;
 
         // Kept so SetEquipItemSlotInformation can later refresh the same slot without taking the
@@ -182,42 +182,42 @@ public sealed class EodUIInventoryEquipItemSlot : MonoBehaviour
         }
     }
 
-    private void SetEquipTypeIcon(PelveBex.EvilOfDarkness.Define.Item.eEquipType equipType)
+    private void SetEquipTypeIcon(eEquipType equipType)
     {
         string spriteName = string.Empty;
 
         // A type outside these eight gives an empty sprite name.
         switch (equipType)
         {
-            case PelveBex.EvilOfDarkness.Define.Item.eEquipType.Head:
+            case eEquipType.Head:
                 spriteName = "icon_helmet";
                 break;
 
-            case PelveBex.EvilOfDarkness.Define.Item.eEquipType.Weapon:
+            case eEquipType.Weapon:
                 spriteName = "icon_weapon";
                 break;
 
-            case PelveBex.EvilOfDarkness.Define.Item.eEquipType.Body:
+            case eEquipType.Body:
                 spriteName = "icon_armor";
                 break;
 
-            case PelveBex.EvilOfDarkness.Define.Item.eEquipType.Arm:
+            case eEquipType.Arm:
                 spriteName = "icon_hands";
                 break;
 
-            case PelveBex.EvilOfDarkness.Define.Item.eEquipType.Leg:
+            case eEquipType.Leg:
                 spriteName = "icon_pants";
                 break;
 
-            case PelveBex.EvilOfDarkness.Define.Item.eEquipType.Foot:
+            case eEquipType.Foot:
                 spriteName = "icon_shoes";
                 break;
 
-            case PelveBex.EvilOfDarkness.Define.Item.eEquipType.Neck:
+            case eEquipType.Neck:
                 spriteName = "icon_necklace";
                 break;
 
-            case PelveBex.EvilOfDarkness.Define.Item.eEquipType.Finger:
+            case eEquipType.Finger:
                 spriteName = "icon_ring";
                 break;
         }

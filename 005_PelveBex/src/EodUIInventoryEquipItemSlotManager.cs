@@ -42,19 +42,19 @@ public sealed class EodUIInventoryEquipItemSlotManager : MonoBehaviour
         // 장착 부위별 슬롯
         GameObject prefabEquipItemSlot = EodUIManager.Get.CreateSubUI("InvenEquipItemSlot");
 
-        List<PelveBex.EvilOfDarkness.Define.Item.eEquipType> enumType = new List<PelveBex.EvilOfDarkness.Define.Item.eEquipType>();
-        enumType.Add(PelveBex.EvilOfDarkness.Define.Item.eEquipType.Head);
-        enumType.Add(PelveBex.EvilOfDarkness.Define.Item.eEquipType.Weapon);
-        enumType.Add(PelveBex.EvilOfDarkness.Define.Item.eEquipType.Body);
-        enumType.Add(PelveBex.EvilOfDarkness.Define.Item.eEquipType.Arm);
-        enumType.Add(PelveBex.EvilOfDarkness.Define.Item.eEquipType.Leg);
-        enumType.Add(PelveBex.EvilOfDarkness.Define.Item.eEquipType.Neck);
-        enumType.Add(PelveBex.EvilOfDarkness.Define.Item.eEquipType.Foot);
-        enumType.Add(PelveBex.EvilOfDarkness.Define.Item.eEquipType.Finger);
+        List<eEquipType> enumType = new List<eEquipType>();
+        enumType.Add(eEquipType.Head);
+        enumType.Add(eEquipType.Weapon);
+        enumType.Add(eEquipType.Body);
+        enumType.Add(eEquipType.Arm);
+        enumType.Add(eEquipType.Leg);
+        enumType.Add(eEquipType.Neck);
+        enumType.Add(eEquipType.Foot);
+        enumType.Add(eEquipType.Finger);
 
         // Each slot fills itself from the character data while it is made; the grid is
         // repositioned once after all eight are added.
-        foreach (PelveBex.EvilOfDarkness.Define.Item.eEquipType type in enumType)
+        foreach (eEquipType type in enumType)
         {
             // Set UI Parent
             GameObject objUI = NGUITools.AddChild(gridItemEquipSlot.gameObject, prefabEquipItemSlot);

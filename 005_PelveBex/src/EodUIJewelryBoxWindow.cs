@@ -415,18 +415,18 @@ public sealed class EodUIJewelryBoxWindow : EodUIBase
 					if (response==null)
 					{
 						// 데이터 이상
-                        CDebug.LogError( "SaveCombatPower error(no data)" );
+                        Debug.LogError( "SaveCombatPower error(no data)" );
 						break;
 					}
 
 					if (false==PelveBex.EvilOfDarkness.Result.Common.IsValid(result))
 					{
 						// 실패
-                        CDebug.LogError( "SaveCombatPower error[%d][%s]", response.result, response.resultMessage );
+                        UnityEngine.Debug.LogErrorFormat( "SaveCombatPower error[%d][%s]", response.result, response.resultMessage );
 					}
 					break;
 				default:
-                    CDebug.Log( "전투력 갱신 실패 " + result );
+                    Debug.Log( "전투력 갱신 실패 " + result );
 
                     break;
 		}
