@@ -4,6 +4,7 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetFriends;
 using static PelveBex.EvilOfDarkness.Protocol.Game.SendAllTrophy;
+using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 
 /// <summary>
 /// Lists in-game friends, shows the friend count and sends one batch request to claim trophies from

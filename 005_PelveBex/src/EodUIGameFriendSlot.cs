@@ -164,7 +164,7 @@ public sealed class EodUIGameFriendSlot : MonoBehaviour
 	public void SetClassImage()
 	{
 		int cClass = m_gameFriendInfo.playerCache.characterClass;
-		Character cData = EodGameDatascriptManager.Get.CharacterTable.GetDataByClass((Character.eClass)cClass);
+		PelveBex.EvilOfDarkness.GameDatascript.Character cData = EodGameDatascriptManager.Get.CharacterTable.GetDataByClass((PelveBex.EvilOfDarkness.Define.Character.eClass)cClass);
 		// Returns early and keeps the previous sprite when the class table has no icon name.
 		if(cData.iconImageName == string.Empty)
 		{

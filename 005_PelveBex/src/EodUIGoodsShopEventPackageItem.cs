@@ -238,26 +238,26 @@ public class EodUIGoodsShopEventPackageItem : MonoBehaviour
         switch (EodGameManager.Get.MarketType)
         {
             // With no market account the server request goes out directly without a store payment.
-            case eMarkertAccount.None:
+            case eMarketType.None:
                 {
                     SendNetworkEventBuyEventPakage();
                 }
                 break;
 
-            case eMarkertAccount.Google:// 구글 마켓 스토어
+            case eMarketType.Google:// 구글 마켓 스토어
                 {
                     // 마켓 인앱 결제호출!
                     IapManager.Instance.CallPaymentRequest(productId, OnMarketBuyEventPakageResult);
                 }
                 break;
 
-            case eMarkertAccount.Apple:
+            case eMarketType.APPLE:
                 {
                 }
                 // Apple does nothing here, so the tap ends with no request and no message.
                 break;
 
-            case eMarkertAccount.Telsavo:
+            case eMarketType.UnityPurchase:
                 {
                     // Frees memory before the store payment, then records a pending purchase so it
                     // can be found again if the payment flow is interrupted;
@@ -297,9 +297,9 @@ public class EodUIGoodsShopEventPackageItem : MonoBehaviour
             EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, contextString, null);
         }
 
-        // Runs whether or not the payment succeeded, so the pending record from the Telsavo path
+        // Runs whether or not the payment succeeded, so the pending record from the UnityPurchase path
         // is always cleared here.
-        EodDataManager.Get.SavePurchaseData(false);
+        EodDataManager.Get.SavePurchaseData(false, 0);
     }
     public void OnMarketBuyEventPakagePurchase(string strResult)
     {
@@ -456,7 +456,7 @@ public class EodUIGoodsShopEventPackageItem : MonoBehaviour
                 }
                 break;
 
-            case (int)eResultCode.RC_GOODS_SHOP_ITEM_BUY_LIMIT://상점 구입 제한
+            case (int)PelveBex.EvilOfDarkness.Protocol.Common.Define.eResultCode.RC_GOODS_SHOP_ITEM_BUY_LIMIT://상점 구입 제한
                 {
                     EodStateManager.Get.InState(eStatePosition.OkMessageButton);
 

@@ -211,7 +211,7 @@ public class EodUIGoodsShopGachaResultPopup : EodUIBase
                 case eEquipType.Shield:
                     // Only wearable slots qualify for the rare-find notice, and only at goldCard
                     // grade or above or when the item is flagged lorvitorItem.
-                    if (itemInfo.Grade >= eItemGrade.goldCard || itemInfo.ItemData.lorvitorItem)
+                    if (itemInfo.Grade >= (int)eItemGrade.goldCard || itemInfo.ItemData.lorvitorItem)
                     {
                         string notice = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21367);
                         EodChatServerManager.Get.SetNoticeMessageInfo(itemInfo, notice);

@@ -1185,7 +1185,7 @@ public class EodUIGoodsShopItem : MonoBehaviour
 			EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK, message );
 		}
 		
-		EodDataManager.Get.SavePurchaseData( false );
+		EodDataManager.Get.SavePurchaseData( false, 0 );
 	}
 	
 	public void OnMarketBuyGemPurchase( string strResult )
@@ -1886,7 +1886,7 @@ public class EodUIGoodsShopItem : MonoBehaviour
 			EodUISystemMessage.Get.SetText( EodUISystemMessage.eState.OK, message );
 		}
 		
-		EodDataManager.Get.SavePurchaseData( false );
+		EodDataManager.Get.SavePurchaseData( false, 0 );
 	}
 	
 	public void OnMarketBuyPackagePurchase( string strResult )

@@ -7,6 +7,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using static PelveBex.EvilOfDarkness.Protocol.Game.BuyLevelupPackage;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetShopBuyCounts;
 using PelveBex.EvilOfDarkness.Result;
+using Result = PelveBex.EvilOfDarkness.Result;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

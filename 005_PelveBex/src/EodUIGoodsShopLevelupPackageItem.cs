@@ -5,6 +5,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using static PelveBex.EvilOfDarkness.Protocol.Game.BuyLevelupPackage;
 using PelveBex.EvilOfDarkness.Result;
+using Result = PelveBex.EvilOfDarkness.Result;
 using System.Collections.Generic;
 using UnityEngine;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
@@ -103,7 +104,7 @@ public class EodUIGoodsShopLevelupPackageItem : MonoBehaviour
     {
         CAutoLoginAccount autoLoginAccount = new CAutoLoginAccount();
         // If the auto-login account cannot be loaded, every request field is left unset.
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccount, eClass.NONE))
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginAccount, PelveBex.EvilOfDarkness.Define.Character.eClass.NONE))
         {
             request.authenticationNumber = ulong.Parse(autoLoginAccount.strAutoLoginNumber);
             CharacterInfo character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);

@@ -119,16 +119,16 @@ public class EodUIGoodsShopLimitedPackage : EodUIBase
 		{
 		// With no market there is no store payment, and the server request goes out with empty
 		// order data.
-		case PelveBex.EvilOfDarkness.Data.eMarketType.None:
+		case eMarketType.None:
 			SendNetworkEventBuyLimitedPakage();
 			break;
-		case PelveBex.EvilOfDarkness.Data.eMarketType.GooglePlay:
+		case eMarketType.GooglePlay:
 			IapManager.Instance.CallPaymentRequest(productId, OnMarketBuyLimitedPakageResult);
 			break;
-		case PelveBex.EvilOfDarkness.Data.eMarketType.OneStore:
+		case eMarketType.OneStore:
 
 			break;
-		case PelveBex.EvilOfDarkness.Data.eMarketType.UnityPurchase:
+		case eMarketType.UnityPurchase:
 			// Memory is freed before the store UI opens, because the payment flow can push the app
 			// to the background.
 			Resources.UnloadUnusedAssets ();
@@ -241,7 +241,7 @@ public class EodUIGoodsShopLimitedPackage : EodUIBase
 				AnalyticsManager.Instance.LogTransaction(productId, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(shopGemCharge.nameTextKey), orderNumber, shopGemCharge.price, (int)characterInfo.Level, (int)characterInfo.GuardianLevel);
 				// The local gem count is raised by the base amount plus the extra amount,
 				// mirroring the grant without another server round trip.
-				characterInfo.AddWorthesItemCount (eEquipType.ItemLogicWorthesGem, shopGemCharge.chargeAmount + shopGemCharge.addAmount);
+				characterInfo.AddWorthesItemCount (eEquipType.Gem, shopGemCharge.chargeAmount + shopGemCharge.addAmount);
 
 				Dictionary<int, int> goodsItemInfos = new Dictionary<int, int>();
 				// A type code of 0 means the slot is empty. A code repeated across slots would

@@ -176,16 +176,16 @@ public class EodUIGoodsShopPremiumPackage : EodUIBase
 
 		switch(EodGameManager.Get.MarketType)
 		{
-		case PelveBex.EvilOfDarkness.Data.eMarketType.None:
+		case eMarketType.None:
 			SendNetworkEventBuyPremiumPackage();
 			break;
-		case PelveBex.EvilOfDarkness.Data.eMarketType.GooglePlay:
+		case eMarketType.GooglePlay:
 			IapManager.Instance.CallPaymentRequest(productId, OnMarketBuyPremiumPackageResult);
 			break;
-		case PelveBex.EvilOfDarkness.Data.eMarketType.OneStore:
+		case eMarketType.OneStore:
 
 			break;
-		case PelveBex.EvilOfDarkness.Data.eMarketType.UnityPurchase:
+		case eMarketType.UnityPurchase:
 			Resources.UnloadUnusedAssets ();
 			GC.Collect ();
 
@@ -247,7 +247,7 @@ public class EodUIGoodsShopPremiumPackage : EodUIBase
 			request.authenticationNumber = UInt64.Parse(autoLoginAccount.strAutoLoginNumber);
 			request.productCode = premiumPackageData.generalTypeCode;
 			// A client with no market still reports GooglePlay to the server.
-			request.marketType = EodGameManager.Get.MarketType == PelveBex.EvilOfDarkness.Data.eMarketType.None ? PelveBex.EvilOfDarkness.Data.eMarketType.GooglePlay : EodGameManager.Get.MarketType;
+			request.marketType = EodGameManager.Get.MarketType == eMarketType.None ? eMarketType.GooglePlay : EodGameManager.Get.MarketType;
 			request.packageName = packageName;
 			request.orderNumber = orderNumber;
 			request.purchaseToken = purchaseToken; 

@@ -13,6 +13,7 @@ using static PelveBex.EvilOfDarkness.Protocol.Game.GetStageGuardianRaidAccomplis
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ResetPlayCountStageGuardianRaid;
 using PelveBex.EvilOfDarkness.Result;
+using Result = PelveBex.EvilOfDarkness.Result.Game;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 using Type = PelveBex.EvilOfDarkness.TableEnum.Type;

@@ -588,7 +588,7 @@ public sealed class EodUIGuardianRaidTeamSelectPopup : EodUIBase
 						playerInfo.Name = pmd.player.nickname;
 						playerInfo.Level = (ObscuredInt)pmd.player.characterLevel;
 						playerInfo.GuardianLevel = (ObscuredInt)pmd.player.guardianLevel;
-						playerInfo.GuildPoint = (ObscuredInt)pmd.player.guild;
+						playerInfo.GuildPoint = (ObscuredInt)(int)pmd.player.guild;
 
 						// A guardian level of 0 from the party data is raised to 1, so an ally
 						// always starts at level 1 or more.
@@ -735,7 +735,7 @@ public sealed class EodUIGuardianRaidTeamSelectPopup : EodUIBase
 										activeSkillData.SkillLaneIndex = activeSkill.slotIndex;
 										activeSkillData.SkillEquipeLane = activeSkill.skillLane;
 										activeSkillData.SkillUpgradeLv = (ObscuredInt)activeSkill.level;
-										activeSkillData.SkillType = eSkillType.ACTIVE;
+										activeSkillData.SkillType = PelveBex.EvilOfDarkness.TableEnum.eSkillType.ACTIVE;
 										
 										// An active skill is equipped only when it has a nonzero
 										// lane and a slot other than -1. Passive and guardian
@@ -766,7 +766,7 @@ public sealed class EodUIGuardianRaidTeamSelectPopup : EodUIBase
 										passiveSkillData.SkillLaneIndex = passiveSkill.slotIndex;
 										passiveSkillData.SkillEquipeLane = passiveSkill.skillLane;
 										passiveSkillData.SkillUpgradeLv = (ObscuredInt)passiveSkill.level;
-										passiveSkillData.SkillType = eSkillType.ACTIVE;
+										passiveSkillData.SkillType = PelveBex.EvilOfDarkness.TableEnum.eSkillType.ACTIVE;
 										passiveSkillData.IsEquip = true;
 									}
 								}
@@ -786,7 +786,7 @@ public sealed class EodUIGuardianRaidTeamSelectPopup : EodUIBase
 										guardianSkillData.SkillLaneIndex = guardianSkill.slotIndex;
 										guardianSkillData.SkillEquipeLane = guardianSkill.skillLane;
 										guardianSkillData.SkillUpgradeLv = (ObscuredInt)guardianSkill.level;
-										guardianSkillData.SkillType = eSkillType.ACTIVE;
+										guardianSkillData.SkillType = PelveBex.EvilOfDarkness.TableEnum.eSkillType.ACTIVE;
 										guardianSkillData.IsEquip = true;
 									}
 								}

@@ -192,7 +192,7 @@ public sealed class EodUIGuardianStoneRegistrySlot : MonoBehaviour
 		// always removes it, even on a null response.
 		EodUIManager.Get.CreateWaitingUI(true, true, true);
 
-		toggleGuardianStoneEvent = EodNetworkManager.Get.GetEventHandlerTest<ToggleGuardianStoneEvent>(Define.eProtocolCode.ToggleGuardianStone);
+		toggleGuardianStoneEvent = EodNetworkManager.Get.GetEventHandlerTest<ToggleGuardianStoneEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.ToggleGuardianStone);
 
 		toggleGuardianStoneEvent.OnTransfer = OnTransferEquipGuardianStone;
 		toggleGuardianStoneEvent.OnComplete = OnCompleteEquipGuardianStone;

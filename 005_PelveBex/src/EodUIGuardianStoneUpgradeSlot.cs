@@ -6,6 +6,7 @@ using PelveBex.EvilOfDarkness.Data;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Define;
+using Item = PelveBex.EvilOfDarkness.GameDatascript.Item;
 
 /// <summary>
 /// One selectable guardian stone cell in the upgrade popup; m_Parent must be set through

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
+using Action = System.Action;
 
 /// <summary>
 /// Result screen showing guild score, contribution and coin totals, each as the prior value plus

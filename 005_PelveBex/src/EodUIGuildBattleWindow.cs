@@ -14,6 +14,8 @@ using PelveBex.EvilOfDarkness.Result;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using UnityEngine;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
+using Action = System.Action;
+using GuardianStone = PelveBex.EvilOfDarkness.Protocol.Common.Data.GuardianStone;
 
 public sealed class EodUIGuildBattleWindow : EodUIBase
 {
@@ -888,7 +890,7 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 						skillInfo.SkillLaneIndex = skill.slotIndex;
 						skillInfo.SkillEquipeLane = skill.skillLane;
 						skillInfo.SkillUpgradeLv = skill.level;
-						skillInfo.SkillType = eSkillType.USER;
+						skillInfo.SkillType = PelveBex.EvilOfDarkness.TableEnum.eSkillType.ACTIVE;
 						// An active skill counts as equipped only when it has both a lane and a
 						// slot.
 						if (skill.skillLane != 0 && skill.slotIndex != -1)
@@ -914,7 +916,7 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 						skillInfo2.SkillLaneIndex = skill2.slotIndex;
 						skillInfo2.SkillEquipeLane = skill2.skillLane;
 						skillInfo2.SkillUpgradeLv = skill2.level;
-						skillInfo2.SkillType = eSkillType.USER;
+						skillInfo2.SkillType = PelveBex.EvilOfDarkness.TableEnum.eSkillType.ACTIVE;
 						skillInfo2.IsEquip = true;
 					}
 				}
@@ -931,7 +933,7 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 						skillInfo3.SkillLaneIndex = skill3.slotIndex;
 						skillInfo3.SkillEquipeLane = skill3.skillLane;
 						skillInfo3.SkillUpgradeLv = skill3.level;
-						skillInfo3.SkillType = eSkillType.USER;
+						skillInfo3.SkillType = PelveBex.EvilOfDarkness.TableEnum.eSkillType.ACTIVE;
 						skillInfo3.IsEquip = true;
 					}
 				}

@@ -12,6 +12,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 
 using DataCharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 using UnitOptionAbility = PelveBex.EvilOfDarkness.Client.EodAbilityStatus;
+using Guild = PelveBex.EvilOfDarkness.Protocol.Common.Data.Guild;
 
 public class EodUIGuildBattleWindowReady : EodUIBase
 {

@@ -5,6 +5,7 @@ using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.Define.Character;
+using Character = PelveBex.EvilOfDarkness.GameDatascript.Character;
 
 /// <summary>
 /// 길드전 준비 화면 덱 슬롯 클래스.

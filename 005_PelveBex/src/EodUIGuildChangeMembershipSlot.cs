@@ -7,6 +7,7 @@ using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Define;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeGuildMembership;
+using Character = PelveBex.EvilOfDarkness.GameDatascript.Character;
 
 /// <summary>
 /// 길마 위임 팝업 슬롯 클래스.

@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using Action = System.Action;
 
 /// <summary>
 /// One row of the guild list: shows a guild's emblem, name, leader and head count, and sends a join

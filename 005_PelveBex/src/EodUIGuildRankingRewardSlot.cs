@@ -12,6 +12,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Result;
+using Item = PelveBex.EvilOfDarkness.GameDatascript.Item;
 
 
 /// <summary>

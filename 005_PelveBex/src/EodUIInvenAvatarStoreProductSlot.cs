@@ -183,8 +183,8 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
 
     private void OnTransferBuyAvatarItem(PelveBex.EvilOfDarkness.Protocol.Game.BuyAvatarItem.Request request)
     {
-        PelveBex.EvilOfDarkness.CAutoLoginAccount pAutoLogin = new PelveBex.EvilOfDarkness.CAutoLoginAccount();
-        if (PelveBex.EvilOfDarkness.EodRegistManager.Get.LoadReg_Class(PelveBex.EvilOfDarkness.EodRegistManager.ERegID.eAutoLoginAccount, pAutoLogin, PelveBex.EvilOfDarkness.Define.Character.eClass.NONE))
+        CAutoLoginAccount pAutoLogin = new CAutoLoginAccount();
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, pAutoLogin, PelveBex.EvilOfDarkness.Define.Character.eClass.NONE))
         {
             // ulong.Parse throws if the stored number is empty or not numeric, and the request is
             // then never filled.
@@ -217,7 +217,7 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
 
         switch (result)
         {
-            case (int)PelveBex.EvilOfDarkness.Protocol.Game.BuyAvatarItem.eResult.SUCCESS:
+            case PelveBex.EvilOfDarkness.Result.Common.SUCCESS:
                 if(response != null)
                 {
                     PelveBex.EvilOfDarkness.GameDatascript.Avatar avatar = EodGameDatascriptManager.Get.AvatarTable.GetData(response.avatarItemCode);
@@ -283,8 +283,8 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
 
     private void OnTransferEquipAvatarItem(PelveBex.EvilOfDarkness.Protocol.Game.ToggleAvatarItem.Request request)
     {
-        PelveBex.EvilOfDarkness.CAutoLoginAccount pAutoLogin = new PelveBex.EvilOfDarkness.CAutoLoginAccount();
-        if (PelveBex.EvilOfDarkness.EodRegistManager.Get.LoadReg_Class(PelveBex.EvilOfDarkness.EodRegistManager.ERegID.eAutoLoginAccount, pAutoLogin, PelveBex.EvilOfDarkness.Define.Character.eClass.NONE))
+        CAutoLoginAccount pAutoLogin = new CAutoLoginAccount();
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, pAutoLogin, PelveBex.EvilOfDarkness.Define.Character.eClass.NONE))
         {
             request.authenticationNumber = ulong.Parse(pAutoLogin.strAutoLoginNumber);
 
@@ -320,7 +320,7 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
 
         switch (result)
         {
-            case (int)PelveBex.EvilOfDarkness.Protocol.Game.ToggleAvatarItem.eResult.SUCCESS:
+            case PelveBex.EvilOfDarkness.Result.Common.SUCCESS:
                 if(response != null)
                 {
                     if(PelveBex.EvilOfDarkness.Define.GeneralTypeCode.IsValid(response.avatarItemCode))

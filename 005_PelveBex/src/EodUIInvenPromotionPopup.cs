@@ -11,8 +11,9 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using Result = PelveBex.EvilOfDarkness.Result;
+using Result = PelveBex.EvilOfDarkness.Result.Common;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
+using Item = PelveBex.EvilOfDarkness.GameDatascript.Item;
 
 public sealed class EodUIInvenPromotionPopup : MonoBehaviour
 {

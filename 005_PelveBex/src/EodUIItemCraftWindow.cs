@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
+using Item = PelveBex.EvilOfDarkness.GameDatascript.Item;
 
 public sealed class EodUIItemCraftWindow : EodUIBase
 {

@@ -6,6 +6,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using System;
 using UnityEngine;
+using Action = System.Action;
 
 /// <summary>
 /// Screen that hosts the guardian stone and rune stone tabs, swapping a list popup and an info

@@ -7,6 +7,7 @@ using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;
+using Skill = PelveBex.EvilOfDarkness.GameDatascript.Skill;
 
 /// <summary>
 /// Level-up popup: shows new level, stat gains and one opened content, then lets the player close

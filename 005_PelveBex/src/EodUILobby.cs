@@ -1569,8 +1569,8 @@ public sealed class EodUILobby : EodUIBase
             {
                 request.characterId = characterInfo.CharacterID;
                 // Reports both player and character notices as already checked.
-                request.checkedPlayerNotice = eNoticeState.DONE.ToNoticeState();
-                request.checkedCharacterNotice = eNoticeState.DONE.ToNoticeState();
+                request.checkedPlayerNotice = PelveBex.EvilOfDarkness.Define.Player.ToNoticeState(eNoticeState.DONE);
+                request.checkedCharacterNotice = PelveBex.EvilOfDarkness.Define.Player.ToNoticeState(eNoticeState.DONE);
             }
         }
     }

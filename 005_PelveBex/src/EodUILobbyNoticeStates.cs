@@ -15,6 +15,8 @@ using System.Text;
 using UnityEngine;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 using eClass = PelveBex.EvilOfDarkness.Define.Character.eClass;
+using Stage = PelveBex.EvilOfDarkness.GameDatascript.Stage;
+using Player = PelveBex.EvilOfDarkness.Define.Player;
 
 public sealed class EodUILobbyNoticeStates : MonoBehaviour
 {
@@ -346,14 +348,14 @@ public sealed class EodUILobbyNoticeStates : MonoBehaviour
         CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo();
         characterInfo.CalculateSkillPoint();
 
-        int myActiveSkillCount = characterInfo.ActiveSkillRack.FindAll(target => (target.OpenLevel <= characterInfo.Level) && (target.SkillType == eSkillType.ACTIVE)).Count;
+        int myActiveSkillCount = characterInfo.ActiveSkillRack.FindAll(target => (target.OpenLevel <= characterInfo.Level) && (target.SkillType == PelveBex.EvilOfDarkness.TableEnum.eSkillType.ACTIVE)).Count;
         // The number of unlocked active skills is capped at 8 before the comparison. With 10
         // unlocked and 8 equipped, the badge stays off unless skill points remain.
         if (myActiveSkillCount > 8)
         {
             myActiveSkillCount = 8;
         }
-        int myEquipActiveSkillCount = characterInfo.ActiveSkillRack.FindAll(target => (target.IsEquip) && (target.SkillType == eSkillType.ACTIVE)).Count;
+        int myEquipActiveSkillCount = characterInfo.ActiveSkillRack.FindAll(target => (target.IsEquip) && (target.SkillType == PelveBex.EvilOfDarkness.TableEnum.eSkillType.ACTIVE)).Count;
 
         NoticeMark skillMenuNotice = noticeMarks.Find(target => target.noticeType == eNoticeState.LOBBY_HOME_SKILL_MENU);
         // Skill points are cast to int, so a fractional balance below 1 counts as none.
