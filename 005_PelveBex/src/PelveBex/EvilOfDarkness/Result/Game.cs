@@ -16,6 +16,12 @@ namespace PelveBex.EvilOfDarkness.Result
 		public const int AlreadyCompleteRift = 2064;
 		public const int RestrictedEnter = 2065;
 		public const int FIND_PARTY_MEMBER_FAIL_10301 = 10301;
+		public const int NONE = Common.NONE;
+		public const int InventoryFull = 3806;
+		public const int GemNotEnough = 3807;
+		public const int Stage_NotOpen = 3808;
+		public const int NotTodayRaidPlayTime = 3809;
+		public const int Stage_NotUsed = 2342;
 
 		public enum eCode
 		{
