@@ -6,6 +6,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using System;
 using UnityEngine;
+using Action = System.Action;
 
 /// <summary>
 /// Screen that hosts the guardian stone and rune stone tabs, swapping a list popup and an info
@@ -415,18 +416,18 @@ public sealed class EodUIJewelryBoxWindow : EodUIBase
 					if (response==null)
 					{
 						// 데이터 이상
-                        CDebug.LogError( "SaveCombatPower error(no data)" );
+                        Debug.LogError( "SaveCombatPower error(no data)" );
 						break;
 					}
 
 					if (false==PelveBex.EvilOfDarkness.Result.Common.IsValid(result))
 					{
 						// 실패
-                        CDebug.LogError( "SaveCombatPower error[%d][%s]", response.result, response.resultMessage );
+                        UnityEngine.Debug.LogErrorFormat( "SaveCombatPower error[%d][%s]", response.result, response.resultMessage );
 					}
 					break;
 				default:
-                    CDebug.Log( "전투력 갱신 실패 " + result );
+                    Debug.Log( "전투력 갱신 실패 " + result );
 
                     break;
 		}
