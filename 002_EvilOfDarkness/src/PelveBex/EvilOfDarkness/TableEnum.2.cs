@@ -617,6 +617,7 @@ namespace PelveBex.EvilOfDarkness
 			Common,
 			SKILL,
 			eCHARACTER_PEECULIARITY,
+			Additional,
 			// names callers use for the members above
 			NONE = None,
 			NORMAL = Normal,
