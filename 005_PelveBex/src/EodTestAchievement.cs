@@ -4,10 +4,6 @@ using PelveBex.EvilOfDarkness.Client.Test;
 
 using eProtocolCode = PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode;
 
-using eAchievementGroupHigh = PelveBex.EvilOfDarkness.Protocol.Common.Define.eAchievementGroupHigh;
-using eAchievementGroupMid = PelveBex.EvilOfDarkness.Protocol.Common.Define.eAchievementGroupMid;
-using eAchievementState = PelveBex.EvilOfDarkness.Protocol.Common.Define.eAchievementState;
-using eCharacterClass = PelveBex.EvilOfDarkness.Protocol.Common.Define.eCharacterClass;
 
 using Achievement = PelveBex.EvilOfDarkness.Protocol.Common.Data.Achievement;
 

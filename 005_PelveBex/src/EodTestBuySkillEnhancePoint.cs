@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using PelveBex.Common;
 using PelveBex.EvilOfDarkness.Client.Test;
 using PelveBex.EvilOfDarkness.Protocol.Authentication;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;

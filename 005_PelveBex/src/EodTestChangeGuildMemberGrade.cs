@@ -1,6 +1,5 @@
 using PelveBex.EvilOfDarkness.Client.Test;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
-using PelveBex.EvilOfDarkness.Protocol.GameContent.Definitions;
 using UnityEngine;
 
 public class EodTestChangeGuildMemberGrade : EodTestBase

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using System;
 using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Authentication;

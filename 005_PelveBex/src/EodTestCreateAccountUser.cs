@@ -1,8 +1,6 @@
 using System.Xml.Serialization;
 using Newtonsoft.Json.Linq;
 using PelveBex.EvilOfDarkness.Client.Test;
-using PelveBex.EvilOfDarkness.Common;
-using PelveBex.EvilOfDarkness.Templete;
 using UnityEngine;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PelveBex.EvilOfDarkness.Client.Test;
-using PelveBex.EvilOfDarkness.Cheat;
-using PelveBex.EvilOfDarkness.Common.Config;
 using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using UnityEngine;

@@ -1,9 +1,5 @@
 using UnityEngine;
-using UnityEngine.UI;
 
-using PelveBex.Communication;
-using PelveBex.Network;
-using PelveBex.EvilOfDarkness.Common;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Client.Test;
 

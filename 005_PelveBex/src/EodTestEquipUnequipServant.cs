@@ -31,7 +31,7 @@ public class EodTestEquipUnequipServant : EodTestBase
 	public string nickname = null;
 
 	private NetworkEventGetPlayerData netEventGetPlayerData = null;
-	private Player player = null;
+	private PelveBex.EvilOfDarkness.Protocol.Common.Data.Player player = null;
 	private PlayerCharacter[] playerCharacters = null;
 
 	private NetworkEventSelectPlayerCharacter netEventSelectPlayerCharacter = null;
@@ -94,45 +94,45 @@ public class EodTestEquipUnequipServant : EodTestBase
 	protected override void RegisterEventHandlers()
 	{
 		netEventCreateAccountUser = new NetworkEventCreateAccount(this);
-		netEventCreateAccountUser.preTransfer = new NetworkEvent<CreateAccountProtocol.Request, CreateAccountProtocol.Response>.TransferCallback(CreateAccountUserPreTransfer);
-		netEventCreateAccountUser.postComplete = new NetworkEvent<CreateAccountProtocol.Request, CreateAccountProtocol.Response>.CompleteCallback(CreateAccountUserPostComplete);
+		netEventCreateAccountUser.preTransfer = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<CreateAccountProtocol.Request, CreateAccountProtocol.Response>.TransferCallback(CreateAccountUserPreTransfer);
+		netEventCreateAccountUser.postComplete = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<CreateAccountProtocol.Request, CreateAccountProtocol.Response>.CompleteCallback(CreateAccountUserPostComplete);
 		networkEventHandlers.Add(netEventCreateAccountUser);
 
 		netEventLoginByInput = new NetworkEventLoginUserByInput(this);
-		netEventLoginByInput.preTransfer = new NetworkEvent<LoginUserByInputProtocol.Request, LoginUserByInputProtocol.Response>.TransferCallback(LoginUserByInputPreTransfer);
-		netEventLoginByInput.postComplete = new NetworkEvent<LoginUserByInputProtocol.Request, LoginUserByInputProtocol.Response>.CompleteCallback(LoginUserByInputPostComplete);
+		netEventLoginByInput.preTransfer = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<LoginUserByInputProtocol.Request, LoginUserByInputProtocol.Response>.TransferCallback(LoginUserByInputPreTransfer);
+		netEventLoginByInput.postComplete = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<LoginUserByInputProtocol.Request, LoginUserByInputProtocol.Response>.CompleteCallback(LoginUserByInputPostComplete);
 		networkEventHandlers.Add(netEventLoginByInput);
 
 		netEventChangeNickname = new NetworkEventChangeNickname(this);
-		netEventChangeNickname.preTransfer = new NetworkEvent<ChangeNicknameProtocol.Request, ChangeNicknameProtocol.Response>.TransferCallback(ChangeNicknamePreTransfer);
-		netEventChangeNickname.postComplete = new NetworkEvent<ChangeNicknameProtocol.Request, ChangeNicknameProtocol.Response>.CompleteCallback(ChangeNicknamePostComplete);
+		netEventChangeNickname.preTransfer = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<ChangeNicknameProtocol.Request, ChangeNicknameProtocol.Response>.TransferCallback(ChangeNicknamePreTransfer);
+		netEventChangeNickname.postComplete = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<ChangeNicknameProtocol.Request, ChangeNicknameProtocol.Response>.CompleteCallback(ChangeNicknamePostComplete);
 		networkEventHandlers.Add(netEventChangeNickname);
 
 		netEventGetPlayerData = new NetworkEventGetPlayerData(this);
-		netEventGetPlayerData.preTransfer = new NetworkEvent<GetPlayerDataProtocol.Request, GetPlayerDataProtocol.Response>.TransferCallback(GetPlayerDataPreTransfer);
-		netEventGetPlayerData.postComplete = new NetworkEvent<GetPlayerDataProtocol.Request, GetPlayerDataProtocol.Response>.CompleteCallback(GetPlayerDataPostComplete);
+		netEventGetPlayerData.preTransfer = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<GetPlayerDataProtocol.Request, GetPlayerDataProtocol.Response>.TransferCallback(GetPlayerDataPreTransfer);
+		netEventGetPlayerData.postComplete = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<GetPlayerDataProtocol.Request, GetPlayerDataProtocol.Response>.CompleteCallback(GetPlayerDataPostComplete);
 		networkEventHandlers.Add(netEventGetPlayerData);
 
 		netEventSelectPlayerCharacter = new NetworkEventSelectPlayerCharacter(this);
-		netEventSelectPlayerCharacter.preTransfer = new NetworkEvent<SelectPlayerCharacterProtocol.Request, SelectPlayerCharacterProtocol.Response>.TransferCallback(SelectPlayerCharacterPreTransfer);
-		netEventSelectPlayerCharacter.postComplete = new NetworkEvent<SelectPlayerCharacterProtocol.Request, SelectPlayerCharacterProtocol.Response>.CompleteCallback(SelectPlayerCharacterPostComplete);
+		netEventSelectPlayerCharacter.preTransfer = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<SelectPlayerCharacterProtocol.Request, SelectPlayerCharacterProtocol.Response>.TransferCallback(SelectPlayerCharacterPreTransfer);
+		netEventSelectPlayerCharacter.postComplete = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<SelectPlayerCharacterProtocol.Request, SelectPlayerCharacterProtocol.Response>.CompleteCallback(SelectPlayerCharacterPostComplete);
 		networkEventHandlers.Add(netEventSelectPlayerCharacter);
 
 		netEventSetupServant = new NetworkEventCheatSetupServant(this);
-		netEventSetupServant.preTransfer = new NetworkEvent<SetupServantProtocol.Request, SetupServantProtocol.Response>.TransferCallback(SetupServantPreTransfer);
-		netEventSetupServant.postComplete = new NetworkEvent<SetupServantProtocol.Request, SetupServantProtocol.Response>.CompleteCallback(SetupServantPostComplete);
+		netEventSetupServant.preTransfer = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<SetupServantProtocol.Request, SetupServantProtocol.Response>.TransferCallback(SetupServantPreTransfer);
+		netEventSetupServant.postComplete = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<SetupServantProtocol.Request, SetupServantProtocol.Response>.CompleteCallback(SetupServantPostComplete);
 		networkEventHandlers.Add(netEventSetupServant);
 
 		// Equip and unequip are separate instances so each can carry its own pre-transfer
 		// callback: one sends equipSlotIndex, the other -1.
 		netEventEquipServant = new NetworkEventToggleServant(this);
-		netEventEquipServant.preTransfer = new NetworkEvent<ToggleServantProtocol.Request, ToggleServantProtocol.Response>.TransferCallback(EquipServantPreTransfer);
-		netEventEquipServant.postComplete = new NetworkEvent<ToggleServantProtocol.Request, ToggleServantProtocol.Response>.CompleteCallback(EquipServantPostComplete);
+		netEventEquipServant.preTransfer = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<ToggleServantProtocol.Request, ToggleServantProtocol.Response>.TransferCallback(EquipServantPreTransfer);
+		netEventEquipServant.postComplete = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<ToggleServantProtocol.Request, ToggleServantProtocol.Response>.CompleteCallback(EquipServantPostComplete);
 		networkEventHandlers.Add(netEventEquipServant);
 
 		netEventUnequipServant = new NetworkEventToggleServant(this);
-		netEventUnequipServant.preTransfer = new NetworkEvent<ToggleServantProtocol.Request, ToggleServantProtocol.Response>.TransferCallback(UnequipServantPreTransfer);
-		netEventUnequipServant.postComplete = new NetworkEvent<ToggleServantProtocol.Request, ToggleServantProtocol.Response>.CompleteCallback(UnequipServantPostComplete);
+		netEventUnequipServant.preTransfer = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<ToggleServantProtocol.Request, ToggleServantProtocol.Response>.TransferCallback(UnequipServantPreTransfer);
+		netEventUnequipServant.postComplete = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<ToggleServantProtocol.Request, ToggleServantProtocol.Response>.CompleteCallback(UnequipServantPostComplete);
 		networkEventHandlers.Add(netEventUnequipServant);
 	} // method end
 

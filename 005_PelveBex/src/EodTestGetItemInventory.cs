@@ -66,35 +66,35 @@ public class EodTestGetItemInventory : EodTestBase
 	protected override void RegisterEventHandlers()
 	{
 		netEventCreateAccountUser = new NetworkEventCreateAccount(this);
-		netEventCreateAccountUser.preTransfer = new NetworkEvent<CreateAccountProtocol.Request, CreateAccountProtocol.Response>.TransferCallback(CreateAccountUserPreTransfer);
-		netEventCreateAccountUser.postComplete = new NetworkEvent<CreateAccountProtocol.Request, CreateAccountProtocol.Response>.CompleteCallback(CreateAccountUserPostComplete);
+		netEventCreateAccountUser.preTransfer = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<CreateAccountProtocol.Request, CreateAccountProtocol.Response>.TransferCallback(CreateAccountUserPreTransfer);
+		netEventCreateAccountUser.postComplete = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<CreateAccountProtocol.Request, CreateAccountProtocol.Response>.CompleteCallback(CreateAccountUserPostComplete);
 		networkEventHandlers.Add(netEventCreateAccountUser);
 
 		netEventLoginByInput = new NetworkEventLoginUserByInput(this);
-		netEventLoginByInput.preTransfer = new NetworkEvent<LoginUserByInputProtocol.Request, LoginUserByInputProtocol.Response>.TransferCallback(LoginUserByInputPreTransfer);
-		netEventLoginByInput.postComplete = new NetworkEvent<LoginUserByInputProtocol.Request, LoginUserByInputProtocol.Response>.CompleteCallback(LoginUserByInputPostComplete);
+		netEventLoginByInput.preTransfer = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<LoginUserByInputProtocol.Request, LoginUserByInputProtocol.Response>.TransferCallback(LoginUserByInputPreTransfer);
+		netEventLoginByInput.postComplete = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<LoginUserByInputProtocol.Request, LoginUserByInputProtocol.Response>.CompleteCallback(LoginUserByInputPostComplete);
 		networkEventHandlers.Add(netEventLoginByInput);
 
 		netEventChangeNickname = new NetworkEventChangeNickname(this);
-		netEventChangeNickname.preTransfer = new NetworkEvent<ChangeNicknameProtocol.Request, ChangeNicknameProtocol.Response>.TransferCallback(ChangeNicknamePreTransfer);
-		netEventChangeNickname.postComplete = new NetworkEvent<ChangeNicknameProtocol.Request, ChangeNicknameProtocol.Response>.CompleteCallback(ChangeNicknamePostComplete);
+		netEventChangeNickname.preTransfer = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<ChangeNicknameProtocol.Request, ChangeNicknameProtocol.Response>.TransferCallback(ChangeNicknamePreTransfer);
+		netEventChangeNickname.postComplete = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<ChangeNicknameProtocol.Request, ChangeNicknameProtocol.Response>.CompleteCallback(ChangeNicknamePostComplete);
 		networkEventHandlers.Add(netEventChangeNickname);
 
 		netEventGetPlayerData = new NetworkEventGetPlayerData(this);
-		netEventGetPlayerData.preTransfer = new NetworkEvent<GetPlayerDataProtocol.Request, GetPlayerDataProtocol.Response>.TransferCallback(GetPlayerDataPreTransfer);
-		netEventGetPlayerData.postComplete = new NetworkEvent<GetPlayerDataProtocol.Request, GetPlayerDataProtocol.Response>.CompleteCallback(GetPlayerDataPostComplete);
+		netEventGetPlayerData.preTransfer = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<GetPlayerDataProtocol.Request, GetPlayerDataProtocol.Response>.TransferCallback(GetPlayerDataPreTransfer);
+		netEventGetPlayerData.postComplete = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<GetPlayerDataProtocol.Request, GetPlayerDataProtocol.Response>.CompleteCallback(GetPlayerDataPostComplete);
 		networkEventHandlers.Add(netEventGetPlayerData);
 
 		netEventSelectPlayerCharacter = new NetworkEventSelectPlayerCharacter(this);
-		netEventSelectPlayerCharacter.preTransfer = new NetworkEvent<SelectPlayerCharacterProtocol.Request, SelectPlayerCharacterProtocol.Response>.TransferCallback(SelectPlayerCharacterPreTransfer);
-		netEventSelectPlayerCharacter.postComplete = new NetworkEvent<SelectPlayerCharacterProtocol.Request, SelectPlayerCharacterProtocol.Response>.CompleteCallback(SelectPlayerCharacterPostComplete);
+		netEventSelectPlayerCharacter.preTransfer = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<SelectPlayerCharacterProtocol.Request, SelectPlayerCharacterProtocol.Response>.TransferCallback(SelectPlayerCharacterPreTransfer);
+		netEventSelectPlayerCharacter.postComplete = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<SelectPlayerCharacterProtocol.Request, SelectPlayerCharacterProtocol.Response>.CompleteCallback(SelectPlayerCharacterPostComplete);
 		networkEventHandlers.Add(netEventSelectPlayerCharacter);
 
 		// Last event added; its request needs the characterID stored by
 		// SelectPlayerCharacterPostComplete.
 		netEventGetItemInventory = new NetworkEventGetItemInventory(this);
-		netEventGetItemInventory.preTransfer = new NetworkEvent<GetItemInventoryProtocol.Request, GetItemInventoryProtocol.Response>.TransferCallback(GetItemInventoryPreTransfer);
-		netEventGetItemInventory.postComplete = new NetworkEvent<GetItemInventoryProtocol.Request, GetItemInventoryProtocol.Response>.CompleteCallback(GetItemInventoryPostComplete);
+		netEventGetItemInventory.preTransfer = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<GetItemInventoryProtocol.Request, GetItemInventoryProtocol.Response>.TransferCallback(GetItemInventoryPreTransfer);
+		netEventGetItemInventory.postComplete = new PelveBex.EvilOfDarkness.Client.Test.NetworkEvent<GetItemInventoryProtocol.Request, GetItemInventoryProtocol.Response>.CompleteCallback(GetItemInventoryPostComplete);
 		networkEventHandlers.Add(netEventGetItemInventory);
 	} // method end
 

@@ -38,7 +38,7 @@ public class EodTestGuardianSkillLevelup : EodTestBase
 
     // GetPlayerData
     NetworkEventGetPlayerData netEventGetPlayerData;
-    Player player;
+    PelveBex.EvilOfDarkness.Protocol.Common.Data.Player player;
     PlayerCharacter[] playerCharacters;
 
     // SelectCharacter
@@ -266,7 +266,7 @@ public class EodTestGuardianSkillLevelup : EodTestBase
         PelveBex.EvilOfDarkness.Define.Character.eClass myClass = (PelveBex.EvilOfDarkness.Define.Character.eClass)selectedCharacter.basicInfo.characterClass;
 
         // Looks up this class's guardian-type skills in the local data table, not on the server.
-        List<SkillType> skillTypes = EodGameDatascriptManager.Get.SkillTypeTable.GetCharacterClassSkillsInGroup(myClass, eSkillType.Guardian);
+        List<SkillType> skillTypes = EodGameDatascriptManager.Get.SkillTypeTable.GetCharacterClassSkillsInGroup(myClass, PelveBex.EvilOfDarkness.TableEnum.eSkillType.Guardian);
 
         int idx = 0;
         if (idx >= skillTypes.Count)

@@ -1,20 +1,13 @@
 using PelveBex.EvilOfDarkness.Client.Test;
-using PelveBex.EvilOfDarkness.Protocol.AccountArea;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.AddCashToUserAccount;
 using static PelveBex.EvilOfDarkness.Protocol.Cheat.GenerateRandomItemEquipment;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.ModifyCurrency;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
-using PelveBex.EvilOfDarkness.Protocol.Game.ChargeDynamicProduct;
-using PelveBex.EvilOfDarkness.Protocol.Game.DisassembleItem;
-using PelveBex.EvilOfDarkness.Protocol.Game.Enhance;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetItemInventory;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
 using static PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ToggleLockItem;
-using PelveBex.EvilOfDarkness.Protocol.GameData.DownloadGeneralTypeTables;
 using static PelveBex.Utility;
 using System.Linq;
 using UnityEngine;
@@ -310,7 +303,7 @@ public class EodTestItemLockUnlock : EodTestBase
         // When no item matches the class, this method leaves generateItemCodes untouched.
         if (items.Count > 0)
         {
-            int lastIndex = items.Count.Last();
+            int lastIndex = IndexInt.Last(items.Count);
 
             // The integer overload of Random.Range excludes the upper bound, so the index is
             // between 0 and lastIndex - 1. For example, with lastIndex 5 the result is 0 to 4.

@@ -3,7 +3,6 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness.Client.Test;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetGuild;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.AddGuildExperience;
 using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupCharacterLevel;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
 
@@ -250,7 +249,7 @@ public class EodTestJoinAndLeaveGuild : EodTestBase
         // Logout is added here and appended again at the end of RegisterEventHandlers. Both
         // entries refer to this one instance.
         netEventLogoutMaster = new NetworkEventLogout(this,
-            conditionCallback: (INetworkEvent eventHandler) =>
+            transferCondition: (INetworkEvent eventHandler) =>
             {
                 return false;
             });
@@ -303,7 +302,7 @@ public class EodTestJoinAndLeaveGuild : EodTestBase
         // The index passed to the constructor ties this logout to one member, like the index
         // fields set on the other member handlers.
         netEventLogoutMembers[index] = new NetworkEventLogout(this, index,
-            conditionCallback: (INetworkEvent eventHandler) =>
+            transferCondition: (INetworkEvent eventHandler) =>
             {
                 return false;
             });
@@ -314,7 +313,7 @@ public class EodTestJoinAndLeaveGuild : EodTestBase
     {
         NetworkEventCreateAccount netEventCreateAccount = networkEvent as NetworkEventCreateAccount;
         netEventCreateAccount.account = userGuildMaster.account.account;
-        netEventCreateAccount.accountType = PelveBex.EvilOfDarkness.Protocol.Common.Data.eAccountRelation.E_A_PELVEBEX_FORM;
+        netEventCreateAccount.accountType = eAccountRelation.E_A_PELVEBEX_FORM;
     }
     void CreateAccountUserGuildMasterPostComplete(INetworkEvent networkEvent)
     {
@@ -371,7 +370,7 @@ public class EodTestJoinAndLeaveGuild : EodTestBase
         if (playerCharacter != null)
         {
             netEventSelectPlayerCharacter.selectCharacterID = playerCharacter.basicInfo.characterId;
-            netEventSelectPlayerCharacter.selectCharacterClass = playerCharacter.basicInfo.characterClass;
+            netEventSelectPlayerCharacter.selectCharacterClass = (eCharacterClass)playerCharacter.basicInfo.characterClass;
         }
         else
         {
@@ -410,7 +409,7 @@ public class EodTestJoinAndLeaveGuild : EodTestBase
         // The handler's index selects which member's account is created.
         UserData userData = userGuildMembers[netEventCreateAccount.index];
         netEventCreateAccount.account = userData.account.account;
-        netEventCreateAccount.accountType = PelveBex.EvilOfDarkness.Protocol.Common.Data.eAccountRelation.E_A_PELVEBEX_FORM;
+        netEventCreateAccount.accountType = eAccountRelation.E_A_PELVEBEX_FORM;
     }
     void CreateAccountUserGuildMemberPostComplete(INetworkEvent networkEvent)
     {
@@ -466,7 +465,7 @@ public class EodTestJoinAndLeaveGuild : EodTestBase
         if (playerCharacter != null)
         {
             netEventSelectPlayerCharacter.selectCharacterID = playerCharacter.basicInfo.characterId;
-            netEventSelectPlayerCharacter.selectCharacterClass = playerCharacter.basicInfo.characterClass;
+            netEventSelectPlayerCharacter.selectCharacterClass = (eCharacterClass)playerCharacter.basicInfo.characterClass;
         }
         else
         {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Client.Test;
 

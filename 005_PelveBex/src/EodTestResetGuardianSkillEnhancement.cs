@@ -292,7 +292,7 @@ public class EodTestResetGuardianSkillEnhancement : EodTestBase
 		// selectedCharacter comes only from SelectPlayerCharacterPostComplete, so character
 		// selection must finish before this step or this dereference fails on null.
 		eCharacterClass characterClass = (eCharacterClass)this.selectedCharacter.basicInfo.characterClass;
-		List<SkillType> skillTypeList = EodGameDatascriptManager.Get.SkillTypeTable.GetCharacterClassSkillsInGroup(characterClass, PelveBex.EvilOfDarkness.TableEnum.eSkillType.GUARDIAN);
+		List<SkillType> skillTypeList = EodGameDatascriptManager.Get.SkillTypeTable.GetCharacterClassSkillsInGroup((PelveBex.EvilOfDarkness.Define.Character.eClass)characterClass, PelveBex.EvilOfDarkness.TableEnum.eSkillType.GUARDIAN);
 
 		// If the class has no guardian skills, Count is 0 and the indexing below throws even after
 		// this wrap, because index 0 is still out of range.

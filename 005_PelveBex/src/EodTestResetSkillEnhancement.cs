@@ -1,19 +1,15 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using PelveBex.EvilOfDarkness.AppMain;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Client.Test;
 using PelveBex.EvilOfDarkness.Protocol;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByGuest;
-using PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByDevice;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
 using static PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
-using PelveBex.EvilOfDarkness.Protocol.Game.CreateCharacter;
 using static PelveBex.EvilOfDarkness.Protocol.Game.BuySkillPoint;
 using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ResetCharacterSkill;
@@ -298,7 +294,7 @@ public class EodTestResetSkillEnhancement : EodTestBase
         Character character = EodGameDatascriptManager.Get.CharacterTable.GetDataByClass( inClass );
         // Only entries of type SKILL in the character's skill group are candidates for
         // enhancement. The group must contain at least one, or indexing below throws.
-        List<Skill> skillGroup = EodGameDatascriptManager.Get.SkillTable.GetSkillsInGroup(character.generalTypeCode, PelveBex.EvilOfDarkness.TableEnum.eSkillType.SKILL );
+        List<PelveBex.EvilOfDarkness.GameDatascript.Skill> skillGroup = EodGameDatascriptManager.Get.SkillTable.GetSkillsInGroup(character.generalTypeCode, PelveBex.EvilOfDarkness.TableEnum.eSkillType.SKILL );
         // The index starts at 0 on each call, so the first skill in the group is the one enhanced.
         int skillLevelupIndex = 0;
         if( skillLevelupIndex >= skillGroup.Count )

@@ -1,12 +1,7 @@
 using System;
 using UnityEngine;
 
-using BestHTTP.WebSocket;
-using Lightning.Messaging;
-using MessagePack;
 using PelveBex.EvilOfDarkness.Client;
-using PelveBex.EvilOfDarkness.Client.Messaging;
-using PelveBex.EvilOfDarkness.Client.Resource;
 using PelveBex.EvilOfDarkness.Client.Test;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
-using EodGameCommon;
 
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Client.Test;
@@ -24,7 +22,7 @@ public class EodTestSelectUnselectSkill : EodTestBase {
 	public string nickname;
 
 	private NetworkEventGetPlayerData netEventGetPlayerData;
-	private Player player;
+	private PelveBex.EvilOfDarkness.Protocol.Common.Data.Player player;
 	private PlayerCharacter[] playerCharacters;
 
 	private NetworkEventSelectPlayerCharacter netEventSelectPlayerCharacter;

@@ -4,7 +4,6 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using PelveBex.EvilOfDarkness.Protocol.Authentication;
 using PelveBex.EvilOfDarkness.Protocol.Cheat;
-using Assets.EodClient.Scripts.Test.Common;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Client;
@@ -312,7 +311,7 @@ public class EodTestSellItem : EodTestBase
 		// Must match the code granted in GenerateItemWorthPreTransfer; 100 out of the 10000
 		// granted is sold.
 		t.sellItemCode = 160000601;
-		t.sellAmount = (ulong)100;
+		t.sellAmount = (int)100;
 	}
 
 	private void SellItemWorthPostComplete(INetworkEvent networkEvent)

@@ -261,7 +261,7 @@ public class EodTestSkillLevelup : EodTestBase
 		eClass charClass = (eClass)selectedCharacter.basicInfo.characterClass;
 		Character playerCharacter = EodGameDatascriptManager.Get.CharacterTable.GetDataByClass(charClass);
 
-		List<Skill> skills = EodGameDatascriptManager.Get.SkillTable.GetSkillsInGroup(playerCharacter.generalTypeCode, eSkillType.ACTIVE);
+		List<PelveBex.EvilOfDarkness.GameDatascript.Skill> skills = EodGameDatascriptManager.Get.SkillTable.GetSkillsInGroup(playerCharacter.generalTypeCode, PelveBex.EvilOfDarkness.TableEnum.eSkillType.ACTIVE);
 		// index is a local that starts at 0 on every call, so this always enhances the first
 		// active skill in the group. The increment after the read has no effect beyond this
 		// method.

@@ -1,8 +1,5 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Client.Test;
-using PelveBex.EvilOfDarkness.Common.Transfer;
-using PelveBex.EvilOfDarkness.Define.Authentication;
-using PelveBex.EvilOfDarkness.Define.Game;
 using static PelveBex.EvilOfDarkness.Define.Stage;
 using PelveBex.EvilOfDarkness.Protocol;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;

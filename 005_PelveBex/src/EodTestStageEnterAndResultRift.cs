@@ -1,8 +1,6 @@
 using UnityEngine;
 
 using PelveBex.EvilOfDarkness.Client.Test;
-using eCharacterClass = SFProtocol.eCharacterClass;
-using EodGameDatascriptManager = PelveBex.EvilOfDarkness.GameDatascript.EodGameDatascriptManager;
 
 /// <summary>
 /// Test flow for a rift stage: create or log in to an account, rename it, load player data, select

@@ -1,18 +1,14 @@
-using dotnetUnityEventSystem;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Client.Test;
 using PelveBex.EvilOfDarkness.Define;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.GiveJewel;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.GiveStone;
 using static PelveBex.EvilOfDarkness.Protocol.Cheat.SetupCharacterLevel;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
 using static PelveBex.EvilOfDarkness.Protocol.Game.EnterStageWeekly;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
 using static PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
 using static PelveBex.EvilOfDarkness.Protocol.Game.StageResultWeekly;
-using PelveBex.EvilOfDarkness.Protocol.Game.StoreOpenNormalItemCard;
 using Protocol = PelveBex.EvilOfDarkness.Protocol;
 
 /// <summary>

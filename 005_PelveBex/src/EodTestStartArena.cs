@@ -1,14 +1,10 @@
-using dotnetUnityEventSystem;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Client.Test;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.GiveJewel;
-using PelveBex.EvilOfDarkness.Protocol.Cheat.GiveStone;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ChangeNickname;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData;
 using static PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter;
-using PelveBex.EvilOfDarkness.Protocol.Game.StoreOpenNormalItemCard;
 using Protocol = PelveBex.EvilOfDarkness.Protocol;
 
 /// <summary>

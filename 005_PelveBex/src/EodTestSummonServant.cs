@@ -14,16 +14,16 @@ public class EodTestSummonServant : EodTestBase
     public string password = null;
     public string email = null;
     NetworkEventLoginUserByInput netEventLoginByInput = null;
-    ulong userID = PelveBex.EvilOfDarkness.Protocol.Common.Define.NetworkID.InvalidUserID;
-    ulong authenticationNumber = PelveBex.EvilOfDarkness.Protocol.Common.Define.InvalidAuthenticationNumber;
+    ulong userID = PelveBex.EvilOfDarkness.Define.Player.InvalidID;
+    ulong authenticationNumber = PelveBex.EvilOfDarkness.Define.Identifier.InvalidAuthenticationNumber;
     NetworkEventChangeNickname netEventChangeNickname = null;
     public string nickname = null;
     NetworkEventGetPlayerData netEventGetPlayerData = null;
-    Player player = null;
+    PelveBex.EvilOfDarkness.Protocol.Common.Data.Player player = null;
     PlayerCharacter[] playerCharacters = null;
     NetworkEventSelectPlayerCharacter netEventSelectPlayerCharacter = null;
     public int selectedCharacterSlot = 0;
-    ulong characterID = PelveBex.EvilOfDarkness.Protocol.Common.Define.NetworkID.InvalidCharacterID;
+    ulong characterID = PelveBex.EvilOfDarkness.Define.Character.InvalidID;
     PlayerCharacter selectedCharacter = null;
 
     NetworkEventGetServants netEventGetServants = null;
@@ -182,7 +182,7 @@ public class EodTestSummonServant : EodTestBase
         }
         else
         {
-            getEvent.selectCharacterID = PelveBex.EvilOfDarkness.Protocol.Common.Define.NetworkID.InvalidCharacterID;
+            getEvent.selectCharacterID = PelveBex.EvilOfDarkness.Define.Character.InvalidID;
             getEvent.selectCharacterClass = (eCharacterClass)this.selectedCharacterSlot;
         }
     }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
-using UnityEngine.Networking;
 
 
 public class UpdateToolMain : MonoBehaviour

@@ -128,7 +128,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 		/// </summary>
 		private bool CreateAccountUserCondition(INetworkEvent eventHandler)
 		{
-			if (!Define.Player.IsValidID(userID))
+			if (!PelveBex.EvilOfDarkness.Define.Player.IsValidID(userID))
 			{
 				return false;
 			}

@@ -164,7 +164,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 			stageCode = response.stageCode;
 			// Looks up the table only for a valid code; the result of GetData is used without a
 			// null check.
-			if(Define.GeneralTypeCode.IsValid(stageCode))
+			if(PelveBex.EvilOfDarkness.Define.GeneralTypeCode.IsValid(stageCode))
 			{
 				EliteStage stageInformation = EodGameDatascriptManager.Get.EliteStageTable.GetData(stageCode);
 				actNumber = stageInformation.actNumber;

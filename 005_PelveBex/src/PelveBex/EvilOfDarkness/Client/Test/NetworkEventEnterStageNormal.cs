@@ -165,9 +165,9 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 			// later sends from this instance.
 			stageCode = response.stageCode;
 			// Looks up only valid codes; the row returned by GetData is used without a null check.
-			if(Define.GeneralTypeCode.IsValid(stageCode))
+			if(PelveBex.EvilOfDarkness.Define.GeneralTypeCode.IsValid(stageCode))
 			{
-				Stage stageInformation = EodGameDatascriptManager.Get.StageTable.GetData(stageCode);
+				GameDatascript.Stage stageInformation = EodGameDatascriptManager.Get.StageTable.GetData(stageCode);
 				actNumber = stageInformation.actNumber;
 				stageNumber = stageInformation.stageNumberInAct;
 			}

@@ -84,7 +84,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 					// i counts every array slot, including skipped null entries. Printed indexes
 					// match array positions, so an index can be missing, for example 0 and 2 with
 					// slot 1 null.
-					Skill skill = response.skills[i];
+					Protocol.Common.Data.Skill skill = response.skills[i];
 					if(skill == null) {
 					    continue;
 					}

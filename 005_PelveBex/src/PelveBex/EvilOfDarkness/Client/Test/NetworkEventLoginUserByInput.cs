@@ -57,7 +57,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 		{
 			request.account = account;
 			// The account value is sent tagged as a Uid relation.
-			request.accountRelation = (byte)eAccountRelation.Uid;
+			request.accountRelation = (sbyte)eAccountRelation.Uid;
 			// Unity's RuntimePlatform value is narrowed to an sbyte to fit the request field.
 			request.platformType = (sbyte)UnityEngine.Application.platform;
 			request.deviceModel = UnityEngine.SystemInfo.deviceModel;

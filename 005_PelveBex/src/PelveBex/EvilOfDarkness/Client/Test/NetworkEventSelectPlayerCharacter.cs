@@ -35,7 +35,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
         /// </summary>
         private Mission[] missions;
         private RuneStone[] runeStones;
-        private Skill[] skills;
+        private Protocol.Common.Data.Skill[] skills;
         private ServantPiece[] servantPieces;
         private Servant[] servants;
         private Ticket[] tickets;
@@ -127,7 +127,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
             get { return this.runeStones; }
         }
 
-        public Skill[] Skills
+        public Protocol.Common.Data.Skill[] Skills
         {
             get { return this.skills; }
         }
@@ -213,7 +213,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 
             builder.AppendLine("********** 플레이어 캐릭터를 선택함 **********");
             builder.AppendLine("캐릭터 번호 : " + this.selectedCharacter.basicInfo.characterId);
-            builder.AppendLine("캐릭터 클래스 : " + (eClass) this.selectedCharacter.basicInfo.characterClass);
+            builder.AppendLine("캐릭터 클래스 : " + (PelveBex.EvilOfDarkness.Define.Character.eClass) this.selectedCharacter.basicInfo.characterClass);
             builder.AppendLine("캐릭터 레벨 : " + this.selectedCharacter.basicInfo.level);
             builder.AppendLine("캐릭터 길드 " + this.selectedCharacter.basicInfo.guild);
             builder.AppendLine("경험치 : " + this.selectedCharacter.detailInfo.experience);
@@ -277,7 +277,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
             {
                 for (int count = 0; count < response.skills.Length; count++)
                 {
-                    Skill item = response.skills[count];
+                    Protocol.Common.Data.Skill item = response.skills[count];
                     
                     if ( item == null )
                         continue;
