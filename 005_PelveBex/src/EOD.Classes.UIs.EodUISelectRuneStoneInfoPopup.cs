@@ -10,7 +10,6 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Result;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.Event;
 using static PelveBex.EvilOfDarkness.Protocol.Game.PromoteRunestone;
 
 public sealed class EodUISelectRuneStoneInfoPopup : EodUIBase

@@ -1,17 +1,13 @@
 using UnityEngine;
 using System;
 using PelveBex.EvilOfDarkness;
-using PelveBex.EvilOfDarkness.Manager;
-using PelveBex.EvilOfDarkness.Define.Authorization;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.CheckAccountExistance;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.RelateAccount;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.End;
 using TEnum = PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.Protocol;
 using CheckAccountExistanceProtocol = PelveBex.EvilOfDarkness.Protocol.Authentication.CheckAccountExistance;
 using CreateAccountProtocol = PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount;
 using LoginUserByInputProtocol = PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByInput;

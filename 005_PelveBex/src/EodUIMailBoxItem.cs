@@ -2,7 +2,6 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.PlayerNotice;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ReceivePost;
 
 /// <summary>

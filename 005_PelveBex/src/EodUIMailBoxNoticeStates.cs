@@ -1,15 +1,10 @@
 using UnityEngine;
-using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.DataStructure;
-using PelveBex.EvilOfDarkness.DataStructure.GameDatascript;
-using PelveBex.EvilOfDarkness.DataStructure.TableData;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Result;
-using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;

@@ -1,4 +1,3 @@
-using EodGameCommon;
 using PelveBex.EvilOfDarkness.Data;
 
 /// <summary>

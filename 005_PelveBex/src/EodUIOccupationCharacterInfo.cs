@@ -4,10 +4,6 @@ using System.Collections.Generic;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
-using PelveBex.EvilOfDarkness.Network;
-using PelveBex.EvilOfDarkness.Network.Ingame.Party;
-using PelveBex.EvilOfDarkness.Network.Ingame.Matching;
-using PelveBex.EvilOfDarkness.Network.Server;
 
 
 /// <summary>

@@ -8,13 +8,8 @@ using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Protocol.Game.CreateCharacter;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetCharacters;
-using PelveBex.EvilOfDarkness.Protocol.Game.DeleteCharacter;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetCharacterDetail;
 using PelveBex.EvilOfDarkness.Data;
 using Newtonsoft.Json;
-using PelveBex.EvilOfDarkness.Data.UserData;
 using Input = UnityEngine.Input;
 
 /// <summary>

@@ -1,6 +1,3 @@
-using Lightning.UI;
-using Lightning.UI.Async;
-using Lightning.Tables;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using UnityEngine;
@@ -10,7 +7,6 @@ using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.EvilOfDarkness.Tutorial;
 
 /// <summary>
 /// Results screen for the occupation war mode; SetOccupationResultInformation fills the header and

@@ -1,12 +1,8 @@
-using Lightning.UI;
-using Lightning.UI.Async;
-using Lightning.Tables;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.EvilOfDarkness.Tutorial;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 
 /// <summary>

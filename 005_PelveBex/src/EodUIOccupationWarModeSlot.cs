@@ -1,12 +1,8 @@
-using Lightning.UI;
-using Lightning.UI.Async;
-using Lightning.Tables;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.EvilOfDarkness.Tutorial;
 
 /// <summary>
 /// Selectable war mode entry; its mode comes from the inspector, and the stage name comes from the

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using PelveBex.EvilOfDarkness.ContentsData;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Data;
 

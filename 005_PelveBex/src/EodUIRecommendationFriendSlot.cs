@@ -1,8 +1,6 @@
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Protocol.Common;
-using PelveBex.EvilOfDarkness.Protocol.CrossDomain.AddFriend;
-using PelveBex.EvilOfDarkness.Protocol.CrossDomain.AddFriendByRecommendation;
 using static PelveBex.EvilOfDarkness.Protocol.Game.RequestFriend;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ViewPlayerCharacter;
 using UnityEngine;

@@ -5,7 +5,6 @@ using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetServantPiece;
 
 /// <summary>
 /// Detail panel for one companion's shards: name, count, descriptions and icon, plus buttons that

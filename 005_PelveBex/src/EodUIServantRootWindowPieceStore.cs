@@ -11,7 +11,6 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 
 using PelveBex.EvilOfDarkness.Result;
 using static PelveBex.EvilOfDarkness.Protocol.Game.OpenShopServantPiece;
-using UnityEngine.UI;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ResetShopServantPiece;
 
 /// <summary>

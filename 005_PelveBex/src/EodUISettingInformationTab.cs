@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Lightning.UI;
 using PelveBex.EvilOfDarkness;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.DeleteAccount;
 

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using static PelveBex.EvilOfDarkness.Define.Character;
-using PelveBex.EvilOfDarkness.Define.Field;
 
 public sealed class EodUISettingWindow : EodUIBase
 {

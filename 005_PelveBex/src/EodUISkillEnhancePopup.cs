@@ -6,7 +6,6 @@ using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
 
 using PelveBex.EvilOfDarkness.GameDatascript;
 using eOptionDataType = PelveBex.EvilOfDarkness.TableEnum.eOptionDataType;
-using PelveBex.EvilOfDarkness.Protocol.Common.Define.Character;
 using eSkillType = PelveBex.EvilOfDarkness.TableEnum.eSkillType;
 
 

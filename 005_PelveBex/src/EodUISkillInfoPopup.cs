@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using PelveBex.EvilOfDarkness.Protocol.Game.SkillPointInitialize;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
 using PelveBex.EvilOfDarkness.GameDatascript;

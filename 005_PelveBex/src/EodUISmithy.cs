@@ -5,7 +5,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Network.APIs;
 using static PelveBex.EvilOfDarkness.TableEnum;
 
 public sealed class EodUISmithy : EodUIBase

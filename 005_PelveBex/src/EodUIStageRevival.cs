@@ -1,6 +1,5 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.CombatAbilitySystem.Interface;
 
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Result;

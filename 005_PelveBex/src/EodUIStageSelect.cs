@@ -9,7 +9,6 @@ using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using static PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.EvilOfDarkness.Define.Effect.Skill;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.Protocol.Game.EnterStageNormal;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetStageNormalAccomplishmentsInAct;

@@ -1,8 +1,5 @@
 using UnityEngine;
-using Lightning.Managers.Task;
 using System.Collections.Generic;
-using Lightning.Managers.Services;
-using PELRITRO;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Data;

@@ -2,7 +2,6 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.Core;
 
 /// <summary>
 /// Test switch that cycles preset equipment sets for the selected character's class.

@@ -1,6 +1,5 @@
 using System.Collections;
 using PelveBex.EvilOfDarkness;
-using PelveBex.EvilOfDarkness.Character;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
 using static PelveBex.EvilOfDarkness.Define.Character;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PelveBex.EvilOfDarkness.Client.StateController;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Client.Define;

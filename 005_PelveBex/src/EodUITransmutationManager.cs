@@ -1,4 +1,3 @@
-using EodGameCommon;
 using System.Collections.Generic;  
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 #region << PelveBex.EvilOfDarkness >>
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Client;
-using PelveBex.EvilOfDarkness.Client.UI;
 using PelveBex.EvilOfDarkness.GameDatascript;
 #endregion
 

@@ -4,7 +4,6 @@ using UnityEngine;
 #region << PelveBex.EvilOfDarkness >>
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Client;
-using PelveBex.EvilOfDarkness.Client.UI;
 using PelveBex.EvilOfDarkness.GameDatascript;
 #endregion
 
