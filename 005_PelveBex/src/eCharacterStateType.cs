@@ -1,3 +1,6 @@
+/// <summary>
+/// States shown under a user name (EodUserName.SetUserState), numbered in declaration order.
+/// </summary>
 public enum eCharacterStateType
 {
 	eNone,
