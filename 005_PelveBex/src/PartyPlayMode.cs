@@ -1,4 +1,4 @@
 public enum PartyPlayMode
 {
-	SINGLE,
+	SINGLE = (int)ePartyPlayMode.Single,
 }

@@ -1,5 +1,0 @@
-public enum eResultType
-{
-	Win,
-	Lose,
-}
