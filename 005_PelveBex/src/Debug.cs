@@ -17,6 +17,8 @@ public static class Debug
 		get{return UnityEngine.Debug.isDebugBuild;}
 	}
 
+	public static ILogger		logger { get { return UnityEngine.Debug.logger; } }
+
 	/// <summary>
 	/// 메시지 로그 남기기
 	/// </summary>

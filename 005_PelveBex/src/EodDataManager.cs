@@ -280,7 +280,7 @@ public sealed class EodDataManager : MonoBehaviour
     /// Saves the purchase together with the currently selected class under one registry key,
     /// replacing any earlier record.
     /// </summary>
-    public void SavePurchaseData(bool isPurchase,int generalTypeCode,eProductType productType = eProductType.None)
+    public void SavePurchaseData(bool isPurchase,int generalTypeCode = 0,eProductType productType = eProductType.None)
 	{
         var purchaseData = new PurchaseData(productType,selectClassType,isPurchase,generalTypeCode);
 			

@@ -146,7 +146,7 @@ public sealed class EodSceneManager : MonoBehaviour
     //-------------------------------------------------------------
     // 씬을 로딩한다.
     //-------------------------------------------------------------
-    public void LoadScene(TableEnum.Type sceneType, eInGameMode eInGameMode)
+    public void LoadScene(TableEnum.Type sceneType, eInGameMode eInGameMode = eInGameMode.Normal)
     {
         newSceneType = sceneType;
         m_eInGameMode = eInGameMode;
