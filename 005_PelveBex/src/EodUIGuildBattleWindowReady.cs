@@ -12,6 +12,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 
 using DataCharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 using UnitOptionAbility = PelveBex.EvilOfDarkness.Client.EodAbilityStatus;
+using Guild = PelveBex.EvilOfDarkness.Protocol.Common.Data.Guild;
 
 public class EodUIGuildBattleWindowReady : EodUIBase
 {
@@ -723,7 +724,7 @@ public class EodUIGuildBattleWindowReady : EodUIBase
 
 				if (!PelveBex.EvilOfDarkness.Result.Common.IsValid(result))
 				{
-					EodDebug.LogError(string.Format("Result : {0}", result));
+					Debug.LogError(string.Format("Result : {0}", result));
 				}
 
 				string message = string.Format("{0} result : {1}", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(271), result);

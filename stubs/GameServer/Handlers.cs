@@ -20,6 +20,7 @@ namespace GameServer
         public string Content;
         public string SetCookie;
         public string Note;
+        public bool KeepNulls;
     }
 
     public sealed partial class Handlers
@@ -38,6 +39,7 @@ namespace GameServer
             this.ports = ports;
             AddAuthentication();
             AddGame();
+            AddMore();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)
@@ -63,7 +65,7 @@ namespace GameServer
                 lock (world.Lock) response = handler(call);
                 var game = response as ProtocolGameResponse;
                 if (game != null) game.nowTime = DateTime.Now;
-                FillArrays(response);
+                if (!call.KeepNulls) FillArrays(response);
                 call.Result = Results.Success;
                 call.Content = response == null ? null : JsonConvert.SerializeObject(response);
             }
@@ -108,5 +110,7 @@ namespace GameServer
 
         NetworkAddress[] GameServers() { return new[] { new NetworkAddress { address = "http://127.0.0.1:" + ports.Game + "/Index", port = ports.Game } }; }
         NetworkAddress[] ChatServers() { return new[] { new NetworkAddress { address = "127.0.0.1", port = ports.Chat } }; }
+        NetworkAddress[] PartyServers() { return new[] { new NetworkAddress { address = "127.0.0.1", port = ports.Party } }; }
+        NetworkAddress[] RankServers() { return new[] { new NetworkAddress { address = "127.0.0.1", port = ports.Rank } }; }
     }
 }
