@@ -13,6 +13,9 @@ namespace PelveBex.EvilOfDarkness.Data
 	[Serializable]
 	public sealed class CharacterInfo
 	{
+		// True while a matched opponent is a test user; its guardian stones are then not read.
+		public static bool m_IsTestUser;
+
 		public CharacterInfo()
 		{
 		}

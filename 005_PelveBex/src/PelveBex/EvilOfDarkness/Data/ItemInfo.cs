@@ -174,7 +174,7 @@ namespace PelveBex.EvilOfDarkness.Data
         /// <summary>
         /// 서버 장비 아이템 정보로 생성
         /// </summary>
-        public ItemInfo(EquipmentItem responseEquipItem, CharacterInfo responseCharacterInfo = null, bool isSave = true)
+        public ItemInfo(EquipmentItem responseEquipItem, CharacterInfo responseCharacterInfo = null, bool isEquip = true)
         {
             // Table row is fetched first so that the Count setter and ApplyTableData can read it;
             // a missing code leaves itemData null, and the ItemData getter retries the lookup.
@@ -207,8 +207,8 @@ namespace PelveBex.EvilOfDarkness.Data
             AddSocketOption(responseEquipItem.runestoneSocket1, true);
             AddSocketOption(responseEquipItem.runestoneSocket2, true);
 
-            // With isSave false the item is built but not added to any character's ItemRack.
-            if (isSave)
+            // With isEquip false the item is built but not added to any character's ItemRack.
+            if (isEquip)
             {
                 AddToItemRack(responseCharacterInfo);
             }
