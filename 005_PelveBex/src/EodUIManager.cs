@@ -6,6 +6,7 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;
+using Action = System.Action;
 
 public class EodUIManager : MonoBehaviour
 {
