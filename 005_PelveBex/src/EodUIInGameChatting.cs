@@ -452,7 +452,7 @@ public sealed class EodUIInGameChatting : EodUIBase
 			pChatting.strSender					= EodDataManager.Get.Nickname;
 			pChatting.strOpt					= string.Empty;
 			pChatting.errorCode					= 0;
-			pChatting.sendType					= (int)eChatType.eSend;
+			pChatting.sendType					= (int)eGameChattingSendType.eSend;
 			pChatting.chattingType				= (int)eChattingType.eTotal;
 			pChatting.strMsg					= m_strChatting;
 			
@@ -470,7 +470,7 @@ public sealed class EodUIInGameChatting : EodUIBase
 			addChattingInfo.strSender			= EodDataManager.Get.Nickname;
 			addChattingInfo.strOpt				= string.Empty;
 			addChattingInfo.errorCode			= 0;
-			addChattingInfo.sendType			= (int)eChatType.eSend;
+			addChattingInfo.sendType			= (int)eGameChattingSendType.eSend;
 			addChattingInfo.chattingType		= (int)eChattingType.eWhisper;
 			if ( divisionChat.Length >= 3 )
 			{
@@ -513,7 +513,7 @@ public sealed class EodUIInGameChatting : EodUIBase
 			pParty.strSender						= EodDataManager.Get.Nickname;
 			pParty.strOpt							= string.Empty;
 			pParty.errorCode						= 0;
-			pParty.sendType							= (int)eChatType.eSend;
+			pParty.sendType							= (int)eGameChattingSendType.eSend;
 			pParty.chattingType						= (int)eChattingType.eParty;
 			
 			break;
@@ -525,7 +525,7 @@ public sealed class EodUIInGameChatting : EodUIBase
 			pGuild.strSender						= EodDataManager.Get.Nickname;
 			pGuild.strOpt							= string.Empty;
 			pGuild.errorCode						= 0;
-			pGuild.sendType							= (int)eChatType.eSend;
+			pGuild.sendType							= (int)eGameChattingSendType.eSend;
 			pGuild.chattingType						= (int)eChattingType.Guild;
 			pGuild.strMsg							= m_strChatting;
 			
