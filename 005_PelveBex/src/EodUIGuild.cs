@@ -412,8 +412,8 @@ public sealed class EodUIGuild : EodUIBase
 							ResponseGetGuild(response.guild);
 
 							// Receiving a guild marks both guild tutorial quests complete.
-							EodQuestManager.Get.SetState(eQuestKindType.GuildGuide, eQuestState.Completed);
-							EodQuestManager.Get.SetState(eQuestKindType.GuildJoinApprove, eQuestState.Completed);
+							EodQuestManager.Get.SetState(eQuestKindType.GuildGuide, EodQuestEvent.eQuestState.Completed);
+							EodQuestManager.Get.SetState(eQuestKindType.GuildJoinApprove, EodQuestEvent.eQuestState.Completed);
 						}
 					}
 				}
@@ -431,15 +431,15 @@ public sealed class EodUIGuild : EodUIBase
 							case eGuildError.eGuildError_JoinedGuildUnitMember:
 								{
 									EodUIManager.Get.ShowSystemMessage(false,
-									   EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(PelveBex.EvilOfDarkness.Data.GameDatascript.CommonGameTable.TEXT_COMMON.NOT_EXIST),
-									  EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(PelveBex.EvilOfDarkness.Data.GameDatascript.CommonGameTable.TEXT_COMMON.GUILD_JOIN_REJECT),false);
+									   EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)eTextCommon.NOT_EXIST),
+									  EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)eTextCommon.GUILD_JOIN_REJECT),false);
 								}
 								break;
 							default:
 								{
 									EodUIManager.Get.ShowSystemMessage(false,
-									   EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(PelveBex.EvilOfDarkness.Data.GameDatascript.CommonGameTable.TEXT_COMMON.NOT_EXIST),
-									  EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(PelveBex.EvilOfDarkness.Data.GameDatascript.CommonGameTable.TEXT_COMMON.GUILD_JOIN_REJECT),false);
+									   EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)eTextCommon.NOT_EXIST),
+									  EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)eTextCommon.GUILD_JOIN_REJECT),false);
 								}
 								break;
 						}
@@ -583,5 +583,15 @@ public sealed class EodUIGuild : EodUIBase
 			default:
 				break;
 		}
+	}
+
+	/// <summary>
+	/// Logs a failed answer of the given protocol and hands the result back as a game error code.
+	/// </summary>
+	eGameErrorCode ErrorCode2Message(int result, eProtocolCode protocolCode)
+	{
+		if (result != (int)eGameErrorCode.eErr_None)
+			Debug.LogWarning(protocolCode + " failed: " + result);
+		return (eGameErrorCode)result;
 	}
 }

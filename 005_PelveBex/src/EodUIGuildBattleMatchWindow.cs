@@ -87,7 +87,7 @@ public class EodUIGuildBattleMatchWindow :  EodUIBase
 			EodUIGuildBattleWindowReadyDeckSlot deckSlot = newlead.GetComponent<EodUIGuildBattleWindowReadyDeckSlot>();
 
 			deckSlot.Initialize(i);
-			deckSlot.InitInformation(null);
+			deckSlot.InitInformation((PelveBex.EvilOfDarkness.Protocol.Common.Data.PlayerCache)null);
 
 			DeckItems.Add(deckSlot);
 		}
@@ -177,7 +177,7 @@ public class EodUIGuildBattleMatchWindow :  EodUIBase
 
 		foreach(EodUIGuildBattleWindowReadyDeckSlot item in DeckItems)
 		{
-			item.InitInformation(null);
+			item.InitInformation((PelveBex.EvilOfDarkness.Protocol.Common.Data.PlayerCache)null);
 		}
 
 		StartButton.Active(false);
@@ -191,7 +191,7 @@ public class EodUIGuildBattleMatchWindow :  EodUIBase
 			// from the previous pick.
 			if (userID.Length <= i)
 			{
-				DeckItems[i].InitInformation(null);
+				DeckItems[i].InitInformation((PelveBex.EvilOfDarkness.Protocol.Common.Data.PlayerCache)null);
 				continue;
 			}
 
@@ -205,7 +205,7 @@ public class EodUIGuildBattleMatchWindow :  EodUIBase
 			}
 			else
 			{
-				DeckItems[i].InitInformation(null);
+				DeckItems[i].InitInformation((PelveBex.EvilOfDarkness.Protocol.Common.Data.PlayerCache)null);
 			}
 
 

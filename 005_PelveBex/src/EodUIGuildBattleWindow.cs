@@ -217,7 +217,7 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 			}
 			else if (nowDeck.Count <= i)
 			{
-				DeckSlot[i].InitInformation(null);
+				DeckSlot[i].InitInformation((PlayerCache)null);
 			}
 			else
 			{
@@ -545,8 +545,8 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 			component.transform.localScale = Vector3.one;
 			guildRankingRewardSlotList.Add(component);
 		}
-		buttonSetGuildReward.Active(active: false);
-		buttonSetPersonalReward.Active(active: true);
+		buttonSetGuildReward.Active(false);
+		buttonSetPersonalReward.Active(true);
 		rankingRewardUITable.repositionNow = true;
 		// This waits until the table has been repositioned before scrolling back to the top. If it
 		// ran immediately, the scroll would apply to the old layout.
@@ -578,8 +578,8 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 			component.transform.localScale = Vector3.one;
 			guildRankingRewardSlotList.Add(component);
 		}
-		buttonSetGuildReward.Active(active: true);
-		buttonSetPersonalReward.Active(active: false);
+		buttonSetGuildReward.Active(true);
+		buttonSetPersonalReward.Active(false);
 		rankingRewardUITable.repositionNow = true;
 		Invoke("ResetRewardDragScroll", 0.1f);
 	}
@@ -831,7 +831,7 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 			{
 				// The ItemInfo constructor is called only for its side effect, with the character
 				// passed in. The result itself is not kept.
-				new ItemInfo(pInfo, characterInfo, isEquip: true);
+				new ItemInfo(pInfo, characterInfo, isSave: true);
 			}
 			characterInfo.SetMatchingUserItemEffect();
 			// The default skills must be created before the skill data below, because those loops
@@ -945,13 +945,13 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 			{
 				foreach (PelveBex.EvilOfDarkness.GameDatascript.Servant item in dataList)
 				{
-					ServantInfo servantInfo = new ServantInfo();
-					servantInfo.GeneralTypeCode = item.generalTypeCode;
-					servantInfo.eGrade = item.summonGrade;
-					servantInfo.Level = 1;
-					servantInfo.IsSummonCheck = false;
-					servantInfo.EquipIndex = -1;
-					characterInfo.ServantRack.Add(servantInfo);
+					ServantInfo tableServantInfo = new ServantInfo();
+					tableServantInfo.GeneralTypeCode = item.generalTypeCode;
+					tableServantInfo.eGrade = item.summonGrade;
+					tableServantInfo.Level = 1;
+					tableServantInfo.IsSummonCheck = false;
+					tableServantInfo.EquipIndex = -1;
+					characterInfo.ServantRack.Add(tableServantInfo);
 				}
 			}
 			if (pCharacterInfo.equippedServants == null)
@@ -1081,7 +1081,7 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 			EodStateManager.Get.InState(eStatePosition.OkMessageButton);
 			// The claim button is disabled after a successful claim so the same reward is not
 			// requested twice.
-			buttonGetPersonalReward.Active(active: false);
+			buttonGetPersonalReward.Active(false);
 			EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(406));
 			return;
 		}

@@ -534,7 +534,7 @@ public class EodUIGuildBattleWindowReady : EodUIBase
 			// 혹시 List를 건드린다면
 			else if (NowDeckMember.Count <= i)
 			{
-				DeckSlot[i].InitInformation(null);
+				DeckSlot[i].InitInformation((PlayerCache)null);
 			}
 			else
 			{

@@ -95,7 +95,7 @@ public sealed class EodUIGuildInfoMark : MonoBehaviour
     {
         // The member search only decides whether the label is written; the text itself comes from
         // masterPlayer. With no eMaster member, the previous text stays.
-        PlayerCache master = guildData.members.FirstOrDefault((target) => { return (target.guildMembership == eGuildMembership.eMaster); });
+        PlayerCache master = guildData.members.FirstOrDefault((target) => { return (target.guildMembership == (sbyte)eGuildMembership.eMaster); });
         if(master != null)
         {
             labelGuildMasterName.text = string.Format("Lv.{0} {1}",guildData.masterPlayer.characterLevel,guildData.masterPlayer.nickname);

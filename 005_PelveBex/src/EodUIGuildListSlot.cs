@@ -95,7 +95,7 @@ public sealed class EodUIGuildListSlot : MonoBehaviour
 		// A guild accepts new members only in the Create state and below 50 members; the button
 		// caption and OnClickGuildJoin must use the same rule.
 		eGuildState eGuildState = (eGuildState)guildData.state;
-		if (eGuildState == eGuildState.Create && guildData.memberCount < 50)
+		if (eGuildState == eGuildState.Public && guildData.memberCount < 50)
 		{
 			if (guildData.needJoinPermission)
 			{
@@ -132,7 +132,7 @@ public sealed class EodUIGuildListSlot : MonoBehaviour
 			}
 		}
 		eGuildState eGuildState = (eGuildState)guildData.state;
-		if (eGuildState == eGuildState.Create && guildData.memberCount < 50)
+		if (eGuildState == eGuildState.Public && guildData.memberCount < 50)
 		{
 			// Both branches open the same confirmation, so whether permission is needed changes
 			// only the button caption, not this dialog.

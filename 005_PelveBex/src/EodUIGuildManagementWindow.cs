@@ -143,7 +143,7 @@ public sealed class EodUIGuildManagementWindow : EodUIBase
 		buttonJoinPublic.ActiveOnlyColor(false);
 		buttonJoinImpossible.ActiveOnlyColor(false);
 		eGuildState eGuildState = (eGuildState)guildData.state;
-		if (eGuildState == eGuildState.Create)
+		if (eGuildState == eGuildState.Public)
 		{
 			if (guildData.needJoinPermission)
 			{
@@ -231,7 +231,7 @@ public sealed class EodUIGuildManagementWindow : EodUIBase
 		eGuildState eGuildState = (eGuildState)guildData.state;
 		// Confirms only when the choice changes something. Choosing the current mode does nothing,
 		// and no request is sent.
-		if (eGuildState != eGuildState.Create || !guildData.needJoinPermission)
+		if (eGuildState != eGuildState.Public || !guildData.needJoinPermission)
 		{
 			enableToJoin = true;
 			needJoinPermission = true;
@@ -243,7 +243,7 @@ public sealed class EodUIGuildManagementWindow : EodUIBase
 	public void OnClickChangeToPublicJoinType()
 	{
 		eGuildState eGuildState = (eGuildState)guildData.state;
-		if (eGuildState != eGuildState.Create || guildData.needJoinPermission)
+		if (eGuildState != eGuildState.Public || guildData.needJoinPermission)
 		{
 			enableToJoin = true;
 			needJoinPermission = false;
@@ -257,7 +257,7 @@ public sealed class EodUIGuildManagementWindow : EodUIBase
 		eGuildState eGuildState = (eGuildState)guildData.state;
 		// Closing the guild is offered only while it is open. needJoinPermission keeps whatever
 		// value the last choice stored.
-		if (eGuildState == eGuildState.Create)
+		if (eGuildState == eGuildState.Public)
 		{
 			enableToJoin = false;
 			EodStateManager.Get.InState(eStatePosition.OkMessageButton);

@@ -383,7 +383,7 @@ public sealed class EodUIGuildMembershipInfoWindow : MonoBehaviour
 				EodDataManager.Get.m_GuildMembership = eGuildMembership.NORMAL;
 				EodDataManager.Get.m_GuildName = string.Empty;
 
-				EodUIGuild eodUIGuild = EodUIManager.Get.GetUIUnitUpdateNow("Guild") as EodUIGuild;
+				EodUIGuild eodUIGuild = EodUIManager.Get.GetUIUnit("Guild") as EodUIGuild;
 
 				if (eodUIGuild != null)
 				{

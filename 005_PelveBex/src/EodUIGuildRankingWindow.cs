@@ -36,7 +36,7 @@ public sealed class EodUIGuildRankingWindow : MonoBehaviour
 		gameObject.SetActive(false);
 		// Members above Waiting get the membership info panel back; everyone else goes to the join
 		// view.
-		if (EodDataManager.Get.m_GuildMembership > EodDataManager.GuildMembership.Waiting)
+		if (EodDataManager.Get.m_GuildMembership > eGuildMembership.Withdrawal)
 		{
 			parent.guildMembershipInfoWindow.gameObject.SetActive(true);
 			parent.SetChangeUIType(EodUIGuild.eGuildUIType.GuildMembership);
@@ -58,7 +58,7 @@ public sealed class EodUIGuildRankingWindow : MonoBehaviour
         // callback must always run after Transfer.
         EodUIManager.Get.CreateWaitingUI(true, true, true);
 
-        getGuildRankByGuildLevelEvent = EodNetworkManager.Get.GetEventHandlerTest<PelveBex.EvilOfDarkness.Protocol.Game.GetGuildRankByGuildLevel.GetGuildRankByGuildLevelEvent>(eProtocolCode.GetGuildRankByGuildLevelRequest);
+        getGuildRankByGuildLevelEvent = EodNetworkManager.Get.GetEventHandlerTest<GetGuildRankByGuildLevelEvent>(eProtocolCode.GetGuildRankByGuildLevelRequest);
         getGuildRankByGuildLevelEvent.OnTransfer = new GetGuildRankByGuildLevelEvent.CallbackTransfer(OnTransferGetGuildRankByGuildLevel);
         getGuildRankByGuildLevelEvent.OnComplete = new GetGuildRankByGuildLevelEvent.CallbackComplete(OnCompleteGetGuildRankByGuildLevel);
         getGuildRankByGuildLevelEvent.Transfer();

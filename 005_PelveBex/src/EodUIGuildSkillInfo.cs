@@ -190,7 +190,7 @@ public sealed class EodUIGuildSkillInfo : MonoBehaviour
 	{
 		EodUIManager.Get.CreateWaitingUI(true, true, true);
 
-		enhanceGuildSkillEvent = EodNetworkManager.Get.GetEventHandlerTest<PelveBex.EvilOfDarkness.Protocol.Game.EnhanceGuildSkill.EnhanceGuildSkillEvent>(eProtocolCode.EnhanceGuildSkillRequest);
+		enhanceGuildSkillEvent = EodNetworkManager.Get.GetEventHandlerTest<EnhanceGuildSkillEvent>(eProtocolCode.EnhanceGuildSkillRequest);
 		enhanceGuildSkillEvent.OnTransfer = new EnhanceGuildSkillEvent.CallbackTransfer(OnTransferEnhanceGuildSkill);
 		enhanceGuildSkillEvent.OnComplete = new EnhanceGuildSkillEvent.CallbackComplete(OnCompleteEnhanceGuildSkill);
 		enhanceGuildSkillEvent.Transfer();
@@ -273,7 +273,7 @@ public sealed class EodUIGuildSkillInfo : MonoBehaviour
 	{
 		EodUIManager.Get.CreateWaitingUI(true, true, true);
 
-		resetGuildSkillEvent = EodNetworkManager.Get.GetEventHandlerTest<PelveBex.EvilOfDarkness.Protocol.Game.ResetGuildSkill.ResetGuildSkillEvent>(eProtocolCode.ResetGuildSkillRequest);
+		resetGuildSkillEvent = EodNetworkManager.Get.GetEventHandlerTest<ResetGuildSkillEvent>(eProtocolCode.ResetGuildSkillRequest);
 		resetGuildSkillEvent.OnTransfer = new ResetGuildSkillEvent.CallbackTransfer(OnTransferResetGuildSkill);
 		resetGuildSkillEvent.OnComplete = new ResetGuildSkillEvent.CallbackComplete(OnCompleteResetGuildSkill);
 		resetGuildSkillEvent.Transfer();
