@@ -215,7 +215,7 @@ public sealed class EodUIInvenCompositionPopup : MonoBehaviour
 		}
 
         // 합성 비용 부족
-        if (charInfo.GetWorthesItemCount((eEquipType)eWorthItem.Gold) < cost)
+        if (charInfo.GetWorthesItemCount(eEquipType.Gold) < cost)
         {
 			string strMessage = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(123); //"게임 머니가 부족하여 합성을\n진행할 수 없습니다.\n상점으로 이동하시겠습니까?"
             EodStateManager.Get.InState(eStatePosition.OkMessageButton);
@@ -261,7 +261,7 @@ public sealed class EodUIInvenCompositionPopup : MonoBehaviour
 
 		// Gold is deducted locally with the same discounted fee after the server reports success;
 		// the local balance is not refreshed from the response here.
-		charInfo.AddWorthesItemCount( (eEquipType)eWorthItem.Gold, -cost, false );
+		charInfo.AddWorthesItemCount( eEquipType.Gold, -cost, false );
 		charInfo.SetGroupItemEffect();
 
 		EodUIItemInventory invenItem		= EodUIManager.Get.GetUIUnit("ItemInventory") as EodUIItemInventory;

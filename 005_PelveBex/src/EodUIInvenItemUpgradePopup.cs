@@ -375,7 +375,7 @@ public sealed class EodUIInvenItemUpgradePopup : MonoBehaviour
         //전투력 재계산
         if(m_ItemInfo.IsEquipCheck == true)
         {
-           m_Parent.m_Parent.SetBattlePowerChanged(PelveBex.EvilOfDarkness.Define.Character.eCombatPowerChangeType.Equipment);
+           m_Parent.m_Parent.SetBattlePowerChanged(eCombatPowerChangeType.Equipment);
         }
     }
 

@@ -359,7 +359,7 @@ public sealed class EodUIInvenMultiDecompositionPopup : EodUIBase
 	{
 		// A waiting UI blocks input until OnCompleteDecomposeItem removes it.
 		EodUIManager.Get.CreateWaitingUI(true, true, true);
-		decomposeItemEvent = EodNetworkManager.Get.GetEventHandlerTest<DecomposeItemEvent>(State.HEMEvPc_ReqDecomposeItem);
+		decomposeItemEvent = EodNetworkManager.Get.GetEventHandlerTest<DecomposeItemEvent>(State.DecomposeItem);
 		decomposeItemEvent.OnTransfer = new NetworkEvent<DecomposeItem.Request, DecomposeItem.Response>.CallbackTransfer(OnTransferDecomposeItem);
 		decomposeItemEvent.OnComplete = new NetworkEvent<DecomposeItem.Request, DecomposeItem.Response>.CallbackComplete(OnCompleteDecomposeItem);
 		decomposeItemEvent.Transfer();

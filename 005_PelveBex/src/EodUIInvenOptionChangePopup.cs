@@ -1040,7 +1040,7 @@ public sealed class EodUIInvenOptionChangePopup : EodUIBase
                     var itemInventory = EodUIManager.Get.GetUIUnit("ItemInventory") as EodUIItemInventory;
                     if (itemInventory != null)
                     {
-                        m_Parent.SetInvenItem(itemInventory, m_ItemInfo);
+                        m_Parent.SetInvenItem(itemInventory, m_ItemInfo, m_Parent.m_SelectItemSlot);
                         itemInventory.m_InvenCharacterInfo.SetCharacterInformation();
 
                         // For equipped items, the battle power change is flagged with

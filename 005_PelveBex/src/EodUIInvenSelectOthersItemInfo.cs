@@ -205,7 +205,7 @@ public sealed class EodUIInvenSelectOthersItemInfo : EodUIBase
 
         if (itemData != null)
         {
-            if (itemData.enableToSell == Define.eEnableToSellType.Enable)                                       // 판매 버튼 기본 보이기
+            if (itemData.enableToSell == eEnableToSellType.Enable)                                       // 판매 버튼 기본 보이기
             {               
                 ActiveButtonSale(true);
                 m_BtnSales.SetActive(true);
@@ -278,9 +278,9 @@ public sealed class EodUIInvenSelectOthersItemInfo : EodUIBase
         if (Input.touchCount > 1) { return; }
 
         // Unlike SetButtonState, this has no null check on the ItemTable result.
-        ItemData itemData = EodGameDatascriptManager.Get.ItemTable.GetData((int)m_ItemInfo.GeneralTypeCode);
+        PelveBex.EvilOfDarkness.GameDatascript.Item itemData = EodGameDatascriptManager.Get.ItemTable.GetData((int)m_ItemInfo.GeneralTypeCode);
 
-        if (itemData.enableToSell == Define.eEnableToSellType.Disable)                                // 아이템을 판매할 수 없다면
+        if (itemData.enableToSell == eEnableToSellType.Disable)                                // 아이템을 판매할 수 없다면
         {
             string salesMessage  = "판매할 수 없는 아이템입니다.";
             EodStateManager.Get.InState(eStatePosition.OkMessageButton);

@@ -73,7 +73,7 @@ public sealed class EodUIInvenSetItemLabels : MonoBehaviour
                     // Percentage options keep one optional decimal, and other options use
                     // thousands separators. For example, 12.5 shows as "12.5 %" and 1500 shows as
                     // "1,500".
-                    bool checkOption    = (option1.optionDataType == Define.eOptionDataType.Percentage) ? true : false;
+                    bool checkOption    = (option1.optionDataType == eOptionDataType.Percentage) ? true : false;
 
                     string value        = string.Format("{0}{1}{2}",
                                                         option1.optionInitial.Contains("Adjust") ? "+ " : string.Empty,       // 보정인 부분인지 (option Name으로 체크)
@@ -92,7 +92,7 @@ public sealed class EodUIInvenSetItemLabels : MonoBehaviour
                 if (option2 != null)
                 {
                     string optionName   = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(option2.optionTextCode);
-                    bool checkOption    = (option2.optionDataType == Define.eOptionDataType.Percentage) ? true : false;
+                    bool checkOption    = (option2.optionDataType == eOptionDataType.Percentage) ? true : false;
 
                     string value        = string.Format("{0}{1}{2}",
                                                         option2.optionInitial.Contains("Adjust") ? "+ " : string.Empty,      // 보정인 부분인지 (option Name으로 체크)
@@ -111,7 +111,7 @@ public sealed class EodUIInvenSetItemLabels : MonoBehaviour
                 if (option3 != null)
                 {
                     string optionName   = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(option3.optionTextCode);
-                    bool checkOption    = (option3.optionDataType == Define.eOptionDataType.Percentage) ? true : false;
+                    bool checkOption    = (option3.optionDataType == eOptionDataType.Percentage) ? true : false;
 
                     string value        = string.Format("{0}{1}{2}", 
                                                         option3.optionInitial.Contains("Adjust") ? "+ " : string.Empty,                                           // 보정인 부분인지 (option Name으로 체크)

@@ -149,7 +149,7 @@ public sealed class EodUIInventoryCharacterInfo : MonoBehaviour
 			m_sliderGuardiansLevel.value	= 0;
 			// When the level has no table row, the bar stays at zero and the experience labels
 			// stay empty.
-			PlayerLevelExperience characterLevelExp			= EodGameDatascriptManager.Get.PlayerLevelExperienceTable.GetData((int)m_CharacterInfo.Level);
+			PelveBex.EvilOfDarkness.GameDatascript.PlayerLevelExperience characterLevelExp			= EodGameDatascriptManager.Get.PlayerLevelExperienceTable.GetData((int)m_CharacterInfo.Level);
 			long			nowCharacterExp		= (long)m_CharacterInfo.Experience;
 			long			nowCharacterLevelMaxExp	= 0;
 			int			nExpPer				= 0;
@@ -178,7 +178,7 @@ public sealed class EodUIInventoryCharacterInfo : MonoBehaviour
 			}
 			
 			
-			CharacterGuardianLevel characterGuardianLevelExp			= EodGameDatascriptManager.Get.CharacterGuardianLevelTable.GetData((int)m_CharacterInfo.GuardianLevel);
+			PelveBex.EvilOfDarkness.GameDatascript.CharacterGuardianLevel characterGuardianLevelExp			= EodGameDatascriptManager.Get.CharacterGuardianLevelTable.GetData((int)m_CharacterInfo.GuardianLevel);
 			long			nowGuardianExp		= (long)m_CharacterInfo.GuardianExperience;
 			long			nowGuardianLevelMaxExp	= 0;
 			int				nGExpPer				= 0;

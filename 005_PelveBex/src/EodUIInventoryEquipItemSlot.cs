@@ -2,6 +2,7 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
+using GameDatascript = PelveBex.EvilOfDarkness.GameDatascript;
 
 /// <summary>
 /// One inventory cell for a single equip slot; it shows the equipped item of that slot for the

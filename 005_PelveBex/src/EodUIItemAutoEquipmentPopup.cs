@@ -230,7 +230,7 @@ public sealed class EodUIItemAutoEquipmentPopup : EodUIBase
 
     private void OnCompleteEquipItem(int result, PelveBex.EvilOfDarkness.Protocol.Game.ToggleItem.Response response)
     {
-        if (ResultCode.IsSuccess(result))
+        if (result == PelveBex.EvilOfDarkness.Result.Common.SUCCESS)
         {
             if (response != null)
             {
@@ -244,7 +244,7 @@ public sealed class EodUIItemAutoEquipmentPopup : EodUIBase
                 }
 
                 // The item is marked equipped only if the server returns a valid item id.
-                itemInfo.IsEquipCheck = ItemItem.IsValid(response.itemId) ? true : false;
+                itemInfo.IsEquipCheck = PelveBex.EvilOfDarkness.Define.Item.IsValid(response.itemId) ? true : false;
 
                 // Set effects are recomputed after the flags change, so the quest check below sees
                 // the new set count.

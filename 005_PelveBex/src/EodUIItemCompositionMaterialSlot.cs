@@ -2,6 +2,7 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Client;
 using static PelveBex.EvilOfDarkness.Define.Item;
+using GameDatascript = PelveBex.EvilOfDarkness.GameDatascript;
 
 /// <summary>
 /// Crafting material cell; slot index 0 to 5 picks the material of one grade, from Normal to

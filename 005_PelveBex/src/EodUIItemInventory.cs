@@ -24,6 +24,7 @@ using static PelveBex.EvilOfDarkness.Define.Character;
 using Facebook.Unity;
 using static PelveBex.EvilOfDarkness.Protocol.Game.SaveCombatPower;
 using Newtonsoft.Json;
+using TableEnum = PelveBex.EvilOfDarkness.TableEnum;
 
 public sealed class EodUIItemInventory : EodUIBase
 {

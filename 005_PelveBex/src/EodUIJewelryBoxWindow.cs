@@ -412,7 +412,7 @@ public sealed class EodUIJewelryBoxWindow : EodUIBase
 		switch (result)
 		{
 				// 요청 완료
-				case (int)CommonResult.RESULT_SUCCESS:
+				case PelveBex.EvilOfDarkness.Result.Common.SUCCESS:
 					if (response==null)
 					{
 						// 데이터 이상
@@ -423,7 +423,7 @@ public sealed class EodUIJewelryBoxWindow : EodUIBase
 					if (false==PelveBex.EvilOfDarkness.Result.Common.IsValid(result))
 					{
 						// 실패
-                        UnityEngine.Debug.LogErrorFormat( "SaveCombatPower error[%d][%s]", response.result, response.resultMessage );
+                        UnityEngine.Debug.LogErrorFormat( "SaveCombatPower error[%d][%s]", result, string.Empty );
 					}
 					break;
 				default:

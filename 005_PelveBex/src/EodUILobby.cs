@@ -455,7 +455,7 @@ public sealed class EodUILobby : EodUIBase
 
                     // A minimum recharge time means no start point is known yet, so the countdown
                     // starts from the current server time.
-                    if (characterInfo.AdmissionRechargeDateTime.IsMinimum())
+                    if (MySQL.IsMinimum(characterInfo.AdmissionRechargeDateTime))
                     {
                         characterInfo.AdmissionRechargeDateTime = EodGameManager.Get.ServerdateTime;
                     }
@@ -1328,7 +1328,7 @@ public sealed class EodUILobby : EodUIBase
                         // The special event window opens here only after a manual tap on the
                         // attendance book. On lobby entry, OpenLobbyPopup has already shown it
                         // before requesting the record.
-                        if (EodDataManager.Get.specialAttendanceInfo.eventGroupCode.IsValid() && attendanceClicked)
+                        if (GeneralTypeCode.IsValid(EodDataManager.Get.specialAttendanceInfo.eventGroupCode) && attendanceClicked)
                         {
                             attendanceClicked = false;
                             EodStateManager.Get.InState(eStatePosition.AttendanceSpecialEvent);

@@ -493,12 +493,12 @@ public sealed class EodUILogin : MonoBehaviour
         if(isGoogleLogin)
         {
             request.account = userID;
-            request.relationType = (sbyte)EodDataManager.AccountType.GoogleLogin;
+            request.relationType = (sbyte)eAccountRelation.Google;
         }
         else
         {
             request.account = strEnterID;
-            request.relationType = (sbyte)EodDataManager.AccountType.Normal;
+            request.relationType = (sbyte)eAccountRelation.Custom;
         }
 
     }
@@ -602,7 +602,7 @@ public sealed class EodUILogin : MonoBehaviour
         if(isGoogleLogin)
         {
             request.account = userID;
-            request.accountRelation = (sbyte)EodDataManager.AccountType.GoogleLogin;
+            request.accountRelation = (sbyte)eAccountRelation.Google;
 
             request.deviceModel = SystemInfo.deviceModel;
             request.deviceOs = SystemInfo.operatingSystem;
@@ -611,7 +611,7 @@ public sealed class EodUILogin : MonoBehaviour
         else
         {
             request.account = strEnterID;
-            request.accountRelation = (sbyte)EodDataManager.AccountType.Normal;
+            request.accountRelation = (sbyte)eAccountRelation.Custom;
 
             request.deviceModel = SystemInfo.deviceModel;
             request.deviceOs = SystemInfo.operatingSystem;

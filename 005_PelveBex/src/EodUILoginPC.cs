@@ -428,7 +428,7 @@ public sealed class EodUILoginPC : MonoBehaviour
 				ulong characterGTC = 0;
 				
 				SaveAutoLoginAccount( characterGTC.ToString(), response.authenticationNumber.ToString() );
-				EodSceneManager.Get.LoadScene( Type.Lobby );
+				EodSceneManager.Get.LoadScene( Type.Lobby, eInGameMode.LobbyMode );
 				
 			}
 		}
