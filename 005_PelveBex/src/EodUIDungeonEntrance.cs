@@ -21,6 +21,8 @@ using Character = PelveBex.EvilOfDarkness.Define.Character;
 using Avatar = PelveBex.EvilOfDarkness.GameDatascript.Avatar;
 using Skill = PelveBex.EvilOfDarkness.Protocol.Common.Data.Skill;
 using Servant = PelveBex.EvilOfDarkness.Protocol.Common.Data.Servant;
+using GuardianStone = PelveBex.EvilOfDarkness.Protocol.Common.Data.GuardianStone;
+using StageNormal = PelveBex.EvilOfDarkness.Protocol.Common.Data.StageNormal;
 
 public sealed class EodUIDungeonEntrance : EodUIBase
 {
@@ -75,7 +77,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 	/// </summary>
 	void Initialize()
 	{
-		m_eInGameMode	=	eInGameMode.normal;
+		m_eInGameMode	=	eInGameMode.eStage;
 		IsReset			=	true;
 		InitText();
 		InitDungeonImage();
@@ -108,7 +110,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 
 		switch ( m_eInGameMode )
 		{
-			case eInGameMode.normal :
+			case eInGameMode.eStage :
 			case eInGameMode.tutorial :
 			{
 				NGUITools.SetActive(m_lstSpriteObject[ 0 ].gameObject, true) ;
@@ -116,28 +118,28 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 			}
 			break;
 			
-			case eInGameMode.transcendent:
+			case eInGameMode.eTranscendence:
 			{
 				NGUITools.SetActive(m_lstSpriteObject[ 1 ].gameObject, true) ;
 				m_LabelBtnEntrance.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(6020);
 			}
 			break;
 
-			case eInGameMode.rift	:
+			case eInGameMode.eRiftStage	:
             {
 				NGUITools.SetActive(m_lstSpriteObject[ 2 ].gameObject, true) ;
             	m_LabelBtnEntrance.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(6021);
 			}
             break;
             
-            case eInGameMode.weekly_normal	:
+            case eInGameMode.eWeeklyStage	:
             {
 				NGUITools.SetActive(m_lstSpriteObject[ 3 ].gameObject, true) ;
             	m_LabelBtnEntrance.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(6023);
 			}
             break;
 
-            case eInGameMode.elite:
+            case eInGameMode.eEliteStage:
             case eInGameMode.erosion:
             {
 				NGUITools.SetActive(m_lstSpriteObject[ 5].gameObject, true) ;
@@ -145,7 +147,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 			}
             break;
 
-            case eInGameMode.pvp:
+            case eInGameMode.ePVPStage:
             {
 
 			}
@@ -212,7 +214,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 		
 		switch ( m_eInGameMode )
 		{
-			case eInGameMode.normal :
+			case eInGameMode.eStage :
 			{	
 				ePalyStageType	lastPalyStageType = (ePalyStageType)EodRegistManager.Get.LoadReg_Int(EodRegistManager.ERegID.eLastPlayStageType);
 				
@@ -241,7 +243,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 			break;
 
 			// 초월던젼 레벨체크
-			case eInGameMode.transcendent :
+			case eInGameMode.eTranscendence :
 			{
 				CharacterInfo l_CInfo = EodDataManager.Get.SelectedCharacter;
 				
@@ -250,7 +252,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 				
 				// A low level blocks entry unless m_ignoreCharacterLevel is set. The return skips
 				// hiding this popup and the lobby scene UI.
-				if( l_CInfo.Level < EodDataManager.Get.GetDungeonEntryLevel( eInGameMode.transcendent ) ) 
+				if( l_CInfo.Level < EodDataManager.Get.GetDungeonEntryLevel( eInGameMode.eTranscendence ) ) 
 				{
 					if( m_ignoreCharacterLevel == false )
 					{
@@ -265,14 +267,14 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 			}
 			break;
 
-			case eInGameMode.rift :
+			case eInGameMode.eRiftStage :
 			{
 				CharacterInfo l_CInfo = EodDataManager.Get.SelectedCharacter;
 				
 				if( l_CInfo == null )
 					break;
 				
-				if( l_CInfo.Level < EodDataManager.Get.GetDungeonEntryLevel( eInGameMode.rift ) )
+				if( l_CInfo.Level < EodDataManager.Get.GetDungeonEntryLevel( eInGameMode.eRiftStage ) )
 				{
 					if( m_ignoreCharacterLevel == false )
 					{
@@ -288,7 +290,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 			break;
 			
 			// weeklyDungeon Entry Lv Check
-			case eInGameMode.weekly_normal :
+			case eInGameMode.eWeeklyStage :
 			{
 				CharacterInfo l_CInfo = EodDataManager.Get.SelectedCharacter;
 				
@@ -297,7 +299,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 				if( l_CInfo == null )
 					break;
 				
-				if( l_CInfo.Level < EodDataManager.Get.GetDungeonEntryLevel( eInGameMode.weekly_normal ) )
+				if( l_CInfo.Level < EodDataManager.Get.GetDungeonEntryLevel( eInGameMode.eWeeklyStage ) )
 				{					
 					if( m_ignoreCharacterLevel == false )
 					{
@@ -312,7 +314,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 			}
 			break;
 
-			case eInGameMode.elite:
+			case eInGameMode.eEliteStage:
             case eInGameMode.erosion:
 			{
 				l_bCMDProcess = true;
@@ -742,7 +744,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 			// The level is checked again after the reply, so a character below the weekly entry
 			// level gets the message and never reaches the weekly window, even if the request was
 			// sent.
-			if( l_CInfo.Level < EodDataManager.Get.GetDungeonEntryLevel( eInGameMode.weekly_normal ))
+			if( l_CInfo.Level < EodDataManager.Get.GetDungeonEntryLevel( eInGameMode.eWeeklyStage ))
 			{
 				if( m_ignoreCharacterLevel == false )
 				{
@@ -1221,7 +1223,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 								{
 									l_ItemInfo	= new ItemInfo();
 									l_ItemInfo.GeneralTypeCode	=	(int)m_EquipmentItem.typeCode;
-									l_ItemInfo.EquipType		=	eEquipType.GUARDIAN_STONE;
+									l_ItemInfo.EquipType		=	eEquipType.GuardianStone;
 									l_ItemInfo.EnhanceLevel		=	m_EquipmentItem.level;
 									l_ItemInfo.Count			=	1;
 									l_ItemInfo.SlotIndex		=	(int)m_EquipmentItem.equipSlotIndex;
@@ -1253,7 +1255,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 									l_SkillInfomation.SkillLaneIndex				=	l_SkillInfo.slotIndex;
 									l_SkillInfomation.SkillEquipeLane				=	l_SkillInfo.skillLane;
 									l_SkillInfomation.SkillUpgradeLv					=	l_SkillInfo.level;
-									l_SkillInfomation.SkillType						=	eSkillType.GUARDIAN;
+									l_SkillInfomation.SkillType						=	eSkillType.GuardianPassive;
 									// An active skill counts as equipped only if it has a nonzero
 									// lane and a slot other than -1. Passive and guardian passive
 									// skills below are always marked equipped.
@@ -1278,7 +1280,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 									l_SkillInfomation.SkillLaneIndex = l_PassiveSkillInfo.slotIndex;
 									l_SkillInfomation.SkillEquipeLane = l_PassiveSkillInfo.skillLane;
 									l_SkillInfomation.SkillUpgradeLv = l_PassiveSkillInfo.level;
-									l_SkillInfomation.SkillType = eSkillType.GUARDIAN;
+									l_SkillInfomation.SkillType = eSkillType.GuardianPassive;
 									l_SkillInfomation.IsEquip = true;
 								}
 							}
@@ -1296,7 +1298,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 									l_SkillInfomation.SkillLaneIndex = l_PassiveSkillInfo.slotIndex;
 									l_SkillInfomation.SkillEquipeLane = l_PassiveSkillInfo.skillLane;
 									l_SkillInfomation.SkillUpgradeLv = l_PassiveSkillInfo.level;
-									l_SkillInfomation.SkillType = eSkillType.GUARDIAN;
+									l_SkillInfomation.SkillType = eSkillType.GuardianPassive;
 									l_SkillInfomation.IsEquip = true;
 								}
 							}

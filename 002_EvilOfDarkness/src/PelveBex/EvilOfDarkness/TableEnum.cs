@@ -41,26 +41,43 @@ namespace PelveBex.EvilOfDarkness
 			GuildUIState = 15,
 			/// <summary> 길드 레이드 </summary>
 			GuardianRaidUIState = 16,
-			EliteStageWindow = 17,
-			GuardianRaidStageWindow = 18,
-			RiftStageWindow = 19,
-			StageWindow = 20,
-			TranscendentStageWindow = 21,
-			WeeklyBossStageWindow = 22,
-			eCharacterSelect = 23,
-			ELITE_STAGE_SELECT = 24,
-			NORMAL_STAGE_SELECT = 25,
-			STAGE = 26,
-			StageUI = 27,
-			eNowSceneUIState_LobbyScene = 28,
-			eNowSceneUIState_StageSelect = 29,
-			eNowSceneUIState_WeeklyDungeonSelectScene = 30,
-			eOnlyDunGeonMainUI = 31,
+			RiftStageWindow = 17,
+			eOnlyDunGeonMainUI = 18,
 			// names callers use for the members above
 			Lobby = LobbyUIState,
 			eNowSceneUIState_Lobby = LobbyUIState,
 			LOBBY = LobbyUIState,
 			LobbyUI = LobbyUIState,
+			EliteStageWindow = EliteDungeonStageUIState,
+			GuardianRaidStageWindow = GuardianRaidUIState,
+			StageWindow = NormalDungeonStageUIState,
+			TranscendentStageWindow = TranscendentStageUIState,
+			WeeklyBossStageWindow = WeeklyStageUIState,
+			eCharacterSelect = CharacterSelectUIState,
+			ELITE_STAGE_SELECT = EliteDungeonStageUIState,
+			NORMAL_STAGE_SELECT = NormalDungeonStageUIState,
+			eNowSceneUIState_LobbyScene = LobbyUIState,
+			eNowSceneUIState_StageSelect = NormalDungeonStageUIState,
+			eNowSceneUIState_WeeklyDungeonSelectScene = WeeklyStageUIState,
+			STAGE = NormalDungeonStageUIState,
+			StageUI = NormalDungeonStageUIState,
+        }
+
+        /// <summary> Text keys of result windows; callers pass them as text codes. </summary>
+        public enum eString
+        {
+            OccupationModeGameClearTitle,
+            StageTimeGoldBonus,
+            StageResultHot,
+            GotoTownGame,
+            CHARACTER_LEVEL,
+            GUARDIAN_LEVEL,
+        }
+
+        /// <summary> Entity action states as FiniteStateManager.ActiveState holds them (EodEntity.eState numbers). </summary>
+        public enum Act_State
+        {
+            Ice = 10, // EodEntity.eState.Ice
         }
     }
 }
