@@ -831,7 +831,7 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 			{
 				// The ItemInfo constructor is called only for its side effect, with the character
 				// passed in. The result itself is not kept.
-				new ItemInfo(pInfo, characterInfo, isSave: true);
+				new ItemInfo(pInfo, characterInfo, isEquip: true);
 			}
 			characterInfo.SetMatchingUserItemEffect();
 			// The default skills must be created before the skill data below, because those loops

@@ -376,7 +376,7 @@ public sealed class EodUIItemInventory : EodUIBase
         // -1 means no tutorial step, so CreateInvenItemSlot builds the normal list.
         m_progressTutorialCode = -1;
 
-        m_eInventoryType = TableEnum.eInventoryType.eInventoryType_Equip;
+        m_eInventoryType = TableEnum.eInventoryType.Inventory;
         m_eCurrentInvenType = TableEnum.eTargetInventoryType.eTargetInventoryType_Weapon;
 
         SetCharacterVisible(true);
@@ -583,7 +583,7 @@ public sealed class EodUIItemInventory : EodUIBase
 
         switch (m_eInventoryType)
         {
-        case TableEnum.eInventoryType.eInventoryType_Equip:
+        case TableEnum.eInventoryType.Inventory:
             {
                 labelTitle.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21020);
                 ActiveAvatarItemPopup(false);
@@ -593,7 +593,7 @@ public sealed class EodUIItemInventory : EodUIBase
                 ActiveInvenItemList(true);
             }
             break;
-        case TableEnum.eInventoryType.eInventoryType_Avatar:
+        case TableEnum.eInventoryType.Avatar:
             {
                 labelTitle.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(5005);
                 ActiveAvatarItemPopup(true);
@@ -604,7 +604,7 @@ public sealed class EodUIItemInventory : EodUIBase
             }
             break;
         // The set type leaves the item list and title as they were.
-        case TableEnum.eInventoryType.eInventoryType_Set:
+        case TableEnum.eInventoryType.RuneStoneRegistration:
             {
                 ActiveAvatarItemPopup(false);
                 ActiveAvatarEquipItemInfoPopup(false);
@@ -1433,7 +1433,7 @@ public sealed class EodUIItemInventory : EodUIBase
 
     public void VisibleAvatar()
     {
-        m_eInventoryType = TableEnum.eInventoryType.eInventoryType_Avatar;
+        m_eInventoryType = TableEnum.eInventoryType.Avatar;
         SetInventoryTypeState();
 
         m_AvatarItemPopup.SetAvatarItemPopup();
@@ -1688,7 +1688,7 @@ public sealed class EodUIItemInventory : EodUIBase
         }
 
         EodStateManager.Get.InState(eStatePosition.AvatarItemPopup);
-        m_eInventoryType = TableEnum.eInventoryType.eInventoryType_Avatar;
+        m_eInventoryType = TableEnum.eInventoryType.Avatar;
         SetInventoryTypeState();
 
         m_AvatarItemPopup.SetAvatarItemPopup();
