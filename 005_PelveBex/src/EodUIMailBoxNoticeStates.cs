@@ -9,6 +9,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using static PelveBex.EvilOfDarkness.Protocol.Game.CheckPlayingStates;
+using CheckPlayingStates = PelveBex.EvilOfDarkness.Protocol.Game.CheckPlayingStates;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 
 //========================================================================================================
@@ -68,7 +69,7 @@ public sealed class EodUIMailBoxNoticeStates : MonoBehaviour
 	public void CloseMailBox(List<EodUIMailBoxItem> mailItems)
 	{
 		CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
-		bool isMailState = characterInfo.noticeStateInfo.GetNoticeCheckValue(NoticeStateInfo.eNoticeState.MailBox);
+		bool isMailState = characterInfo.noticeStateInfo.GetNoticeCheckValue(eNoticeState.MailBox);
 		
 		if(isMailState)
 		{
@@ -94,7 +95,7 @@ public sealed class EodUIMailBoxNoticeStates : MonoBehaviour
 	
 	void OnTransferCheckPlayingStates(CheckPlayingStates.Request request)
 	{
-		PelveBex.EvilOfDarkness.Data.CAutoLoginAccount autoLogin = new PelveBex.EvilOfDarkness.Data.CAutoLoginAccount();
+		CAutoLoginAccount autoLogin = new CAutoLoginAccount();
 		if(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLogin))
 		{
 			// UInt64.Parse throws if the saved auto-login number is empty or not numeric.
@@ -107,8 +108,8 @@ public sealed class EodUIMailBoxNoticeStates : MonoBehaviour
 
 				// The same MailBox state is sent as both the player and the character notice being
 				// checked.
-				request.checkedPlayerNotice = Player.ToNoticeState( NoticeStateInfo.eNoticeState.MailBox);
-				request.checkedCharacterNotice = Player.ToNoticeState( NoticeStateInfo.eNoticeState.MailBox);
+				request.checkedPlayerNotice = PelveBex.EvilOfDarkness.Define.Player.ToNoticeState( eNoticeState.MailBox);
+				request.checkedCharacterNotice = PelveBex.EvilOfDarkness.Define.Player.ToNoticeState( eNoticeState.MailBox);
 			}
 		}
 		else

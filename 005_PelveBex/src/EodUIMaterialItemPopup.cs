@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.GameDatascript;
+using Data = PelveBex.EvilOfDarkness.Data;
 
 /// <summary>
 /// Smithy popup for selling crafting materials: six grade slots, a sale count stepper, a gold

@@ -1,6 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 using PelveBex.EvilOfDarkness;
+using Data = PelveBex.EvilOfDarkness.Data;
+using Define = PelveBex.EvilOfDarkness.Define;
+using Client = PelveBex.EvilOfDarkness.Client;
+using GameDatascript = PelveBex.EvilOfDarkness.GameDatascript;
 
 /// <summary>
 /// One material grade slot in the smithy popup, chosen by slot index.

@@ -99,7 +99,7 @@ public sealed class EodUIMiniChattingMessageSlot : MonoBehaviour
 			//Text
 			strText								= EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21201);
 					
-			if(eChatSendType.CST_PLAYER_SEND == m_miniMsg.sendType)
+			if((int)eChatType.eSend == m_miniMsg.sendType)
 			{
 				strWhis		= string.Format(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21237), 
 												m_miniMsg.strSender);
@@ -123,7 +123,7 @@ public sealed class EodUIMiniChattingMessageSlot : MonoBehaviour
 			//Text
 			strText								= EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21202);
 			
-			if(eChatSendType.CST_PLAYER_SEND == m_miniMsg.sendType)
+			if((int)eChatType.eSend == m_miniMsg.sendType)
 			{
 				strWhis		= string.Format(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21237), 
 												m_miniMsg.strSender);
@@ -149,7 +149,7 @@ public sealed class EodUIMiniChattingMessageSlot : MonoBehaviour
 			//Text
 			strText								= EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21203);
 			
-			if(eChatSendType.CST_PLAYER_SEND == m_miniMsg.sendType)
+			if((int)eChatType.eSend == m_miniMsg.sendType)
 			{
 				strWhis		= string.Format(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21237), 
 												m_miniMsg.strSender);
@@ -174,7 +174,7 @@ public sealed class EodUIMiniChattingMessageSlot : MonoBehaviour
 		case (int)eChatType.CT_PARTY:
 			strText								= EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21204);
 			
-			if(eChatSendType.CST_PLAYER_SEND == m_miniMsg.sendType)
+			if((int)eChatType.eSend == m_miniMsg.sendType)
 			{
 				strWhis		= string.Format(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21237), 
 												m_miniMsg.strSender);

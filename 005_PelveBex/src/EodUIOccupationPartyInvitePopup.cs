@@ -636,7 +636,7 @@ public sealed class EodUIOccupationPartyInvitePopup : EodUIBase
                             if (response.guild.requestPlayers != null)
                             {
                                 // The builder is filled but never logged or used.
-                                if (Debug.logger.logEnabled)
+                                if (UnityEngine.Debug.logger.logEnabled)
                                 {
                                     StringBuilder sb = new StringBuilder();
                                     foreach (PlayerCache requestPlayer in response.guild.requestPlayers)

@@ -7,6 +7,7 @@ using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;
+using Action = System.Action;
 
 /// <summary>
 /// Results screen for the occupation war mode; SetOccupationResultInformation fills the header and

@@ -4,6 +4,7 @@ using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
+using Define = PelveBex.EvilOfDarkness.Client.Define;
 
 /// <summary>
 /// Shows one rewarded item, either equipment or worth, from its item table row: grade, lorvitor mark,

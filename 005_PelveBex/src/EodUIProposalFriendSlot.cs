@@ -4,6 +4,7 @@ using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using Network = PelveBex.EvilOfDarkness.Protocol.Game;
 using PelveBex.EvilOfDarkness.GameDatascript;
+using Character = PelveBex.EvilOfDarkness.GameDatascript.Character;
 
 /// <summary>
 /// One entry in the incoming friend request list, with accept and refuse requests for the player
@@ -109,7 +110,7 @@ public sealed class EodUIProposalFriendSlot : MonoBehaviour
 	public void SetClassImage()
 	{
 		int cClass = m_proposalFriendInfo.characterClass;
-		Character cData = EodGameDatascriptManager.Get.CharacterTable.GetDataByClass((Character.eClass)cClass);
+		Character cData = EodGameDatascriptManager.Get.CharacterTable.GetDataByClass((PelveBex.EvilOfDarkness.Define.Character.eClass)cClass);
 		// A class with no icon name keeps the sprite this slot had before.
 		if(cData.iconImageName == string.Empty)
 		{

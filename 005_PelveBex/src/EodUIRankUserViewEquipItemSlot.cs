@@ -3,6 +3,7 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
 using System.Collections.Generic;
+using Define = PelveBex.EvilOfDarkness.Client.Define;
 
 
 

@@ -4,6 +4,7 @@ using PelveBex.EvilOfDarkness.Client.Define;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
 using static PelveBex.EvilOfDarkness.TableEnum;
+using Item = PelveBex.EvilOfDarkness.GameDatascript.Item;
 
 public sealed class EodUIRankUserViewSelectItemInfo : EodUIBase
 {

@@ -6,6 +6,7 @@ using PelveBex.EvilOfDarkness.Data;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Define;
+using Item = PelveBex.EvilOfDarkness.GameDatascript.Item;
 
 /// <summary>
 /// Shows a newly rewarded guardian stone, then after 4 seconds flags the scene and removes itself.

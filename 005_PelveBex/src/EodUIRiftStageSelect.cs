@@ -8,6 +8,9 @@ using static PelveBex.EvilOfDarkness.Protocol.Game.GetStageRiftAccomplishment;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ResetPlayCountStageRift;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using System.Text;
+using Protocol = PelveBex.EvilOfDarkness.Protocol;
+using Result = PelveBex.EvilOfDarkness.Result;
+using Common = PelveBex.EvilOfDarkness.Result.Common;
 using UnityEngine;
 
 public sealed class EodUIRiftStageSelect : EodUIBase
@@ -812,14 +815,14 @@ public sealed class EodUIRiftStageSelect : EodUIBase
                     }
                     break;
                 }
-            case Result.ERROR_AdmissionNotEnough:
+            case Result.Game.NotEnoughAdmission:
                 {
                     EodStateManager.Get.InState(eStatePosition.OkMessageButton);
                     EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(240),//입장 가능 횟수가 없습니다.
                                                    null, null, null);
                 }
                 break;
-            case Result.ERROR_InventoryFull:
+            case Result.Game.ERROR_InventoryFull:
                 {
                     EodStateManager.Get.InState(eStatePosition.OkMessageButton);
                     string sMsg = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(232);//소지할 수 있는 아이템 수를 초과 하였습니다.;
@@ -926,14 +929,14 @@ public sealed class EodUIRiftStageSelect : EodUIBase
         {
             switch (result)
             {
-                case Result.ERROR_AdmissionNotEnough:
+                case Result.Game.NotEnoughAdmission:
                     {
                         EodStateManager.Get.InState(eStatePosition.OkMessageButton);
                         EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(240),//입장 가능 횟수가 없습니다.
                                                        null, null, null);
                     }
                     break;
-                case Result.ERROR_NotEnoughCash:
+                case Result.Game.ERROR_NotEnoughCash:
                     {
                         // The shop shortcut is offered only outside a game mode; during play a
                         // plain OK message is shown instead.
@@ -1067,7 +1070,7 @@ public sealed class EodUIRiftStageSelect : EodUIBase
                     }
                 }
                 break;
-            case Result.ERROR_CharacterNotFound:
+            case Result.Game.ERROR_CharacterNotFound:
                 {
                     EodStateManager.Get.InState(eStatePosition.OkMessageButton);
                     EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(176),

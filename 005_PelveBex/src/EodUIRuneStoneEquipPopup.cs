@@ -8,6 +8,7 @@ using static PelveBex.EvilOfDarkness.TableEnum;
 using System;
 using UnityEngine;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
+using Action = System.Action;
 
 /// <summary>
 /// Confirmation popup for socketing the rune in m_ItemData into the slot chosen on the inventory's

@@ -9,6 +9,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
+using Servant = PelveBex.EvilOfDarkness.GameDatascript.Servant;
 
 /// <summary>
 /// 수호자 도감에서 수호자 모음집 업적 정보창

@@ -4,6 +4,7 @@ using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 
 using PelveBex.EvilOfDarkness.Define;
+using Skill = PelveBex.EvilOfDarkness.GameDatascript.Skill;
 
 public sealed class EodUIServantDetailInfo : MonoBehaviour
 {

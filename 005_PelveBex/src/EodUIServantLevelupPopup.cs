@@ -7,6 +7,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using UnityEngine;
+using Define = PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using Request = PelveBex.EvilOfDarkness.Protocol.Game.EnhanceServant.Request;
 using Response = PelveBex.EvilOfDarkness.Protocol.Game.EnhanceServant.Response;
 

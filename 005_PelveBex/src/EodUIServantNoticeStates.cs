@@ -12,7 +12,9 @@ using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using static PelveBex.EvilOfDarkness.Protocol.Game.CheckPlayingStates;
+using CheckPlayingStates = PelveBex.EvilOfDarkness.Protocol.Game.CheckPlayingStates;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetServantCollectionRewardInfos;
+using GetServantCollectionRewardInfos = PelveBex.EvilOfDarkness.Protocol.Game.GetServantCollectionRewardInfos;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 
 //========================================================================================================
@@ -164,8 +166,8 @@ public sealed class EodUIServantNoticeStates : MonoBehaviour
 			{
 				request.characterId = characterInfo.CharacterID;
 				
-				request.checkedPlayerNotice = Player.ToNoticeState(NoticeStateInfo.eNoticeState.Servant);
-				request.checkedCharacterNotice = Player.ToNoticeState(NoticeStateInfo.eNoticeState.Servant);
+				request.checkedPlayerNotice = PelveBex.EvilOfDarkness.Define.Player.ToNoticeState(eNoticeState.Servant);
+				request.checkedCharacterNotice = PelveBex.EvilOfDarkness.Define.Player.ToNoticeState(eNoticeState.Servant);
 			}
 		}
 		else

@@ -2,6 +2,7 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.Protocol.Game.BuyServantPiece;
+using BuyServantPiece = PelveBex.EvilOfDarkness.Protocol.Game.BuyServantPiece;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness.Client.Define;
 

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.Protocol.Game.PromoteServant;
+using PromoteServant = PelveBex.EvilOfDarkness.Protocol.Game.PromoteServant;
 using PelveBex.EvilOfDarkness.Result;
 using static PelveBex.EvilOfDarkness.TableEnum;
 

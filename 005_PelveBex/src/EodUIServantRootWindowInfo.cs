@@ -7,6 +7,7 @@ using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.Protocol.Game.SummonServant;
+using SummonServant = PelveBex.EvilOfDarkness.Protocol.Game.SummonServant;
 
 public sealed class EodUIServantRootWindowInfo : MonoBehaviour
 {

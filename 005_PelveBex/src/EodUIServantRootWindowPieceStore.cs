@@ -11,7 +11,9 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 
 using PelveBex.EvilOfDarkness.Result;
 using static PelveBex.EvilOfDarkness.Protocol.Game.OpenShopServantPiece;
+using OpenShopServantPiece = PelveBex.EvilOfDarkness.Protocol.Game.OpenShopServantPiece;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ResetShopServantPiece;
+using ResetShopServantPiece = PelveBex.EvilOfDarkness.Protocol.Game.ResetShopServantPiece;
 
 /// <summary>
 /// Shard shop tab: builds product slots once from the server list, refreshes them in place after a

@@ -6,6 +6,7 @@ using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.Result;
+using Skill = PelveBex.EvilOfDarkness.GameDatascript.Skill;
 
 public sealed class EodUISkill : EodUIBase
 {

@@ -5,8 +5,6 @@ using PelveBex.EvilOfDarkness.Data;
 using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
 
 using PelveBex.EvilOfDarkness.GameDatascript;
-using eOptionDataType = PelveBex.EvilOfDarkness.TableEnum.eOptionDataType;
-using eSkillType = PelveBex.EvilOfDarkness.TableEnum.eSkillType;
 
 
 // 스킬 강화 팝업
@@ -110,7 +108,7 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
         switch (skillInfo.SkillType)
         {
             // 액티브 스킬
-            case eSkillType.ACTIVE_SKILL:
+            case TableEnum.eSkillType.Active:
                 {
                     UnitSelectionToggleGroup.SetActive(false);
 
@@ -134,7 +132,7 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
                             EodGameDatascriptManager.Get.SkillLevelUseDataTable.GetSkillLevelUseDatae(skillInfo.GeneralTypeCode, (int)skillInfo.SkillUpgradeLv);
 
                         // 스킬 강화 정보
-                        EodGameDatascript.SkillLevelup.SkillCode skillParameterData = EodGameDatascriptManager.Get.SkillLevelupTable.GetSkillLevel(skillInfo.GeneralTypeCode, (int)skillInfo.SkillUpgradeLv);
+                        SkillLevelup.SkillCode skillParameterData = EodGameDatascriptManager.Get.SkillLevelupTable.GetSkillLevel(skillInfo.GeneralTypeCode, (int)skillInfo.SkillUpgradeLv);
 
                         // (스킬 정보 보기) 스킬이름 설정
                         SetSkillName(skillData.skillNameTextCode);
@@ -164,12 +162,12 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
                 break;
 
             // 스킬 수호자
-            case eSkillType.SKILL_GUARDIAN:
+            case TableEnum.eSkillType.GUARDIAN:
 
             // 패시브 스킬
-            case eSkillType.PASSIVE_SKILL:
+            case TableEnum.eSkillType.PASSIVE:
                 {
-                    if (skillInfo.SkillType == eSkillType.PASSIVE_SKILL)
+                    if (skillInfo.SkillType == TableEnum.eSkillType.PASSIVE)
                     {
                         UnitSelectionToggleGroup.SetActive(false);
 
@@ -287,7 +285,7 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
 
             // Points already spent are the active total plus the passive total, subtracted from
             // bought plus normal points.
-            int userPoint = (characterInfo.GetUpgradeActiveSkillPointByType(eSkillType.ACTIVE_SKILL) + characterInfo.GetUpgradePassiveSkillPointByType(eSkillType.PASSIVE_SKILL));
+            int userPoint = (characterInfo.GetUpgradeActiveSkillPointByType(TableEnum.eSkillType.Active) + characterInfo.GetUpgradePassiveSkillPointByType(TableEnum.eSkillType.PASSIVE));
 
             // This writes the remaining points back onto the shared CharacterInfo. The slider and
             // enhance checks read that value, so this update must come first.
@@ -326,7 +324,7 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
         CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
         
         // 사용 가디언 스킬포인트
-        int userPoint = characterInfo.GetUpgradeGuardianSkillPointByType(eSkillType.SKILL_GUARDIAN);
+        int userPoint = characterInfo.GetUpgradeGuardianSkillPointByType(TableEnum.eSkillType.GUARDIAN);
 
         // 획득 가디언 스킬 포인트
         int totalSkillPoint = EodGameDatascriptManager.Get.CharacterGuardianLevelTable.GetDataSkillPointCount((int)characterInfo.GuardianLevel);
@@ -392,7 +390,7 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
         switch (skillInfo.SkillType)
         {
             // 액티브 스킬
-            case eSkillType.ACTIVE_SKILL:
+            case TableEnum.eSkillType.Active:
                 {
                     // 액티브 스킬 설정
                     Skill activeData =
@@ -402,7 +400,7 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
                         // 액티브 스킬 시간 설정
                         SkillLevelUseData.LevelData skillLevelData =
                             EodGameDatascriptManager.Get.SkillLevelUseDataTable.GetSkillLevelUseDatae(skillInfo.GeneralTypeCode, destSkillEhanceLevel);
-                        EodGameDatascript.SkillLevelup.SkillCode skillParameterData = EodGameDatascriptManager.Get.SkillLevelupTable.GetSkillLevel(skillInfo.GeneralTypeCode, destSkillEhanceLevel);
+                        SkillLevelup.SkillCode skillParameterData = EodGameDatascriptManager.Get.SkillLevelupTable.GetSkillLevel(skillInfo.GeneralTypeCode, destSkillEhanceLevel);
 
                         // 캐릭터 정보
                         CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
@@ -443,8 +441,8 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
                 break;
 
             // 스킬 수호자 & 패시브 스킬
-            case eSkillType.PASSIVE_SKILL:
-            case eSkillType.SKILL_GUARDIAN:
+            case TableEnum.eSkillType.PASSIVE:
+            case TableEnum.eSkillType.GUARDIAN:
                 {
                     // 패시브 스킬 설정
                     PassiveSkill passiveData = 
@@ -457,7 +455,7 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
                         CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
                         
                         // 가디언 스킬의 경우
-                        if (skillInfo.SkillType == eSkillType.SKILL_GUARDIAN)
+                        if (skillInfo.SkillType == TableEnum.eSkillType.GUARDIAN)
                         {
                             // Guardian skills spend CurrentGuardianSkillPoint, which
                             // SetAccountSkillPoint recalculated when the popup was filled.
@@ -514,8 +512,8 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
 
         switch (skillInfo.SkillType)
         {
-            case eSkillType.ACTIVE_SKILL:
-            case eSkillType.PASSIVE_SKILL:
+            case TableEnum.eSkillType.Active:
+            case TableEnum.eSkillType.PASSIVE:
 
                 // 총 스킬 포인트에서 강화된 수치 * maxSkillPoint
                 int totalSkillPoint = characterInfo.MaxNormalSkillPoint + characterInfo.MaxBuySkillPoint;
@@ -529,7 +527,7 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
                     return;
                 }
                 break;
-            case eSkillType.SKILL_GUARDIAN:
+            case TableEnum.eSkillType.GUARDIAN:
                 if ((destSkillEhanceLevel - (int)skillInfo.SkillUpgradeLv) > characterInfo.CurrentGuardianSkillPoint)
                 {
                     EodStateManager.Get.InState(eStatePosition.OkMessageButton);
@@ -586,7 +584,7 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
     {
         CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
 
-        if (skillInfo.SkillType != eSkillType.SKILL_GUARDIAN)
+        if (skillInfo.SkillType != TableEnum.eSkillType.GUARDIAN)
         {
             AnalyticsManager.Instance.LogUseBasicSP(characterInfo.ClassType.ToString(), labelSkillName.text,
                 destSkillEhanceLevel - (int)skillInfo.SkillUpgradeLv, characterInfo.Level, characterInfo.GuardianLevel);
@@ -683,9 +681,9 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
 
 								switch (skillInfo.SkillType)
 								{
-									case eSkillType.ACTIVE_SKILL: cpType = eCombatPowerChangeType.SKILL_ACTIVE; break;
-									case eSkillType.PASSIVE_SKILL: cpType = eCombatPowerChangeType.SKILL_PASSIVE; break;
-									case eSkillType.SKILL_GUARDIAN: cpType = eCombatPowerChangeType.SKILL_GUARDIAN; break;
+									case TableEnum.eSkillType.Active: cpType = eCombatPowerChangeType.SKILL_ACTIVE; break;
+									case TableEnum.eSkillType.PASSIVE: cpType = eCombatPowerChangeType.SKILL_PASSIVE; break;
+									case TableEnum.eSkillType.GUARDIAN: cpType = eCombatPowerChangeType.SKILL_GUARDIAN; break;
 								}
 
 								skillUI.SetBattlePowerChanged(cpType);
@@ -697,17 +695,17 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
                             }
 
 							// quest - 수행 : add 
-							if (skillInfo.SkillType == eSkillType.ACTIVE_SKILL)
+							if (skillInfo.SkillType == TableEnum.eSkillType.Active)
 							{
 								// 스킬강화(Active) 퀘스트 갱신을 합니다.
 								EodQuestManager.Get.SetState(eQuestKindType.ActiveSkillUpgrade, EodQuestEvent.eQuestState.Completed);
 							}
-							else if(skillInfo.SkillType == eSkillType.PASSIVE_SKILL)
+							else if(skillInfo.SkillType == TableEnum.eSkillType.PASSIVE)
 							{
 								// 스킬강화(Passive) 퀘스트 갱신을 합니다.
 								EodQuestManager.Get.SetState(eQuestKindType.PassiveSkillUpgrade, EodQuestEvent.eQuestState.Completed);
 							}
-							else if (skillInfo.SkillType == eSkillType.SKILL_GUARDIAN)
+							else if (skillInfo.SkillType == TableEnum.eSkillType.GUARDIAN)
 							{
 								// 스킬강화(Guardian) 퀘스트 갱신을 합니다.
 								EodQuestManager.Get.SetState(eQuestKindType.GuardianSkillUpgrade, EodQuestEvent.eQuestState.Completed);

@@ -8,6 +8,8 @@ using static PelveBex.EvilOfDarkness.TableEnum;
 using System.Collections.Generic;
 using UnityEngine;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
+using Skill = PelveBex.EvilOfDarkness.GameDatascript.Skill;
+using Character = PelveBex.EvilOfDarkness.Define.Character;
 
 /// <summary>
 /// 스킬 적용 윈도우

@@ -7,6 +7,7 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness.Data;
+using Skill = PelveBex.EvilOfDarkness.GameDatascript.Skill;
 
 public sealed class EodUISkillInfoPopup : EodUIBase
 {

@@ -12,6 +12,9 @@ using PelveBex.EvilOfDarkness.Protocol.Common;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ToggleSkill;
 using static PelveBex.EvilOfDarkness.Protocol.Game.SaveCombatPower;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
+using Action = System.Action;
+using Skill = PelveBex.EvilOfDarkness.GameDatascript.Skill;
+using Stage = PelveBex.EvilOfDarkness.GameDatascript.Stage;
 
 
 

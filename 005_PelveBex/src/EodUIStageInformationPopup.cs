@@ -16,6 +16,9 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using System.Collections;
 using System.Collections.Generic;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
+using Action = System.Action;
+using Type = PelveBex.EvilOfDarkness.TableEnum.Type;
+using Skill = PelveBex.EvilOfDarkness.GameDatascript.Skill;
 
 public sealed class EodUIStageInformationPopup : EodUIBase
 {

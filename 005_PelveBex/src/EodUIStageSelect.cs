@@ -16,6 +16,8 @@ using static PelveBex.EvilOfDarkness.Protocol.Game.GetStageEliteAccomplishmentsI
 using PelveBex.EvilOfDarkness.Client;
 
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
+using Stage = PelveBex.EvilOfDarkness.GameDatascript.Stage;
+using StageNormal = PelveBex.EvilOfDarkness.Protocol.Common.Data.StageNormal;
 
 
 public sealed class EodUIStageSelect : EodUIBase

@@ -3,6 +3,7 @@ using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Client.Define;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
+using Stage = PelveBex.EvilOfDarkness.GameDatascript.Stage;
 
 /// <summary>
 /// Story stage slot. It shows the title, a lock overlay (open state object active means locked), a

@@ -4,6 +4,7 @@ using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.GameDatascript.TutorialDialogue;
+using Character = PelveBex.EvilOfDarkness.Define.Character;
 
 /// <summary>
 /// Drives one tutorial dialogue group: loads its lines, shows up to two portraits (left and right),

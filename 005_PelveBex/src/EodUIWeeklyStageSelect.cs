@@ -7,6 +7,7 @@ using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetStageWeeklyAccomplishmentsInDay;
 using static PelveBex.EvilOfDarkness.Define.Character;
+using Type = PelveBex.EvilOfDarkness.TableEnum.Type;
 
 public sealed class EodUIWeeklyStageSelect : EodUIBase
 {
