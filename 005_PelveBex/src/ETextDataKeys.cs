@@ -1,9 +1,10 @@
 /// <summary>
 /// Text-table codes of the friend and message windows' texts.
+/// The table's numbers for these names are not in the sources, so they take a block of their own (9901xxx).
 /// </summary>
 public enum ETextDataKeys
 {
-	MESSAGE_DELETE_FAILURE = 1,
+	MESSAGE_DELETE_FAILURE = 9901001,
 	MESSAGE_DELETE_MESSAGE,
 	UI_CHARACTER_LEVEL,
 	UI_FRIEND_BUTTON_CONSENT,

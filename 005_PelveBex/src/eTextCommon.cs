@@ -1,9 +1,10 @@
 /// <summary>
 /// Text-table codes of the common texts of popups and shop windows.
+/// The table's numbers for these names are not in the sources, so they take a block of their own (9902xxx).
 /// </summary>
 public enum eTextCommon
 {
-	BUY_SKILL_POINT_COUNT = 1,
+	BUY_SKILL_POINT_COUNT = 9902001,
 	DLG_TAB_BUY_SKILL_POINT,
 	EM_CANNOT_BUY_MORE,
 	GUILD_JOIN_REJECT,
