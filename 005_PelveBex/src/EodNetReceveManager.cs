@@ -9,6 +9,9 @@ using PelveBex.EvilOfDarkness.Data;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using static PelveBex.EvilOfDarkness.Define.Character;
 using PelveBex.EvilOfDarkness.Compress;
+using TableEnum = PelveBex.EvilOfDarkness.TableEnum;
+using Character = PelveBex.EvilOfDarkness.Define.Character;
+using GameDatascript = PelveBex.EvilOfDarkness.GameDatascript;
 
 //=======================================================================
 public sealed class EodNetReceveManager : MonoBehaviour

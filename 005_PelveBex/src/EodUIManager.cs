@@ -16,6 +16,29 @@ public class EodUIManager : MonoBehaviour
         public const string UIRoot = "UI Root";
     }
 
+    /// <summary>
+    /// Keys of the UI table, each the name of its unit.
+    /// </summary>
+    public static class NameInfo
+    {
+        public const string CharacterRevival = "CharacterRevival";
+        public const string Chatting = "Chatting";
+        public const string Intro = "Intro";
+        public const string MatchingConsent = "MatchingConsent";
+        public const string OccupationBattleMatching = "OccupationBattleMatching";
+        public const string OccupationGage = "OccupationGage";
+        public const string OccupationPartyInvitePopup = "OccupationPartyInvitePopup";
+        public const string OccupationWarWindow = "OccupationWarWindow";
+        public const string PvP = "PvP";
+        public const string PvPMatch = "PvPMatch";
+        public const string RankingInfoWindow = "RankingInfoWindow";
+        public const string SelectCharacter = "SelectCharacter";
+        public const string ServantMiniInfo = "ServantMiniInfo";
+        public const string SystemMessage = "SystemMessage";
+        public const string TranscendenceMatching = "TranscendenceMatching";
+        public const string TranscendencePartyInvitePopup = "TranscendencePartyInvitePopup";
+    }
+
     public enum eAttachType { Normal, ComboEffect }
 
     private Dictionary<string, EodUIBase> activatedUIUnits = new Dictionary<string, EodUIBase>();
