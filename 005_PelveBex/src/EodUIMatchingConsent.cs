@@ -5,6 +5,7 @@ using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using UnityEngine;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
+using Trace = PelveBex.Debugging.Trace;
 
 /// <summary>
 /// Pop-up for accepting or declining group battle invitations. It shows one invite at a time with a

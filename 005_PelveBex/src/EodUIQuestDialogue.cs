@@ -70,6 +70,16 @@ public sealed partial class EodUIQuestDialogue :  MonoBehaviour
     }
     
     // Private Methods
+    // Shows the portrait of the speaking character (tutorialCharType indexes questCharacters) only.
+    void SetDialogueCharacterImage(QuestDialogue.Unit unit)
+    {
+        for (int i = 0; i < questCharacters.Count; i++)
+        {
+            if (i == unit.tutorialCharType) questCharacters[i].SetEodUIQuestCharacter(unit);
+            else questCharacters[i].gameObject.SetActive(false);
+        }
+    }
+
     void SetDialogueText(QuestDialogue.Unit unit)
     {
         this.labelTitleName.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(unit.charNameTextCode);

@@ -66,7 +66,7 @@ public class EodUIRemainMonthlyPopup : EodUIBase
         {
             // Adds the monthly amount to the Skill37 worth-item count locally; the false argument
             // is passed as-is.
-            info.AddWorthesItemCount(global::PelveBex.EvilOfDarkness.Define.eEquipType.Skill37, EodDataManager.Get.AddMonthlyReward, false);
+            info.AddWorthesItemCount(eEquipType.Skill37, EodDataManager.Get.AddMonthlyReward, false);
             EodDataManager.Get.UpdateWorthesTween();
         }
 
@@ -74,7 +74,7 @@ public class EodUIRemainMonthlyPopup : EodUIBase
 
         // The receive popup is keyed by item code, so the Skill37 item's generalTypeCode is looked
         // up; if none is found the popup opens with an empty list.
-        Item temp = EodGameDatascriptManager.Get.ItemTable.GetItemType(global::PelveBex.EvilOfDarkness.Define.eEquipType.Skill37);
+        Item temp = EodGameDatascriptManager.Get.ItemTable.GetItemType(eEquipType.Skill37);
         if (temp != null)
         {
             receiveItem.Add(temp.generalTypeCode, EodDataManager.Get.AddMonthlyReward);

@@ -356,7 +356,7 @@ public sealed class EodUIRuneStoneRegistrationPopup : MonoBehaviour
         SetSelectItemRegistrationInfo();
     }
 
-    public void SetSelectItemInfo(ItemInfo pItemInfo)
+    public void SetSelectItemInfo(ItemInfo pItemInfo = null)
     {
         m_SelectitemInfo = null;
         m_SelectitemInfo = pItemInfo;

@@ -112,7 +112,7 @@ public sealed class EodUISelectMaterialItemSlot : EodUIBase
         PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
         if(characterInfo != null)
         {
-            m_LabelMaterialItemCount.text = characterInfo.GetWorthesItemCount(PelveBex.EvilOfDarkness.Define.Item.eEquipType.EvolutionStone).ToString();
+            m_LabelMaterialItemCount.text = characterInfo.GetWorthesItemCount(eEquipType.EvolutionStone).ToString();
         }
     }
 

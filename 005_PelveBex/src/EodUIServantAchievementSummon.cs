@@ -187,7 +187,7 @@ public sealed class EodUIServantAchievementSummon : MonoBehaviour
 			List<Servant> servantDataList = EodGameDatascriptManager.Get.ServantTable.GetDataList();
 			// Keeps only table entries of this achievement's summon grade. The cast to sbyte
 			// matches the type of the table's summonGrade.
-			servantDataList = servantDataList.FindAll(target => target.summonGrade == (sbyte)servantAchievementData.summonGrade);
+			servantDataList = servantDataList.FindAll(target => (sbyte)target.summonGrade == (sbyte)servantAchievementData.summonGrade);
 
 			foreach (Servant servantData in servantDataList)
 			{

@@ -183,7 +183,7 @@ public sealed class EodUIServantIcon : MonoBehaviour
 
         if (maskeType == eMaskType.None)
         {
-            backgroundName = Define.BackgroundGradeName.GetBackgroundGradeName(servantInfo.eGrade);
+            backgroundName = Define.BackgroundGradeName.GetBackgroundGradeName((PelveBex.EvilOfDarkness.Define.Item.eGrade)servantInfo.eGrade);
             nonMaskIcon.SetActive(true);
             maskIcon.SetActive(false);
 

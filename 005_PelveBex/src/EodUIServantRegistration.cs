@@ -368,7 +368,7 @@ public sealed class EodUIServantRegistration : MonoBehaviour
 
         switch (result)
         {
-            case eResultCode.eRESULT_SUCC_SERVANT_TOGGLE: // 토글 성공
+            case (int)eResultCode.eRESULT_SUCC_SERVANT_TOGGLE: // 토글 성공
                 if (response != null)
                 {
                     EodQuestManager.Get.SetState(eQuestKindType.ServantRegistration, EodQuestEvent.eQuestState.Completed);

@@ -148,7 +148,7 @@ public sealed class EodUIServantRootWindowAchieve : MonoBehaviour
 
         switch (result)
         {
-            case eResultCode.eRESULT_SUCC_SERVANT_GET_COLLECTIONS_REWARD_INFOS: // 달성/미달성 눈꽃정령 정보 획득 성공
+            case (int)eResultCode.eRESULT_SUCC_SERVANT_GET_COLLECTIONS_REWARD_INFOS: // 달성/미달성 눈꽃정령 정보 획득 성공
                 if (response != null)
                 {
                     SetAchievementInfos(response.rewardeds);

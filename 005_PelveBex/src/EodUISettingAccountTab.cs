@@ -6,6 +6,7 @@ using Facebook.Unity;
 using PelveBex.EvilOfDarkness;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.RelateAccount;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.CheckAccountExistance;
+using Result = PelveBex.EvilOfDarkness.Result;
 
 // ############################################################################
 public sealed class EodUISettingAccountTab : MonoBehaviour

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using PelveBex.EvilOfDarkness;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.DeleteAccount;
+using Result = PelveBex.EvilOfDarkness.Result;
 
 // ############################################################################
 public sealed class EodUISettingInformationTab : MonoBehaviour

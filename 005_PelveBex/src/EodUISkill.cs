@@ -59,7 +59,7 @@ public sealed class EodUISkill : EodUIBase
 		} 
 	}
 	
-	public void ActivateSkillSlotInfo (Skill skillInfo, eSkillType eSkillType)
+	public void ActivateSkillSlotInfo (Skill skillInfo, PelveBex.EvilOfDarkness.TableEnum.eSkillType eSkillType)
 	{
         skillInfoWindow.ReceiveSelectSkillInfo(skillInfo, eSkillType);		
         equipSkillWindow.SetSelectSkillInfo(skillInfo);
@@ -308,7 +308,7 @@ public sealed class EodUISkill : EodUIBase
 
 	void SetPlayerGuardianSkillPoint()
 	{
-		int usedGuardianSkillPoint = characterInfo.GetUpgradeGuardianSkillPointByType(eSkillType.Guardian);
+		int usedGuardianSkillPoint = characterInfo.GetUpgradeGuardianSkillPointByType(PelveBex.EvilOfDarkness.TableEnum.eSkillType.Guardian);
 
 		//현재 노말 스킬포인트
 		characterInfo.CurrentNormalSkillPoint = characterInfo.MaxBuySkillPoint + characterInfo.MaxNormalSkillPoint - usedGuardianSkillPoint;
@@ -337,11 +337,11 @@ public sealed class EodUISkill : EodUIBase
 		guardianSkillWindow.SetVisible(guardianToggle.value, characterInfo);
 
         if (activeToggle.value)
-            skillInfoWindow.ActivateSkillInfoWindow(null, eSkillType.Active);
+            skillInfoWindow.ActivateSkillInfoWindow(null, PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active);
         else if(passiveToggle.value)
-            skillInfoWindow.ActivateSkillInfoWindow(null, eSkillType.Passive);
+            skillInfoWindow.ActivateSkillInfoWindow(null, PelveBex.EvilOfDarkness.TableEnum.eSkillType.Passive);
         else
-            skillInfoWindow.ActivateSkillInfoWindow(null, eSkillType.Guardian);
+            skillInfoWindow.ActivateSkillInfoWindow(null, PelveBex.EvilOfDarkness.TableEnum.eSkillType.Guardian);
     }
 
 
@@ -420,9 +420,9 @@ public sealed class EodUISkill : EodUIBase
         // Unlike SetSkillEquipWindowState, the passive tab here opens the info window with the
         // Active type.
         if (activeToggle.value || passiveToggle.value)
-            skillInfoWindow.ActivateSkillInfoWindow(null, eSkillType.Active);
+            skillInfoWindow.ActivateSkillInfoWindow(null, PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active);
         else
-            skillInfoWindow.ActivateSkillInfoWindow(null, eSkillType.Guardian);
+            skillInfoWindow.ActivateSkillInfoWindow(null, PelveBex.EvilOfDarkness.TableEnum.eSkillType.Guardian);
     }
 
     public void OnClickActiveSkillTab()

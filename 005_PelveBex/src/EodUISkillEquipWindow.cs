@@ -113,7 +113,7 @@ public sealed class EodUISkillEquipWindow : EodUIBase
 
                 return false;
             }
-            else if(skillInfo.skillType == eSkillType.PassiveSkill || skillInfo.skillType == eSkillType.GuardianSkill)
+            else if(skillInfo.skillType == PelveBex.EvilOfDarkness.TableEnum.eSkillType.PASSIVE || skillInfo.skillType == PelveBex.EvilOfDarkness.TableEnum.eSkillType.GUARDIAN)
             {
                 // Passive and guardian skills cannot be placed in a combat slot. They get the same
                 // message as having no skill selected.

@@ -36,7 +36,7 @@ public sealed class EodUISkillInfoPoint : EodUIBase
     private CharacterInfo characterInfo;                //캐릭터 정보                                             
     private SkillInfo characterSkillInfo;
 
-    private eSkillType eSkillType;
+    private PelveBex.EvilOfDarkness.TableEnum.eSkillType eSkillType;
     private EnhanceSkillEvent enhanceSkillEvent;        //스킬 강화 이벤트        
     private ResetCharacterSkillEvent resetCharacterSkillEvent;      //스킬 초기화
     private ResetGuardianSkillEvent resetGuardianSkillEvent;        //스킬 초기화
@@ -166,7 +166,7 @@ public sealed class EodUISkillInfoPoint : EodUIBase
         NGUITools.SetActive(labelBuySkillPoint.gameObject, false);
         //가디언 스킬 사용 카운트
 
-        int usedPointCount = characterInfo.GetUpgradeGuardianSkillPointByType(eSkillType.GuardianSkill);
+        int usedPointCount = characterInfo.GetUpgradeGuardianSkillPointByType(PelveBex.EvilOfDarkness.TableEnum.eSkillType.GUARDIAN);
         int point = EodGameDatascriptManager.Get.CharacterGuardianLevelTable.GetDataSkillPointCount(characterInfo.GuardianLevel);
         // For example, if the table gives 10 and 3 are used, the label reads "7/10".
         int remainder = point - usedPointCount;
@@ -180,7 +180,7 @@ public sealed class EodUISkillInfoPoint : EodUIBase
     /// <summary>
     /// 스킬의 정보값
     /// </summary>
-    public void SetSelectSkillInfo(Skill skill, eSkillType eType)
+    public void SetSelectSkillInfo(Skill skill, PelveBex.EvilOfDarkness.TableEnum.eSkillType eType)
     {
         skillInfo = skill;
         eSkillType = eType;
@@ -192,7 +192,7 @@ public sealed class EodUISkillInfoPoint : EodUIBase
         SkillPointUpdate();
     }
 
-    private void SetCharacterSkillInfo(eSkillType eType)
+    private void SetCharacterSkillInfo(PelveBex.EvilOfDarkness.TableEnum.eSkillType eType)
     {
         if (skillInfo == null)
             return;
@@ -209,8 +209,8 @@ public sealed class EodUISkillInfoPoint : EodUIBase
         NGUITools.SetActive(buySkillPointButton, true);
         NGUITools.SetActive(labelBuySkillPoint.gameObject, true);
 
-        int usedPointCount = characterInfo.GetUpgradeActiveSkillPointByType(eSkillType.ActiveSkill)
-            + characterInfo.GetUpgradePassiveSkillPointByType(eSkillType.PassiveSkill);
+        int usedPointCount = characterInfo.GetUpgradeActiveSkillPointByType(PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active)
+            + characterInfo.GetUpgradePassiveSkillPointByType(PelveBex.EvilOfDarkness.TableEnum.eSkillType.PASSIVE);
         // For example, 20 base plus 5 bought with 8 used gives 17. The label then shows "17 / 25".
         characterInfo.CurrentNormalSkillPoint = characterInfo.MaxBuySkillPoint + characterInfo.MaxNormalSkillPoint - usedPointCount;
 
@@ -222,7 +222,7 @@ public sealed class EodUISkillInfoPoint : EodUIBase
         labelBuySkillPoint.text = string.Format("{0}:{1}", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21153), characterInfo.MaxBuySkillPoint);
     }
 
-    public void SetSkillPoint(eSkillType eType)
+    public void SetSkillPoint(PelveBex.EvilOfDarkness.TableEnum.eSkillType eType)
     {
         // The character is loaded lazily, because this can be called before Initialize.
         if (characterInfo == null)
@@ -232,11 +232,11 @@ public sealed class EodUISkillInfoPoint : EodUIBase
 
         switch(eType)
         {
-            case eSkillType.ActiveSkill:
-            case eSkillType.PassiveSkill:
+            case PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active:
+            case PelveBex.EvilOfDarkness.TableEnum.eSkillType.PASSIVE:
                 SetCharacterSkillPoint();
                 break;
-            case eSkillType.GuardianSkill:
+            case PelveBex.EvilOfDarkness.TableEnum.eSkillType.GUARDIAN:
                 SetAccountSkillPoint();
                 break;
         }
@@ -254,7 +254,7 @@ public sealed class EodUISkillInfoPoint : EodUIBase
     {
         // Any type other than guardian, including active and passive, uses the character point
         // pool.
-        if (eSkillType == eSkillType.GuardianSkill)
+        if (eSkillType == PelveBex.EvilOfDarkness.TableEnum.eSkillType.GUARDIAN)
             SetAccountSkillPoint();
         else
             SetCharacterSkillPoint();
@@ -271,7 +271,7 @@ public sealed class EodUISkillInfoPoint : EodUIBase
         int nPoint = 0;
         // Level 1 costs nothing, so each owned skill adds its level minus one. Level 3 adds 2, and
         // level 0 adds nothing.
-        List<Skill> skillList = EodGameDatascriptManager.Get.SkillTable.GetActiveSkills(characterInfo.GeneralTypeCode, eSkillType.ActiveSkill);
+        List<Skill> skillList = EodGameDatascriptManager.Get.SkillTable.GetActiveSkills(characterInfo.GeneralTypeCode, PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active);
         if (skillList != null)
         {
             foreach (var item in skillList)
@@ -331,7 +331,7 @@ public sealed class EodUISkillInfoPoint : EodUIBase
             NGUITools.SetActive(enhanceButton, true);
 
             int nSkillPoint = characterInfo.CurrentNormalSkillPoint;
-            if (eSkillType == eSkillType.GuardianSkill)
+            if (eSkillType == PelveBex.EvilOfDarkness.TableEnum.eSkillType.GUARDIAN)
                 nSkillPoint = characterInfo.CurrentGuardianSkillPoint;
 
             // For an unowned skill the button stays shown, and the dim sprite keeps its previous

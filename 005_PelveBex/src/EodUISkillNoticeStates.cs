@@ -87,7 +87,7 @@ public sealed class EodUISkillNoticeStates : MonoBehaviour
 		
         int openActiveSkillCount = myCharacter.ActiveSkillRack.FindAll(target =>
         {
-            return target.OpenLevel <= myCharacter.Level && target.SkillType == eSkillType.Active;
+            return target.OpenLevel <= myCharacter.Level && target.SkillType == PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active;
         }).Count;
 		
 		// Caps the unlocked count at 8, so once eight are open the mark shows only while fewer
@@ -96,7 +96,7 @@ public sealed class EodUISkillNoticeStates : MonoBehaviour
 		
         int equipedActiveSkillCount = myCharacter.ActiveSkillRack.FindAll(target =>
         {
-            return target.IsEquip && target.SkillType == eSkillType.Active;
+            return target.IsEquip && target.SkillType == PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active;
         }).Count;
 
         NoticeMark mark = noticeMarks.Find(target =>

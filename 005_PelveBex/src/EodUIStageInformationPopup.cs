@@ -19,6 +19,7 @@ using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 using Action = System.Action;
 using Type = PelveBex.EvilOfDarkness.TableEnum.Type;
 using Skill = PelveBex.EvilOfDarkness.GameDatascript.Skill;
+using EodAbilityStatus = PelveBex.EvilOfDarkness.Client.EodAbilityStatus;
 
 public sealed class EodUIStageInformationPopup : EodUIBase
 {
@@ -2808,7 +2809,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
         if (characterInfo == null) return;
 
         // 플레이어의 캐릭터 클래스의 스킬정보를 얻어온다.
-        var skills = EodGameDatascriptManager.Get.SkillTable.GetSkillsInGroup(characterInfo.GeneralTypeCode, eSkillType.Active);
+        var skills = EodGameDatascriptManager.Get.SkillTable.GetSkillsInGroup(characterInfo.GeneralTypeCode, PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active);
 
         // 스킬레벨에 맞는 스킬데이터 테이블 정보를 만든다.
         List<Skill> newSkills = skills.FindAll(i => beforeLevel < i.openLevel && i.openLevel <= (int)characterInfo.Level);

@@ -6,6 +6,7 @@ using static PelveBex.EvilOfDarkness.TableEnum;
 using System.Diagnostics;
 using UnityEngine;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
+using GameDatascript = PelveBex.EvilOfDarkness.GameDatascript;
 
 public sealed class EodUIStageMapItem : MonoBehaviour
 {
@@ -390,7 +391,7 @@ public sealed class EodUIStageMapItem : MonoBehaviour
                     GameDatascript.Stage data = EodGameDatascriptManager.Get.StageTable.GetData(m_NowAct, m_NowStage);
                     // Stages missing from the table get no bonus marker, as do those with a NONE
                     // bonus type.
-                    if (data != null && data.bonusType != PelveBex.EvilOfDarkness.GameDatascript.Stage.BONUSTYPE.NONE)
+                    if (data != null && data.bonusType != eBonusType.None)
                     {
                         CreateEodUIStageBonus();
                     }
@@ -399,7 +400,7 @@ public sealed class EodUIStageMapItem : MonoBehaviour
             case PelveBex.EvilOfDarkness.TableEnum.eDungeonType.Elite:
                 {
                     EliteStage data2 = EodGameDatascriptManager.Get.EliteStageTable.GetData(m_NowAct, m_NowStage);
-                    if (data2 != null && data2.bonusType != PelveBex.EvilOfDarkness.GameDatascript.EliteStage.BONUSTYPE.NONE)
+                    if (data2 != null && data2.bonusType != eBonusType.None)
                     {
                         CreateEodUIStageBonus();
                     }

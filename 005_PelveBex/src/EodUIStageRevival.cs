@@ -204,7 +204,7 @@ public sealed class EodUIStageRevival : EodUIBase
 
         switch (result)
         {
-            case PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolResult.Success:
+            case (int)PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolResult.Success:
                 if (response != null)
                 {
                     characterInfo = EodDataManager.Get.GetCharacterInfo();
@@ -307,7 +307,7 @@ public sealed class EodUIStageRevival : EodUIBase
 
         switch (result)
         {
-            case PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolResult.Success:
+            case (int)PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolResult.Success:
                 if (response != null)
                 {
                     // The server count is trusted over the local one. The next raid revive request

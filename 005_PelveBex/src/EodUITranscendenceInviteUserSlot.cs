@@ -4,6 +4,7 @@ using PelveBex.EvilOfDarkness;
 using static PelveBex.EvilOfDarkness.Define.Character;
 using UnityEngine;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
+using Trace = PelveBex.Debugging.Trace;
 
 /// <summary>
 /// A row in the transcendence invite list. Selecting it adds the nickname to the parent's list, and

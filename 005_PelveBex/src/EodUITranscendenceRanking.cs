@@ -6,6 +6,7 @@ using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Data;
 using WelraRel;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
+using GameDatascript = PelveBex.EvilOfDarkness.GameDatascript;
 
 public sealed class EodUITranscendenceRanking : MonoBehaviour
 {

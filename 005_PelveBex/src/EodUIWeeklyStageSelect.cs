@@ -8,6 +8,7 @@ using static PelveBex.EvilOfDarkness.TableEnum;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetStageWeeklyAccomplishmentsInDay;
 using static PelveBex.EvilOfDarkness.Define.Character;
 using Type = PelveBex.EvilOfDarkness.TableEnum.Type;
+using EodAbilityStatus = PelveBex.EvilOfDarkness.Client.EodAbilityStatus;
 
 public sealed class EodUIWeeklyStageSelect : EodUIBase
 {
@@ -396,7 +397,7 @@ public sealed class EodUIWeeklyStageSelect : EodUIBase
 					StartGamePlay = true;
 
 					EodDataManager.Get.CurrentSelectedStageCode = m_SelectStageGeneralTypeCode;
-					EodSceneManager.Get.LoadScene(Type.eScene_InGame, eInGameMode.eInGameMode_Weekly);
+					EodSceneManager.Get.LoadScene(Type.InGame, eInGameMode.eInGameMode_Weekly);
 
 					OnClose(); 
 				}
@@ -595,7 +596,7 @@ public sealed class EodUIWeeklyStageSelect : EodUIBase
 
 				AnalyticsDungeonStartLog( 0, m_selectStageGrade, (int) characterInfo.Level, (int) characterInfo.GuardianLevel );
 
-				EodSceneManager.Get.LoadScene(Type.eScene_InGame, eInGameMode.eInGameMode_Weekly);
+				EodSceneManager.Get.LoadScene(Type.InGame, eInGameMode.eInGameMode_Weekly);
 
 				OnClose();
 			}
