@@ -1,19 +1,15 @@
 using UnityEngine;
-using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.DataStructure;
-using PelveBex.EvilOfDarkness.DataStructure.GameDatascript;
-using PelveBex.EvilOfDarkness.DataStructure.TableData;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Result;
-using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using static PelveBex.EvilOfDarkness.Protocol.Game.CheckPlayingStates;
+using CheckPlayingStates = PelveBex.EvilOfDarkness.Protocol.Game.CheckPlayingStates;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 
 //========================================================================================================
@@ -73,7 +69,7 @@ public sealed class EodUIMailBoxNoticeStates : MonoBehaviour
 	public void CloseMailBox(List<EodUIMailBoxItem> mailItems)
 	{
 		CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
-		bool isMailState = characterInfo.noticeStateInfo.GetNoticeCheckValue(NoticeStateInfo.eNoticeState.MailBox);
+		bool isMailState = characterInfo.noticeStateInfo.GetNoticeCheckValue(eNoticeState.MailBox);
 		
 		if(isMailState)
 		{
@@ -99,7 +95,7 @@ public sealed class EodUIMailBoxNoticeStates : MonoBehaviour
 	
 	void OnTransferCheckPlayingStates(CheckPlayingStates.Request request)
 	{
-		PelveBex.EvilOfDarkness.Data.CAutoLoginAccount autoLogin = new PelveBex.EvilOfDarkness.Data.CAutoLoginAccount();
+		CAutoLoginAccount autoLogin = new CAutoLoginAccount();
 		if(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLogin))
 		{
 			// UInt64.Parse throws if the saved auto-login number is empty or not numeric.
@@ -112,8 +108,8 @@ public sealed class EodUIMailBoxNoticeStates : MonoBehaviour
 
 				// The same MailBox state is sent as both the player and the character notice being
 				// checked.
-				request.checkedPlayerNotice = Player.ToNoticeState( NoticeStateInfo.eNoticeState.MailBox);
-				request.checkedCharacterNotice = Player.ToNoticeState( NoticeStateInfo.eNoticeState.MailBox);
+				request.checkedPlayerNotice = PelveBex.EvilOfDarkness.Define.Player.ToNoticeState( eNoticeState.MailBox);
+				request.checkedCharacterNotice = PelveBex.EvilOfDarkness.Define.Player.ToNoticeState( eNoticeState.MailBox);
 			}
 		}
 		else

@@ -6,6 +6,7 @@ using UnityEngine;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;
+using Action = System.Action;
 
 public class EodUIManager : MonoBehaviour
 {
@@ -13,6 +14,29 @@ public class EodUIManager : MonoBehaviour
     {
         public const string Owner = "UIManager";
         public const string UIRoot = "UI Root";
+    }
+
+    /// <summary>
+    /// Keys of the UI table, each the name of its unit.
+    /// </summary>
+    public static class NameInfo
+    {
+        public const string CharacterRevival = "CharacterRevival";
+        public const string Chatting = "Chatting";
+        public const string Intro = "Intro";
+        public const string MatchingConsent = "MatchingConsent";
+        public const string OccupationBattleMatching = "OccupationBattleMatching";
+        public const string OccupationGage = "OccupationGage";
+        public const string OccupationPartyInvitePopup = "OccupationPartyInvitePopup";
+        public const string OccupationWarWindow = "OccupationWarWindow";
+        public const string PvP = "PvP";
+        public const string PvPMatch = "PvPMatch";
+        public const string RankingInfoWindow = "RankingInfoWindow";
+        public const string SelectCharacter = "SelectCharacter";
+        public const string ServantMiniInfo = "ServantMiniInfo";
+        public const string SystemMessage = "SystemMessage";
+        public const string TranscendenceMatching = "TranscendenceMatching";
+        public const string TranscendencePartyInvitePopup = "TranscendencePartyInvitePopup";
     }
 
     public enum eAttachType { Normal, ComboEffect }

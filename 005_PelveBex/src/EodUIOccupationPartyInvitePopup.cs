@@ -8,13 +8,8 @@ using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Protocol.Game.CreateCharacter;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetCharacters;
-using PelveBex.EvilOfDarkness.Protocol.Game.DeleteCharacter;
-using PelveBex.EvilOfDarkness.Protocol.Game.GetCharacterDetail;
 using PelveBex.EvilOfDarkness.Data;
 using Newtonsoft.Json;
-using PelveBex.EvilOfDarkness.Data.UserData;
 using Input = UnityEngine.Input;
 
 /// <summary>
@@ -641,7 +636,7 @@ public sealed class EodUIOccupationPartyInvitePopup : EodUIBase
                             if (response.guild.requestPlayers != null)
                             {
                                 // The builder is filled but never logged or used.
-                                if (Debug.logger.logEnabled)
+                                if (UnityEngine.Debug.logger.logEnabled)
                                 {
                                     StringBuilder sb = new StringBuilder();
                                     foreach (PlayerCache requestPlayer in response.guild.requestPlayers)

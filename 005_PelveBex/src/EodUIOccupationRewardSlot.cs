@@ -1,13 +1,10 @@
-using Lightning.UI;
-using Lightning.UI.Async;
-using Lightning.Tables;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.EvilOfDarkness.Tutorial;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
+using Define = PelveBex.EvilOfDarkness.Client.Define;
 
 /// <summary>
 /// Shows one rewarded item, either equipment or worth, from its item table row: grade, lorvitor mark,

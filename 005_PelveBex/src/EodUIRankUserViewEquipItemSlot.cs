@@ -1,9 +1,9 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness.GameDatascript;
-using PelveBex.EvilOfDarkness.Policy;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Data;
 using System.Collections.Generic;
+using Define = PelveBex.EvilOfDarkness.Client.Define;
 
 
 

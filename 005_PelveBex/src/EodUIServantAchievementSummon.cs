@@ -9,6 +9,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
+using Servant = PelveBex.EvilOfDarkness.GameDatascript.Servant;
 
 /// <summary>
 /// 수호자 도감에서 수호자 모음집 업적 정보창
@@ -186,7 +187,7 @@ public sealed class EodUIServantAchievementSummon : MonoBehaviour
 			List<Servant> servantDataList = EodGameDatascriptManager.Get.ServantTable.GetDataList();
 			// Keeps only table entries of this achievement's summon grade. The cast to sbyte
 			// matches the type of the table's summonGrade.
-			servantDataList = servantDataList.FindAll(target => target.summonGrade == (sbyte)servantAchievementData.summonGrade);
+			servantDataList = servantDataList.FindAll(target => (sbyte)target.summonGrade == (sbyte)servantAchievementData.summonGrade);
 
 			foreach (Servant servantData in servantDataList)
 			{

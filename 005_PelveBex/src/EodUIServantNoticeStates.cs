@@ -1,23 +1,20 @@
 using UnityEngine;
-using UnityEngine.UI;
 using System;
 using System.Linq;
 using System.Collections.Generic;
 using PelveBex.EvilOfDarkness;
 using PelveBex.EvilOfDarkness.Define;
-using PelveBex.EvilOfDarkness.DataStructure;
-using PelveBex.EvilOfDarkness.DataStructure.GameDatascript;
-using PelveBex.EvilOfDarkness.DataStructure.TableData;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Result;
-using PelveBex.EvilOfDarkness.Network;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using static PelveBex.EvilOfDarkness.Protocol.Game.CheckPlayingStates;
+using CheckPlayingStates = PelveBex.EvilOfDarkness.Protocol.Game.CheckPlayingStates;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetServantCollectionRewardInfos;
+using GetServantCollectionRewardInfos = PelveBex.EvilOfDarkness.Protocol.Game.GetServantCollectionRewardInfos;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 
 //========================================================================================================
@@ -169,8 +166,8 @@ public sealed class EodUIServantNoticeStates : MonoBehaviour
 			{
 				request.characterId = characterInfo.CharacterID;
 				
-				request.checkedPlayerNotice = Player.ToNoticeState(NoticeStateInfo.eNoticeState.Servant);
-				request.checkedCharacterNotice = Player.ToNoticeState(NoticeStateInfo.eNoticeState.Servant);
+				request.checkedPlayerNotice = PelveBex.EvilOfDarkness.Define.Player.ToNoticeState(eNoticeState.Servant);
+				request.checkedCharacterNotice = PelveBex.EvilOfDarkness.Define.Player.ToNoticeState(eNoticeState.Servant);
 			}
 		}
 		else

@@ -1,8 +1,8 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Lightning.UI;
 using PelveBex.EvilOfDarkness;
 using static PelveBex.EvilOfDarkness.Protocol.Authentication.DeleteAccount;
+using Result = PelveBex.EvilOfDarkness.Result;
 
 // ############################################################################
 public sealed class EodUISettingInformationTab : MonoBehaviour

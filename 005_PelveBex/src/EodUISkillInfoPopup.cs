@@ -1,13 +1,13 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using PelveBex.EvilOfDarkness.Protocol.Game.SkillPointInitialize;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using static PelveBex.EvilOfDarkness.Protocol.Game.EnhanceSkill;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using PelveBex.EvilOfDarkness.Define;
 using PelveBex.EvilOfDarkness.Result;
 using PelveBex.EvilOfDarkness.Data;
+using Skill = PelveBex.EvilOfDarkness.GameDatascript.Skill;
 
 public sealed class EodUISkillInfoPopup : EodUIBase
 {

@@ -9,7 +9,6 @@ using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using static PelveBex.EvilOfDarkness.TableEnum;
-using PelveBex.EvilOfDarkness.Define.Effect.Skill;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.Protocol.Game.EnterStageNormal;
 using static PelveBex.EvilOfDarkness.Protocol.Game.GetStageNormalAccomplishmentsInAct;
@@ -17,6 +16,8 @@ using static PelveBex.EvilOfDarkness.Protocol.Game.GetStageEliteAccomplishmentsI
 using PelveBex.EvilOfDarkness.Client;
 
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
+using Stage = PelveBex.EvilOfDarkness.GameDatascript.Stage;
+using StageNormal = PelveBex.EvilOfDarkness.Protocol.Common.Data.StageNormal;
 
 
 public sealed class EodUIStageSelect : EodUIBase

@@ -1,9 +1,9 @@
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Client.Define;
-using PelveBex.EvilOfDarkness.Client.StateController;
 using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.GameDatascript;
+using Stage = PelveBex.EvilOfDarkness.GameDatascript.Stage;
 
 /// <summary>
 /// Story stage slot. It shows the title, a lock overlay (open state object active means locked), a
