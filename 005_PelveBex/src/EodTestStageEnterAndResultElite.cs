@@ -41,7 +41,7 @@ public class EodTestStageEnterAndResultElite : EodTestBase
 	/// </summary>
 	public int[] applyEnchantedEffects;
 	public int[] applyServants;
-	public eResult stageResult;
+	public PelveBex.EvilOfDarkness.Define.Stage.eResult stageResult;
 
 	//------------------------------------------------------------------------------------------------------------------
 
@@ -82,8 +82,8 @@ public class EodTestStageEnterAndResultElite : EodTestBase
 			targetActNumber = 1;
 		if(targetStageInActNumber <= 0)
 			targetStageInActNumber = 10;
-		if(stageResult == eResult.NONE)
-			stageResult = eResult.COMPLETE;
+		if(stageResult == PelveBex.EvilOfDarkness.Define.Stage.eResult.NONE)
+			stageResult = PelveBex.EvilOfDarkness.Define.Stage.eResult.COMPLETE;
 	}
 
 	/// <summary>

@@ -39,7 +39,7 @@ public class EodTestStageEnterAndResultNormal : EodTestBase
 	/// Inspector value that no request in this script reads.
 	/// </summary>
 	public int[] applyServants;
-	public eResult stageResult;
+	public PelveBex.EvilOfDarkness.Define.Stage.eResult stageResult;
 
 	//------------------------------------------------------------------------------------------------------------------
 
@@ -76,8 +76,8 @@ public class EodTestStageEnterAndResultNormal : EodTestBase
 			targetActNumber = 1;
 		if(targetStageInActNumber <= 0)
 			targetStageInActNumber = 10;
-		if(stageResult == eResult.NONE)
-			stageResult = eResult.COMPLETE;
+		if(stageResult == PelveBex.EvilOfDarkness.Define.Stage.eResult.NONE)
+			stageResult = PelveBex.EvilOfDarkness.Define.Stage.eResult.COMPLETE;
 	}
 
 	/// <summary>

@@ -44,7 +44,7 @@ public class EodTestStageEnterAndResultTranscendence : EodTestBase
 	public int[] applyServants;
 
 	private PelveBex.EvilOfDarkness.Client.Test.NetworkEventStageResultTranscendence netEventStageResult;
-	public eResult stageResult;
+	public PelveBex.EvilOfDarkness.Define.Stage.eResult stageResult;
 	#endregion
 
 	#region Base method
@@ -68,8 +68,8 @@ public class EodTestStageEnterAndResultTranscendence : EodTestBase
 			this.targetStageLevel = 10;
 		}
 		// None is not a result worth reporting, so an unset Inspector value reports a clear.
-		if (this.stageResult == eResult.None) {
-			this.stageResult = eResult.Clear;
+		if (this.stageResult == PelveBex.EvilOfDarkness.Define.Stage.eResult.None) {
+			this.stageResult = PelveBex.EvilOfDarkness.Define.Stage.eResult.Clear;
 		}
 	}
 

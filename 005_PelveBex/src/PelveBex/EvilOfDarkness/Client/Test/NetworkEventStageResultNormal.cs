@@ -31,7 +31,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 
         public ulong characterID;
         public int stageCode;
-        public eResult result;
+        public PelveBex.EvilOfDarkness.Define.Stage.eResult result;
 
 
         protected override void SetupTransfer()
@@ -73,7 +73,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
             builder.AppendLine("[ Response ] : Success");
 
             builder.AppendLine("********** 스테이지 결과 수신 **********");
-            builder.AppendLine("결과 : " + ((eResult)response.resultType));
+            builder.AppendLine("결과 : " + ((PelveBex.EvilOfDarkness.Define.Stage.eResult)response.resultType));
             builder.AppendLine("완료 등급 : " + response.clearGrade);
             builder.AppendLine("경험치 : " + response.experience);
             builder.AppendLine("액트 : " + response.actNumber);
