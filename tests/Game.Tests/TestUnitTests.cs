@@ -66,7 +66,7 @@ namespace Game.Tests
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
-            var seen = new List<KeyValuePair<eProtocolCode, string>>();
+            var seen = new List<KeyValuePair<int, string>>();
             var server = new Thread(() =>
             {
                 while (listener.IsListening)
@@ -76,7 +76,7 @@ namespace Game.Tests
                     var body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
                     var request = JsonConvert.DeserializeObject<ProtocolBase>(body);
                     var account = JsonConvert.DeserializeAnonymousType(request.content, new { account = "" }).account;
-                    lock (seen) seen.Add(new KeyValuePair<eProtocolCode, string>(request.protocolCode, account));
+                    lock (seen) seen.Add(new KeyValuePair<int, string>((int)request.protocolCode, account));
                     object content = request.protocolCode == eProtocolCode.CheckAccountExistance ? (object)new { existance = true } : new { authenticationNumber = 77 };
                     var answer = new ProtocolBase { protocolCode = request.protocolCode, version = request.version, resultCode = 0, content = JsonConvert.SerializeObject(content) };
                     var bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(answer));
@@ -105,7 +105,7 @@ namespace Game.Tests
 
                 // Delete runs only for an account found at the existence step's send, logout never: both are skipped.
                 lock (seen)
-                    Assert.Equal(new[] { CheckAccountExistance.ProtocolCode, LoginUserByInput.ProtocolCode, CreateAccount.ProtocolCode }, seen.ConvertAll(r => r.Key));
+                    Assert.Equal(new[] { (int)CheckAccountExistance.ProtocolCode, (int)LoginUserByInput.ProtocolCode, (int)CreateAccount.ProtocolCode }, seen.ConvertAll(r => r.Key));
                 Assert.All(seen, r => Assert.Equal("tester", r.Value));
             }
             finally { listener.Close(); }
