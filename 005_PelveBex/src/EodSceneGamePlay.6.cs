@@ -22,9 +22,9 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
             // The branch is chosen by the result this client sent. The server's resultType only
             // overwrites m_resultType inside the Success case. This handler has no default, so any
             // other value does nothing beyond removing the waiting overlay.
-            switch ((eResult)m_resultType)
+            switch ((PelveBex.EvilOfDarkness.Define.Stage.eResult)m_resultType)
             {
-                case eResult.Success:
+                case PelveBex.EvilOfDarkness.Define.Stage.eResult.Success:
                     m_stageExp = (int)response.experience;
                     m_starGrade = response.clearGrade;
                     // From here on, m_resultType holds the server's verdict rather than the one
@@ -125,7 +125,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
                     // m_characterLevel are all set before the clear screen reads them.
                     PostProcessStageClear();
                     break;
-                case eResult.Fail:
+                case PelveBex.EvilOfDarkness.Define.Stage.eResult.Fail:
                     AnalyticsDungeonFailedLog((int)stage.GetActNumber(), stage.GetStageNumberInAct().ToString(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
                     // The fade-out starts before the fail coroutine, so the fail flow begins from
                     // a faded screen.
@@ -188,9 +188,9 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
             CharacterInfo charInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
             // As in the normal handler, the branch follows the result that was sent; the server's
             // resultType replaces it only on success.
-            switch ((eResult)m_resultType)
+            switch ((PelveBex.EvilOfDarkness.Define.Stage.eResult)m_resultType)
             {
-                case eResult.Success:
+                case PelveBex.EvilOfDarkness.Define.Stage.eResult.Success:
                     m_stageExp = (int)response.experience;
                     m_starGrade = response.clearGrade;
                     m_resultType = (int)response.resultType;
@@ -268,7 +268,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 
                     PostProcessStageClear();
                     break;
-                case eResult.Fail:
+                case PelveBex.EvilOfDarkness.Define.Stage.eResult.Fail:
                     AnalyticsDungeonFailedLog((int)stage.GetActNumber(), stage.GetStageNumberInAct().ToString(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
                     EodSceneManager.Get.CurrentScene.SetFadeOutUI();
                     StartCoroutine(ProcessStageFail());
@@ -327,9 +327,9 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
         if (response != null)
         {
             CharacterInfo charInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
-            switch ((eResult)m_resultType)
+            switch ((PelveBex.EvilOfDarkness.Define.Stage.eResult)m_resultType)
             {
-                case eResult.Success:
+                case PelveBex.EvilOfDarkness.Define.Stage.eResult.Success:
                     m_stageExp = (int)response.experience;
                     m_starGrade = response.clearGrade;
                     m_resultType = (int)response.resultType;
@@ -467,7 +467,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 
                     PostProcessStageClear();
                     break;
-                case eResult.Fail:
+                case PelveBex.EvilOfDarkness.Define.Stage.eResult.Fail:
                     AnalyticsDungeonFailedLog((int)stage.GetActNumber(), stage.GetStageNumberInAct().ToString(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
                     EodSceneManager.Get.CurrentScene.SetFadeOutUI();
                     StartCoroutine(ProcessStageFail());
@@ -550,9 +550,9 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
         if (response != null)
         {
             CharacterInfo charInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
-            switch ((eResult)m_resultType)
+            switch ((PelveBex.EvilOfDarkness.Define.Stage.eResult)m_resultType)
             {
-                case eResult.Success:
+                case PelveBex.EvilOfDarkness.Define.Stage.eResult.Success:
                     m_stageExp = (int)response.experience;
                     m_resultType = (int)response.resultType;
                     // A guardian raid clear always shows three stars, since this response's
@@ -670,7 +670,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 
                     PostProcessStageClear();
                     break;
-                case eResult.Fail:
+                case PelveBex.EvilOfDarkness.Define.Stage.eResult.Fail:
                     AnalyticsDungeonFailedLog((int)stage.GetActNumber(), stage.GetStageNumberInAct().ToString(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
                     EodSceneManager.Get.CurrentScene.SetFadeOutUI();
                     StartCoroutine(ProcessStageFail());
