@@ -156,7 +156,7 @@ public sealed class EodUIPlayerVsPlayerRanking : MonoBehaviour
 	{
 		m_checkMyRankingInfo = false;
 		m_checkMyRankingInfoSuccess = false;
-		EodUIManager.Get.CreateWaitingUI(isCameraController: true, isDontTouchHudAndLobby: true, isDontTouch: true);
+		EodUIManager.Get.CreateWaitingUI(true, true, true);
 		CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
 		if (characterInfo != null)
 		{
@@ -211,7 +211,7 @@ public sealed class EodUIPlayerVsPlayerRanking : MonoBehaviour
 
 	private IEnumerator StartCroutineFriendRankInfo()
 	{
-		EodUIManager.Get.CreateWaitingUI(isCameraController: true, isDontTouchHudAndLobby: true, isDontTouch: true);
+		EodUIManager.Get.CreateWaitingUI(true, true, true);
 		EodRankServerManager.Get.CmdPvpFriendRank(eRankUIStateType.eRangkinWindow, m_friendNameList);
 		while (m_checkFriendRankingInformation)
 		{
@@ -331,13 +331,13 @@ public sealed class EodUIPlayerVsPlayerRanking : MonoBehaviour
 								cRankingUserData.win_tot = pFriendData.win_tot;
 								cRankingUserData.loss_tot = pFriendData.loss_tot;
 								cRankingUserData.inven_data = pFriendData.inven_data;
-								eodUIRankUserViewWindow.SetVisible(isVisible: true);
+								eodUIRankUserViewWindow.SetVisible(true);
 								eodUIRankUserViewWindow.SetRankUserViewWindow(eRankUIStateType.eRankingWindowPvPShowEquipItem, cRankingUserData, rankUserInvenItemData);
 							}
 							else
 							{
 							}
-							m_mainParent.SetVisible(isVisible: false);
+							m_mainParent.SetVisible(false);
 						}
 						else
 						{
@@ -429,7 +429,7 @@ public sealed class EodUIPlayerVsPlayerRanking : MonoBehaviour
 
 	private void SendNetworkGetFriends()
 	{
-		EodUIManager.Get.CreateWaitingUI(isCameraController: true, isDontTouchHudAndLobby: true, isDontTouch: true);
+		EodUIManager.Get.CreateWaitingUI(true, true, true);
 		eventHandlerGetFriends = EodNetworkManager.Get.GetEventHandlerTest<GetFriendsEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.GetFriendsRequest);
 		eventHandlerGetFriends.OnTransfer = OnTransferGetFriends;
 		eventHandlerGetFriends.OnComplete = OnCompleteGetFriends;

@@ -197,7 +197,7 @@ public sealed class EodUIPlayerVsPlayerRankingSlot : MonoBehaviour
 
 	private IEnumerator StartCroutineEquipItemInfo()
 	{
-		EodUIManager.Get.CreateWaitingUI(isCameraController: true, isDontTouchHudAndLobby: true, isDontTouch: true);
+		EodUIManager.Get.CreateWaitingUI(true, true, true);
 		m_checkNickPvPItemInfo = true;
 		m_checkNickPvPItemInfoTime = true;
 		EodRankServerManager.Get.CmdPvpNickRank(eRankUIStateType.eRankingWindowPvPShowEquipItem, m_userRankUserInfo.nick);
@@ -249,7 +249,7 @@ public sealed class EodUIPlayerVsPlayerRankingSlot : MonoBehaviour
 
 	private void SendNetworkRequestFriend()
 	{
-		EodUIManager.Get.CreateWaitingUI(isCameraController: true, isDontTouchHudAndLobby: true, isDontTouch: true);
+		EodUIManager.Get.CreateWaitingUI(true, true, true);
 		eventHandlerRequestFriendByNickname = EodNetworkManager.Get.GetEventHandlerTest<RequestFriendByNicknameEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.RequestFriendByNicknameRequest);
 		eventHandlerRequestFriendByNickname.OnTransfer = OnTransferRequestFriendByNickname;
 		eventHandlerRequestFriendByNickname.OnComplete = OnCompleteRequestFriendByNickname;

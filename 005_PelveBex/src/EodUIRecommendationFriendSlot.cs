@@ -5,7 +5,6 @@ using static PelveBex.EvilOfDarkness.Protocol.Game.RequestFriend;
 using static PelveBex.EvilOfDarkness.Protocol.Game.ViewPlayerCharacter;
 using UnityEngine;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
-using Response = PelveBex.EvilOfDarkness.Protocol.Game.AddFriend.Response;
 
 
 /// <summary>

@@ -746,7 +746,7 @@ public sealed class EodUIStageClearResult : EodUIBase
                     // These modes allow retry only in a local network game.
                     NGUITools.SetActive(m_BtnRetry, false);    // 리트라이 비활성
 
-                    if (EodSceneManager.Get.NetworkGameMode == NetworkGameMode.Local)
+                    if (EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eSingle_Normal)
                     {
                         NGUITools.SetActive(m_BtnRetry, true);
                     }
