@@ -18,6 +18,13 @@ using Input = UnityEngine.Input;
 /// </summary>
 public sealed class EodUIOccupationPartyInvitePopup : EodUIBase
 {
+    // Protocol results this popup tells apart: 0 is success, 5009 a missing player.
+    enum eResult
+    {
+        OK = 0,
+        PRESENTCE_NOT_FOUND_PRESENT = 5009,
+    }
+
     public enum eInviteUserType
     {
         eNone = -1,      // 없음
