@@ -14,6 +14,8 @@ using PelveBex.EvilOfDarkness.Result;
 using static PelveBex.EvilOfDarkness.TableEnum;
 using UnityEngine;
 using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
+using Action = System.Action;
+using GuardianStone = PelveBex.EvilOfDarkness.Protocol.Common.Data.GuardianStone;
 
 public sealed class EodUIGuildBattleWindow : EodUIBase
 {
@@ -215,7 +217,7 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 			}
 			else if (nowDeck.Count <= i)
 			{
-				DeckSlot[i].InitInformation(null);
+				DeckSlot[i].InitInformation((PlayerCache)null);
 			}
 			else
 			{
@@ -543,8 +545,8 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 			component.transform.localScale = Vector3.one;
 			guildRankingRewardSlotList.Add(component);
 		}
-		buttonSetGuildReward.Active(active: false);
-		buttonSetPersonalReward.Active(active: true);
+		buttonSetGuildReward.Active(false);
+		buttonSetPersonalReward.Active(true);
 		rankingRewardUITable.repositionNow = true;
 		// This waits until the table has been repositioned before scrolling back to the top. If it
 		// ran immediately, the scroll would apply to the old layout.
@@ -576,8 +578,8 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 			component.transform.localScale = Vector3.one;
 			guildRankingRewardSlotList.Add(component);
 		}
-		buttonSetGuildReward.Active(active: true);
-		buttonSetPersonalReward.Active(active: false);
+		buttonSetGuildReward.Active(true);
+		buttonSetPersonalReward.Active(false);
 		rankingRewardUITable.repositionNow = true;
 		Invoke("ResetRewardDragScroll", 0.1f);
 	}
@@ -888,7 +890,7 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 						skillInfo.SkillLaneIndex = skill.slotIndex;
 						skillInfo.SkillEquipeLane = skill.skillLane;
 						skillInfo.SkillUpgradeLv = skill.level;
-						skillInfo.SkillType = eSkillType.USER;
+						skillInfo.SkillType = PelveBex.EvilOfDarkness.TableEnum.eSkillType.ACTIVE;
 						// An active skill counts as equipped only when it has both a lane and a
 						// slot.
 						if (skill.skillLane != 0 && skill.slotIndex != -1)
@@ -914,7 +916,7 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 						skillInfo2.SkillLaneIndex = skill2.slotIndex;
 						skillInfo2.SkillEquipeLane = skill2.skillLane;
 						skillInfo2.SkillUpgradeLv = skill2.level;
-						skillInfo2.SkillType = eSkillType.USER;
+						skillInfo2.SkillType = PelveBex.EvilOfDarkness.TableEnum.eSkillType.ACTIVE;
 						skillInfo2.IsEquip = true;
 					}
 				}
@@ -931,7 +933,7 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 						skillInfo3.SkillLaneIndex = skill3.slotIndex;
 						skillInfo3.SkillEquipeLane = skill3.skillLane;
 						skillInfo3.SkillUpgradeLv = skill3.level;
-						skillInfo3.SkillType = eSkillType.USER;
+						skillInfo3.SkillType = PelveBex.EvilOfDarkness.TableEnum.eSkillType.ACTIVE;
 						skillInfo3.IsEquip = true;
 					}
 				}
@@ -943,13 +945,13 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 			{
 				foreach (PelveBex.EvilOfDarkness.GameDatascript.Servant item in dataList)
 				{
-					ServantInfo servantInfo = new ServantInfo();
-					servantInfo.GeneralTypeCode = item.generalTypeCode;
-					servantInfo.eGrade = item.summonGrade;
-					servantInfo.Level = 1;
-					servantInfo.IsSummonCheck = false;
-					servantInfo.EquipIndex = -1;
-					characterInfo.ServantRack.Add(servantInfo);
+					ServantInfo tableServantInfo = new ServantInfo();
+					tableServantInfo.GeneralTypeCode = item.generalTypeCode;
+					tableServantInfo.eGrade = item.summonGrade;
+					tableServantInfo.Level = 1;
+					tableServantInfo.IsSummonCheck = false;
+					tableServantInfo.EquipIndex = -1;
+					characterInfo.ServantRack.Add(tableServantInfo);
 				}
 			}
 			if (pCharacterInfo.equippedServants == null)
@@ -1079,7 +1081,7 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 			EodStateManager.Get.InState(eStatePosition.OkMessageButton);
 			// The claim button is disabled after a successful claim so the same reward is not
 			// requested twice.
-			buttonGetPersonalReward.Active(active: false);
+			buttonGetPersonalReward.Active(false);
 			EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(406));
 			return;
 		}

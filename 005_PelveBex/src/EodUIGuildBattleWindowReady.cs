@@ -12,6 +12,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 
 using DataCharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 using UnitOptionAbility = PelveBex.EvilOfDarkness.Client.EodAbilityStatus;
+using Guild = PelveBex.EvilOfDarkness.Protocol.Common.Data.Guild;
 
 public class EodUIGuildBattleWindowReady : EodUIBase
 {
@@ -533,7 +534,7 @@ public class EodUIGuildBattleWindowReady : EodUIBase
 			// 혹시 List를 건드린다면
 			else if (NowDeckMember.Count <= i)
 			{
-				DeckSlot[i].InitInformation(null);
+				DeckSlot[i].InitInformation((PlayerCache)null);
 			}
 			else
 			{

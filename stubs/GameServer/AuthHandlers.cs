@@ -1,6 +1,5 @@
 // Stands in for the game's servers: the authentication server's protocols (accounts, login, server list).
 using System;
-using System.Linq;
 using PelveBex.EvilOfDarkness.Protocol.Authentication;
 
 namespace GameServer
@@ -29,14 +28,14 @@ namespace GameServer
             {
                 var account = Login(c, world.ByRelation(r.accountRelation, r.account));
                 return new LoginUserByInput.Response(account.SerialCode, account.AuthenticationNumber, account.Player.nickname, GameServers(), 0,
-                    ChatServers(), null, null, null, DateTime.Now);
+                    ChatServers(), PartyServers(), null, RankServers(), DateTime.Now);
             });
 
             On<LoginUserByAuthNumber.Request>(LoginUserByAuthNumber.ProtocolCode, (c, r) =>
             {
                 var account = Login(c, world.ByAuth(r.authenticationNumber));
                 return new LoginUserByAuthNumber.Response(account.SerialCode, account.AuthenticationNumber, account.Player.nickname, GameServers(), 0,
-                    ChatServers(), null, null, null, DateTime.Now);
+                    ChatServers(), PartyServers(), null, RankServers(), DateTime.Now);
             });
 
             On<GetRecommendGameServer.Request>(GetRecommendGameServer.ProtocolCode, (c, r) =>

@@ -16,17 +16,19 @@ namespace GameServer
     {
         // Gold exchange products: code -> (price in gems, gold received).
         static readonly Dictionary<int, int[]> GoldProducts = new Dictionary<int, int[]> { { 1, new[] { 10, 10000 } }, { 2, new[] { 50, 55000 } }, { 3, new[] { 100, 120000 } } };
-        const int StageEntryAdmission = 1, FriendCountMax = 50;
+        const int StageEntryAdmission = 1, ElitePlaysPerDay = 3, FriendCountMax = 50;
         static int EnhanceCost(int level) { return 100 * (level + 1); }
 
         void AddGame()
         {
             On<PelveBex.EvilOfDarkness.Protocol.Ping.Ping.Request>(eProtocolCode.Ping, (c, r) => new PelveBex.EvilOfDarkness.Protocol.Ping.Ping.Response(r.ping));
 
+            // A player without characters gets no list (the character window then opens the creation of the first slot).
             On<GetPlayerData.Request>(GetPlayerData.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
-                return new GetPlayerData.Response(account.Player, account.Characters.Select(x => x.Data).ToArray());
+                c.KeepNulls = true;
+                return new GetPlayerData.Response(account.Player, account.Characters.Count == 0 ? null : account.Characters.Select(x => x.Data).ToArray());
             });
 
             // The character window selects a slot by class; a class without a character yet gets a new one.
@@ -142,6 +144,13 @@ namespace GameServer
             On<BuyPremiumPackage.Request>(BuyPremiumPackage.ProtocolCode, (c, r) => Unpaid(c, r));
             On<BuyEventPackage.Request>(BuyEventPackage.ProtocolCode, (c, r) => Unpaid(c, r));
             On<BuyLevelupPackage.Request>(BuyLevelupPackage.ProtocolCode, (c, r) => Unpaid(c, r));
+            foreach (var info in registry.All.Where(i => typeof(PelveBex.EvilOfDarkness.Protocol.Common.ProtocolBillingRequest).IsAssignableFrom(i.Request)))
+                table[info.Code] = c =>
+                {
+                    Session(c, ((PelveBex.EvilOfDarkness.Protocol.Common.ProtocolBillingRequest)c.Request).authenticationNumber);
+                    c.Note = "store purchase not verified";
+                    throw new Fail(Results.PurchaseUnpaid);
+                };
 
             On<EnhanceItem.Request>(EnhanceItem.ProtocolCode, (c, r) =>
             {
@@ -156,6 +165,33 @@ namespace GameServer
                 c.Note = "item " + item.itemId + " +" + item.enhanceLevel;
                 return new EnhanceItem.Response { itemId = item.itemId, enhanceLevel = item.enhanceLevel, paidMoneyGamePlay = cost };
             });
+        }
+
+        // Entering a stage takes its admission and hands out the number its result must bring back.
+        ulong EnterStage(Character character, int stageCode)
+        {
+            var w = character.Data.worthCore;
+            if (stageCode <= 0) throw new Fail(Results.InvalidStage);
+            if (w.admission < StageEntryAdmission) throw new Fail(Results.NotEnoughPoint);
+            w.admission -= StageEntryAdmission;
+            character.EnteredStageCode = stageCode;
+            return character.EnteredStageAuth = world.NextId();
+        }
+
+        // A won stage is recorded with a grade by its time: 3 stars within a minute, 2 within two.
+        static sbyte FinishStage(Call call, Character character, Dictionary<int, StageNormal> records, int stageCode, ulong stageAuthNumber, sbyte result, int playSeconds)
+        {
+            if (stageCode != character.EnteredStageCode || stageAuthNumber != character.EnteredStageAuth || stageAuthNumber == 0) throw new Fail(Results.InvalidStage);
+            character.EnteredStageAuth = 0;
+            if (result != (sbyte)Stage.eResult.Win) return 0;
+            sbyte grade = (sbyte)(playSeconds <= 60 ? 3 : playSeconds <= 120 ? 2 : 1);
+            StageNormal record;
+            if (!records.TryGetValue(stageCode, out record)) records[stageCode] = record = new StageNormal { topSecond = int.MaxValue };
+            record.clearGrade = Math.Max(record.clearGrade, grade);
+            record.topSecond = Math.Min(record.topSecond, playSeconds);
+            record.stageAuthNumber = stageAuthNumber;
+            call.Note = "stage " + stageCode + " cleared, grade " + grade;
+            return grade;
         }
 
         static AttendanceRecord[] Attendance(Account account)
@@ -176,35 +212,38 @@ namespace GameServer
             {
                 var character = CharacterOf(c, r);
                 var w = character.Data.worthCore;
-                if (r.stageCode <= 0) throw new Fail(Results.InvalidStage);
-                if (w.admission < StageEntryAdmission) throw new Fail(Results.NotEnoughPoint);
-                w.admission -= StageEntryAdmission;
-                character.EnteredStageCode = r.stageCode;
-                character.EnteredStageAuth = world.NextId();
-                return new EnterStageNormal.Response { stageCode = r.stageCode, stageAuthNumber = character.EnteredStageAuth, admission = w.admission,
+                return new EnterStageNormal.Response { stageCode = r.stageCode, stageAuthNumber = EnterStage(character, r.stageCode), admission = w.admission,
                     admissionRechargeDateTime = w.admissionRechargeDateTime, autoUsingSequalceSkill = r.autoUsingSequalceSkill };
             });
 
-            // A won stage is recorded with a grade by its time: 3 stars within a minute, 2 within two.
             On<StageResultNormal.Request>(StageResultNormal.ProtocolCode, (c, r) =>
             {
                 var character = CharacterOf(c, r);
-                if (r.stageCode != character.EnteredStageCode || r.stageAuthNumber != character.EnteredStageAuth) throw new Fail(Results.InvalidStage);
-                character.EnteredStageAuth = 0;
-                sbyte grade = 0;
-                if (r.stageResult == (sbyte)Stage.eResult.Win)
-                {
-                    grade = (sbyte)(r.playSeconds <= 60 ? 3 : r.playSeconds <= 120 ? 2 : 1);
-                    StageNormal record;
-                    if (!character.NormalStages.TryGetValue(r.stageCode, out record))
-                        character.NormalStages[r.stageCode] = record = new StageNormal { topSecond = int.MaxValue };
-                    record.clearGrade = Math.Max(record.clearGrade, grade);
-                    record.topSecond = Math.Min(record.topSecond, r.playSeconds);
-                    record.stageAuthNumber = r.stageAuthNumber;
-                    c.Note = "stage " + r.stageCode + " cleared, grade " + grade;
-                }
+                sbyte grade = FinishStage(c, character, character.NormalStages, r.stageCode, r.stageAuthNumber, r.stageResult, r.playSeconds);
                 var w = character.Data.worthCore;
                 return new StageResultNormal.Response { resultType = r.stageResult, clearGrade = grade, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+            });
+
+            On<EnterStageElite.Request>(EnterStageElite.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                if (character.EliteDay != DateTime.Now.Date) { character.EliteDay = DateTime.Now.Date; character.ElitePlays.Clear(); }
+                int played;
+                character.ElitePlays.TryGetValue(r.stageCode, out played);
+                if (played >= ElitePlaysPerDay) throw new Fail(Results.NotEnoughPoint);
+                ulong auth = EnterStage(character, r.stageCode);
+                character.ElitePlays[r.stageCode] = ++played;
+                var w = character.Data.worthCore;
+                return new EnterStageElite.Response { stageCode = r.stageCode, stageAuthNumber = auth, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime,
+                    remainPlayCount = ElitePlaysPerDay - played, autoUsingSequalceSkill = r.autoUsingSequalceSkill };
+            });
+
+            On<StageResultElite.Request>(StageResultElite.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                sbyte grade = FinishStage(c, character, character.EliteStages, r.stageCode, r.stageAuthNumber, r.stageResult, r.playSeconds);
+                var w = character.Data.worthCore;
+                return new StageResultElite.Response { resultType = r.stageResult, clearGrade = grade, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
             });
 
             On<GetStageRecord.Request>(GetStageRecord.ProtocolCode, (c, r) => new GetStageRecord.Response { record = CharacterOf(c, r).Data.stageRecord });
@@ -244,8 +283,11 @@ namespace GameServer
             });
 
             On<GetFriends.Request>(GetFriends.ProtocolCode, (c, r) =>
-                new GetFriends.Response(Session(c, r).Friends.Select(world.ByUser).Where(a => a != null)
-                    .Select(a => new Friend { friendUserId = a.Player.userId, playerCache = world.Cache(a) }).ToArray()));
+            {
+                var account = Session(c, r);
+                return new GetFriends.Response(account.Friends.Select(world.ByUser).Where(a => a != null).Select(a => new Friend { friendUserId = a.Player.userId,
+                    trophySendDatatime = account.TrophySent.ContainsKey(a.Player.userId) ? account.TrophySent[a.Player.userId] : DateTime.MinValue, playerCache = world.Cache(a) }).ToArray());
+            });
 
             On<SearchFriend.Request>(SearchFriend.ProtocolCode, (c, r) =>
             {
@@ -347,29 +389,16 @@ namespace GameServer
                 return new GenerateRandomItemEquipment.Response { generatedItems = items };
             });
 
-            // Worth codes are eEquipType values: gems belong to the player, the other goods to the character.
             On<SetupItemWorth.Request>(SetupItemWorth.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
                 var character = CharacterOf(account, r.characterId);
-                var w = character.Data.worthCore;
                 var op = (PelveBex.MathUtility.Operation.eType)r.operationType;
                 var result = new List<Worth>();
                 foreach (var worth in r.worthes ?? new Worth[0])
                 {
-                    int amount;
-                    switch ((eEquipType)worth.worthCode)
-                    {
-                        case eEquipType.Gold: amount = w.moneyGamePlay = PelveBex.MathUtility.Operation.Operate(w.moneyGamePlay, worth.amount, op); break;
-                        case eEquipType.Gem: amount = account.Player.moneyGameCash = PelveBex.MathUtility.Operation.Operate(account.Player.moneyGameCash, worth.amount, op); break;
-                        case eEquipType.RiftKeystone: amount = w.riftKeystone = PelveBex.MathUtility.Operation.Operate(w.riftKeystone, worth.amount, op); break;
-                        case eEquipType.Ruby: amount = w.ruby = PelveBex.MathUtility.Operation.Operate(w.ruby, worth.amount, op); break;
-                        default:
-                            int held;
-                            character.Worthes.TryGetValue(worth.worthCode, out held);
-                            amount = character.Worthes[worth.worthCode] = PelveBex.MathUtility.Operation.Operate(held, worth.amount, op);
-                            break;
-                    }
+                    int amount = PelveBex.MathUtility.Operation.Operate(GetWorth(account, character, worth.worthCode), worth.amount, op);
+                    SetWorth(account, character, worth.worthCode, amount);
                     result.Add(new Worth(worth.worthCode, amount));
                 }
                 return new SetupItemWorth.Response { worthes = result.ToArray() };
