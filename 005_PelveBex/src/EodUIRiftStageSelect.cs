@@ -822,7 +822,7 @@ public sealed class EodUIRiftStageSelect : EodUIBase
                                                    null, null, null);
                 }
                 break;
-            case Result.Game.ERROR_InventoryFull:
+            case Result.Game.InventoryFull:
                 {
                     EodStateManager.Get.InState(eStatePosition.OkMessageButton);
                     string sMsg = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(232);//소지할 수 있는 아이템 수를 초과 하였습니다.;
@@ -936,7 +936,7 @@ public sealed class EodUIRiftStageSelect : EodUIBase
                                                        null, null, null);
                     }
                     break;
-                case Result.Game.ERROR_NotEnoughCash:
+                case Result.Game.GemNotEnough:
                     {
                         // The shop shortcut is offered only outside a game mode; during play a
                         // plain OK message is shown instead.
@@ -1070,7 +1070,7 @@ public sealed class EodUIRiftStageSelect : EodUIBase
                     }
                 }
                 break;
-            case Result.Game.ERROR_CharacterNotFound:
+            case (int)Result.Game.eCode.CHARACTER_INFO_NOT_FOUND:
                 {
                     EodStateManager.Get.InState(eStatePosition.OkMessageButton);
                     EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(176),

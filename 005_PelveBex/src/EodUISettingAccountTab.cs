@@ -160,7 +160,7 @@ public sealed class EodUISettingAccountTab : MonoBehaviour
         // chat server 종료
         EodChatServerManager.Get.SetApplicationQuit();
 
-        Camera cullCam = EodCamera.Get.SetMapCullingMask(EodCamera.eCulMode.Orginal);
+        EodCamera.Get.SetMapCullingMask(EodCamera.eCulMode.Orginal);
         RenderSettings.fogColor = Color.black;
         EodSceneManager.Get.LoadScene(PelveBex.EvilOfDarkness.TableEnum.Type.Login, PelveBex.EvilOfDarkness.TableEnum.eInGameMode.None);
     }
