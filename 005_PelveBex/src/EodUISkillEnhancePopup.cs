@@ -665,7 +665,7 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
                         {
                             skillInfo.SkillUpgradeLv = response.enhanceLevel;
 
-                            EodUISkill skillUI = EodUIManager.Get.GetUIUnit(EodUIManager.eUnitUIName.Skill.ToString()) as EodUISkill;
+                            EodUISkill skillUI = EodUIManager.Get.GetUIUnit("Skill") as EodUISkill;
 
                             if (skillUI != null)
                             {

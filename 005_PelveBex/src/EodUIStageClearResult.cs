@@ -674,7 +674,7 @@ public sealed class EodUIStageClearResult : EodUIBase
 
         // When the bonus-ticket check passes, the item at index (matching items - 1) is marked as
         // the bonus. That index is an offset into the full reward list, not into the filtered one.
-        bool bBonusReward = EodDataManager.Get.CheckIncreaseTicket(EodSceneManager.Get.m_eInGameMode);
+        bool bBonusReward = EodDataManager.Get.CheckIncreaseTicket(EodSceneManager.Get.m_eInGameMode, eBonusType.Item);
 
         List<ItemInfo> tmpItemInfoList = m_RewardItemList.FindAll(target =>
         {
