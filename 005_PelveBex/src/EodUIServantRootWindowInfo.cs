@@ -264,7 +264,7 @@ public sealed class EodUIServantRootWindowInfo : MonoBehaviour
 				return;
 			}
 
-			Servant_Piece servantPieceData = EodGameDatascriptManager.Get.Servant_PieceTable.GetData((int)servantInfo.GeneralTypeCode);
+			ServantPieceStoreProduct servantPieceData = EodGameDatascriptManager.Get.ServantPieceStoreProductTable.GetData((int)servantInfo.GeneralTypeCode);
 
 			if (servantPieceData != null)
 			{
@@ -613,7 +613,7 @@ public sealed class EodUIServantRootWindowInfo : MonoBehaviour
 	void SetPieceCountProgressBar()
 	{
 		CharacterInfo noc = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
-		ServantLevelUP servantLevelupData = EodGameDatascriptManager.Get.ServantLevelUPTable.GetData((int)servantInfo.GeneralTypeCode);
+		ServantLevelUPStatus servantLevelupData = EodGameDatascriptManager.Get.ServantLevelUPStatusTable.GetData((int)servantInfo.GeneralTypeCode);
 		
 		if (servantLevelupData == null)
 			return;
@@ -773,7 +773,7 @@ public sealed class EodUIServantRootWindowInfo : MonoBehaviour
 						// what the player paid, so the panel matches the server without a refetch.
 						servantInfo.ServantPiece.Count -= servantInfo.ServantData.summonCount;
 
-						Servant_Piece servantPieceData = EodGameDatascriptManager.Get.Servant_PieceTable.GetData((int)servantInfo.GeneralTypeCode);
+						ServantPieceStoreProduct servantPieceData = EodGameDatascriptManager.Get.ServantPieceStoreProductTable.GetData((int)servantInfo.GeneralTypeCode);
 
 						if (servantPieceData != null)
 						{

@@ -169,6 +169,10 @@ namespace PelveBex.EvilOfDarkness.GameDatascript {
             }
         }
         /// <summary>
+        /// Pieces needed to promote from each grade, indexed by the current grade.
+        /// </summary>
+        public List<int> pieceCounts { get; set; }
+        /// <summary>
         /// Both grade members use TableEnum.eSummonGrade and skip the packing check.
         /// </summary>
         public TableEnum.eSummonGrade summonGrade {
