@@ -40,6 +40,7 @@ public sealed class EodDataManager : MonoBehaviour
 	public int m_LastPlayAct = 0;
 	public int m_LastSelectTranscendenceStage = 0;
     public int m_CurrentBoughtPremiumPackage;
+    public int m_PreviousBoughtPremiumPackage;
     public int m_RemainMonthlyRewardCount;
     public int m_todayDeletableFriendCount;
     public int m_AddMonthlyReward;
