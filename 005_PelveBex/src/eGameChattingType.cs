@@ -1,7 +1,7 @@
 public enum eGameChattingType
 {
-	eGlobal,
-	eWorld,
-	eWhisper,
-	eGuild,
+	eGlobal = 0,
+	eWorld = 2,
+	eWhisper = 1,
+	eGuild = 3,
 }
