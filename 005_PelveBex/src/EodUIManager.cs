@@ -41,6 +41,9 @@ public class EodUIManager : MonoBehaviour
 
     public enum eAttachType { Normal, ComboEffect }
 
+    /// <summary>Unit names whose ToString() is the key of the UI table.</summary>
+    public enum eUnitUIName { Skill }
+
     private Dictionary<string, EodUIBase> activatedUIUnits = new Dictionary<string, EodUIBase>();
 
     public UIRoot uiRoot;

@@ -18,6 +18,9 @@ using Input = UnityEngine.Input;
 /// </summary>
 public sealed class EodUIOccupationPartyInvitePopup : EodUIBase
 {
+    /// <summary>Protocol results that this popup tells apart: 0 is success, 5009 a missing player.</summary>
+    public enum eResult { OK = 0, PRESENTCE_NOT_FOUND_PRESENT = 5009 }
+
     public enum eInviteUserType
     {
         eNone = -1,      // 없음

@@ -141,7 +141,7 @@ namespace PelveBex.EvilOfDarkness.Define
 		    ROGUE = 118,
 		    AS = 119,
 		    ASSASSIN = 120,
-		    Citizen = 121,
+		    Citizen = Berserker,
 		    Haman = 122,
 		    RANGER = 123,
 		    RangeDealer = 124,
@@ -189,6 +189,11 @@ namespace PelveBex.EvilOfDarkness.Define
 		    MAX = Max,
 		    eClass_Rogue = ROGUE,
 		    assassin = ASSASSIN,
+		    // the tutorial's names for the four player classes, whose portraits sit at the class values
+		    Agent = DemonHunter,
+		    Cult = Archon,
+		    Traveler = Knight,
+		    NPC = eClass_NPC,
         }
 
         public static eCharacterClass ParseClass(string value) { return (eCharacterClass)Enum.Parse(typeof(eCharacterClass), value, true); }

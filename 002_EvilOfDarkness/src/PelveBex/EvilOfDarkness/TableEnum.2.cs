@@ -67,6 +67,8 @@ namespace PelveBex.EvilOfDarkness
 			IngameScene = GamePlay,
 			DUNGEON = Dungeon,
 			Village = eVillage,
+			MainLobbyScene = Lobby,
+			eScene_InGame = GamePlay,
 		}
 
 		#region 몬스터 정의
@@ -100,6 +102,7 @@ namespace PelveBex.EvilOfDarkness
 			// names callers use for the members above
 			MONSTER_GRADE_SERVANT = Servant,
 			MiddleBoss = Intermediate,
+			SUMMON = MySummon,
 		}
 
 		/// <summary>

@@ -186,6 +186,7 @@ namespace PelveBex.EvilOfDarkness.Define
             eGold = 39,
             ePurple = 40,
             eRed = 41,
+            White = 42,
             // names callers use for the members above
             normal = Normal,
             NORMAL = Normal,
@@ -212,6 +213,10 @@ namespace PelveBex.EvilOfDarkness.Define
             eGrade_LorvitorItem = LORVITOR,
             Magical = Magic,
             GENERAL = Normal,
+            Blue = eBlue,
+            Purple = ePurple,
+            Red = eRed,
+            Gold = eGold,
         };
 
         public enum eOptionChangeType
