@@ -18,4 +18,5 @@ public enum eAccountRelation
 	FACEBOOK = Facebook,
 	eNone = None,
 	NONE = None,
+	E_A_PELVEBEX_FORM = Custom,
 }

@@ -6,5 +6,7 @@ public enum ENetworkGameMode
     eSingle_Normal,
     eMulty_Transcendence,
     eOccupationMode,
-    eNetVillage
+    eNetVillage,
+    // names callers use for the members above
+    Local = eSingle_Normal,
 }
