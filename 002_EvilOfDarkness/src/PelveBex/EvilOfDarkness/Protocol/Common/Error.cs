@@ -1,14 +1,12 @@
-using PelveBex.EvilOfDarkness.Protocol.Common.Define;
-
 namespace PelveBex.EvilOfDarkness.Protocol.Common
 {
 	/// <summary>
-	/// Result codes as int constants, compared with the int result directly. The friend limits are
-	/// 5011 (member count) and 5012 (request count), the numbers the friend windows test.
+	/// Result codes of the friend request: 0 is success, 5011 a full friend list, 5012 too many
+	/// pending requests.
 	/// </summary>
 	public static class Error
 	{
-		public const int NoError = (int)eResultCode.R_SUCCESS;
+		public const int NoError = 0;
 		public const int FriendInvalidMemberCount = 5011;
 		public const int FriendInvalidRequestCount = 5012;
 	}
