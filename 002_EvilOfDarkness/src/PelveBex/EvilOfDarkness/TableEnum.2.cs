@@ -861,14 +861,15 @@ namespace PelveBex.EvilOfDarkness
 			NearestEnemyFollow,
 			CreatorAttatch,
 			CreatorFollow,
-			化C,
-			化D,
-			化E,
-			目_T,
-			至_T,
-			までC,
-			至_F,
-			追C,
+			// names EodProjectile uses for the members above (by the move each case does)
+			化C = ArcHighAngle,
+			化D = ArcMiddleAngle,
+			化E = ArcLowAngle,
+			目_T = NearestEnemyFollow,
+			至_T = NearestEnemyAttatch,
+			までC = CreatorAttatch,
+			至_F = Straight,
+			追C = CreatorFollow,
 		}
 
 		public enum eDungeonType
