@@ -1,7 +1,10 @@
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+
+/// <summary>Failure codes the PvP window tells apart; the numbers are those of eResultCode.</summary>
 public enum EodResultCode
 {
-	PVP_NOT_RESET_PERMISSION,
-	INSUFFICIENT_WORTH_DIAMOND,
-	OTHER_FATIGUE_CONSUMPTION_ERROR,
-	NOT_WEEKLY_RANKING_REWARD,
+	PVP_NOT_RESET_PERMISSION = (int)eResultCode.PVP_NOT_RESET_PERMISSION,
+	INSUFFICIENT_WORTH_DIAMOND = (int)eResultCode.INSUFFICIENT_WORTH_DIAMOND,
+	OTHER_FATIGUE_CONSUMPTION_ERROR = (int)eResultCode.OTHER_FATIGUE_CONSUMPTION_ERROR,
+	NOT_WEEKLY_RANKING_REWARD = (int)eResultCode.NOT_WEEKLY_RANKING_REWARD,
 }
