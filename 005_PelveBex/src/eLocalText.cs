@@ -1,6 +1,10 @@
+/// <summary>
+/// Text-table codes of the occupation matching window's texts.
+/// The table's numbers for these names are not in the sources, so they take a block of their own (9907xxx).
+/// </summary>
 public enum eLocalText
 {
-	eLocalText_GameStart,
+	eLocalText_GameStart = 9907001,
 	eLocalText_2P,
 	eLocalText_3P,
 	eLocalText_4P,

@@ -63,10 +63,13 @@ namespace PelveBex.EvilOfDarkness
 			StageUI = NormalDungeonStageUIState,
         }
 
-        /// <summary> Text keys of result windows; callers pass them as text codes. </summary>
+        /// <summary>
+        /// Text keys of result windows, passed as text codes. The table's numbers for these names are not in the sources,
+        /// so they take a block of their own (9909xxx).
+        /// </summary>
         public enum eString
         {
-            OccupationModeGameClearTitle,
+            OccupationModeGameClearTitle = 9909001,
             StageTimeGoldBonus,
             StageResultHot,
             GotoTownGame,
