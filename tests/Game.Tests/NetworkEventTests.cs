@@ -14,6 +14,8 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using UnityEngine;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Game.Tests
 {
     /// <summary>Reads the retry count that NetworkEvent keeps to itself.</summary>
