@@ -674,7 +674,7 @@ public sealed class EodUIStageClearResult : EodUIBase
 
         // When the bonus-ticket check passes, the item at index (matching items - 1) is marked as
         // the bonus. That index is an offset into the full reward list, not into the filtered one.
-        bool bBonusReward = EodDataManager.Get.CheckIncreaseTicket(EodSceneManager.Get.m_eInGameMode);
+        bool bBonusReward = EodDataManager.Get.CheckIncreaseTicket(EodSceneManager.Get.m_eInGameMode, eBonusType.Item);
 
         List<ItemInfo> tmpItemInfoList = m_RewardItemList.FindAll(target =>
         {
@@ -746,7 +746,7 @@ public sealed class EodUIStageClearResult : EodUIBase
                     // These modes allow retry only in a local network game.
                     NGUITools.SetActive(m_BtnRetry, false);    // 리트라이 비활성
 
-                    if (EodSceneManager.Get.NetworkGameMode == NetworkGameMode.Local)
+                    if (EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eSingle_Normal)
                     {
                         NGUITools.SetActive(m_BtnRetry, true);
                     }
