@@ -1255,7 +1255,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 									l_SkillInfomation.SkillLaneIndex				=	l_SkillInfo.slotIndex;
 									l_SkillInfomation.SkillEquipeLane				=	l_SkillInfo.skillLane;
 									l_SkillInfomation.SkillUpgradeLv					=	l_SkillInfo.level;
-									l_SkillInfomation.SkillType						=	eSkillType.GuardianPassive;
+									l_SkillInfomation.SkillType						=	TableEnum.eSkillType.GuardianPassive;
 									// An active skill counts as equipped only if it has a nonzero
 									// lane and a slot other than -1. Passive and guardian passive
 									// skills below are always marked equipped.
@@ -1280,7 +1280,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 									l_SkillInfomation.SkillLaneIndex = l_PassiveSkillInfo.slotIndex;
 									l_SkillInfomation.SkillEquipeLane = l_PassiveSkillInfo.skillLane;
 									l_SkillInfomation.SkillUpgradeLv = l_PassiveSkillInfo.level;
-									l_SkillInfomation.SkillType = eSkillType.GuardianPassive;
+									l_SkillInfomation.SkillType = TableEnum.eSkillType.GuardianPassive;
 									l_SkillInfomation.IsEquip = true;
 								}
 							}
@@ -1298,7 +1298,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 									l_SkillInfomation.SkillLaneIndex = l_PassiveSkillInfo.slotIndex;
 									l_SkillInfomation.SkillEquipeLane = l_PassiveSkillInfo.skillLane;
 									l_SkillInfomation.SkillUpgradeLv = l_PassiveSkillInfo.level;
-									l_SkillInfomation.SkillType = eSkillType.GuardianPassive;
+									l_SkillInfomation.SkillType = TableEnum.eSkillType.GuardianPassive;
 									l_SkillInfomation.IsEquip = true;
 								}
 							}
