@@ -1310,6 +1310,118 @@ public partial class EodUICharacterSelect : EodUIBase
 
     }
 
+    private void OnCompleteSelectPlayerCharacter(int result, PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter.Response response)
+    {
+        EodUIManager.Get.RemoveWaitingUI();
+
+        switch ((PelveBex.EvilOfDarkness.Result.CommonDefine.ResultOfGame)result)
+        {
+            case PelveBex.EvilOfDarkness.Result.CommonDefine.ResultOfGame.SUCCESS:
+                if (response != null && response.myCharacter != null)
+                {
+                    CharacterInfo _info = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
+                    if (_info != null)
+                    {
+                        PelveBex.EvilOfDarkness.Protocol.Common.Data.PlayerCharacter.Basic basic = response.myCharacter.basicInfo;
+                        _info.ItemRack.Clear();
+                        _info.AvatarRack.Clear();
+
+                        _info.CharacterID = basic.characterId;
+                        _info.ClassType = (Character.eClass)basic.characterClass;
+                        _info.Level = basic.level;
+                        _info.GuildPoint = (int)basic.guild;
+                        _info.SetCharacterTitle(basic.title, basic.titleColorKey);
+                        _info.m_nRemainCallFreindCount = response.remainCallFriendCount;
+
+                        if (response.myCharacter.detailInfo != null)
+                        {
+                            _info.Experience = response.myCharacter.detailInfo.experience;
+                            _info.InvenExtendGrade = response.myCharacter.detailInfo.itemInventoryExtensionGrade;
+                        }
+
+                        if (response.myCharacter.worthCore != null)
+                        {
+                            _info.AdmissionTicket = response.myCharacter.worthCore.admission;
+                            _info.AdmissionRechargeDateTime = response.myCharacter.worthCore.admissionRechargeDateTime;
+                        }
+
+                        // Equipped and bag items both come in the inventory; each joins the rack of this character.
+                        if (response.itemInventory != null)
+                        {
+                            foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.EquipmentItem equipItem in response.itemInventory)
+                            {
+                                new ItemInfo(equipItem, _info, true);
+                            }
+                        }
+
+                        if (response.avatarItems != null)
+                        {
+                            foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.AvatarItem avatarItem in response.avatarItems)
+                            {
+                                PelveBex.EvilOfDarkness.GameDatascript.Avatar avatarData = EodGameDatascriptManager.Get.AvatarTable.GetData(avatarItem.avatarItemCode);
+                                if (avatarData != null)
+                                {
+                                    AvatarInfo avatarInfo = new AvatarInfo();
+
+                                    avatarInfo.GeneralTypeCode = (int)avatarData.avatarIndex;
+                                    avatarInfo.ClassType = avatarData.classType;
+                                    avatarInfo.EquipType = avatarData.equipType;
+                                    avatarInfo.Count = 1;
+                                    avatarInfo.PartModelCode = avatarData.avatarPartsGeneralCode;
+                                    avatarInfo.IsEquipCheck = basic.equippedAvatarItems != null && Array.Exists(basic.equippedAvatarItems, (equipped) => equipped.avatarItemCode == avatarItem.avatarItemCode);
+
+                                    _info.AvatarRack.Add(avatarInfo);
+                                }
+                            }
+                        }
+
+                        if (response.tutorials != null)
+                        {
+                            foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.Tutorial tutorial in response.tutorials)
+                            {
+                                _info.SetCompleteTutorialCode(tutorial.tutorialCode);
+                                EodDataManager.Get.m_completeTutorialList.Add(tutorial.tutorialCode);
+                            }
+                        }
+
+                        if (response.stories != null)
+                        {
+                            foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.Story story in response.stories)
+                            {
+                                _info.SetCompleteStorySceneCode(story.storyCode);
+                            }
+                        }
+
+                        EodDataManager.Get.SelectedCharacter = _info;
+                    }
+
+                    bGameStart = true;
+                    EodChatServerManager.Get.m_checkCompleteSelectPlayerCharacter = true;
+
+                    if (OnClickCharacterSelect != null)
+                    {
+                        OnClickCharacterSelect();
+                    }
+                }
+                break;
+
+            default:
+                if (PelveBex.EvilOfDarkness.Result.Common.IsValid(result) == false)
+                {
+                    if (0 < result)
+                    {
+                        EodStateManager.Get.InState(eStatePosition.OkMessageButton);
+                        EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(TextData.DataType.DataType_StringData_GetPlayerDataUnknownEnum) + result.ToString(), null, null);
+                    }
+                    else
+                    {
+                        EodErrorCheckManager.Get.ErrorCodeCheck(result);
+                    }
+                }
+                break;
+        }
+    }
+
     private void SendNetworkEventChangeRepresentativeCharacter()
     {
         EodUIManager.Get.CreateWaitingUI(true, true, true);
