@@ -1345,7 +1345,7 @@ public partial class EodUICharacterSelect : EodUIBase
                             _info.AdmissionRechargeDateTime = response.myCharacter.worthCore.admissionRechargeDateTime;
                         }
 
-                        // Equipped and bag items both come in the inventory; each joins the rack of this character.
+                        // Each inventory item carries its own equip state (equipType) and joins the rack of this character.
                         if (response.itemInventory != null)
                         {
                             foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.EquipmentItem equipItem in response.itemInventory)
