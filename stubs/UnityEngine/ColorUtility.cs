@@ -1,25 +1,33 @@
-// Stand-in for the Unity engine (UnityEngine.ColorUtility): colours to and from HTML hex strings.
-using System;
+// Stands in for UnityEngine.ColorUtility: colours to and from HTML hex strings ("#RGB", "#RGBA", "#RRGGBB", "#RRGGBBAA").
 using System.Globalization;
 
 namespace UnityEngine
 {
     public static class ColorUtility
     {
-        static string X(float f) { return ((int)Math.Round(Mathf.Clamp01(f) * 255f)).ToString("X2"); }
-        public static string ToHtmlStringRGB(Color c) { return X(c.r) + X(c.g) + X(c.b); }
+        static int Byte(float v) { return (int)System.Math.Round(Mathf.Clamp01(v) * 255f); }
 
-        /// <summary>"#RGB", "#RGBA", "#RRGGBB" or "#RRGGBBAA"; a missing alpha is 1.</summary>
-        public static bool TryParseHtmlString(string s, out Color color)
+        public static string ToHtmlStringRGB(Color color)
         {
-            color = new Color(0, 0, 0, 1);
-            if (string.IsNullOrEmpty(s) || s[0] != '#') return false;
-            string h = s.Substring(1);
-            if (h.Length == 3 || h.Length == 4) { var d = new char[h.Length * 2]; for (int i = 0; i < h.Length; i++) d[2 * i] = d[2 * i + 1] = h[i]; h = new string(d); }
-            if (h.Length == 6) h += "FF";
+            return string.Format("{0:X2}{1:X2}{2:X2}", Byte(color.r), Byte(color.g), Byte(color.b));
+        }
+
+        public static bool TryParseHtmlString(string htmlString, out Color color)
+        {
+            color = new Color(0f, 0f, 0f, 1f);
+            if (string.IsNullOrEmpty(htmlString) || htmlString[0] != '#') return false;
+            string hex = htmlString.Substring(1);
+            if (hex.Length == 3 || hex.Length == 4)
+            {
+                var sb = new System.Text.StringBuilder();
+                foreach (char c in hex) sb.Append(c).Append(c);
+                hex = sb.ToString();
+            }
+            if (hex.Length != 6 && hex.Length != 8) return false;
             uint v;
-            if (h.Length != 8 || !uint.TryParse(h, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out v)) return false;
-            color = new Color((v >> 24) / 255f, ((v >> 16) & 0xFF) / 255f, ((v >> 8) & 0xFF) / 255f, (v & 0xFF) / 255f);
+            if (!uint.TryParse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out v)) return false;
+            if (hex.Length == 6) v = (v << 8) | 0xFF;
+            color = new Color(((v >> 24) & 0xFF) / 255f, ((v >> 16) & 0xFF) / 255f, ((v >> 8) & 0xFF) / 255f, (v & 0xFF) / 255f);
             return true;
         }
     }

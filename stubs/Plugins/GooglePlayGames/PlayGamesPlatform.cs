@@ -1,4 +1,4 @@
-// Stands in for Google Play Games for Unity's PlayGamesPlatform (the Social platform of Google Play): it never signs in.
+// Stands in for Google Play Games' PlayGamesPlatform: it becomes the active social platform but never signs anyone in.
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
@@ -8,9 +8,15 @@ namespace GooglePlayGames
     {
         static PlayGamesPlatform instance;
         readonly ILocalUser user = new UnityEngine.SocialPlatforms.Impl.LocalUser();
-        public static bool DebugLogEnabled { get; set; }
+
         public static PlayGamesPlatform Instance { get { return instance ?? (instance = new PlayGamesPlatform()); } }
-        public static PlayGamesPlatform Activate() { Social.Active = Instance; return Instance; }
+
+        public static PlayGamesPlatform Activate()
+        {
+            Social.Active = Instance;
+            return Instance;
+        }
+
         public ILocalUser localUser { get { return user; } }
         public bool IsAuthenticated() { return user.authenticated; }
         public string GetUserId() { return user.id; }
