@@ -1087,7 +1087,7 @@ public sealed class EodUICharMiniInfo : EodUIBase
 			else if (EodSceneManager.Get.CurrentScene == null || EodSceneManager.Get.CurrentScene.GetMyEntity() == null || !EodSceneManager.Get.CurrentScene.GetMyEntity().cameraenterfocususe)
 			{
 				EodGameSettings.Get.SetCameraConfigIndex();
-				EodCamera.Get.SetChangeCameraConfig(EodGameSettings.Get.GetCameraConfig());
+				EodCamera.Get.SetChangeCameraConfig(EodGameSettings.Get.GetCameraConfig(), 0f);
 				EodCamera.Get.SetReturnRotateCamera(5f);
 			}
 		}

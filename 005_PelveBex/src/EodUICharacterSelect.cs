@@ -833,7 +833,7 @@ public partial class EodUICharacterSelect : EodUIBase
 
     private void OnCompleteGetPlayerData(int result, PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData.Response response)
     {
-        EodLogManager.Get.Log("OnCompleteGetPlayerData : " + result.ToString());
+        EodLogManager.Get.LogToGUI("OnCompleteGetPlayerData : " + result.ToString());
         Debug.LogWarning("OnCompleteGetPlayerData : " + result.ToString());
         switch ((PelveBex.EvilOfDarkness.Result.CommonDefine.ResultOfGame)result)
         {

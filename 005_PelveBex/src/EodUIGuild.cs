@@ -430,16 +430,12 @@ public sealed class EodUIGuild : EodUIBase
 						{
 							case eGuildError.eGuildError_JoinedGuildUnitMember:
 								{
-									EodUIManager.Get.ShowSystemMessage(false,
-									   EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)eTextCommon.NOT_EXIST),
-									  EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)eTextCommon.GUILD_JOIN_REJECT),false);
+									EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)eTextCommon.GUILD_JOIN_REJECT));
 								}
 								break;
 							default:
 								{
-									EodUIManager.Get.ShowSystemMessage(false,
-									   EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)eTextCommon.NOT_EXIST),
-									  EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)eTextCommon.GUILD_JOIN_REJECT),false);
+									EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)eTextCommon.GUILD_JOIN_REJECT));
 								}
 								break;
 						}
