@@ -41,8 +41,14 @@ static class Program
             child.transform.SetParent(gameManager.transform, false);
             child.AddComponent(typeof(EodGameManager).Assembly.GetType(managers[i, 1], true));
         }
+        BuildUIManager(gameManager.transform.Find("UIManager").GetComponent<EodUIManager>());
+        new GameObject("Main Camera", typeof(Camera), typeof(EodCamera));
+        new GameObject("IapManager", typeof(IapManager));
+        new GameObject("AnalyticsManager", typeof(GoogleAnalyticsV4), typeof(AnalyticsManager));
+
         var game = gameManager.AddComponent<EodGameManager>();
         game.developerTestOption.connectToServerType = eServiceRelease.LocalMachine;
+        game.LogBuildMode = true;
         gameManager.SetActive(true);
 
         for (int frame = 0; frame != frameLimit && !PlayerLoop.QuitRequested; frame++)
@@ -50,6 +56,30 @@ static class Program
             PlayerLoop.RunFrame();
             Thread.Sleep(16);
         }
+        PlayerLoop.Quit();
         return 0;
+    }
+
+    // The UI Root under the UI manager, with the camera, panels and HUD managers its fields point at.
+    static void BuildUIManager(EodUIManager ui)
+    {
+        var root = new GameObject(EodUIManager.GameObjectName.UIRoot, typeof(UIRoot));
+        root.transform.SetParent(ui.transform, false);
+        ui.uiRoot = root.GetComponent<UIRoot>();
+        ui.uiCamera = Child<Camera>(root, "Camera");
+        ui.mainUIs = Child<UIPanel>(root, "MainUIs").gameObject;
+        ui.panelComboEffects = Child<UIPanel>(root, "ComboEffects");
+        ui.hudDamageManager = Child<EodHUDDamageManager>(root, "HUDDamageManager");
+        ui.hudLifeGaugeManager = Child<EodHUDHPGaugeManager>(root, "HUDHPGaugeManager");
+        ui.hud2dNavyManager = Child<EodHUDHP2dNavyManager>(root, "HUD2dNavyManager");
+        ui.userNameManager = Child<EodUserNameManager>(root, "UserNameManager");
+        ui.speechBubbleManager = Child<EodSpeechBubbleManager>(root, "SpeechBubbleManager");
+    }
+
+    static T Child<T>(GameObject parent, string name) where T : Component
+    {
+        var child = new GameObject(name);
+        child.transform.SetParent(parent.transform, false);
+        return child.AddComponent<T>();
     }
 }
