@@ -39,10 +39,13 @@ static class Program
         {
             var child = new GameObject(managers[i, 0]);
             child.transform.SetParent(gameManager.transform, false);
-            child.AddComponent(typeof(EodGameManager).Assembly.GetType(managers[i, 1], true));
+            PlayerLoop.FillReferences(child.AddComponent(typeof(EodGameManager).Assembly.GetType(managers[i, 1], true)));
         }
+        gameManager.transform.Find("SoundManager").gameObject.AddComponent<AudioSource>();
         BuildUIManager(gameManager.transform.Find("UIManager").GetComponent<EodUIManager>());
-        new GameObject("Main Camera", typeof(Camera), typeof(EodCamera));
+        var mainCamera = new GameObject("Main Camera", typeof(Camera));
+        mainCamera.SetActive(false);
+        PlayerLoop.FillReferences(mainCamera.AddComponent<EodCamera>());
         new GameObject("IapManager", typeof(IapManager));
         new GameObject("AnalyticsManager", typeof(GoogleAnalyticsV4), typeof(AnalyticsManager));
 
@@ -50,6 +53,7 @@ static class Program
         game.developerTestOption.connectToServerType = eServiceRelease.LocalMachine;
         game.LogBuildMode = true;
         gameManager.SetActive(true);
+        mainCamera.SetActive(true);
 
         for (int frame = 0; frame != frameLimit && !PlayerLoop.QuitRequested; frame++)
         {

@@ -119,9 +119,24 @@ namespace UnityEngine
         static string Root { get { return Path.Combine(Application.dataPath, "Resources"); } }
         static Object LoadFile(string file, Type type)
         {
+            if (Path.GetExtension(file) == ".prefab" && (type == null || type == typeof(GameObject))) return LoadPrefab(file);
             if (!textExt.Contains(Path.GetExtension(file).ToLowerInvariant())) return null;
             if (type != null && !type.IsAssignableFrom(typeof(TextAsset))) return null;
             return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) };
+        }
+        /// <summary>A prefab in its plainest form: a text file naming one component type a line. The asset is an
+        /// inactive object holding those components, its serialized references filled as PlayerLoop.FillReferences does;
+        /// Instantiate makes an active copy.</summary>
+        static Object LoadPrefab(string file)
+        {
+            var g = new GameObject(Path.GetFileNameWithoutExtension(file)) { asset = true };
+            g.SetActive(false);
+            foreach (var line in File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0))
+            {
+                var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(line)).FirstOrDefault(t => t != null);
+                if (type != null) PlayerLoop.FillReferences(g.AddComponent(type));
+            }
+            return g;
         }
         public static Object Load(string path) { return Load(path, null); }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }

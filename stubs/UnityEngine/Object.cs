@@ -25,7 +25,7 @@ namespace UnityEngine
         public override bool Equals(object other) { return ReferenceEquals(this, other) || (other == null && destroyed); }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
+        internal static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
         public static bool operator ==(Object a, Object b) { bool an = IsNull(a), bn = IsNull(b); return an || bn ? an && bn : ReferenceEquals(a, b); }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public static implicit operator bool(Object o) { return !IsNull(o); }
@@ -106,6 +106,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> all = new List<GameObject>();
         internal readonly List<Component> components = new List<Component>();
         bool activeSelfField = true;
+        internal bool asset;
         Transform tr;
 
         public GameObject() : this("New Game Object") { }
@@ -231,7 +232,7 @@ namespace UnityEngine
                 n.go = g; g.components.Add(n); map[c] = n;
             }
             foreach (Transform ch in src.tr.children) CloneTree(ch.gameObject, map).tr.SetParent(g.tr, false);
-            g.activeSelfField = src.activeSelfField;
+            g.activeSelfField = src.activeSelfField || src.asset;
             return g;
         }
 

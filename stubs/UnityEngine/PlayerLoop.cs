@@ -60,6 +60,35 @@ namespace UnityEngine
             FlushDestroys();
         }
 
+        /// <summary>What a prefab's serialized references hold: each public or [SerializeField] field that is still
+        /// empty gets a child object for a component or GameObject type, a blank asset for an engine asset type
+        /// (texture, material...), a new instance for a [Serializable] class, filled the same way a few levels down.</summary>
+        public static void FillReferences(Component owner) { Fill(owner, owner.transform, 3); }
+
+        static void Fill(object target, Transform parent, int depth)
+        {
+            if (depth == 0) return;
+            for (var ty = target.GetType(); ty != typeof(MonoBehaviour) && ty != typeof(object) && ty != null; ty = ty.BaseType)
+                foreach (var f in ty.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                {
+                    var t = f.FieldType;
+                    var value = f.GetValue(target);
+                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) || t.IsAbstract || (value != null && !(value is Object o && o.destroyed))) continue;
+                    if ((typeof(Component).IsAssignableFrom(t) && t != typeof(Transform)) || t == typeof(GameObject))
+                    {
+                        var child = new GameObject(f.Name);
+                        child.transform.SetParent(parent, false);
+                        value = t == typeof(GameObject) ? (object)child : child.AddComponent(t);
+                    }
+                    else if ((typeof(Object).IsAssignableFrom(t) && !typeof(Component).IsAssignableFrom(t)) || (t.IsClass && t.IsSerializable && t.Assembly != typeof(object).Assembly))
+                        value = t.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null ? null : Activator.CreateInstance(t, true);
+                    else continue;
+                    if (value == null) continue;
+                    f.SetValue(target, value);
+                    Fill(value is GameObject ? ((GameObject)value).transform : value, value is Component c ? c.transform : parent, depth - 1);
+                }
+        }
+
         /// <summary>Sends OnApplicationQuit to every live behaviour, as Unity does before the player exits.</summary>
         public static void Quit()
         {
