@@ -52,6 +52,7 @@ static class Program
         var game = gameManager.AddComponent<EodGameManager>();
         game.developerTestOption.connectToServerType = eServiceRelease.LocalMachine;
         game.LogBuildMode = true;
+        game.NetworkConnectionState = true;
         gameManager.SetActive(true);
         mainCamera.SetActive(true);
 
