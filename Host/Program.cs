@@ -42,7 +42,6 @@ static class Program
             PlayerLoop.FillReferences(child.AddComponent(typeof(EodGameManager).Assembly.GetType(managers[i, 1], true)));
         }
         gameManager.transform.Find("SoundManager").gameObject.AddComponent<AudioSource>();
-        BuildUIManager(gameManager.transform.Find("UIManager").GetComponent<EodUIManager>());
         var mainCamera = new GameObject("Main Camera", typeof(Camera));
         mainCamera.SetActive(false);
         PlayerLoop.FillReferences(mainCamera.AddComponent<EodCamera>());
@@ -56,35 +55,14 @@ static class Program
         gameManager.SetActive(true);
         mainCamera.SetActive(true);
 
-        for (int frame = 0; frame != frameLimit && !PlayerLoop.QuitRequested; frame++)
+        int frame = 0;
+        for (; frame != frameLimit && !PlayerLoop.QuitRequested; frame++)
         {
             PlayerLoop.RunFrame();
             Thread.Sleep(16);
         }
+        Console.WriteLine("host: stopped after {0} frames in scene {1}", frame, EodSceneManager.Get.CurrentScene);
         PlayerLoop.Quit();
         return 0;
-    }
-
-    // The UI Root under the UI manager, with the camera, panels and HUD managers its fields point at.
-    static void BuildUIManager(EodUIManager ui)
-    {
-        var root = new GameObject(EodUIManager.GameObjectName.UIRoot, typeof(UIRoot));
-        root.transform.SetParent(ui.transform, false);
-        ui.uiRoot = root.GetComponent<UIRoot>();
-        ui.uiCamera = Child<Camera>(root, "Camera");
-        ui.mainUIs = Child<UIPanel>(root, "MainUIs").gameObject;
-        ui.panelComboEffects = Child<UIPanel>(root, "ComboEffects");
-        ui.hudDamageManager = Child<EodHUDDamageManager>(root, "HUDDamageManager");
-        ui.hudLifeGaugeManager = Child<EodHUDHPGaugeManager>(root, "HUDHPGaugeManager");
-        ui.hud2dNavyManager = Child<EodHUDHP2dNavyManager>(root, "HUD2dNavyManager");
-        ui.userNameManager = Child<EodUserNameManager>(root, "UserNameManager");
-        ui.speechBubbleManager = Child<EodSpeechBubbleManager>(root, "SpeechBubbleManager");
-    }
-
-    static T Child<T>(GameObject parent, string name) where T : Component
-    {
-        var child = new GameObject(name);
-        child.transform.SetParent(parent.transform, false);
-        return child.AddComponent<T>();
     }
 }
