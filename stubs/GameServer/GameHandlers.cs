@@ -172,7 +172,7 @@ namespace GameServer
         {
             var w = character.Data.worthCore;
             if (stageCode <= 0) throw new Fail(Results.InvalidStage);
-            if (w.admission < StageEntryAdmission) throw new Fail(Results.NotEnoughPoint);
+            if (w.admission < StageEntryAdmission) throw new Fail(Results.NotEnoughAdmission);
             w.admission -= StageEntryAdmission;
             character.EnteredStageCode = stageCode;
             return character.EnteredStageAuth = world.NextId();
@@ -230,7 +230,7 @@ namespace GameServer
                 if (character.EliteDay != DateTime.Now.Date) { character.EliteDay = DateTime.Now.Date; character.ElitePlays.Clear(); }
                 int played;
                 character.ElitePlays.TryGetValue(r.stageCode, out played);
-                if (played >= ElitePlaysPerDay) throw new Fail(Results.NotEnoughPoint);
+                if (played >= ElitePlaysPerDay) throw new Fail(Results.NotEnoughAdmission);
                 ulong auth = EnterStage(character, r.stageCode);
                 character.ElitePlays[r.stageCode] = ++played;
                 var w = character.Data.worthCore;

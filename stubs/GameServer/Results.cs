@@ -13,6 +13,7 @@ namespace GameServer
         public const int CharacterNotFound = (int)eResultCode.E_DATABASE_GET_CACHE_CHARACTER;
         public const int BadParameter = (int)eResultCode.RESULT_CODE_NOT_ENOUGH_PARAMETER;
         public const int NotEnoughPoint = (int)eResultCode.NOT_ENOUGH_POINT;
+        public const int NotEnoughAdmission = PelveBex.EvilOfDarkness.Result.Game.NotEnoughAdmission; // the stage windows test it
         public const int ItemNotFound = (int)eResultCode.RESULT_ERROR_ENHANCE_ITEM_NOT_FOUND;
         public const int NotEnoughMoney = (int)eResultCode.RESULT_ERROR_ENHANCE_ITEM_INVALID_MONEY;
         public const int InvalidStage = (int)eResultCode.RESULT_ERROR_ENTER_STAGE_NORMAL_INVALID_STAGE;
