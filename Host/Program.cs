@@ -6,7 +6,7 @@ using System;
 using System.Threading;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
     // Child object name and its manager component, as the GameManager prefab held them.
     static readonly string[,] managers =
@@ -32,7 +32,22 @@ static class Program
     static int Main(string[] args)
     {
         int frameLimit = args.Length > 0 ? int.Parse(args[0]) : -1;
+        Start();
 
+        int frame = 0;
+        for (; frame != frameLimit && !PlayerLoop.QuitRequested; frame++)
+        {
+            PlayerLoop.RunFrame();
+            Thread.Sleep(16);
+        }
+        Console.WriteLine("host: stopped after {0} frames in scene {1}", frame, EodSceneManager.Get.CurrentScene);
+        PlayerLoop.Quit();
+        return 0;
+    }
+
+    // The first scene's objects, awake; the player loop runs them from the next frame.
+    public static EodGameManager Start()
+    {
         var gameManager = new GameObject(EodGameManager.GameObjectName.Owner);
         gameManager.SetActive(false);
         for (int i = 0; i < managers.GetLength(0); i++)
@@ -54,15 +69,6 @@ static class Program
         game.NetworkConnectionState = true;
         gameManager.SetActive(true);
         mainCamera.SetActive(true);
-
-        int frame = 0;
-        for (; frame != frameLimit && !PlayerLoop.QuitRequested; frame++)
-        {
-            PlayerLoop.RunFrame();
-            Thread.Sleep(16);
-        }
-        Console.WriteLine("host: stopped after {0} frames in scene {1}", frame, EodSceneManager.Get.CurrentScene);
-        PlayerLoop.Quit();
-        return 0;
+        return game;
     }
 }
