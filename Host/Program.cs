@@ -64,9 +64,18 @@ public static class Program
         new GameObject("AnalyticsManager", typeof(GoogleAnalyticsV4), typeof(AnalyticsManager));
 
         var game = gameManager.AddComponent<EodGameManager>();
+        PlayerLoop.FillReferences(game);
         game.developerTestOption.connectToServerType = eServiceRelease.LocalMachine;
         game.LogBuildMode = true;
         game.NetworkConnectionState = true;
+        // Bundles as built with the client (the info steps pass); the CDN's files from the servers' stand-in.
+        game.DataDownLoadType = eDataDownLoadType.LocalBundleDown;
+        var cdn = gameManager.transform.Find("CdnDownManager").GetComponent<EodCdnDownManager>();
+        cdn.CdnAddress = "http://localhost:24514";
+        cdn.CdnDownLoadPath = new[] { "cdn/" };
+        // The state server that the login screen asks for the servers' load: the chat server's stand-in.
+        gameManager.transform.Find("ChatServerManager").GetComponent<EodChatServerManager>().m_mainServerInfoList =
+            new[] { new CMainServerInfo { m_serServerIP = "127.0.0.1", m_ServerPort = 24600 } };
         gameManager.SetActive(true);
         mainCamera.SetActive(true);
         return game;

@@ -403,7 +403,7 @@ public sealed class EodGameManager : MonoBehaviour
 		// This assumes the splash screen asset loaded, since it is not null-checked here as it was
 		// in SplashScreen.
 		splashScreen.Delete();
-		SceneManager.LoadScene(TableEnum.Type.Login, eInGameMode.normal);
+		SceneManager.LoadScene(TableEnum.Type.Logo, eInGameMode.normal);
 		yield return null;
     }
 

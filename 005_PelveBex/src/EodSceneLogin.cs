@@ -38,6 +38,7 @@ public sealed class EodSceneLogin : EodSceneBase
     
 	private void Start()
 	{
+		StartLoad();
 	}
 
 	#region overrides
@@ -60,7 +61,7 @@ public sealed class EodSceneLogin : EodSceneBase
     IEnumerator LoadLoginUI()
     {
         EodStateManager.Get.InState(eStatePosition.Login );
-        EodUIManager.Get.SetVisible("Login", true);
+        EodUIManager.Get.SetVisible("Intro", true);
         yield return null;
     }
 

@@ -1,6 +1,6 @@
 // Stands in for the game's servers: the HTTP side of the authentication and game servers. A body is the
 // JSON of ProtocolBase; as application/octet-stream it is LZ4-compressed then AES-encrypted, and the
-// answer goes back the same way.
+// answer goes back the same way. A GET is the CDN: the files of the cdn folder beside the program.
 using System;
 using System.IO;
 using System.Net;
@@ -51,6 +51,14 @@ namespace GameServer
             var response = context.Response;
             try
             {
+                if (context.Request.HttpMethod == "GET")
+                {
+                    string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, context.Request.Url.AbsolutePath.TrimStart('/'));
+                    if (!File.Exists(file)) response.StatusCode = 404;
+                    else { byte[] data = File.ReadAllBytes(file); response.OutputStream.Write(data, 0, data.Length); }
+                    Program.Log(name, "GET " + context.Request.Url.AbsolutePath + " -> " + response.StatusCode);
+                    return;
+                }
                 bool binary = (context.Request.ContentType ?? "").IndexOf("octet-stream", StringComparison.OrdinalIgnoreCase) >= 0;
                 byte[] body;
                 using (var memory = new MemoryStream()) { context.Request.InputStream.CopyTo(memory); body = memory.ToArray(); }

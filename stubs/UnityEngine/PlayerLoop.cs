@@ -62,7 +62,7 @@ namespace UnityEngine
 
         /// <summary>What a prefab's serialized references hold: each public or [SerializeField] field that is still
         /// empty gets a child object for a component or GameObject type, a blank asset for an engine asset type
-        /// (texture, material...), a new instance for a [Serializable] class, filled the same way a few levels down.</summary>
+        /// (texture, material...; no text, which is data), a new instance for a [Serializable] class, filled the same way a few levels down, an empty array.</summary>
         public static void FillReferences(Component owner) { Fill(owner, owner.transform, 3); }
 
         static void Fill(object target, Transform parent, int depth)
@@ -80,7 +80,8 @@ namespace UnityEngine
                         child.transform.SetParent(parent, false);
                         value = t == typeof(GameObject) ? (object)child : child.AddComponent(t);
                     }
-                    else if ((typeof(Object).IsAssignableFrom(t) && !typeof(Component).IsAssignableFrom(t)) || (t.IsClass && t.IsSerializable && t.Assembly != typeof(object).Assembly))
+                    else if (t.IsArray) { f.SetValue(target, Array.CreateInstance(t.GetElementType(), 0)); continue; }
+                    else if ((typeof(Object).IsAssignableFrom(t) && !typeof(Component).IsAssignableFrom(t) && t != typeof(TextAsset)) || (t.IsClass && t.IsSerializable && t.Assembly != typeof(object).Assembly))
                         value = t.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null ? null : Activator.CreateInstance(t, true);
                     else continue;
                     if (value == null) continue;
