@@ -178,7 +178,8 @@ namespace GameServer
             return character.EnteredStageAuth = world.NextId();
         }
 
-        // A won stage is recorded with a grade by its time: 3 stars within a minute, 2 within two.
+        // A won stage is recorded with a grade by its time: 3 stars within a minute, 2 within two. A stage code is
+        // act * 100 + its number in the act (the stand-in's own rule; the client's stage table ships empty).
         static sbyte FinishStage(Call call, Character character, Dictionary<int, StageNormal> records, int stageCode, ulong stageAuthNumber, sbyte result, int playSeconds)
         {
             if (stageCode != character.EnteredStageCode || stageAuthNumber != character.EnteredStageAuth || stageAuthNumber == 0) throw new Fail(Results.InvalidStage);
@@ -186,7 +187,7 @@ namespace GameServer
             if (result != (sbyte)Stage.eResult.Win) return 0;
             sbyte grade = (sbyte)(playSeconds <= 60 ? 3 : playSeconds <= 120 ? 2 : 1);
             StageNormal record;
-            if (!records.TryGetValue(stageCode, out record)) records[stageCode] = record = new StageNormal { topSecond = int.MaxValue };
+            if (!records.TryGetValue(stageCode, out record)) records[stageCode] = record = new StageNormal { actNumber = (sbyte)(stageCode / 100), stageNumberInAct = (sbyte)(stageCode % 100), topSecond = int.MaxValue };
             record.clearGrade = Math.Max(record.clearGrade, grade);
             record.topSecond = Math.Min(record.topSecond, playSeconds);
             record.stageAuthNumber = stageAuthNumber;
@@ -244,6 +245,12 @@ namespace GameServer
                 sbyte grade = FinishStage(c, character, character.EliteStages, r.stageCode, r.stageAuthNumber, r.stageResult, r.playSeconds);
                 var w = character.Data.worthCore;
                 return new StageResultElite.Response { resultType = r.stageResult, clearGrade = grade, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+            });
+
+            On<GetStageNormalAccomplishmentsInAct.Request>(GetStageNormalAccomplishmentsInAct.ProtocolCode, (c, r) =>
+            {
+                var records = CharacterOf(c, r).NormalStages.Values.Where(s => s.actNumber == r.actNumber).ToArray();
+                return new GetStageNormalAccomplishmentsInAct.Response { accomplishments = records, sumOfStageNormalClearGrades = records.Sum(s => (int)s.clearGrade) };
             });
 
             On<GetStageRecord.Request>(GetStageRecord.ProtocolCode, (c, r) => new GetStageRecord.Response { record = CharacterOf(c, r).Data.stageRecord });
