@@ -249,8 +249,11 @@ namespace GameServer
 
             On<GetStageNormalAccomplishmentsInAct.Request>(GetStageNormalAccomplishmentsInAct.ProtocolCode, (c, r) =>
             {
-                var records = CharacterOf(c, r).NormalStages.Values.Where(s => s.actNumber == r.actNumber).ToArray();
-                return new GetStageNormalAccomplishmentsInAct.Response { accomplishments = records, sumOfStageNormalClearGrades = records.Sum(s => (int)s.clearGrade) };
+                var character = CharacterOf(c, r);
+                var records = character.NormalStages.Values.Where(s => s.actNumber == r.actNumber).ToArray();
+                return new GetStageNormalAccomplishmentsInAct.Response { accomplishments = records, sumOfStageNormalClearGrades = records.Sum(s => (int)s.clearGrade),
+                    sumOfStageEliteClearGrades = character.EliteStages.Values.Where(s => s.actNumber == r.actNumber).Sum(s => (int)s.clearGrade),
+                    actRecordNormal = new StageNormalActRecord { actNumber = r.actNumber }, actRecordElite = new StageEliteActRecord { actNumber = r.actNumber } };
             });
 
             On<GetStageRecord.Request>(GetStageRecord.ProtocolCode, (c, r) => new GetStageRecord.Response { record = CharacterOf(c, r).Data.stageRecord });

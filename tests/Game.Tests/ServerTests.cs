@@ -37,12 +37,14 @@ namespace Game.Tests
                 ports = new[] { FreePort(), FreePort(), FreePort(), FreePort(), FreePort() };
                 var args = new[] { "--auth", "--game", "--chat", "--rank", "--party" }.SelectMany((a, i) => new[] { a, ports[i].ToString() }).ToArray();
                 new Thread(() => GameServer.Program.Main(args)) { IsBackground = true }.Start();
-                Thread.Sleep(500);
+                Assert.True(SpinWait.SpinUntil(() => { try { new TcpClient("127.0.0.1", ports[4]).Close(); return true; } catch (SocketException) { return false; } }, 10000));
             }
             if (game == null || EodGameManager.Get != game)
             {
+                var store = IapManager.Instance; // the store the purchase tests set up stays theirs
                 game = Program.Start();
                 Assert.True(RunFrames(() => EodSceneManager.Get.CurrentScene != null, 2000), "scene");
+                IapManager.Instance = store;
                 EodNetworkManager.Get.Initialize();
                 game.developerTestOption.connectToServerType = eServiceRelease.Publish;
                 EodNetworkManager.Get.AuthenticationServer = new ServerConnection { url = "http://127.0.0.1:" + ports[0] + "/Index" };
