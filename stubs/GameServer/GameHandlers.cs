@@ -323,6 +323,7 @@ namespace GameServer
                 world.Guilds[guild.guildId] = guild;
                 account.Player.guildId = guild.guildId;
                 account.Player.guildName = guild.name;
+                account.Player.guildMembership = (sbyte)eGuildMembership.GuildMaster;
                 foreach (var x in account.Characters) x.Data.basicInfo.guild = guild.guildId;
                 c.Note = "guild " + guild.guildId;
                 return new CreateGuild.Response { guild = GuildView(guild) };

@@ -82,9 +82,9 @@ namespace Game.Tests
         // An account made and logged in as the login window does; the answer's servers become the client's.
         static LoginUserByInput.Response Login(out ulong auth)
         {
-            var created = Ask(Ev<CreateAccountEvent>(CreateAccount.ProtocolCode), r => { r.relationType = 0; r.account = string.Empty; });
-            var login = Ask(Ev<LoginUserByInputEvent>(LoginUserByInput.ProtocolCode), r => { r.account = created.serialCode; r.accountRelation = 0; });
-            Assert.Equal(created.authenticationNumber, login.authenticationNumber);
+            var created = Ask(Ev<CreateAccountEvent>(CreateAccount.ProtocolCode), r => { r.relationType = (sbyte)eAccountRelation.Guest; r.account = string.Empty; });
+            var login = Ask(Ev<LoginUserByInputEvent>(LoginUserByInput.ProtocolCode), r => { r.account = created.serialCode; r.accountRelation = (sbyte)eAccountRelation.Guest; });
+            Assert.Equal(Tuple.Create(created.serialCode, created.authenticationNumber), Tuple.Create(login.serialCode, login.authenticationNumber));
             EodNetworkManager.Get.ReceiveLoginInformation(login.gameServers, login.partyServers, login.occupationWarServers, login.rankingServers, login.chattingServers, login.recommendGameServerIndex);
             EodDataManager.Get.Nickname = login.nickname;
             auth = login.authenticationNumber;
@@ -172,7 +172,7 @@ namespace Game.Tests
             var guild = Ask(Ev<CreateGuildEvent>(CreateGuild.ProtocolCode), r => { Id(r, a, characterA); r.guildName = "Guild" + a; }).guild;
             var found = Ask(Ev<GetGuildEvent>(GetGuild.ProtocolCode), r => { Id(r, b, characterB); r.guildId = guild.guildId; }).guild;
             Assert.Equal("Guild" + a, found.name);
-            Assert.Equal(loginA.nickname, found.masterPlayer.nickname);
+            Assert.Equal(Tuple.Create(loginA.nickname, (sbyte)eGuildMembership.GuildMaster), Tuple.Create(found.masterPlayer.nickname, found.masterPlayer.guildMembership));
         }
 
         [Fact]
