@@ -53,6 +53,13 @@ namespace GameServer
                         Send(user, P.RP_ECHO, w => w.write(0).write(tick).write(ref body));
                         break;
                     }
+                case WelraRel.LOGIN_PROTOCOL.RQ_SC_SERVER_STATE:
+                    {
+                        var names = new List<string>();
+                        for (int n = p.readInt(); n > 0; n--) names.Add(p.readString());
+                        Send(user, WelraRel.LOGIN_PROTOCOL.SC_SERVER_STATE, w => { w.write(0).write(names.Count); foreach (var name in names) w.write(name).write(users.Count).write("").write((int)eServerStateCodeType.eSSCT_Free); });
+                        break;
+                    }
                 case P.RQ_CHAT_SERVER_LIST: Send(user, P.SC_CHAT_SERVER_LIST, w => w.write(0).write(1).write("127.0.0.1").write(port).write(ChannelFirst).write(ChannelLast)); break;
                 case P.RQ_CHANNEL_INFO:
                     Send(user, P.SC_CHANNEL_INFO, w =>
