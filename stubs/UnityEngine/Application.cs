@@ -126,6 +126,7 @@ namespace UnityEngine
         }
         /// <summary>A prefab in its plainest form: a text file naming one component type a line. The asset is an
         /// inactive object holding those components, its serialized references filled as PlayerLoop.FillReferences does;
+        /// a list field's length follows the type as "field:N" (N child objects, each holding the element type);
         /// Instantiate makes an active copy.</summary>
         static Object LoadPrefab(string file)
         {
@@ -133,8 +134,23 @@ namespace UnityEngine
             g.SetActive(false);
             foreach (var line in File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0))
             {
-                var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(line)).FirstOrDefault(t => t != null);
-                if (type != null) PlayerLoop.FillReferences(g.AddComponent(type));
+                var words = line.Split(' ');
+                var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(words[0])).FirstOrDefault(t => t != null);
+                if (type == null) continue;
+                var c = g.AddComponent(type);
+                foreach (var w in words.Skip(1).Select(x => x.Split(':')))
+                {
+                    var f = type.GetField(w[0], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+                    var list = (System.Collections.IList)Activator.CreateInstance(f.FieldType);
+                    var e = f.FieldType.GetGenericArguments()[0];
+                    for (int i = 0; i < int.Parse(w[1]); i++)
+                    {
+                        var child = new GameObject(w[0] + i); child.transform.SetParent(g.transform, false);
+                        list.Add(e == typeof(GameObject) ? (object)child : child.AddComponent(e));
+                    }
+                    f.SetValue(c, list);
+                }
+                PlayerLoop.FillReferences(c);
             }
             return g;
         }

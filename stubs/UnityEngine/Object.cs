@@ -63,6 +63,8 @@ namespace UnityEngine
                     var v = f.GetValue(from);
                     Object mapped;
                     if (v is Object o && map.TryGetValue(o, out mapped)) v = mapped;
+                    else if (v is IList l && v.GetType().IsGenericType && l.Cast<object>().Any(e => e is Object eo && map.ContainsKey(eo)))
+                    { var n = (IList)Activator.CreateInstance(v.GetType()); foreach (var e in l) n.Add(e is Object eo && map.TryGetValue(eo, out mapped) ? mapped : e); v = n; }
                     f.SetValue(to, v);
                 }
             if (from is Behaviour b) ((Behaviour)to).enabledField = b.enabledField;

@@ -1,29 +1,85 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using com.adjust.sdk;
 using IgaworksUnityAOS;
 using Newtonsoft.Json;
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
 namespace Game.Tests
 {
+    [Collection("PlayerLoop")]
     public class PurchaseTests
     {
-        const string ProductId = "gem_100";
+        const string ProductId = "gem_100"; // the gem charge row of ShopGemCharge.scsv
+        static Thread server;
 
-        // The store is set up once, as EodSceneLogo does: each table product registered under the store name it is given.
-        static IapManager Store()
+        // The client as the start builds it (tables and managers set up), the market its GameManager is set to
+        // for a store build, its network events registered and pointed at the servers' stand-in on this test's ports,
+        // signed in as the login scene leaves it (an account's number in the auto-login record).
+        static void Client()
         {
-            if (IapManager.Instance == null)
+            if (server == null)
             {
-                new GameObject("IapManager").AddComponent<IapManager>();
-                PlayerLoop.RunFrame();
-                IapManager.Instance.InitializePurchasing((builder, type, name) => builder.AddProduct(ProductId, type, new IDs { { ProductId, name } }));
+                server = new Thread(() => GameServer.Program.Main(new[] { "--auth", "62468", "--game", "26514", "--chat", "26600", "--rank", "26601", "--party", "26602" })) { IsBackground = true };
+                server.Start();
             }
-            return IapManager.Instance;
+            Time.captureFramerate = 60;
+            Program.Start().MarketType = eMarketType.Google;
+            Frames(() => EodGameDatascriptManager.Get.UITable?.GetData("Waiting") != null);
+            EodNetworkManager.Get.Initialize();
+            EodNetworkManager.Get.InitServerInfo();
+            EodNetworkManager.Get.AuthenticationServer.url = "http://localhost:62468/Index";
+            EodNetworkManager.Get.GameServer.url = "http://localhost:26514/Index";
+
+            ulong number = 0;
+            var create = EodNetworkManager.Get.GetEventHandlerTest<CreateAccountEvent>((eProtocolCode)5001);
+            create.OnTransfer = r => r.account = "shop" + DateTime.Now.Ticks;
+            create.OnComplete = (result, response) => number = response.authenticationNumber;
+            create.Transfer();
+            Frames(() => number != 0);
+            bool signedIn = false;
+            var login = EodNetworkManager.Get.GetEventHandlerTest<LoginUserByAuthNumberEvent>((eProtocolCode)5006);
+            login.OnTransfer = r => r.authenticationNumber = number;
+            login.OnComplete = (result, response) => signedIn = result == 0;
+            login.Transfer();
+            Frames(() => signedIn);
+            EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, new CAutoLoginAccount { strAutoLoginNumber = number.ToString() });
+
+            // The Logo scene's last loading steps: every table loaded, then the store registration with the shop tables' products.
+            var logo = new GameObject("SceneLogo");
+            logo.SetActive(false);
+            var scene = logo.AddComponent<EodSceneLogo>();
+            scene.enabled = false;
+            logo.SetActive(true);
+            foreach (var step in new[] { "InitDataScript", "InitializePurchasing" })
+            {
+                var c = scene.StartCoroutine((IEnumerator)typeof(EodSceneLogo).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(scene, null));
+                Frames(() => c.done);
+            }
+        }
+
+        static void Frames(Func<bool> until)
+        {
+            for (int i = 0; i < 3000 && !until(); i++) { PlayerLoop.RunFrame(); Thread.Sleep(2); }
+            Assert.True(until());
+        }
+
+        // The lobby window as its prefab holds it.
+        static EodUILobby Lobby()
+        {
+            var go = new GameObject("Lobby");
+            go.SetActive(false);
+            var lobby = go.AddComponent<EodUILobby>();
+            PlayerLoop.FillReferences(lobby);
+            go.SetActive(true);
+            return lobby;
         }
 
         static string Capture(Action action)
@@ -36,22 +92,42 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ShopPurchaseComesBackUnpaid()
+        public void GemBoughtInTheShopTheLobbyOpensComesBackUnpaid()
         {
-            string paid = null;
-            var log = Capture(() => Store().CallPaymentRequest(ProductId, (pid, txid, sign) => paid = pid));
+            Client();
+            IgaworksUnityPluginAOS.Calls.Clear();
+            Lobby().OnClickGoodsShop();
+            var shop = (EodUIGoodsShop)EodUIManager.Get.GetUIUnit("GoodsShop");
+            Frames(() => shop.IsGetShopBuyCountsComplete);
+            Assert.Equal("LiveOps.showPopUp(ShopScreen)", IgaworksUnityPluginAOS.Calls.Last());
 
-            Assert.Null(paid);
+            var item = shop.groupList[(int)EodUIGoodsShop.eGoodsType.Gem].GetComponentInChildren<EodUIGoodsShopItem>();
+            EventDelegate.Execute(item.buttonPurchase.onClick);
+            Assert.True(EodUISystemMessage.Get.okCancelNode.activeSelf);
+            var log = Capture(() => { EodUISystemMessage.Get.OnOK(); Frames(() => true); });
+
             Assert.Contains("OnPurchaseFailed: FAIL. Product: 'gem_100', PurchaseFailureReason: PaymentDeclined", log);
+            Assert.DoesNotContain("BuyGem", log);
+        }
+
+        [Fact]
+        public void LobbyEntryShowsTheLobbyPopUp()
+        {
+            Client();
+            IgaworksUnityPluginAOS.Calls.Clear();
+            var lobby = Lobby();
+            lobby.EnterLobbyPostProcessing();
+            Frames(() => IgaworksUnityPluginAOS.Calls.Contains("LiveOps.showPopUp(FirstScreen)"));
         }
 
         [Fact]
         public void PaidReceiptSetByTestReachesTheShopWithOrderAndToken()
         {
+            Client();
             string[] result = null;
             var json = JsonConvert.SerializeObject(new { orderId = "GPA.1", productId = ProductId, purchaseToken = "tok" });
             StoreStandIn.PaidReceiptForTest = JsonConvert.SerializeObject(new { Store = "GooglePlay", Payload = JsonConvert.SerializeObject(new { json }) });
-            try { Store().CallPaymentRequest(ProductId, (pid, txid, sign) => result = new[] { pid, txid, sign }); }
+            try { IapManager.Instance.CallPaymentRequest(ProductId, (pid, txid, sign) => result = new[] { pid, txid, sign }); }
             finally { StoreStandIn.PaidReceiptForTest = null; }
 
             Assert.Equal(new[] { "gem_100", "GPA.1", "tok" }, result);
@@ -60,19 +136,15 @@ namespace Game.Tests
         [Fact]
         public void AnalyticsCallsReachTheStandInsWithTheClientsValues()
         {
-            Store().DEBUG_MODE = false;
-            var go = new GameObject("AnalyticsManager");
-            go.AddComponent<GoogleAnalyticsV4>();
-            go.AddComponent<AnalyticsManager>();
+            Client();
+            IapManager.Instance.DEBUG_MODE = false;
             var analytics = AnalyticsManager.Instance;
 
             analytics.LogTransaction("gem_100", "Gem 100", "GPA.7", 1200, 60, 25);
-            analytics.OpenShopPopupWindow();
 
             Assert.Contains("LogTransaction(gem_100, Example Games Inc., 1200, 0, 0, KRW)", GoogleAnalyticsV4.Calls);
             Assert.Contains("tracePurchase(gem_100, 1200, 1200, KRW, 260)", Toast.Analytics.GameAnalytics.Calls);
             Assert.Contains("Adbrix.purchase(GPA.7, gem_100, Gem 100, 1200, 1, KR_KRW, Gem 100)", IgaworksUnityPluginAOS.Calls);
-            Assert.Equal("LiveOps.showPopUp(ShopScreen)", IgaworksUnityPluginAOS.Calls.Last());
             var adjustEvent = Adjust.TrackedEvents.Last();
             Assert.Equal(Tuple.Create(1200.0, "KRW", "GPA.7"), Tuple.Create(adjustEvent.revenue.Value, adjustEvent.currency, adjustEvent.transactionId));
         }
