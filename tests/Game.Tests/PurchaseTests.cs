@@ -15,10 +15,27 @@ using Xunit;
 namespace Game.Tests
 {
     [Collection("PlayerLoop")]
-    public class PurchaseTests
+    public class PurchaseTests : IDisposable
     {
         const string ProductId = "gem_100"; // the gem charge row of ShopGemCharge.scsv
         static Thread server;
+        readonly string preferences = Application.persistentDataPath;
+
+        // The sign-in record these tests leave stays out of the user's preferences; frames take a fixed time.
+        public PurchaseTests()
+        {
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "PurchaseTests");
+            Directory.CreateDirectory(Application.persistentDataPath);
+            PlayerPrefs.Reload();
+            Time.captureFramerate = 60;
+        }
+
+        public void Dispose()
+        {
+            Time.captureFramerate = 0;
+            Application.persistentDataPath = preferences;
+            PlayerPrefs.Reload();
+        }
 
         // The client as the start builds it (tables and managers set up), the market its GameManager is set to
         // for a store build, its network events registered and pointed at the servers' stand-in on this test's ports,
@@ -30,7 +47,6 @@ namespace Game.Tests
                 server = new Thread(() => GameServer.Program.Main(new[] { "--auth", "62468", "--game", "26514", "--chat", "26600", "--rank", "26601", "--party", "26602" })) { IsBackground = true };
                 server.Start();
             }
-            Time.captureFramerate = 60;
             Program.Start().MarketType = eMarketType.Google;
             Frames(() => EodGameDatascriptManager.Get.UITable?.GetData("Waiting") != null);
             EodNetworkManager.Get.Initialize();
@@ -104,10 +120,13 @@ namespace Game.Tests
             var item = shop.groupList[(int)EodUIGoodsShop.eGoodsType.Gem].GetComponentInChildren<EodUIGoodsShopItem>();
             EventDelegate.Execute(item.buttonPurchase.onClick);
             Assert.True(EodUISystemMessage.Get.okCancelNode.activeSelf);
-            var log = Capture(() => { EodUISystemMessage.Get.OnOK(); Frames(() => true); });
+            var log = Capture(() => { EodUISystemMessage.Get.OnOK(); for (int i = 0; i < 10; i++) PlayerLoop.RunFrame(); });
 
+            // Declined by the store: IapManager logs it, nothing goes to the game server, the client is back in the shop.
             Assert.Contains("OnPurchaseFailed: FAIL. Product: 'gem_100', PurchaseFailureReason: PaymentDeclined", log);
-            Assert.DoesNotContain("BuyGem", log);
+            Assert.Null(EodNetworkManager.Get.GetEventHandlerTest<BuyGemEvent>(PelveBex.EvilOfDarkness.Protocol.Game.BuyGem.ProtocolCode).OnTransfer);
+            Assert.False(EodUISystemMessage.Get.Visible);
+            Assert.Equal(eStatePosition.GoodsShop, EodStateManager.Get.GetNowState());
         }
 
         [Fact]
