@@ -7,7 +7,6 @@ using System.Threading;
 using com.adjust.sdk;
 using IgaworksUnityAOS;
 using Newtonsoft.Json;
-using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -55,13 +54,13 @@ namespace Game.Tests
             EodNetworkManager.Get.GameServer.url = "http://localhost:26514/Index";
 
             ulong number = 0;
-            var create = EodNetworkManager.Get.GetEventHandlerTest<CreateAccountEvent>((eProtocolCode)5001);
+            var create = EodNetworkManager.Get.GetEventHandlerTest<CreateAccountEvent>(PelveBex.EvilOfDarkness.Protocol.Authentication.CreateAccount.ProtocolCode);
             create.OnTransfer = r => r.account = "shop" + DateTime.Now.Ticks;
             create.OnComplete = (result, response) => number = response.authenticationNumber;
             create.Transfer();
             Frames(() => number != 0);
             bool signedIn = false;
-            var login = EodNetworkManager.Get.GetEventHandlerTest<LoginUserByAuthNumberEvent>((eProtocolCode)5006);
+            var login = EodNetworkManager.Get.GetEventHandlerTest<LoginUserByAuthNumberEvent>(PelveBex.EvilOfDarkness.Protocol.Authentication.LoginUserByAuthNumber.ProtocolCode);
             login.OnTransfer = r => r.authenticationNumber = number;
             login.OnComplete = (result, response) => signedIn = result == 0;
             login.Transfer();
