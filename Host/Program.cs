@@ -68,6 +68,7 @@ public static class Program
         game.developerTestOption.connectToServerType = eServiceRelease.LocalMachine;
         game.LogBuildMode = true;
         game.NetworkConnectionState = true;
+        game.MarketType = eMarketType.Playstore; // the store build: purchases go through the store's stand-in, which answers unpaid
         // Bundles as built with the client (the info steps pass); the CDN's files from the servers' stand-in.
         game.DataDownLoadType = eDataDownLoadType.LocalBundleDown;
         var cdn = gameManager.transform.Find("CdnDownManager").GetComponent<EodCdnDownManager>();

@@ -29,7 +29,6 @@ namespace Game.Tests
             PlayerLoop.ExceptionThrown += errors.Add;
             new Thread(() => GameServer.Program.Main(new string[0])) { IsBackground = true }.Start();
             PlayerPrefs.DeleteAll();
-            var store = IapManager.Instance; // the store the purchase tests set up stays theirs
             Program.Start();
 
             Assert.True(RunUntil(() => Unit<EodUIAccessTerms>("AccessTerms") != null), string.Join("\n", errors));
@@ -48,7 +47,6 @@ namespace Game.Tests
             var account = new CAutoLoginAccount();
             Assert.True(RunUntil(() => EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account, PelveBex.EvilOfDarkness.Define.Character.eClass.NONE)), string.Join("\n", errors));
             PlayerLoop.ExceptionThrown -= errors.Add;
-            IapManager.Instance = store;
             Assert.NotEqual("0", account.strAutoLoginNumber);
         }
     }

@@ -36,8 +36,8 @@ namespace Game.Tests
             PlayerPrefs.Reload();
         }
 
-        // The client as the start builds it (tables and managers set up), the market its GameManager is set to
-        // for a store build, its network events registered and pointed at the servers' stand-in on this test's ports,
+        // The client as the start builds it (tables, managers, network events and store set up by the boot scene),
+        // pointed at the servers' stand-in on this test's ports,
         // signed in as the login scene leaves it (an account's number in the auto-login record).
         static void Client()
         {
@@ -46,9 +46,10 @@ namespace Game.Tests
                 server = new Thread(() => GameServer.Program.Main(new[] { "--auth", "62468", "--game", "26514", "--chat", "26600", "--rank", "26601", "--party", "26602" })) { IsBackground = true };
                 server.Start();
             }
-            Program.Start().MarketType = eMarketType.Google;
-            Frames(() => EodGameDatascriptManager.Get.UITable?.GetData("Waiting") != null);
-            EodNetworkManager.Get.Initialize();
+            Program.Start();
+            EodCdnDownManager.Get.CdnAddress = "http://localhost:26514";
+            // The Logo scene's steps: tables loaded, network events registered, the store registered with the shop tables' products.
+            Frames(() => EodSceneManager.Get.CurrentScene is EodSceneLogin);
             EodNetworkManager.Get.InitServerInfo();
             EodNetworkManager.Get.AuthenticationServer.url = "http://localhost:62468/Index";
             EodNetworkManager.Get.GameServer.url = "http://localhost:26514/Index";
@@ -66,18 +67,6 @@ namespace Game.Tests
             login.Transfer();
             Frames(() => signedIn);
             EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, new CAutoLoginAccount { strAutoLoginNumber = number.ToString() });
-
-            // The Logo scene's last loading steps: every table loaded, then the store registration with the shop tables' products.
-            var logo = new GameObject("SceneLogo");
-            logo.SetActive(false);
-            var scene = logo.AddComponent<EodSceneLogo>();
-            scene.enabled = false;
-            logo.SetActive(true);
-            foreach (var step in new[] { "InitDataScript", "InitializePurchasing" })
-            {
-                var c = scene.StartCoroutine((IEnumerator)typeof(EodSceneLogo).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(scene, null));
-                Frames(() => c.done);
-            }
         }
 
         static void Frames(Func<bool> until)

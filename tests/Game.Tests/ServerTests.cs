@@ -41,11 +41,10 @@ namespace Game.Tests
             }
             if (game == null || EodGameManager.Get != game)
             {
-                var store = IapManager.Instance; // the store the purchase tests set up stays theirs
-                game = Program.Start();
+                    game = Program.Start();
+                EodCdnDownManager.Get.CdnAddress = "http://localhost:" + ports[1];
                 Assert.True(RunFrames(() => EodSceneManager.Get.CurrentScene != null, 2000), "scene");
-                IapManager.Instance = store;
-                EodNetworkManager.Get.Initialize();
+                    EodNetworkManager.Get.Initialize();
                 game.developerTestOption.connectToServerType = eServiceRelease.Publish;
                 EodNetworkManager.Get.AuthenticationServer = new ServerConnection { url = "http://127.0.0.1:" + ports[0] + "/Index" };
             }
