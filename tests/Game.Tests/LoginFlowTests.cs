@@ -28,6 +28,9 @@ namespace Game.Tests
             var errors = new List<Exception>();
             PlayerLoop.ExceptionThrown += errors.Add;
             new Thread(() => GameServer.Program.Main(new string[0])) { IsBackground = true }.Start();
+            string preferences = Application.persistentDataPath; // a new player's: none of the user's
+            Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "LoginFlowTests");
+            PlayerPrefs.Reload();
             PlayerPrefs.DeleteAll();
             Program.Start();
 
@@ -47,6 +50,8 @@ namespace Game.Tests
             var account = new CAutoLoginAccount();
             Assert.True(RunUntil(() => EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account, PelveBex.EvilOfDarkness.Define.Character.eClass.NONE)), string.Join("\n", errors));
             PlayerLoop.ExceptionThrown -= errors.Add;
+            Application.persistentDataPath = preferences;
+            PlayerPrefs.Reload();
             Assert.NotEqual("0", account.strAutoLoginNumber);
         }
     }
