@@ -124,19 +124,39 @@ namespace UnityEngine
             if (type != null && !type.IsAssignableFrom(typeof(TextAsset))) return null;
             return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) };
         }
-        /// <summary>A prefab in its plainest form: a text file naming one component type a line. The asset is an
-        /// inactive object holding those components, its serialized references filled as PlayerLoop.FillReferences does;
-        /// Instantiate makes an active copy.</summary>
+        /// <summary>A prefab in its plainest form: a text file naming one component type a line, a line "Child/Sub/Type"
+        /// (or "Child/" alone) naming a child object by its path under the root, a line "Type.field[N]" giving that component's
+        /// array field N elements. The asset is an inactive object holding
+        /// those components, its serialized references filled as PlayerLoop.FillReferences does; Instantiate makes an active copy.</summary>
         static Object LoadPrefab(string file)
         {
             var g = new GameObject(Path.GetFileNameWithoutExtension(file)) { asset = true };
             g.SetActive(false);
             foreach (var line in File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0))
             {
-                var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(line)).FirstOrDefault(t => t != null);
-                if (type != null) PlayerLoop.FillReferences(g.AddComponent(type));
+                var owner = g.transform;
+                var parts = line.Split('/');
+                for (int i = 0; i < parts.Length - 1; i++)
+                {
+                    var child = owner.Find(parts[i]);
+                    if (child == null) { child = new GameObject(parts[i]).transform; child.SetParent(owner, false); }
+                    owner = child;
+                }
+                var last = parts[parts.Length - 1];
+                int open = last.IndexOf('['), dot = open < 0 ? -1 : last.LastIndexOf('.', open);
+                if (dot > 0) { SetArray(owner, last.Substring(0, dot), last.Substring(dot + 1, open - dot - 1), int.Parse(last.Substring(open + 1, last.Length - open - 2))); continue; }
+                var type = last.Length == 0 ? null : FindType(last);
+                if (type != null) PlayerLoop.FillReferences(owner.gameObject.AddComponent(type));
             }
             return g;
+        }
+        static Type FindType(string name) { return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null); }
+        /// <summary>A line "Type.field[N]": that component's array field holds N elements (value types at their default).</summary>
+        static void SetArray(Transform owner, string typeName, string fieldName, int length)
+        {
+            var component = owner.GetComponent(FindType(typeName));
+            var field = component.GetType().GetField(fieldName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+            field.SetValue(component, Array.CreateInstance(field.FieldType.GetElementType(), length));
         }
         public static Object Load(string path) { return Load(path, null); }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }

@@ -62,7 +62,8 @@ namespace UnityEngine
 
         /// <summary>What a prefab's serialized references hold: each public or [SerializeField] field that is still
         /// empty gets a child object for a component or GameObject type, a blank asset for an engine asset type
-        /// (texture, material...), a new instance for a [Serializable] class, filled the same way a few levels down.</summary>
+        /// (texture, material...), a new instance for a [Serializable] class, filled the same way a few levels down; a list
+        /// or array is empty.</summary>
         public static void FillReferences(Component owner) { Fill(owner, owner.transform, 3); }
 
         static void Fill(object target, Transform parent, int depth)
@@ -74,12 +75,14 @@ namespace UnityEngine
                     var t = f.FieldType;
                     var value = f.GetValue(target);
                     if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) || t.IsAbstract || (value != null && !(value is Object o && o.destroyed))) continue;
-                    if ((typeof(Component).IsAssignableFrom(t) && t != typeof(Transform)) || t == typeof(GameObject))
+                    if (typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject))
                     {
                         var child = new GameObject(f.Name);
                         child.transform.SetParent(parent, false);
-                        value = t == typeof(GameObject) ? (object)child : child.AddComponent(t);
+                        value = t == typeof(GameObject) ? (object)child : t == typeof(Transform) ? child.transform : child.AddComponent(t);
                     }
+                    else if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
+                        value = t.IsArray ? Array.CreateInstance(t.GetElementType(), 0) : Activator.CreateInstance(t);
                     else if ((typeof(Object).IsAssignableFrom(t) && !typeof(Component).IsAssignableFrom(t)) || (t.IsClass && t.IsSerializable && t.Assembly != typeof(object).Assembly))
                         value = t.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null ? null : Activator.CreateInstance(t, true);
                     else continue;
