@@ -811,6 +811,7 @@ public sealed class EodSceneLobby : EodSceneBase
 		CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
 
         myEntity = EntityBuilder.CreateLobbyPlayer(characterInfo);
+        myEntity.Name = EodDataManager.Get.Nickname;
         myEntity.m_userState = UserState.Lobby;
         yield return null;
 

@@ -327,6 +327,15 @@ namespace GameServer
                 return new GetGuild.Response { guild = GuildView(guild), rankByGuildLevel = ranked.IndexOf(guild) + 1 };
             });
 
+            // The lobby asks which guild the player is in (none: id 0) and the membership held there.
+            On<CheckGuildMembership.Request>(CheckGuildMembership.ProtocolCode, (c, r) =>
+            {
+                var p = Session(c, r).Player;
+                Guild guild;
+                world.Guilds.TryGetValue(p.guildId, out guild);
+                return new CheckGuildMembership.Response { joinedGuildId = p.guildId, joinedGuildName = p.guildName, joinedGuildMarkCode = guild?.markCode ?? 0, membership = (eGuildMembership)p.guildMembership };
+            });
+
             On<GetPosts.Request>(GetPosts.ProtocolCode, (c, r) => new GetPosts.Response { posts = Session(c, r).Posts.ToArray() });
         }
 

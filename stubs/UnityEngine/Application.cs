@@ -126,7 +126,7 @@ namespace UnityEngine
         }
         /// <summary>A prefab in its plainest form: a text file naming one component type a line, a line "Child/Sub/Type"
         /// (or "Child/" alone) naming a child object by its path under the root, a line "Type.field[N]" giving that component's
-        /// array field N elements. The asset is an inactive object holding
+        /// array or list field N elements, a line "Type.field=value" setting its field. The asset is an inactive object holding
         /// those components, its serialized references filled as PlayerLoop.FillReferences does; Instantiate makes an active copy.</summary>
         static Object LoadPrefab(string file)
         {
@@ -145,18 +145,38 @@ namespace UnityEngine
                 var last = parts[parts.Length - 1];
                 int open = last.IndexOf('['), dot = open < 0 ? -1 : last.LastIndexOf('.', open);
                 if (dot > 0) { SetArray(owner, last.Substring(0, dot), last.Substring(dot + 1, open - dot - 1), int.Parse(last.Substring(open + 1, last.Length - open - 2))); continue; }
+                int equals = last.IndexOf('='), dot2 = equals < 0 ? -1 : last.LastIndexOf('.', equals);
+                if (dot2 > 0) { SetValue(owner, last.Substring(0, dot2), last.Substring(dot2 + 1, equals - dot2 - 1), last.Substring(equals + 1)); continue; }
                 var type = last.Length == 0 ? null : FindType(last);
                 if (type != null) PlayerLoop.FillReferences(owner.gameObject.AddComponent(type));
             }
             return g;
         }
         static Type FindType(string name) { return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null); }
-        /// <summary>A line "Type.field[N]": that component's array field holds N elements (value types at their default).</summary>
+        /// <summary>A line "Type.field=value": that component's number, enum, bool or string field holds the value.</summary>
+        static void SetValue(Transform owner, string typeName, string fieldName, string value)
+        {
+            var component = owner.GetComponent(FindType(typeName));
+            var field = component.GetType().GetField(fieldName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+            field.SetValue(component, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value) : Convert.ChangeType(value, field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+        }
+        /// <summary>A line "Type.field[N]": that component's array or list field holds N elements, value types at their
+        /// default, components on child objects named field0, field1... filled as PlayerLoop.FillReferences does.</summary>
         static void SetArray(Transform owner, string typeName, string fieldName, int length)
         {
             var component = owner.GetComponent(FindType(typeName));
             var field = component.GetType().GetField(fieldName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-            field.SetValue(component, Array.CreateInstance(field.FieldType.GetElementType(), length));
+            var t = field.FieldType;
+            var items = Array.CreateInstance(t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0], length);
+            for (int i = 0; i < length && typeof(Component).IsAssignableFrom(items.GetType().GetElementType()); i++)
+            {
+                var child = new GameObject(fieldName + i);
+                child.transform.SetParent(owner, false);
+                var c = child.AddComponent(items.GetType().GetElementType());
+                PlayerLoop.FillReferences(c);
+                items.SetValue(c, i);
+            }
+            field.SetValue(component, t.IsArray ? (object)items : Activator.CreateInstance(t, items));
         }
         public static Object Load(string path) { return Load(path, null); }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }

@@ -63,6 +63,9 @@ namespace UnityEngine
                     var v = f.GetValue(from);
                     Object mapped;
                     if (v is Object o && map.TryGetValue(o, out mapped)) v = mapped;
+                    else if (v is Array a) { var n = (Array)a.Clone(); for (int i = 0; i < n.Length; i++) if (n.GetValue(i) is Object e && map.TryGetValue(e, out mapped)) n.SetValue(mapped, i); v = n; }
+                    else if (v is System.Collections.IList l && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+                    { var n = (System.Collections.IList)Activator.CreateInstance(f.FieldType); foreach (var e in l) n.Add(e is Object eo && map.TryGetValue(eo, out mapped) ? mapped : e); v = n; }
                     f.SetValue(to, v);
                 }
             if (from is Behaviour b) ((Behaviour)to).enabledField = b.enabledField;

@@ -61,7 +61,7 @@ namespace UnityEngine
         }
 
         /// <summary>What a prefab's serialized references hold: each public or [SerializeField] field that is still
-        /// empty gets a child object for a component or GameObject type, a blank asset for an engine asset type
+        /// empty gets the component of an object above it of that type, else a child object for a component or GameObject type, a blank asset for an engine asset type
         /// (texture, material...), a new instance for a [Serializable] class, filled the same way a few levels down; a list
         /// or array is empty.</summary>
         public static void FillReferences(Component owner) { Fill(owner, owner.transform, 3); }
@@ -75,6 +75,9 @@ namespace UnityEngine
                     var t = f.FieldType;
                     var value = f.GetValue(target);
                     if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) || t.IsAbstract || (value != null && !(value is Object o && o.destroyed))) continue;
+                    Component above = null;
+                    for (var p = typeof(Component).IsAssignableFrom(t) && t != typeof(Transform) ? parent.parent : null; p != null && above == null; p = p.parent) above = p.GetComponent(t);
+                    if (above != null) { f.SetValue(target, above); continue; }
                     if (typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject))
                     {
                         var child = new GameObject(f.Name);

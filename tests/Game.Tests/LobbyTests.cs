@@ -76,10 +76,13 @@ namespace Game.Tests
                 EodDataManager.Get.Nickname = login.nickname;
                 EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eAccountClass, new CUserAccount { strUserID = account, strUserPassword = "" }, eClass.None);
                 EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, new CAutoLoginAccount { strUserID = "0", strAutoLoginNumber = login.authenticationNumber.ToString() }, eClass.None);
-                EodDataManager.Get.SlotDataList[0].m_CharacterInfo = new CharacterInfo(eClass.Berserker);
-                EodDataManager.Get.SelectCharacterID = 0; // PROBE
-                EodDataManager.Get.SelectedCharacter = EodDataManager.Get.SlotDataList[0].m_CharacterInfo; // PROBE
-                EodSceneManager.Get.LoadScene(PelveBex.EvilOfDarkness.TableEnum.Type.Lobby, eInGameMode.LobbyMode);
+                // The login window loads the lobby at once, but the lobby needs a selected character: the character
+                // window gets one (the login scene's OnGamePlay opens it); its start button then loads the lobby.
+                EodSceneManager.Get.LoadScene(PelveBex.EvilOfDarkness.TableEnum.Type.CharacterSelect, eInGameMode.Normal);
+                EodUICharacterSelect select = null;
+                Assert.True(RunUntil(() => thrown != null || ((select = EodUIManager.Get.GetUIUnit("SelectCharacter") as EodUICharacterSelect) != null && select.nowSelectSlotIndex == 0), 3000));
+                Assert.Null(thrown);
+                select.OnStartGamePlay();
 
                 // The lobby's own answer handler runs, and the test sees the result it was given.
                 var enter = net.GetEventHandlerTest<EnterLobbyEvent>(eProtocolCode.GAME_ENTER_LOBBY);
@@ -91,6 +94,7 @@ namespace Game.Tests
                 var lobbys = enter.OnComplete;
                 enter.OnComplete = (r, p) => { entered = r; lobbys(r, p); };
                 Assert.True(RunUntil(() => entered >= 0, 3000));
+                RunUntil(() => thrown != null, 1500);
                 Assert.Null(thrown);
                 Assert.Equal(0, entered);
             }
