@@ -61,9 +61,9 @@ namespace UnityEngine
         }
 
         /// <summary>What a prefab's serialized references hold: each public or [SerializeField] field that is still
-        /// empty gets the component of an object above it of that type, else a child object for a component or GameObject type, a blank asset for an engine asset type
-        /// (texture, material...), a new instance for a [Serializable] class, filled the same way a few levels down; a list
-        /// or array is empty.</summary>
+        /// empty gets the component of that type on an object above, else a child object for a component or GameObject
+        /// type, a blank asset for an engine asset type (texture, material...), a new instance for a [Serializable]
+        /// class, filled the same way a few levels down; a list or array is empty.</summary>
         public static void FillReferences(Component owner) { Fill(owner, owner.transform, 3); }
 
         static void Fill(object target, Transform parent, int depth)

@@ -21,7 +21,8 @@ namespace Game.Tests
             return done();
         }
 
-        // Logged in as the PC login window does (account checked, made, logged in by input), the lobby loads and enters.
+        // Logged in as the PC login window does (account checked, made, logged in by input), a character selected in
+        // the character window, the lobby runs all its loading tasks and the server answers its entry with 0.
         [Fact]
         public void LoggedInPlayerLoadsTheLobbyAndEntersIt()
         {
@@ -94,9 +95,11 @@ namespace Game.Tests
                 var lobbys = enter.OnComplete;
                 enter.OnComplete = (r, p) => { entered = r; lobbys(r, p); };
                 Assert.True(RunUntil(() => entered >= 0, 3000));
-                RunUntil(() => thrown != null, 1500);
-                Assert.Null(thrown);
                 Assert.Equal(0, entered);
+                Assert.True(EodSceneManager.Get.isLoadingComplete);
+                Assert.Same(EodSceneManager.Get.CurrentScene.GetMyEntity(), EodEntityManager.Get.MyEntity);
+                RunUntil(() => thrown != null, 1000); // the lobby runs on (idle, attendance, ranking) without fault
+                Assert.Null(thrown);
             }
             finally
             {
