@@ -57,6 +57,8 @@ public static class Program
             PlayerLoop.FillReferences(child.AddComponent(typeof(EodGameManager).Assembly.GetType(managers[i, 1], true)));
         }
         gameManager.transform.Find("SoundManager").gameObject.AddComponent<AudioSource>();
+        LobbyScenes.FillDataManager(gameManager.transform.Find("DataManager").GetComponent<EodDataManager>());
+        UnityEngine.SceneManagement.SceneManager.sceneLoaded += LobbyScenes.BuildMap;
         var mainCamera = new GameObject("Main Camera", typeof(Camera));
         mainCamera.SetActive(false);
         PlayerLoop.FillReferences(mainCamera.AddComponent<EodCamera>());
