@@ -1,58 +1,120 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Threading;
+using IgaworksUnityAOS;
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
     [Collection("PlayerLoop")]
-    public class LoginFlowTests
+    public class LoginFlowTests : IDisposable
     {
-        static bool RunUntil(Func<bool> done, int frames = 4000)
+        readonly List<Exception> errors = new List<Exception>();
+        static int entered = -1;
+
+        // Every exception the player loop reports is kept.
+        public LoginFlowTests()
         {
-            for (int i = 0; i < frames && !done(); i++)
+            PlayerLoop.ExceptionThrown += errors.Add;
+        }
+
+        public void Dispose()
+        {
+            PlayerLoop.ExceptionThrown -= errors.Add;
+        }
+
+        bool RunUntil(Func<bool> done, int frames = 4000)
+        {
+            for (int i = 0; i < frames && !done() && errors.Count == 0; i++)
             {
                 PlayerLoop.RunFrame();
                 Thread.Sleep(2);
             }
+            Assert.Empty(errors);
             return done();
         }
 
         static T Unit<T>(string key) where T : EodUIBase { return EodUIManager.Get.GetUIUnit(key) as T; }
 
-        // The player's way in, from the start against the servers' stand-in on the ports the client's local setting names.
-        [Fact]
-        public void ANewPlayerAgreesCreatesAnAccountOnTheChosenServerAndEntersTheLobby()
+        // The player's way in, from the start against the servers' stand-in on the ports the client's local setting names,
+        // a new player's preferences in a folder of their own: terms agreed, ID and password typed, a server picked
+        // (account checked, made, logged in), the character window (player data, a character of the first class made
+        // and selected), the lobby loaded and entered, the day's attendance book closed, the lobby's pop-up shown.
+        void IntoTheLobby()
         {
-            var errors = new List<Exception>();
-            PlayerLoop.ExceptionThrown += errors.Add;
-            new Thread(() => GameServer.Program.Main(new string[0])) { IsBackground = true }.Start();
-            string preferences = Application.persistentDataPath; // a new player's: none of the user's
-            Application.persistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "LoginFlowTests");
+            if (entered == 0 && EodSceneManager.Get.CurrentScene is EodSceneLobby) return;
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "LoginFlowTests");
             PlayerPrefs.Reload();
             PlayerPrefs.DeleteAll();
+            new Thread(() => GameServer.Program.Main(new string[0])) { IsBackground = true }.Start();
             Program.Start();
 
-            Assert.True(RunUntil(() => Unit<EodUIAccessTerms>("AccessTerms") != null), string.Join("\n", errors));
+            Assert.True(RunUntil(() => Unit<EodUIAccessTerms>("AccessTerms") != null));
             var terms = Unit<EodUIAccessTerms>("AccessTerms");
             terms.toggleFirstAccessCheck.value = terms.toggleSecondAccessCheck.value = true;
             terms.OnClickAgreeAccess();
 
             var login = Unit<EodUIIntro>("Intro").pcLogin;
-            login.inputEnterID.value = "player1";
+            login.inputEnterID.value = "player" + Environment.TickCount % 100000;
             login.inputEnterPassword.value = "secret1";
             login.OnClickLogin();
-            var popup = Unit<EodUIIntro>("Intro").m_serverListPopup;
-            var slot = Assert.Single(popup.m_serverList);
-            slot.OnClickServerConnect();
+            Assert.Single(Unit<EodUIIntro>("Intro").m_serverListPopup.m_serverList).OnClickServerConnect();
 
-            var account = new CAutoLoginAccount();
-            Assert.True(RunUntil(() => EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account, PelveBex.EvilOfDarkness.Define.Character.eClass.NONE)), string.Join("\n", errors));
-            PlayerLoop.ExceptionThrown -= errors.Add;
-            Application.persistentDataPath = preferences;
-            PlayerPrefs.Reload();
-            Assert.NotEqual("0", account.strAutoLoginNumber);
+            EodUICharacterSelect select = null;
+            Assert.True(RunUntil(() => (select = Unit<EodUICharacterSelect>("SelectCharacter")) != null && select.nowSelectSlotIndex == 0));
+            select.OnStartGamePlay();
+
+            var enter = EodNetworkManager.Get.GetEventHandlerTest<EnterLobbyEvent>(eProtocolCode.GAME_ENTER_LOBBY);
+            enter.OnComplete = null;
+            Assert.True(RunUntil(() => enter.OnComplete != null));
+            entered = -1;
+            var lobbys = enter.OnComplete;
+            enter.OnComplete = (result, response) => { entered = result; lobbys(result, response); };
+            Assert.True(RunUntil(() => entered >= 0));
+
+            // The day's first entry opens the attendance book; once the player closes it, the lobby's pop-up.
+            IgaworksUnityPluginAOS.Calls.Clear();
+            const string popUp = "LiveOps.showPopUp(FirstScreen)";
+            Assert.True(RunUntil(() => IgaworksUnityPluginAOS.Calls.Contains(popUp) || EodStateManager.Get.GetNowState() == eStatePosition.AttendanceBookMode));
+            if (EodStateManager.Get.GetNowState() == eStatePosition.AttendanceBookMode && RunUntil(() => !EodStateManager.Get.Delay))
+                Unit<EodUIAttendanceBook>("AttendanceBook").OnClickOK();
+            Assert.True(RunUntil(() => IgaworksUnityPluginAOS.Calls.Contains(popUp)));
+        }
+
+        [Fact]
+        public void ANewPlayerAgreesLogsInOnTheChosenServerSelectsACharacterAndEntersTheLobby()
+        {
+            IntoTheLobby();
+            Assert.Equal(0, entered);
+            Assert.Same(EodSceneManager.Get.CurrentScene.GetMyEntity(), EodEntityManager.Get.MyEntity);
+            RunUntil(() => false, 300); // the lobby runs on without fault
+        }
+
+        // The shop the lobby opens: its pop-up call, then a gem bought through the store, which declines it (the
+        // store's stand-in answers unpaid): nothing goes to the game server and the player stays in the shop.
+        [Fact]
+        public void AGemBoughtInTheLobbysShopComesBackUnpaid()
+        {
+            IntoTheLobby();
+            IgaworksUnityPluginAOS.Calls.Clear();
+            Unit<EodUILobby>("Lobby").OnClickGoodsShop();
+            var shop = Unit<EodUIGoodsShop>("GoodsShop");
+            Assert.True(RunUntil(() => shop.IsGetShopBuyCountsComplete));
+            Assert.Contains("LiveOps.showPopUp(ShopScreen)", IgaworksUnityPluginAOS.Calls);
+
+            var item = shop.groupList[(int)EodUIGoodsShop.eGoodsType.Gem].GetComponentInChildren<EodUIGoodsShopItem>();
+            EventDelegate.Execute(item.buttonPurchase.onClick);
+            var log = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(log);
+            try { EodUISystemMessage.Get.OnOK(); RunUntil(() => false, 10); } finally { Console.SetOut(console); }
+
+            Assert.Contains("OnPurchaseFailed: FAIL. Product: 'gem_100', PurchaseFailureReason: PaymentDeclined", log.ToString());
+            Assert.Null(EodNetworkManager.Get.GetEventHandlerTest<BuyGemEvent>(PelveBex.EvilOfDarkness.Protocol.Game.BuyGem.ProtocolCode).OnTransfer);
+            Assert.Equal(eStatePosition.GoodsShop, EodStateManager.Get.GetNowState());
         }
     }
 }
