@@ -1,6 +1,7 @@
 // Stands in for the game's servers: one console program on 127.0.0.1 with the authentication server,
 // the game server (HTTP, JSON ProtocolBase) on the ports that the client's local-development settings
-// name, and the chat, ranking and party servers (sockets) on the ports its login answer gives the client.
+// name (a GET there is the CDN, the files of cdn/), and the chat, ranking and party servers (sockets) on the
+// ports its login answer gives the client.
 using System;
 using System.Threading;
 
