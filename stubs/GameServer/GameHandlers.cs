@@ -197,7 +197,7 @@ namespace GameServer
 
         static AttendanceRecord[] Attendance(Account account)
         {
-            return new[] { new AttendanceRecord { attendanceType = 0, isExistReward = account.AttendanceRewardOpen, attendanceCount = (sbyte)Math.Min(account.AttendanceDays.Count, sbyte.MaxValue) } };
+            return new[] { new AttendanceRecord { attendanceType = (sbyte)eAttendanceType.Basic, isExistReward = account.AttendanceRewardOpen, attendanceCount = (sbyte)Math.Min(account.AttendanceDays.Count, sbyte.MaxValue) } };
         }
 
         object Unpaid(Call call, PelveBex.EvilOfDarkness.Protocol.Common.ProtocolGameRequest request)
