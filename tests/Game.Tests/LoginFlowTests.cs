@@ -1,89 +1,14 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Threading;
 using IgaworksUnityAOS;
-using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
     [Collection("PlayerLoop")]
-    public class LoginFlowTests : IDisposable
+    public class LoginFlowTests : RunningClient
     {
-        readonly List<Exception> errors = new List<Exception>();
-        static int entered = -1;
-
-        // Every exception the player loop reports is kept.
-        public LoginFlowTests()
-        {
-            PlayerLoop.ExceptionThrown += errors.Add;
-        }
-
-        public void Dispose()
-        {
-            PlayerLoop.ExceptionThrown -= errors.Add;
-        }
-
-        bool RunUntil(Func<bool> done, int frames = 4000)
-        {
-            for (int i = 0; i < frames && !done() && errors.Count == 0; i++)
-            {
-                PlayerLoop.RunFrame();
-                Thread.Sleep(2);
-            }
-            Assert.Empty(errors);
-            return done();
-        }
-
-        static T Unit<T>(string key) where T : EodUIBase { return EodUIManager.Get.GetUIUnit(key) as T; }
-
-        // The player's way in, from the start against the servers' stand-in on the ports the client's local setting names,
-        // a new player's preferences in a folder of their own: terms agreed, ID and password typed, a server picked
-        // (account checked, made, logged in), the character window (player data, a character of the first class made
-        // and selected), the lobby loaded and entered, the day's attendance book closed, the lobby's pop-up shown.
-        void IntoTheLobby()
-        {
-            if (entered == 0 && EodSceneManager.Get.CurrentScene is EodSceneLobby) return;
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "LoginFlowTests");
-            PlayerPrefs.Reload();
-            PlayerPrefs.DeleteAll();
-            new Thread(() => GameServer.Program.Main(new string[0])) { IsBackground = true }.Start();
-            Program.Start();
-
-            Assert.True(RunUntil(() => Unit<EodUIAccessTerms>("AccessTerms") != null));
-            var terms = Unit<EodUIAccessTerms>("AccessTerms");
-            terms.toggleFirstAccessCheck.value = terms.toggleSecondAccessCheck.value = true;
-            terms.OnClickAgreeAccess();
-
-            var login = Unit<EodUIIntro>("Intro").pcLogin;
-            login.inputEnterID.value = "player" + Environment.TickCount % 100000;
-            login.inputEnterPassword.value = "secret1";
-            login.OnClickLogin();
-            Assert.Single(Unit<EodUIIntro>("Intro").m_serverListPopup.m_serverList).OnClickServerConnect();
-
-            EodUICharacterSelect select = null;
-            Assert.True(RunUntil(() => (select = Unit<EodUICharacterSelect>("SelectCharacter")) != null && select.nowSelectSlotIndex == 0));
-            select.OnStartGamePlay();
-
-            var enter = EodNetworkManager.Get.GetEventHandlerTest<EnterLobbyEvent>(eProtocolCode.GAME_ENTER_LOBBY);
-            enter.OnComplete = null;
-            Assert.True(RunUntil(() => enter.OnComplete != null));
-            entered = -1;
-            var lobbys = enter.OnComplete;
-            enter.OnComplete = (result, response) => { entered = result; lobbys(result, response); };
-            Assert.True(RunUntil(() => entered >= 0));
-
-            // The day's first entry opens the attendance book; once the player closes it, the lobby's pop-up.
-            IgaworksUnityPluginAOS.Calls.Clear();
-            const string popUp = "LiveOps.showPopUp(FirstScreen)";
-            Assert.True(RunUntil(() => IgaworksUnityPluginAOS.Calls.Contains(popUp) || EodStateManager.Get.GetNowState() == eStatePosition.AttendanceBookMode));
-            if (EodStateManager.Get.GetNowState() == eStatePosition.AttendanceBookMode && RunUntil(() => !EodStateManager.Get.Delay))
-                Unit<EodUIAttendanceBook>("AttendanceBook").OnClickOK();
-            Assert.True(RunUntil(() => IgaworksUnityPluginAOS.Calls.Contains(popUp)));
-        }
-
         [Fact]
         public void ANewPlayerAgreesLogsInOnTheChosenServerSelectsACharacterAndEntersTheLobby()
         {
