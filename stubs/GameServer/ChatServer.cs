@@ -109,6 +109,7 @@ namespace GameServer
                     break;
                 case P.RQ_SET_USER_STATE:
                     user.State = p.readInt();
+                    if (user.Channel == 0) break; // no channel joined yet: the chat server knows no user to set
                     Send(user, P.SC_SET_USER_STATE, w => w.write(0).write(user.State));
                     foreach (var other in Others(user)) Send(other, P.SC_USER_SET_USER_STATE, w => w.write(0).write(user.Nick).write(user.State));
                     break;

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using EodNet;
+using UnityEngine;
+using WelraRel;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("PlayerLoop")]
+    public class ChatTests : RunningClient
+    {
+        // Another player's chat client in the same channel: it keeps what reaches it.
+        sealed class OtherPlayer : TcpEodChatClient
+        {
+            public readonly List<string> Heard = new List<string>();
+            public int Channel;
+            public override void vfChannelJoin(RP_SC_CHANNEL_JOIN rp) { Channel = rp.mChannelNo; }
+            public override void vfChannelChat(RP_SC_CHANNEL_CHAT rp) { lock (Heard) Heard.Add(rp.mSender + ": " + rp.mMsg); }
+            public override void vfWhisper(RP_SC_WHISPER rp) { lock (Heard) Heard.Add(rp.mSender + " whispers: " + rp.mMsg); }
+            public bool Has(string line) { lock (Heard) return Heard.Contains(line); }
+        }
+
+        // The lobby joins its chat channel; the player opens the chat window, types and sends a line, which reaches another
+        // player there; that player's answer shows in the window's list; a whisper by nickname goes both ways.
+        [Fact]
+        public void APlayerChatsAndWhispersWithAnotherPlayerInTheLobbysChannel()
+        {
+            IntoTheLobby();
+            // The colour tags of the chat lines, a value of the GameManager prefab's DataManager that the host does not give yet.
+            if (EodDataManager.Get.m_strColorList.Length == 0) EodDataManager.Get.m_strColorList = Enumerable.Repeat("[ffffff]", 4).ToArray();
+            var chat = EodChatServerManager.Get;
+            Time.captureFramerate = 10; // the lobby joins the channel once the chat master's ping has gone unanswered for 10 seconds
+            try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
+
+            string me = EodDataManager.Get.Nickname, nick = "Other" + Environment.TickCount % 100000;
+            var other = new OtherPlayer { mChatMasterIP = chat.m_strServerNumber, mChatMasterPort = chat.m_portNumber };
+            other.RqChatServerList();
+            Assert.True(RunUntil(() => other.mChatServers.Count > 0));
+            other.End();
+            other.RqJoinChannel(chat.m_nowConnecktingChannel, nick, new byte[0], 0, 0, 0, string.Empty);
+            try
+            {
+                Assert.True(RunUntil(() => other.Channel == chat.m_nowConnecktingChannel));
+
+                Unit<EodUILobby>("Lobby").OnClickChatting();
+                var window = Unit<EodUIChatting>("Chatting");
+                Assert.Equal(eStatePosition.ChattingWindow, EodStateManager.Get.GetNowState());
+                Say(window, "hello all");
+                Assert.True(RunUntil(() => other.Has(me + ": hello all")));
+                Assert.True(RunUntil(() => Shows(window, "hello all")));
+
+                other.RqChannelChat("hello " + me);
+                Assert.True(RunUntil(() => Shows(window, "<" + nick + "> [ffffff]hello " + me)));
+
+                window.m_WhisperTab.value = true;
+                window.ClickWhisperTab();
+                Assert.Equal("/w ", window.m_inputChatting.value);
+                Say(window, "/w " + nick + " just us");
+                Assert.True(RunUntil(() => other.Has(me + " whispers: just us ")));
+                other.RqWhisperChat(me, "agreed");
+                Assert.True(RunUntil(() => Shows(window, "agreed")));
+                Assert.Equal("/w " + nick + " ", window.m_inputChatting.value);
+
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                EodStateManager.Get.OutState(); // the player's back key closes the window
+                Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.Lobby && !window.m_chectChattingState));
+            }
+            finally { other.End(); }
+        }
+
+        // The player taps the input, types and taps away: the window sends what was typed.
+        void Say(EodUIChatting window, string text)
+        {
+            window.m_inputChatting.isSelected = true;
+            window.m_inputChatting.value = text;
+            RunUntil(() => false, 1);
+            window.m_inputChatting.isSelected = false;
+            RunUntil(() => false, 1);
+        }
+
+        static bool Shows(EodUIChatting window, string text)
+        {
+            return window.m_chattingInfoSlotList.Any(s => s != null && s.m_labelChattingInfo.text.Contains(text));
+        }
+    }
+}
