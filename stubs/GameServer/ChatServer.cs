@@ -87,6 +87,7 @@ namespace GameServer
                         var target = users.FirstOrDefault(u => u.Nick == nick && u != user);
                         if (target != null) Send(target, P.SC_WHISPER, w => w.write(0).write(user.Nick).write(msg));
                         else Send(user, P.SC_WHISPER, w => w.write(1).write(nick).write(msg));
+                        Program.Log("chat", "whisper " + user.Nick + " -> " + nick + (target != null ? ": " + msg : " (not connected)"));
                         break;
                     }
                 case P.RQ_GUILD_CHAT:

@@ -44,16 +44,30 @@ namespace Game.Tests
             {
                 Assert.True(RunUntil(() => other.Channel == chat.m_nowConnecktingChannel));
 
-                Unit<EodUILobby>("Lobby").OnClickChatting();
+                var lobby = Unit<EodUILobby>("Lobby");
+                lobby.OnClickChatting();
                 var window = Unit<EodUIChatting>("Chatting");
                 Assert.Equal(eStatePosition.ChattingWindow, EodStateManager.Get.GetNowState());
                 Say(window, "hello all");
                 Assert.True(RunUntil(() => other.Has(me + ": hello all")));
                 Assert.True(RunUntil(() => Shows(window, "hello all")));
-
+                Assert.EndsWith("<" + me + "> [ffffff]hello all", EodSpeechBubbleManager.Get.GetComponentInChildren<EodUISpeechBubble>().m_labelMessage.text);
                 other.RqChannelChat("hello " + me);
                 Assert.True(RunUntil(() => Shows(window, "<" + nick + "> [ffffff]hello " + me)));
 
+                // The window closed, a line from the other player marks the lobby's chat button and shows in the mini chat;
+                // the window, opened again, shows it in its list.
+                Close(window);
+                Assert.False(lobby.ChattingState);
+                other.RqChannelChat("anyone there?");
+                Assert.True(RunUntil(() => window.m_miniChattingMessage.m_miniChattingMessageSlotList.Any(s => s.m_labelChattingInfo.text.EndsWith("> [ffffff]anyone there?"))));
+                Assert.True(lobby.ChattingState);
+                Assert.False(Shows(window, "anyone there?"));
+                lobby.OnClickChatting();
+                Assert.False(lobby.ChattingState);
+                Assert.True(RunUntil(() => Shows(window, "<" + nick + "> [ffffff]anyone there?")));
+
+                // A whisper by nickname, on the whisper tab, and the answer.
                 window.m_WhisperTab.value = true;
                 window.ClickWhisperTab();
                 Assert.Equal("/w ", window.m_inputChatting.value);
@@ -62,12 +76,19 @@ namespace Game.Tests
                 other.RqWhisperChat(me, "agreed");
                 Assert.True(RunUntil(() => Shows(window, "agreed")));
                 Assert.Equal("/w " + nick + " ", window.m_inputChatting.value);
-
-                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-                EodStateManager.Get.OutState(); // the player's back key closes the window
-                Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.Lobby && !window.m_chectChattingState));
+                window.m_TotalTab.value = true;
+                window.ClickTotalTab();
+                Close(window);
             }
             finally { other.End(); }
+        }
+
+        // The player's back key closes the window.
+        void Close(EodUIChatting window)
+        {
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodStateManager.Get.OutState();
+            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.Lobby && !window.m_chectChattingState));
         }
 
         // The player taps the input, types and taps away: the window sends what was typed.
