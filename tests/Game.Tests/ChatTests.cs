@@ -23,15 +23,23 @@ namespace Game.Tests
         }
 
         // The lobby joins its chat channel; the player opens the chat window, types and sends a line, which reaches another
-        // player there; that player's answer shows in the window's list; a whisper by nickname goes both ways.
+        // player there; that player's answers show in the window's list, or in the mini chat while it is closed; a whisper by
+        // nickname goes both ways.
         [Fact]
         public void APlayerChatsAndWhispersWithAnotherPlayerInTheLobbysChannel()
         {
             IntoTheLobby();
             // The colour tags of the chat lines, a value of the GameManager prefab's DataManager that the host does not give yet.
             if (EodDataManager.Get.m_strColorList.Length == 0) EodDataManager.Get.m_strColorList = Enumerable.Repeat("[ffffff]", 4).ToArray();
+            // A screen an earlier test left open over the lobby is closed with the back key.
+            for (int i = 0; i < 5 && EodStateManager.Get.GetNowState() != eStatePosition.Lobby; i++)
+            {
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                EodStateManager.Get.OutState();
+                RunUntil(() => false, 2);
+            }
             var chat = EodChatServerManager.Get;
-            Time.captureFramerate = 10; // the lobby joins the channel once the chat master's ping has gone unanswered for 10 seconds
+            Time.captureFramerate = 10; // the lobby joins its channel once the chat ping has gone 10 s unanswered (EodUIChattingMasterPing)
             try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
 
             string me = EodDataManager.Get.Nickname, nick = "Other" + Environment.TickCount % 100000;
