@@ -1,5 +1,5 @@
 // What the lobby needs of Unity's part beyond the first scene: the root object a map scene holds, and the
-// values the GameManager prefab's DataManager held (its character slots and colour lists); Program.Start
+// values the GameManager prefab's DataManager held (its character slots, colour lists and chat colour tags); Program.Start
 // hooks them.
 using System.Linq;
 using UnityEngine;
@@ -18,12 +18,13 @@ public static class LobbyScenes
     }
 
     // One slot per playable class, its index the class value (the character window fills slot i with class i);
-    // the colour lists indexed by the windows.
+    // the colour lists and the chat lines' colour tags indexed by the windows.
     public static void FillDataManager(EodDataManager data)
     {
         for (int i = 0; i <= (int)PelveBex.EvilOfDarkness.Define.Character.eClass.Knight; i++)
             data.SlotDataList.Add(new CSlostData { m_Slot = i, m_CharacterInfo = new PelveBex.EvilOfDarkness.Data.CharacterInfo() });
         data.ItemGradeColor = data.ItemBaseColor = data.LabelTextColor = data.CharacterNameColor = data.ChattingTextColor = data.CharacterTitleColor
             = Enumerable.Repeat(Color.white, 8).ToArray();
+        data.m_strColorList = Enumerable.Repeat("[ffffff]", 8).ToArray();
     }
 }

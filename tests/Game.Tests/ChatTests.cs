@@ -29,8 +29,6 @@ namespace Game.Tests
         public void APlayerChatsAndWhispersWithAnotherPlayerInTheLobbysChannel()
         {
             IntoTheLobby();
-            // The colour tags of the chat lines, a value of the GameManager prefab's DataManager that the host does not give yet.
-            if (EodDataManager.Get.m_strColorList.Length == 0) EodDataManager.Get.m_strColorList = Enumerable.Repeat("[ffffff]", 4).ToArray();
             // A screen an earlier test left open over the lobby is closed with the back key.
             for (int i = 0; i < 5 && EodStateManager.Get.GetNowState() != eStatePosition.Lobby; i++)
             {
