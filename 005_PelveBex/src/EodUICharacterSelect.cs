@@ -1343,7 +1343,12 @@ public partial class EodUICharacterSelect : EodUIBase
                         {
                             _info.AdmissionTicket = response.myCharacter.worthCore.admission;
                             _info.AdmissionRechargeDateTime = response.myCharacter.worthCore.admissionRechargeDateTime;
+                            _info.AddWorthesItemCount(eEquipType.Gold, response.myCharacter.worthCore.moneyGamePlay, true);
                         }
+
+                        // The character's materials (essence...) join its goods, as the character's gold above.
+                        foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.Material material in response.materials ?? new PelveBex.EvilOfDarkness.Protocol.Common.Data.Material[0])
+                            _info.AddWorthesItemCount(material.worth.worthCode, material.worth.amount, true);
 
                         // Each inventory item carries its own equip state (equipType) and joins the rack of this character.
                         if (response.itemInventory != null)

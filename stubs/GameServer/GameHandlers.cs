@@ -44,7 +44,8 @@ namespace GameServer
                     c.Note = "created character " + character.Id;
                 }
                 account.Player.lastPlayedCharacter = character.Id;
-                return new SelectPlayerCharacter.Response { myCharacter = character.Data, itemInventory = character.Items.ToArray(), missions = character.Missions.Values.ToArray() };
+                return new SelectPlayerCharacter.Response { myCharacter = character.Data, itemInventory = character.Items.Concat(character.Data.basicInfo.equippedItems).ToArray(), missions = character.Missions.Values.ToArray(),
+                    materials = character.Worthes.Select(w => new Material(new Worth(w.Key, w.Value))).ToArray() };
             });
 
             // The first lobby entry of a day counts as attendance and opens that day's reward.
@@ -152,18 +153,39 @@ namespace GameServer
                     throw new Fail(Results.PurchaseUnpaid);
                 };
 
+            // Enhancement to the requested level (a request at or below the item's level asks one step), paid in gold and
+            // essence by the client's rule (EodUIInvenItemUpgradePopup.SetNeedResources) from the item, upgrade and default
+            // value tables; an item without a table row pays the stand-in's own price.
             On<EnhanceItem.Request>(EnhanceItem.ProtocolCode, (c, r) =>
             {
                 var character = CharacterOf(c, r);
                 var item = character.Items.Concat(character.Data.basicInfo.equippedItems ?? new EquipmentItem[0]).FirstOrDefault(x => x.itemId == r.itemId);
                 if (item == null) throw new Fail(Results.ItemNotFound);
-                if (item.enhanceLevel != r.enhanceLevel) throw new Fail((int)eResultCode.RESULT_ERROR_ENHANCE_ITEM_ALREADY_ENHANCED);
-                int cost = EnhanceCost(item.enhanceLevel);
-                if (character.Data.worthCore.moneyGamePlay < cost) throw new Fail(Results.NotEnoughMoney);
-                character.Data.worthCore.moneyGamePlay -= cost;
-                item.enhanceLevel++;
-                c.Note = "item " + item.itemId + " +" + item.enhanceLevel;
-                return new EnhanceItem.Response { itemId = item.itemId, enhanceLevel = item.enhanceLevel, paidMoneyGamePlay = cost };
+                int target = Math.Max(r.enhanceLevel, item.enhanceLevel + 1), gold = 0, essence = 0;
+                string[] row;
+                if (World.Table("Item").TryGetValue(item.itemCode, out row))
+                {
+                    if (target > int.Parse(row[18])) throw new Fail((int)eResultCode.RESULT_ERROR_ENHANCE_ITEM_ALREADY_ENHANCED);
+                    int grade = int.Parse(row[8]), value = int.Parse(row[25]);
+                    float df = float.Parse(World.Table("DefaultValue")[1014001][1], System.Globalization.CultureInfo.InvariantCulture);
+                    var upgrades = World.Table("ItemUpgrade", 1);
+                    for (int i = item.enhanceLevel; i < target; ++i)
+                    {
+                        int alpha = 5;
+                        for (int j = 1; j < grade; ++j) alpha = (alpha + (int)(alpha * df)) * ((j + 1) / 7 + 1);
+                        essence += i > 0 ? (int)(alpha + alpha * 0.01f) + i : alpha;
+                        gold += int.Parse(upgrades[i + 1][7]) * (int)((float)Math.Pow(grade, 1.25f) * (value * 1.25f));
+                    }
+                }
+                else for (int i = item.enhanceLevel; i < target; ++i) gold += EnhanceCost(i);
+                int held;
+                character.Worthes.TryGetValue(World.EssenceCode, out held);
+                if (character.Data.worthCore.moneyGamePlay < gold || held < essence) throw new Fail(Results.NotEnoughMoney);
+                character.Data.worthCore.moneyGamePlay -= gold;
+                if (essence > 0) character.Worthes[World.EssenceCode] = held - essence;
+                item.enhanceLevel = target;
+                c.Note = "item " + item.itemId + " +" + item.enhanceLevel + ", gold " + character.Data.worthCore.moneyGamePlay;
+                return new EnhanceItem.Response { itemId = item.itemId, enhanceLevel = item.enhanceLevel, paidMoneyGamePlay = gold, paidEssense = essence };
             });
         }
 

@@ -52,7 +52,11 @@ namespace GameServer
     {
         // What a new player and a new character start with (the game-data tables of the client ship
         // empty, so the stand-in keeps its own starting purse).
-        public const int StartGold = 10000, StartGems = 100, StartAdmission = 20;
+        public const int StartGold = 10000, StartGems = 100, StartAdmission = 20, StartEssence = 100, EssenceCode = 150000101;
+        // A new character's equipment (the client's PlayerDataGenerator.MakeBaseEquipItem): per class 0..3 the items
+        // 15c1kk001 of class group c (class 3 shares group 3), slot k -> equip type, worn.
+        static readonly int[][] BaseEquipment = { new[] { 101, (int)eEquipType.Weapon }, new[] { 102, (int)eEquipType.Body }, new[] { 103, (int)eEquipType.Head },
+            new[] { 106, (int)eEquipType.Shoes }, new[] { 105, (int)eEquipType.Glove }, new[] { 107, (int)eEquipType.Pants } };
 
         public readonly object Lock = new object();
         public readonly List<Account> Accounts = new List<Account>();
@@ -107,9 +111,20 @@ namespace GameServer
                 equippedItems = new EquipmentItem[0], equippedAvatarItems = new AvatarItem[0], activeSkills = new Skill[0], passiveSkills = new Skill[0],
                 guardianPassiveSkills = new Skill[0], equippedGuardianStones = new GuardianStone[0], equippedServants = new Servant[0] };
             var character = new Character { Data = new PlayerCharacter(basic, new PlayerCharacter.Detail(), new PlayerCharacter.WorthCore { moneyGamePlay = StartGold, admission = StartAdmission, admissionRechargeDateTime = DateTime.Now }, new StageRecord()) };
+            if (characterClass >= 0 && characterClass <= 3)
+                basic.equippedItems = BaseEquipment.Select(e => new EquipmentItem { itemId = NextId(), itemCode = (151 + Math.Min((int)characterClass, 2)) * 1000000 + e[0] * 1000 + 1, equipType = (sbyte)e[1], amount = 1,
+                    fixedOptions = new ItemOption[0], randomOptions = new ItemOption[0], runestoneOptions = new ItemOption[0], optionChangeNominates = new ItemOption[0] }).ToArray();
+            character.Worthes[EssenceCode] = StartEssence;
             account.Characters.Add(character);
             if (account.Player.representativeCharacterId == 0) account.Player.representativeCharacterId = character.Id;
             return character;
+        }
+
+        // Rows of a game-data table source (tables/<name>.scsv beside the program), keyed by the given column.
+        public static Dictionary<int, string[]> Table(string name, int key = 0)
+        {
+            string file = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tables", name + ".scsv");
+            return System.IO.File.ReadAllLines(file).Where(l => l.Trim().Length > 0).Select(l => l.Split(';')).ToDictionary(c => int.Parse(c[key]));
         }
 
         public PlayerCache Cache(Account account)

@@ -126,7 +126,7 @@ namespace UnityEngine
         }
         /// <summary>A prefab in its plainest form: a text file naming one component type a line, a line "Child/Sub/Type"
         /// (or "Child/" alone) naming a child object by its path under the root, a line "Type.field[N]" giving that component's
-        /// array or list field N elements, a line "Type.field=value" setting its field. The asset is an inactive object holding
+        /// array or list field N elements, a line "Type.field=value" setting its field (empty: a reference left empty; "Type.field[i].member=value" a member of an element). The asset is an inactive object holding
         /// those components, its serialized references filled as PlayerLoop.FillReferences does; Instantiate makes an active copy.</summary>
         static Object LoadPrefab(string file)
         {
@@ -144,6 +144,8 @@ namespace UnityEngine
                 }
                 var last = parts[parts.Length - 1];
                 int open = last.IndexOf('['), dot = open < 0 ? -1 : last.LastIndexOf('.', open);
+                int eq = last.IndexOf('=');
+                if (eq > open && open > 0) { SetElementValue(owner, last.Substring(0, eq), last.Substring(eq + 1)); continue; }
                 if (dot > 0) { SetArray(owner, last.Substring(0, dot), last.Substring(dot + 1, open - dot - 1), int.Parse(last.Substring(open + 1, last.Length - open - 2))); continue; }
                 int equals = last.IndexOf('='), dot2 = equals < 0 ? -1 : last.LastIndexOf('.', equals);
                 if (dot2 > 0) { SetValue(owner, last.Substring(0, dot2), last.Substring(dot2 + 1, equals - dot2 - 1), last.Substring(equals + 1)); continue; }
@@ -158,17 +160,36 @@ namespace UnityEngine
         {
             var component = owner.GetComponent(FindType(typeName));
             var field = component.GetType().GetField(fieldName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+            if (value.Length == 0 && field.GetValue(component) is Component made) // "Type.field=": the reference left empty, the child made for it gone
+            {
+                if (made.transform.parent == owner) Object.DestroyImmediate(made.gameObject);
+                field.SetValue(component, null);
+                return;
+            }
             field.SetValue(component, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value) : Convert.ChangeType(value, field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
         }
+        /// <summary>A line "Type.field[i].member=value": that member of element i of the component's array or list field holds the value.</summary>
+        static void SetElementValue(Transform owner, string path, string value)
+        {
+            var m = System.Text.RegularExpressions.Regex.Match(path, @"^(.+)\.(\w+)\[(\d+)\]\.(\w+)$");
+            var component = owner.GetComponent(FindType(m.Groups[1].Value));
+            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            var element = ((System.Collections.IList)component.GetType().GetField(m.Groups[2].Value, flags).GetValue(component))[int.Parse(m.Groups[3].Value)];
+            var field = element.GetType().GetField(m.Groups[4].Value, flags);
+            field.SetValue(element, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value) : Convert.ChangeType(value, field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+        }
         /// <summary>A line "Type.field[N]": that component's array or list field holds N elements, value types at their
-        /// default, components on child objects named field0, field1... filled as PlayerLoop.FillReferences does.</summary>
+        /// default, serializable classes new, components on child objects named field0, field1... filled as PlayerLoop.FillReferences does.</summary>
         static void SetArray(Transform owner, string typeName, string fieldName, int length)
         {
             var component = owner.GetComponent(FindType(typeName));
             var field = component.GetType().GetField(fieldName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
             var t = field.FieldType;
             var items = Array.CreateInstance(t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0], length);
-            for (int i = 0; i < length && typeof(Component).IsAssignableFrom(items.GetType().GetElementType()); i++)
+            var et = items.GetType().GetElementType();
+            if (et.IsClass && !typeof(Object).IsAssignableFrom(et) && et.GetConstructor(Type.EmptyTypes) != null)
+                for (int i = 0; i < length; i++) { items.SetValue(Activator.CreateInstance(et), i); PlayerLoop.FillReferences(items.GetValue(i), owner); } // as Unity's
+            for (int i = 0; i < length && typeof(Component).IsAssignableFrom(et); i++)
             {
                 var child = new GameObject(fieldName + i);
                 child.transform.SetParent(owner, false);
