@@ -53,8 +53,9 @@ namespace GameServer
         // What a new player and a new character start with (the game-data tables of the client ship
         // empty, so the stand-in keeps its own starting purse).
         public const int StartGold = 10000, StartGems = 100, StartAdmission = 20, StartEssence = 100, EssenceCode = 150000101;
-        // A new character's equipment (the client's PlayerDataGenerator.MakeBaseEquipItem): per class 0..3 the items
-        // 15c1kk001 of class group c (class 3 shares group 3), slot k -> equip type, worn.
+        // A new character's equipment, worn (the client's PlayerDataGenerator.MakeBaseEquipItem): for class c of 0..3 the
+        // items 15g kkk 001 of group g = 1 + c (class 3 shares group 3), one a slot kkk -> equip type. Its essence is the
+        // stand-in's own starting purse.
         static readonly int[][] BaseEquipment = { new[] { 101, (int)eEquipType.Weapon }, new[] { 102, (int)eEquipType.Body }, new[] { 103, (int)eEquipType.Head },
             new[] { 106, (int)eEquipType.Shoes }, new[] { 105, (int)eEquipType.Glove }, new[] { 107, (int)eEquipType.Pants } };
 

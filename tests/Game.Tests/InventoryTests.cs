@@ -7,10 +7,11 @@ namespace Game.Tests
     [Collection("PlayerLoop")]
     public class InventoryTests : RunningClient
     {
-        // The lobby's inventory, the new character's starting weapon selected, its enhancement pop-up confirmed: the server
-        // raises the weapon one level for the price of the tables, and the client shows the new level and the goods left.
+        // The lobby's inventory, the new character's starting weapon selected, its enhancement pop-up set one step up (level 2)
+        // and confirmed: the server raises the weapon two levels for the tables' price, and the client shows the new level and
+        // the goods left.
         [Fact]
-        public void TheStartingWeaponIsEnhancedFromTheLobbysInventory()
+        public void TheStartingWeaponIsEnhancedTwoLevelsFromTheLobbysInventory()
         {
             IntoTheLobby();
             Unit<EodUILobby>("Lobby").OnClickItemInventory();
@@ -23,10 +24,12 @@ namespace Game.Tests
             Assert.Equal(151101001, (int)info.m_itemInfo.GeneralTypeCode);
             info.OnClickEnchant();
             var popup = info.m_InvenItemUpgradePopup;
+            popup.OnClickStepPlus();
+            popup.SetSlideControll(); // the slider's change
             var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
             int gold = character.GetWorthesItemCount(eEquipType.Gold);
-            Assert.Equal("10,000", popup.m_LabelHoldGoldValue.text);
-            Assert.Equal("LV.1", popup.m_LabelDestItemUpgradeLevel.text);
+            Assert.Equal(new[] { "10,000", "100", "LV.2", "3,750", "11" }, new[] { popup.m_LabelHoldGoldValue.text, popup.m_LabelHoldEssenceValue.text,
+                popup.m_LabelDestItemUpgradeLevel.text, popup.m_LabelNeedGoldValue.text, popup.m_LabelNeedEssenceValue.text });
 
             var enhance = EodNetworkManager.Get.GetEventHandlerTest<EnhanceItemEvent>(eProtocolCode.ItemEnhance);
             int paid = -1;
@@ -35,12 +38,14 @@ namespace Game.Tests
             enhance.OnComplete = (result, response) => { Assert.Equal(0, result); paid = response.paidMoneyGamePlay; shown(result, response); };
             Assert.True(RunUntil(() => paid >= 0 && inventory.m_InvenWorkResultPopup != null));
 
-            // Level 1 of a grade-1 item of value 100: 10 (upgrade cost) x (int)(1^1.25 x 125) gold and 5 essence.
-            Assert.Equal(1250, paid);
-            Assert.Equal(1, (int)info.m_itemInfo.EnhanceLevel);
-            Assert.Equal(gold - 1250, character.GetWorthesItemCount(eEquipType.Gold));
-            Assert.Equal("1", inventory.m_InvenItemSlotList.Single().m_LabelLevel.text);
-            Assert.Equal((gold - 1250).ToString(), Unit<EodUILobby>("Lobby").labelGamePlayMoney.GetComponent<UILabel>().text);
+            // Levels 1 and 2 of a grade-1 item of value 100: (10 + 20) (upgrade costs) x (int)(1^1.25 x 100 x 1.25) gold and
+            // 5 + 6 essence, as the pop-up showed.
+            Assert.Equal(3750, paid);
+            Assert.Equal(2, (int)info.m_itemInfo.EnhanceLevel);
+            Assert.Equal(gold - 3750, character.GetWorthesItemCount(eEquipType.Gold));
+            Assert.Equal(100 - 11, character.Worthes.Single(w => w.GeneralTypeCode == 150000101).Count);
+            Assert.Equal("2", inventory.m_InvenItemSlotList.Single().m_LabelLevel.text);
+            Assert.Equal((gold - 3750).ToString(), Unit<EodUILobby>("Lobby").labelGamePlayMoney.GetComponent<UILabel>().text);
         }
     }
 }
