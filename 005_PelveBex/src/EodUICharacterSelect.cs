@@ -1344,6 +1344,7 @@ public partial class EodUICharacterSelect : EodUIBase
                             _info.AdmissionTicket = response.myCharacter.worthCore.admission;
                             _info.AdmissionRechargeDateTime = response.myCharacter.worthCore.admissionRechargeDateTime;
                         }
+                        PelveBex.EvilOfDarkness.Client.PlayerDataGenerator.MakeBaseNormalStage(_info);
 
                         // Each inventory item carries its own equip state (equipType) and joins the rack of this character.
                         if (response.itemInventory != null)

@@ -161,19 +161,21 @@ namespace UnityEngine
             field.SetValue(component, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value) : Convert.ChangeType(value, field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
         }
         /// <summary>A line "Type.field[N]": that component's array or list field holds N elements, value types at their
-        /// default, components on child objects named field0, field1... filled as PlayerLoop.FillReferences does.</summary>
+        /// default, components, game objects and serializable classes on (or as) child objects named field0, field1... filled
+        /// as PlayerLoop.FillReferences does.</summary>
         static void SetArray(Transform owner, string typeName, string fieldName, int length)
         {
             var component = owner.GetComponent(FindType(typeName));
             var field = component.GetType().GetField(fieldName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
             var t = field.FieldType;
             var items = Array.CreateInstance(t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0], length);
-            for (int i = 0; i < length && typeof(Component).IsAssignableFrom(items.GetType().GetElementType()); i++)
+            var e = items.GetType().GetElementType();
+            for (int i = 0; i < length && (typeof(Component).IsAssignableFrom(e) || e == typeof(GameObject) || (e.IsClass && e.IsSerializable && e.Assembly != typeof(object).Assembly)); i++)
             {
                 var child = new GameObject(fieldName + i);
                 child.transform.SetParent(owner, false);
-                var c = child.AddComponent(items.GetType().GetElementType());
-                PlayerLoop.FillReferences(c);
+                var c = typeof(Component).IsAssignableFrom(e) ? child.AddComponent(e) : e == typeof(GameObject) ? (object)child : Activator.CreateInstance(e, true);
+                if (c is Component k) PlayerLoop.FillReferences(k); else if (!(c is GameObject)) PlayerLoop.FillReferences(c, child.transform);
                 items.SetValue(c, i);
             }
             field.SetValue(component, t.IsArray ? (object)items : Activator.CreateInstance(t, items));

@@ -65,6 +65,8 @@ namespace UnityEngine
         /// type, a blank asset for an engine asset type (texture, material...; no text, which is data), a new instance for a [Serializable]
         /// class, filled the same way a few levels down; a list or array is empty.</summary>
         public static void FillReferences(Component owner) { Fill(owner, owner.transform, 3); }
+        /// <summary>Fills a serializable object's references as a component's, its new children under the given transform.</summary>
+        public static void FillReferences(object owner, Transform parent) { Fill(owner, parent, 3); }
 
         static void Fill(object target, Transform parent, int depth)
         {
