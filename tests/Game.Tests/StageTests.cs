@@ -1,4 +1,6 @@
-using PelveBex.EvilOfDarkness;
+using PelveBex.EvilOfDarkness.Client;
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+using PelveBex.EvilOfDarkness.Protocol.Game;
 using UnityEngine;
 using Xunit;
 
@@ -16,8 +18,8 @@ namespace Game.Tests
         }
 
         // The lobby's dungeon waypoint opens the normal stage select (the act's records asked of the server); the first
-        // stage's information window starts it: the server takes an admission and hands out the stage's number, the
-        // game-play scene loads the stage's map.
+        // stage's information window starts it: the server takes one of the new character's 20 admissions and hands out
+        // the number the result must bring back; the game-play scene loads the stage's map and the player, and the game starts.
         [Fact]
         public void ThePlayerEntersTheFirstNormalStageFromTheLobby()
         {
@@ -26,13 +28,28 @@ namespace Game.Tests
             (EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance).SendNetworkGetStageNormalAccomplishmentsInAct();
             EodUIStageSelect select = null;
             Assert.True(RunUntil(() => (select = Unit<EodUIStageSelect>("StageSelect")) != null && select.Visible));
+            Assert.Equal(eStatePosition.NormalStageWindow, EodStateManager.Get.GetNowState());
 
             select.OnClickStageItem(select.m_ObjActList[0].ActObject.GetComponent<EodUIStageAct>().actStageInfo[0]);
             var popup = Unit<EodUIStageInformationPopup>("StageInformationPopup");
             Assert.True(popup.Visible);
             new EventDelegate(popup, "OnClickStart").Execute();
-            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneGamePlay && EodDataManager.Get.StageDataLoaded));
-            RunUntil(() => false, 300);
+            var enter = EodNetworkManager.Get.GetEventHandlerTest<EnterStageNormalEvent>(eProtocolCode.EnterStageNormal);
+            EnterStageNormal.Response answer = null;
+            var selects = enter.OnComplete;
+            enter.OnComplete = (result, response) => { Assert.Equal(0, result); answer = response; selects(result, response); };
+
+            EodSceneGamePlay play = null;
+            Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting()));
+            Assert.Equal(101, answer.stageCode);
+            Assert.Equal(19, answer.admission);
+            Assert.NotEqual(0UL, answer.stageAuthNumber);
+            Assert.Equal(101, Stage.Singleton.GetGeneralTypeCode());
+            Assert.NotNull(play.GetMap());
+            Assert.Equal("Stage", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name); // the map row's file name
+            Assert.Same(play.GetMyEntity(), EodEntityManager.Get.MyEntity);
+            Assert.Equal(1, EodDataManager.Get.SelectedCharacter.StageNormalInfoData.lastPlayedActNormal);
+            RunUntil(() => false, 300); // the stage runs on without fault
         }
     }
 }
