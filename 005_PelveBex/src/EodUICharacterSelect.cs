@@ -1345,6 +1345,7 @@ public partial class EodUICharacterSelect : EodUIBase
                             _info.AdmissionRechargeDateTime = response.myCharacter.worthCore.admissionRechargeDateTime;
                             _info.AddWorthesItemCount(eEquipType.Gold, response.myCharacter.worthCore.moneyGamePlay, true);
                         }
+                        PelveBex.EvilOfDarkness.Client.PlayerDataGenerator.MakeBaseNormalStage(_info);
 
                         // The character's materials (essence...) join its goods, as the character's gold above.
                         foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.Material material in response.materials ?? new PelveBex.EvilOfDarkness.Protocol.Common.Data.Material[0])

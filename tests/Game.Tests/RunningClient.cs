@@ -46,6 +46,8 @@ namespace Game.Tests
         protected void IntoTheLobby()
         {
             if (entered == 0 && EodSceneManager.Get.CurrentScene is EodSceneLobby) return;
+            // A world that another test started is taken down, so the player's way in starts on a clean one.
+            foreach (var g in UnityEngine.Object.FindObjectsOfType<GameObject>()) if (g != null && g.transform.parent == null) UnityEngine.Object.DestroyImmediate(g);
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "LoginFlowTests");
             PlayerPrefs.Reload();
             PlayerPrefs.DeleteAll();
