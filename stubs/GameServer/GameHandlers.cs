@@ -16,7 +16,7 @@ namespace GameServer
     {
         // Gold exchange products: code -> (price in gems, gold received).
         static readonly Dictionary<int, int[]> GoldProducts = new Dictionary<int, int[]> { { 1, new[] { 10, 10000 } }, { 2, new[] { 50, 55000 } }, { 3, new[] { 100, 120000 } } };
-        const int StageEntryAdmission = 1, ElitePlaysPerDay = 3, FriendCountMax = 50;
+        const int StageEntryAdmission = 1, ElitePlaysPerDay = 3, FriendCountMax = 50, FriendRecommendMax = 100;
         static int EnhanceCost(int level) { return 100 * (level + 1); }
 
         void AddGame()
@@ -327,6 +327,15 @@ namespace GameServer
                 var other = world.ByNickname(r.nickname);
                 if (other == null) throw new Fail(Results.BadParameter);
                 return new SearchFriend.Response { playerCache = world.Cache(other), isAlreadyFriend = account.Friends.Contains(other.Player.userId), isAlreadyRequest = other.FriendRequests.Contains(account.Player.userId) };
+            });
+
+            // Players with a character, not the asker, not yet its friends nor asked by it, the last logged in first (at most
+            // Friend_RecommendValue's 100).
+            On<GetRecommandFriends.Request>(GetRecommandFriends.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                return new GetRecommandFriends.Response { recommandFriends = world.Accounts.Where(a => a != account && a.Characters.Count > 0 && !account.Friends.Contains(a.Player.userId)
+                    && !a.FriendRequests.Contains(account.Player.userId)).OrderByDescending(a => a.LastLogin).Take(FriendRecommendMax).Select(world.Cache).ToArray() };
             });
 
             On<CheckGuildName.Request>(CheckGuildName.ProtocolCode, (c, r) =>
