@@ -17,6 +17,7 @@ namespace Game.Tests
         public void APlayerAsksARecommendedPlayerToBeFriendsAndTheAcceptedFriendIsListed()
         {
             IntoTheLobby();
+            // A screen an earlier test left open over the lobby is closed with the back key.
             for (int i = 0; i < 5 && EodStateManager.Get.GetNowState() != eStatePosition.Lobby; i++)
             {
                 Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
@@ -46,6 +47,7 @@ namespace Game.Tests
             Assert.Equal(me, asking.nickname);
             Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { r.authenticationNumber = auth; r.friendUserId = asking.userId; });
 
+            // The game-friend tab asks the server for the list (GetFriends) and lists the new friend.
             window.m_gameFriendTab.value = true;
             window.ClickGameFriendTab();
             var friends = window.m_gameFriendManager;
