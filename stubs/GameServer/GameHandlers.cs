@@ -369,6 +369,18 @@ namespace GameServer
                 return new CheckGuildMembership.Response { joinedGuildId = p.guildId, joinedGuildName = p.guildName, joinedGuildMarkCode = guild?.markCode ?? 0, membership = (eGuildMembership)p.guildMembership };
             });
 
+            // The guild window's lists: the guilds the player is not in, and those that hold the player's request to join.
+            On<GetRecommendGuilds.Request>(GetRecommendGuilds.ProtocolCode, (c, r) =>
+            {
+                var p = Session(c, r).Player;
+                return new GetRecommendGuilds.Response { recommendGuilds = world.Guilds.Values.Where(g => g.guildId != p.guildId).Select(GuildView).ToArray() };
+            });
+            On<GetRequestJoinGuilds.Request>(GetRequestJoinGuilds.ProtocolCode, (c, r) =>
+            {
+                var p = Session(c, r).Player;
+                return new GetRequestJoinGuilds.Response { requestGuilds = world.Guilds.Values.Where(g => g.requestPlayers != null && g.requestPlayers.Any(x => x.userId == p.userId)).Select(GuildView).ToArray() };
+            });
+
             On<GetPosts.Request>(GetPosts.ProtocolCode, (c, r) => new GetPosts.Response { posts = Session(c, r).Posts.ToArray() });
         }
 
