@@ -9,8 +9,8 @@ public enum eGuildMembership
 	Member,
 	Elder,
 	Master,
-	Invalid,
-	GuildRequested,
+	Invalid = -1,       // below the ranks: the guild windows send a player of a rank above it (and above GuildRequested) to the member view
+	GuildRequested = -2,
 	// names callers use for the members above
 	None = NotMember,
 	ELDER = Elder,

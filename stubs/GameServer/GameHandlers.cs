@@ -332,14 +332,16 @@ namespace GameServer
             On<CheckGuildName.Request>(CheckGuildName.ProtocolCode, (c, r) =>
             {
                 Session(c, r);
-                if (string.IsNullOrWhiteSpace(r.guildName) || world.Guilds.Values.Any(g => g.name == r.guildName)) throw new Fail(Results.BadParameter);
+                if (string.IsNullOrWhiteSpace(r.guildName)) throw new Fail(Results.BadParameter);
+                if (world.Guilds.Values.Any(g => g.name == r.guildName)) throw new Fail(Results.GuildNameTaken);
                 return new CheckGuildName.Response { registerKey = r.guildName };
             });
 
             On<CreateGuild.Request>(CreateGuild.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
-                if (account.Player.guildId != 0 || string.IsNullOrWhiteSpace(r.guildName) || world.Guilds.Values.Any(g => g.name == r.guildName)) throw new Fail(Results.BadParameter);
+                if (account.Player.guildId != 0 || string.IsNullOrWhiteSpace(r.guildName)) throw new Fail(Results.BadParameter);
+                if (world.Guilds.Values.Any(g => g.name == r.guildName)) throw new Fail(Results.GuildNameTaken);
                 var guild = new Guild { guildId = world.NextId(), name = r.guildName, markCode = r.guildMarkCode, markBorderCode = r.guildMarkBorderCode,
                     markEffectCode = r.guildMarkEffectCode, description = r.description, level = 1, masterPlayerId = account.Player.userId, memberCount = 1 };
                 world.Guilds[guild.guildId] = guild;

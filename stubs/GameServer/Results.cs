@@ -17,6 +17,7 @@ namespace GameServer
         public const int ItemNotFound = (int)eResultCode.RESULT_ERROR_ENHANCE_ITEM_NOT_FOUND;
         public const int NotEnoughMoney = (int)eResultCode.RESULT_ERROR_ENHANCE_ITEM_INVALID_MONEY;
         public const int InvalidStage = (int)eResultCode.RESULT_ERROR_ENTER_STAGE_NORMAL_INVALID_STAGE;
+        public const int GuildNameTaken = 1106;         // EodUIGuildCreateWindow.RESULT_ALREADY_EXIST_GUILD_NAME
         public const int FriendsFull = (int)eResultCode.ERROR_ACCEPT_FRIEND_FAIL_FOR_FULL_FRIEND_COUNT;
         // Own numbers of the stand-in: a protocol it has no handler for, a store purchase it cannot verify.
         public const int UnknownProtocol = 9000;
