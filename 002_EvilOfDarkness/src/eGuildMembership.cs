@@ -9,8 +9,8 @@ public enum eGuildMembership
 	Member,
 	Elder,
 	Master,
-	Invalid,
-	GuildRequested,
+	Invalid = Withdrawal,       // the guild windows send a player ranked above it (and above GuildRequested), a member, to the member view
+	GuildRequested = Withdrawal,
 	// names callers use for the members above
 	None = NotMember,
 	ELDER = Elder,

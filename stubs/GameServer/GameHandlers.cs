@@ -341,14 +341,16 @@ namespace GameServer
             On<CheckGuildName.Request>(CheckGuildName.ProtocolCode, (c, r) =>
             {
                 Session(c, r);
-                if (string.IsNullOrWhiteSpace(r.guildName) || world.Guilds.Values.Any(g => g.name == r.guildName)) throw new Fail(Results.BadParameter);
+                if (string.IsNullOrWhiteSpace(r.guildName)) throw new Fail(Results.BadParameter);
+                if (world.Guilds.Values.Any(g => g.name == r.guildName)) throw new Fail(Results.GuildNameTaken);
                 return new CheckGuildName.Response { registerKey = r.guildName };
             });
 
             On<CreateGuild.Request>(CreateGuild.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
-                if (account.Player.guildId != 0 || string.IsNullOrWhiteSpace(r.guildName) || world.Guilds.Values.Any(g => g.name == r.guildName)) throw new Fail(Results.BadParameter);
+                if (account.Player.guildId != 0 || string.IsNullOrWhiteSpace(r.guildName)) throw new Fail(Results.BadParameter);
+                if (world.Guilds.Values.Any(g => g.name == r.guildName)) throw new Fail(Results.GuildNameTaken);
                 var guild = new Guild { guildId = world.NextId(), name = r.guildName, markCode = r.guildMarkCode, markBorderCode = r.guildMarkBorderCode,
                     markEffectCode = r.guildMarkEffectCode, description = r.description, level = 1, masterPlayerId = account.Player.userId, memberCount = 1 };
                 world.Guilds[guild.guildId] = guild;
@@ -376,6 +378,18 @@ namespace GameServer
                 Guild guild;
                 world.Guilds.TryGetValue(p.guildId, out guild);
                 return new CheckGuildMembership.Response { joinedGuildId = p.guildId, joinedGuildName = p.guildName, joinedGuildMarkCode = guild?.markCode ?? 0, membership = (eGuildMembership)p.guildMembership };
+            });
+
+            // The guild window's lists: the guilds the player is not in, and those that hold the player's request to join.
+            On<GetRecommendGuilds.Request>(GetRecommendGuilds.ProtocolCode, (c, r) =>
+            {
+                var p = Session(c, r).Player;
+                return new GetRecommendGuilds.Response { recommendGuilds = world.Guilds.Values.Where(g => g.guildId != p.guildId).Select(GuildView).ToArray() };
+            });
+            On<GetRequestJoinGuilds.Request>(GetRequestJoinGuilds.ProtocolCode, (c, r) =>
+            {
+                var p = Session(c, r).Player;
+                return new GetRequestJoinGuilds.Response { requestGuilds = world.Guilds.Values.Where(g => g.requestPlayers != null && g.requestPlayers.Any(x => x.userId == p.userId)).Select(GuildView).ToArray() };
             });
 
             On<GetPosts.Request>(GetPosts.ProtocolCode, (c, r) => new GetPosts.Response { posts = Session(c, r).Posts.ToArray() });
