@@ -102,15 +102,23 @@ namespace GameServer
 
             On<GetSkills.Request>(GetSkills.ProtocolCode, (c, r) => new GetSkills.Response { skills = CharacterOf(c, r).Skills.ToArray() });
 
-            // Each character level gives one skill point, and bought points add to them.
+            // A character's skill points are the PlayerLevelExperience table's of its levels (as CharacterInfo.CalculateSkillPoint sums
+            // them) and the bought ones; an active skill's (Skill table) first level is free, a passive's levels each cost one point; no
+            // skill goes past its SKillType level limit.
             On<EnhanceSkill.Request>(EnhanceSkill.ProtocolCode, (c, r) =>
             {
                 var character = CharacterOf(c, r);
-                int points = character.Data.basicInfo.level + character.Data.detailInfo.skillPointByPurchase - character.Skills.Sum(s => s.level);
+                var actives = World.Table("Skill");
+                int level = character.Data.basicInfo.level;
+                int points = World.Table("PlayerLevelExperience").Values.Where(l => int.Parse(l[0]) <= level).Sum(l => int.Parse(l[3])) + character.Data.detailInfo.skillPointByPurchase
+                    - character.Skills.Sum(s => actives.ContainsKey(s.skillCode) ? Math.Max(s.level - 1, 0) : s.level);
                 if (r.addEnhancePoint < 1 || r.addEnhancePoint > points) throw new Fail(Results.NotEnoughPoint);
-                var skill = character.Skills.FirstOrDefault(s => s.skillCode == r.skillCode);
-                if (skill == null) character.Skills.Add(skill = new Skill { skillCode = r.skillCode });
+                var skill = character.Skills.FirstOrDefault(s => s.skillCode == r.skillCode) ?? new Skill { skillCode = r.skillCode };
+                string[] type;
+                if (!World.Table("SKillType").TryGetValue(r.skillCode, out type) || skill.level + r.addEnhancePoint > int.Parse(type[3])) throw new Fail(Results.BadParameter);
+                if (!character.Skills.Contains(skill)) character.Skills.Add(skill);
                 skill.level += r.addEnhancePoint;
+                character.Data.basicInfo.activeSkills = character.Skills.Where(s => actives.ContainsKey(s.skillCode)).ToArray();
                 return new EnhanceSkill.Response { targetSkill = skill.skillCode, enhanceLevel = skill.level };
             });
 

@@ -116,6 +116,11 @@ namespace GameServer
                 basic.equippedItems = BaseEquipment.Select(e => new EquipmentItem { itemId = NextId(), itemCode = (151 + Math.Min((int)characterClass, 2)) * 1000000 + e[0] * 1000 + 1, equipType = (sbyte)e[1], amount = 1,
                     fixedOptions = new ItemOption[0], randomOptions = new ItemOption[0], runestoneOptions = new ItemOption[0], optionChangeNominates = new ItemOption[0] }).ToArray();
             character.Worthes[EssenceCode] = StartEssence;
+            // Its class's active skills (the Skill table's non-basic ones of the Character table's code, as PlayerDataGenerator.MakeDefaultSkills
+            // lists them) at level 1, the level a skill reset gives them back (CharacterInfo.SetSkillLevelInitialize), which costs no point.
+            var code = Table("Character").Values.Where(c => c[5] == characterClass.ToString()).Select(c => c[0]).FirstOrDefault();
+            character.Skills.AddRange(Table("Skill").Values.Where(s => s[4] == code && s[15] != "true" && s[10] == "Active").Select(s => new Skill { skillCode = int.Parse(s[0]), level = 1 }));
+            basic.activeSkills = character.Skills.ToArray();
             account.Characters.Add(character);
             if (account.Player.representativeCharacterId == 0) account.Player.representativeCharacterId = character.Id;
             return character;

@@ -615,7 +615,6 @@ namespace PelveBex.EvilOfDarkness
 			DashSkill,
 			Evasion,
 			ChainAttack,
-			Core,
 			eGENERAL_SKILL,
 			Action,
 			Common,
@@ -633,6 +632,7 @@ namespace PelveBex.EvilOfDarkness
 			PASSIVE = CharacterPassive,
 			ActiveSkill = Active,
 			NormalSkill = Normal,
+			Core = Active,
 		}
 
 		public enum eSkillEventType
