@@ -119,7 +119,7 @@ namespace GameServer
             // Its class's active skills (the Skill table's non-basic ones of the Character table's code, as PlayerDataGenerator.MakeDefaultSkills
             // lists them) at level 1, the level a skill reset gives them back (CharacterInfo.SetSkillLevelInitialize), which costs no point.
             var code = Table("Character").Values.Where(c => c[5] == characterClass.ToString()).Select(c => c[0]).FirstOrDefault();
-            character.Skills.AddRange(Table("Skill").Values.Where(s => s[4] == code && s[15] != "true" && s[10] == "Active").Select(s => new Skill { skillCode = int.Parse(s[0]), level = 1 }));
+            character.Skills.AddRange(Table("Skill").Values.Where(s => s[4] == code && !bool.Parse(s[15])).Select(s => new Skill { skillCode = int.Parse(s[0]), level = 1 }));
             basic.activeSkills = character.Skills.ToArray();
             account.Characters.Add(character);
             if (account.Player.representativeCharacterId == 0) account.Player.representativeCharacterId = character.Id;

@@ -22,9 +22,8 @@ namespace Game.Tests
             Assert.Equal("1 / 1", points.labelTotalSkillPoint.text);
 
             var toggle = slot.GetComponent<UIToggle>();
+            EventDelegate.Add(toggle.onChange, slot.OnClickSlotItem); // the slot's toggle, as its prefab wires it
             toggle.value = true;
-            UIToggle.current = toggle;
-            slot.OnClickSlotItem();
             points.OnClickSkillEnhance();
             var popup = Unit<EodUISkillEnhancePopup>("SkillEnhancePopup");
             popup.OnSliderSkillLevelControll(); // the slider's change
