@@ -176,7 +176,7 @@ namespace GameServer
                 return new AttendGuild.Response { guildLevel = guild.level, guildExperience = guild.experience };
             });
 
-            // A trophy goes to a friend's post box, once a day for each friend.
+            // A trophy (the Item table's trophy row) goes to a friend's post box, once a day for each friend.
             On<SendTrophy.Request>(SendTrophy.ProtocolCode, (c, r) =>
             {
                 if (!Trophy(Session(c, r), r.friendUserId)) throw new Fail(Results.BadParameter);
@@ -211,7 +211,7 @@ namespace GameServer
             if (account.TrophySent.TryGetValue(friendUserId, out sent) && sent.Date == DateTime.Now.Date) return false;
             account.TrophySent[friendUserId] = DateTime.Now;
             friend.Posts.Add(new Post { no = world.NextId(), senderId = account.Player.userId, textKey = DefaultValueDefine.PostString_FriendTrophy,
-                itemCode = (int)eEquipType.Trophy, amount = 1, receivedDatetime = DateTime.Now, playerCache = world.Cache(account) });
+                itemCode = World.Table("Item").Values.Where(i => i[13] == "Trophy").Select(i => int.Parse(i[0])).First(), amount = 1, receivedDatetime = DateTime.Now, playerCache = world.Cache(account) });
             return true;
         }
 
