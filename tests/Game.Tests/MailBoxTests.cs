@@ -46,6 +46,8 @@ namespace Game.Tests
             Assert.Equal(login.nickname, slot.labelSenderName.text);
             Assert.Equal("1 / 100", box.labelStorageCount.text);
             int trophy = slot.post.itemCode;
+            var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
+            int held = character.FindWorthes(trophy) == null ? 0 : character.FindWorthes(trophy).Count;
 
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             var receive = Ev<ReceiveAllPostEvent>(ReceiveAllPost.ProtocolCode);
@@ -59,8 +61,7 @@ namespace Game.Tests
             Assert.Empty(Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => r.authenticationNumber = mine).posts);
             var popup = Unit<EodUIMailAllReceivePopup>("MailAllReceivePopup");
             Assert.Equal("x1", popup.uiTable.GetComponentsInChildren<EodUIMailReceiveItemIcon>().Single().labelItemCount.text);
-            var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
-            Assert.Equal(1, character.FindWorthes(trophy).Count);
+            Assert.Equal(held + 1, character.FindWorthes(trophy).Count);
             Assert.True(slot == null); // destroyed
             Assert.Equal("0 / 100", box.labelStorageCount.text);
         }
