@@ -123,6 +123,24 @@ namespace GameServer
             });
 
             On<GetServants.Request>(GetServants.ProtocolCode, (c, r) => new GetServants.Response { servants = CharacterOf(c, r).Servants.ToArray() });
+            // A servant (Servant table) is summoned once, for its summonCount pieces and, per piece, its piece product's price
+            // in the product's goods (ServantPieceStoreProduct), as the servant window counts them.
+            On<SummonServant.Request>(SummonServant.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                string[] servant, product;
+                if (!World.Table("Servant").TryGetValue(r.servantCode, out servant) || character.Servants.Any(s => s.typeCode == r.servantCode)) throw new Fail(Results.BadParameter);
+                int piece = int.Parse(servant[5]), count = int.Parse(servant[9]), price = 0, goods = 0;
+                if (World.Table("ServantPieceStoreProduct").TryGetValue(r.servantCode, out product))
+                { goods = (int)Enum.Parse(typeof(eEquipType), product[4]); price = int.Parse(product[5]) * count; }
+                if (GetWorth(account, character, piece) < count || (price > 0 && GetWorth(account, character, goods) < price)) throw new Fail(Results.NotEnoughPoint);
+                SetWorth(account, character, piece, GetWorth(account, character, piece) - count);
+                if (price > 0) SetWorth(account, character, goods, GetWorth(account, character, goods) - price);
+                var made = new Servant(r.servantCode, (PelveBex.EvilOfDarkness.TableEnum.eSummonGrade)Enum.Parse(typeof(PelveBex.EvilOfDarkness.TableEnum.eSummonGrade), servant[7]), -1, 0) { level = 1 };
+                character.Servants.Add(made);
+                return new SummonServant.Response { summonedServant = made };
+            });
             On<GetGuardianStones.Request>(GetGuardianStones.ProtocolCode, (c, r) => new GetGuardianStones.Response { guardianStones = CharacterOf(c, r).GuardianStones.ToArray() });
             On<GetAvatarItems.Request>(GetAvatarItems.ProtocolCode, (c, r) => new GetAvatarItems.Response { avatarItems = CharacterOf(c, r).AvatarItems.ToArray() });
             On<GetEnabledAchievements.Request>(GetEnabledAchievements.ProtocolCode, (c, r) => new GetEnabledAchievements.Response { characterAchievements = CharacterOf(c, r).Achievements.ToArray() });
