@@ -62,6 +62,28 @@ public sealed class EodUIServant : EodUIBase
         RefreshNoticeMark();
 
         m_PowerChangeType = 0;
+        SendNetworkGetServants();
+    }
+
+    // The player's servants: the rack holds every servant of the table (as EodDataManager.ConvertToCharacterInfo builds it),
+    // those the server holds marked summoned with their level, experience, grade and slot.
+    void SendNetworkGetServants()
+    {
+        var getServants = EodNetworkManager.Get.GetEventHandlerTest<GetServantsEvent>( eProtocolCode.GAME_GetServants );
+        getServants.OnTransfer = request => { var a = new CAutoLoginAccount(); if ( EodRegistManager.Get.LoadReg_Class( EodRegistManager.ERegID.eAutoLoginAccount, a ) ) { request.authenticationNumber = System.UInt64.Parse( a.strAutoLoginNumber ); request.characterId = EodDataManager.Get.GetCharacterInfo( EodDataManager.Get.SelectCharacterID ).CharacterID; } };
+        getServants.OnComplete = ( result, response ) =>
+        {
+            PelveBex.EvilOfDarkness.Data.CharacterInfo character = EodDataManager.Get.GetCharacterInfo( EodDataManager.Get.SelectCharacterID );
+            if ( result != PelveBex.EvilOfDarkness.Result.Common.SUCCESS || response == null || character == null ) return;
+            character.ServantRack.Clear();
+            foreach ( var data in EodGameDatascriptManager.Get.ServantTable.GetDataList() ?? new System.Collections.Generic.List<PelveBex.EvilOfDarkness.GameDatascript.Servant>() )
+            {
+                var servant = System.Array.Find( response.servants ?? new PelveBex.EvilOfDarkness.Protocol.Common.Data.Servant[0], s => s.typeCode == data.generalTypeCode );
+                character.ServantRack.Add( new PelveBex.EvilOfDarkness.Data.ServantInfo { GeneralTypeCode = data.generalTypeCode, eGrade = servant != null ? (PelveBex.EvilOfDarkness.TableEnum.eSummonGrade)servant.grade : data.summonGrade,
+                    Level = servant != null ? servant.level : 1, Experience = servant != null ? servant.experience : 0, IsSummonCheck = servant != null, EquipIndex = servant != null ? servant.equipSlotIndex : -1 } );
+            }
+        };
+        getServants.Transfer();
     }
 
     void InitializeText()

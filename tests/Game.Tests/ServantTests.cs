@@ -16,11 +16,13 @@ namespace Game.Tests
             IntoTheLobby();
             Unit<EodUILobby>("Lobby").OnClickServant();
             var window = Unit<EodUIServant>("Servant");
+            var character = EodDataManager.Get.GetCharacterInfo();
+            Assert.True(RunUntil(() => character.ServantRack.Count > 0)); // the window's GetServants answered
             var tab = window.transform.Find("toggleServant").GetComponent<UIToggle>();
             EventDelegate.Add(tab.onChange, () => window.OnToggleServantInfo(tab)); // the tab's toggle, as its prefab wires it
             tab.value = true;
             var info = window.servantInfoWindow;
-            var servant = EodDataManager.Get.GetCharacterInfo().ServantRack.Single();
+            var servant = character.ServantRack.Single();
             Assert.False(servant.IsSummonCheck);
 
             var summon = EodNetworkManager.Get.GetEventHandlerTest<SummonServantEvent>(eProtocolCode.SummonServant);
