@@ -123,23 +123,38 @@ namespace GameServer
             });
 
             On<GetServants.Request>(GetServants.ProtocolCode, (c, r) => new GetServants.Response { servants = CharacterOf(c, r).Servants.ToArray() });
-            // A servant (Servant table) is summoned once, for its summonCount pieces and, per piece, its piece product's price
-            // in the product's goods (ServantPieceStoreProduct), as the servant window counts them.
+            // A servant (Servant table) is summoned once, for its summonCount pieces. (The window also names a price in Wolet, the
+            // piece product's price times summonCount, that nothing gives a player; it is not charged.)
             On<SummonServant.Request>(SummonServant.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
                 var character = CharacterOf(account, r.characterId);
-                string[] servant, product;
+                string[] servant;
                 if (!World.Table("Servant").TryGetValue(r.servantCode, out servant) || character.Servants.Any(s => s.typeCode == r.servantCode)) throw new Fail(Results.BadParameter);
-                int piece = int.Parse(servant[5]), count = int.Parse(servant[9]), price = 0, goods = 0;
-                if (World.Table("ServantPieceStoreProduct").TryGetValue(r.servantCode, out product))
-                { goods = (int)Enum.Parse(typeof(eEquipType), product[4]); price = int.Parse(product[5]) * count; }
-                if (GetWorth(account, character, piece) < count || (price > 0 && GetWorth(account, character, goods) < price)) throw new Fail(Results.NotEnoughPoint);
+                int piece = int.Parse(servant[5]), count = int.Parse(servant[9]);
+                if (GetWorth(account, character, piece) < count) throw new Fail(Results.NotEnoughPoint);
                 SetWorth(account, character, piece, GetWorth(account, character, piece) - count);
-                if (price > 0) SetWorth(account, character, goods, GetWorth(account, character, goods) - price);
                 var made = new Servant(r.servantCode, (PelveBex.EvilOfDarkness.TableEnum.eSummonGrade)Enum.Parse(typeof(PelveBex.EvilOfDarkness.TableEnum.eSummonGrade), servant[7]), -1, 0) { level = 1 };
                 character.Servants.Add(made);
                 return new SummonServant.Response { summonedServant = made };
+            });
+            // The piece shop offers the ServantPieceStoreProduct table's products, a slot each (Slot1 = 128, then halving); a slot is
+            // bought once, for its price in its goods, giving its pieces.
+            On<OpenShopServantPiece.Request>(OpenShopServantPiece.ProtocolCode, (c, r) => new OpenShopServantPiece.Response { nowTime = DateTime.Now, shopServantPiece = ServantShop(CharacterOf(c, r)) });
+            On<BuyServantPiece.Request>(BuyServantPiece.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                var shop = ServantShop(character);
+                int slot = Array.IndexOf(shop.productList, r.productCode);
+                string[] product;
+                if (slot < 0 || (int)r.slotType != 128 >> slot || (shop.isBought & (int)r.slotType) != 0 || !World.Table("ServantPieceStoreProduct").TryGetValue(r.productCode, out product)) throw new Fail(Results.BadParameter);
+                int goods = (int)Enum.Parse(typeof(eEquipType), product[4]), price = int.Parse(product[5]), piece = int.Parse(product[2]);
+                if (GetWorth(account, character, goods) < price) throw new Fail(Results.NotEnoughPoint);
+                SetWorth(account, character, goods, GetWorth(account, character, goods) - price);
+                SetWorth(account, character, piece, GetWorth(account, character, piece) + int.Parse(product[3]));
+                shop.isBought |= (int)r.slotType;
+                return new BuyServantPiece.Response { nowTime = DateTime.Now };
             });
             On<GetGuardianStones.Request>(GetGuardianStones.ProtocolCode, (c, r) => new GetGuardianStones.Response { guardianStones = CharacterOf(c, r).GuardianStones.ToArray() });
             On<GetAvatarItems.Request>(GetAvatarItems.ProtocolCode, (c, r) => new GetAvatarItems.Response { avatarItems = CharacterOf(c, r).AvatarItems.ToArray() });
@@ -219,6 +234,15 @@ namespace GameServer
                 var nos = r.nos != null && r.nos.Length > 0 ? r.nos : account.Posts.Select(p => p.no).ToArray();
                 return new ReceiveAllPost.Response { worthes = nos.Select(no => TakePost(account, character, no)).ToArray() };
             });
+        }
+
+        readonly Dictionary<ulong, ShopServantPiece> servantShops = new Dictionary<ulong, ShopServantPiece>();
+        ShopServantPiece ServantShop(Character character)
+        {
+            ShopServantPiece shop;
+            if (!servantShops.TryGetValue(character.Id, out shop))
+                servantShops[character.Id] = shop = new ShopServantPiece { productList = World.Table("ServantPieceStoreProduct").Keys.Take(8).ToArray(), refreshedDatetime = DateTime.Now };
+            return shop;
         }
 
         bool Trophy(Account account, ulong friendUserId)

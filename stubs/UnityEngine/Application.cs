@@ -126,7 +126,7 @@ namespace UnityEngine
         }
         /// <summary>A prefab in its plainest form: a text file naming one component type a line, a line "Child/Sub/Type"
         /// (or "Child/" alone) naming a child object by its path under the root, a line "Type.field[N]" giving that component's
-        /// array or list field N elements, a line "Type.field=value" setting its field (empty: a reference left empty; "Type.field[i].member=value" a member of an element). The asset is an inactive object holding
+        /// array or list field N elements, a line "Type.field=value" setting its field (empty: a reference left empty; a child's path: the component on that child; "Type.field[i].member=value" a member of an element). The asset is an inactive object holding
         /// those components, its serialized references filled as PlayerLoop.FillReferences does; Instantiate makes an active copy.</summary>
         static Object LoadPrefab(string file)
         {
@@ -166,6 +166,7 @@ namespace UnityEngine
                 field.SetValue(component, null);
                 return;
             }
+            if (typeof(Component).IsAssignableFrom(field.FieldType)) { field.SetValue(component, owner.Find(value).GetComponent(field.FieldType)); return; } // "Type.field=Child/Sub": the one on that child
             field.SetValue(component, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value) : Convert.ChangeType(value, field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
         }
         /// <summary>A line "Type.field[i].member=value": that member of element i of the component's array or list field holds the value.</summary>

@@ -1,4 +1,3 @@
-using System.Linq;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using Xunit;
 
@@ -7,26 +6,39 @@ namespace Game.Tests
     [Collection("PlayerLoop")]
     public class ServantTests : RunningClient
     {
-        // The lobby's servant window, its servant tab: the table's servant, free to summon (no pieces, no price), summoned through
-        // the window's summon button and its confirmation; the server makes it at its table grade and level 1, and the client's
-        // list shows it summoned.
+        // The lobby's servant window: the window gets the player's servants (none summoned); in its piece-store tab the player buys
+        // the table's servant pieces for gold, then summons that servant in its servant tab for the pieces. The server takes the
+        // gold and the pieces and makes the servant; the client shows it summoned, the gold and pieces left.
         [Fact]
-        public void TheTablesFreeServantIsSummonedFromTheLobbysServantWindow()
+        public void TheTablesServantIsSummonedFromTheLobbysServantWindowWithPiecesBoughtForGold()
         {
             IntoTheLobby();
             Unit<EodUILobby>("Lobby").OnClickServant();
             var window = Unit<EodUIServant>("Servant");
             var character = EodDataManager.Get.GetCharacterInfo();
             Assert.True(RunUntil(() => character.ServantRack.Count > 0)); // the window's GetServants answered
-            var tab = window.transform.Find("toggleServant").GetComponent<UIToggle>();
-            EventDelegate.Add(tab.onChange, () => window.OnToggleServantInfo(tab)); // the tab's toggle, as its prefab wires it
-            tab.value = true;
-            var info = window.servantInfoWindow;
-            var servant = character.ServantRack.Single();
+            var servant = Assert.Single(character.ServantRack);
             Assert.False(servant.IsSummonCheck);
+            int gold = character.GetWorthesItemCount(eEquipType.Gold);
 
+            var store = window.toggleServantPieceStore; // the tabs' toggles, as the prefab wires them
+            var tab = window.transform.Find("toggleServant").GetComponent<UIToggle>();
+            EventDelegate.Add(store.onChange, () => window.OnToggleServantPieceStore(store));
+            EventDelegate.Add(tab.onChange, () => window.OnToggleServantInfo(tab));
+            store.value = true;
+            EodUIServantPieceStoreProduct product = null;
+            Assert.True(RunUntil(() => (product = window.servantPieceStoreWindow.GetComponentInChildren<EodUIServantPieceStoreProduct>()) != null));
+            product.OnClickPurchase();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodUIConsumeMessage.Get.OnOK(); // the confirmation's OK: the purchase is sent
+            Assert.True(RunUntil(() => product.soldOutMark.activeSelf));
+            Assert.Equal(10, servant.PieceCount);
+            Assert.Equal(gold - 500, character.GetWorthesItemCount(eEquipType.Gold));
+
+            store.value = false;
+            tab.value = true;
             var summon = EodNetworkManager.Get.GetEventHandlerTest<SummonServantEvent>(eProtocolCode.SummonServant);
-            info.OnClickPromotion();
+            window.servantInfoWindow.OnClickPromotion(); // the servant's summon button
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             EodUIConsumeMessage.Get.OnOK(); // the confirmation's OK: the summon is sent
             int code = 0;
@@ -36,6 +48,8 @@ namespace Game.Tests
 
             Assert.Equal(100701001, code);
             Assert.True(servant.IsSummonCheck);
+            Assert.Equal(0, servant.PieceCount);
+            Assert.Equal(gold - 500, character.GetWorthesItemCount(eEquipType.Gold));
         }
     }
 }
