@@ -138,6 +138,17 @@ namespace GameServer
                 character.Servants.Add(made);
                 return new SummonServant.Response { summonedServant = made };
             });
+            // A summoned servant goes into a slot (0..2), the slot's servant out; slot -1 takes it out.
+            On<ToggleServant.Request>(ToggleServant.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var servant = character.Servants.FirstOrDefault(s => s.typeCode == r.servantCode);
+                if (servant == null || r.equipSlotIndex < -1 || r.equipSlotIndex > 2) throw new Fail(Results.BadParameter);
+                foreach (var s in character.Servants.Where(s => s.equipSlotIndex == r.equipSlotIndex && r.equipSlotIndex >= 0)) s.equipSlotIndex = -1;
+                servant.equipSlotIndex = r.equipSlotIndex;
+                character.Data.basicInfo.equippedServants = character.Servants.Where(s => s.equipSlotIndex >= 0).ToArray();
+                return new ToggleServant.Response { servantCode = servant.typeCode, equipSlotIndex = servant.equipSlotIndex };
+            });
             // The piece shop offers the ServantPieceStoreProduct table's products, a slot each (Slot1 = 128, then halving); a slot is
             // bought once, for its price in its goods, giving its pieces.
             On<OpenShopServantPiece.Request>(OpenShopServantPiece.ProtocolCode, (c, r) => new OpenShopServantPiece.Response { nowTime = DateTime.Now, shopServantPiece = ServantShop(CharacterOf(c, r)) });

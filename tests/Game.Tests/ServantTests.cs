@@ -50,6 +50,9 @@ namespace Game.Tests
             Assert.True(servant.IsSummonCheck);
             Assert.Equal(0, servant.PieceCount);
             Assert.Equal(gold - 500, character.GetWorthesItemCount(eEquipType.Gold));
+            var icon = window.servantTable.GetComponentInChildren<EodUIServantIcon>(); // the servant in the window's list
+            Assert.True(RunUntil(() => servant.EquipIndex == 0 && icon.labelUsingServant.gameObject.activeSelf)); // put in the first slot, the list refreshed after the summon's effect
+            Assert.Equal("LV.1", icon.labelServantLevel.text);
         }
     }
 }
