@@ -62,7 +62,9 @@ public sealed class EodUIServant : EodUIBase
         RefreshNoticeMark();
 
         m_PowerChangeType = 0;
+        SendNetworkGetServants();
     }
+
 
     void InitializeText()
     {
@@ -257,6 +259,53 @@ public sealed class EodUIServant : EodUIBase
     public void SetBattlePowerChanged( eCombatPowerChangeType changeType )
     {
         m_PowerChangeType = m_PowerChangeType | changeType;
+    }
+
+    GetServantsEvent getServantsEvent = null;
+
+    void SendNetworkGetServants()
+    {
+        this.getServantsEvent = EodNetworkManager.Get.GetEventHandlerTest<GetServantsEvent>( eProtocolCode.GAME_GetServants );
+        this.getServantsEvent.OnTransfer = OnTransferGetServants;
+        this.getServantsEvent.OnComplete = OnCompleteGetServants;
+        this.getServantsEvent.Transfer();
+    }
+
+    void OnTransferGetServants( PelveBex.EvilOfDarkness.Protocol.Game.GetServants.Request request )
+    {
+        var autoLoginAccount = new CAutoLoginAccount();
+        if ( EodRegistManager.Get.LoadReg_Class( EodRegistManager.ERegID.eAutoLoginAccount , autoLoginAccount , eClass.NONE ) == true )
+        {
+            request.authenticationNumber = System.UInt64.Parse( autoLoginAccount.strAutoLoginNumber );
+            request.characterId = EodDataManager.Get.GetCharacterInfo( EodDataManager.Get.SelectCharacterID ).CharacterID;
+        }
+    }
+
+    /// <summary>
+    /// The rack holds every servant of the table (as EodDataManager.ConvertToCharacterInfo builds it); those the
+    /// server holds are marked summoned with their level, experience, grade and slot.
+    /// </summary>
+    void OnCompleteGetServants( int result , PelveBex.EvilOfDarkness.Protocol.Game.GetServants.Response response )
+    {
+        PelveBex.EvilOfDarkness.Data.CharacterInfo character = EodDataManager.Get.GetCharacterInfo( EodDataManager.Get.SelectCharacterID );
+        if ( result != PelveBex.EvilOfDarkness.Result.Common.SUCCESS || response == null || character == null )
+        {
+            return;
+        }
+
+        character.ServantRack.Clear();
+        foreach ( PelveBex.EvilOfDarkness.GameDatascript.Servant data in EodGameDatascriptManager.Get.ServantTable.GetDataList() ?? new System.Collections.Generic.List<PelveBex.EvilOfDarkness.GameDatascript.Servant>() )
+        {
+            var servant = System.Array.Find( response.servants ?? new PelveBex.EvilOfDarkness.Protocol.Common.Data.Servant[0] , s => s.typeCode == data.generalTypeCode );
+            var info = new ServantInfo();
+            info.GeneralTypeCode = data.generalTypeCode;
+            info.eGrade = servant != null ? ( PelveBex.EvilOfDarkness.TableEnum.eSummonGrade )servant.grade : data.summonGrade;
+            info.Level = servant != null ? servant.level : 1;
+            info.Experience = servant != null ? servant.experience : 0;
+            info.IsSummonCheck = servant != null;
+            info.EquipIndex = servant != null ? servant.equipSlotIndex : -1;
+            character.ServantRack.Add( info );
+        }
     }
 
     SaveCombatPowerEvent saveCombatPowerEvent = null;
