@@ -174,13 +174,13 @@ public sealed class EodUIAchievementItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the Completed state, meaning done but not yet claimed, enables the click collider and
-    /// hides the cover. Received also shows the completion sprite and the finished label.
+    /// Only the Succeeded state, met but not yet claimed, enables the click collider and hides the
+    /// cover. Completed (claimed) shows the completion sprite and the finished label.
     /// </summary>
     void SetButtonState(eMissionState missionState)
     {
-        colliderButton.enabled = missionState == eMissionState.Completed ? true : false;
-        spriteButtonCover.gameObject.SetActive(missionState == eMissionState.Completed ? false : true);
+        colliderButton.enabled = missionState == eMissionState.Succeeded ? true : false;
+        spriteButtonCover.gameObject.SetActive(missionState == eMissionState.Succeeded ? false : true);
         spriteRewardComplete.gameObject.SetActive(missionState == eMissionState.Completed ? true : false);
 
         labelBtnReward.text = missionState == eMissionState.Completed ? "완료" : "보상 받기";
@@ -188,8 +188,8 @@ public sealed class EodUIAchievementItem : MonoBehaviour
 
     void SetButtonState(eAchievementState achievementState)
     {
-        colliderButton.enabled = achievementState == eAchievementState.Completed ? true : false;
-        spriteButtonCover.gameObject.SetActive(achievementState == eAchievementState.Completed ? false : true);
+        colliderButton.enabled = achievementState == eAchievementState.Succeeded ? true : false;
+        spriteButtonCover.gameObject.SetActive(achievementState == eAchievementState.Succeeded ? false : true);
         spriteRewardComplete.gameObject.SetActive(achievementState == eAchievementState.Completed ? true : false);
 
         labelBtnReward.text = achievementState == eAchievementState.Completed ? "완료" : "보상 받기";

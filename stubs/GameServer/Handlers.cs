@@ -40,6 +40,7 @@ namespace GameServer
             AddAuthentication();
             AddGame();
             AddMore();
+            AddAchievements();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)

@@ -125,7 +125,6 @@ namespace GameServer
             On<GetServants.Request>(GetServants.ProtocolCode, (c, r) => new GetServants.Response { servants = CharacterOf(c, r).Servants.ToArray() });
             On<GetGuardianStones.Request>(GetGuardianStones.ProtocolCode, (c, r) => new GetGuardianStones.Response { guardianStones = CharacterOf(c, r).GuardianStones.ToArray() });
             On<GetAvatarItems.Request>(GetAvatarItems.ProtocolCode, (c, r) => new GetAvatarItems.Response { avatarItems = CharacterOf(c, r).AvatarItems.ToArray() });
-            On<GetEnabledAchievements.Request>(GetEnabledAchievements.ProtocolCode, (c, r) => new GetEnabledAchievements.Response { characterAchievements = CharacterOf(c, r).Achievements.ToArray() });
 
             On<CompleteQuest.Request>(CompleteQuest.ProtocolCode, (c, r) =>
             {
