@@ -18,6 +18,7 @@ namespace Game.Tests
             EodUIAchievement window = null;
             Assert.True(RunUntil(() => (window = Unit<EodUIAchievement>("Achievement")) != null && window.gameObject.activeSelf));
             var slot = window.tableAchievementMission.GetComponentsInChildren<EodUIAchievementItem>(true).Single();
+            Assert.True(RunUntil(() => slot.ResponseAchievement != null)); // the achievements' answer may come after the missions'
             Assert.Equal((sbyte)eAchievementState.Succeeded, slot.ResponseAchievement.state);
             Assert.Equal("1 / 1", slot.labelMissionAchieveValue.text);
             Assert.Equal("x100", slot.labelRewardItemCount.text);
@@ -27,6 +28,8 @@ namespace Game.Tests
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
 
             var complete = EodNetworkManager.Get.GetEventHandlerTest<CompleteAchievementEvent>(eProtocolCode.CompleteAchievement);
+            var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
+            int gold = character.GetWorthesItemCount(eEquipType.Gold);
             sbyte state = -1;
             slot.OnClickReceiveReward();
             var shown = complete.OnComplete;
@@ -38,6 +41,19 @@ namespace Game.Tests
             Assert.True(slot.spriteRewardComplete.gameObject.activeSelf);
             Assert.False(slot.colliderButton.enabled);
             Assert.False(notice.activeSelf);
+            window.OnClickClose(); // the window's close button: the lobby again
+            Assert.True(RunUntil(() => Unit<EodUIAchievement>("Achievement") == null || !window.gameObject.activeSelf));
+
+            // The server's goods: the row's 100 gold added.
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            var data = EodNetworkManager.Get.GetEventHandlerTest<GetPlayerDataEvent>(eProtocolCode.GetPlayerData);
+            PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData.Response player = null;
+            data.OnTransfer = r => r.authenticationNumber = ulong.Parse(account.strAutoLoginNumber);
+            data.OnComplete = (result, response) => player = response;
+            data.Transfer();
+            Assert.True(RunUntil(() => player != null));
+            Assert.Equal(gold + 100, player.playerCharacters.Single(c => c.basicInfo.characterId == character.CharacterID).worthCore.moneyGamePlay);
         }
     }
 }
