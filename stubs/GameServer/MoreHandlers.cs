@@ -169,7 +169,6 @@ namespace GameServer
             });
             On<GetGuardianStones.Request>(GetGuardianStones.ProtocolCode, (c, r) => new GetGuardianStones.Response { guardianStones = CharacterOf(c, r).GuardianStones.ToArray() });
             On<GetAvatarItems.Request>(GetAvatarItems.ProtocolCode, (c, r) => new GetAvatarItems.Response { avatarItems = CharacterOf(c, r).AvatarItems.ToArray() });
-            On<GetEnabledAchievements.Request>(GetEnabledAchievements.ProtocolCode, (c, r) => new GetEnabledAchievements.Response { characterAchievements = CharacterOf(c, r).Achievements.ToArray() });
 
             On<CompleteQuest.Request>(CompleteQuest.ProtocolCode, (c, r) =>
             {

@@ -32,6 +32,7 @@ namespace Game.Tests
 
             var item = shop.groupList[(int)EodUIGoodsShop.eGoodsType.Gem].GetComponentInChildren<EodUIGoodsShopItem>();
             EventDelegate.Execute(item.buttonPurchase.onClick);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay && !EodStateManager.Get.StopState)); // a player's pause before the answer
             var log = new StringWriter();
             var console = Console.Out;
             Console.SetOut(log);
