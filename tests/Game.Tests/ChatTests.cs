@@ -29,13 +29,6 @@ namespace Game.Tests
         public void APlayerChatsAndWhispersWithAnotherPlayerInTheLobbysChannel()
         {
             IntoTheLobby();
-            // A screen an earlier test left open over the lobby is closed with the back key.
-            for (int i = 0; i < 5 && EodStateManager.Get.GetNowState() != eStatePosition.Lobby; i++)
-            {
-                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-                EodStateManager.Get.OutState();
-                RunUntil(() => false, 2);
-            }
             var chat = EodChatServerManager.Get;
             Time.captureFramerate = 10; // the lobby joins its channel once the chat ping has gone 10 s unanswered (EodUIChattingMasterPing)
             try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }

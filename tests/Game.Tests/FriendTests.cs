@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using PelveBex.EvilOfDarkness.Protocol.Authentication;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using Xunit;
@@ -17,18 +16,9 @@ namespace Game.Tests
         public void APlayerAsksARecommendedPlayerToBeFriendsAndTheAcceptedFriendIsListed()
         {
             IntoTheLobby();
-            // A screen an earlier test left open over the lobby is closed with the back key.
-            for (int i = 0; i < 5 && EodStateManager.Get.GetNowState() != eStatePosition.Lobby; i++)
-            {
-                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-                EodStateManager.Get.OutState();
-                RunUntil(() => false, 2);
-            }
             string me = EodDataManager.Get.Nickname;
-            var created = Ask(Ev<CreateAccountEvent>(CreateAccount.ProtocolCode), r => { r.relationType = (sbyte)eAccountRelation.Guest; r.account = string.Empty; });
-            var login = Ask(Ev<LoginUserByInputEvent>(LoginUserByInput.ProtocolCode), r => { r.account = created.serialCode; r.accountRelation = (sbyte)eAccountRelation.Guest; });
+            var login = AnotherPlayer();
             ulong auth = login.authenticationNumber;
-            Ask(Ev<SelectPlayerCharacterEvent>(SelectPlayerCharacter.ProtocolCode), r => { r.authenticationNumber = auth; r.characterClass = (sbyte)eCharacterClass.Berserker; });
 
             Unit<EodUILobby>("Lobby").OnClickFriend();
             var window = Unit<EodUIFriendWindow>("FriendWindow");
@@ -58,22 +48,6 @@ namespace Game.Tests
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             window.OnClickGoToBack();
             Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.Lobby && Unit<EodUIFriendWindow>("FriendWindow") == null));
-        }
-
-        static T Ev<T>(eProtocolCode code) { return EodNetworkManager.Get.GetEventHandlerTest<T>(code); }
-
-        // One request sent the way the client's windows send it.
-        TRes Ask<TReq, TRes>(NetworkEvent<TReq, TRes> ev, Action<TReq> fill)
-        {
-            int result = -1;
-            TRes answer = default(TRes);
-            ev.Reset();
-            ev.OnTransfer = r => fill(r);
-            ev.OnComplete = (r, p) => { result = r; answer = p; };
-            ev.Transfer();
-            Assert.True(RunUntil(() => result != -1));
-            Assert.Equal(0, result);
-            return answer;
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using PelveBex.EvilOfDarkness.Protocol.Authentication;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
@@ -18,19 +17,11 @@ namespace Game.Tests
         public void AFriendsTrophyIsReceivedFromTheLobbysMailBox()
         {
             IntoTheLobby();
-            for (int i = 0; i < 5 && EodStateManager.Get.GetNowState() != eStatePosition.Lobby; i++)
-            {
-                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-                EodStateManager.Get.OutState();
-                RunUntil(() => false, 2);
-            }
             var account = new CAutoLoginAccount();
             Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
             ulong mine = ulong.Parse(account.strAutoLoginNumber);
-            var created = Ask(Ev<CreateAccountEvent>(CreateAccount.ProtocolCode), r => { r.relationType = (sbyte)eAccountRelation.Guest; r.account = string.Empty; });
-            var login = Ask(Ev<LoginUserByInputEvent>(LoginUserByInput.ProtocolCode), r => { r.account = created.serialCode; r.accountRelation = (sbyte)eAccountRelation.Guest; });
+            var login = AnotherPlayer();
             ulong other = login.authenticationNumber;
-            Ask(Ev<SelectPlayerCharacterEvent>(SelectPlayerCharacter.ProtocolCode), r => { r.authenticationNumber = other; r.characterClass = (sbyte)eCharacterClass.Berserker; });
             Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = other; r.nickname = EodDataManager.Get.Nickname; });
             ulong otherUser = Ask(Ev<GetRequestFriendsEvent>(GetRequestFriends.ProtocolCode), r => r.authenticationNumber = mine).requestFriends.Single().userId;
             Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { r.authenticationNumber = mine; r.friendUserId = otherUser; });
@@ -64,21 +55,6 @@ namespace Game.Tests
             Assert.Equal(held + 1, character.FindWorthes(trophy).Count);
             Assert.True(slot == null); // destroyed
             Assert.Equal("0 / 100", box.labelStorageCount.text);
-        }
-
-        static T Ev<T>(eProtocolCode code) { return EodNetworkManager.Get.GetEventHandlerTest<T>(code); }
-
-        TRes Ask<TReq, TRes>(NetworkEvent<TReq, TRes> ev, Action<TReq> fill)
-        {
-            int result = -1;
-            TRes answer = default(TRes);
-            ev.Reset();
-            ev.OnTransfer = r => fill(r);
-            ev.OnComplete = (r, p) => { result = r; answer = p; };
-            ev.Transfer();
-            Assert.True(RunUntil(() => result != -1));
-            Assert.Equal(0, result);
-            return answer;
         }
     }
 }

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using IgaworksUnityAOS;
+using PelveBex.EvilOfDarkness.Protocol.Authentication;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+using PelveBex.EvilOfDarkness.Protocol.Game;
 using UnityEngine;
 using Xunit;
 
@@ -45,9 +47,18 @@ namespace Game.Tests
         // and selected), the lobby loaded and entered, the day's attendance book closed, the lobby's pop-up shown.
         protected void IntoTheLobby()
         {
-            if (entered == 0 && EodSceneManager.Get.CurrentScene is EodSceneLobby) return;
-            // A world that another test started is taken down, so the player's way in starts on a clean one.
-            foreach (var g in UnityEngine.Object.FindObjectsOfType<GameObject>()) if (g != null && g.transform.parent == null) UnityEngine.Object.DestroyImmediate(g);
+            if (entered == 0 && EodSceneManager.Get.CurrentScene is EodSceneLobby)
+            {
+                // A screen an earlier test left open over the lobby is closed with the back key.
+                for (int i = 0; i < 5 && EodStateManager.Get.GetNowState() != eStatePosition.Lobby; i++)
+                {
+                    Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                    EodStateManager.Get.OutState();
+                    RunUntil(() => false, 2);
+                }
+                return;
+            }
+            TakeDownTheWorld();
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "LoginFlowTests");
             PlayerPrefs.Reload();
             PlayerPrefs.DeleteAll();
@@ -84,6 +95,37 @@ namespace Game.Tests
             if (EodStateManager.Get.GetNowState() == eStatePosition.AttendanceBookMode && RunUntil(() => !EodStateManager.Get.Delay))
                 Unit<EodUIAttendanceBook>("AttendanceBook").OnClickOK();
             Assert.True(RunUntil(() => IgaworksUnityPluginAOS.Calls.Contains(popUp)));
+        }
+
+        // A world that another test started is taken down, so the next one starts clean.
+        internal static void TakeDownTheWorld()
+        {
+            foreach (var g in UnityEngine.Object.FindObjectsOfType<GameObject>()) if (g != null && g.transform.parent == null) UnityEngine.Object.DestroyImmediate(g);
+        }
+
+        protected static T Ev<T>(eProtocolCode code) { return EodNetworkManager.Get.GetEventHandlerTest<T>(code); }
+
+        // One request sent the way the client's windows send it.
+        protected TRes Ask<TReq, TRes>(NetworkEvent<TReq, TRes> ev, Action<TReq> fill)
+        {
+            int result = -1;
+            TRes answer = default(TRes);
+            ev.Reset();
+            ev.OnTransfer = r => fill(r);
+            ev.OnComplete = (r, p) => { result = r; answer = p; };
+            ev.Transfer();
+            Assert.True(RunUntil(() => result != -1));
+            Assert.Equal(0, result);
+            return answer;
+        }
+
+        // Another player made through the client's network events: an account, its login, a character of the first class.
+        protected LoginUserByInput.Response AnotherPlayer()
+        {
+            var created = Ask(Ev<CreateAccountEvent>(CreateAccount.ProtocolCode), r => { r.relationType = (sbyte)eAccountRelation.Guest; r.account = string.Empty; });
+            var login = Ask(Ev<LoginUserByInputEvent>(LoginUserByInput.ProtocolCode), r => { r.account = created.serialCode; r.accountRelation = (sbyte)eAccountRelation.Guest; });
+            Ask(Ev<SelectPlayerCharacterEvent>(SelectPlayerCharacter.ProtocolCode), r => { r.authenticationNumber = login.authenticationNumber; r.characterClass = (sbyte)eCharacterClass.Berserker; });
+            return login;
         }
     }
 }

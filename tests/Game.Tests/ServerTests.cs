@@ -41,10 +41,11 @@ namespace Game.Tests
             }
             if (game == null || EodGameManager.Get != game)
             {
-                    game = Program.Start();
+                RunningClient.TakeDownTheWorld();
+                game = Program.Start();
                 EodCdnDownManager.Get.CdnAddress = "http://localhost:" + ports[1];
                 Assert.True(RunFrames(() => EodSceneManager.Get.CurrentScene != null, 2000), "scene");
-                    EodNetworkManager.Get.Initialize();
+                EodNetworkManager.Get.Initialize();
                 game.developerTestOption.connectToServerType = eServiceRelease.Publish;
                 EodNetworkManager.Get.AuthenticationServer = new ServerConnection { url = "http://127.0.0.1:" + ports[0] + "/Index" };
             }
