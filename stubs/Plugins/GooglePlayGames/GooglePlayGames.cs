@@ -4,6 +4,15 @@ namespace GooglePlayGames.BasicApi
     public enum CommonStatusCodes { }
     public enum ResponseStatus { }
     public class PlayerStats { }
+
+    // The client's configuration of the sign-in; the stand-in keeps nothing of it.
+    public struct PlayGamesClientConfiguration
+    {
+        public class Builder
+        {
+            public PlayGamesClientConfiguration Build() { return new PlayGamesClientConfiguration(); }
+        }
+    }
 }
 
 namespace GooglePlayGames.BasicApi.Events

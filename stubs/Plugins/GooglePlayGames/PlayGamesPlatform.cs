@@ -11,6 +11,10 @@ namespace GooglePlayGames
 
         public static PlayGamesPlatform Instance { get { return instance ?? (instance = new PlayGamesPlatform()); } }
 
+        public static bool DebugLogEnabled { get; set; }
+
+        public static void InitializeInstance(GooglePlayGames.BasicApi.PlayGamesClientConfiguration configuration) { }
+
         public static PlayGamesPlatform Activate()
         {
             Social.Active = Instance;
