@@ -126,7 +126,7 @@ namespace UnityEngine
         }
         /// <summary>A prefab in its plainest form: a text file naming one component type a line, a line "Child/Sub/Type"
         /// (or "Child/" alone) naming a child object by its path under the root, a line "Type.field[N]" giving that component's
-        /// array or list field N elements, a line "Type.field=value" setting its field (empty: a reference left empty; a child's path: the component on that child; "Type.field[i].member=value" a member of an element). The asset is an inactive object holding
+        /// array or list field N elements, a line "Type.field=value" setting its field or property (a vector "x,y,z"; empty: a reference left empty; a child's path: the component on that child; "Type.field[i].member=value" a member of an element). The asset is an inactive object holding
         /// those components, its serialized references filled as PlayerLoop.FillReferences does; Instantiate makes an active copy.</summary>
         static Object LoadPrefab(string file)
         {
@@ -155,19 +155,32 @@ namespace UnityEngine
             return g;
         }
         static Type FindType(string name) { return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null); }
-        /// <summary>A line "Type.field=value": that component's number, enum, bool or string field holds the value.</summary>
+        /// <summary>A line "Type.field=value": that component's field or property holds the value.</summary>
         static void SetValue(Transform owner, string typeName, string fieldName, string value)
         {
             var component = owner.GetComponent(FindType(typeName));
             var field = component.GetType().GetField(fieldName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-            if (value.Length == 0 && field.GetValue(component) is Component made) // "Type.field=": the reference left empty, the child made for it gone
+            if (value.Length == 0 && field?.GetValue(component) is Component made) // "Type.field=": the reference left empty, the child made for it gone
             {
                 if (made.transform.parent == owner) Object.DestroyImmediate(made.gameObject);
                 field.SetValue(component, null);
                 return;
             }
-            if (typeof(Component).IsAssignableFrom(field.FieldType)) { field.SetValue(component, owner.Find(value).GetComponent(field.FieldType)); return; } // "Type.field=Child/Sub": the one on that child
-            field.SetValue(component, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value) : Convert.ChangeType(value, field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+            if (field != null && typeof(Component).IsAssignableFrom(field.FieldType)) { field.SetValue(component, owner.Find(value).GetComponent(field.FieldType)); return; } // "Type.field=Child/Sub": the one on that child
+            Assign(component, fieldName, value);
+        }
+        /// <summary>The field, or else the property (an engine component's, e.g. Transform.localPosition), of that name holds the
+        /// value: a number, bool, string, enum or a vector written "x,y,z".</summary>
+        static void Assign(object target, string name, string value)
+        {
+            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            var field = target.GetType().GetField(name, flags);
+            var property = field == null ? target.GetType().GetProperty(name, flags) : null;
+            var type = field != null ? field.FieldType : property.PropertyType;
+            var n = value.Split(',').Select(x => float.TryParse(x, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var f) ? f : 0f).ToArray();
+            object v = type.IsEnum ? Enum.Parse(type, value) : type == typeof(Vector3) ? new Vector3(n[0], n[1], n[2])
+                : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+            if (field != null) field.SetValue(target, v); else property.SetValue(target, v);
         }
         /// <summary>A line "Type.field[i].member=value": that member of element i of the component's array or list field holds the value.</summary>
         static void SetElementValue(Transform owner, string path, string value)
@@ -176,8 +189,7 @@ namespace UnityEngine
             var component = owner.GetComponent(FindType(m.Groups[1].Value));
             var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
             var element = ((System.Collections.IList)component.GetType().GetField(m.Groups[2].Value, flags).GetValue(component))[int.Parse(m.Groups[3].Value)];
-            var field = element.GetType().GetField(m.Groups[4].Value, flags);
-            field.SetValue(element, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value) : Convert.ChangeType(value, field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+            Assign(element, m.Groups[4].Value, value);
         }
         /// <summary>A line "Type.field[N]": that component's array or list field holds N elements, value types at their
         /// default, components, game objects and plain classes on (or as) child objects named field0, field1... filled

@@ -1,5 +1,9 @@
-// Stand-in for the Unity engine: physics, particles and navigation kept as state only (colliders, Rigidbody, Physics.Raycast hits nothing, NavMesh finds no path).
+// Stand-in for the Unity engine: physics, particles and navigation. Colliders are axis-aligned boxes (their world bounds):
+// once per fixed step a trigger and each collider overlapping it get OnTriggerEnter/Stay/Exit, and the ray queries answer
+// against the bounds; nothing moves by physics (Rigidbody is state). Particles are state; NavMesh finds the straight path.
+using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -33,16 +37,62 @@ namespace UnityEngine
 
     public static class Physics
     {
+        public const int DefaultRaycastLayers = ~(1 << 2);
         public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
-        public static bool Raycast(Vector3 origin, Vector3 direction) { return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
+        public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, Mathf.Infinity, DefaultRaycastLayers); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, maxDistance, DefaultRaycastLayers); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, maxDistance, layerMask); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(new Ray(origin, direction), out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, DefaultRaycastLayers); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
+        /// <summary>The nearest active, enabled collider on a layer of the mask whose bounds the ray meets within maxDistance.</summary>
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        {
+            hitInfo = default(RaycastHit);
+            bool any = false;
+            foreach (var c in Live())
+            {
+                RaycastHit h;
+                if ((layerMask & (1 << c.gameObject.layer)) != 0 && c.Raycast(ray, out h, maxDistance) && (!any || h.distance < hitInfo.distance)) { hitInfo = h; any = true; }
+            }
+            return any;
+        }
+
+        static List<KeyValuePair<Collider, Collider>> touching = new List<KeyValuePair<Collider, Collider>>();
+
+        static IEnumerable<Collider> Live()
+        {
+            foreach (var go in GameObject.all.ToArray())
+                if (!go.destroyed && go.activeInHierarchy)
+                    foreach (var c in go.components) if (c is Collider col && !c.destroyed && col.enabled) yield return col;
+        }
+
+        /// <summary>One fixed step: each trigger and each other collider whose bounds overlap it send OnTriggerEnter (newly
+        /// overlapping), OnTriggerStay (still overlapping) or OnTriggerExit (apart again) to the scripts of both objects, each with the
+        /// other collider; a pair whose collider was disabled, deactivated or destroyed is dropped without a message.</summary>
+        internal static void Step()
+        {
+            var live = Live().ToList();
+            var now = new List<KeyValuePair<Collider, Collider>>();
+            foreach (var t in live.Where(c => c.isTrigger))
+                foreach (var c in live)
+                    if (c.gameObject != t.gameObject && !(c.isTrigger && now.Contains(new KeyValuePair<Collider, Collider>(c, t))) && t.bounds.Intersects(c.bounds))
+                        now.Add(new KeyValuePair<Collider, Collider>(t, c));
+            var before = touching;
+            touching = now;
+            foreach (var p in before)
+                if (!now.Contains(p) && live.Contains(p.Key) && live.Contains(p.Value)) Send(p, "OnTriggerExit");
+            foreach (var p in now) Send(p, before.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter");
+        }
+
+        static void Send(KeyValuePair<Collider, Collider> p, string message)
+        {
+            foreach (var side in new[] { p, new KeyValuePair<Collider, Collider>(p.Value, p.Key) })
+                if (!side.Key.destroyed && !side.Value.destroyed)
+                    foreach (var b in side.Key.gameObject.components.OfType<MonoBehaviour>().ToArray()) if (!b.destroyed) b.Call(message, side.Value, true);
+        }
     }
 
     public class Collider : Component
@@ -50,7 +100,26 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
+        /// <summary>The ray against the world bounds (slab test): the entry point, its distance and the face's normal; a ray starting inside meets it at once.</summary>
+        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = default(RaycastHit);
+            Bounds b = bounds;
+            float near = 0f, far = maxDistance;
+            Vector3 normal = Vector3.zero;
+            for (int i = 0; i < 3; i++)
+            {
+                float o = ray.origin[i], d = ray.direction[i], lo = b.min[i], hi = b.max[i];
+                if (Math.Abs(d) < 1e-8f) { if (o < lo || o > hi) return false; continue; }
+                float t1 = (lo - o) / d, t2 = (hi - o) / d;
+                if (t1 > t2) { var x = t1; t1 = t2; t2 = x; }
+                if (t1 > near) { near = t1; normal = Vector3.zero; normal[i] = d > 0 ? -1f : 1f; }
+                far = Math.Min(far, t2);
+                if (near > far) return false;
+            }
+            hitInfo = new RaycastHit { point = ray.GetPoint(near), distance = near, normal = normal, collider = this };
+            return true;
+        }
     }
     public class BoxCollider : Collider
     {
@@ -58,13 +127,27 @@ namespace UnityEngine
         public Vector3 size { get; set; } = Vector3.one;
         public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale)); } }
     }
-    public class CapsuleCollider : Collider { public Vector3 center { get; set; } public float radius { get; set; } = 0.5f; public float height { get; set; } = 2f; public int direction { get; set; } = 1; }
+    public class CapsuleCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public float radius { get; set; } = 0.5f;
+        public float height { get; set; } = 2f;
+        public int direction { get; set; } = 1;
+        public override Bounds bounds { get { return CapsuleBounds(this, center, radius, height, direction); } }
+        internal static Bounds CapsuleBounds(Collider c, Vector3 center, float radius, float height, int direction)
+        {
+            var size = Vector3.one * radius * 2f;
+            size[direction] = Math.Max(height, radius * 2f);
+            return new Bounds(c.transform.TransformPoint(center), Vector3.Scale(size, c.transform.lossyScale));
+        }
+    }
     public class CharacterController : Collider
     {
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
         public Vector3 center { get; set; }
         public Vector3 velocity { get; private set; }
+        public override Bounds bounds { get { return CapsuleCollider.CapsuleBounds(this, center, radius, height, 1); } }
         public CollisionFlags Move(Vector3 motion) { transform.position += motion; velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero; return CollisionFlags.None; }
     }
     public class Rigidbody : Component

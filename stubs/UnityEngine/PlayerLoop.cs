@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the player loop (messages, coroutines, Invoke, destroys), Time and yield instructions.
+// Stand-in for the Unity engine: the player loop (messages, one fixed step a frame with its trigger messages, coroutines, Invoke, destroys), Time and yield instructions.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -37,13 +37,14 @@ namespace UnityEngine
         }
         internal static void Report(Exception e) { Debug.LogException(e); ExceptionThrown?.Invoke(e); }
 
-        /// <summary>Runs one frame: advances Time, Start, FixedUpdate, Update, coroutines, Invoke, LateUpdate, end of frame, destroys.</summary>
+        /// <summary>Runs one frame: advances Time, Start, one fixed step (FixedUpdate, the trigger messages), Update, coroutines, Invoke, LateUpdate, end of frame, destroys.</summary>
         public static void RunFrame()
         {
             Time.Advance();
             behaviours.RemoveAll(b => b.destroyed);
             Each(b => { if (!b.started) { b.started = true; b.Call("Start"); } });
             Each(b => b.Call("FixedUpdate"));
+            try { Physics.Step(); } catch (Exception e) { Report(e); }
             Coroutines(Phase.FixedUpdate);
             Each(b => { if (b.started) b.Call("Update"); });
             Coroutines(Phase.Update);
