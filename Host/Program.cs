@@ -59,7 +59,7 @@ public static class Program
         gameManager.transform.Find("SoundManager").gameObject.AddComponent<AudioSource>();
         LobbyScenes.FillDataManager(gameManager.transform.Find("DataManager").GetComponent<EodDataManager>());
         UnityEngine.SceneManagement.SceneManager.sceneLoaded += LobbyScenes.BuildMap;
-        var mainCamera = new GameObject("Main Camera", typeof(Camera));
+        var mainCamera = new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
         mainCamera.SetActive(false);
         PlayerLoop.FillReferences(mainCamera.AddComponent<EodCamera>());
         new GameObject("IapManager", typeof(IapManager));

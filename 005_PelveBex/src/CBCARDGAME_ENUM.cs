@@ -778,7 +778,8 @@ public enum eStageClearState
     eCleared,
     eClearedDelay,
     eFailed,
-    eNormal = eNone,
+    // the names of the clearing state (the last kill's camera and ClearingStart follow it; moves stop in it)
+    eNormal = eClearingStart,
     eClearing = eClearingStart,
 }
 public enum eStatePosition

@@ -1381,6 +1381,7 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
 
         switch (EodSceneManager.Get.m_eInGameMode)
         {
+            case TableEnum.eInGameMode.Stage: // the normal stage clears as these do: the last kill starts ClearingStart
             case TableEnum.eInGameMode.Adventure:
             case TableEnum.eInGameMode.GuardianStone:
             case TableEnum.eInGameMode.Transcendence:

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: Screen, Input (no input device: nothing is pressed), SystemInfo, Handheld.
+// Stand-in for the Unity engine: Screen, Input (no touch or key; the mouse is pressed only where a caller holds it, as a player's
+// hand would), SystemInfo, Handheld.
 using System;
 
 namespace UnityEngine
@@ -52,15 +53,21 @@ namespace UnityEngine
     {
         public static int touchCount { get { return 0; } }
         public static Touch[] touches { get { return new Touch[0]; } }
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        static int held = -1, heldFrom;
+        /// <summary>The pointer's screen position; it moves only where a caller puts it.</summary>
+        public static Vector3 mousePosition { get; set; }
+        /// <summary>Holds the mouse button at the screen position from the next frame on (its first frame is GetMouseButtonDown), as a player's finger does.</summary>
+        public static void HoldMouseButton(int button, Vector3 position) { held = button; heldFrom = Time.frameCount + 1; mousePosition = position; }
+        /// <summary>Lets the held button go.</summary>
+        public static void ReleaseMouseButton() { held = -1; }
         public static bool GetKey(KeyCode key) { return false; }
         public static bool GetKey(string name) { return false; }
         public static bool GetKeyDown(KeyCode key) { return false; }
         public static bool GetKeyDown(string name) { return false; }
         public static bool GetKeyUp(KeyCode key) { return false; }
         public static bool GetKeyUp(string name) { return false; }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetMouseButton(int button) { return button == held && Time.frameCount >= heldFrom; }
+        public static bool GetMouseButtonDown(int button) { return button == held && Time.frameCount == heldFrom; }
         public static float GetAxis(string name) { return 0f; }
     }
 

@@ -55,11 +55,16 @@ namespace UnityEngine
             return map[original];
         }
 
+        /// <summary>The copy gets the original's serialized state: the engine's own components all their fields; a script's fields
+        /// that Unity serializes (public or [SerializeField], not [NonSerialized], of a kind it keeps), references into the copied tree
+        /// pointing into the copy. A script's other fields (a private dictionary, a delegate...) keep what the copy's own
+        /// initializers give them, as in Unity.</summary>
         static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
             for (var ty = from.GetType(); ty != typeof(Component) && ty != typeof(Behaviour) && ty != typeof(MonoBehaviour) && ty != null; ty = ty.BaseType)
                 foreach (var f in ty.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
+                    if (!Stand_in(ty) && (!(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) || f.IsNotSerialized || !Kept(f.FieldType))) continue;
                     var v = f.GetValue(from);
                     Object mapped;
                     if (v is Object o && map.TryGetValue(o, out mapped)) v = mapped;
@@ -69,6 +74,14 @@ namespace UnityEngine
                     f.SetValue(to, v);
                 }
             if (from is Behaviour b) ((Behaviour)to).enabledField = b.enabledField;
+        }
+        static bool Stand_in(Type t) { return t.Assembly == typeof(Object).Assembly || t.Assembly.GetName().Name == "Plugins"; }
+        static bool Kept(Type t)
+        {
+            if (t.IsArray) return Kept(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Kept(t.GetGenericArguments()[0]);
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || Stand_in(t)
+                || (t.IsSerializable && t.Assembly != typeof(object).Assembly && !t.IsGenericType);
         }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }

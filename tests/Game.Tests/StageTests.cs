@@ -35,6 +35,24 @@ namespace Game.Tests
             return play;
         }
 
+        // The player's hand: the joystick pushed up (the mouse held above its centre, pressed on its space) walks the player ahead
+        // into the map's trigger; then the attack button is held until the trigger's monster, which fights back, is dead.
+        void WalkIntoTheTriggerAndFight(EodSceneGamePlay play)
+        {
+            Assert.True(RunUntil(() => Object.FindObjectOfType<EodTriggerChecker>() != null)); // turned on after the start
+            var joystick = Unit<EodUIInputVirtualJoystick>("JoyStick").guiVirtualJoystick;
+            var centre = joystick.transform.localPosition / EodUIManager.Get.ScreenResolutionRatio + new Vector3(Screen.width / 2, Screen.height / 2);
+            Input.HoldMouseButton(0, centre + Vector3.up * 40);
+            joystick.OnEventTouchOnJoystickSpace();
+            Assert.True(RunUntil(() => play.GetMap().PlayTrigger != null));
+            Input.ReleaseMouseButton();
+            Assert.Equal(1, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red));
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            buttons.OnPressedBaseAttackButton();
+            Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 0));
+            buttons.OnReleaseBaseAttackButton();
+        }
+
         // The server takes one of the new character's 20 admissions and hands out the number the result must bring back;
         // the game-play scene loads the stage's map and the player, and the game starts.
         [Fact]
@@ -73,6 +91,21 @@ namespace Game.Tests
             Assert.Equal(EodTrigger.E_TriggerState.e_Playing, checker.OwnerTrigger.UsedState);
             Assert.False(checker.gameObject.activeSelf); // entered once
             Assert.Equal(1, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red));
+        }
+    
+
+        // The player walks into the trigger with the game's input, the monster it spawns fights (the player is hurt) and dies
+        // under the player's attacks; the last kill starts the clear, which ends cleared.
+        [Fact]
+        public void ThePlayerFightsTheTriggersMonsterAndClearsTheStage()
+        {
+            var play = IntoTheFirstStage(out _);
+            var me = play.GetMyEntity();
+            WalkIntoTheTriggerAndFight(play);
+            Assert.True(me.GetCombateAblility().Life < me.GetCombateAblility().LifeMax);
+            Assert.False(me.IsDead);
+            Assert.True(RunUntil(() => play.eStageClearState == eStageClearState.eCleared));
+            Assert.True(play.GetMap().PlayTrigger.IsTriggerCompleted);
         }
     }
 }

@@ -410,7 +410,7 @@ namespace PelveBex.EvilOfDarkness
 			GUARDIANRAID = GuardianRaid,
 			eGuardianRaid = GuardianRaid,
 			ADVENTURE = Adventure,
-			Dungeon = E_DUNGEON,
+			Dungeon = eStage, // the normal stage, whose result EodSceneGamePlay sends under this name
 			eArena = E_ARENA,
 			eIGM_GuildMode = Guild,
 			GuildDungeon = Guild,
@@ -664,8 +664,9 @@ namespace PelveBex.EvilOfDarkness
 		{
 			Creator = 0,
 			NearestTarget = 1,
-			KnockBackDir = 2,
-			Target = 3,
+			// the names EodProjectile places a projectile by (at its creator; at the nearest target)
+			KnockBackDir = Creator,
+			Target = NearestTarget,
 		}
 
 		#endregion // 스킬

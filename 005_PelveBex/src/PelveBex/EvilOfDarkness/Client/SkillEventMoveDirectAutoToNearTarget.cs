@@ -44,8 +44,8 @@ namespace PelveBex.EvilOfDarkness.Client
             }
 
 
-            // Despite the name, this is true in the normal, clearing-end and cleared states; the
-            // move event is still sent but with speed 0.
+            // True from the clearing start to the cleared state; the move event is still sent but
+            // with speed 0.
             bool stage_clear_state_ending = false;
             if((EodSceneManager.Get.CurrentScene.eStageClearState == eStageClearState.eNormal) ||
                 (EodSceneManager.Get.CurrentScene.eStageClearState == eStageClearState.eClearingEnd) ||
