@@ -83,6 +83,7 @@ namespace UnityEngine
         static string B(string s) { return Convert.ToBase64String(Encoding.UTF8.GetBytes(s)); }
         public static void Save()
         {
+            Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllLines(FilePath, Values.Select(kv => B(kv.Key) + "\t" + (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" +
                 B(kv.Value is float f ? f.ToString("R", System.Globalization.CultureInfo.InvariantCulture) : kv.Value.ToString())).ToArray());
         }

@@ -97,11 +97,12 @@ namespace UnityEngine
                 }
         }
 
-        /// <summary>Sends OnApplicationQuit to every live behaviour, as Unity does before the player exits.</summary>
+        /// <summary>Sends OnApplicationQuit to every live behaviour and writes the preferences, as Unity does before the player exits.</summary>
         public static void Quit()
         {
             QuitRequested = true;
             foreach (var b in behaviours.ToArray()) if (!b.destroyed && b.awoken) b.Call("OnApplicationQuit");
+            PlayerPrefs.Save();
         }
 
         /// <summary>Runs the destroys that Object.Destroy queued (RunFrame does it at the end of each frame).</summary>

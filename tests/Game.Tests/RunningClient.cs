@@ -65,11 +65,7 @@ namespace Game.Tests
             new Thread(() => GameServer.Program.Main(new string[0])) { IsBackground = true }.Start();
             Program.Start();
 
-            Assert.True(RunUntil(() => Unit<EodUIAccessTerms>("AccessTerms") != null));
-            var terms = Unit<EodUIAccessTerms>("AccessTerms");
-            terms.toggleFirstAccessCheck.value = terms.toggleSecondAccessCheck.value = true;
-            terms.OnClickAgreeAccess();
-
+            AgreeToTheTerms();
             var login = Unit<EodUIIntro>("Intro").pcLogin;
             login.inputEnterID.value = "player" + Environment.TickCount % 100000;
             login.inputEnterPassword.value = "secret1";
@@ -97,10 +93,21 @@ namespace Game.Tests
             Assert.True(RunUntil(() => IgaworksUnityPluginAOS.Calls.Contains(popUp)));
         }
 
-        // A world that another test started is taken down, so the next one starts clean.
+        // The start's terms screen, both boxes ticked and agreed: the login follows.
+        protected void AgreeToTheTerms()
+        {
+            Assert.True(RunUntil(() => Unit<EodUIAccessTerms>("AccessTerms") != null));
+            var terms = Unit<EodUIAccessTerms>("AccessTerms");
+            terms.toggleFirstAccessCheck.value = terms.toggleSecondAccessCheck.value = true;
+            terms.OnClickAgreeAccess();
+        }
+
+        // A world that another test started is taken down, so the next one starts clean; the store stays registered with
+        // its first IapManager (a static of the process), so that one stays.
         internal static void TakeDownTheWorld()
         {
-            foreach (var g in UnityEngine.Object.FindObjectsOfType<GameObject>()) if (g != null && g.transform.parent == null) UnityEngine.Object.DestroyImmediate(g);
+            foreach (var g in UnityEngine.Object.FindObjectsOfType<GameObject>())
+                if (g != null && g.transform.parent == null && (IapManager.Instance == null || IapManager.Instance.gameObject != g)) UnityEngine.Object.DestroyImmediate(g);
         }
 
         protected static T Ev<T>(eProtocolCode code) { return EodNetworkManager.Get.GetEventHandlerTest<T>(code); }
