@@ -53,7 +53,8 @@ namespace GameServer
 
         void AddMore()
         {
-            // Equipping moves the item out of the inventory; an item of the same slot goes back into it.
+            // Equipping moves the item out of the inventory; an item of the same slot goes back into it. The answer names the
+            // item now worn, none after an unequip (the item window reads it so).
             On<ToggleItem.Request>(ToggleItem.ProtocolCode, (c, r) =>
             {
                 var character = CharacterOf(c, r);
@@ -68,7 +69,7 @@ namespace GameServer
                 }
                 else if (!r.equip && equipped.Remove(item)) character.Items.Add(item);
                 basic.equippedItems = equipped.ToArray();
-                return new ToggleItem.Response { itemId = item.itemId, equipType = item.equipType };
+                return new ToggleItem.Response { itemId = r.equip ? item.itemId : PelveBex.EvilOfDarkness.Define.Item.InvalidID, equipType = item.equipType };
             });
 
             On<ToggleLockItem.Request>(ToggleLockItem.ProtocolCode, (c, r) =>

@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using PelveBex.EvilOfDarkness.Protocol.Game;
 using UnityEngine;
 using Xunit;
 
@@ -28,6 +30,30 @@ namespace Game.Tests
             Assert.True(login.gameObject.activeInHierarchy);
             Assert.StartsWith("player", saved.strUserID);
             Assert.Equal(new[] { saved.strUserID, "secret1" }, new[] { login.inputEnterID.value, login.inputEnterPassword.value });
+        }
+
+        // Two armour pieces taken off in the lobby's inventory (the item window's clear button): the armour tab lists the
+        // pieces worn by slot, then the two taken off sorted by grade, level and slot; the server holds them in the bag.
+        [Fact]
+        public void TheInventorySortsTwoArmourPiecesTakenOff()
+        {
+            IntoTheLobby();
+            Unit<EodUILobby>("Lobby").OnClickItemInventory();
+            var inventory = Unit<EodUIItemInventory>("ItemInventory");
+            inventory.m_ArmorTab.value = true;
+            inventory.OnToggleArmorTab();
+            foreach (int code in new[] { 151102001, 151103001 })
+            {
+                inventory.m_InvenItemSlotList.Single(s => s.m_itemInfo.GeneralTypeCode == code).OnClickItem();
+                var info = inventory.m_InvenSelectItemInfo;
+                info.OnClickInvenItemClear();
+                Assert.True(RunUntil(() => !info.m_itemInfo.IsEquipCheck));
+            }
+            Assert.Equal(new[] { 151105001, 151107001, 151106001, 151103001, 151102001 }, inventory.m_InvenItemSlotList.Select(s => (int)s.m_itemInfo.GeneralTypeCode));
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            var bag = Ask(Ev<GetItemInventoryEvent>(GetItemInventory.ProtocolCode), r => { r.authenticationNumber = ulong.Parse(account.strAutoLoginNumber); r.characterId = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID; }).items;
+            Assert.Equal(new[] { 151102001, 151103001 }, bag.Select(i => i.itemCode).OrderBy(c => c));
         }
     }
 }
