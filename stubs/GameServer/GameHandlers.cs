@@ -1,5 +1,5 @@
 // Stands in for the game's servers: the game server's protocols (player data, characters, lobby, goods,
-// items, stages, friends, guilds, posts, missions, cheats). The client's game-data tables ship empty,
+// items, stages, friends, posts, missions, cheats). The client's game-data tables ship empty,
 // so prices, costs and grades follow the small rules written here.
 using System;
 using System.Collections.Generic;
@@ -338,60 +338,6 @@ namespace GameServer
                     && !a.FriendRequests.Contains(account.Player.userId)).OrderByDescending(a => a.LastLogin).Take(FriendRecommendMax).Select(world.Cache).ToArray() };
             });
 
-            On<CheckGuildName.Request>(CheckGuildName.ProtocolCode, (c, r) =>
-            {
-                Session(c, r);
-                if (string.IsNullOrWhiteSpace(r.guildName)) throw new Fail(Results.BadParameter);
-                if (world.Guilds.Values.Any(g => g.name == r.guildName)) throw new Fail(Results.GuildNameTaken);
-                return new CheckGuildName.Response { registerKey = r.guildName };
-            });
-
-            On<CreateGuild.Request>(CreateGuild.ProtocolCode, (c, r) =>
-            {
-                var account = Session(c, r);
-                if (account.Player.guildId != 0 || string.IsNullOrWhiteSpace(r.guildName)) throw new Fail(Results.BadParameter);
-                if (world.Guilds.Values.Any(g => g.name == r.guildName)) throw new Fail(Results.GuildNameTaken);
-                var guild = new Guild { guildId = world.NextId(), name = r.guildName, markCode = r.guildMarkCode, markBorderCode = r.guildMarkBorderCode,
-                    markEffectCode = r.guildMarkEffectCode, description = r.description, level = 1, masterPlayerId = account.Player.userId, memberCount = 1 };
-                world.Guilds[guild.guildId] = guild;
-                account.Player.guildId = guild.guildId;
-                account.Player.guildName = guild.name;
-                account.Player.guildMembership = (sbyte)eGuildMembership.GuildMaster;
-                foreach (var x in account.Characters) x.Data.basicInfo.guild = guild.guildId;
-                c.Note = "guild " + guild.guildId;
-                return new CreateGuild.Response { guild = GuildView(guild) };
-            });
-
-            On<GetGuild.Request>(GetGuild.ProtocolCode, (c, r) =>
-            {
-                Session(c, r);
-                Guild guild;
-                if (!world.Guilds.TryGetValue(r.guildId, out guild)) throw new Fail(Results.BadParameter);
-                var ranked = world.Guilds.Values.OrderByDescending(g => g.level).ThenByDescending(g => g.experience).ToList();
-                return new GetGuild.Response { guild = GuildView(guild), rankByGuildLevel = ranked.IndexOf(guild) + 1 };
-            });
-
-            // The lobby asks which guild the player is in (none: id 0) and the membership held there.
-            On<CheckGuildMembership.Request>(CheckGuildMembership.ProtocolCode, (c, r) =>
-            {
-                var p = Session(c, r).Player;
-                Guild guild;
-                world.Guilds.TryGetValue(p.guildId, out guild);
-                return new CheckGuildMembership.Response { joinedGuildId = p.guildId, joinedGuildName = p.guildName, joinedGuildMarkCode = guild?.markCode ?? 0, membership = (eGuildMembership)p.guildMembership };
-            });
-
-            // The guild window's lists: the guilds the player is not in, and those that hold the player's request to join.
-            On<GetRecommendGuilds.Request>(GetRecommendGuilds.ProtocolCode, (c, r) =>
-            {
-                var p = Session(c, r).Player;
-                return new GetRecommendGuilds.Response { recommendGuilds = world.Guilds.Values.Where(g => g.guildId != p.guildId).Select(GuildView).ToArray() };
-            });
-            On<GetRequestJoinGuilds.Request>(GetRequestJoinGuilds.ProtocolCode, (c, r) =>
-            {
-                var p = Session(c, r).Player;
-                return new GetRequestJoinGuilds.Response { requestGuilds = world.Guilds.Values.Where(g => g.requestPlayers != null && g.requestPlayers.Any(x => x.userId == p.userId)).Select(GuildView).ToArray() };
-            });
-
             On<GetPosts.Request>(GetPosts.ProtocolCode, (c, r) => new GetPosts.Response { posts = Session(c, r).Posts.ToArray() });
         }
 
@@ -401,15 +347,6 @@ namespace GameServer
             if (other == null || other == account || account.Friends.Contains(other.Player.userId)) throw new Fail(Results.BadParameter);
             other.FriendRequests.Add(account.Player.userId);
             return response;
-        }
-
-        Guild GuildView(Guild guild)
-        {
-            var members = world.Accounts.Where(a => a.Player.guildId == guild.guildId).ToList();
-            guild.memberCount = members.Count;
-            guild.members = members.Select(world.Cache).ToArray();
-            guild.masterPlayer = members.Where(a => a.Player.userId == guild.masterPlayerId).Select(world.Cache).FirstOrDefault();
-            return guild;
         }
 
         void AddCheats()
