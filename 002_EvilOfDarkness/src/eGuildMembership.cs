@@ -21,5 +21,5 @@ public enum eGuildMembership
 	SubLord = Elder,
 	Officer = Elder,
 	Common = Member,
-	NORMAL = Member,
+	NORMAL = NotMember,         // the membership the guild window sets once the player has left its guild (guild id 0)
 }

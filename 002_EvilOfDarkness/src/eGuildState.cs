@@ -7,5 +7,5 @@ public enum eGuildState
 	Private,
 	Full,
 	Dissolved,
-	NONE,
+	NONE = Public,      // the state in which the guild's view tells apart joining on permission or at once (EodUIGuildInfoMark)
 }
