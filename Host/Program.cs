@@ -32,6 +32,7 @@ public static class Program
     static int Main(string[] args)
     {
         int frameLimit = args.Length > 0 ? int.Parse(args[0]) : -1;
+        CheatEditor = args.Length > 1 && args[1] == "cheat";
         Start();
 
         int frame = 0;
@@ -44,6 +45,9 @@ public static class Program
         PlayerLoop.Quit();
         return 0;
     }
+
+    // The developer's cheat panels in the lobby (EodGameManager.useCheatEditor): the option "cheat" after the frame count.
+    public static bool CheatEditor;
 
     // The first scene's objects, awake; the player loop runs them from the next frame.
     public static EodGameManager Start()
@@ -69,6 +73,7 @@ public static class Program
         PlayerLoop.FillReferences(game);
         game.developerTestOption.connectToServerType = eServiceRelease.LocalMachine;
         game.LogBuildMode = true;
+        game.useCheatEditor = CheatEditor;
         game.NetworkConnectionState = true;
         game.MarketType = eMarketType.Playstore; // the store build: purchases go through the store's stand-in, which answers unpaid
         // Bundles as built with the client (the info steps pass); the CDN's files from the servers' stand-in.

@@ -6,6 +6,7 @@ public enum eEnableToSellType
 	None = -1,
 	Possible = 0,
 	Impossible = 1,
-	Disable = 2,
-	Enable = 3,
+	// names callers use for the members above
+	Disable = Impossible,
+	Enable = Possible,
 }

@@ -1563,10 +1563,9 @@ public sealed class EodUIInvenSelectItemInfo : EodUIBase
                 {
                     if (m_response != null)
                     {
-                        // The new lock state is read from the response: a positive item id means
-                        // locked, zero or less means unlocked.
-                        m_itemInfo.IsLock = (m_response.itemId) > 0 ? true : false;
-                        NGUITools.SetActive(m_SpriteBtnLockActive, (m_response.itemId) > 0 ? true : false);
+                        // The new lock state is read from the response's locking field.
+                        m_itemInfo.IsLock = m_response.locking;
+                        NGUITools.SetActive(m_SpriteBtnLockActive, m_response.locking);
                         // Rebuilt because the sell and break-down buttons depend on the lock
                         // state.
                         SetButtonState();

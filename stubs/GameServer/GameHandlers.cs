@@ -445,15 +445,6 @@ namespace GameServer
                     guardianLevel = account.Player.guardianLevel, guardianExperience = account.Player.guardianExperience, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
             });
 
-            On<GenerateRandomItemEquipment.Request>(GenerateRandomItemEquipment.ProtocolCode, (c, r) =>
-            {
-                var character = CharacterOf(c, r);
-                var items = (r.itemCodes ?? new int[0]).Select(code => new EquipmentItem { itemId = world.NextId(), itemCode = code, enhanceLevel = r.enhanceLevel, amount = 1,
-                    fixedOptions = new ItemOption[0], randomOptions = new ItemOption[0], runestoneOptions = new ItemOption[0], optionChangeNominates = new ItemOption[0] }).ToArray();
-                character.Items.AddRange(items);
-                return new GenerateRandomItemEquipment.Response { generatedItems = items };
-            });
-
             On<SetupItemWorth.Request>(SetupItemWorth.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);

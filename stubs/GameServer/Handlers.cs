@@ -41,6 +41,7 @@ namespace GameServer
             AddGame();
             AddMore();
             AddAchievements();
+            AddItems();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)

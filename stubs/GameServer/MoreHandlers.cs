@@ -1,5 +1,5 @@
-// Stands in for the game's servers: more of the game server's protocol families (equipment, skills,
-// quests, admission, coupons, guild attendance, inventory, trophies and posts), by the same small rules.
+// Stands in for the game's servers: more of the game server's protocol families (skills,
+// quests, admission, coupons, guild attendance, trophies and posts), by the same small rules.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +14,7 @@ namespace GameServer
     {
         // Admission products: code -> (price in gems, admissions received); one free claim a day.
         static readonly Dictionary<int, int[]> AdmissionProducts = new Dictionary<int, int[]> { { 11, new[] { 10, 5 } }, { 12, new[] { 30, 20 } } };
-        const int SellPricePerLevel = 50, InventoryExtensionGems = 50, GuildAttendanceExperience = 10, GuildExperiencePerLevel = 100;
+        const int GuildAttendanceExperience = 10, GuildExperiencePerLevel = 100;
 
         // Goods by worth code (eEquipType): gems are the player's, gold, keystones and rubies the character's
         // core, anything else the character's other goods.
@@ -44,62 +44,8 @@ namespace GameServer
             }
         }
 
-        EquipmentItem FindItem(Character character, ulong itemId)
-        {
-            var item = character.Items.Concat(character.Data.basicInfo.equippedItems).FirstOrDefault(x => x.itemId == itemId);
-            if (item == null) throw new Fail(Results.ItemNotFound);
-            return item;
-        }
-
         void AddMore()
         {
-            // Equipping moves the item out of the inventory; an item of the same slot goes back into it.
-            On<ToggleItem.Request>(ToggleItem.ProtocolCode, (c, r) =>
-            {
-                var character = CharacterOf(c, r);
-                var basic = character.Data.basicInfo;
-                var item = FindItem(character, r.itemId);
-                var equipped = basic.equippedItems.ToList();
-                if (r.equip && !equipped.Contains(item))
-                {
-                    foreach (var old in equipped.Where(x => x.equipType == item.equipType).ToList()) { equipped.Remove(old); character.Items.Add(old); }
-                    character.Items.Remove(item);
-                    equipped.Add(item);
-                }
-                else if (!r.equip && equipped.Remove(item)) character.Items.Add(item);
-                basic.equippedItems = equipped.ToArray();
-                return new ToggleItem.Response { itemId = item.itemId, equipType = item.equipType };
-            });
-
-            On<ToggleLockItem.Request>(ToggleLockItem.ProtocolCode, (c, r) =>
-            {
-                var item = FindItem(CharacterOf(c, r), r.itemId);
-                item.locked = r.isLock;
-                return new ToggleLockItem.Response { itemId = item.itemId, locking = item.locked };
-            });
-
-            // Unlocked inventory items sell for gold by their enhancement level.
-            On<SellItemEquipment.Request>(SellItemEquipment.ProtocolCode, (c, r) =>
-            {
-                var character = CharacterOf(c, r);
-                var items = (r.sellItems ?? new ulong[0]).Select(id => character.Items.FirstOrDefault(x => x.itemId == id)).ToList();
-                if (items.Count == 0 || items.Any(x => x == null || x.locked)) throw new Fail(Results.ItemNotFound);
-                int income = items.Sum(x => SellPricePerLevel * (x.enhanceLevel + 1) * Math.Max(1, x.amount));
-                foreach (var x in items) character.Items.Remove(x);
-                character.Data.worthCore.moneyGamePlay += income;
-                return new SellItemEquipment.Response { sellItems = items.Select(x => x.itemId).ToArray(), income = income };
-            });
-
-            On<ExtendItemInventory.Request>(ExtendItemInventory.ProtocolCode, (c, r) =>
-            {
-                var account = Session(c, r);
-                var detail = CharacterOf(account, r.characterId).Data.detailInfo;
-                int price = InventoryExtensionGems * (detail.itemInventoryExtensionGrade + 1);
-                if (account.Player.moneyGameCash < price) throw new Fail(Results.NotEnoughPoint);
-                account.Player.moneyGameCash -= price;
-                return new ExtendItemInventory.Response { extendGrade = ++detail.itemInventoryExtensionGrade };
-            });
-
             On<GetSkills.Request>(GetSkills.ProtocolCode, (c, r) => new GetSkills.Response { skills = CharacterOf(c, r).Skills.ToArray() });
 
             // A character's skill points are the PlayerLevelExperience table's of its levels (as CharacterInfo.CalculateSkillPoint sums

@@ -63,6 +63,7 @@ namespace Game.Tests
             PlayerPrefs.Reload();
             PlayerPrefs.DeleteAll();
             new Thread(() => GameServer.Program.Main(new string[0])) { IsBackground = true }.Start();
+            Program.CheatEditor = true; // the lobby's developer panels, where tests get items beyond the starting ones
             Program.Start();
 
             Assert.True(RunUntil(() => Unit<EodUIAccessTerms>("AccessTerms") != null));

@@ -140,7 +140,6 @@ namespace PelveBex.EvilOfDarkness
 			PET = 25,
 			Storage = 26,
 			SubMissionInventory = 27,
-			WORTH = 28,
 			// names callers use for the members above
 			eTIT_Weapon = Weapon,
 			eTargetInventoryType_Weapon = Weapon,
@@ -151,10 +150,11 @@ namespace PelveBex.EvilOfDarkness
 			eTIT_Accessory = Accessory,
 			ETargetInventoryTypeAccessory = Accessory,
 			eTargetInventoryType_Other = Others,
-			Worth = WORTH,
+			Worth = Others,
+			WORTH = Others,
 			rune = RuneStone,
 			eTargetInventoryType_Ornaments = Accessory,
-			Worthes = WORTH,
+			Worthes = Others,
 		}
 
 		/// <summary>
@@ -539,12 +539,10 @@ namespace PelveBex.EvilOfDarkness
 			CostumeClass = 23,
 			CostumeFashion = 24,
 			Den = 25,
-			JEWELRY = 26,
-			Ornament = 27,
-			PROTECTION = 28,
-			Potion = 29,
-			SkullChest = 30,
-			Soul = 31,
+			Ornament = 26,
+			Potion = 27,
+			SkullChest = 28,
+			Soul = 29,
 			// names callers use for the members above
 			weapon = Weapon,
 			WEAPON = Weapon,
@@ -554,6 +552,8 @@ namespace PelveBex.EvilOfDarkness
 			None = Normal,
 			accessory = Accesorry,
 			Rune = RuneStone,
+			PROTECTION = Armor,
+			JEWELRY = Accesorry,
 		}
 
 		/// <summary>
