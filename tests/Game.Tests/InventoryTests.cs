@@ -87,15 +87,18 @@ namespace Game.Tests
             return character.ItemRack.Last();
         }
 
-        // The lobby's inventory on the weapon tab (the others tab for goods), the item's slot pressed: its information pop-up.
+        // The lobby's inventory on the item's tab, the item's slot pressed: its information pop-up.
         EodUIItemInventory Inventory(ItemInfo item)
         {
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             var inventory = Unit<EodUIItemInventory>("ItemInventory");
             if (inventory == null || !inventory.Visible) { Unit<EodUILobby>("Lobby").OnClickItemInventory(); inventory = Unit<EodUIItemInventory>("ItemInventory"); }
-            bool goods = item.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Others;
-            (goods ? inventory.m_OthersTab : inventory.m_WeaponTab).value = true;
-            if (goods) inventory.OnToggleOthersTab(); else inventory.OnToggleWeaponTab();
+            switch (item.eTargetInvenType)
+            {
+                case PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Others: inventory.m_OthersTab.value = true; inventory.OnToggleOthersTab(); break;
+                case PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Armor: inventory.m_ArmorTab.value = true; inventory.OnToggleArmorTab(); break;
+                default: inventory.m_WeaponTab.value = true; inventory.OnToggleWeaponTab(); break;
+            }
             inventory.m_InvenItemSlotList.Single(s => s.m_itemInfo == item).OnClickItem();
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             return inventory;
@@ -234,6 +237,68 @@ namespace Game.Tests
             Assert.True(RunUntil(() => ore.Count == 2 && inventory.m_InvenSingleSalesPopup == null));
             Assert.Equal(gold + 30, Me.GetWorthesItemCount(eEquipType.Gold));
             Assert.Equal(held + 30, Server().Item1.worthCore.moneyGamePlay);
+        }
+
+        // A new axe made at level 5, decomposed from its pop-up: the enhanced item's confirmation, then the ItemDecompose row's
+        // essence, 1 and (int)(5^1.7 x 1.25) = 19 more; the result pop-up shows the 20 essence, the axe leaves the bag.
+        [Fact]
+        public void AnEnhancedAxeIsDecomposedIntoEssence()
+        {
+            var axe = Cheat("TabWeapon", "강철 도끼", level: 0.25f);
+            Assert.Equal(5, (int)axe.EnhanceLevel);
+            int essence = Me.FindWorthes(150000101).Count;
+            var inventory = Inventory(axe);
+            inventory.m_InvenSelectItemInfo.OnClickDecomposition();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            inventory.m_InvenSelectItemInfo.m_InvenSingleDecompositionPopup.OnClickItemDecomposition();
+            Assert.Equal("+5 강화된 아이템입니다. 분해하시겠습니까?", EodUISystemMessage.Get.messageLabel.text);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodUISystemMessage.Get.OnOK();
+            Assert.True(RunUntil(() => inventory.m_InvenWorkResultPopup != null));
+            Assert.Equal(new[] { "분해 성공", "20" }, new[] { inventory.m_InvenWorkResultPopup.m_LabelResultTitle.text, inventory.m_InvenWorkResultPopup.m_ItemInfo.Count.ToString() });
+            Assert.Equal(essence + 20, Me.FindWorthes(150000101).Count);
+            Assert.DoesNotContain(Server().Item2, i => i.itemId == axe.ID);
+            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.InvenWorkResultPopup && !EodStateManager.Get.Delay));
+            inventory.m_InvenWorkResultPopup.OnClickOK();
+        }
+
+        // The worn body armor's pop-up: its decomposition is refused with its message.
+        [Fact]
+        public void AWornArmorIsNotDecomposed()
+        {
+            IntoTheLobby();
+            var body = Me.ItemRack.Single(i => i.IsEquipCheck && i.EquipType == eEquipType.Body);
+            Inventory(body).m_InvenSelectItemInfo.OnClickDecomposition();
+            Assert.Equal("착용 중인 아이템은 분해할 수 없습니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodUISystemMessage.Get.OnOK();
+            Assert.Contains(Server().Item1.basicInfo.equippedItems, i => i.itemId == body.ID);
+        }
+
+        // Two superior axes decomposed at once: the inventory's decomposition of several, the second grade's weapons ticked;
+        // the server takes both for 1 essence each.
+        [Fact]
+        public void TwoSuperiorAxesAreDecomposedAtOnce()
+        {
+            var axes = new[] { Cheat("TabWeapon", "강철 도끼", 1f), Cheat("TabWeapon", "강철 도끼", 1f) };
+            int essence = Me.FindWorthes(150000101).Count;
+            var inventory = Inventory(axes[0]);
+            EodStateManager.Get.OutState(); // the axe's pop-up closed
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            inventory.OnClickMultiDecomposition();
+            var popup = inventory.m_InvenMultiDecompositionPopup;
+            popup.OnClickCatagoryToggles();
+            var superior = popup.m_GradeItemSlots.Single(g => g.gradeValue == 2);
+            superior.toggle.value = true;
+            superior.OnToggleSelect();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            popup.OnClickItemDecomposition();
+            Assert.True(RunUntil(() => inventory.m_InvenWorkResultPopup != null));
+            Assert.Equal(2, inventory.m_InvenWorkResultPopup.m_ItemInfo.Count);
+            Assert.Equal(essence + 2, Me.FindWorthes(150000101).Count);
+            Assert.DoesNotContain(Server().Item2, i => axes.Any(a => a.ID == i.itemId));
+            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.InvenWorkResultPopup && !EodStateManager.Get.Delay));
+            inventory.m_InvenWorkResultPopup.OnClickOK();
         }
     }
 }
