@@ -300,5 +300,36 @@ namespace Game.Tests
             Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.InvenWorkResultPopup && !EodStateManager.Get.Delay));
             inventory.m_InvenWorkResultPopup.OnClickOK();
         }
+
+        // The inventory extended twice from its count button: each confirmation names the InvenExtend table's slots before and
+        // after and its price in gold (1,000, then 2,000), taken on the server and in the lobby; at the last grade, its message.
+        [Fact]
+        public void TheInventoryIsExtendedToItsLastGrade()
+        {
+            IntoTheLobby();
+            Unit<EodUILobby>("Lobby").OnClickItemInventory();
+            var inventory = Unit<EodUIItemInventory>("ItemInventory");
+            int held = Server().Item1.worthCore.moneyGamePlay, gold = Me.GetWorthesItemCount(eEquipType.Gold);
+            foreach (var step in new[] { new { to = 60, price = 1000 }, new { to = 70, price = 2000 } })
+            {
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                inventory.OnClickInventoryExtension();
+                Assert.Equal(new[] { string.Format("인벤토리를 {0}칸에서 {1}칸으로 확장하시겠습니까?", step.to - 10, step.to), step.price.ToString("#,##0") },
+                    new[] { EodUIConsumeMessage.Get.labelContent.text, EodUIConsumeMessage.Get.labelPrice.text });
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                EodUIConsumeMessage.Get.OnOK();
+                Assert.True(RunUntil(() => inventory.labelInvenCount.text.EndsWith("/" + step.to)));
+                held -= step.price;
+                gold -= step.price;
+                Assert.Equal(held, Server().Item1.worthCore.moneyGamePlay);
+                Assert.Equal(gold, Me.GetWorthesItemCount(eEquipType.Gold));
+            }
+            Assert.Equal(2, Server().Item1.detailInfo.itemInventoryExtensionGrade);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            inventory.OnClickInventoryExtension();
+            Assert.Equal("더 이상 인벤토리를 확장할 수 없습니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodUISystemMessage.Get.OnOK();
+        }
     }
 }
