@@ -1,4 +1,4 @@
-// Stands in for the game's servers: more of the game server's protocol families (equipment, skills,
+// Stands in for the game's servers: more of the game server's protocol families (equipment,
 // quests, admission, coupons, guild attendance, inventory, trophies and posts), by the same small rules.
 using System;
 using System.Collections.Generic;
@@ -100,73 +100,6 @@ namespace GameServer
                 return new ExtendItemInventory.Response { extendGrade = ++detail.itemInventoryExtensionGrade };
             });
 
-            On<GetSkills.Request>(GetSkills.ProtocolCode, (c, r) => new GetSkills.Response { skills = CharacterOf(c, r).Skills.ToArray() });
-
-            // A character's skill points are the PlayerLevelExperience table's of its levels (as CharacterInfo.CalculateSkillPoint sums
-            // them) and the bought ones; an active skill's (Skill table) first level is free, a passive's levels each cost one point; no
-            // skill goes past its SKillType level limit.
-            On<EnhanceSkill.Request>(EnhanceSkill.ProtocolCode, (c, r) =>
-            {
-                var character = CharacterOf(c, r);
-                var actives = World.Table("Skill");
-                int level = character.Data.basicInfo.level;
-                int points = World.Table("PlayerLevelExperience").Values.Where(l => int.Parse(l[0]) <= level).Sum(l => int.Parse(l[3])) + character.Data.detailInfo.skillPointByPurchase
-                    - character.Skills.Sum(s => actives.ContainsKey(s.skillCode) ? Math.Max(s.level - 1, 0) : s.level);
-                if (r.addEnhancePoint < 1 || r.addEnhancePoint > points) throw new Fail(Results.NotEnoughPoint);
-                var skill = character.Skills.FirstOrDefault(s => s.skillCode == r.skillCode) ?? new Skill { skillCode = r.skillCode };
-                string[] type;
-                if (!World.Table("SKillType").TryGetValue(r.skillCode, out type) || skill.level + r.addEnhancePoint > int.Parse(type[3])) throw new Fail(Results.BadParameter);
-                if (!character.Skills.Contains(skill)) character.Skills.Add(skill);
-                skill.level += r.addEnhancePoint;
-                character.Data.basicInfo.activeSkills = character.Skills.Where(s => actives.ContainsKey(s.skillCode)).ToArray();
-                return new EnhanceSkill.Response { targetSkill = skill.skillCode, enhanceLevel = skill.level };
-            });
-
-            On<GetServants.Request>(GetServants.ProtocolCode, (c, r) => new GetServants.Response { servants = CharacterOf(c, r).Servants.ToArray() });
-            // A servant (Servant table) is summoned once, for its summonCount pieces. (The window also names a price in Wolet, the
-            // piece product's price times summonCount, that nothing gives a player; it is not charged.)
-            On<SummonServant.Request>(SummonServant.ProtocolCode, (c, r) =>
-            {
-                var account = Session(c, r);
-                var character = CharacterOf(account, r.characterId);
-                string[] servant;
-                if (!World.Table("Servant").TryGetValue(r.servantCode, out servant) || character.Servants.Any(s => s.typeCode == r.servantCode)) throw new Fail(Results.BadParameter);
-                int piece = int.Parse(servant[5]), count = int.Parse(servant[9]);
-                if (GetWorth(account, character, piece) < count) throw new Fail(Results.NotEnoughPoint);
-                SetWorth(account, character, piece, GetWorth(account, character, piece) - count);
-                var made = new Servant(r.servantCode, (PelveBex.EvilOfDarkness.TableEnum.eSummonGrade)Enum.Parse(typeof(PelveBex.EvilOfDarkness.TableEnum.eSummonGrade), servant[7]), -1, 0) { level = 1 };
-                character.Servants.Add(made);
-                return new SummonServant.Response { summonedServant = made };
-            });
-            // A summoned servant goes into a slot (0..2), the slot's servant out; slot -1 takes it out.
-            On<ToggleServant.Request>(ToggleServant.ProtocolCode, (c, r) =>
-            {
-                var character = CharacterOf(c, r);
-                var servant = character.Servants.FirstOrDefault(s => s.typeCode == r.servantCode);
-                if (servant == null || r.equipSlotIndex < -1 || r.equipSlotIndex > 2) throw new Fail(Results.BadParameter);
-                foreach (var s in character.Servants.Where(s => s.equipSlotIndex == r.equipSlotIndex && r.equipSlotIndex >= 0)) s.equipSlotIndex = -1;
-                servant.equipSlotIndex = r.equipSlotIndex;
-                character.Data.basicInfo.equippedServants = character.Servants.Where(s => s.equipSlotIndex >= 0).ToArray();
-                return new ToggleServant.Response { servantCode = servant.typeCode, equipSlotIndex = servant.equipSlotIndex };
-            });
-            // The piece shop offers the ServantPieceStoreProduct table's products, a slot each (Slot1 = 128, then halving); a slot is
-            // bought once, for its price in its goods, giving its pieces.
-            On<OpenShopServantPiece.Request>(OpenShopServantPiece.ProtocolCode, (c, r) => new OpenShopServantPiece.Response { nowTime = DateTime.Now, shopServantPiece = ServantShop(CharacterOf(c, r)) });
-            On<BuyServantPiece.Request>(BuyServantPiece.ProtocolCode, (c, r) =>
-            {
-                var account = Session(c, r);
-                var character = CharacterOf(account, r.characterId);
-                var shop = ServantShop(character);
-                int slot = Array.IndexOf(shop.productList, r.productCode);
-                string[] product;
-                if (slot < 0 || (int)r.slotType != 128 >> slot || (shop.isBought & (int)r.slotType) != 0 || !World.Table("ServantPieceStoreProduct").TryGetValue(r.productCode, out product)) throw new Fail(Results.BadParameter);
-                int goods = (int)Enum.Parse(typeof(eEquipType), product[4]), price = int.Parse(product[5]), piece = int.Parse(product[2]);
-                if (GetWorth(account, character, goods) < price) throw new Fail(Results.NotEnoughPoint);
-                SetWorth(account, character, goods, GetWorth(account, character, goods) - price);
-                SetWorth(account, character, piece, GetWorth(account, character, piece) + int.Parse(product[3]));
-                shop.isBought |= (int)r.slotType;
-                return new BuyServantPiece.Response { nowTime = DateTime.Now };
-            });
             On<GetGuardianStones.Request>(GetGuardianStones.ProtocolCode, (c, r) => new GetGuardianStones.Response { guardianStones = CharacterOf(c, r).GuardianStones.ToArray() });
             On<GetAvatarItems.Request>(GetAvatarItems.ProtocolCode, (c, r) => new GetAvatarItems.Response { avatarItems = CharacterOf(c, r).AvatarItems.ToArray() });
 
@@ -244,15 +177,6 @@ namespace GameServer
                 var nos = r.nos != null && r.nos.Length > 0 ? r.nos : account.Posts.Select(p => p.no).ToArray();
                 return new ReceiveAllPost.Response { worthes = nos.Select(no => TakePost(account, character, no)).ToArray() };
             });
-        }
-
-        readonly Dictionary<ulong, ShopServantPiece> servantShops = new Dictionary<ulong, ShopServantPiece>();
-        ShopServantPiece ServantShop(Character character)
-        {
-            ShopServantPiece shop;
-            if (!servantShops.TryGetValue(character.Id, out shop))
-                servantShops[character.Id] = shop = new ShopServantPiece { productList = World.Table("ServantPieceStoreProduct").Keys.Take(8).ToArray(), refreshedDatetime = DateTime.Now };
-            return shop;
         }
 
         bool Trophy(Account account, ulong friendUserId)

@@ -39,6 +39,7 @@ namespace GameServer
         public readonly Dictionary<int, int> Worthes = new Dictionary<int, int>();
         public readonly List<Skill> Skills = new List<Skill>();
         public readonly List<Servant> Servants = new List<Servant>();
+        public readonly HashSet<sbyte> ServantRewards = new HashSet<sbyte>(); // the summon grades whose collection reward is claimed
         public readonly List<GuardianStone> GuardianStones = new List<GuardianStone>();
         public readonly List<AvatarItem> AvatarItems = new List<AvatarItem>();
         public readonly List<Achievement> Achievements = new List<Achievement>();

@@ -1,3 +1,5 @@
+using System.Linq;
+using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using Xunit;
 
@@ -6,53 +8,142 @@ namespace Game.Tests
     [Collection("PlayerLoop")]
     public class ServantTests : RunningClient
     {
-        // The lobby's servant window: the window gets the player's servants (none summoned); in its piece-store tab the player buys
-        // the table's servant pieces for gold, then summons that servant in its servant tab for the pieces. The server takes the
-        // gold and the pieces and makes the servant; the client shows it summoned, the gold and pieces left.
-        [Fact]
-        public void TheTablesServantIsSummonedFromTheLobbysServantWindowWithPiecesBoughtForGold()
+        EodUIServant window;
+        UIToggle store, tab;
+        CharacterInfo character;
+
+        // A new player (each servant job starts from none summoned) opens the lobby's servant window: the window gets the player's
+        // servants, the rack holds the table's two; its tabs' toggles wired as the prefab wires them.
+        void OpenTheServantWindowAsANewPlayer()
         {
+            entered = -1;
             IntoTheLobby();
             Unit<EodUILobby>("Lobby").OnClickServant();
-            var window = Unit<EodUIServant>("Servant");
-            var character = EodDataManager.Get.GetCharacterInfo();
-            Assert.True(RunUntil(() => character.ServantRack.Count > 0)); // the window's GetServants answered
-            var servant = Assert.Single(character.ServantRack);
-            Assert.False(servant.IsSummonCheck);
-            int gold = character.GetWorthesItemCount(eEquipType.Gold);
-
-            var store = window.toggleServantPieceStore; // the tabs' toggles, as the prefab wires them
-            var tab = window.transform.Find("toggleServant").GetComponent<UIToggle>();
+            window = Unit<EodUIServant>("Servant");
+            character = EodDataManager.Get.GetCharacterInfo();
+            Assert.True(RunUntil(() => character.ServantRack.Count == 2)); // the window's GetServants answered
+            store = window.toggleServantPieceStore;
+            tab = window.transform.Find("toggleServant").GetComponent<UIToggle>();
             EventDelegate.Add(store.onChange, () => window.OnToggleServantPieceStore(store));
             EventDelegate.Add(tab.onChange, () => window.OnToggleServantInfo(tab));
-            store.value = true;
-            EodUIServantPieceStoreProduct product = null;
-            Assert.True(RunUntil(() => (product = window.servantPieceStoreWindow.GetComponentInChildren<EodUIServantPieceStoreProduct>()) != null));
-            product.OnClickPurchase();
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            EodUIConsumeMessage.Get.OnOK(); // the confirmation's OK: the purchase is sent
-            Assert.True(RunUntil(() => product.soldOutMark.activeSelf));
-            Assert.Equal(10, servant.PieceCount);
-            Assert.Equal(gold - 500, character.GetWorthesItemCount(eEquipType.Gold));
+        }
 
+        // In the piece-store tab the player buys each product, confirming each; the servant tab again.
+        void BuyThePieces(params int[] products)
+        {
+            store.value = true;
+            EodUIServantPieceStoreProduct[] shown = null;
+            Assert.True(RunUntil(() => (shown = window.servantPieceStoreWindow.GetComponentsInChildren<EodUIServantPieceStoreProduct>()).Length == 2));
+            foreach (int i in products)
+            {
+                shown[i].OnClickPurchase();
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                EodUIConsumeMessage.Get.OnOK(); // the confirmation's OK: the purchase is sent
+                Assert.True(RunUntil(() => shown[i].soldOutMark.activeSelf));
+            }
             store.value = false;
             tab.value = true;
-            var summon = EodNetworkManager.Get.GetEventHandlerTest<SummonServantEvent>(eProtocolCode.SummonServant);
+        }
+
+        // The servant's icon pressed in the window's list: its toggle shows it in the servant tab.
+        EodUIServantIcon Select(int i)
+        {
+            var icon = window.servantTable.GetComponentsInChildren<EodUIServantIcon>()[i];
+            var toggle = icon.GetComponent<UIToggle>();
+            EventDelegate.Add(toggle.onChange, () => icon.OnToggleIcon(toggle)); // as the icon's prefab wires it
+            toggle.value = true;
+            return icon;
+        }
+
+        // The selected servant summoned with its summon button and the confirmation's OK; the result pop-up closed.
+        void Summon(ServantInfo servant)
+        {
             window.servantInfoWindow.OnClickPromotion(); // the servant's summon button
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             EodUIConsumeMessage.Get.OnOK(); // the confirmation's OK: the summon is sent
+            EodUIServantResultPopup result = null;
+            Assert.True(RunUntil(() => servant.IsSummonCheck && (result = window.GetComponentInChildren<EodUIServantResultPopup>()) != null)); // after the summon's effect
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            result.OnClickOK();
+        }
+
+        // The servants the server holds for the character.
+        PelveBex.EvilOfDarkness.Protocol.Common.Data.Servant[] ServersServants()
+        {
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            return Ask(Ev<GetServantsEvent>(eProtocolCode.GAME_GetServants), r => { r.authenticationNumber = ulong.Parse(account.strAutoLoginNumber); r.characterId = character.CharacterID; }).servants;
+        }
+
+        // The servant window: in its piece-store tab the player buys the first servant's pieces for gold, then summons that servant
+        // in its servant tab for the pieces. The server takes the gold and the pieces and makes the servant; the client shows it
+        // summoned, put into the first slot, the gold and pieces left.
+        [Fact]
+        public void TheTablesServantIsSummonedFromTheLobbysServantWindowWithPiecesBoughtForGold()
+        {
+            OpenTheServantWindowAsANewPlayer();
+            var servant = character.ServantRack[0];
+            Assert.False(servant.IsSummonCheck);
+            int gold = character.GetWorthesItemCount(eEquipType.Gold);
+            BuyThePieces(0);
+            Assert.Equal(15, servant.PieceCount);
+            Assert.Equal(gold - 500, character.GetWorthesItemCount(eEquipType.Gold));
+
+            var summon = EodNetworkManager.Get.GetEventHandlerTest<SummonServantEvent>(eProtocolCode.SummonServant);
             int code = 0;
+            window.servantInfoWindow.OnClickPromotion(); // the servant's summon button
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodUIConsumeMessage.Get.OnOK(); // the confirmation's OK: the summon is sent
             var shown = summon.OnComplete;
             summon.OnComplete = (result, response) => { Assert.Equal(0, result); code = response.summonedServant.typeCode; shown(result, response); };
             Assert.True(RunUntil(() => code != 0));
 
             Assert.Equal(100701001, code);
             Assert.True(servant.IsSummonCheck);
-            Assert.Equal(0, servant.PieceCount);
+            Assert.Equal(5, servant.PieceCount);
             Assert.Equal(gold - 500, character.GetWorthesItemCount(eEquipType.Gold));
             var icon = window.servantTable.GetComponentInChildren<EodUIServantIcon>(); // the servant in the window's list
             Assert.True(RunUntil(() => servant.EquipIndex == 0 && icon.labelUsingServant.gameObject.activeSelf)); // put in the first slot, the list refreshed after the summon's effect
             Assert.Equal("LV.1", icon.labelServantLevel.text);
+        }
+
+        // Both servants summoned (the first goes into the first slot; the second stays out, the character's level 1 below the
+        // second slot's level); the second put into the first slot takes the first one off, in the client and on the server.
+        [Fact]
+        public void TheSecondServantPutIntoTheFirstSlotTakesTheFirstOff()
+        {
+            OpenTheServantWindowAsANewPlayer();
+            BuyThePieces(0, 1);
+            ServantInfo first = character.ServantRack[0], second = character.ServantRack[1];
+            Select(0);
+            Summon(first);
+            Select(1);
+            Summon(second);
+            Assert.Equal(new[] { 0, -1 }, new[] { first.EquipIndex, second.EquipIndex });
+
+            var slots = window.servantInfoWindow.servantRegistration;
+            slots.OnClickFirstSlot(); // the registration's first slot, the second servant selected
+            Assert.True(RunUntil(() => second.EquipIndex == 0));
+
+            Assert.Equal(-1, first.EquipIndex);
+            Assert.Same(second, slots.equipServantIcons[0].ServantInfo);
+            Assert.Equal(new[] { -1, 0 }, ServersServants().OrderBy(s => s.typeCode).Select(s => (int)s.equipSlotIndex));
+        }
+
+        // The second slot opens at the DefaultValue row's level 10: a level 1 character's press on it shows why, and nothing is sent.
+        [Fact]
+        public void TheSecondSlotIsLockedBelowItsLevel()
+        {
+            OpenTheServantWindowAsANewPlayer();
+            BuyThePieces(0);
+            var servant = character.ServantRack[0];
+            Summon(servant);
+            window.servantInfoWindow.servantRegistration.OnClickSecondSlot();
+
+            Assert.Equal(eStatePosition.OkMessageButton, EodStateManager.Get.GetNowState());
+            Assert.Equal("10레벨에 해금됩니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Equal(0, servant.EquipIndex);
+            Assert.Equal(0, ServersServants().Single().equipSlotIndex);
         }
     }
 }

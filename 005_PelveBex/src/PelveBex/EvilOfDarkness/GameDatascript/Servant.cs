@@ -169,9 +169,22 @@ namespace PelveBex.EvilOfDarkness.GameDatascript {
             }
         }
         /// <summary>
-        /// Pieces needed to promote from each grade, indexed by the current grade.
+        /// Pieces needed to promote from each grade below maxGrade, indexed by the current grade: the DefaultValue row that the
+        /// promotion pop-up charges for that grade (EodUIServantPromotionPopup.SetPieceItemValue), 0 for a grade it names none for.
         /// </summary>
-        public List<int> pieceCounts { get; set; }
+        public List<int> pieceCounts {
+            get {
+                var codes = new Dictionary<TableEnum.eSummonGrade, int> { { TableEnum.eSummonGrade.Normal, 1005001 }, { TableEnum.eSummonGrade.Rare, 1005002 },
+                    { TableEnum.eSummonGrade.Epic, 1005003 }, { TableEnum.eSummonGrade.Hero, 1005004 }, { TableEnum.eSummonGrade.Legend, 1005021 } };
+                var counts = new List<int>();
+                for (var grade = TableEnum.eSummonGrade.None; grade < maxGrade; grade++) {
+                    int code;
+                    DefaultValue row = codes.TryGetValue(grade, out code) ? global::EodGameDatascriptManager.Get.DefaultValueTable.GetData(code) : null;
+                    counts.Add(row != null ? (int)row.value : 0);
+                }
+                return counts;
+            }
+        }
         /// <summary>
         /// Both grade members use TableEnum.eSummonGrade and skip the packing check.
         /// </summary>
