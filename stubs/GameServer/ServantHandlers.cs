@@ -94,7 +94,7 @@ namespace GameServer
                 var potion = r.usingExperienceItem;
                 string[] item;
                 int code;
-                if (servant == null || potion == null || potion.amount < 1 || !World.Table("Item").TryGetValue(potion.worthCode, out item) || item[13] != eEquipType.ServantExp.ToString()
+                if (servant == null || potion == null || potion.amount < 1 || !World.Table("Item").TryGetValue(potion.worthCode, out item) || (eEquipType)Enum.Parse(typeof(eEquipType), item[13]) != eEquipType.ServantExp
                     || !PotionExperience.TryGetValue(item[9], out code)) throw new Fail(Results.BadParameter);
                 if (GetWorth(account, character, potion.worthCode) < potion.amount) throw new Fail(Results.NotEnoughPoint);
                 int each = (int)DefaultValue(code);
@@ -135,8 +135,7 @@ namespace GameServer
                 var account = Session(c, r);
                 var character = CharacterOf(account, r.characterId);
                 var row = World.Table("ServantAchievement").Values.FirstOrDefault(a => int.Parse(a[3]) == r.servantGrade);
-                var grade = ((eSummonGrade)r.servantGrade).ToString();
-                int summoned = character.Servants.Count(s => World.Table("Servant")[s.typeCode][7] == grade);
+                int summoned = character.Servants.Count(s => (sbyte)(eSummonGrade)Enum.Parse(typeof(eSummonGrade), World.Table("Servant")[s.typeCode][7]) == r.servantGrade);
                 if (row == null || character.ServantRewards.Contains(r.servantGrade) || summoned < int.Parse(row[4])) throw new Fail(Results.BadParameter);
                 character.ServantRewards.Add(r.servantGrade);
                 var reward = new Worth(int.Parse(row[5]), int.Parse(row[6]));

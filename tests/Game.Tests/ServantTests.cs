@@ -145,5 +145,39 @@ namespace Game.Tests
             Assert.Equal(0, servant.EquipIndex);
             Assert.Equal(0, ServersServants().Single().equipSlotIndex);
         }
+
+        // Both servants of the Normal grade summoned, the window's collection tab shows the ServantAchievement row met; its reward
+        // button claims it: the server gives the row's 5 experience potions once, the pop-up shows them and the row shows it claimed.
+        [Fact]
+        public void TheNormalGradesCollectionRewardIsClaimedOnceBothServantsAreSummoned()
+        {
+            OpenTheServantWindowAsANewPlayer();
+            BuyThePieces(0, 1);
+            Select(0);
+            Summon(character.ServantRack[0]);
+            Select(1);
+            Summon(character.ServantRack[1]);
+            var achieve = window.transform.Find("toggleServantAchievement").GetComponent<UIToggle>();
+            EventDelegate.Add(achieve.onChange, () => window.OnToggleServantAchieve(achieve));
+            tab.value = false;
+            achieve.value = true;
+            EodUIServantAchievementSummon row = null;
+            Assert.True(RunUntil(() => (row = window.servantAchieveWindow.GetComponentInChildren<EodUIServantAchievementSummon>()) != null));
+            Assert.Equal("2 / 2", row.labelAchieveCount.text);
+            Assert.True(row.buttonReward.GetComponent<UnityEngine.BoxCollider>().enabled);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+
+            row.OnClickAchievemnetReward();
+            EodUIServantAchievementRewardPopup popup = null;
+            Assert.True(RunUntil(() => (popup = Unit<EodUIServantAchievementRewardPopup>("ServantAchievementRewardPopup")) != null && popup.Visible));
+            Assert.Equal("x5", popup.m_LabelItemCount.text);
+            Assert.Equal(5, character.FindWorthes(160001301).Count);
+            Assert.True(row.spriteAchievementComplete.gameObject.activeSelf);
+            Assert.False(row.buttonReward.GetComponent<UnityEngine.BoxCollider>().enabled);
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            var claimed = Ask(Ev<GetServantCollectionRewardInfosEvent>(eProtocolCode.GetServantCollectionRewardInfos), r => { r.authenticationNumber = ulong.Parse(account.strAutoLoginNumber); r.characterId = character.CharacterID; });
+            Assert.Equal(1, claimed.rewardeds.Single(g => g.isRewarded).grade);
+        }
     }
 }

@@ -713,9 +713,6 @@ namespace PelveBex.EvilOfDarkness
 			Heroic = 5,
 			Legendary = 6,
 			Immortal = 7,
-			ePriceAttack = 8,
-			ePriceCapture = 9,
-			ePriceProtect = 10,
 			Epic = 11,
 			Acceptable = 12,
 			Common = 13,
@@ -723,8 +720,6 @@ namespace PelveBex.EvilOfDarkness
 			SILVER = 15,
 			ServantE = 16,
 			UnCommon = 17,
-			ePriceDevil = 18,
-			ePriceProduct = 19,
 			// names callers use for the members above
 			NORMAL = Normal,
 			RARE = Rare,
@@ -732,6 +727,12 @@ namespace PelveBex.EvilOfDarkness
 			LEGEND = Legendary,
 			EPIC = Epic,
 			Hero = Heroic,
+			// the servant notice's grades, in the order of their servant lists (normal, superior, rare) and DefaultValue rows
+			ePriceAttack = Normal,
+			ePriceCapture = Superior,
+			ePriceProtect = Rare,
+			ePriceProduct = Unique,
+			ePriceDevil = Heroic,
 		}
 
 		public enum eStagePlayState
