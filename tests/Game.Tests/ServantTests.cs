@@ -146,12 +146,11 @@ namespace Game.Tests
             Assert.Equal(0, ServersServants().Single().equipSlotIndex);
         }
 
-        // Both servants of the Normal grade summoned, the window's collection tab shows the ServantAchievement row met; its reward
-        // button claims it: the server gives the row's 5 experience potions once, the pop-up shows them and the row shows it claimed.
-        [Fact]
-        public void TheNormalGradesCollectionRewardIsClaimedOnceBothServantsAreSummoned()
+        // Both servants bought and summoned, the window's collection tab shows the Normal grade's ServantAchievement row met; its
+        // reward button claims it: the server gives the row's 5 experience potions once, the pop-up shows them and the row shows it
+        // claimed.
+        EodUIServantAchievementRewardPopup ClaimTheCollectionReward()
         {
-            OpenTheServantWindowAsANewPlayer();
             BuyThePieces(0, 1);
             Select(0);
             Summon(character.ServantRack[0]);
@@ -170,14 +169,69 @@ namespace Game.Tests
             row.OnClickAchievemnetReward();
             EodUIServantAchievementRewardPopup popup = null;
             Assert.True(RunUntil(() => (popup = Unit<EodUIServantAchievementRewardPopup>("ServantAchievementRewardPopup")) != null && popup.Visible));
-            Assert.Equal("x5", popup.m_LabelItemCount.text);
-            Assert.Equal(5, character.FindWorthes(160001301).Count);
             Assert.True(row.spriteAchievementComplete.gameObject.activeSelf);
             Assert.False(row.buttonReward.GetComponent<UnityEngine.BoxCollider>().enabled);
+            achieve.value = false;
+            return popup;
+        }
+
+        [Fact]
+        public void TheNormalGradesCollectionRewardIsClaimedOnceBothServantsAreSummoned()
+        {
+            OpenTheServantWindowAsANewPlayer();
+            var popup = ClaimTheCollectionReward();
+            Assert.Equal("x5", popup.m_LabelItemCount.text);
+            Assert.Equal(5, character.FindWorthes(160001301).Count);
             var account = new CAutoLoginAccount();
             Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
             var claimed = Ask(Ev<GetServantCollectionRewardInfosEvent>(eProtocolCode.GetServantCollectionRewardInfos), r => { r.authenticationNumber = ulong.Parse(account.strAutoLoginNumber); r.characterId = character.CharacterID; });
             Assert.Equal(1, claimed.rewardeds.Single(g => g.isRewarded).grade);
+        }
+
+        // The collection reward's potions in hand, the first servant's level-up pop-up opened from its servant tab: one potion pressed
+        // and released. The server adds the potion's 150 experience (DefaultValue 1005005) to level 1, whose 100 it takes to level 2
+        // (ServantLevelExperience); the pop-up shows level 2 with 50 of level 2's 200, one potion less.
+        [Fact]
+        public void TheFirstServantIsLevelledUpWithAnExperiencePotion()
+        {
+            OpenTheServantWindowAsANewPlayer();
+            ClaimTheCollectionReward().OnClickOK();
+            tab.value = true;
+            var servant = character.ServantRack[0];
+            Select(0);
+            window.servantInfoWindow.OnClickLevelup();
+            var popup = window.servantInfoWindow.GetComponentInChildren<EodUIServantLevelupPopup>();
+            var potion = popup.servantLevelupPopupInfos[0];
+            Assert.Equal("5", potion.labelPotionCount.text);
+            Assert.Equal("0 / 100", popup.labelProgressValue.text);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+
+            potion.OnPressPotionUse();
+            potion.OnPressReleasePotionUse(); // a tap: one potion
+            Assert.True(RunUntil(() => servant.Level == 2 && !EodStateManager.Get.Delay));
+
+            Assert.Equal(new[] { "LV.2", "150 / 300", "4" }, new[] { popup.labelServantLevel.text, popup.labelProgressValue.text, potion.labelPotionCount.text });
+            Assert.Equal(4, character.FindWorthes(160001301).Count);
+            var held = ServersServants().Single(s => s.typeCode == servant.GeneralTypeCode);
+            Assert.Equal(new[] { 2L, 50L }, new[] { held.level, held.experience });
+            popup.OnClickClose();
+            Assert.True(RunUntil(() => popup == null));
+        }
+
+        // Without potions the potion slot's press shows why, and nothing is sent.
+        [Fact]
+        public void APotionPressWithoutPotionsShowsThatThereAreNone()
+        {
+            OpenTheServantWindowAsANewPlayer();
+            BuyThePieces(0);
+            Summon(character.ServantRack[0]);
+            window.servantInfoWindow.OnClickLevelup();
+            var popup = window.servantInfoWindow.GetComponentInChildren<EodUIServantLevelupPopup>();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            popup.servantLevelupPopupInfos[0].OnPressPotionUse();
+
+            Assert.Equal("경험치 포션이 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Equal(1, character.ServantRack[0].Level);
         }
     }
 }
