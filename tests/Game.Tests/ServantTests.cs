@@ -233,5 +233,48 @@ namespace Game.Tests
             Assert.Equal("경험치 포션이 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
             Assert.Equal(1, character.ServantRack[0].Level);
         }
+
+        // The first servant summoned with 5 of its 15 pieces left: its promotion button opens the pop-up, which asks the Normal grade's
+        // 5 pieces (DefaultValue 1005001) and 500 x 2^3 gold (1005013); the pop-up's button promotes it. The server takes both and
+        // raises it to Superior, its maxGrade; the servant tab shows no further promotion.
+        [Fact]
+        public void TheFirstServantIsPromotedForItsPiecesAndGold()
+        {
+            OpenTheServantWindowAsANewPlayer();
+            BuyThePieces(0);
+            var servant = character.ServantRack[0];
+            Summon(servant);
+            int gold = character.GetWorthesItemCount(eEquipType.Gold);
+            var info = window.servantInfoWindow;
+            Assert.Equal("5 / 5", info.labelServantPieceCount.text);
+            info.OnClickPromotion(); // the servant's promotion button
+            var popup = info.GetComponentInChildren<EodUIServantPromotionPopup>();
+            Assert.Equal(new[] { "5", "5", "4,000" }, new[] { popup.labelSourcePieceValue.text, popup.labelDestPieceValue.text, popup.labelDestGoldValue.text });
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+
+            popup.OnClickPromotion();
+            Assert.True(RunUntil(() => servant.eGrade == PelveBex.EvilOfDarkness.TableEnum.eSummonGrade.Superior && info.GetComponentInChildren<EodUIServantResultPopup>() != null));
+            Assert.Equal(0, servant.PieceCount);
+            Assert.Equal(gold - 4000, character.GetWorthesItemCount(eEquipType.Gold));
+            Assert.Equal("Max", info.labelServantPieceCount.text);
+            Assert.Equal((sbyte)PelveBex.EvilOfDarkness.TableEnum.eSummonGrade.Superior, ServersServants().Single().grade);
+        }
+
+        // The second servant summoned for all its 10 pieces: the promotion pop-up's button shows that pieces are missing, nothing is sent.
+        [Fact]
+        public void APromotionWithoutPiecesShowsThatTheyAreMissing()
+        {
+            OpenTheServantWindowAsANewPlayer();
+            BuyThePieces(1);
+            Select(1);
+            Summon(character.ServantRack[1]);
+            window.servantInfoWindow.OnClickPromotion();
+            var popup = window.servantInfoWindow.GetComponentInChildren<EodUIServantPromotionPopup>();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            popup.OnClickPromotion();
+
+            Assert.Equal("서번트의 조각이 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eSummonGrade.Normal, character.ServantRack[1].eGrade);
+        }
     }
 }
