@@ -204,7 +204,6 @@ public enum eEquipType : int
 	Sacrifice,
 	ServantExp,
 	Shirt,
-	Skill37,
 	SupportingRuneStone,
 	Talent_Rune,
 	TalismanStone,
@@ -327,6 +326,7 @@ public enum eEquipType : int
 	Diamond = Gem,
 	E_EquipType_Gem = Gem,
 	gem = Gem,
+	Skill37 = Gem, // the skill points' price (BuySkillPoint answers the gems left) and the monthly package's daily reward
 	AdmissionTicket = Ticket,
 	TICKET = Ticket,
 	Admission = Ticket,

@@ -24,8 +24,7 @@ namespace GameServer
             {
                 var character = CharacterOf(c, r);
                 var actives = World.Table("Skill");
-                int level = character.Data.basicInfo.level;
-                int points = World.Table("PlayerLevelExperience").Values.Where(l => int.Parse(l[0]) <= level).Sum(l => int.Parse(l[3])) + character.Data.detailInfo.skillPointByPurchase
+                int points = LevelSkillPoints(character) + character.Data.detailInfo.skillPointByPurchase
                     - character.Skills.Sum(s => actives.ContainsKey(s.skillCode) ? Math.Max(s.level - 1, 0) : s.level);
                 if (r.addEnhancePoint < 1 || r.addEnhancePoint > points) throw new Fail(Results.NotEnoughPoint);
                 var skill = character.Skills.FirstOrDefault(s => s.skillCode == r.skillCode) ?? new Skill { skillCode = r.skillCode };
@@ -35,6 +34,40 @@ namespace GameServer
                 skill.level += r.addEnhancePoint;
                 character.Data.basicInfo.activeSkills = character.Skills.Where(s => actives.ContainsKey(s.skillCode)).ToArray();
                 return new EnhanceSkill.Response { targetSkill = skill.skillCode, enhanceLevel = skill.level };
+            });
+
+            // A reset gives every point back: active skills to their free first level, the others unlearnt; the answer names the
+            // points of the character's levels and the bought ones. (The window names no price; none is taken.)
+            On<ResetCharacterSkill.Request>(ResetCharacterSkill.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var actives = World.Table("Skill");
+                character.Skills.RemoveAll(s => !actives.ContainsKey(s.skillCode));
+                foreach (var skill in character.Skills) skill.level = 1;
+                character.Data.detailInfo.skillEnhancementResetCount++;
+                return new ResetCharacterSkill.Response { remainDefaultSkillPoint = LevelSkillPoints(character), remainPurchasedSkillPoint = character.Data.detailInfo.skillPointByPurchase };
+            });
+            // Skill points bought for gems, 300 a point and 50 at most, as the buy pop-up counts them.
+            On<BuySkillPoint.Request>(BuySkillPoint.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var detail = CharacterOf(account, r.characterId).Data.detailInfo;
+                if (r.skillPoint < 1 || detail.skillPointByPurchase + r.skillPoint > MaxBoughtSkillPoints) throw new Fail(Results.BadParameter);
+                if (account.Player.moneyGameCash < SkillPointGems * r.skillPoint) throw new Fail(Results.NotEnoughPoint);
+                account.Player.moneyGameCash -= SkillPointGems * r.skillPoint;
+                detail.skillPointByPurchase += r.skillPoint;
+                return new BuySkillPoint.Response { skillPointByPurchased = r.skillPoint, moneyGameCash = account.Player.moneyGameCash };
+            });
+            // An active skill goes into an equip slot (0..3) of a lane, the skill there out of it.
+            On<ToggleSkill.Request>(ToggleSkill.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var skill = character.Skills.FirstOrDefault(s => s.skillCode == r.skillCode);
+                if (skill == null || !World.Table("Skill").ContainsKey(r.skillCode) || r.slotIndex < -1 || r.slotIndex > 3) throw new Fail(Results.BadParameter);
+                foreach (var s in character.Skills.Where(s => s.slotIndex == r.slotIndex && s.skillLane == r.skillLane)) { s.slotIndex = -1; s.skillLane = 0; }
+                skill.slotIndex = r.slotIndex;
+                skill.skillLane = r.skillLane;
+                return new ToggleSkill.Response { skillCode = skill.skillCode, skillLane = skill.skillLane, slotIndex = skill.slotIndex };
             });
 
             On<GetServants.Request>(GetServants.ProtocolCode, (c, r) => new GetServants.Response { servants = CharacterOf(c, r).Servants.ToArray() });
@@ -158,6 +191,14 @@ namespace GameServer
         static readonly Dictionary<string, int> PotionExperience = new Dictionary<string, int> { { "Normal", 1005005 }, { "Rare", 1005006 }, { "Unique", 1005007 }, { "Epic", 1005008 } };
         static readonly Dictionary<eSummonGrade, int> PromotionPieces = new Dictionary<eSummonGrade, int> { { eSummonGrade.Normal, 1005001 }, { eSummonGrade.Rare, 1005002 },
             { eSummonGrade.Epic, 1005003 }, { eSummonGrade.Hero, 1005004 }, { eSummonGrade.Legend, 1005021 } };
+
+        const int SkillPointGems = 300, MaxBoughtSkillPoints = 50; // EodUIBuySkillPointPopup's PerRuneCost and MaxBuySkillPoint
+
+        // The skill points of the character's levels, the PlayerLevelExperience table's (as CharacterInfo.CalculateSkillPoint sums them).
+        static int LevelSkillPoints(Character character)
+        {
+            return World.Table("PlayerLevelExperience").Values.Where(l => int.Parse(l[0]) <= character.Data.basicInfo.level).Sum(l => int.Parse(l[3]));
+        }
 
         static float DefaultValue(int code)
         {

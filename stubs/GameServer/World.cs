@@ -53,7 +53,7 @@ namespace GameServer
     {
         // What a new player and a new character start with (the game-data tables of the client ship
         // empty, so the stand-in keeps its own starting purse).
-        public const int StartGold = 10000, StartGems = 100, StartAdmission = 20, StartEssence = 100, EssenceCode = 150000101;
+        public const int StartGold = 10000, StartGems = 1000, StartAdmission = 20, StartEssence = 100, EssenceCode = 150000101;
         // A new character's equipment, worn (the client's PlayerDataGenerator.MakeBaseEquipItem): for class c of 0..3 the
         // items 15g kkk 001 of group g = 1 + c (class 3 shares group 3), one a slot kkk -> equip type. Its essence is the
         // stand-in's own starting purse.
