@@ -43,6 +43,7 @@ namespace GameServer
             AddAchievements();
             AddGuilds();
             AddItems();
+            AddServants();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)
