@@ -41,6 +41,9 @@ namespace GameServer
             AddGame();
             AddMore();
             AddAchievements();
+            AddGuilds();
+            AddItems();
+            AddServants();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)

@@ -24,6 +24,7 @@ namespace GameServer
         public readonly Dictionary<ulong, DateTime> TrophySent = new Dictionary<ulong, DateTime>();
         public readonly HashSet<DateTime> AttendanceDays = new HashSet<DateTime>();
         public bool AttendanceRewardOpen;
+        public readonly HashSet<ulong> GuildRequests = new HashSet<ulong>(); // the guilds the player asked to join
     }
 
     public sealed class Character
@@ -39,6 +40,7 @@ namespace GameServer
         public readonly Dictionary<int, int> Worthes = new Dictionary<int, int>();
         public readonly List<Skill> Skills = new List<Skill>();
         public readonly List<Servant> Servants = new List<Servant>();
+        public readonly HashSet<sbyte> ServantRewards = new HashSet<sbyte>(); // the summon grades whose collection reward is claimed
         public readonly List<GuardianStone> GuardianStones = new List<GuardianStone>();
         public readonly List<AvatarItem> AvatarItems = new List<AvatarItem>();
         public readonly List<Achievement> Achievements = new List<Achievement>();
@@ -52,7 +54,7 @@ namespace GameServer
     {
         // What a new player and a new character start with (the game-data tables of the client ship
         // empty, so the stand-in keeps its own starting purse).
-        public const int StartGold = 10000, StartGems = 100, StartAdmission = 20, StartEssence = 100, EssenceCode = 150000101;
+        public const int StartGold = 10000, StartGems = 1000, StartAdmission = 20, StartEssence = 100, EssenceCode = 150000101;
         // A new character's equipment, worn (the client's PlayerDataGenerator.MakeBaseEquipItem): for class c of 0..3 the
         // items 15g kkk 001 of group g = 1 + c (class 3 shares group 3), one a slot kkk -> equip type. Its essence is the
         // stand-in's own starting purse.
