@@ -60,6 +60,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 
                     //플레이중인 스테이지코드 설정.
                     EodDataManager.Get.CurrentSelectedStageCode = response.stageCode;
+                    EodDataManager.Get.m_nowStageAuthNumber = response.stageAuthNumber;
 
                     // 튜토리얼 진행 중이면 완료 처리
                     if (EodTutorialManager.Get.m_nowProgressTutorialData != null)
@@ -548,6 +549,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 		request.authenticationNumber	= ulong.Parse(autoLoginAccount.strAutoLoginNumber);
 		request.characterId				= myEntity.CharacterInfo.CharacterID;
 		request.stageCode				= stage.GetGeneralTypeCode();
+		request.stageAuthNumber			= EodDataManager.Get.m_nowStageAuthNumber;
 		request.stageResult				= (sbyte)m_resultType;
 		request.playSeconds				= (int)Math.Ceiling(GamePlayTime);
 	}	

@@ -801,6 +801,7 @@ public sealed class EodUIStageSelect : EodUIBase
                     // The selected stage code is stored before the screen closes and the dungeon
                     // scene starts loading.
                     EodDataManager.Get.CurrentSelectedStageCode = m_SelectStageGeneralTypeCode;
+                    EodDataManager.Get.m_nowStageAuthNumber = response.stageAuthNumber;
                     OnClose();
                     EodSceneManager.Get.LoadScene(PelveBex.EvilOfDarkness.TableEnum.Type.Dungeon, eInGameMode.NORMAL);
                 }

@@ -244,7 +244,9 @@ namespace GameServer
                 var character = CharacterOf(c, r);
                 sbyte grade = FinishStage(c, character, character.NormalStages, r.stageCode, r.stageAuthNumber, r.stageResult, r.playSeconds);
                 var w = character.Data.worthCore;
-                return new StageResultNormal.Response { resultType = r.stageResult, clearGrade = grade, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+                var answer = new StageResultNormal.Response { resultType = r.stageResult, clearGrade = grade, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+                if (grade > 0) RewardStage(Session(c, r), character, r.stageCode, answer);
+                return answer;
             });
 
             On<EnterStageElite.Request>(EnterStageElite.ProtocolCode, (c, r) =>

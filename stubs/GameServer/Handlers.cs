@@ -44,6 +44,7 @@ namespace GameServer
             AddGuilds();
             AddItems();
             AddServants();
+            AddStageJobs();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)

@@ -1,3 +1,4 @@
+using System.Linq;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
@@ -106,6 +107,40 @@ namespace Game.Tests
             Assert.False(me.IsDead);
             Assert.True(RunUntil(() => play.eStageClearState == eStageClearState.eCleared));
             Assert.True(play.GetMap().PlayTrigger.IsTriggerCompleted);
+        }
+    
+
+        // The clear sends the result with the number the entry handed out; the server gives the Stage row's experience and gold and
+        // the item of its StageReward row, and keeps them; the clear effect, then the result window shows them; its confirm button
+        // takes the player back to the lobby.
+        [Fact]
+        public void TheClearedStagesResultShowsItsRewardsAndLeadsBackToTheLobby()
+        {
+            var play = IntoTheFirstStage(out _);
+            var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
+            int gold = character.GetWorthesItemCount(eEquipType.Gold);
+            var send = Ev<StageResultNormalEvent>(eProtocolCode.StageResultNormal);
+            WalkIntoTheTriggerAndFight(play);
+            StageResultNormal.Response answer = null;
+            Assert.True(RunUntil(() => send.OnComplete != null));
+            var shown = send.OnComplete;
+            send.OnComplete = (result, response) => { Assert.Equal(0, result); answer = response; shown(result, response); };
+            Assert.True(RunUntil(() => answer != null));
+            Assert.True(Unit<EodUIStageClearFX>("StageClearFX").Visible);
+
+            EodUIStageClearResult window = null;
+            Assert.True(RunUntil(() => (window = Unit<EodUIStageClearResult>("StageClearResult")) != null && window.Visible));
+            Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
+            Assert.Equal(10, window.m_stageExp);
+            Assert.Equal(100, window.m_stageGold);
+            Assert.Equal(151101001, (int)window.m_RewardItemList.Single().GeneralTypeCode);
+            Assert.Equal(gold + 100, (int)character.GetWorthesItemCount(eEquipType.Gold));
+            Assert.Equal(10, (long)character.Experience);
+            Assert.Equal(151101001, answer.rewardEquipments.Single().itemCode);
+
+            Assert.True(RunUntil(() => window.m_BtnGotoTown.GetComponent<BoxCollider>().enabled)); // after the result's count-up
+            window.OnClickConfirm();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
         }
     }
 }
