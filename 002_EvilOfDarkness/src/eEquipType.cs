@@ -361,5 +361,5 @@ public enum eEquipType : int
 	Bag = BAG,
 	Equip_gloves = Glove,
 	CASH_MONEY = Cash,
-	GameCash = Cash,
+	GameCash = Gem, // the gems' purse (EodDataManager.GameCashMoney), which the worthes' gem counts read and pay from
 }

@@ -126,7 +126,8 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
         EodUIManager.Get.SetVisible("StageFailFX", true);
 
         yield return new WaitForSeconds(stageFailedFXDuration);
-        EodSceneManager.Get.LoadScene(Type.Login, eInGameMode.Normal);
+        // Back to the town, where the mission fail pop-up's task reopens the stage select.
+        EodSceneManager.Get.LoadScene(Type.Town, eInGameMode.None);
 
         yield return null;
 

@@ -52,6 +52,18 @@ namespace GameServer
 
         void AddStageJobs()
         {
+            // A revive in the stage the character is in, paid in gems as the revive window prices it (DefaultValue 1003011).
+            On<ReviveInStage.Request>(ReviveInStage.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                int cost = (int)DefaultValue(1003011);
+                if (r.stageCode != character.EnteredStageCode || character.EnteredStageAuth == 0) throw new Fail(Results.InvalidStage);
+                if (account.Player.moneyGameCash < cost) throw new Fail(Results.NotEnoughMoney);
+                account.Player.moneyGameCash -= cost;
+                c.Note = "revived for " + cost + " gems";
+                return new ReviveInStage.Response();
+            });
         }
     }
 }

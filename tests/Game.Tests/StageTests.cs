@@ -12,9 +12,13 @@ namespace Game.Tests
     {
         // The lobby's dungeon waypoint opens the normal stage select (the act's records asked of the server); the first
         // stage's information window starts it, and the game-play scene runs until the game starts.
+        int admissions; // the character's admissions before the entry
+
         EodSceneGamePlay IntoTheFirstStage(out EnterStageNormal.Response answer)
         {
             IntoTheLobby();
+            Assert.True(RunUntil(() => EodSceneManager.Get.isLoadingComplete)); // a lobby a stage returned to, loaded
+            admissions = EodDataManager.Get.SelectedCharacter.AdmissionTicket;
             // The player's walk ends at the dungeon's waypoint: its entrance asks for the act's records.
             (EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance).SendNetworkGetStageNormalAccomplishmentsInAct();
             EodUIStageSelect select = null;
@@ -37,8 +41,8 @@ namespace Game.Tests
         }
 
         // The player's hand: the joystick pushed up (the mouse held above its centre, pressed on its space) walks the player ahead
-        // into the map's trigger; then the attack button is held until the trigger's monster, which fights back, is dead.
-        void WalkIntoTheTriggerAndFight(EodSceneGamePlay play)
+        // into the map's trigger, whose monster appears.
+        void WalkIntoTheTrigger(EodSceneGamePlay play)
         {
             Assert.True(RunUntil(() => Object.FindObjectOfType<EodTriggerChecker>() != null)); // turned on after the start
             var joystick = Unit<EodUIInputVirtualJoystick>("JoyStick").guiVirtualJoystick;
@@ -48,20 +52,45 @@ namespace Game.Tests
             Assert.True(RunUntil(() => play.GetMap().PlayTrigger != null));
             Input.ReleaseMouseButton();
             Assert.Equal(1, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red));
+        }
+
+        // The attack button held until the trigger's monster, which fights back, is dead.
+        void Fight()
+        {
             var buttons = Unit<EodUIGameButtons>("GameButtons");
             buttons.OnPressedBaseAttackButton();
             Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 0));
             buttons.OnReleaseBaseAttackButton();
         }
 
-        // The server takes one of the new character's 20 admissions and hands out the number the result must bring back;
+        // The player stands in the monster's reach until fallen (the player loop at ten frames a game second, so that its fifty
+        // hits come soon); the revive window opens.
+        EodUIStageRevival Fall(EodEntity me)
+        {
+            Time.captureFramerate = 10;
+            EodUIStageRevival revival = null;
+            try { Assert.True(RunUntil(() => (revival = Unit<EodUIStageRevival>("StageRevival")) != null && revival.Visible)); }
+            finally { Time.captureFramerate = 0; }
+            Assert.True(me.IsDead);
+            return revival;
+        }
+
+        // The player's authentication number, as the client keeps it, for a request of the test's own.
+        static ulong Auth()
+        {
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            return ulong.Parse(account.strAutoLoginNumber);
+        }
+
+        // The server takes one of the character's admissions (20 for a new one) and hands out the number the result must bring back;
         // the game-play scene loads the stage's map and the player, and the game starts.
         [Fact]
         public void ThePlayerEntersTheFirstNormalStageFromTheLobby()
         {
             var play = IntoTheFirstStage(out var answer);
             Assert.Equal(101, answer.stageCode);
-            Assert.Equal(19, answer.admission);
+            Assert.Equal(admissions - 1, answer.admission);
             Assert.NotEqual(0UL, answer.stageAuthNumber);
             Assert.Equal(101, Stage.Singleton.GetGeneralTypeCode());
             Assert.NotNull(play.GetMap());
@@ -102,7 +131,8 @@ namespace Game.Tests
         {
             var play = IntoTheFirstStage(out _);
             var me = play.GetMyEntity();
-            WalkIntoTheTriggerAndFight(play);
+            WalkIntoTheTrigger(play);
+            Fight();
             Assert.True(me.GetCombateAblility().Life < me.GetCombateAblility().LifeMax);
             Assert.False(me.IsDead);
             Assert.True(RunUntil(() => play.eStageClearState == eStageClearState.eCleared));
@@ -119,8 +149,10 @@ namespace Game.Tests
             var play = IntoTheFirstStage(out _);
             var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
             int gold = character.GetWorthesItemCount(eEquipType.Gold);
+            long experience = character.Experience;
             var send = Ev<StageResultNormalEvent>(eProtocolCode.StageResultNormal);
-            WalkIntoTheTriggerAndFight(play);
+            WalkIntoTheTrigger(play);
+            Fight();
             StageResultNormal.Response answer = null;
             Assert.True(RunUntil(() => send.OnComplete != null));
             var shown = send.OnComplete;
@@ -135,12 +167,93 @@ namespace Game.Tests
             Assert.Equal(100, window.m_stageGold);
             Assert.Equal(151101001, (int)window.m_RewardItemList.Single().GeneralTypeCode);
             Assert.Equal(gold + 100, (int)character.GetWorthesItemCount(eEquipType.Gold));
-            Assert.Equal(10, (long)character.Experience);
+            Assert.Equal(experience + 10, (long)character.Experience);
             Assert.Equal(151101001, answer.rewardEquipments.Single().itemCode);
 
             Assert.True(RunUntil(() => window.m_BtnGotoTown.GetComponent<BoxCollider>().enabled)); // after the result's count-up
             window.OnClickConfirm();
             Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
+        }
+
+        // The player falls; the revive window offers a revive for the DefaultValue row's 600 gems; paid (the server takes them), the
+        // player stands again with full life and the stage goes on: the revived player fights the monster down, the stage is cleared.
+        [Fact]
+        public void TheFallenPlayerRevivesForGems()
+        {
+            entered = -1; // a new player, with the stand-in's 1000 gems
+            var play = IntoTheFirstStage(out _);
+            var me = play.GetMyEntity();
+            WalkIntoTheTrigger(play);
+            var revival = Fall(me);
+            Assert.Equal("600", revival.labelRevivalCost.text);
+            Assert.Equal("1,000", revival.labelPossessGemAmount.text);
+            var revive = Ev<ReviveInStageEvent>(eProtocolCode.ReviveInStage);
+            int answered = -1;
+            revival.OnClickRevival();
+            var shown = revive.OnComplete;
+            revive.OnComplete = (result, response) => { answered = result; shown(result, response); };
+            Assert.True(RunUntil(() => answered == 0 && !revival.Visible));
+            Assert.False(me.IsDead);
+            Assert.Equal(me.GetCombateAblility().LifeMax, me.GetCombateAblility().Life);
+            Assert.Equal(400, EodDataManager.Get.GameCashMoney);
+            Assert.Equal(400, Ask(Ev<GetPlayerDataEvent>(eProtocolCode.GetPlayerData), r => r.authenticationNumber = Auth()).player.moneyGameCash);
+            Assert.True(RunUntil(() => play.eStageClearState == eStageClearState.eCleared));
+            Assert.False(me.IsDead);
+        }
+
+        // The fallen player stops: the mission fail pop-up, whose close sends the fail result (the server records no clear), the fail
+        // effect, and the way back to the town. (The pop-up's task would reopen the stage select from the town's dungeon entrance,
+        // which the stage's player took away when it was destroyed; the town shows no entrance where the player stands.)
+        [Fact]
+        public void TheFallenPlayerGivesUpAndReturnsToTheTown()
+        {
+            var play = IntoTheFirstStage(out _);
+            WalkIntoTheTrigger(play);
+            Fall(play.GetMyEntity()).OnClickStop();
+            var fail = Unit<EodUIStageMissionFailPopup>("StageMissionFailPopup");
+            Assert.True(fail.Visible);
+            var send = Ev<StageResultNormalEvent>(eProtocolCode.StageResultNormal);
+            StageResultNormal.Response answer = null;
+            fail.OnClickClose();
+            var shown = send.OnComplete;
+            send.OnComplete = (result, response) => { Assert.Equal(0, result); answer = response; shown(result, response); };
+            Assert.True(RunUntil(() => answer != null));
+            Assert.Equal((sbyte)PelveBex.EvilOfDarkness.Define.Stage.eResult.Defeat, answer.resultType);
+            Assert.Equal(0, answer.clearGrade);
+            Assert.True(RunUntil(() => Unit<EodUIStageFailFX>("StageFailFX") != null && Unit<EodUIStageFailFX>("StageFailFX").Visible));
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
+            Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetNormalStage(1).clearGrade);
+        }
+
+        // A revive with fewer gems than its price is refused before any request, with the window's message: the new player spent
+        // 600 of the 1000 gems on two skill points in the skill window before the stage.
+        [Fact]
+        public void ARevivePricedAboveTheGemsHeldShowsItsMessage()
+        {
+            entered = -1; // a new player
+            IntoTheLobby();
+            Unit<EodUILobby>("Lobby").OnClickSkillInventory();
+            var points = Unit<EodUISkill>("Skill").skillInfoWindow.skillPointProcessor;
+            for (int bought = 1; bought <= 2; bought++)
+            {
+                points.OnClickBuySkillPoint();
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                points.buySkillPointPopup.OnClickBuySkillPointButton();
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                EodUIConsumeMessage.Get.OnOK();
+                Assert.True(RunUntil(() => EodDataManager.Get.GetCharacterInfo().MaxBuySkillPoint == bought));
+            }
+            var play = IntoTheFirstStage(out _);
+            var me = play.GetMyEntity();
+            WalkIntoTheTrigger(play);
+            var revival = Fall(me);
+            Assert.Equal("400", revival.labelPossessGemAmount.text);
+            revival.OnClickRevival();
+            Assert.Equal("보석이(가) 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            Assert.True(revival.Visible);
+            Assert.True(me.IsDead);
+            Assert.Equal(400, EodDataManager.Get.GameCashMoney);
         }
     }
 }
