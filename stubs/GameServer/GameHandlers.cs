@@ -277,7 +277,7 @@ namespace GameServer
                 var records = character.NormalStages.Values.Where(s => s.actNumber == r.actNumber).ToArray();
                 return new GetStageNormalAccomplishmentsInAct.Response { accomplishments = records, sumOfStageNormalClearGrades = records.Sum(s => (int)s.clearGrade),
                     sumOfStageEliteClearGrades = character.EliteStages.Values.Where(s => s.actNumber == r.actNumber).Sum(s => (int)s.clearGrade),
-                    actRecordNormal = new StageNormalActRecord { actNumber = r.actNumber }, actRecordElite = new StageEliteActRecord { actNumber = r.actNumber } };
+                    actRecordNormal = NormalAct(character, r.actNumber), actRecordElite = new StageEliteActRecord { actNumber = r.actNumber } };
             });
 
             On<GetStageRecord.Request>(GetStageRecord.ProtocolCode, (c, r) => new GetStageRecord.Response { record = CharacterOf(c, r).Data.stageRecord });

@@ -19,19 +19,25 @@ namespace GameServer
             return System.IO.File.ReadAllLines(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tables", name + ".scsv")).Where(l => l.Trim().Length > 0).Select(l => l.Split(';'));
         }
 
-        // A won normal stage's rewards, given to the character: its Stage row's stageExp and stageGold (columns 7;9; the gold answered under
-        // the code of the Item row of equipType Gold, column 13, as the client counts worthes by item code), the experience raising
-        // the level by the PlayerLevelExperience rows (needExperienceToNextLevel, column 2) as the result window counts it; and each
-        // StageReward row of the row's rewardGeneralCode (column 19, the rows' stageGeneralCode, column 1) for the character's class or
-        // all (column 2), dropped at its dropRate percent (column 8), itemMinCount to itemMaxCount (columns 6;7) new items of its code (column 5).
-        void RewardStage(Account account, Character character, int stageCode, StageResultNormal.Response answer)
+        // The act's record the character keeps (its repeat count and the star rewards claimed), made on first use.
+        static StageNormalActRecord NormalAct(Character character, sbyte act)
         {
-            string[] stage;
-            if (!World.Table("Stage").TryGetValue(stageCode, out stage)) return; // a stage without its row gives nothing
+            StageNormalActRecord record;
+            if (!character.NormalActs.TryGetValue(act, out record)) character.NormalActs[act] = record = new StageNormalActRecord { actNumber = act };
+            return record;
+        }
+
+        // One won run of a normal stage (its Stage row), given to the character: the row's stageExp (column 7), raising the level by the
+        // PlayerLevelExperience rows (needExperienceToNextLevel, column 2) as the result window counts it; its stageGold (column 9, answered
+        // under the code of the Item row of equipType Gold, column 13, as the client counts goods by item code); each StageReward row of the
+        // row's rewardGeneralCode (column 19, the rows' stageGeneralCode, column 1) for the character's class or all (column 2), dropped
+        // at its dropRate percent (column 8), itemMinCount to itemMaxCount (columns 6;7) of its code (column 5): new items where the Item row
+        // is equipable (column 3), else goods; and one more repetition of the act (column 2).
+        Reward WinStage(Account account, Character character, string[] stage)
+        {
             var detail = character.Data.detailInfo;
             var basic = character.Data.basicInfo;
-            answer.experience = int.Parse(stage[7]);
-            detail.experience += answer.experience;
+            detail.experience += int.Parse(stage[7]);
             string[] level;
             while (World.Table("PlayerLevelExperience").TryGetValue(basic.level, out level) && detail.experience >= long.Parse(level[2]))
             {
@@ -39,15 +45,32 @@ namespace GameServer
                 basic.level++;
             }
             SetWorth(account, character, (int)eEquipType.Gold, GetWorth(account, character, (int)eEquipType.Gold) + int.Parse(stage[9]));
-            answer.rewardWorthes = new[] { new Worth(int.Parse(World.Table("Item").Values.First(i => i[13] == "Gold")[0]), int.Parse(stage[9])) }; // the gold item's code
-            string className = ((eCharacterClass)basic.characterClass).ToString();
+            var worthes = new List<Worth> { new Worth(int.Parse(World.Table("Item").Values.First(i => i[13] == "Gold")[0]), int.Parse(stage[9])) };
             var items = new List<EquipmentItem>();
+            string className = ((eCharacterClass)basic.characterClass).ToString();
             foreach (var row in Rows("StageReward").Where(r => r[1] == stage[19] && (r[2] == className || r[2] == "All")))
-                if (stageRandom.NextDouble() * 100 < double.Parse(row[8], System.Globalization.CultureInfo.InvariantCulture))
-                    for (int n = stageRandom.Next(int.Parse(row[6]), int.Parse(row[7]) + 1); n > 0; n--) items.Add(NewItem(int.Parse(row[5]), 0));
+            {
+                if (stageRandom.NextDouble() * 100 >= double.Parse(row[8], System.Globalization.CultureInfo.InvariantCulture)) continue;
+                int code = int.Parse(row[5]), count = stageRandom.Next(int.Parse(row[6]), int.Parse(row[7]) + 1);
+                if (bool.Parse(World.Table("Item")[code][3])) for (int n = 0; n < count; n++) items.Add(NewItem(code, 0));
+                else { worthes.Add(new Worth(code, count)); SetWorth(account, character, code, GetWorth(account, character, code) + count); }
+            }
             character.Items.AddRange(items);
-            answer.rewardEquipments = items.ToArray();
+            NormalAct(character, sbyte.Parse(stage[2])).repeatCount++;
+            return new Reward(items.ToArray(), worthes.ToArray());
+        }
+
+        // A won normal stage's result answered with what its run gave (a stage without its row gives nothing).
+        void RewardStage(Account account, Character character, int stageCode, StageResultNormal.Response answer)
+        {
+            string[] stage;
+            if (!World.Table("Stage").TryGetValue(stageCode, out stage)) return;
+            var reward = WinStage(account, character, stage);
+            answer.experience = int.Parse(stage[7]);
+            answer.rewardEquipments = reward.rewardEquipments;
+            answer.rewardWorthes = reward.rewardWorthes;
             answer.actNumber = sbyte.Parse(stage[2]);
+            answer.actRepeatCount = NormalAct(character, answer.actNumber).repeatCount;
         }
 
         void AddStageJobs()
@@ -63,6 +86,29 @@ namespace GameServer
                 account.Player.moneyGameCash -= cost;
                 c.Note = "revived for " + cost + " gems";
                 return new ReviveInStage.Response();
+            });
+
+            // A sweep: a stage cleared with the top grade (3) run completeCount times at once, each run for a sweep ticket (the Item row of
+            // equipType ImmediatelyClearTicket) and the stage's admission, each giving what a won run gives.
+            On<ClearStageImmediatelyNormal.Request>(ClearStageImmediatelyNormal.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                StageNormal record;
+                string[] stage;
+                if (r.completeCount < 1 || !World.Table("Stage").TryGetValue(r.stageCode, out stage) || !character.NormalStages.TryGetValue(r.stageCode, out record) || record.clearGrade < 3)
+                    throw new Fail(Results.InvalidStage);
+                int ticket = int.Parse(World.Table("Item").Values.First(i => i[13] == "ImmediatelyClearTicket")[0]);
+                var w = character.Data.worthCore;
+                if (GetWorth(account, character, ticket) < r.completeCount) throw new Fail(Results.NotEnoughPoint);
+                if (w.admission < StageEntryAdmission * r.completeCount) throw new Fail(Results.NotEnoughAdmission);
+                SetWorth(account, character, ticket, GetWorth(account, character, ticket) - r.completeCount);
+                w.admission -= StageEntryAdmission * r.completeCount;
+                var rewards = Enumerable.Range(0, r.completeCount).Select(n => WinStage(account, character, stage)).ToArray();
+                sbyte act = sbyte.Parse(stage[2]);
+                c.Note = "stage " + r.stageCode + " swept " + r.completeCount + " times";
+                return new ClearStageImmediatelyNormal.Response { experience = int.Parse(stage[7]) * r.completeCount, rewards = rewards, admission = w.admission,
+                    admissionRechargeDateTime = w.admissionRechargeDateTime, actNumber = act, actRepeatCount = NormalAct(character, act).repeatCount };
             });
         }
     }

@@ -33,6 +33,7 @@ namespace GameServer
         public readonly List<EquipmentItem> Items = new List<EquipmentItem>();
         public readonly Dictionary<int, StageNormal> NormalStages = new Dictionary<int, StageNormal>();
         public readonly Dictionary<int, StageNormal> EliteStages = new Dictionary<int, StageNormal>();
+        public readonly Dictionary<sbyte, StageNormalActRecord> NormalActs = new Dictionary<sbyte, StageNormalActRecord>(); // by act
         public readonly Dictionary<int, int> ElitePlays = new Dictionary<int, int>();
         public DateTime EliteDay;
         public readonly Dictionary<int, Mission> Missions = new Dictionary<int, Mission>();

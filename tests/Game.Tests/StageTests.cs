@@ -10,11 +10,11 @@ namespace Game.Tests
     [Collection("PlayerLoop")]
     public class StageTests : RunningClient
     {
-        // The lobby's dungeon waypoint opens the normal stage select (the act's records asked of the server); the first
-        // stage's information window starts it, and the game-play scene runs until the game starts.
         int admissions; // the character's admissions before the entry
 
-        EodSceneGamePlay IntoTheFirstStage(out EnterStageNormal.Response answer)
+        // The lobby's dungeon waypoint opens the normal stage select (the act's records asked of the server); the first stage's
+        // information window.
+        EodUIStageInformationPopup TheFirstStagesInformation()
         {
             IntoTheLobby();
             Assert.True(RunUntil(() => EodSceneManager.Get.isLoadingComplete)); // a lobby a stage returned to, loaded
@@ -28,6 +28,13 @@ namespace Game.Tests
             select.OnClickStageItem(select.m_ObjActList[0].ActObject.GetComponent<EodUIStageAct>().actStageInfo[0]);
             var popup = Unit<EodUIStageInformationPopup>("StageInformationPopup");
             Assert.True(popup.Visible);
+            return popup;
+        }
+
+        // The first stage's information window starts it, and the game-play scene runs until the game starts.
+        EodSceneGamePlay IntoTheFirstStage(out EnterStageNormal.Response answer)
+        {
+            var popup = TheFirstStagesInformation();
             new EventDelegate(popup, "OnClickStart").Execute();
             var enter = EodNetworkManager.Get.GetEventHandlerTest<EnterStageNormalEvent>(eProtocolCode.EnterStageNormal);
             EnterStageNormal.Response entered = null;
@@ -138,11 +145,10 @@ namespace Game.Tests
             Assert.True(RunUntil(() => play.eStageClearState == eStageClearState.eCleared));
             Assert.True(play.GetMap().PlayTrigger.IsTriggerCompleted);
         }
-    
 
         // The clear sends the result with the number the entry handed out; the server gives the Stage row's experience and gold and
-        // the item of its StageReward row, and keeps them; the clear effect, then the result window shows them; its confirm button
-        // takes the player back to the lobby.
+        // the axe and the sweep tickets of its StageReward rows, and keeps them; the clear effect, then the result window shows them;
+        // its confirm button takes the player back to the lobby.
         [Fact]
         public void TheClearedStagesResultShowsItsRewardsAndLeadsBackToTheLobby()
         {
@@ -165,7 +171,8 @@ namespace Game.Tests
             Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
             Assert.Equal(10, window.m_stageExp);
             Assert.Equal(100, window.m_stageGold);
-            Assert.Equal(151101001, (int)window.m_RewardItemList.Single().GeneralTypeCode);
+            Assert.Equal(new[] { 151101001, 160010001 }, window.m_RewardItemList.Select(i => (int)i.GeneralTypeCode)); // the axe, five sweep tickets
+            Assert.Equal(5, (int)window.m_RewardItemList[1].Count);
             Assert.Equal(gold + 100, (int)character.GetWorthesItemCount(eEquipType.Gold));
             Assert.Equal(experience + 10, (long)character.Experience);
             Assert.Equal(151101001, answer.rewardEquipments.Single().itemCode);
@@ -254,6 +261,45 @@ namespace Game.Tests
             Assert.True(revival.Visible);
             Assert.True(me.IsDead);
             Assert.Equal(400, EodDataManager.Get.GameCashMoney);
+        }
+
+        // A stage cleared with the top grade (3 stars: within a minute) is swept from its information window: X1 takes a sweep ticket
+        // (the stage's reward rows dropped five) and an admission and gives a run's rewards at once in the reward pop-up; X5 five of each.
+        [Fact]
+        public void ATopGradeStageIsSweptWithTickets()
+        {
+            var play = IntoTheFirstStage(out _);
+            WalkIntoTheTrigger(play);
+            Fight();
+            EodUIStageClearResult result = null;
+            Assert.True(RunUntil(() => (result = Unit<EodUIStageClearResult>("StageClearResult")) != null && result.Visible && result.m_BtnGotoTown.GetComponent<BoxCollider>().enabled));
+            Assert.Equal(3, result.m_starGrade);
+            result.OnClickConfirm();
+            var popup = TheFirstStagesInformation();
+            var character = EodDataManager.Get.GetCharacterInfo();
+            int tickets = character.GetWorthesItemCount(eEquipType.ImmediatelyClearTicket);
+            Assert.True(tickets >= 5);
+
+            var sweep = Ev<ClearStageImmediatelyNormalEvent>(eProtocolCode.ClearStageImmediatelyNormal);
+            foreach (int times in new[] { 1, 5 })
+            {
+                ClearStageImmediatelyNormal.Response answer = null;
+                if (times == 1) popup.OnClickImmediatelyClearX1(); else popup.OnClickImmediatelyClearX5();
+                var shown = sweep.OnComplete;
+                sweep.OnComplete = (r, response) => { Assert.Equal(0, r); answer = response; shown(r, response); };
+                Assert.True(RunUntil(() => answer != null));
+                Assert.Equal(times, answer.rewards.Length);
+                Assert.Equal(151101001, answer.rewards[0].rewardEquipments.Single().itemCode);
+                Assert.Equal(10 * times, answer.experience);
+                tickets += 5 * times - times; // each run drops five more
+                Assert.Equal(tickets, (int)character.GetWorthesItemCount(eEquipType.ImmediatelyClearTicket));
+                var rewards = Unit<EodUIImmediatelyClearRewardPopup>("ImmediatelyClearRewardPopup");
+                Assert.True(rewards.Visible);
+                Assert.True(RunUntil(() => rewards.m_UItable.transform.childCount == times + 1)); // a slot a run, then the sum
+                Assert.True(RunUntil(() => !EodStateManager.Get.OutStateStop && !EodStateManager.Get.Delay), "the sum's count-up ends");
+                rewards.OnClickClose();
+                Assert.True(RunUntil(() => Unit<EodUIImmediatelyClearRewardPopup>("ImmediatelyClearRewardPopup") == null), "closed");
+            }
         }
     }
 }
