@@ -12,6 +12,7 @@ namespace GameServer
     public sealed partial class Handlers
     {
         readonly Random stageRandom = new Random();
+        const int StarsShort = 2001; // the number the star reward's panel (EodUIStarAccumulationReward) answers with its message
 
         // A table's rows (a table whose first column repeats, as StageReward's reward code does).
         static IEnumerable<string[]> Rows(string name)
@@ -109,6 +110,45 @@ namespace GameServer
                 c.Note = "stage " + r.stageCode + " swept " + r.completeCount + " times";
                 return new ClearStageImmediatelyNormal.Response { experience = int.Parse(stage[7]) * r.completeCount, rewards = rewards, admission = w.admission,
                     admissionRechargeDateTime = w.admissionRechargeDateTime, actNumber = act, actRepeatCount = NormalAct(character, act).repeatCount };
+            });
+
+            // The act's repetition reward, by its ActRewardInfo row (the normal stages' row of the act: eStageType;actNo at columns 2;3):
+            // first gemCount gems once gemRepetitionCount runs are made (columns 5;6), then goldCount gold each goldRepetitionCount runs
+            // (columns 8;9); the runs it counts are used up.
+            On<RewardStageNormalInActRepetition.Request>(RewardStageNormalInActRepetition.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                var record = NormalAct(character, r.actNumber);
+                var row = World.Table("ActRewardInfo").Values.FirstOrDefault(a => a[2] == "eStage" && int.Parse(a[3]) == r.actNumber);
+                bool first = !record.receivedFirstReward;
+                int need = row == null ? 0 : int.Parse(row[first ? 5 : 8]);
+                if (row == null || record.repeatCount < need) throw new Fail(Results.BadParameter);
+                int amount = int.Parse(row[first ? 6 : 9]), code = (int)(first ? eEquipType.Gem : eEquipType.Gold);
+                SetWorth(account, character, code, GetWorth(account, character, code) + amount);
+                record.repeatCount -= need;
+                record.receivedFirstReward = true;
+                c.Note = "act " + r.actNumber + " repetition reward " + amount + (first ? " gems" : " gold");
+                return new RewardStageNormalInActRepetition.Response { isFirstReward = first, repeatCount = record.repeatCount, rewardCount = amount };
+            });
+
+            // The act's star reward of the next tier, by its ActClearGradeReward row (actNo at column 2; tier n's needStarCount, item code
+            // and count at columns 3n;3n+1;3n+2): given once the act's normal stages hold that many stars.
+            On<RewardActClearGrade.Request>(RewardActClearGrade.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                var record = NormalAct(character, r.actNumber);
+                var row = World.Table("ActClearGradeReward").Values.FirstOrDefault(a => int.Parse(a[2]) == r.actNumber);
+                int tier = r.actClearRewardGrade, stars = character.NormalStages.Values.Where(s => s.actNumber == r.actNumber).Sum(s => (int)s.clearGrade);
+                if (row == null || tier != record.rewardedClearGrade + 1 || tier > 4) throw new Fail(Results.BadParameter);
+                if (stars < int.Parse(row[3 * tier])) throw new Fail(StarsShort);
+                int code = int.Parse(row[3 * tier + 1]), count = int.Parse(row[3 * tier + 2]);
+                if (bool.Parse(World.Table("Item")[code][3])) for (int n = 0; n < count; n++) character.Items.Add(NewItem(code, 0));
+                else SetWorth(account, character, code, GetWorth(account, character, code) + count);
+                record.rewardedClearGrade = tier;
+                c.Note = "act " + r.actNumber + " star reward " + tier;
+                return new RewardActClearGrade.Response { actClearRewardGrade = tier };
             });
         }
     }

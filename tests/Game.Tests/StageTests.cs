@@ -301,5 +301,73 @@ namespace Game.Tests
                 Assert.True(RunUntil(() => Unit<EodUIImmediatelyClearRewardPopup>("ImmediatelyClearRewardPopup") == null), "closed");
             }
         }
+
+        // The act's rewards, from the stage select after a three-star clear of a new player's first stage: the star reward's first tier
+        // (3 stars: five sweep tickets, the ActClearGradeReward row) claimed from its panel, which then shows the next tier; and the
+        // repetition reward (the ActRewardInfo row: 50 gems once the act is run once) claimed from the stage's information window,
+        // which then counts towards the gold reward. The server gives both.
+        [Fact]
+        public void TheActsStarAndRepetitionRewardsAreClaimed()
+        {
+            entered = -1; // a new player: no stars, no runs, 1000 gems
+            var play = IntoTheFirstStage(out _);
+            WalkIntoTheTrigger(play);
+            Fight();
+            EodUIStageClearResult result = null;
+            Assert.True(RunUntil(() => (result = Unit<EodUIStageClearResult>("StageClearResult")) != null && result.Visible && result.m_BtnGotoTown.GetComponent<BoxCollider>().enabled));
+            result.OnClickConfirm();
+            var popup = TheFirstStagesInformation();
+            var stars = Unit<EodUIStageSelect>("StageSelect").m_starAccumulationReward;
+            Assert.Equal(new[] { "3", "/ 3", "5" }, new[] { stars.m_labelNowStartCount.text, stars.m_labelNeedStarCount.text, stars.m_labelRewardItemCount.text });
+            Assert.True(stars.m_selectReward.activeSelf); // ready to claim
+            var claim = Ev<RewardActClearGradeEvent>(eProtocolCode.RewardActClearGrade);
+            int tier = 0;
+            stars.OnClickStarRewardItemReceipt();
+            var shown = claim.OnComplete;
+            claim.OnComplete = (r, response) => { Assert.Equal(0, r); tier = response.actClearRewardGrade; shown(r, response); };
+            Assert.True(RunUntil(() => tier == 1));
+            Assert.Equal("보상을 받았습니다.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            Assert.Equal("/ 6", stars.m_labelNeedStarCount.text);
+            Assert.True(stars.m_blockReward.activeSelf); // the next tier waits for more stars
+
+            Assert.Equal("1 / 1", popup.m_LabelStageActRewardCount.text);
+            var repetition = Ev<RewardStageNormalInActRepetitionEvent>(eProtocolCode.RewardStageNormalInActRepetition);
+            PelveBex.EvilOfDarkness.Protocol.Game.RewardStageNormalInActRepetition.Response answer = null;
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            popup.OnClickStageActRepetitionReward();
+            var counted = repetition.OnComplete;
+            repetition.OnComplete = (r, response) => { Assert.Equal(0, r); answer = response; counted(r, response); };
+            Assert.True(RunUntil(() => answer != null));
+            Assert.True(answer.isFirstReward);
+            Assert.Equal(50, answer.rewardCount);
+            Assert.Equal("0 / 5", popup.m_LabelStageActRewardCount.text);
+            Assert.Equal("보상을 받았습니다.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            Assert.Equal(1050, Ask(Ev<GetPlayerDataEvent>(eProtocolCode.GetPlayerData), r => r.authenticationNumber = Auth()).player.moneyGameCash);
+        }
+
+        // A new player's star reward pressed with none of the 3 stars its first tier needs: the server refuses it, the panel shows its
+        // message and stays on that tier.
+        [Fact]
+        public void AStarRewardClaimedWithoutTheStarsShowsItsMessage()
+        {
+            entered = -1;
+            TheFirstStagesInformation();
+            EodStateManager.Get.OutState(); // the information window closed, the stage select under it
+            var stars = Unit<EodUIStageSelect>("StageSelect").m_starAccumulationReward;
+            Assert.Equal("0", stars.m_labelNowStartCount.text);
+            Assert.True(stars.m_blockReward.activeSelf);
+            var claim = Ev<RewardActClearGradeEvent>(eProtocolCode.RewardActClearGrade);
+            int refused = -1;
+            stars.OnClickStarRewardItemReceipt();
+            var shown = claim.OnComplete;
+            claim.OnComplete = (r, response) => { refused = r; shown(r, response); };
+            Assert.True(RunUntil(() => refused >= 0));
+            Assert.Equal(2001, refused);
+            Assert.Equal("보상 조건을 만족하지 않습니다.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            Assert.Equal("/ 3", stars.m_labelNeedStarCount.text);
+        }
     }
 }
