@@ -74,8 +74,24 @@ namespace GameServer
             answer.actRepeatCount = NormalAct(character, answer.actNumber).repeatCount;
         }
 
+        // The friend calls left to the character: DefaultValue 1014029 (CallFriendCount) less those it made.
+        static int FriendCallsLeft(Character character) { return (int)DefaultValue(1014029) - character.FriendCalls; }
+
         void AddStageJobs()
         {
+            // A friend (by user) called into the stage while calls are left: the friend's last played character answered.
+            On<CallFriendInStage.Request>(CallFriendInStage.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                var friend = world.ByUser(r.friendCharacter);
+                if (friend == null || !account.Friends.Contains(r.friendCharacter) || FriendCallsLeft(character) < 1) throw new Fail(Results.BadParameter);
+                character.FriendCalls++;
+                var called = friend.Characters.FirstOrDefault(x => x.Id == friend.Player.lastPlayedCharacter) ?? friend.Characters.First();
+                c.Note = "friend " + friend.Player.nickname + " called";
+                return new CallFriendInStage.Response { friendCharacter = called.Data.basicInfo, remainCallCount = FriendCallsLeft(character) };
+            });
+
             // A revive in the stage the character is in, paid in gems as the revive window prices it (DefaultValue 1003011).
             On<ReviveInStage.Request>(ReviveInStage.ProtocolCode, (c, r) =>
             {

@@ -47,6 +47,7 @@ namespace GameServer
         public readonly List<Achievement> Achievements = new List<Achievement>();
         public Quest LastQuest;
         public int EnteredStageCode;
+        public int FriendCalls; // friends called into stages
         public ulong EnteredStageAuth;
         public ulong Id { get { return Data.basicInfo.characterId; } }
     }

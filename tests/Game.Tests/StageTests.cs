@@ -369,5 +369,41 @@ namespace Game.Tests
             EodUISystemMessage.Get.OnOK();
             Assert.Equal("/ 3", stars.m_labelNeedStarCount.text);
         }
+
+        // A new player with a friend (asked by nickname, accepted by the friend) calls the friend into the stage: the game buttons'
+        // friend button shows the character's calls (3, the DefaultValue row's), the call asks the server, the friend's character
+        // appears beside the player on the player's side, following it, and the calls left are 2; the button is spent.
+        [Fact]
+        public void AFriendIsCalledIntoTheStage()
+        {
+            entered = -1;
+            IntoTheLobby();
+            var friend = AnotherPlayer();
+            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = Auth(); r.nickname = friend.nickname; });
+            var asking = Ask(Ev<GetRequestFriendsEvent>(GetRequestFriends.ProtocolCode), r => r.authenticationNumber = friend.authenticationNumber).requestFriends.Single();
+            Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { r.authenticationNumber = friend.authenticationNumber; r.friendUserId = asking.userId; });
+            // The lobby's friend window, opened and closed, brings the friend list the stage reads (the lobby's notices ask for it).
+            Unit<EodUILobby>("Lobby").OnClickFriend();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            Unit<EodUIFriendWindow>("FriendWindow").OnClickGoToBack();
+            Assert.True(RunUntil(() => EodDataManager.Get.m_firendInfoDataList.Count == 1));
+
+            var play = IntoTheFirstStage(out _);
+            var me = play.GetMyEntity();
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            Assert.True(RunUntil(() => buttons.buttonCallFriendPlayer.gameObject.activeSelf));
+            Assert.Equal("3", buttons.m_LabelFriendUsalbleCount.text);
+
+            buttons.OnClickFriendSummon();
+            EodEntityFriendPlayerAIComponent called = null;
+            Assert.True(RunUntil(() => (called = Object.FindObjectOfType<EodEntityFriendPlayerAIComponent>()) != null));
+            Assert.False(buttons.buttonCallFriendPlayer.gameObject.activeSelf);
+            var friendly = called.GetComponent<EodEntity>();
+            Assert.Equal(EodEntity.eForce.Blue, friendly.ForceType);
+            Assert.Equal(friend.nickname, friendly.CharacterInfo.Name);
+            Assert.True(Vector3.Distance(me.Position, friendly.Position) < 1f);
+            Assert.Equal(2, EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).m_nRemainCallFreindCount);
+            RunUntil(() => false, 100); // the friend follows without fault
+        }
     }
 }

@@ -180,7 +180,8 @@ namespace PelveBex.EvilOfDarkness.Define
 		    eClass_NONE = None,
 		    eNone = None,
 		    eTypeUnknown = None,
-		    ALL = All,
+		    // the lobby's notices read the account's record, kept for no class, under this name
+		    ALL = None,
 		    WARRIOR = Warrior,
 		    warrior = Warrior,
 		    eTypeFighter = Fighter,

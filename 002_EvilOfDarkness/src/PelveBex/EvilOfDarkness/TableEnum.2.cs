@@ -241,7 +241,6 @@ namespace PelveBex.EvilOfDarkness
 			PVF1_MODE,
 			PVF2_MODE,
 			PveAbyss,
-			WAVE_MODE,
 			eDungeonPvPMode,
 			eGuildWarEnemyTest,
 			eIGM_Mine,
@@ -411,6 +410,7 @@ namespace PelveBex.EvilOfDarkness
 			eGuardianRaid = GuardianRaid,
 			ADVENTURE = Adventure,
 			Dungeon = eStage, // the normal stage, whose result EodSceneGamePlay sends under this name
+			WAVE_MODE = eStage, // the normal stage, whose friend button EodEntityGameButtonComponent wires (the game-play UI shows it there)
 			eArena = E_ARENA,
 			eIGM_GuildMode = Guild,
 			GuildDungeon = Guild,
