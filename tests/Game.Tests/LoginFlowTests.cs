@@ -18,6 +18,50 @@ namespace Game.Tests
             RunUntil(() => false, 300); // the lobby runs on without fault
         }
 
+        // Back to the title: the back key in the lobby goes to the character window, there it asks "back to the server
+        // choice?", and its OK loads the login scene; the terms (forgotten when the account was made) are agreed again
+        // and the PC login shows the ID the player logged in with.
+        [Fact]
+        public void TheBackKeyLeadsFromTheLobbyThroughTheCharacterWindowToTheTitle()
+        {
+            IntoTheLobby();
+            BackToTheTitle();
+            Assert.IsType<EodSceneLogin>(EodSceneManager.Get.CurrentScene);
+            var login = AgreeToTheTerms();
+            Assert.True(login.gameObject.activeSelf);
+            Assert.StartsWith("player", login.inputEnterID.value);
+        }
+
+        // The PC login's own checks, before anything is sent: an empty ID, then a password too short, each with its message.
+        [Fact]
+        public void ThePcLoginRefusesAnEmptyIdAndAShortPassword()
+        {
+            var login = TheLoginScreen();
+            login.inputEnterID.value = string.Empty;
+            login.OnClickLogin();
+            Assert.Equal("아이디를 입력해주세요.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+
+            login.inputEnterID.value = "player1";
+            login.inputEnterPassword.value = "abc";
+            login.OnClickLogin();
+            Assert.Equal("비밀번호는 4~12자로 입력해주세요.", EodUISystemMessage.Get.messageLabel.text);
+        }
+
+        // From the lobby: its back key and OK to the character window, the window's back key and OK to the title.
+        void BackToTheTitle()
+        {
+            Assert.True(RunUntil(() => !EodRankServerManager.Get.m_checkRankingUserNoticeWait, 8000)); // the lobby's ranking notice answered
+            foreach (var scene in new[] { typeof(EodSceneCharacterSelect), typeof(EodSceneLogin) })
+            {
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay && !EodStateManager.Get.StopState));
+                EodStateManager.Get.OutState();
+                EodUISystemMessage.Get.OnOK();
+                Assert.True(RunUntil(() => scene.IsInstanceOfType(EodSceneManager.Get.CurrentScene) && EodStateManager.Get.GetNowState() != eStatePosition.OkMessageButton
+                    && (scene != typeof(EodSceneCharacterSelect) || Unit<EodUICharacterSelect>("SelectCharacter")?.nowSelectSlotIndex >= 0)));
+            }
+        }
+
         // The shop the lobby opens: its pop-up call, then a gem bought through the store, which declines it (the
         // store's stand-in answers unpaid): nothing goes to the game server and the player stays in the shop.
         [Fact]

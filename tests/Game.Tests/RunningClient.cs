@@ -58,19 +58,7 @@ namespace Game.Tests
                 }
                 return;
             }
-            TakeDownTheWorld();
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "LoginFlowTests");
-            PlayerPrefs.Reload();
-            PlayerPrefs.DeleteAll();
-            new Thread(() => GameServer.Program.Main(new string[0])) { IsBackground = true }.Start();
-            Program.Start();
-
-            Assert.True(RunUntil(() => Unit<EodUIAccessTerms>("AccessTerms") != null));
-            var terms = Unit<EodUIAccessTerms>("AccessTerms");
-            terms.toggleFirstAccessCheck.value = terms.toggleSecondAccessCheck.value = true;
-            terms.OnClickAgreeAccess();
-
-            var login = Unit<EodUIIntro>("Intro").pcLogin;
+            var login = TheLoginScreen();
             login.inputEnterID.value = "player" + Environment.TickCount % 100000;
             login.inputEnterPassword.value = "secret1";
             login.OnClickLogin();
@@ -95,6 +83,28 @@ namespace Game.Tests
             if (EodStateManager.Get.GetNowState() == eStatePosition.AttendanceBookMode && RunUntil(() => !EodStateManager.Get.Delay))
                 Unit<EodUIAttendanceBook>("AttendanceBook").OnClickOK();
             Assert.True(RunUntil(() => IgaworksUnityPluginAOS.Calls.Contains(popUp)));
+        }
+
+        // The start with a new player's preferences (or, on a second start, those kept at quit) and the servers' stand-in
+        // (its world kept from an earlier start in this run); the terms agreed: the PC login.
+        protected EodUILoginPC TheLoginScreen(bool secondStart = false)
+        {
+            TakeDownTheWorld();
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "LoginFlowTests");
+            PlayerPrefs.Reload();
+            if (!secondStart) PlayerPrefs.DeleteAll();
+            new Thread(() => GameServer.Program.Main(new string[0])) { IsBackground = true }.Start();
+            Program.Start();
+            return AgreeToTheTerms();
+        }
+
+        protected EodUILoginPC AgreeToTheTerms()
+        {
+            Assert.True(RunUntil(() => Unit<EodUIAccessTerms>("AccessTerms")?.gameObject.activeSelf == true && EodStateManager.Get.GetNowState() == eStatePosition.AccessTerms));
+            var terms = Unit<EodUIAccessTerms>("AccessTerms");
+            terms.toggleFirstAccessCheck.value = terms.toggleSecondAccessCheck.value = true;
+            terms.OnClickAgreeAccess();
+            return Unit<EodUIIntro>("Intro").pcLogin;
         }
 
         // A world that another test started is taken down, so the next one starts clean.

@@ -37,6 +37,7 @@ namespace PelveBex.EvilOfDarkness
 			eLogin = Login,
 			EodLogin = Login,
 			EodMain = Login,
+			Common = Login, // the character window's way back to the server choice, which the login scene shows
 			eCharacterSelect = CharacterSelect,
 			CINEMA = CharacterSelect,
 			eLobby = Lobby,
@@ -48,7 +49,6 @@ namespace PelveBex.EvilOfDarkness
 			TOWNMAP = Lobby,
 			eVillage = Lobby,
 			Village = Lobby,
-			Common = Lobby,
 			Open = Lobby,
 			INVALID_ID = Lobby,
 			InGame = GamePlay,
