@@ -87,7 +87,7 @@ namespace GameServer
 
         public Account ByAuth(ulong number) { return Accounts.FirstOrDefault(a => a.AuthenticationNumber == number); }
         public Account ByUser(ulong userId) { return Accounts.FirstOrDefault(a => a.Player.userId == userId); }
-        public Account ByNickname(string name) { return Accounts.FirstOrDefault(a => a.Player.nickname == name); }
+        public Account ByNickname(string name) { return string.IsNullOrEmpty(name) ? null : Accounts.FirstOrDefault(a => a.Player.nickname == name); }
 
         // A guest account is found by its serial code (the client keeps it as the account name).
         public Account ByRelation(sbyte relation, string name)
@@ -101,7 +101,7 @@ namespace GameServer
             var account = new Account { Relation = relation, SerialCode = NewToken(16), AuthenticationNumber = NewAuthenticationNumber() };
             account.Name = string.IsNullOrEmpty(name) ? account.SerialCode : name;
             ulong userId = NextId();
-            account.Player = new Player { userId = userId, nickname = "Player" + userId, moneyGameCash = StartGems, enableToChangeNickname = true, guardianLevel = 1 };
+            account.Player = new Player { userId = userId, nickname = string.Empty, moneyGameCash = StartGems, enableToChangeNickname = true, guardianLevel = 1 }; // no nickname: the player types it
             Accounts.Add(account);
             return account;
         }

@@ -58,12 +58,10 @@ namespace Game.Tests
                 }
                 return;
             }
-            var login = TheLoginScreen();
-            login.inputEnterID.value = "player" + Environment.TickCount % 100000;
-            login.inputEnterPassword.value = "secret1";
-            login.OnClickLogin();
-            Assert.Single(Unit<EodUIIntro>("Intro").m_serverListPopup.m_serverList).OnClickServerConnect();
-
+            // A new account has no nickname yet: the character window opens the name window, where the player types one.
+            var name = ANewPlayersNameWindow();
+            TypeIn(name.m_InputCharacterName, "Hero" + Environment.TickCount % 100000);
+            name.OnClickcharacterNameSelect();
             EodUICharacterSelect select = null;
             Assert.True(RunUntil(() => (select = Unit<EodUICharacterSelect>("SelectCharacter")) != null && select.nowSelectSlotIndex == 0));
             select.OnStartGamePlay();
@@ -107,10 +105,34 @@ namespace Game.Tests
             return Unit<EodUIIntro>("Intro").pcLogin;
         }
 
-        // A world that another test started is taken down, so the next one starts clean.
+        // A new player at the login screen: an ID and a password typed, a server picked (the account checked, made, logged in).
+        protected EodUICharacterName ANewPlayersNameWindow()
+        {
+            var login = TheLoginScreen();
+            login.inputEnterID.value = "player" + Environment.TickCount % 100000;
+            login.inputEnterPassword.value = "secret1";
+            login.OnClickLogin();
+            Assert.Single(Unit<EodUIIntro>("Intro").m_serverListPopup.m_serverList).OnClickServerConnect();
+            Assert.True(RunUntil(() => EodUIManager.Get.GetVisible("CharacterName"))); // over the waiting screen that the login's chat ping left
+            return Unit<EodUICharacterName>("CharacterName");
+        }
+
+        // Text typed into an input, as a player does: the input selected, its value changed, a frame for the window to read it.
+        protected void TypeIn(UIInput input, string text)
+        {
+            input.isSelected = true;
+            input.value = text;
+            RunUntil(() => false, 2);
+            input.isSelected = false;
+        }
+
+        // A world that another test started is taken down, so the next one starts clean: its objects, and its store
+        // registration (IapManager's statics), which would go with the process.
         internal static void TakeDownTheWorld()
         {
             foreach (var g in UnityEngine.Object.FindObjectsOfType<GameObject>()) if (g != null && g.transform.parent == null) UnityEngine.Object.DestroyImmediate(g);
+            foreach (var name in new[] { "StoreController", "StoreExtensionProvider" })
+                typeof(IapManager).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
 
         protected static T Ev<T>(eProtocolCode code) { return EodNetworkManager.Get.GetEventHandlerTest<T>(code); }
@@ -129,11 +151,12 @@ namespace Game.Tests
             return answer;
         }
 
-        // Another player made through the client's network events: an account, its login, a character of the first class.
+        // Another player made through the client's network events: an account, its login, its nickname, a character of the first class.
         protected LoginUserByInput.Response AnotherPlayer()
         {
             var created = Ask(Ev<CreateAccountEvent>(CreateAccount.ProtocolCode), r => { r.relationType = (sbyte)eAccountRelation.Guest; r.account = string.Empty; });
             var login = Ask(Ev<LoginUserByInputEvent>(LoginUserByInput.ProtocolCode), r => { r.account = created.serialCode; r.accountRelation = (sbyte)eAccountRelation.Guest; });
+            login.nickname = Ask(Ev<ChangeNicknameEvent>(ChangeNickname.ProtocolCode), r => { r.authenticationNumber = login.authenticationNumber; r.nickname = "Other" + login.authenticationNumber % 100000; }).nickname;
             Ask(Ev<SelectPlayerCharacterEvent>(SelectPlayerCharacter.ProtocolCode), r => { r.authenticationNumber = login.authenticationNumber; r.characterClass = (sbyte)eCharacterClass.Berserker; });
             return login;
         }

@@ -86,6 +86,7 @@ namespace Game.Tests
             var login = Ask(Ev<LoginUserByInputEvent>(LoginUserByInput.ProtocolCode), r => { r.account = created.serialCode; r.accountRelation = (sbyte)eAccountRelation.Guest; });
             Assert.Equal(Tuple.Create(created.serialCode, created.authenticationNumber), Tuple.Create(login.serialCode, login.authenticationNumber));
             EodNetworkManager.Get.ReceiveLoginInformation(login.gameServers, login.partyServers, login.occupationWarServers, login.rankingServers, login.chattingServers, login.recommendGameServerIndex);
+            login.nickname = Ask(Ev<ChangeNicknameEvent>(ChangeNickname.ProtocolCode), r => { r.authenticationNumber = login.authenticationNumber; r.nickname = "Player" + login.authenticationNumber % 100000; }).nickname; // a new account is named by its player
             EodDataManager.Get.Nickname = login.nickname;
             auth = login.authenticationNumber;
             return login;
