@@ -87,7 +87,9 @@ namespace Game.Tests
         // (its world kept from an earlier start in this run); the terms agreed: the PC login.
         protected EodUILoginPC TheLoginScreen(bool secondStart = false)
         {
+            if (secondStart) PlayerLoop.Quit(); // the player quits the first: the preferences are written
             TakeDownTheWorld();
+            PlayerLoop.QuitRequested = false;
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "LoginFlowTests");
             PlayerPrefs.Reload();
             if (!secondStart) PlayerPrefs.DeleteAll();
@@ -96,6 +98,7 @@ namespace Game.Tests
             return AgreeToTheTerms();
         }
 
+        // The start's terms screen, both boxes ticked and agreed: the login follows.
         protected EodUILoginPC AgreeToTheTerms()
         {
             Assert.True(RunUntil(() => Unit<EodUIAccessTerms>("AccessTerms")?.gameObject.activeSelf == true && EodStateManager.Get.GetNowState() == eStatePosition.AccessTerms));
@@ -126,13 +129,12 @@ namespace Game.Tests
             input.isSelected = false;
         }
 
-        // A world that another test started is taken down, so the next one starts clean: its objects, and its store
-        // registration (IapManager's statics), which would go with the process.
+        // A world that another test started is taken down, so the next one starts clean; the store stays registered with
+        // its first IapManager (a static of the process), so that one stays.
         internal static void TakeDownTheWorld()
         {
-            foreach (var g in UnityEngine.Object.FindObjectsOfType<GameObject>()) if (g != null && g.transform.parent == null) UnityEngine.Object.DestroyImmediate(g);
-            foreach (var name in new[] { "StoreController", "StoreExtensionProvider" })
-                typeof(IapManager).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            foreach (var g in UnityEngine.Object.FindObjectsOfType<GameObject>())
+                if (g != null && g.transform.parent == null && (IapManager.Instance == null || IapManager.Instance.gameObject != g)) UnityEngine.Object.DestroyImmediate(g);
         }
 
         protected static T Ev<T>(eProtocolCode code) { return EodNetworkManager.Get.GetEventHandlerTest<T>(code); }
