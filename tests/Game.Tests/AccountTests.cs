@@ -1,4 +1,5 @@
 using System;
+using PelveBex.EvilOfDarkness.Protocol.Authentication;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using Xunit;
 
@@ -32,6 +33,30 @@ namespace Game.Tests
             EodUISystemMessage.Get.OnOK();
             Assert.Equal(string.Empty, PlayerData().player.nickname);
             Assert.True(EodUIManager.Get.GetVisible("CharacterName"));
+        }
+
+        // A second start: the player quits, starts again (the preferences written at quit), finds the saved ID in the PC
+        // login and logs in to the account made before (found, not made again), whose character the window selects.
+        [Fact]
+        public void ASecondStartLogsInToTheAccountMadeBeforeAndFindsItsCharacter()
+        {
+            IntoTheLobby();
+            ulong made = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
+            string nickname = EodDataManager.Get.Nickname;
+            var login = TheLoginScreen(secondStart: true);
+            Assert.StartsWith("player", login.inputEnterID.value);
+            login.OnClickLogin();
+            var check = Ev<CheckAccountExistanceEvent>(CheckAccountExistance.ProtocolCode);
+            bool? found = null;
+            Assert.Single(Unit<EodUIIntro>("Intro").m_serverListPopup.m_serverList).OnClickServerConnect();
+            var checks = check.OnComplete;
+            check.OnComplete = (result, response) => { found = response.existance; checks(result, response); };
+
+            EodUICharacterSelect select = null;
+            Assert.True(RunUntil(() => (select = Unit<EodUICharacterSelect>("SelectCharacter")) != null && select.nowSelectSlotIndex == 0));
+            Assert.True(found);
+            Assert.Equal(nickname, EodDataManager.Get.Nickname);
+            Assert.Equal(made, EodDataManager.Get.GetCharacterInfo(0).CharacterID);
         }
 
         // The player's data as the server keeps it, asked with the login the client saved.
