@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using PelveBex.EvilOfDarkness.Protocol.Authentication;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using Xunit;
@@ -57,6 +58,58 @@ namespace Game.Tests
             Assert.True(found);
             Assert.Equal(nickname, EodDataManager.Get.Nickname);
             Assert.Equal(made, EodDataManager.Get.GetCharacterInfo(0).CharacterID);
+        }
+
+        // A second character: from the lobby back to the character window, the second class's slot and its start: the server
+        // makes a character of that class and the lobby is entered with it. Back in the window (that character selected, as
+        // the last played), the player makes it the representative; then it plays the first normal stage.
+        [Fact]
+        public void ThePlayerMakesACharacterOfASecondClassMakesItTheRepresentativeAndPlaysIt()
+        {
+            IntoTheLobby();
+            BackKeyAndOk<EodSceneCharacterSelect>();
+            var select = Unit<EodUICharacterSelect>("SelectCharacter");
+            select.characterSlotList[1].OnClickCharacterSelect();
+            Assert.Equal(1, select.nowSelectSlotIndex);
+            entered = -1; // the next test starts a new player
+            select.OnStartGamePlay();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
+            var made = PlayerData().playerCharacters.Single(c => c.basicInfo.characterClass == 1).basicInfo.characterId;
+
+            BackKeyAndOk<EodSceneCharacterSelect>();
+            select = Unit<EodUICharacterSelect>("SelectCharacter");
+            Assert.Equal(1, select.nowSelectSlotIndex);
+            Assert.False(select.toggleRepresentCharacter.value);
+            select.OnClickSelectRepresentCharacter();
+            Assert.True(RunUntil(() => select.toggleRepresentCharacter.value));
+            Assert.Equal(made, EodDataManager.Get.m_RepresentativeCharacterID);
+            Assert.Equal(made, PlayerData().player.representativeCharacterId);
+
+            select.OnStartGamePlay();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
+            (EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance).SendNetworkGetStageNormalAccomplishmentsInAct();
+            EodUIStageSelect stages = null;
+            Assert.True(RunUntil(() => (stages = Unit<EodUIStageSelect>("StageSelect")) != null && stages.Visible));
+            stages.OnClickStageItem(stages.m_ObjActList[0].ActObject.GetComponent<EodUIStageAct>().actStageInfo[0]);
+            new EventDelegate(Unit<EodUIStageInformationPopup>("StageInformationPopup"), "OnClickStart").Execute();
+            EodSceneGamePlay play = null;
+            Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting()));
+            Assert.Equal(100200001, play.GetMyEntity().TypeCode);
+            Assert.Equal(PelveBex.EvilOfDarkness.Define.Character.eClass.DemonHunter, EodDataManager.Get.SelectedCharacter.ClassType);
+            RunUntil(() => false, 300);
+        }
+
+        // The representative button on the character that already is the representative (the first made): the window says so.
+        [Fact]
+        public void TheRepresentativeButtonOnTheRepresentativeSaysItAlreadyIs()
+        {
+            IntoTheLobby();
+            BackKeyAndOk<EodSceneCharacterSelect>();
+            entered = -1;
+            var select = Unit<EodUICharacterSelect>("SelectCharacter");
+            Assert.True(select.toggleRepresentCharacter.value);
+            select.OnClickSelectRepresentCharacter();
+            Assert.Equal("이미 대표 캐릭터입니다.", EodUISystemMessage.Get.messageLabel.text);
         }
 
         // The player's data as the server keeps it, asked with the login the client saved.

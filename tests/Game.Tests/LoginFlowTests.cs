@@ -25,8 +25,8 @@ namespace Game.Tests
         public void TheBackKeyLeadsFromTheLobbyThroughTheCharacterWindowToTheTitle()
         {
             IntoTheLobby();
-            BackToTheTitle();
-            Assert.IsType<EodSceneLogin>(EodSceneManager.Get.CurrentScene);
+            BackKeyAndOk<EodSceneCharacterSelect>();
+            BackKeyAndOk<EodSceneLogin>();
             var login = AgreeToTheTerms();
             Assert.True(login.gameObject.activeSelf);
             Assert.StartsWith("player", login.inputEnterID.value);
@@ -46,20 +46,6 @@ namespace Game.Tests
             login.inputEnterPassword.value = "abc";
             login.OnClickLogin();
             Assert.Equal("비밀번호는 4~12자로 입력해주세요.", EodUISystemMessage.Get.messageLabel.text);
-        }
-
-        // From the lobby: its back key and OK to the character window, the window's back key and OK to the title.
-        void BackToTheTitle()
-        {
-            Assert.True(RunUntil(() => !EodRankServerManager.Get.m_checkRankingUserNoticeWait, 8000)); // the lobby's ranking notice answered
-            foreach (var scene in new[] { typeof(EodSceneCharacterSelect), typeof(EodSceneLogin) })
-            {
-                Assert.True(RunUntil(() => !EodStateManager.Get.Delay && !EodStateManager.Get.StopState));
-                EodStateManager.Get.OutState();
-                EodUISystemMessage.Get.OnOK();
-                Assert.True(RunUntil(() => scene.IsInstanceOfType(EodSceneManager.Get.CurrentScene) && EodStateManager.Get.GetNowState() != eStatePosition.OkMessageButton
-                    && (scene != typeof(EodSceneCharacterSelect) || Unit<EodUICharacterSelect>("SelectCharacter")?.nowSelectSlotIndex >= 0)));
-            }
         }
 
         // The shop the lobby opens: its pop-up call, then a gem bought through the store, which declines it (the

@@ -120,6 +120,18 @@ namespace Game.Tests
             return Unit<EodUICharacterName>("CharacterName");
         }
 
+        // The back key and the OK of its question: from the lobby to the character window (its player data answered, a slot
+        // selected), from there to the title. The lobby's ranking notice is answered first, as it is before a player leaves.
+        protected void BackKeyAndOk<TScene>() where TScene : EodSceneBase
+        {
+            Assert.True(RunUntil(() => !EodRankServerManager.Get.m_checkRankingUserNoticeWait, 8000));
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay && !EodStateManager.Get.StopState));
+            EodStateManager.Get.OutState();
+            EodUISystemMessage.Get.OnOK();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is TScene && EodStateManager.Get.GetNowState() != eStatePosition.OkMessageButton
+                && (typeof(TScene) != typeof(EodSceneCharacterSelect) || Unit<EodUICharacterSelect>("SelectCharacter")?.nowSelectSlotIndex >= 0)));
+        }
+
         // Text typed into an input, as a player does: the input selected, its value changed, a frame for the window to read it.
         protected void TypeIn(UIInput input, string text)
         {
