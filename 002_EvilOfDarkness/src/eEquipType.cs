@@ -148,7 +148,7 @@ public enum eEquipType : int
 	CombinationBoxSelected,
 	Const_Icon_Armor,
 	Const_Icon_RuneStone,
-	Consume_RegistrationTitle,
+	Consume_RegistrationTitle = CharacterTitleTicket, // the title ticket, whose item info offers the registration
 	Courage_Rune,
 	DLC_Outfit,
 	DailyMission,

@@ -66,18 +66,6 @@ namespace GameServer
                 return new OpenAttendanceRecord.Response { attendanceRecords = records };
             });
 
-            // A new title takes one title ticket; the answer carries the tickets left.
-            On<ChangeCharacterTitle.Request>(ChangeCharacterTitle.ProtocolCode, (c, r) =>
-            {
-                var character = CharacterOf(c, r);
-                int code = (int)eEquipType.CharacterTitleTicket, tickets;
-                if (!character.Worthes.TryGetValue(code, out tickets) || tickets < 1) throw new Fail(Results.NotEnoughPoint);
-                character.Worthes[code] = --tickets;
-                character.Data.basicInfo.title = r.title ?? string.Empty;
-                character.Data.basicInfo.titleColorKey = r.colorKey;
-                return new ChangeCharacterTitle.Response { characterTitleTicket = new Worth(code, tickets) };
-            });
-
             On<GetShopBuyCounts.Request>(GetShopBuyCounts.ProtocolCode, (c, r) => new GetShopBuyCounts.Response { shopBuyCounts = Session(c, r).ShopBuys.Values.ToArray() });
 
             // Log records (sent by the servers to the log server) are kept in memory.

@@ -41,6 +41,7 @@ namespace GameServer
             AddGame();
             AddMore();
             AddAchievements();
+            AddAccount();
             AddGuilds();
         }
 

@@ -207,8 +207,6 @@ namespace GameServer
             });
 
             // No coupons are issued by this server, so every serial number is refused.
-            On<UseCoupon.Request>(UseCoupon.ProtocolCode, (c, r) => { Session(c, r); throw new Fail(Results.BadParameter); });
-
             On<AttendGuild.Request>(AttendGuild.ProtocolCode, (c, r) =>
             {
                 var player = Session(c, r).Player;

@@ -75,5 +75,118 @@ namespace Game.Tests
             Assert.True(EodGameSettings.Get.GetnoticeSettings().eventNotice);
             EodStateManager.Get.OutState();
         }
+
+        // The information tab's language list: English chosen, the window shown again shows its texts in English; the
+        // player goes back to Korean.
+        [Fact]
+        public void TheLanguageChosenInTheInformationTabShowsTheWindowsTextsInIt()
+        {
+            var window = TheSettingWindow();
+            Assert.Equal("파티 초대를 받을 대상을 정합니다.", window.m_labelPartyInviteDesc.text);
+            var tab = window.GetComponentInChildren<EodUISettingInformationTab>();
+            tab.popupListSelectLanguage.value = "English";
+            tab.OnClickItemSortPopupList();
+            window.OnClickClose();
+            Unit<EodUILobby>("Lobby").OnClickSetting();
+            Assert.Equal("Choose who may invite you to a party.", window.m_labelPartyInviteDesc.text);
+            Assert.Equal("Tells you when your ranking changes.", window.m_labelRankUserNoticeDesc.text);
+            tab.popupListSelectLanguage.value = "한국어";
+            tab.OnClickItemSortPopupList();
+            Assert.Equal(eLanguage.Korean, EodGameManager.Get.Language);
+            window.OnClickClose();
+        }
+
+        // The coupon entry: a coupon of the stand-in's data typed and sent; the server puts its reward (a title ticket) in
+        // the mail box, and the client says the coupon was used.
+        [Fact]
+        public void ACouponIsUsedFromTheInformationTabAndItsRewardGoesToTheMailBox()
+        {
+            var coupon = TheCouponWindow();
+            TypeIn(coupon.inputCoupon, "welcometitle");
+            coupon.OnClickOK();
+            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.OkMessageButton));
+            Assert.Equal("쿠폰이 사용되었습니다. 보상은 우편함으로 지급됩니다.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            var post = Assert.Single(Ask(Ev<GetPostsEvent>(PelveBex.EvilOfDarkness.Protocol.Game.GetPosts.ProtocolCode), r => r.authenticationNumber = Auth()).posts);
+            Assert.Equal(160020001, post.itemCode);
+            EodStateManager.Get.OutState(); // the coupon window closed
+        }
+
+        // A coupon that the server does not hold goes on to the partner's check, which refuses it: the client says so.
+        [Fact]
+        public void ACouponThatNobodyHoldsIsRefused()
+        {
+            var coupon = TheCouponWindow();
+            TypeIn(coupon.inputCoupon, "NOSUCHCOUPON");
+            coupon.OnClickOK();
+            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.OkMessageButton));
+            Assert.Equal("사용할 수 없는 쿠폰입니다.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            EodStateManager.Get.OutState();
+        }
+
+        EodUICouponInputWindow TheCouponWindow()
+        {
+            TheSettingWindow().GetComponentInChildren<EodUISettingInformationTab>().OnClickCouponInput();
+            Assert.Equal(eStatePosition.CouponInputWindow, EodStateManager.Get.GetNowState());
+            return Unit<EodUICouponInputWindow>("CouponInputWindow");
+        }
+
+        // The account's withdrawal: asked and confirmed, the server deletes the account, the client says so and quits at the OK.
+        [Fact]
+        public void TheAccountIsWithdrawnFromTheInformationTabAndTheGameQuits()
+        {
+            var tab = TheSettingWindow().GetComponentInChildren<EodUISettingInformationTab>();
+            var id = new CUserAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAccountClass, id));
+            tab.OnClickGameWithdrawal();
+            EodUISystemMessage.Get.OnOK();
+            Assert.True(RunUntil(() => EodUISystemMessage.Get.messageLabel.text.StartsWith("계정이 정상적으로 탈퇴되었습니다.")));
+            entered = -1;
+            EodUISystemMessage.Get.OnOK();
+            Assert.True(PlayerLoop.QuitRequested);
+            PlayerLoop.QuitRequested = false;
+            var check = Ask(Ev<CheckAccountExistanceEvent>(PelveBex.EvilOfDarkness.Protocol.Authentication.CheckAccountExistance.ProtocolCode), r => { r.account = id.strUserID; r.relationType = 1; });
+            Assert.False(check.existance);
+        }
+
+        static ulong Auth()
+        {
+            var saved = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, saved));
+            return ulong.Parse(saved.strAutoLoginNumber);
+        }
+
+        // The account tab's Facebook link: the sign-in's stand-in never signs in, so the client says the log-in failed and
+        // sends no link; the button stays "not connected".
+        [Fact]
+        public void LinkingTheAccountToFacebookFailsAtTheSignIn()
+        {
+            var tab = TheSettingWindow().GetComponentInChildren<EodUISettingAccountTab>();
+            Assert.Equal("연결되지 않음", tab.buttonFacebookConnect.buttonLabel.text);
+            var relate = Ev<RelateAccountEvent>(PelveBex.EvilOfDarkness.Protocol.Authentication.RelateAccount.ProtocolCode);
+            relate.OnTransfer = null;
+            tab.OnClickFacebookConnect();
+            Assert.Equal("페이스북 로그인에 실패하였습니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Null(relate.OnTransfer);
+            Assert.True(tab.buttonFacebookConnect.BoxCollider.enabled);
+            EodUISystemMessage.Get.OnOK();
+            EodStateManager.Get.OutState();
+        }
+
+        // The account tab's log-out (its Google button): asked and confirmed, the OK of its message loads the title, whose
+        // login screen asks for the terms again.
+        [Fact]
+        public void TheAccountTabLogsOutToTheTitle()
+        {
+            var tab = TheSettingWindow().GetComponentInChildren<EodUISettingAccountTab>();
+            tab.OnClickGoogleConnect();
+            entered = -1;
+            EodUISystemMessage.Get.OnOK();
+            Assert.Equal("로그아웃 되었습니다. 다시 로그인해주세요.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLogin));
+            Assert.True(AgreeToTheTerms().gameObject.activeSelf);
+        }
     }
 }

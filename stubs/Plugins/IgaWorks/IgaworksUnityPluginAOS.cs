@@ -1,4 +1,5 @@
-// Stands in for the IGAWorks Unity plug-in for Android (IgaworksUnityPluginAOS): records what it is told in Calls.
+// Stands in for the IGAWorks Unity plug-in for Android (IgaworksUnityPluginAOS): records what it is told in Calls; it holds
+// no coupon, so a coupon it checks is answered failed.
 using System.Collections.Generic;
 
 namespace IgaworksUnityAOS
@@ -61,7 +62,11 @@ namespace IgaworksUnityAOS
         public static class Coupon
         {
             public static void showCouponDialog(bool isMessageShow) { CallLog.Add(Calls, "Coupon.showCouponDialog", isMessageShow); }
-            public static void checkCoupon(string coupon) { CallLog.Add(Calls, "Coupon.checkCoupon", coupon); }
+            public static void checkCoupon(string coupon)
+            {
+                CallLog.Add(Calls, "Coupon.checkCoupon", coupon);
+                if (OnSendCouponFailed != null) OnSendCouponFailed("no such coupon");
+            }
         }
     }
 }
