@@ -101,35 +101,31 @@ namespace Game.Tests
         [Fact]
         public void ACouponIsUsedFromTheInformationTabAndItsRewardGoesToTheMailBox()
         {
-            var coupon = TheCouponWindow();
-            TypeIn(coupon.inputCoupon, "welcometitle");
-            coupon.OnClickOK();
-            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.OkMessageButton));
-            Assert.Equal("쿠폰이 사용되었습니다. 보상은 우편함으로 지급됩니다.", EodUISystemMessage.Get.messageLabel.text);
-            EodUISystemMessage.Get.OnOK();
+            Assert.Equal("쿠폰이 사용되었습니다. 보상은 우편함으로 지급됩니다.", UseACoupon("welcometitle"));
             var post = Assert.Single(Ask(Ev<GetPostsEvent>(PelveBex.EvilOfDarkness.Protocol.Game.GetPosts.ProtocolCode), r => r.authenticationNumber = Auth()).posts);
             Assert.Equal(160020001, post.itemCode);
-            EodStateManager.Get.OutState(); // the coupon window closed
         }
 
         // A coupon that the server does not hold goes on to the partner's check, which refuses it: the client says so.
         [Fact]
         public void ACouponThatNobodyHoldsIsRefused()
         {
-            var coupon = TheCouponWindow();
-            TypeIn(coupon.inputCoupon, "NOSUCHCOUPON");
-            coupon.OnClickOK();
-            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.OkMessageButton));
-            Assert.Equal("사용할 수 없는 쿠폰입니다.", EodUISystemMessage.Get.messageLabel.text);
-            EodUISystemMessage.Get.OnOK();
-            EodStateManager.Get.OutState();
+            Assert.Equal("사용할 수 없는 쿠폰입니다.", UseACoupon("NOSUCHCOUPON"));
         }
 
-        EodUICouponInputWindow TheCouponWindow()
+        // The information tab's coupon button, the coupon typed and sent: the message the client shows (the window closed after).
+        string UseACoupon(string serial)
         {
             TheSettingWindow().GetComponentInChildren<EodUISettingInformationTab>().OnClickCouponInput();
             Assert.Equal(eStatePosition.CouponInputWindow, EodStateManager.Get.GetNowState());
-            return Unit<EodUICouponInputWindow>("CouponInputWindow");
+            var coupon = Unit<EodUICouponInputWindow>("CouponInputWindow");
+            TypeIn(coupon.inputCoupon, serial);
+            coupon.OnClickOK();
+            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.OkMessageButton));
+            string shown = EodUISystemMessage.Get.messageLabel.text;
+            EodUISystemMessage.Get.OnOK();
+            EodStateManager.Get.OutState();
+            return shown;
         }
 
         // The account's withdrawal: asked and confirmed, the server deletes the account, the client says so and quits at the OK.
