@@ -31,8 +31,8 @@ public static class Program
 
     static int Main(string[] args)
     {
-        int frameLimit = args.Length > 0 ? int.Parse(args[0]) : -1;
-        Start();
+        int frameLimit = args.Length > 0 && args[0] != "--download" ? int.Parse(args[0]) : -1;
+        Start(Array.IndexOf(args, "--download") >= 0);
 
         int frame = 0;
         for (; frame != frameLimit && !PlayerLoop.QuitRequested; frame++)
@@ -45,8 +45,9 @@ public static class Program
         return 0;
     }
 
-    // The first scene's objects, awake; the player loop runs them from the next frame.
-    public static EodGameManager Start()
+    // The first scene's objects, awake; the player loop runs them from the next frame. download: the store build's data
+    // download from the CDN (NetBundleDown) in place of the data built with the client.
+    public static EodGameManager Start(bool download = false)
     {
         var gameManager = new GameObject(EodGameManager.GameObjectName.Owner);
         gameManager.SetActive(false);
@@ -71,11 +72,18 @@ public static class Program
         game.LogBuildMode = true;
         game.NetworkConnectionState = true;
         game.MarketType = eMarketType.Playstore; // the store build: purchases go through the store's stand-in, which answers unpaid
-        // Bundles as built with the client (the info steps pass); the CDN's files from the servers' stand-in.
-        game.DataDownLoadType = eDataDownLoadType.LocalBundleDown;
+        // Bundles as built with the client (the info steps pass), or downloaded; the CDN's files from the servers' stand-in,
+        // the bundle data under the folder and file names of the project's update tool (UpdateToolMain).
+        game.DataDownLoadType = download ? eDataDownLoadType.NetBundleDown : eDataDownLoadType.LocalBundleDown;
         var cdn = gameManager.transform.Find("CdnDownManager").GetComponent<EodCdnDownManager>();
         cdn.CdnAddress = "http://localhost:24514";
         cdn.CdnDownLoadPath = new[] { "cdn/" };
+        var bundles = gameManager.transform.Find("BundleDownloadManager").GetComponent<EodBundleDownloadManager>();
+        bundles.BundleCDNAdress = cdn.CdnAddress;
+        bundles.BundleDownLoadAccessName = new[] { "cdn" };
+        bundles.BundleDataFolderName = "bundledata";
+        bundles.BundleInfoFileName = new[] { "BundleUpdateInfo.txt", "BuldleListInfo.txt", "RegistryBundleListInfo.txt" };
+        bundles.BundleInfoSaveStatekey = "BundleInfoSaveState";
         // The state server that the login screen asks for the servers' load: the chat server's stand-in.
         gameManager.transform.Find("ChatServerManager").GetComponent<EodChatServerManager>().m_mainServerInfoList =
             new[] { new CMainServerInfo { m_serServerIP = "127.0.0.1", m_ServerPort = 24600 } };

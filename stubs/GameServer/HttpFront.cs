@@ -54,8 +54,9 @@ namespace GameServer
                 if (context.Request.HttpMethod == "GET")
                 {
                     string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, context.Request.Url.AbsolutePath.TrimStart('/'));
+                    byte[] data = File.Exists(file) ? File.ReadAllBytes(file) : Encoding.ASCII.GetBytes("404 Not Found"); // a web server's page for a missing file
                     if (!File.Exists(file)) response.StatusCode = 404;
-                    else { byte[] data = File.ReadAllBytes(file); response.OutputStream.Write(data, 0, data.Length); }
+                    response.OutputStream.Write(data, 0, data.Length);
                     Program.Log(name, "GET " + context.Request.Url.AbsolutePath + " -> " + response.StatusCode);
                     return;
                 }

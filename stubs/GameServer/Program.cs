@@ -37,6 +37,7 @@ namespace GameServer
 
             var registry = new ProtocolRegistry(typeof(PelveBex.EvilOfDarkness.Protocol.Common.ProtocolBase).Assembly);
             var handlers = new Handlers(new World(), registry, ports);
+            BundleCdn.Make(AppDomain.CurrentDomain.BaseDirectory);
             try
             {
                 new HttpFront("auth", ports.Authentication, handlers).Start();

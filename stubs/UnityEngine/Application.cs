@@ -117,11 +117,12 @@ namespace UnityEngine
     public static class Resources
     {
         static readonly string[] textExt = { ".txt", ".bytes", ".csv", ".json", ".xml", ".html", ".htm", ".yaml", ".fnt" };
+        internal static bool IsText(string file) { return textExt.Contains(Path.GetExtension(file).ToLowerInvariant()); }
         static string Root { get { return Path.Combine(Application.dataPath, "Resources"); } }
         static Object LoadFile(string file, Type type)
         {
             if (Path.GetExtension(file) == ".prefab" && (type == null || type == typeof(GameObject))) return LoadPrefab(file);
-            if (!textExt.Contains(Path.GetExtension(file).ToLowerInvariant())) return null;
+            if (!IsText(file)) return null;
             if (type != null && !type.IsAssignableFrom(typeof(TextAsset))) return null;
             return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) };
         }

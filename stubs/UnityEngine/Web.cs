@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: WWW, WWWForm and UnityWebRequest doing real HTTP on a worker thread; AssetBundle.
+// Stand-in for the Unity engine: WWW, WWWForm and UnityWebRequest doing real HTTP on a worker thread; AssetBundle (a zip of asset files).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -108,15 +108,27 @@ namespace UnityEngine
         public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
     }
 
+    /// <summary>A bundle of the stand-in: a zip archive holding the asset files by name; a text file loads as a TextAsset
+    /// (by its name without extension, in any case, as Unity's bundles answer), anything else is not there.</summary>
     public class AssetBundle : Object
     {
-        readonly string path;
-        AssetBundle(string path) { this.path = path; }
+        readonly Dictionary<string, byte[]> assets = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
+        AssetBundle(string path)
+        {
+            using (var zip = System.IO.Compression.ZipFile.OpenRead(path))
+                foreach (var entry in zip.Entries)
+                    if (Resources.IsText(entry.Name))
+                        using (var stream = entry.Open()) using (var ms = new MemoryStream()) { stream.CopyTo(ms); assets[Path.GetFileNameWithoutExtension(entry.Name)] = ms.ToArray(); }
+        }
         public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? new AssetBundle(path) { name = Path.GetFileNameWithoutExtension(path) } : null; }
-        public Object LoadAsset(string name) { return null; }
-        public T LoadAsset<T>(string name) where T : Object { return null; }
-        public Object LoadAsset(string name, Type type) { return null; }
-        public bool Contains(string name) { return false; }
+        public Object LoadAsset(string name) { return LoadAsset(name, null); }
+        public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
+        public Object LoadAsset(string name, Type type)
+        {
+            byte[] data;
+            return (type == null || type.IsAssignableFrom(typeof(TextAsset))) && assets.TryGetValue(name, out data) ? new TextAsset(data) { name = name } : null;
+        }
+        public bool Contains(string name) { return assets.ContainsKey(name); }
         public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
     }
 }
@@ -133,7 +145,16 @@ namespace UnityEngine.Experimental.Networking
     {
         internal byte[] bytes;
         public byte[] data { get { return bytes; } }
-        public string text { get { return bytes == null ? null : Encoding.UTF8.GetString(bytes); } }
+        /// <summary>The body as UTF-8 text; empty for a body that is not text (an asset bundle's bytes), as Unity leaves it.</summary>
+        public string text
+        {
+            get
+            {
+                if (bytes == null) return null;
+                try { var s = new UTF8Encoding(false, true).GetString(bytes); return s.IndexOf('\0') >= 0 ? "" : s; }
+                catch (DecoderFallbackException) { return ""; }
+            }
+        }
         public bool isDone { get; internal set; }
         public void Dispose() { }
     }

@@ -45,7 +45,7 @@ namespace Game.Tests
         {
             var table = new TextDataTable();
             table.LoadFromResources(Scripts + "TextCommon");
-            Assert.Equal("Text 301", table.GetSelectLanguage(301, 1));
+            Assert.Equal("The data could not be downloaded. Download again?", table.GetSelectLanguage(301, 1));
             Assert.Equal(string.Empty, table.GetSelectLanguage(12345, 1));
         }
 
