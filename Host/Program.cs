@@ -71,6 +71,7 @@ public static class Program
         game.developerTestOption.connectToServerType = eServiceRelease.LocalMachine;
         game.LogBuildMode = true;
         game.NetworkConnectionState = true;
+        game.FacebookTestMod = true; // Facebook as on the Android device, though the platform here is not Android
         game.MarketType = eMarketType.Playstore; // the store build: purchases go through the store's stand-in, which answers unpaid
         // Bundles as built with the client (the info steps pass), or downloaded; the CDN's files from the servers' stand-in,
         // the bundle data under the folder and file names of the project's update tool (UpdateToolMain).

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using Facebook.Unity;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using UnityEngine;
 using Xunit;
@@ -54,6 +55,20 @@ namespace Game.Tests
             Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
             var bag = Ask(Ev<GetItemInventoryEvent>(GetItemInventory.ProtocolCode), r => { r.authenticationNumber = ulong.Parse(account.strAutoLoginNumber); r.characterId = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID; }).items;
             Assert.Equal(new[] { 151102001, 151103001 }, bag.Select(i => i.itemCode).OrderBy(c => c));
+        }
+
+        // The character window's player data starts Facebook (the Android build's Facebook manager); the SDK's stand-in
+        // initialises with no user signed in, and the analytics then ask for the deferred app link, which is empty: no
+        // install from Facebook is traced.
+        [Fact]
+        public void FacebookInitialisesWithNoUserAndAnEmptyDeepLink()
+        {
+            IntoTheLobby();
+            Assert.True(RunUntil(() => FB.Calls.Contains("Mobile.FetchDeferredAppLinkData()")));
+            Assert.Contains("Init()", FB.Calls);
+            Assert.True(FB.IsInitialized);
+            Assert.False(FB.IsLoggedIn);
+            Assert.DoesNotContain(Toast.Analytics.GameAnalytics.Calls, c => c.StartsWith("traceFacebookInstall"));
         }
     }
 }
