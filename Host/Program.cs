@@ -31,8 +31,9 @@ public static class Program
 
     static int Main(string[] args)
     {
-        int frameLimit = args.Length > 0 && args[0] != "--download" ? int.Parse(args[0]) : -1;
-        Start(Array.IndexOf(args, "--download") >= 0);
+        int frameLimit = args.Length > 0 ? int.Parse(args[0]) : -1;
+        CheatEditor = Array.IndexOf(args, "cheat") > 0;
+        Start(Array.IndexOf(args, "download") > 0);
 
         int frame = 0;
         for (; frame != frameLimit && !PlayerLoop.QuitRequested; frame++)
@@ -45,8 +46,12 @@ public static class Program
         return 0;
     }
 
-    // The first scene's objects, awake; the player loop runs them from the next frame. download: the store build's data
-    // download from the CDN (NetBundleDown) in place of the data built with the client.
+    // The developer's cheat panels in the lobby (EodGameManager.useCheatEditor): the option "cheat" after the frame count.
+    public static bool CheatEditor;
+
+    // The first scene's objects, awake; the player loop runs them from the next frame. download (the option "download"
+    // after the frame count): the store build's data download from the CDN (NetBundleDown) in place of the data built
+    // with the client.
     public static EodGameManager Start(bool download = false)
     {
         var gameManager = new GameObject(EodGameManager.GameObjectName.Owner);
@@ -70,6 +75,7 @@ public static class Program
         PlayerLoop.FillReferences(game);
         game.developerTestOption.connectToServerType = eServiceRelease.LocalMachine;
         game.LogBuildMode = true;
+        game.useCheatEditor = CheatEditor;
         game.NetworkConnectionState = true;
         game.FacebookTestMod = true; // Facebook as on the Android device, though the platform here is not Android
         game.MarketType = eMarketType.Playstore; // the store build: purchases go through the store's stand-in, which answers unpaid

@@ -42,6 +42,8 @@ namespace GameServer
             AddMore();
             AddAchievements();
             AddGuilds();
+            AddItems();
+            AddServants();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)
