@@ -32,8 +32,8 @@ public static class Program
     static int Main(string[] args)
     {
         int frameLimit = args.Length > 0 ? int.Parse(args[0]) : -1;
-        CheatEditor = args.Length > 1 && args[1] == "cheat";
-        Start();
+        CheatEditor = Array.IndexOf(args, "cheat") > 0;
+        Start(Array.IndexOf(args, "download") > 0);
 
         int frame = 0;
         for (; frame != frameLimit && !PlayerLoop.QuitRequested; frame++)
@@ -49,8 +49,10 @@ public static class Program
     // The developer's cheat panels in the lobby (EodGameManager.useCheatEditor): the option "cheat" after the frame count.
     public static bool CheatEditor;
 
-    // The first scene's objects, awake; the player loop runs them from the next frame.
-    public static EodGameManager Start()
+    // The first scene's objects, awake; the player loop runs them from the next frame. download (the option "download"
+    // after the frame count): the store build's data download from the CDN (NetBundleDown) in place of the data built
+    // with the client.
+    public static EodGameManager Start(bool download = false)
     {
         var gameManager = new GameObject(EodGameManager.GameObjectName.Owner);
         gameManager.SetActive(false);
@@ -75,12 +77,20 @@ public static class Program
         game.LogBuildMode = true;
         game.useCheatEditor = CheatEditor;
         game.NetworkConnectionState = true;
+        game.FacebookTestMod = true; // Facebook as on the Android device, though the platform here is not Android
         game.MarketType = eMarketType.Playstore; // the store build: purchases go through the store's stand-in, which answers unpaid
-        // Bundles as built with the client (the info steps pass); the CDN's files from the servers' stand-in.
-        game.DataDownLoadType = eDataDownLoadType.LocalBundleDown;
+        // Bundles as built with the client (the info steps pass), or downloaded; the CDN's files from the servers' stand-in,
+        // the bundle data under the folder and file names of the project's update tool (UpdateToolMain).
+        game.DataDownLoadType = download ? eDataDownLoadType.NetBundleDown : eDataDownLoadType.LocalBundleDown;
         var cdn = gameManager.transform.Find("CdnDownManager").GetComponent<EodCdnDownManager>();
         cdn.CdnAddress = "http://localhost:24514";
         cdn.CdnDownLoadPath = new[] { "cdn/" };
+        var bundles = gameManager.transform.Find("BundleDownloadManager").GetComponent<EodBundleDownloadManager>();
+        bundles.BundleCDNAdress = cdn.CdnAddress;
+        bundles.BundleDownLoadAccessName = new[] { "cdn" };
+        bundles.BundleDataFolderName = "bundledata";
+        bundles.BundleInfoFileName = new[] { "BundleUpdateInfo.txt", "BuldleListInfo.txt", "RegistryBundleListInfo.txt" };
+        bundles.BundleInfoSaveStatekey = "BundleInfoSaveState";
         // The state server that the login screen asks for the servers' load: the chat server's stand-in.
         gameManager.transform.Find("ChatServerManager").GetComponent<EodChatServerManager>().m_mainServerInfoList =
             new[] { new CMainServerInfo { m_serServerIP = "127.0.0.1", m_ServerPort = 24600 } };
