@@ -6,8 +6,15 @@ using Xunit;
 namespace Game.Tests
 {
     [Collection("PlayerLoop")]
-    public class ServantTests : RunningClient
+    public class ServantTests : RunningClient, System.IDisposable
     {
+        // The player these tests changed is left to no other test: the next one starts a new player.
+        public new void Dispose()
+        {
+            base.Dispose();
+            entered = -1;
+        }
+
         EodUIServant window;
         UIToggle store, tab;
         CharacterInfo character;

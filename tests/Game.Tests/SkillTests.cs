@@ -6,8 +6,15 @@ using Xunit;
 namespace Game.Tests
 {
     [Collection("PlayerLoop")]
-    public class SkillTests : RunningClient
+    public class SkillTests : RunningClient, System.IDisposable
     {
+        // The player these tests changed is left to no other test: the next one starts a new player.
+        public new void Dispose()
+        {
+            base.Dispose();
+            entered = -1;
+        }
+
         EodUISkill window;
         EodUISkillSlotItem slot;
         EodUISkillInfoPoint points;
