@@ -41,6 +41,8 @@ namespace GameServer
             AddGame();
             AddMore();
             AddAchievements();
+            AddGuilds();
+            AddItems();
             AddServants();
         }
 
