@@ -148,7 +148,6 @@ public enum eEquipType : int
 	CombinationBoxSelected,
 	Const_Icon_Armor,
 	Const_Icon_RuneStone,
-	Consume_RegistrationTitle = CharacterTitleTicket, // the title ticket, whose item info offers the registration
 	Courage_Rune,
 	DLC_Outfit,
 	DailyMission,
@@ -181,7 +180,6 @@ public enum eEquipType : int
 	ItemGemCrystal,
 	ItemLogicWorthesPailGuardianLevel,
 	MagicRuneStone,
-	NX,
 	NecklaceArmor,
 	NecklaceWeapon,
 	PetBaseItem,
@@ -204,7 +202,6 @@ public enum eEquipType : int
 	Sacrifice,
 	ServantExp,
 	Shirt,
-	Skill37,
 	SupportingRuneStone,
 	Talent_Rune,
 	TalismanStone,
@@ -311,6 +308,7 @@ public enum eEquipType : int
 	IngameMoney = Gold,
 	ADENA = Gold,
 	GOLD = Gold,
+	NX = Gold,
 	Goods_gold = Gold,
 	Money = Gold,
 	GoldType = Gold,
@@ -327,6 +325,7 @@ public enum eEquipType : int
 	Diamond = Gem,
 	E_EquipType_Gem = Gem,
 	gem = Gem,
+	Skill37 = Gem, // the skill points' price (BuySkillPoint answers the gems left) and the monthly package's daily reward
 	AdmissionTicket = Ticket,
 	TICKET = Ticket,
 	Admission = Ticket,
@@ -362,4 +361,5 @@ public enum eEquipType : int
 	Equip_gloves = Glove,
 	CASH_MONEY = Cash,
 	GameCash = Cash,
+	Consume_RegistrationTitle = CharacterTitleTicket, // the title ticket, whose item info offers the registration
 }

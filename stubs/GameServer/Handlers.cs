@@ -43,6 +43,8 @@ namespace GameServer
             AddAchievements();
             AddAccount();
             AddGuilds();
+            AddItems();
+            AddServants();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)
