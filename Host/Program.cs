@@ -33,6 +33,7 @@ public static class Program
     {
         int frameLimit = args.Length > 0 ? int.Parse(args[0]) : -1;
         CheatEditor = Array.IndexOf(args, "cheat") > 0;
+        Android = Array.IndexOf(args, "android") > 0;
         Start(Array.IndexOf(args, "download") > 0);
 
         int frame = 0;
@@ -48,6 +49,10 @@ public static class Program
 
     // The developer's cheat panels in the lobby (EodGameManager.useCheatEditor): the option "cheat" after the frame count.
     public static bool CheatEditor;
+
+    // The Android device (the option "android" after the frame count): the engine stand-in's platform, whose login screen is
+    // the Android one, with its guest login offered (EodGameManager.IsGuestLogin).
+    public static bool Android;
 
     // The first scene's objects, awake; the player loop runs them from the next frame. download (the option "download"
     // after the frame count): the store build's data download from the CDN (NetBundleDown) in place of the data built
@@ -76,6 +81,8 @@ public static class Program
         game.developerTestOption.connectToServerType = eServiceRelease.LocalMachine;
         game.LogBuildMode = true;
         game.useCheatEditor = CheatEditor;
+        if (Android) Application.platform = RuntimePlatform.Android;
+        game.IsGuestLogin = Android;
         game.NetworkConnectionState = true;
         game.FacebookTestMod = true; // Facebook as on the Android device, though the platform here is not Android
         game.MarketType = eMarketType.Playstore; // the store build: purchases go through the store's stand-in, which answers unpaid

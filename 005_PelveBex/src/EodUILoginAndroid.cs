@@ -300,6 +300,7 @@ public sealed class EodUILoginAndroid : MonoBehaviour
 
     private void OnMessageGuestLoginCallback()
     {
+        EodNetworkManager.Get.InitServerInfo(); // the authentication address, as the PC login sets it; no server list comes first on this path
         buttonGoogle.GetComponent<BoxCollider>().enabled = false;
         buttonGuest.GetComponent<BoxCollider>().enabled = false;
         loginType = eAccountRelation.eNone;
@@ -499,7 +500,8 @@ public sealed class EodUILoginAndroid : MonoBehaviour
 
                         SaveAutoLoginAccount(0L.ToString(), response.authenticationNumber.ToString());
 
-                        EodSceneManager.Get.LoadScene(global::PelveBex.EvilOfDarkness.TableEnum.Type.Lobby, eInGameMode.Normal);
+                        // The character window, as after the PC login (in the same mode): it selects the character the lobby is built for.
+                        EodSceneManager.Get.LoadScene(global::PelveBex.EvilOfDarkness.TableEnum.Type.CharacterSelect, eInGameMode.Normal);
                     }
                 }
                 break;

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using PelveBex.EvilOfDarkness.Protocol.Authentication;
 using PelveBex.EvilOfDarkness.Protocol.Game;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -110,6 +111,55 @@ namespace Game.Tests
             Assert.True(select.toggleRepresentCharacter.value);
             select.OnClickSelectRepresentCharacter();
             Assert.Equal("이미 대표 캐릭터입니다.", EodUISystemMessage.Get.messageLabel.text);
+        }
+
+        // The Android device's login screen (the Host's option): the guest login, confirmed, makes a guest account and logs in
+        // to it; the character window follows, where the new player types a nickname and finds the first class's slot.
+        [Fact]
+        public void AGuestLogsInOnTheAndroidLoginScreen()
+        {
+            var login = TheAndroidLoginScreen();
+            try
+            {
+                Assert.True(login.gameObject.activeSelf);
+                login.OnClickGuestLogin();
+                Assert.Equal("게스트로 로그인하시겠습니까?", EodUISystemMessage.Get.messageLabel.text);
+                entered = -1;
+                EodUISystemMessage.Get.OnOK();
+                Assert.False(login.buttonGuest.GetComponent<BoxCollider>().enabled);
+                var name = TheNameWindow();
+                var saved = new CLoginAccount();
+                Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLoginAccount, saved, (PelveBex.EvilOfDarkness.Define.Character.eClass)(-1)));
+                Assert.Equal(saved.serialCode, saved.account); // a guest's account is its serial code
+                Assert.Equal(string.Empty, PlayerData().player.nickname);
+                TypeIn(name.m_InputCharacterName, "Guest" + Environment.TickCount % 100000);
+                name.OnClickcharacterNameSelect();
+                Assert.True(RunUntil(() => Unit<EodUICharacterSelect>("SelectCharacter").nowSelectSlotIndex == 0));
+            }
+            finally { Application.platform = RuntimePlatform.LinuxPlayer; }
+        }
+
+        // The Android login screen's Google sign-in: the sign-in's stand-in never signs in, and the client says so.
+        [Fact]
+        public void TheGoogleSignInOnTheAndroidLoginScreenFails()
+        {
+            var login = TheAndroidLoginScreen();
+            try
+            {
+                entered = -1;
+                login.OnClickGoogleLogin();
+                Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.OkMessageButton));
+                Assert.Equal("구글 로그인에 실패하였습니다. 게임을 종료합니다.", EodUISystemMessage.Get.messageLabel.text);
+                Assert.True(login.buttonGoogle.GetComponent<BoxCollider>().enabled);
+            }
+            finally { Application.platform = RuntimePlatform.LinuxPlayer; }
+        }
+
+        EodUILoginAndroid TheAndroidLoginScreen()
+        {
+            Program.Android = true;
+            try { TheLoginScreen(); } finally { Program.Android = false; }
+            return Unit<EodUIIntro>("Intro").androidLogin;
         }
 
         // The player's data as the server keeps it, asked with the login the client saved.

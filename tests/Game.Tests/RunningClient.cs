@@ -117,6 +117,11 @@ namespace Game.Tests
             login.inputEnterPassword.value = "secret1";
             login.OnClickLogin();
             Assert.Single(Unit<EodUIIntro>("Intro").m_serverListPopup.m_serverList).OnClickServerConnect();
+            return TheNameWindow();
+        }
+
+        protected EodUICharacterName TheNameWindow()
+        {
             Assert.True(RunUntil(() => EodUIManager.Get.GetVisible("CharacterName"))); // over the waiting screen that the login's chat ping left
             return Unit<EodUICharacterName>("CharacterName");
         }
