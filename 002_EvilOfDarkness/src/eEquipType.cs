@@ -215,7 +215,6 @@ public enum eEquipType : int
 	eEquipType_Pendant,
 	eEquipType_Star,
 	eEquipType_Stone,
-	eEquipType_Title,
 	fairyMiracleOrb,
 	inner,
 	mask,
@@ -361,5 +360,6 @@ public enum eEquipType : int
 	Equip_gloves = Glove,
 	CASH_MONEY = Cash,
 	GameCash = Cash,
-	Consume_RegistrationTitle = CharacterTitleTicket, // the title ticket, whose item info offers the registration
+	Consume_RegistrationTitle = CharacterTitleTicket, // the title ticket: its item info offers the registration,
+	eEquipType_Title = CharacterTitleTicket, // and the inventory opens that info in the title registration state
 }

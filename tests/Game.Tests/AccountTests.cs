@@ -162,12 +162,57 @@ namespace Game.Tests
             return Unit<EodUIIntro>("Intro").androidLogin;
         }
 
-        // The player's data as the server keeps it, asked with the login the client saved.
-        GetPlayerData.Response PlayerData()
+        // A title: a title ticket, reached as a player gets it (a coupon's reward received from the mail box), is in the
+        // inventory's others tab; its info's registration opens the title window, where the player types a title. The server
+        // takes the ticket and sets the title (one too short is refused first), which the inventory's character information
+        // shows; there the player removes it (asked and confirmed) and the server clears it.
+        [Fact]
+        public void ATitleIsRegisteredWithATicketFromACouponAndRemoved()
         {
-            var saved = new CAutoLoginAccount();
-            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, saved));
-            return Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = ulong.Parse(saved.strAutoLoginNumber));
+            IntoTheLobby();
+            var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
+            Ask(Ev<UseCouponEvent>(UseCoupon.ProtocolCode), r => { r.authenticationNumber = Auth(); r.characterId = character.CharacterID; r.serialNumber = "WELCOMETITLE"; });
+            Unit<EodUILobby>("Lobby").OnClickMailBox();
+            var box = Unit<EodUIMailBox>("MailBox");
+            Assert.True(RunUntil(() => box.gameObject.activeSelf && !EodStateManager.Get.Delay));
+            box.toggleGiftBoxTab.value = true;
+            box.uiTable.GetComponentsInChildren<EodUIMailBoxItem>(true).Single().OnClickReceiveMail();
+            Assert.True(RunUntil(() => character.FindWorthes(TitleTicket)?.Count == 1));
+            EodStateManager.Get.OutState();
+
+            Unit<EodUILobby>("Lobby").OnClickItemInventory();
+            var inventory = Unit<EodUIItemInventory>("ItemInventory");
+            inventory.m_OthersTab.value = true;
+            inventory.OnToggleOthersTab();
+            inventory.m_InvenItemSlotList.Single(s => s.m_itemInfo.GeneralTypeCode == TitleTicket).OnClickItem();
+            Assert.True(inventory.m_InvenSelectOthersItemInfo.m_btnRegistraionTitle.activeSelf);
+            inventory.m_InvenSelectOthersItemInfo.OnClickRegistrationTitle();
+            var title = Unit<EodUITitleRegistration>("TitleRegistration");
+            TypeIn(title.m_InputCharacterTitle, "S"); // too short: the window says so and sends nothing
+            title.OnClickTitleRegistrationOk();
+            Assert.Equal("칭호는 2~8자로 입력해주세요.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            TypeIn(title.m_InputCharacterTitle, "Slayer");
+            title.OnClickTitleRegistrationOk();
+            Assert.True(RunUntil(() => inventory.m_InvenCharacterInfo.m_LabelCharacterTitle.text == "Slayer"));
+            Assert.Equal(0, character.FindWorthes(TitleTicket).Count);
+            Assert.Equal("Slayer", MyCharacter().basicInfo.title);
+
+            inventory.m_InvenCharacterInfo.OnClickDeleteTitle();
+            Assert.Equal("캐릭터 칭호를 해제하시겠습니까?", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            Assert.True(RunUntil(() => inventory.m_InvenCharacterInfo.m_LabelCharacterTitle.text == "-"));
+            Assert.Equal(string.Empty, MyCharacter().basicInfo.title);
         }
+
+        const int TitleTicket = 160020001; // the Item table's title ticket row
+
+        PelveBex.EvilOfDarkness.Protocol.Common.Data.PlayerCharacter MyCharacter()
+        {
+            return PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID);
+        }
+
+        // The player's data as the server keeps it, asked with the login the client saved.
+        GetPlayerData.Response PlayerData() { return Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = Auth()); }
     }
 }

@@ -155,6 +155,14 @@ namespace Game.Tests
                 if (g != null && g.transform.parent == null && (IapManager.Instance == null || IapManager.Instance.gameObject != g)) UnityEngine.Object.DestroyImmediate(g);
         }
 
+        // The authentication number of the login the client saved.
+        protected static ulong Auth()
+        {
+            var saved = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, saved));
+            return ulong.Parse(saved.strAutoLoginNumber);
+        }
+
         protected static T Ev<T>(eProtocolCode code) { return EodNetworkManager.Get.GetEventHandlerTest<T>(code); }
 
         // One request sent the way the client's windows send it.

@@ -146,13 +146,6 @@ namespace Game.Tests
             Assert.False(check.existance);
         }
 
-        static ulong Auth()
-        {
-            var saved = new CAutoLoginAccount();
-            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, saved));
-            return ulong.Parse(saved.strAutoLoginNumber);
-        }
-
         // The account tab's Facebook link: the sign-in's stand-in never signs in, so the client says the log-in failed and
         // sends no link; the button stays "not connected".
         [Fact]
