@@ -14,8 +14,6 @@ namespace GameServer
 {
     public sealed partial class Handlers
     {
-        // Gold exchange products: code -> (price in gems, gold received).
-        static readonly Dictionary<int, int[]> GoldProducts = new Dictionary<int, int[]> { { 1, new[] { 10, 10000 } }, { 2, new[] { 50, 55000 } }, { 3, new[] { 100, 120000 } } };
         const int StageEntryAdmission = 1, ElitePlaysPerDay = 3, FriendCountMax = 50, FriendRecommendMax = 100;
         static int EnhanceCost(int level) { return 100 * (level + 1); }
 
@@ -121,24 +119,6 @@ namespace GameServer
 
         void AddGoods()
         {
-            // Gold is bought with gems: the price is taken, the gold added.
-            On<BuyGold.Request>(BuyGold.ProtocolCode, (c, r) =>
-            {
-                var account = Session(c, r);
-                var character = CharacterOf(account, r.characterId);
-                int[] product;
-                if (!GoldProducts.TryGetValue(r.productGTC, out product)) throw new Fail(Results.BadParameter);
-                if (account.Player.moneyGameCash < product[0]) throw new Fail(Results.NotEnoughPoint);
-                account.Player.moneyGameCash -= product[0];
-                character.Data.worthCore.moneyGamePlay += product[1];
-                ShopBuyCount count;
-                if (!account.ShopBuys.TryGetValue(r.productGTC, out count)) account.ShopBuys[r.productGTC] = count = new ShopBuyCount { productCode = r.productGTC };
-                count.count++;
-                count.purchasedDateTime = DateTime.Now;
-                c.Note = "gems " + account.Player.moneyGameCash + ", gold " + character.Data.worthCore.moneyGamePlay;
-                return new BuyGold.Response();
-            });
-
             // Purchases through the app store carry a receipt that only the store can confirm: answered unpaid.
             On<BuyGem.Request>(BuyGem.ProtocolCode, (c, r) => Unpaid(c, r));
             On<BuyPackage.Request>(BuyPackage.ProtocolCode, (c, r) => Unpaid(c, r));

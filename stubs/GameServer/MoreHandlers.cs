@@ -12,12 +12,10 @@ namespace GameServer
 {
     public sealed partial class Handlers
     {
-        // Admission products: code -> (price in gems, admissions received); one free claim a day.
-        static readonly Dictionary<int, int[]> AdmissionProducts = new Dictionary<int, int[]> { { 11, new[] { 10, 5 } }, { 12, new[] { 30, 20 } } };
         const int SellPricePerLevel = 50, InventoryExtensionGems = 50, GuildAttendanceExperience = 10, GuildExperiencePerLevel = 100;
 
-        // Goods by worth code (eEquipType): gems are the player's, gold, keystones and rubies the character's
-        // core, anything else the character's other goods.
+        // Goods by worth code (eEquipType): gems and guild coins are the player's, gold, keystones, rubies and admissions
+        // the character's core, anything else the character's other goods.
         int GetWorth(Account account, Character character, int code)
         {
             var w = character.Data.worthCore;
@@ -27,6 +25,8 @@ namespace GameServer
                 case eEquipType.Gold: return w.moneyGamePlay;
                 case eEquipType.RiftKeystone: return w.riftKeystone;
                 case eEquipType.Ruby: return w.ruby;
+                case eEquipType.Ticket: return w.admission;
+                case eEquipType.GuildCoin: return account.Player.guildCoin;
                 default: int held; character.Worthes.TryGetValue(code, out held); return held;
             }
         }
@@ -40,6 +40,8 @@ namespace GameServer
                 case eEquipType.Gold: w.moneyGamePlay = amount; break;
                 case eEquipType.RiftKeystone: w.riftKeystone = amount; break;
                 case eEquipType.Ruby: w.ruby = amount; break;
+                case eEquipType.Ticket: w.admission = amount; break;
+                case eEquipType.GuildCoin: account.Player.guildCoin = amount; break;
                 default: character.Worthes[code] = amount; break;
             }
         }
@@ -183,26 +185,6 @@ namespace GameServer
                 var character = CharacterOf(c, r);
                 character.LastQuest = new Quest { groupId = r.questGroupId, generalTypeCode = r.questGtc, isCompleted = true };
                 return new SetupQuest.Response { lastCompletedQuest = character.LastQuest };
-            });
-
-            On<BuyAdmission.Request>(BuyAdmission.ProtocolCode, (c, r) =>
-            {
-                var account = Session(c, r);
-                var character = CharacterOf(account, r.characterId);
-                int[] product;
-                if (!AdmissionProducts.TryGetValue(r.productGTC, out product)) throw new Fail(Results.BadParameter);
-                ShopBuyCount count;
-                if (!account.ShopBuys.TryGetValue(r.productGTC, out count)) account.ShopBuys[r.productGTC] = count = new ShopBuyCount { productCode = r.productGTC };
-                if (r.isFreeRequest && count.purchasedDateTime.Date == DateTime.Now.Date) throw new Fail((int)eResultCode.RC_GOODS_SHOP_ITEM_BUY_LIMIT);
-                if (!r.isFreeRequest)
-                {
-                    if (account.Player.moneyGameCash < product[0]) throw new Fail(Results.NotEnoughPoint);
-                    account.Player.moneyGameCash -= product[0];
-                }
-                character.Data.worthCore.admission += product[1];
-                count.count++;
-                count.purchasedDateTime = DateTime.Now;
-                return new BuyAdmission.Response { shopBuyCount = count };
             });
 
             // No coupons are issued by this server, so every serial number is refused.

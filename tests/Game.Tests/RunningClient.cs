@@ -119,6 +119,14 @@ namespace Game.Tests
             return answer;
         }
 
+        // The player's data as the server keeps it, asked as the character window asks it.
+        protected GetPlayerData.Response PlayerData()
+        {
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            return Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = ulong.Parse(account.strAutoLoginNumber));
+        }
+
         // Another player made through the client's network events: an account, its login, a character of the first class.
         protected LoginUserByInput.Response AnotherPlayer()
         {

@@ -124,7 +124,7 @@ namespace Game.Tests
             ulong id = Character(auth, eCharacterClass.Knight);
             var before = PlayerData(auth);
 
-            Ask(Ev<BuyGoldEvent>(BuyGold.ProtocolCode), r => { Id(r, auth, id); r.productGTC = 1; });
+            Ask(Ev<BuyGoldEvent>(BuyGold.ProtocolCode), r => { Id(r, auth, id); r.productGTC = 210401001; }); // the ShopGoldExchange row
             var after = PlayerData(auth);
             Assert.Equal(before.player.moneyGameCash - 10, after.player.moneyGameCash);
             Assert.Equal(before.playerCharacters[0].worthCore.moneyGamePlay + 10000, after.playerCharacters[0].worthCore.moneyGamePlay);

@@ -1,3 +1,4 @@
+using System.Linq;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
@@ -10,12 +11,13 @@ namespace Game.Tests
     public class StageTests : RunningClient
     {
         // The lobby's dungeon waypoint opens the normal stage select (the act's records asked of the server); the first
-        // stage's information window starts it: the server takes one of the new character's 20 admissions and hands out
+        // stage's information window starts it: the server takes one of the character's admissions and hands out
         // the number the result must bring back; the game-play scene loads the stage's map and the player, and the game starts.
         [Fact]
         public void ThePlayerEntersTheFirstNormalStageFromTheLobby()
         {
             IntoTheLobby();
+            int admission = PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == EodDataManager.Get.SelectedCharacter.CharacterID).worthCore.admission;
             // The player's walk ends at the dungeon's waypoint: its entrance asks for the act's records.
             (EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance).SendNetworkGetStageNormalAccomplishmentsInAct();
             EodUIStageSelect select = null;
@@ -34,7 +36,7 @@ namespace Game.Tests
             EodSceneGamePlay play = null;
             Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting()));
             Assert.Equal(101, answer.stageCode);
-            Assert.Equal(19, answer.admission);
+            Assert.Equal(admission - 1, answer.admission);
             Assert.NotEqual(0UL, answer.stageAuthNumber);
             Assert.Equal(101, Stage.Singleton.GetGeneralTypeCode());
             Assert.NotNull(play.GetMap());
