@@ -1,6 +1,9 @@
 // Stands in for the game's servers: the shop's purchases for goods, priced and given by the client's own shop rows (gold for
-// ShopGoldExchange, admissions for ShopAdmissionBuy).
+// ShopGoldExchange, admissions for ShopAdmissionBuy, draws for ShopGacha with its grade and item groups).
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 
@@ -55,6 +58,24 @@ namespace GameServer
             return int.Parse(max) > 0 && count.count < int.Parse(max) && (count.count == 0 || count.purchasedDateTime.AddSeconds(int.Parse(delay)) <= DateTime.Now);
         }
 
+        // Rows of a table whose first column groups them (ShopGachaGradeGroup, ShopGachaItemGroup), by that column.
+        static ILookup<int, string[]> Groups(string name)
+        {
+            return File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tables", name + ".scsv")).Where(l => l.Trim().Length > 0)
+                .Select(l => l.Split(';')).ToLookup(c => int.Parse(c[0]));
+        }
+
+        readonly Random draws = new Random();
+
+        // One of the rows, by the chance its rate column gives it among them.
+        string[] Pick(IList<string[]> rows, int rate)
+        {
+            double roll = draws.NextDouble() * rows.Sum(r => double.Parse(r[rate], System.Globalization.CultureInfo.InvariantCulture));
+            foreach (var row in rows)
+                if ((roll -= double.Parse(row[rate], System.Globalization.CultureInfo.InvariantCulture)) < 0) return row;
+            return rows.Last();
+        }
+
         void AddShop()
         {
             // ShopGoldExchange: priceType;price at columns 5;6, the exchageAmount of exchageTypeCode at 7;8.
@@ -81,6 +102,40 @@ namespace GameServer
                 Add(account, character, WorthOf(int.Parse(row[7])), int.Parse(row[8]));
                 Counted(count);
                 return new BuyAdmission.Response { shopBuyCount = count };
+            });
+
+            // ShopGacha: pullCount draws (column 5) for priceType;price (9;10), or free (15;16). Each draw picks an item group of the
+            // gachaGradeGroupCode (11) by its rate, then an item of that group for the character's class (or all classes) by its rate:
+            // an equipable Item row goes to the inventory, any other item to the goods.
+            On<BuyGacha.Request>(BuyGacha.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                var row = Row("ShopGacha", r.productCode);
+                var count = Bought(account, r.productCode);
+                if (r.isFreeRequest && !Free(count, row[15], row[16])) throw new Fail((int)PelveBex.EvilOfDarkness.Protocol.Common.Define.eResultCode.RC_GOODS_SHOP_ITEM_BUY_LIMIT);
+                if (!r.isFreeRequest) Pay(account, character, row[9], int.Parse(row[10]));
+                var grades = Groups("ShopGachaGradeGroup")[int.Parse(row[11])].ToList();
+                var items = Groups("ShopGachaItemGroup");
+                string characterClass = ((PelveBex.EvilOfDarkness.Define.Character.eClass)character.Data.basicInfo.characterClass).ToString();
+                var equipment = new List<EquipmentItem>();
+                var worthes = new List<Worth>();
+                for (int i = 0; i < int.Parse(row[5]); i++)
+                {
+                    var drawn = Pick(items[int.Parse(Pick(grades, 2)[1])].Where(x => x[3] == characterClass || x[3] == "All").ToList(), 4);
+                    int code = int.Parse(drawn[1]), amount = int.Parse(drawn[2]);
+                    if (bool.Parse(Row("Item", code)[3]))
+                        equipment.Add(new EquipmentItem { itemId = world.NextId(), itemCode = code, amount = amount, fixedOptions = new ItemOption[0], randomOptions = new ItemOption[0],
+                            runestoneOptions = new ItemOption[0], optionChangeNominates = new ItemOption[0] });
+                    else
+                    {
+                        worthes.Add(new Worth(code, amount));
+                        Add(account, character, WorthOf(code), amount);
+                    }
+                }
+                character.Items.AddRange(equipment);
+                Counted(count);
+                return new BuyGacha.Response { equipmentItems = equipment.ToArray(), worthes = worthes.ToArray(), shopBuyCount = count };
             });
         }
     }

@@ -17,13 +17,13 @@ namespace Game.Tests
             EodUISystemMessage.Get.OnOK();
         }
 
-        // The shop as one of the lobby's buttons opens it, on a tab, its slots' purchase counts answered.
-        EodUIGoodsShopItem Slot(System.Action button, EodUIGoodsShop.eGoodsType tab)
+        // The shop as one of the lobby's buttons opens it, on a tab, its slots' purchase counts answered: the slots of a tab.
+        EodUIGoodsShopItem[] Slots(System.Action button, EodUIGoodsShop.eGoodsType opened, EodUIGoodsShop.eGoodsType tab)
         {
             button();
             var shop = Unit<EodUIGoodsShop>("GoodsShop");
-            Assert.True(RunUntil(() => shop.IsGetShopBuyCountsComplete && shop.toogleGoods[(int)tab].value));
-            return shop.groupList[(int)tab].GetComponentInChildren<EodUIGoodsShopItem>();
+            Assert.True(RunUntil(() => shop.IsGetShopBuyCountsComplete && shop.toogleGoods[(int)opened].value));
+            return shop.groupList[(int)tab].GetComponentsInChildren<EodUIGoodsShopItem>();
         }
 
         // The received pop-up's icons (name, count), closed by its OK.
@@ -49,7 +49,7 @@ namespace Game.Tests
             int gems = EodDataManager.Get.GameCashMoney, gold = Character.GetWorthesItemCount(eEquipType.Gold), keys = Character.GetWorthesItemCount(eEquipType.Key);
             int admission = Mine(PlayerData()).worthCore.admission;
 
-            Slot(lobby.OnBtnBuyGold, EodUIGoodsShop.eGoodsType.Gold).OnClickPurchaseGoldExchange();
+            Slots(lobby.OnBtnBuyGold, EodUIGoodsShop.eGoodsType.Gold, EodUIGoodsShop.eGoodsType.Gold)[0].OnClickPurchaseGoldExchange();
             Assert.Equal("[FF8C00]10,000 Gold[-]을(를) 구매하시겠습니까?", EodUISystemMessage.Get.messageLabel.text);
             Answer();
             Assert.Equal(new[] { "골드 X10,000" }, Received());
@@ -59,7 +59,7 @@ namespace Game.Tests
             EodStateManager.Get.OutState(); // the shop closed
 
             Assert.True(RunUntil(() => !EodUIManager.Get.ExistUIUnit("GoodsShop")));
-            Slot(lobby.OnBtnBuyEntryCost, EodUIGoodsShop.eGoodsType.Admission).OnClickPurchaseAdmission();
+            Slots(lobby.OnBtnBuyEntryCost, EodUIGoodsShop.eGoodsType.Admission, EodUIGoodsShop.eGoodsType.Admission)[0].OnClickPurchaseAdmission();
             Answer();
             Assert.Equal(new[] { "열쇠 X5" }, Received());
             Assert.Equal(keys + 5, Character.GetWorthesItemCount(eEquipType.Key));
@@ -68,6 +68,58 @@ namespace Game.Tests
             var server = PlayerData();
             Assert.Equal(gems - 20, server.player.moneyGameCash);
             Assert.Equal(new[] { gold + 10000, admission + 5 }, new[] { Mine(server).worthCore.moneyGamePlay, Mine(server).worthCore.admission });
+        }
+
+        // The gold draws of the shop's equipment tab, one and ten (the ShopGacha rows): each draw gives an item of the row's item
+        // group, the sword to the inventory or 10 essence to the goods; the result pop-up shows each and the gold is paid.
+        [Fact]
+        public void OneAndTenEquipmentDrawsAreBoughtWithGold()
+        {
+            IntoTheLobby();
+            var slots = Slots(Unit<EodUILobby>("Lobby").OnClickGoodsShop, EodUIGoodsShop.eGoodsType.Package, EodUIGoodsShop.eGoodsType.Equipment);
+            foreach (int pulls in new[] { 1, 10 })
+            {
+                int gold = Character.GetWorthesItemCount(eEquipType.Gold);
+                var draw = EodNetworkManager.Get.GetEventHandlerTest<BuyGachaEvent>(eProtocolCode.BuyGacha);
+                slots[pulls == 1 ? 0 : 1].OnClickPurchaseGacha();
+                Answer();
+                BuyGacha.Response answer = null;
+                var shows = draw.OnComplete;
+                draw.OnComplete = (result, response) => { Assert.Equal(0, result); answer = response; shows(result, response); };
+                EodUIGoodsShopGachaResultPopup popup = null;
+                Assert.True(RunUntil(() => answer != null && (popup = Unit<EodUIGoodsShopGachaResultPopup>("GoodsShopGachaResultPopup")) != null));
+
+                var names = popup.iconRoot.GetComponentsInChildren<EodUIGoodsShopGachaResultIcon>().Select(i => i.labelItemName.text + i.labelItemAmount.text).ToArray();
+                Assert.Equal(pulls, names.Length);
+                Assert.All(names, n => Assert.Contains(n, new[] { "광전사의 검", "정수X10" }));
+                Assert.Equal(answer.equipmentItems.Length, names.Count(n => n == "광전사의 검"));
+                Assert.All(answer.equipmentItems, i => Assert.Contains(Character.ItemRack, k => k.ID == i.itemId)); // in the inventory
+                Assert.Equal(gold - (pulls == 1 ? 100 : 900), Character.GetWorthesItemCount(eEquipType.Gold));
+                Assert.Equal(gold - (pulls == 1 ? 100 : 900), Mine(PlayerData()).worthCore.moneyGamePlay);
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                EodStateManager.Get.OutState(); // the pop-up closed with the back key
+            }
+        }
+
+        // The gem draws cost 300 gems, more than the player holds: the slot's own check refuses them with its message, and no draw
+        // is asked of the server.
+        [Fact]
+        public void ADrawThePlayerCannotPayIsRefusedByTheShopsOwnCheck()
+        {
+            IntoTheLobby();
+            var gems = Slots(Unit<EodUILobby>("Lobby").OnClickGoodsShop, EodUIGoodsShop.eGoodsType.Package, EodUIGoodsShop.eGoodsType.Equipment)[2];
+            int held = EodDataManager.Get.GameCashMoney;
+            Assert.True(held < 300);
+            var draw = EodNetworkManager.Get.GetEventHandlerTest<BuyGachaEvent>(eProtocolCode.BuyGacha);
+            draw.OnTransfer = null;
+            gems.OnClickPurchaseGacha();
+            Answer();
+
+            Assert.Equal("보석이(가) 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Null(draw.OnTransfer);
+            Assert.Equal(held, PlayerData().player.moneyGameCash);
+            Answer();
+            Assert.Equal(eStatePosition.GoodsShop, EodStateManager.Get.GetNowState());
         }
     }
 }
