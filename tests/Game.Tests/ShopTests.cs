@@ -121,5 +121,49 @@ namespace Game.Tests
             Answer();
             Assert.Equal(eStatePosition.GoodsShop, EodStateManager.Get.GetNowState());
         }
+
+        // A package's purchase pressed and confirmed: the store is asked for its product and declines it (its stand-in answers
+        // unpaid), as the store logs; the window is closed with the back key.
+        void DeclinedByTheStore(System.Action purchase, string product)
+        {
+            purchase();
+            var log = new System.IO.StringWriter();
+            var console = System.Console.Out;
+            System.Console.SetOut(log);
+            try { Answer(); RunUntil(() => false, 10); } finally { System.Console.SetOut(console); }
+            Assert.Contains("OnPurchaseFailed: FAIL. Product: '" + product + "', PurchaseFailureReason: PaymentDeclined", log.ToString());
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodStateManager.Get.OutState();
+            RunUntil(() => false, 2);
+        }
+
+        // The packages are sold through the store: the shop's package tab and the lobby's limited, level-up and premium package
+        // windows each send their product to the store, which declines it; nothing is asked of the game server, nothing given.
+        [Fact]
+        public void PackagesOfTheShopAndOfTheLobbysWindowsAreDeclinedByTheStore()
+        {
+            IntoTheLobby();
+            var lobby = Unit<EodUILobby>("Lobby");
+            int gems = EodDataManager.Get.GameCashMoney;
+            BuyPackageEvent package = Ev<BuyPackageEvent>(eProtocolCode.BuyPackage); BuyGemEvent gem = Ev<BuyGemEvent>(eProtocolCode.BuyGem);
+            BuyLevelupPackageEvent levelupPackage = Ev<BuyLevelupPackageEvent>(eProtocolCode.BuyLevelupPackage); BuyPremiumPackageEvent premium = Ev<BuyPremiumPackageEvent>(eProtocolCode.BuyPremiumPackage);
+            package.OnTransfer = null; gem.OnTransfer = null; levelupPackage.OnTransfer = null; premium.OnTransfer = null; // a request sent sets its handler
+
+            DeclinedByTheStore(Slots(lobby.OnClickGoodsShop, EodUIGoodsShop.eGoodsType.Package, EodUIGoodsShop.eGoodsType.Package)[0].OnClickPurchasePackage, "package_1");
+            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
+            lobby.OnClickLimitedPackage();
+            DeclinedByTheStore(Unit<EodUIGoodsShopLimitedPackage>("GoodsShopLimitedPackage").OnClickPurchase, "gem_100");
+            lobby.OnClickLevelupPackage();
+            EodUIGoodsShopLevelupPackage levelup = null;
+            Assert.True(RunUntil(() => (levelup = Unit<EodUIGoodsShopLevelupPackage>("GoodsShopLevelupPackage")).gameObject.activeSelf)); // shown once its purchase counts came
+            DeclinedByTheStore(levelup.OnClickPurChase, "levelup_1");
+            lobby.OnClickPremiumPackage();
+            DeclinedByTheStore(Unit<EodUIGoodsShopPremiumPackage>("GoodsShopPremiumPackage").OnClickPurchase, "premium_1");
+
+            Assert.Equal(eStatePosition.Lobby, EodStateManager.Get.GetNowState());
+            Assert.True(package.OnTransfer == null && gem.OnTransfer == null && levelupPackage.OnTransfer == null && premium.OnTransfer == null);
+            Assert.Equal(gems, EodDataManager.Get.GameCashMoney);
+            Assert.Equal(gems, PlayerData().player.moneyGameCash);
+        }
     }
 }
