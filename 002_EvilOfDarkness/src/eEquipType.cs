@@ -155,6 +155,7 @@ public enum eEquipType : int
 	ENHANCESKILLITEM,
 	EQIUP_OCCUPATION_STONE,
 	EQUIP_TRANSCENDENCE_STONE,
+	EquipAv,
 	EquipHp,
 	EquipNa,
 	EquipSd,
@@ -358,9 +359,8 @@ public enum eEquipType : int
 	Equip_gloves = Glove,
 	CASH_MONEY = Cash,
 	GameCash = Cash,
-	// the admission the shop sells as keys, the gems the lobby shows as its cash, the guild coins of its counter
+	// the admission the shop sells as keys, the gems the lobby shows as its cash
 	Key = Ticket,
 	Cash = Gem,
 	EquipEr = Gem,
-	EquipAv = GuildCoin,
 }

@@ -165,5 +165,21 @@ namespace Game.Tests
             Assert.Equal(gems, EodDataManager.Get.GameCashMoney);
             Assert.Equal(gems, PlayerData().player.moneyGameCash);
         }
+
+        // The shop's guild coin tab lists the ShopGuild row, 10 keys for 100 guild coins; the player holds none (nothing the lobby
+        // reaches gives guild coins), so the slot's own check refuses the purchase with its message.
+        [Fact]
+        public void TheGuildShopRefusesAPlayerWithoutGuildCoins()
+        {
+            IntoTheLobby();
+            var slot = Slots(Unit<EodUILobby>("Lobby").OnClickGoodsShop, EodUIGoodsShop.eGoodsType.Package, EodUIGoodsShop.eGoodsType.GuildCoin).Single();
+            Assert.Equal(new[] { "열쇠 10개", "100" }, new[] { slot.labelGoodsName.text, slot.labelGoodsPrice.text });
+            Assert.Equal(0, Character.GetWorthesItemCount(eEquipType.GuildCoin));
+            slot.OnClickPurchaseGuildCoin();
+            Answer();
+            Assert.Equal("길드 코인이(가) 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
+            Answer();
+            Assert.Equal(eStatePosition.GoodsShop, EodStateManager.Get.GetNowState());
+        }
     }
 }
