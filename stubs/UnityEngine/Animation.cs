@@ -49,8 +49,9 @@ namespace UnityEngine
         public void SetFloat(string name, float value, float dampTime, float deltaTime) { SetFloat(name, value); }
         public float GetFloat(string name) { return Get<float>(StringToHash(name)); }
         public float GetFloat(int id) { return Get<float>(id); }
-        public void SetTrigger(string name) { parameters[StringToHash(name)] = true; }
-        public void SetTrigger(int id) { parameters[id] = true; }
+        // A trigger moves the animator at once to the state of the same name, as the controllers' transitions on it do.
+        public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
+        public void SetTrigger(int id) { parameters[id] = true; state = id; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { hash = state, time = 1f }; }
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { state = StringToHash(stateName); }
         public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { state = stateNameHash; }

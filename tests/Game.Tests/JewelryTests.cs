@@ -1,4 +1,5 @@
 using System.Linq;
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using Xunit;
 
 namespace Game.Tests
@@ -27,6 +28,119 @@ namespace Game.Tests
             Assert.Equal("보유하지 않은 수호석입니다.", EodUISystemMessage.Get.messageLabel.text);
             EodUISystemMessage.Get.OnOK();
             Assert.Equal(eStatePosition.JewelryBox, EodStateManager.Get.GetNowState());
+        }
+
+        static PelveBex.EvilOfDarkness.Data.CharacterInfo Character { get { return EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID); } }
+        static int Held(int code) { var held = Character.FindWorthes(code); return held == null ? 0 : held.Count; }
+
+        // The character's goods of an item code as the server keeps them (its materials when the character is selected).
+        int Server(int code)
+        {
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            var selected = Ask(Ev<SelectPlayerCharacterEvent>(PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter.ProtocolCode),
+                r => { r.authenticationNumber = ulong.Parse(account.strAutoLoginNumber); r.characterId = Character.CharacterID; });
+            return selected.materials.Where(m => m.worth.worthCode == code).Sum(m => m.worth.amount);
+        }
+
+        // Ten rune stones drawn in the shop's rune stone tab for 500 gold, then back to the lobby.
+        void DrawRuneStones()
+        {
+            Unit<EodUILobby>("Lobby").OnClickGoodsShop();
+            var shop = Unit<EodUIGoodsShop>("GoodsShop");
+            Assert.True(RunUntil(() => shop.IsGetShopBuyCountsComplete));
+            shop.groupList[(int)EodUIGoodsShop.eGoodsType.Runestone].GetComponentInChildren<EodUIGoodsShopItem>().OnClickPurchaseGacha();
+            int held = Held(150101001);
+            Answer();
+            Assert.True(RunUntil(() => Held(150101001) == held + 10));
+            IntoTheLobby();
+        }
+
+        // The jewelry box on its rune stone tab: the slots of the Item table's rune stones.
+        EodUIRuneStoneItemSlot[] RuneStoneTab()
+        {
+            Unit<EodUILobby>("Lobby").OnClickJewelryBox();
+            Unit<EodUIJewelryBoxWindow>("JewelryBoxWindow").m_tolgleRuneStoneTab.value = true; // the tab pressed
+            return Unit<EodUIRuneStoneItemListPopup>("RuneStoneItemListPopup").GetComponentsInChildren<EodUIRuneStoneItemSlot>();
+        }
+
+        // Rune stones drawn in the shop are listed on the jewelry box's rune stone tab with their count; one selected and promoted,
+        // the server takes five (DefaultValue 1004001) and gives the stone its Item row promotes to, which the result pop-up shows.
+        [Fact]
+        public void RuneStonesDrawnInTheShopArePromotedInTheJewelryBox()
+        {
+            IntoTheLobby();
+            DrawRuneStones();
+            int held = Held(150101001), promoted = Held(150101002);
+            var slots = RuneStoneTab();
+            Assert.Equal(new[] { held.ToString("#,##0"), promoted.ToString() }, slots.Select(s => s.m_LabelItemCount.text));
+            slots[0].m_Toggle.value = true; // the slot pressed
+            slots[0].OnToggleItemSlot();
+            Unit<EodUISelectRuneStoneInfoPopup>("SelectRuneStoneInfoPopup").OnClickItemPromote();
+            EodUIRuneStonePromotionResultPopup result = null;
+            Assert.True(RunUntil(() => (result = Unit<EodUIRuneStonePromotionResultPopup>("RuneStonePromotionResultPopup")) != null));
+
+            Assert.Equal(new[] { "상급 용기의 룬스톤", "x1" }, new[] { result.m_LabelItemName.text, result.m_LabelItemCount.text });
+            Assert.Equal(new[] { held - 5, promoted + 1 }, new[] { Held(150101001), Held(150101002) });
+            Assert.Equal((held - 5).ToString("#,##0"), slots[0].m_LabelItemCount.text);
+            Assert.Equal(new[] { held - 5, promoted + 1 }, new[] { Server(150101001), Server(150101002) });
+        }
+
+        // The starting weapon's rune list, from its first socket's button in the inventory: the rune stones' slots.
+        EodUIRuneStoneItemSlot[] WeaponsRuneList(out EodUIInvenSelectItemInfo info)
+        {
+            Unit<EodUILobby>("Lobby").OnClickItemInventory();
+            var inventory = Unit<EodUIItemInventory>("ItemInventory");
+            inventory.m_WeaponTab.value = true;
+            inventory.OnToggleWeaponTab();
+            inventory.m_InvenItemSlotList.Single().OnClickItem();
+            info = inventory.m_InvenSelectItemInfo;
+            info.OnClickFirstRuneStoneButton();
+            return Unit<EodUIRuneStoneItemListPopup>("RuneStoneItemListPopup").GetComponentsInChildren<EodUIRuneStoneItemSlot>();
+        }
+
+        // A rune stone drawn in the shop set into the starting weapon's first socket: the weapon's socket button lists the rune
+        // stones, one's detail window equips it and its equip pop-up confirms; the server puts it in the socket and takes it from
+        // the goods, and the weapon shows it in its first socket.
+        [Fact]
+        public void ARuneStoneIsSetIntoTheWeaponsFirstSocket()
+        {
+            IntoTheLobby();
+            if (Held(150101001) == 0) DrawRuneStones();
+            int held = Held(150101001);
+            EodUIInvenSelectItemInfo info;
+            WeaponsRuneList(out info)[0].OnClickItemSlot();
+            Unit<EodUIRuneStoneDetailInfoPopup>("RuneStoneDetailInfoPopup").OnClickEquip();
+            var equip = Ev<EquipRuneStoneEvent>(eProtocolCode.EquipRunestone);
+            Unit<EodUIRuneStoneEquipPopup>("RuneStoneEquipPopup").OnClickEquip();
+            int code = 0;
+            var shows = equip.OnComplete;
+            equip.OnComplete = (result, response) => { Assert.Equal(0, result); code = response.equippedRunestoneCode; shows(result, response); };
+            Assert.True(RunUntil(() => code != 0));
+
+            Assert.Equal(150101001, info.m_itemInfo.SocketOptionList[0].generalCode);
+            Assert.Equal("공격력 +10", info.m_LabelRuneOption1Value1.text); // the RuneOptionGroup row's weapon option at its maximum
+            Assert.Equal(held - 1, Held(150101001));
+            Assert.Equal(held - 1, Server(150101001));
+            var weapon = PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == Character.CharacterID).basicInfo.equippedItems.Single(i => i.itemId == info.m_itemInfo.ID);
+            Assert.Equal(150101001, weapon.runestoneSocket1);
+        }
+
+        // The promoted rune stone, held fewer than five times, cannot be promoted again: the window tells the player so and offers
+        // the shop; nothing is asked of the server.
+        [Fact]
+        public void ARuneStoneHeldFewerThanFiveTimesIsNotPromoted()
+        {
+            IntoTheLobby();
+            var slot = RuneStoneTab().Single(s => s.ItemData.generalTypeCode == 150101002);
+            Assert.True(Held(150101002) < 5);
+            slot.m_Toggle.value = true; // the slot pressed
+            slot.OnToggleItemSlot();
+            var promote = Ev<PromoteRuneStoneEvent>(eProtocolCode.PromoteRunestone);
+            promote.OnTransfer = null;
+            Unit<EodUISelectRuneStoneInfoPopup>("SelectRuneStoneInfoPopup").OnClickItemPromote();
+            Assert.Equal("승급할 룬스톤이 부족합니다. 상점으로 가시겠습니까?", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Null(promote.OnTransfer);
         }
     }
 }

@@ -119,6 +119,13 @@ namespace Game.Tests
             return answer;
         }
 
+        // The player's answer to the message shown, after the state's pause.
+        protected void Answer()
+        {
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay && !EodStateManager.Get.StopState));
+            EodUISystemMessage.Get.OnOK();
+        }
+
         // The player's data as the server keeps it, asked as the character window asks it.
         protected GetPlayerData.Response PlayerData()
         {

@@ -10,13 +10,6 @@ namespace Game.Tests
     {
         static PelveBex.EvilOfDarkness.Data.CharacterInfo Character { get { return EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID); } }
 
-        // The player's answer to the message shown, after the state's pause.
-        void Answer()
-        {
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay && !EodStateManager.Get.StopState));
-            EodUISystemMessage.Get.OnOK();
-        }
-
         // The shop as one of the lobby's buttons opens it, on a tab, its slots' purchase counts answered: the slots of a tab.
         EodUIGoodsShopItem[] Slots(System.Action button, EodUIGoodsShop.eGoodsType opened, EodUIGoodsShop.eGoodsType tab)
         {
@@ -71,7 +64,7 @@ namespace Game.Tests
         }
 
         // The gold draws of the shop's equipment tab, one and ten (the ShopGacha rows): each draw gives an item of the row's item
-        // group, the sword to the inventory or 10 essence to the goods; the result pop-up shows each and the gold is paid.
+        // group, the armor to the inventory or 10 essence to the goods; the result pop-up shows each and the gold is paid.
         [Fact]
         public void OneAndTenEquipmentDrawsAreBoughtWithGold()
         {
@@ -91,8 +84,8 @@ namespace Game.Tests
 
                 var names = popup.iconRoot.GetComponentsInChildren<EodUIGoodsShopGachaResultIcon>().Select(i => i.labelItemName.text + i.labelItemAmount.text).ToArray();
                 Assert.Equal(pulls, names.Length);
-                Assert.All(names, n => Assert.Contains(n, new[] { "광전사의 검", "정수X10" }));
-                Assert.Equal(answer.equipmentItems.Length, names.Count(n => n == "광전사의 검"));
+                Assert.All(names, n => Assert.Contains(n, new[] { "광전사의 갑옷", "정수X10" }));
+                Assert.Equal(answer.equipmentItems.Length, names.Count(n => n == "광전사의 갑옷"));
                 Assert.All(answer.equipmentItems, i => Assert.Contains(Character.ItemRack, k => k.ID == i.itemId)); // in the inventory
                 Assert.Equal(gold - (pulls == 1 ? 100 : 900), Character.GetWorthesItemCount(eEquipType.Gold));
                 Assert.Equal(gold - (pulls == 1 ? 100 : 900), Mine(PlayerData()).worthCore.moneyGamePlay);
