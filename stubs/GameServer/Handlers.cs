@@ -43,6 +43,7 @@ namespace GameServer
             AddAchievements();
             AddShop();
             AddJewelry();
+            AddGuilds();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)
