@@ -142,5 +142,109 @@ namespace Game.Tests
             Assert.Equal("승급할 룬스톤이 부족합니다. 상점으로 가시겠습니까?", EodUISystemMessage.Get.messageLabel.text);
             Assert.Null(promote.OnTransfer);
         }
+
+        // The lobby's avatar button opens the inventory's avatar window on the Avatar rows of the character's class: the slot of one.
+        EodUIAvatarItemSlot AvatarSlot(int code)
+        {
+            Unit<EodUILobby>("Lobby").OnClickAvatar();
+            var avatars = Unit<EodUIItemInventory>("ItemInventory").m_AvatarItemPopup;
+            return avatars.m_WeaponItemSlotList.Concat(avatars.m_HelmetItemSlotList).Single(a => a.m_AvatarTabel.avatarIndex == code);
+        }
+
+        // The info window of an avatar's slot, the slot pressed.
+        EodUIAvatarInfoPopup AvatarInfo(EodUIAvatarItemSlot slot)
+        {
+            slot.OnClickAvatarItem();
+            return Unit<EodUIItemInventory>("ItemInventory").m_AvatarItemPopup.m_AvatarInfoPopup;
+        }
+
+        // A toggle of the avatar's wearing, its answer awaited.
+        void Toggle(System.Action press)
+        {
+            var toggle = Ev<ToggleAvatarItemEvent>(eProtocolCode.ToggleAvatarItem);
+            int answered = -1;
+            press();
+            var shows = toggle.OnComplete;
+            toggle.OnComplete = (result, response) => { answered = result; shows(result, response); };
+            Assert.True(RunUntil(() => answered >= 0));
+            Assert.Equal(0, answered);
+        }
+
+        const int Sword = 190101001, Helm = 190102001; // the Avatar rows: a sword for 1,000 gold, a helm for 300 gems
+
+        PelveBex.EvilOfDarkness.Protocol.Common.Data.AvatarItem[] Worn()
+        {
+            return PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == Character.CharacterID).basicInfo.equippedAvatarItems;
+        }
+
+        // The avatar window lists the class's avatars, not held; the sword bought for 1,000 gold is worn at once, then taken off
+        // and worn again from its info window; the server takes the gold and keeps what is worn.
+        [Fact]
+        public void AnAvatarIsBoughtWornTakenOffAndWornAgain()
+        {
+            IntoTheLobby();
+            if (Character.FindAvatarGeneralCode(Sword) != null) return; // bought by the enhancement's test, through this one
+            var slot = AvatarSlot(Sword);
+            Assert.Equal(new[] { "미보유", "1000" }, new[] { slot.m_LabelPossessionState.text, slot.m_LabelItemPrice.text });
+            int gold = Character.GetWorthesItemCount(eEquipType.Gold);
+            AvatarInfo(slot).OnClickBuyItem();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodUIConsumeMessage.Get.OnOK(); // the price confirmed
+            Assert.True(RunUntil(() => Character.FindAvatarGeneralCode(Sword) != null));
+            Assert.Equal(new[] { "", "착용중", "Lv.0" }, new[] { slot.m_LabelPossessionState.text, slot.m_LabelEquipState.text, slot.m_labelAvatarEnchantLevel.text });
+            Assert.Equal(gold - 1000, Character.GetWorthesItemCount(eEquipType.Gold));
+            Assert.Equal(Sword, Worn().Single().avatarItemCode);
+
+            Toggle(AvatarInfo(slot).OnClickClearItem);
+            Assert.Equal("", slot.m_LabelEquipState.text);
+            Assert.Empty(Worn());
+            Toggle(AvatarInfo(slot).OnClickEquipItem);
+            Assert.Equal("착용중", slot.m_LabelEquipState.text);
+            Assert.True(Character.FindAvatarGeneralCode(Sword).IsEquipCheck);
+            Assert.Equal(Sword, Worn().Single().avatarItemCode);
+        }
+
+        // Five enchant scrolls drawn in the shop's other tab enhance the sword avatar from its info window: its enchant pop-up
+        // confirmed, the server takes three (AvatarUpgrade weight 1 x AvatarEnchantType's 3) and raises it a level (a sure success
+        // of one level, the option by 2), and the result window shows it.
+        [Fact]
+        public void TheSwordAvatarIsEnhancedWithScrollsDrawnInTheShop()
+        {
+            IntoTheLobby();
+            if (Character.FindAvatarGeneralCode(Sword) == null) AnAvatarIsBoughtWornTakenOffAndWornAgain();
+            IntoTheLobby();
+            Unit<EodUILobby>("Lobby").OnClickGoodsShop();
+            var shop = Unit<EodUIGoodsShop>("GoodsShop");
+            Assert.True(RunUntil(() => shop.IsGetShopBuyCountsComplete));
+            shop.groupList[(int)EodUIGoodsShop.eGoodsType.Other].GetComponentInChildren<EodUIGoodsShopItem>().OnClickPurchaseGacha();
+            Answer();
+            Assert.True(RunUntil(() => Held(160005001) == 5));
+            IntoTheLobby();
+
+            var info = AvatarInfo(AvatarSlot(Sword));
+            Assert.Equal("x 5", info.m_labelNormalEnchantItemCount.text);
+            info.OnClickNormalEnchant();
+            info.m_avatarEnchantPopup.OnClickOK();
+            EodUIAvatarEnchantResult result = null;
+            Assert.True(RunUntil(() => (result = Unit<EodUIAvatarEnchantResult>("AvatarEnchantResult")) != null && result.Visible));
+
+            Assert.Equal(new[] { "광전사의 의식검", "Lv.1" }, new[] { result.m_labelAvatarName.text, result.m_labelAvatarUpgradeLevel.text });
+            Assert.Equal(2, Held(160005001));
+            Assert.Equal(1, Character.FindAvatarGeneralCode(Sword).EnchantLevel);
+            var sword = Worn().Single(a => a.avatarItemCode == Sword);
+            Assert.Equal(new[] { 1, 7 }, new[] { sword.enhanceLevel, sword.optionAbility });
+        }
+
+        // The helm avatar costs 300 gems, more than the player holds: the consume message's own check refuses it with its message.
+        [Fact]
+        public void AnAvatarThePlayerCannotPayIsRefused()
+        {
+            IntoTheLobby();
+            AvatarInfo(AvatarSlot(Helm)).OnClickBuyItem();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodUIConsumeMessage.Get.OnOK();
+            Assert.Equal("보석이(가) 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Null(Character.FindAvatarGeneralCode(Helm));
+        }
     }
 }
