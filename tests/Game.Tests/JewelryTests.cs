@@ -64,7 +64,8 @@ namespace Game.Tests
             return Unit<EodUIRuneStoneItemListPopup>("RuneStoneItemListPopup").GetComponentsInChildren<EodUIRuneStoneItemSlot>();
         }
 
-        // Rune stones drawn in the shop are listed on the jewelry box's rune stone tab with their count; one selected and promoted,
+        // Rune stones drawn in the shop are listed on the jewelry box's rune stone tab with their count, its notice mark on until
+        // they are seen; one selected and promoted,
         // the server takes five (DefaultValue 1004001) and gives the stone its Item row promotes to, which the result pop-up shows.
         [Fact]
         public void RuneStonesDrawnInTheShopArePromotedInTheJewelryBox()
@@ -74,8 +75,11 @@ namespace Game.Tests
             int held = Held(150101001), promoted = Held(150101002);
             var slots = RuneStoneTab();
             Assert.Equal(new[] { held.ToString("#,##0"), promoted.ToString() }, slots.Select(s => s.m_LabelItemCount.text));
+            var notice = Unit<EodUIJewelryBoxWindow>("JewelryBoxWindow").GetComponent<EodUIJewelryBoxWindowNoticeStates>().noticeMarks[1].spriteMark;
+            Assert.True(notice.activeSelf && slots[0].m_SpriteNewMark.activeSelf); // the stones just drawn are new
             slots[0].m_Toggle.value = true; // the slot pressed
             slots[0].OnToggleItemSlot();
+            Assert.False(notice.activeSelf); // seen
             Unit<EodUISelectRuneStoneInfoPopup>("SelectRuneStoneInfoPopup").OnClickItemPromote();
             EodUIRuneStonePromotionResultPopup result = null;
             Assert.True(RunUntil(() => (result = Unit<EodUIRuneStonePromotionResultPopup>("RuneStonePromotionResultPopup")) != null));
