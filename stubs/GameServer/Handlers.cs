@@ -44,6 +44,8 @@ namespace GameServer
             AddShop();
             AddJewelry();
             AddGuilds();
+            AddItems();
+            AddServants();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)

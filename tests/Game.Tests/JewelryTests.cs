@@ -33,15 +33,17 @@ namespace Game.Tests
         static PelveBex.EvilOfDarkness.Data.CharacterInfo Character { get { return EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID); } }
         static int Held(int code) { var held = Character.FindWorthes(code); return held == null ? 0 : held.Count; }
 
-        // The character's goods of an item code as the server keeps them (its materials when the character is selected).
-        int Server(int code)
+        // The character as the server keeps it, in its answer to the character's selection (its items, its materials).
+        PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter.Response Server()
         {
             var account = new CAutoLoginAccount();
             Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
-            var selected = Ask(Ev<SelectPlayerCharacterEvent>(PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter.ProtocolCode),
+            return Ask(Ev<SelectPlayerCharacterEvent>(PelveBex.EvilOfDarkness.Protocol.Game.SelectPlayerCharacter.ProtocolCode),
                 r => { r.authenticationNumber = ulong.Parse(account.strAutoLoginNumber); r.characterId = Character.CharacterID; });
-            return selected.materials.Where(m => m.worth.worthCode == code).Sum(m => m.worth.amount);
         }
+
+        // The character's goods of an item code as the server keeps them.
+        int Server(int code) { return Server().materials.Where(m => m.worth.worthCode == code).Sum(m => m.worth.amount); }
 
         // Ten rune stones drawn in the shop's rune stone tab for 500 gold, then back to the lobby.
         void DrawRuneStones()
@@ -97,7 +99,7 @@ namespace Game.Tests
             var inventory = Unit<EodUIItemInventory>("ItemInventory");
             inventory.m_WeaponTab.value = true;
             inventory.OnToggleWeaponTab();
-            inventory.m_InvenItemSlotList.Single().OnClickItem();
+            inventory.m_InvenItemSlotList.Single(s => s.m_itemInfo.GeneralTypeCode == 151101001).OnClickItem();
             info = inventory.m_InvenSelectItemInfo;
             info.OnClickFirstRuneStoneButton();
             return Unit<EodUIRuneStoneItemListPopup>("RuneStoneItemListPopup").GetComponentsInChildren<EodUIRuneStoneItemSlot>();
@@ -126,7 +128,7 @@ namespace Game.Tests
             Assert.Equal("공격력 +10", info.m_LabelRuneOption1Value1.text); // the RuneOptionGroup row's weapon option at its maximum
             Assert.Equal(held - 1, Held(150101001));
             Assert.Equal(held - 1, Server(150101001));
-            var weapon = PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == Character.CharacterID).basicInfo.equippedItems.Single(i => i.itemId == info.m_itemInfo.ID);
+            var weapon = Server().itemInventory.Single(i => i.itemId == info.m_itemInfo.ID);
             Assert.Equal(150101001, weapon.runestoneSocket1);
         }
 
@@ -174,7 +176,7 @@ namespace Game.Tests
             Assert.Equal(0, answered);
         }
 
-        const int Sword = 190101001, Helm = 190102001; // the Avatar rows: a sword for 1,000 gold, a helm for 300 gems
+        const int Sword = 190101001, Helm = 190102001; // the Avatar rows: a sword for 1,000 gold, a helm for 3,000 gems
 
         PelveBex.EvilOfDarkness.Protocol.Common.Data.AvatarItem[] Worn()
         {
@@ -239,7 +241,7 @@ namespace Game.Tests
             Assert.Equal(new[] { 1, 7 }, new[] { sword.enhanceLevel, sword.optionAbility });
         }
 
-        // The helm avatar costs 300 gems, more than the player holds: the consume message's own check refuses it with its message.
+        // The helm avatar costs 3,000 gems, more than the player holds: the consume message's own check refuses it with its message.
         [Fact]
         public void AnAvatarThePlayerCannotPayIsRefused()
         {

@@ -94,7 +94,7 @@ namespace Game.Tests
             }
         }
 
-        // The gem draws cost 300 gems, more than the player holds: the slot's own check refuses them with its message, and no draw
+        // The gem draws cost 3,000 gems, more than the player holds: the slot's own check refuses them with its message, and no draw
         // is asked of the server.
         [Fact]
         public void ADrawThePlayerCannotPayIsRefusedByTheShopsOwnCheck()
@@ -102,7 +102,7 @@ namespace Game.Tests
             IntoTheLobby();
             var gems = Slots(Unit<EodUILobby>("Lobby").OnClickGoodsShop, EodUIGoodsShop.eGoodsType.Package, EodUIGoodsShop.eGoodsType.Equipment)[2];
             int held = EodDataManager.Get.GameCashMoney;
-            Assert.True(held < 300);
+            Assert.True(held < 3000);
             var draw = EodNetworkManager.Get.GetEventHandlerTest<BuyGachaEvent>(eProtocolCode.BuyGacha);
             draw.OnTransfer = null;
             gems.OnClickPurchaseGacha();
