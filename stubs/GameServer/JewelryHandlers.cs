@@ -1,4 +1,5 @@
-// Stands in for the game's servers: rune stones (the character's goods of the Item table's rune stone rows) set into an item's
+// Stands in for the game's servers: guardian stones (GuardianStone rows) made by the developer's panel and worn in a slot;
+// rune stones (the character's goods of the Item table's rune stone rows) set into an item's
 // socket and promoted, by the client's Item and DefaultValue rows; avatars (Avatar rows) bought, worn and enhanced by the
 // Avatar, AvatarUpgrade and AvatarEnchantType rows.
 using System;
@@ -21,6 +22,28 @@ namespace GameServer
 
         void AddJewelry()
         {
+            // The developer's panel makes guardian stones of the GuardianStone rows at the level it asks, held and not worn.
+            On<PelveBex.EvilOfDarkness.Protocol.Cheat.GenerateGuardianStone.Request>(PelveBex.EvilOfDarkness.Protocol.Cheat.GenerateGuardianStone.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var made = (r.guardianStoneCodes ?? new int[0]).Select(code => { Row("GuardianStone", code); return new GuardianStone(code, -1, r.enhanceLevel); }).ToList();
+                character.GuardianStones.RemoveAll(g => made.Any(m => m.typeCode == g.typeCode));
+                character.GuardianStones.AddRange(made);
+                return new PelveBex.EvilOfDarkness.Protocol.Cheat.GenerateGuardianStone.Response { generatedGuardianStones = made.ToArray() };
+            });
+
+            // A held guardian stone goes into a slot (0..2), the slot's stone out; slot -1 takes it out.
+            On<ToggleGuardianStone.Request>(ToggleGuardianStone.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var stone = character.GuardianStones.FirstOrDefault(g => g.typeCode == r.guardianStoneCode);
+                if (stone == null || r.equipSlotIndex < -1 || r.equipSlotIndex > 2) throw new Fail(Results.BadParameter);
+                foreach (var g in character.GuardianStones.Where(g => g.equipSlotIndex == r.equipSlotIndex && r.equipSlotIndex >= 0)) g.equipSlotIndex = -1;
+                stone.equipSlotIndex = r.equipSlotIndex;
+                character.Data.basicInfo.equippedGuardianStones = character.GuardianStones.Where(g => g.equipSlotIndex >= 0).ToArray();
+                return new ToggleGuardianStone.Response { guardianStoneCode = stone.typeCode, equipSlotIndex = stone.equipSlotIndex };
+            });
+
             // One rune stone of the character's goes into a socket of the item (the Item row's socketCount, column 43).
             On<EquipRunestone.Request>(EquipRunestone.ProtocolCode, (c, r) =>
             {

@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using Xunit;
 
@@ -13,13 +14,11 @@ namespace Game.Tests
         public void TheJewelryBoxListsTheGuardianStonesAndRefusesOneNotHeld()
         {
             IntoTheLobby();
-            Unit<EodUILobby>("Lobby").OnClickJewelryBox();
-            var box = Unit<EodUIJewelryBoxWindow>("JewelryBoxWindow");
-            box.m_tolgleGuardianStoneTab.value = true; // the tab pressed
-            var slot = Unit<EodUIGuardianStoneItemListPopup>("GuardianStoneItemListPopup").m_guardianStoneItemSlot.Single();
+            if (Character.FindGuardianStone(170101001) != null) return; // made by the other guardian stone test first
+            var slot = GuardianStoneTab();
             Assert.Equal("수호석", slot.m_labelItemName.text);
             Assert.True(slot.m_hideIcon.activeSelf);
-            Assert.False(box.GetComponent<EodUIJewelryBoxWindowNoticeStates>().noticeMarks[0].spriteMark.activeSelf);
+            Assert.False(Unit<EodUIJewelryBoxWindow>("JewelryBoxWindow").GetComponent<EodUIJewelryBoxWindowNoticeStates>().noticeMarks[0].spriteMark.activeSelf);
 
             slot.OnClickItemSlot();
             var info = Unit<EodUISelectGuardianStoneInfoPopup>("SelectGuardianStoneInfoPopup");
@@ -28,6 +27,52 @@ namespace Game.Tests
             Assert.Equal("보유하지 않은 수호석입니다.", EodUISystemMessage.Get.messageLabel.text);
             EodUISystemMessage.Get.OnOK();
             Assert.Equal(eStatePosition.JewelryBox, EodStateManager.Get.GetNowState());
+        }
+
+        // The jewelry box on its guardian stone tab: the slot of the GuardianStone row's stone.
+        EodUIGuardianStoneItemSlot GuardianStoneTab()
+        {
+            Unit<EodUILobby>("Lobby").OnClickJewelryBox();
+            Unit<EodUIJewelryBoxWindow>("JewelryBoxWindow").m_tolgleGuardianStoneTab.value = true; // the tab pressed
+            return Unit<EodUIGuardianStoneItemListPopup>("GuardianStoneItemListPopup").m_guardianStoneItemSlot.Single();
+        }
+
+        // A guardian stone from the developer's panel (Host option "cheat": the lobby's item panel, its others tab) is held in the
+        // jewelry box; selected, its registry slot pressed puts it in that slot (ToggleGuardianStone), and the box shows it worn.
+        [Fact]
+        public void AGuardianStoneFromTheDevelopersPanelIsWornInTheJewelryBox()
+        {
+            IntoTheLobby();
+            var panel = Unit<EodUILobby>("Lobby").GetComponentInChildren<EodUICheatItemCreate>(true);
+            panel.OnClickCheatWindow();
+            var others = panel.transform.Find("TabOthers").GetComponent<UIToggle>();
+            others.value = true;
+            panel.OnToggleOthers(others);
+            panel.uiTable.GetComponentsInChildren<EodUICheatItemSlot>().First(s => s.labelItemName.text == "수호석").OnClickItem();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            panel.itemEnhanceSlider.value = 0;
+            panel.OnClickEnhaceSlider(); // its level slider, at 0
+            panel.OnClickItemCreate();
+            Assert.True(RunUntil(() => Character.FindGuardianStone(170101001) != null));
+            panel.OnClickClose();
+
+            var slot = GuardianStoneTab();
+            Assert.False(slot.m_hideIcon.activeSelf); // held
+            slot.OnClickItemSlot();
+            var info = Unit<EodUISelectGuardianStoneInfoPopup>("SelectGuardianStoneInfoPopup");
+            var toggle = Ev<ToggleGuardianStoneEvent>(eProtocolCode.ToggleGuardianStone);
+            info.m_guardianStoneRegistrySlotList[1].OnClickGuardianStoneRegistrySlot();
+            int answered = -1;
+            var shows = toggle.OnComplete;
+            toggle.OnComplete = (result, response) => { answered = result; shows(result, response); };
+            Assert.True(RunUntil(() => answered >= 0));
+
+            Assert.Equal(0, answered);
+            Assert.Equal(1, (int)Character.FindGuardianStone(170101001).SlotIndex);
+            Assert.True(slot.m_EquipInfo.activeSelf);
+            Assert.True(info.m_BtnClearGuardinaStone.activeSelf); // the info window offers to take it off
+            Assert.Equal(new[] { 170101001, 1 }, PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == Character.CharacterID)
+                .basicInfo.equippedGuardianStones.Select(g => new[] { g.typeCode, g.equipSlotIndex }).Single());
         }
 
         static PelveBex.EvilOfDarkness.Data.CharacterInfo Character { get { return EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID); } }
