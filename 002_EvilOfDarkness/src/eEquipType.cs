@@ -78,7 +78,6 @@ public enum eEquipType : int
 	EnhanceExpendables,
 	Equip_weapon_2h,
 	ItemBlueSapphire,
-	Key,
 	MaterialBag,
 	RechargeExpendables,
 	RuneUseItem,
@@ -91,7 +90,6 @@ public enum eEquipType : int
 	eET_MINING_ITEM,
 	BAG,
 	BraveryRuneStone,
-	Cash,
 	Const_Icon_Weapon_Normal,
 	EquipType_ArtifactSkin,
 	EquipType_ArtifactSuit,
@@ -158,7 +156,6 @@ public enum eEquipType : int
 	EQIUP_OCCUPATION_STONE,
 	EQUIP_TRANSCENDENCE_STONE,
 	EquipAv,
-	EquipEr,
 	EquipHp,
 	EquipNa,
 	EquipSd,
@@ -362,4 +359,8 @@ public enum eEquipType : int
 	Equip_gloves = Glove,
 	CASH_MONEY = Cash,
 	GameCash = Cash,
+	// the admission the shop sells as keys, the gems the lobby shows as its cash
+	Key = Ticket,
+	Cash = Gem,
+	EquipEr = Gem,
 }
