@@ -78,7 +78,6 @@ public enum eEquipType : int
 	EnhanceExpendables,
 	Equip_weapon_2h,
 	ItemBlueSapphire,
-	Key,
 	MaterialBag,
 	RechargeExpendables,
 	RuneUseItem,
@@ -91,7 +90,6 @@ public enum eEquipType : int
 	eET_MINING_ITEM,
 	BAG,
 	BraveryRuneStone,
-	Cash,
 	Const_Icon_Weapon_Normal,
 	EquipType_ArtifactSkin,
 	EquipType_ArtifactSuit,
@@ -157,7 +155,6 @@ public enum eEquipType : int
 	EQIUP_OCCUPATION_STONE,
 	EQUIP_TRANSCENDENCE_STONE,
 	EquipAv,
-	EquipEr,
 	EquipHp,
 	EquipNa,
 	EquipSd,
@@ -362,4 +359,8 @@ public enum eEquipType : int
 	GameCash = Cash,
 	Consume_RegistrationTitle = CharacterTitleTicket, // the title ticket: its item info offers the registration,
 	eEquipType_Title = CharacterTitleTicket, // and the inventory opens that info in the title registration state
+	// the admission the shop sells as keys, the gems the lobby shows as its cash
+	Key = Ticket,
+	Cash = Gem,
+	EquipEr = Gem,
 }

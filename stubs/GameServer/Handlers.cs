@@ -42,6 +42,8 @@ namespace GameServer
             AddMore();
             AddAchievements();
             AddAccount();
+            AddShop();
+            AddJewelry();
             AddGuilds();
             AddItems();
             AddServants();
