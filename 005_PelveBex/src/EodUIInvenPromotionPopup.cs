@@ -694,7 +694,8 @@ public sealed class EodUIInvenPromotionPopup : MonoBehaviour
     private void OnTransferPromoteItem(PromoteItem.Request request)
     {
         CAutoLoginAccount kAutoLogin = new CAutoLoginAccount();
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, kAutoLogin, PelveBex.EvilOfDarkness.Define.Character.eClass.All))
+        // The login number is kept without a class, as every other request reads it.
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, kAutoLogin, PelveBex.EvilOfDarkness.Define.Character.eClass.None))
         {
             // ulong.Parse throws if the stored number is not numeric.
             request.authenticationNumber = ulong.Parse(kAutoLogin.strAutoLoginNumber);

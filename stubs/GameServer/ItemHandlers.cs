@@ -133,6 +133,49 @@ namespace GameServer
                 return new DecomposeItem.Response { decomposedItems = items.Select(x => x.itemId).ToArray(), essenceAmount = essence };
             });
 
+            // Composing two bag items of one grade at one level: the ItemCombine row of the kept item's fusionGroupId and grade (Item
+            // columns 47, 8; combineGroupId;combineRank;conItemDivision;itemCount;needEchantLevel;transItem) turns it into its
+            // transItem at level 0, the other used up; for DefaultValue 1003001 x grade^2 gold, as the composition pop-up asks.
+            On<ComposeItem.Request>(ComposeItem.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var kept = character.Items.FirstOrDefault(x => x.itemId == r.compositor);
+                var used = character.Items.FirstOrDefault(x => x.itemId == r.compositee);
+                if (kept == null || used == null || kept == used || used.locked) throw new Fail(Results.ItemNotFound);
+                string[] row = ItemRow(kept.itemCode), other = ItemRow(used.itemCode);
+                var combine = World.Table("ItemCombine", 5).Values.FirstOrDefault(x => x[0] == row[47] && x[1] == row[8]);
+                if (combine == null || other[8] != row[8] || kept.enhanceLevel != used.enhanceLevel || kept.enhanceLevel < int.Parse(combine[4])) throw new Fail(Results.BadParameter);
+                int gold = (int)(Number(World.Table("DefaultValue")[1003001][1]) * (float)Math.Pow(int.Parse(row[8]), 2));
+                if (character.Data.worthCore.moneyGamePlay < gold) throw new Fail(Results.NotEnoughMoney);
+                character.Data.worthCore.moneyGamePlay -= gold;
+                character.Items.Remove(used);
+                kept.itemCode = int.Parse(combine[5]);
+                kept.enhanceLevel = 0;
+                return new ComposeItem.Response { composedItem = kept };
+            });
+
+            // Promoting a bag item at its upgradeLimit (column 18) into its promotionItemCode (column 46), keeping its options: DefaultValue
+            // 1003003 x 2^(grade-1) promotion stones of its inventory (the Item row of equipType PromotionW, PromotionA for armor) and
+            // 1003002 x grade^2 gold, as the promotion pop-up counts them.
+            On<PromoteItem.Request>(PromoteItem.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                var item = character.Items.FirstOrDefault(x => x.itemId == r.targetItemId);
+                if (item == null) throw new Fail(Results.ItemNotFound);
+                var row = ItemRow(item.itemCode);
+                if (item.enhanceLevel < int.Parse(row[18]) || row[46] == "0") throw new Fail(Results.BadParameter);
+                int grade = int.Parse(row[8]), stone = World.Table("Item").Values.Where(x => x[13] == (row[26] == "Weapon" ? "PromotionW" : "PromotionA")).Select(x => int.Parse(x[0])).First();
+                var values = World.Table("DefaultValue");
+                int stones = (int)(Number(values[1003003][1]) * (float)Math.Pow(2, grade - 1)), gold = (int)(Number(values[1003002][1]) * (float)Math.Pow(grade, 2));
+                if (GetWorth(account, character, stone) < stones || character.Data.worthCore.moneyGamePlay < gold) throw new Fail(Results.NotEnoughPoint);
+                SetWorth(account, character, stone, GetWorth(account, character, stone) - stones);
+                character.Data.worthCore.moneyGamePlay -= gold;
+                item.itemCode = int.Parse(row[46]);
+                item.enhanceLevel = 0;
+                return new PromoteItem.Response { promotedItem = item };
+            });
+
             // The next InvenExtend grade, for its price in its goods (extendGrade;increaseValue;accumulateValue;equipType;price).
             On<ExtendItemInventory.Request>(ExtendItemInventory.ProtocolCode, (c, r) =>
             {

@@ -108,6 +108,12 @@ namespace Game.Tests
 
         static CharacterInfo Me { get { return EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID); } }
 
+        // The bag's superior weapons that a sale or decomposition of several takes (not worn, not locked).
+        static System.Collections.Generic.IEnumerable<ItemInfo> Superior()
+        {
+            return Me.ItemRack.Where(i => (int)i.Grade == 2 && !i.IsEquipCheck && !i.IsLock && i.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Weapon);
+        }
+
         // The server's character: its worn items and its bag.
         System.Tuple<PelveBex.EvilOfDarkness.Protocol.Common.Data.PlayerCharacter, PelveBex.EvilOfDarkness.Protocol.Common.Data.EquipmentItem[]> Server()
         {
@@ -189,7 +195,7 @@ namespace Game.Tests
         }
 
         // Two superior axes (the grade slider's second grade) sold at once: the inventory's sale of several, the weapons of
-        // the second grade ticked, the reward their two prices; the server takes both. With nothing ticked, its message.
+        // the second grade ticked, the reward their prices; the server takes them. With nothing ticked, its message.
         [Fact]
         public void TwoSuperiorAxesAreSoldAtOnce()
         {
@@ -211,12 +217,13 @@ namespace Game.Tests
             var superior = popup.m_GradeItemSlots.Single(g => g.gradeValue == 2);
             superior.toggle.value = true;
             superior.OnToggleSelect();
-            Assert.Equal("1,600", popup.m_LabelBtnItemSalesReward.text);
+            int price = 800 * Superior().Count(); // the two, and any other superior weapon in the bag
+            Assert.Equal(price.ToString("#,##0"), popup.m_LabelBtnItemSalesReward.text);
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             popup.OnClickItemSales();
             Assert.True(RunUntil(() => axes.All(a => !Me.ItemRack.Contains(a)) && inventory.m_InvenMultiSalesPopup == null));
-            Assert.Equal(gold + 1600, Me.GetWorthesItemCount(eEquipType.Gold));
-            Assert.Equal(held + 1600, Server().Item1.worthCore.moneyGamePlay);
+            Assert.Equal(gold + price, Me.GetWorthesItemCount(eEquipType.Gold));
+            Assert.Equal(held + price, Server().Item1.worthCore.moneyGamePlay);
         }
 
         // Iron ore from the developer's panel (5 of them), sold 3 from the inventory's others tab: the goods' sale pop-up,
@@ -276,12 +283,12 @@ namespace Game.Tests
         }
 
         // Two superior axes decomposed at once: the inventory's decomposition of several, the second grade's weapons ticked;
-        // the server takes both for 1 essence each.
+        // the server takes them for 1 essence each.
         [Fact]
         public void TwoSuperiorAxesAreDecomposedAtOnce()
         {
             var axes = new[] { Cheat("TabWeapon", "강철 도끼", 1f), Cheat("TabWeapon", "강철 도끼", 1f) };
-            int essence = Me.FindWorthes(150000101).Count;
+            int essence = Me.FindWorthes(150000101).Count, count = Superior().Count(); // the two, and any other superior weapon in the bag
             var inventory = Inventory(axes[0]);
             EodStateManager.Get.OutState(); // the axe's pop-up closed
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
@@ -294,8 +301,8 @@ namespace Game.Tests
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             popup.OnClickItemDecomposition();
             Assert.True(RunUntil(() => inventory.m_InvenWorkResultPopup != null));
-            Assert.Equal(2, inventory.m_InvenWorkResultPopup.m_ItemInfo.Count);
-            Assert.Equal(essence + 2, Me.FindWorthes(150000101).Count);
+            Assert.Equal(count, inventory.m_InvenWorkResultPopup.m_ItemInfo.Count);
+            Assert.Equal(essence + count, Me.FindWorthes(150000101).Count);
             Assert.DoesNotContain(Server().Item2, i => axes.Any(a => a.ID == i.itemId));
             Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.InvenWorkResultPopup && !EodStateManager.Get.Delay));
             inventory.m_InvenWorkResultPopup.OnClickOK();
@@ -330,6 +337,78 @@ namespace Game.Tests
             Assert.Equal("더 이상 인벤토리를 확장할 수 없습니다.", EodUISystemMessage.Get.messageLabel.text);
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             EodUISystemMessage.Get.OnOK();
+        }
+
+        // Two axes made at their upgrade limit (level 10) composed from the first one's pop-up: the other picked from the list
+        // of its grade and level, the confirmation, then the ItemCombine row's superior axe at level 0 in the first one's place,
+        // the other gone, for DefaultValue 1003001 x 1^2 = 1,000 gold.
+        [Fact]
+        public void TwoAxesAtTheirLimitAreComposedIntoASuperiorAxe()
+        {
+            var axes = new[] { Cheat("TabWeapon", "강철 도끼", level: 0.5f), Cheat("TabWeapon", "강철 도끼", level: 0.5f) };
+            int gold = Me.GetWorthesItemCount(eEquipType.Gold), held = Server().Item1.worthCore.moneyGamePlay;
+            var inventory = Inventory(axes[0]);
+            Assert.True(inventory.m_InvenSelectItemInfo.m_BtnItemComposition.activeSelf);
+            inventory.m_InvenSelectItemInfo.OnClickInvenItemComposition();
+            var popup = inventory.m_InvenCompositionPopup;
+            Assert.Equal("1,000", popup.m_LabelBtnCompositionCostValue.text);
+            inventory.m_CompositionItemList.Single(s => s.m_itemInfo == axes[1]).GetComponent<UIToggle>().value = true; // the other axe picked
+            Assert.True(RunUntil(() => popup.m_BtnComposition.activeSelf && !EodStateManager.Get.Delay));
+            popup.OnClickComposition();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodUISystemMessage.Get.OnOK();
+            Assert.True(RunUntil(() => inventory.m_InvenWorkResultPopup != null));
+            var made = inventory.m_InvenWorkResultPopup.m_ItemInfo;
+            Assert.Equal(new[] { 151101003, 0 }, new[] { (int)made.GeneralTypeCode, (int)made.EnhanceLevel });
+            Assert.Equal(axes[0].ID, made.ID);
+            Assert.DoesNotContain(axes[1], Me.ItemRack);
+            Assert.Equal(gold - 1000, Me.GetWorthesItemCount(eEquipType.Gold));
+            Assert.Equal(held - 1000, Server().Item1.worthCore.moneyGamePlay);
+            Assert.DoesNotContain(Server().Item2, i => i.itemId == axes[1].ID);
+            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.InvenWorkResultPopup && !EodStateManager.Get.Delay));
+            inventory.m_InvenWorkResultPopup.OnClickOK();
+            EodStateManager.Get.OutState(); // the composition's list closed
+        }
+
+        // An axe at its upgrade limit promoted from its pop-up: without the 5 weapon promotion stones it needs (DefaultValue
+        // 1003003 x 2^0), its message; with 5 made on the developer's panel, it becomes its promotionItemCode, the superior axe,
+        // for the stones and 1003002 x 1^2 = 2,000 gold.
+        [Fact]
+        public void AnAxeAtItsLimitIsPromotedWithItsStones()
+        {
+            var axe = Cheat("TabWeapon", "강철 도끼", level: 0.5f);
+            var info = Select(axe);
+            info.OnClickInvenItemPromotion();
+            var popup = info.m_InvenPromotionPopup;
+            Assert.Equal(new[] { "5", "2,000" }, new[] { popup.m_LabelNeedPromotionItemValue.text, popup.m_LabelNeedGoldValue.text });
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            popup.OnClickItemPromotion();
+            Assert.Equal("승급에 필요한 재료가 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodUISystemMessage.Get.OnOK();
+            EodStateManager.Get.OutState(); // the promotion pop-up
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodStateManager.Get.OutState(); // the axe's pop-up
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodStateManager.Get.OutState(); // the inventory
+
+            var stones = Cheat("TabOthers", "무기 승급석", count: 5);
+            int gold = Me.GetWorthesItemCount(eEquipType.Gold), held = Server().Item1.worthCore.moneyGamePlay;
+            var inventory = Inventory(axe);
+            inventory.m_InvenSelectItemInfo.OnClickInvenItemPromotion();
+            popup = inventory.m_InvenSelectItemInfo.m_InvenPromotionPopup;
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            popup.OnClickItemPromotion();
+            Assert.True(RunUntil(() => inventory.m_InvenWorkResultPopup != null));
+            var made = inventory.m_InvenWorkResultPopup.m_ItemInfo;
+            Assert.Equal(new[] { 151101003, 0 }, new[] { (int)made.GeneralTypeCode, (int)made.EnhanceLevel });
+            Assert.Equal("승급 성공", inventory.m_InvenWorkResultPopup.m_LabelResultTitle.text);
+            Assert.Equal(0, stones.Count);
+            Assert.Equal(gold - 2000, Me.GetWorthesItemCount(eEquipType.Gold));
+            Assert.Equal(held - 2000, Server().Item1.worthCore.moneyGamePlay);
+            Assert.Equal(151101003, Server().Item2.Single(i => i.itemId == axe.ID).itemCode);
+            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.InvenWorkResultPopup && !EodStateManager.Get.Delay));
+            inventory.m_InvenWorkResultPopup.OnClickOK();
         }
     }
 }
