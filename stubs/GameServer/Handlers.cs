@@ -41,6 +41,7 @@ namespace GameServer
             AddGame();
             AddMore();
             AddAchievements();
+            AddGuilds();
             AddItems();
         }
 
