@@ -31,7 +31,7 @@ namespace GameServer
 
         static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
 
-        // A new bag item of the code (an item without a row has none): its random options drawn from the OptionItemRandom rows of the Item row's randomOptionGroup
+        // A new bag item of the code (an item without a row has none): its random options, open to change (Type1), drawn from the OptionItemRandom rows of the Item row's randomOptionGroup
         // (columns 38;39: group, count), each row by its optionRate, its value from min to max in steps of interval.
         EquipmentItem NewItem(int code, int enhanceLevel)
         {
@@ -47,7 +47,8 @@ namespace GameServer
                 options.Add(RandomOption(pick));
             }
             return new EquipmentItem { itemId = world.NextId(), itemCode = code, enhanceLevel = enhanceLevel, amount = 1, fixedOptions = new ItemOption[0],
-                randomOptions = options.ToArray(), runestoneOptions = new ItemOption[0], optionChangeNominates = new ItemOption[0] };
+                randomOptions = options.ToArray(), runestoneOptions = new ItemOption[0], optionChangeNominates = new ItemOption[0],
+                optionChangeType = (sbyte)(options.Count > 0 ? PelveBex.EvilOfDarkness.Define.Item.eOptionChangeType.Type1 : PelveBex.EvilOfDarkness.Define.Item.eOptionChangeType.None) };
         }
 
         // An OptionItemRandom row's option (optionRandomGroupId;optionDivision;optionRank;optionAdjustType;optionDataType;min;max;interval;rate).
@@ -174,6 +175,48 @@ namespace GameServer
                 item.itemCode = int.Parse(row[46]);
                 item.enhanceLevel = 0;
                 return new PromoteItem.Response { promotedItem = item };
+            });
+
+            // A random option changed: for the RandomOptionChange row of the item's randomOptionGroup (column 38; code;group;equipType;
+            // itemDivision;itemGrade;grade;gemNeedItem1;gemItemCount1;chargeCost;...) in gems (advanced) or gold, three candidates drawn
+            // from the group's other options for the chosen one (Type2: waiting for the choice), counted.
+            On<EnchantItem.Request>(EnchantItem.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                var item = FindItem(character, r.targetItemId);
+                var row = ItemRow(item.itemCode);
+                var change = World.Table("RandomOptionChange").Values.FirstOrDefault(x => x[1] == row[38]);
+                if (change == null || !item.randomOptions.Any(o => o.divisionCode == r.targetRandomOptionDivision)) throw new Fail(Results.BadParameter);
+                int goods = r.isAdvanced ? (int)eEquipType.Gem : (int)eEquipType.Gold, price = int.Parse(change[r.isAdvanced ? 7 : 8]);
+                if (GetWorth(account, character, goods) < price) throw new Fail(Results.NotEnoughPoint);
+                SetWorth(account, character, goods, GetWorth(account, character, goods) - price);
+                var group = World.Table("OptionItemRandom", 1).Values.Where(o => o[0] == row[38] && !item.randomOptions.Any(x => x.divisionCode == int.Parse(o[1]) && x.divisionCode != r.targetRandomOptionDivision)).ToList();
+                item.optionChangeNominates = group.OrderBy(o => itemRandom.Next()).Take(3).Select(RandomOption).ToArray();
+                item.optionChangeType = (sbyte)PelveBex.EvilOfDarkness.Define.Item.eOptionChangeType.Type2;
+                item.optionChangeTarget = r.targetRandomOptionDivision;
+                item.optionChangeCount++;
+                return new EnchantItem.Response { optionChangeType = item.optionChangeType, optionChangeNominates = item.optionChangeNominates, optionChangeTarget = item.optionChangeTarget,
+                    optionChangeCount = item.optionChangeCount };
+            });
+
+            // The candidate chosen (isChange: the candidate of that division takes the changed option's place) or the option kept;
+            // the candidates removed, the item open to change again.
+            On<ApplyEnchantOption.Request>(ApplyEnchantOption.ProtocolCode, (c, r) =>
+            {
+                var item = FindItem(CharacterOf(c, r), r.targetItemId);
+                if (item.optionChangeType != (sbyte)PelveBex.EvilOfDarkness.Define.Item.eOptionChangeType.Type2) throw new Fail(Results.BadParameter);
+                if (r.isChange)
+                {
+                    var chosen = item.optionChangeNominates.FirstOrDefault(o => o.divisionCode == r.targetRandomOptionDivision);
+                    if (chosen == null) throw new Fail(Results.BadParameter);
+                    item.randomOptions = item.randomOptions.Select(o => o.divisionCode == item.optionChangeTarget ? chosen : o).ToArray();
+                    item.optionChangeTarget = chosen.divisionCode;
+                }
+                item.optionChangeNominates = new ItemOption[0];
+                item.optionChangeType = (sbyte)PelveBex.EvilOfDarkness.Define.Item.eOptionChangeType.Type1;
+                return new ApplyEnchantOption.Response { randomOptions = item.randomOptions, optionChangeType = item.optionChangeType, optionChangeNominates = item.optionChangeNominates,
+                    optionChangeTarget = item.optionChangeTarget, optionChangeCount = item.optionChangeCount };
             });
 
             // The next InvenExtend grade, for its price in its goods (extendGrade;increaseValue;accumulateValue;equipType;price).

@@ -410,5 +410,43 @@ namespace Game.Tests
             Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.InvenWorkResultPopup && !EodStateManager.Get.Delay));
             inventory.m_InvenWorkResultPopup.OnClickOK();
         }
+
+        // A new axe's random option (OptionItemRandom group 1) changed from its pop-up: the option picked, the change for gems
+        // refused for want of them (the RandomOptionChange row asks 1,000), then paid in gold (500): three candidates of the
+        // group's other options; one chosen takes the option's place, on the server too.
+        [Fact]
+        public void AnAxesRandomOptionIsChangedForGold()
+        {
+            var axe = Cheat("TabWeapon", "강철 도끼");
+            var option = axe.RandomOptionList.Single();
+            var info = Select(axe);
+            Assert.True(info.m_BtnOptionChange.activeSelf);
+            info.OnClickOptionChange();
+            var popup = Unit<EodUIInvenOptionChangePopup>("InvenOptionChangePopup");
+            var assigned = popup.m_UITableAssignedOption.GetComponentsInChildren<EodUIInvenOptionChangeSlot>().Single();
+            assigned.GetComponent<UIToggle>().value = true;
+            assigned.OnToggleOptionSlot();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            popup.OnClickOptionChangeByGem();
+            Assert.Equal("보석이 부족합니다. 상점으로 이동하시겠습니까?", EodUISystemMessage.Get.messageLabel.text);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodUISystemMessage.Get.OnCancel();
+
+            int gold = Me.GetWorthesItemCount(eEquipType.Gold), held = Server().Item1.worthCore.moneyGamePlay;
+            popup.OnClickOptionChangeByGold();
+            Assert.True(RunUntil(() => axe.OptionChangeNominates.Count == 3 && popup.m_btnOptionSelect.activeSelf));
+            Assert.Equal(gold - 500, Me.GetWorthesItemCount(eEquipType.Gold));
+            Assert.Equal(held - 500, Server().Item1.worthCore.moneyGamePlay);
+            var candidate = popup.m_UITableChangeOption.GetComponentsInChildren<EodUIInvenOptionChangeSlot>().First(s => s.OptionData.optionDivision != option.optionDivision);
+            candidate.GetComponent<UIToggle>().value = true;
+            candidate.OnToggleOptionSlot();
+            popup.OnClickOptionSelect();
+            Assert.True(RunUntil(() => axe.RandomOptionList.Single().optionDivision == candidate.OptionData.optionDivision));
+            Assert.Equal((float)candidate.OptionData.value, (float)axe.RandomOptionList.Single().value);
+            var server = Server().Item2.Single(i => i.itemId == axe.ID).randomOptions.Single();
+            Assert.Equal(new[] { (float)candidate.OptionData.optionDivision, (float)candidate.OptionData.value }, new[] { (float)server.divisionCode, server.value });
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            popup.OnClickClose();
+        }
     }
 }
