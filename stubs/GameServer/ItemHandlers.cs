@@ -219,6 +219,40 @@ namespace GameServer
                     optionChangeTarget = item.optionChangeTarget, optionChangeCount = item.optionChangeCount };
             });
 
+            // Crafting a CraftItem row craftCount times (craftId;craftTagMenu;craftTagTexCode;craftButtonMenu;craftButtonTextCode;
+            // craftButtonOrder;resultItemId;craftRate;craftSetLimit;resultItemCountMin;resultItemCountMax;craftMaterialGroupId;craftCost;
+            // craftMateriaNeedType): each time its CraftMaterial group's materials and craftCost gold, craftRate percent to succeed
+            // with min to max of the result.
+            On<CraftItem.Request>(CraftItem.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                string[] craft;
+                if (!World.Table("CraftItem").TryGetValue(r.craftId, out craft)) throw new Fail(Results.BadParameter);
+                if (r.craftCount < 1 || r.craftCount > int.Parse(craft[8])) throw new Fail(PelveBex.EvilOfDarkness.Result.eCode.CRAFT_COUNT_ERROR);
+                var materials = World.Table("CraftMaterial", 3).Values.Where(m => m[0] == craft[11]).Select(m => new Worth(int.Parse(m[3]), int.Parse(m[4]) * r.craftCount)).ToArray();
+                if (materials.Any(m => GetWorth(account, character, m.worthCode) < m.amount)) throw new Fail(PelveBex.EvilOfDarkness.Result.eCode.TOO_MANY_MATERIAL);
+                int gold = int.Parse(craft[12]) * r.craftCount;
+                if (character.Data.worthCore.moneyGamePlay < gold) throw new Fail(PelveBex.EvilOfDarkness.Result.eCode.WORTHES_NOT_ENOUGH);
+                foreach (var m in materials) SetWorth(account, character, m.worthCode, GetWorth(account, character, m.worthCode) - m.amount);
+                character.Data.worthCore.moneyGamePlay -= gold;
+                int made = 0, success = 0, result = int.Parse(craft[6]);
+                for (int i = 0; i < r.craftCount; i++)
+                    if (itemRandom.Next(100) < int.Parse(craft[7])) { success++; made += itemRandom.Next(int.Parse(craft[9]), int.Parse(craft[10]) + 1); }
+                SetWorth(account, character, result, GetWorth(account, character, result) + made);
+                return new CraftItem.Response { successCount = success, resultItemId = result, resultItemCount = made, consumedMaterials = materials.Select(m => new Material(m)).ToArray() };
+            });
+
+            // A held potion set for use in stages (or taken off): the character's one equipped potion.
+            On<TogglePotion.Request>(TogglePotion.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                if (r.equip && GetWorth(account, character, r.potionGtc) < 1) throw new Fail(Results.NotEnoughPoint);
+                character.Data.basicInfo.equippedPotionGtc = r.equip ? r.potionGtc : 0;
+                return new TogglePotion.Response { equippedPotionGtc = character.Data.basicInfo.equippedPotionGtc };
+            });
+
             // The next InvenExtend grade, for its price in its goods (extendGrade;increaseValue;accumulateValue;equipType;price).
             On<ExtendItemInventory.Request>(ExtendItemInventory.ProtocolCode, (c, r) =>
             {

@@ -106,6 +106,17 @@ namespace Game.Tests
 
         EodUIInvenSelectItemInfo Select(ItemInfo item) { return Inventory(item).m_InvenSelectItemInfo; }
 
+        // A press the window answers with a message (a refusal or a confirmation): the message shown, then its OK (its cancel
+        // where it offers the shop).
+        void Told(System.Action press, string message, bool cancel = false)
+        {
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            press();
+            Assert.Equal(message, EodUISystemMessage.Get.messageLabel.text);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            if (cancel) EodUISystemMessage.Get.OnCancel(); else EodUISystemMessage.Get.OnOK();
+        }
+
         static CharacterInfo Me { get { return EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID); } }
 
         // The bag's superior weapons that a sale or decomposition of several takes (not worn, not locked).
@@ -160,10 +171,7 @@ namespace Game.Tests
             Assert.True(info.m_SpriteBtnLockActive.activeSelf);
             Assert.False(info.m_BtnItemItemSale.activeSelf);
             Assert.True(Server().Item2.Single(i => i.itemId == axe.ID).locked);
-            info.OnClickInvenItemItemSale();
-            Assert.Equal("잠긴 아이템은 판매할 수 없습니다.", EodUISystemMessage.Get.messageLabel.text);
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            EodUISystemMessage.Get.OnOK();
+            Told(() => info.OnClickInvenItemItemSale(), "잠긴 아이템은 판매할 수 없습니다.");
 
             info.OnClickLockIcon();
             Assert.True(RunUntil(() => !axe.IsLock));
@@ -207,11 +215,7 @@ namespace Game.Tests
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             inventory.OnClickMultiSell();
             var popup = inventory.m_InvenMultiSalesPopup;
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            popup.OnClickItemSales();
-            Assert.Equal("판매할 아이템을 선택하세요.", EodUISystemMessage.Get.messageLabel.text);
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            EodUISystemMessage.Get.OnOK();
+            Told(() => popup.OnClickItemSales(), "판매할 아이템을 선택하세요.");
 
             popup.OnClickCatagoryToggles(); // the weapon category, set by the tab
             var superior = popup.m_GradeItemSlots.Single(g => g.gradeValue == 2);
@@ -256,11 +260,7 @@ namespace Game.Tests
             int essence = Me.FindWorthes(150000101).Count;
             var inventory = Inventory(axe);
             inventory.m_InvenSelectItemInfo.OnClickDecomposition();
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            inventory.m_InvenSelectItemInfo.m_InvenSingleDecompositionPopup.OnClickItemDecomposition();
-            Assert.Equal("+5 강화된 아이템입니다. 분해하시겠습니까?", EodUISystemMessage.Get.messageLabel.text);
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            EodUISystemMessage.Get.OnOK();
+            Told(() => inventory.m_InvenSelectItemInfo.m_InvenSingleDecompositionPopup.OnClickItemDecomposition(), "+5 강화된 아이템입니다. 분해하시겠습니까?");
             Assert.True(RunUntil(() => inventory.m_InvenWorkResultPopup != null));
             Assert.Equal(new[] { "분해 성공", "20" }, new[] { inventory.m_InvenWorkResultPopup.m_LabelResultTitle.text, inventory.m_InvenWorkResultPopup.m_ItemInfo.Count.ToString() });
             Assert.Equal(essence + 20, Me.FindWorthes(150000101).Count);
@@ -275,10 +275,7 @@ namespace Game.Tests
         {
             IntoTheLobby();
             var body = Me.ItemRack.Single(i => i.IsEquipCheck && i.EquipType == eEquipType.Body);
-            Inventory(body).m_InvenSelectItemInfo.OnClickDecomposition();
-            Assert.Equal("착용 중인 아이템은 분해할 수 없습니다.", EodUISystemMessage.Get.messageLabel.text);
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            EodUISystemMessage.Get.OnOK();
+            Told(() => Inventory(body).m_InvenSelectItemInfo.OnClickDecomposition(), "착용 중인 아이템은 분해할 수 없습니다.");
             Assert.Contains(Server().Item1.basicInfo.equippedItems, i => i.itemId == body.ID);
         }
 
@@ -332,11 +329,7 @@ namespace Game.Tests
                 Assert.Equal(gold, Me.GetWorthesItemCount(eEquipType.Gold));
             }
             Assert.Equal(2, Server().Item1.detailInfo.itemInventoryExtensionGrade);
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            inventory.OnClickInventoryExtension();
-            Assert.Equal("더 이상 인벤토리를 확장할 수 없습니다.", EodUISystemMessage.Get.messageLabel.text);
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            EodUISystemMessage.Get.OnOK();
+            Told(() => inventory.OnClickInventoryExtension(), "더 이상 인벤토리를 확장할 수 없습니다.");
         }
 
         // Two axes made at their upgrade limit (level 10) composed from the first one's pop-up: the other picked from the list
@@ -381,11 +374,7 @@ namespace Game.Tests
             info.OnClickInvenItemPromotion();
             var popup = info.m_InvenPromotionPopup;
             Assert.Equal(new[] { "5", "2,000" }, new[] { popup.m_LabelNeedPromotionItemValue.text, popup.m_LabelNeedGoldValue.text });
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            popup.OnClickItemPromotion();
-            Assert.Equal("승급에 필요한 재료가 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            EodUISystemMessage.Get.OnOK();
+            Told(() => popup.OnClickItemPromotion(), "승급에 필요한 재료가 부족합니다.");
             EodStateManager.Get.OutState(); // the promotion pop-up
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             EodStateManager.Get.OutState(); // the axe's pop-up
@@ -426,11 +415,7 @@ namespace Game.Tests
             var assigned = popup.m_UITableAssignedOption.GetComponentsInChildren<EodUIInvenOptionChangeSlot>().Single();
             assigned.GetComponent<UIToggle>().value = true;
             assigned.OnToggleOptionSlot();
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            popup.OnClickOptionChangeByGem();
-            Assert.Equal("보석이 부족합니다. 상점으로 이동하시겠습니까?", EodUISystemMessage.Get.messageLabel.text);
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            EodUISystemMessage.Get.OnCancel();
+            Told(() => popup.OnClickOptionChangeByGem(), "보석이 부족합니다. 상점으로 이동하시겠습니까?", cancel: true);
 
             int gold = Me.GetWorthesItemCount(eEquipType.Gold), held = Server().Item1.worthCore.moneyGamePlay;
             popup.OnClickOptionChangeByGold();
@@ -447,6 +432,59 @@ namespace Game.Tests
             Assert.Equal(new[] { (float)candidate.OptionData.optionDivision, (float)candidate.OptionData.value }, new[] { (float)server.divisionCode, server.value });
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             popup.OnClickClose();
+        }
+
+        // Two healing potions crafted in the lobby's craft window from 4 iron ore made on the developer's panel: the potion tab, its
+        // recipe (CraftItem row 1: 2 ore and 100 gold a potion, always made), the slider at its most, 2: the ore and 200 gold taken,
+        // 2 potions held, as the result pop-up says. With no ore left, the craft is refused with its message.
+        [Fact]
+        public void TwoHealingPotionsAreCraftedFromIronOre()
+        {
+            var ore = Cheat("TabOthers", "철광석", count: 4);
+            int potions = Me.FindWorthes(160101001)?.Count ?? 0, gold = Me.GetWorthesItemCount(eEquipType.Gold), held = Server().Item1.worthCore.moneyGamePlay;
+            Unit<EodUILobby>("Lobby").OnClickItemCraft();
+            var window = Unit<EodUIItemCraftWindow>("ItemCraftWindow");
+            window.m_potionTab.value = true;
+            window.ClickPotionTab();
+            var tab = window.m_craftToggleList.Single();
+            Assert.Equal("회복 물약", tab.m_labelButtonName.text);
+            tab.m_toggleButton.value = true;
+            tab.OnClickSlot();
+            var recipe = window.m_craftButtonList.Single();
+            recipe.m_toggleButton.value = true;
+            recipe.OnClickSlot();
+            window.m_sliderCraftItemCount.value = 1f;
+            window.SkillPointSliderControl(); // the slider's change
+            Assert.Equal(new[] { "2", "200" }, new[] { window.m_labelsliderCraftItem.text, window.m_labelMakePrice.text });
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            window.OnClickMakeItem();
+            EodUICraftItemResultPopup result = null;
+            Assert.True(RunUntil(() => (result = Unit<EodUICraftItemResultPopup>("CraftItemResultPopup")) != null && result.Visible));
+            Assert.Equal("회복 물약 2개를 만들었습니다. (2번 중 2번 성공)", result.m_labelResultCraftItemDesc.text);
+            Assert.Equal(new[] { 0, potions + 2, gold - 200 }, new[] { ore.Count, Me.FindWorthes(160101001).Count, Me.GetWorthesItemCount(eEquipType.Gold) });
+            Assert.Equal(held - 200, Server().Item1.worthCore.moneyGamePlay);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            result.OnClickCraftItemResultBack();
+
+            Told(() => window.OnClickMakeItem(), "제작에 필요한 재료가 부족합니다.");
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            window.OnClickCraftWindowBack();
+        }
+
+        // A healing potion (one made on the developer's panel) set for use from the inventory's others tab, as a stage uses it: the
+        // server keeps it as the character's potion, the pop-up offers to take it off; taken off, none is set.
+        [Fact]
+        public void AHealingPotionIsSetForUseAndTakenOff()
+        {
+            var potion = Cheat("TabOthers", "회복 물약", count: 1);
+            var info = Inventory(potion).m_InvenSelectOthersItemInfo;
+            Assert.True(info.m_btnEquipConsume.activeSelf);
+            info.OnClickEquipConsume();
+            Assert.True(RunUntil(() => potion.IsEquipCheck && info.m_btnClearConsume.activeSelf));
+            Assert.Equal(160101001, Server().Item1.basicInfo.equippedPotionGtc);
+            info.OnClickClearConsume();
+            Assert.True(RunUntil(() => !potion.IsEquipCheck && info.m_btnEquipConsume.activeSelf));
+            Assert.Equal(0, Server().Item1.basicInfo.equippedPotionGtc);
         }
     }
 }
