@@ -400,9 +400,9 @@ namespace Game.Tests
             inventory.m_InvenWorkResultPopup.OnClickOK();
         }
 
-        // A new axe's random option (OptionItemRandom group 1) changed from its pop-up: the option picked, the change for gems
-        // refused for want of them (the RandomOptionChange row asks 1,000), then paid in gold (500): three candidates of the
-        // group's other options; one chosen takes the option's place, on the server too.
+        // A new axe's random option (OptionItemRandom group 1) changed from its pop-up: the option picked, its description read,
+        // the change for gems refused for want of them (the RandomOptionChange row asks 1,000), then paid in gold (500): three
+        // candidates of the group's other options; one chosen takes the option's place, on the server too.
         [Fact]
         public void AnAxesRandomOptionIsChangedForGold()
         {
@@ -415,6 +415,11 @@ namespace Game.Tests
             var assigned = popup.m_UITableAssignedOption.GetComponentsInChildren<EodUIInvenOptionChangeSlot>().Single();
             assigned.GetComponent<UIToggle>().value = true;
             assigned.OnToggleOptionSlot();
+            popup.OnClickOptionDescription(); // the description pop-up
+            var description = Unit<EodUIInvenOptionDescriptionPopup>("InvenOptionDescriptionPopup");
+            Assert.Equal("옵션 변경 안내", description.labelTitleName.text);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            description.OnClickClose();
             Told(() => popup.OnClickOptionChangeByGem(), "보석이 부족합니다. 상점으로 이동하시겠습니까?", cancel: true);
 
             int gold = Me.GetWorthesItemCount(eEquipType.Gold), held = Server().Item1.worthCore.moneyGamePlay;
