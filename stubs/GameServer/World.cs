@@ -40,6 +40,7 @@ namespace GameServer
         public readonly Dictionary<int, int> Worthes = new Dictionary<int, int>();
         public readonly List<Skill> Skills = new List<Skill>();
         public readonly List<Servant> Servants = new List<Servant>();
+        public readonly HashSet<sbyte> ServantRewards = new HashSet<sbyte>(); // the summon grades whose collection reward is claimed
         public readonly List<GuardianStone> GuardianStones = new List<GuardianStone>();
         public readonly List<AvatarItem> AvatarItems = new List<AvatarItem>();
         public readonly List<Achievement> Achievements = new List<Achievement>();
@@ -53,7 +54,7 @@ namespace GameServer
     {
         // What a new player and a new character start with (the game-data tables of the client ship
         // empty, so the stand-in keeps its own starting purse).
-        public const int StartGold = 10000, StartGems = 100, StartAdmission = 20, StartEssence = 100, EssenceCode = 150000101;
+        public const int StartGold = 10000, StartGems = 1000, StartAdmission = 20, StartEssence = 100, EssenceCode = 150000101;
         // A new character's equipment, worn (the client's PlayerDataGenerator.MakeBaseEquipItem): for class c of 0..3 the
         // items 15g kkk 001 of group g = 1 + c (class 3 shares group 3), one a slot kkk -> equip type. Its essence is the
         // stand-in's own starting purse.
@@ -88,7 +89,7 @@ namespace GameServer
 
         public Account ByAuth(ulong number) { return Accounts.FirstOrDefault(a => a.AuthenticationNumber == number); }
         public Account ByUser(ulong userId) { return Accounts.FirstOrDefault(a => a.Player.userId == userId); }
-        public Account ByNickname(string name) { return Accounts.FirstOrDefault(a => a.Player.nickname == name); }
+        public Account ByNickname(string name) { return string.IsNullOrEmpty(name) ? null : Accounts.FirstOrDefault(a => a.Player.nickname == name); }
 
         // A guest account is found by its serial code (the client keeps it as the account name).
         public Account ByRelation(sbyte relation, string name)
@@ -102,7 +103,7 @@ namespace GameServer
             var account = new Account { Relation = relation, SerialCode = NewToken(16), AuthenticationNumber = NewAuthenticationNumber() };
             account.Name = string.IsNullOrEmpty(name) ? account.SerialCode : name;
             ulong userId = NextId();
-            account.Player = new Player { userId = userId, nickname = "Player" + userId, moneyGameCash = StartGems, enableToChangeNickname = true, guardianLevel = 1 };
+            account.Player = new Player { userId = userId, nickname = string.Empty, moneyGameCash = StartGems, enableToChangeNickname = true, guardianLevel = 1 }; // no nickname: the player types it
             Accounts.Add(account);
             return account;
         }

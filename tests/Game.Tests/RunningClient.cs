@@ -58,21 +58,10 @@ namespace Game.Tests
                 }
                 return;
             }
-            TakeDownTheWorld();
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "LoginFlowTests");
-            PlayerPrefs.Reload();
-            PlayerPrefs.DeleteAll();
-            new Thread(() => GameServer.Program.Main(new string[0])) { IsBackground = true }.Start();
-            Program.CheatEditor = true; // the lobby's developer panels, where tests get items beyond the starting ones
-            Program.Start();
-
-            AgreeToTheTerms();
-            var login = Unit<EodUIIntro>("Intro").pcLogin;
-            login.inputEnterID.value = "player" + Environment.TickCount % 100000;
-            login.inputEnterPassword.value = "secret1";
-            login.OnClickLogin();
-            Assert.Single(Unit<EodUIIntro>("Intro").m_serverListPopup.m_serverList).OnClickServerConnect();
-
+            // A new account has no nickname yet: the character window opens the name window, where the player types one.
+            var name = ANewPlayersNameWindow();
+            TypeIn(name.m_InputCharacterName, "Hero" + Environment.TickCount % 100000);
+            name.OnClickcharacterNameSelect();
             EodUICharacterSelect select = null;
             Assert.True(RunUntil(() => (select = Unit<EodUICharacterSelect>("SelectCharacter")) != null && select.nowSelectSlotIndex == 0));
             select.OnStartGamePlay();
@@ -94,13 +83,63 @@ namespace Game.Tests
             Assert.True(RunUntil(() => IgaworksUnityPluginAOS.Calls.Contains(popUp)));
         }
 
-        // The start's terms screen, both boxes ticked and agreed: the login follows.
-        protected void AgreeToTheTerms()
+        // The start with a new player's preferences (or, on a second start, those kept at quit) and the servers' stand-in
+        // (its world kept from an earlier start in this run); the terms agreed: the PC login.
+        protected EodUILoginPC TheLoginScreen(bool secondStart = false)
         {
-            Assert.True(RunUntil(() => Unit<EodUIAccessTerms>("AccessTerms") != null));
+            if (secondStart) PlayerLoop.Quit(); // the player quits the first: the preferences are written
+            TakeDownTheWorld();
+            PlayerLoop.QuitRequested = false;
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "LoginFlowTests");
+            PlayerPrefs.Reload();
+            if (!secondStart) PlayerPrefs.DeleteAll();
+            new Thread(() => GameServer.Program.Main(new string[0])) { IsBackground = true }.Start();
+            Program.CheatEditor = true; // the lobby's developer panels, where tests get items beyond the starting ones
+            Program.Start();
+            return AgreeToTheTerms();
+        }
+
+        // The start's terms screen, both boxes ticked and agreed: the login follows.
+        protected EodUILoginPC AgreeToTheTerms()
+        {
+            Assert.True(RunUntil(() => Unit<EodUIAccessTerms>("AccessTerms")?.gameObject.activeSelf == true && EodStateManager.Get.GetNowState() == eStatePosition.AccessTerms));
             var terms = Unit<EodUIAccessTerms>("AccessTerms");
             terms.toggleFirstAccessCheck.value = terms.toggleSecondAccessCheck.value = true;
             terms.OnClickAgreeAccess();
+            return Unit<EodUIIntro>("Intro").pcLogin;
+        }
+
+        // A new player at the login screen: an ID and a password typed, a server picked (the account checked, made, logged in).
+        protected EodUICharacterName ANewPlayersNameWindow()
+        {
+            var login = TheLoginScreen();
+            login.inputEnterID.value = "player" + Environment.TickCount % 100000;
+            login.inputEnterPassword.value = "secret1";
+            login.OnClickLogin();
+            Assert.Single(Unit<EodUIIntro>("Intro").m_serverListPopup.m_serverList).OnClickServerConnect();
+            Assert.True(RunUntil(() => EodUIManager.Get.GetVisible("CharacterName"))); // over the waiting screen that the login's chat ping left
+            return Unit<EodUICharacterName>("CharacterName");
+        }
+
+        // The back key and the OK of its question: from the lobby to the character window (its player data answered, a slot
+        // selected), from there to the title. The lobby's ranking notice is answered first, as it is before a player leaves.
+        protected void BackKeyAndOk<TScene>() where TScene : EodSceneBase
+        {
+            Assert.True(RunUntil(() => !EodRankServerManager.Get.m_checkRankingUserNoticeWait, 8000));
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay && !EodStateManager.Get.StopState));
+            EodStateManager.Get.OutState();
+            EodUISystemMessage.Get.OnOK();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is TScene && EodStateManager.Get.GetNowState() != eStatePosition.OkMessageButton
+                && (typeof(TScene) != typeof(EodSceneCharacterSelect) || Unit<EodUICharacterSelect>("SelectCharacter")?.nowSelectSlotIndex >= 0)));
+        }
+
+        // Text typed into an input, as a player does: the input selected, its value changed, a frame for the window to read it.
+        protected void TypeIn(UIInput input, string text)
+        {
+            input.isSelected = true;
+            input.value = text;
+            RunUntil(() => false, 2);
+            input.isSelected = false;
         }
 
         // A world that another test started is taken down, so the next one starts clean; the store stays registered with
@@ -127,11 +166,12 @@ namespace Game.Tests
             return answer;
         }
 
-        // Another player made through the client's network events: an account, its login, a character of the first class.
+        // Another player made through the client's network events: an account, its login, its nickname, a character of the first class.
         protected LoginUserByInput.Response AnotherPlayer()
         {
             var created = Ask(Ev<CreateAccountEvent>(CreateAccount.ProtocolCode), r => { r.relationType = (sbyte)eAccountRelation.Guest; r.account = string.Empty; });
             var login = Ask(Ev<LoginUserByInputEvent>(LoginUserByInput.ProtocolCode), r => { r.account = created.serialCode; r.accountRelation = (sbyte)eAccountRelation.Guest; });
+            login.nickname = Ask(Ev<ChangeNicknameEvent>(ChangeNickname.ProtocolCode), r => { r.authenticationNumber = login.authenticationNumber; r.nickname = "Other" + login.authenticationNumber % 100000; }).nickname;
             Ask(Ev<SelectPlayerCharacterEvent>(SelectPlayerCharacter.ProtocolCode), r => { r.authenticationNumber = login.authenticationNumber; r.characterClass = (sbyte)eCharacterClass.Berserker; });
             return login;
         }

@@ -1,0 +1,123 @@
+using System;
+using System.Linq;
+using PelveBex.EvilOfDarkness.Protocol.Authentication;
+using PelveBex.EvilOfDarkness.Protocol.Game;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("PlayerLoop")]
+    public class AccountTests : RunningClient
+    {
+        // A new account has no nickname: the character window opens the name window, the player types one (as the way into
+        // the lobby does) and the server keeps it.
+        [Fact]
+        public void ANewPlayerNamesTheAccountInTheNameWindow()
+        {
+            IntoTheLobby();
+            Assert.StartsWith("Hero", EodDataManager.Get.Nickname);
+            Assert.Equal(EodDataManager.Get.Nickname, PlayerData().player.nickname);
+        }
+
+        // The name window's own checks: an empty nickname and one holding a banned word are refused with their messages,
+        // and nothing is sent.
+        [Fact]
+        public void TheNameWindowRefusesAnEmptyNicknameAndABannedWord()
+        {
+            var name = ANewPlayersNameWindow();
+            name.OnClickcharacterNameSelect();
+            Assert.Equal("닉네임을 입력해주세요.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            TypeIn(name.m_InputCharacterName, "admin7");
+            name.OnClickcharacterNameSelect();
+            Assert.Equal("사용할 수 없는 단어가 들어 있는 닉네임입니다.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            Assert.Equal(string.Empty, PlayerData().player.nickname);
+            Assert.True(EodUIManager.Get.GetVisible("CharacterName"));
+        }
+
+        // A second start: the player quits, starts again (the preferences written at quit), finds the saved ID in the PC
+        // login and logs in to the account made before (found, not made again), whose character the window selects.
+        [Fact]
+        public void ASecondStartLogsInToTheAccountMadeBeforeAndFindsItsCharacter()
+        {
+            IntoTheLobby();
+            ulong made = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
+            string nickname = EodDataManager.Get.Nickname;
+            var login = TheLoginScreen(secondStart: true);
+            Assert.StartsWith("player", login.inputEnterID.value);
+            login.OnClickLogin();
+            var check = Ev<CheckAccountExistanceEvent>(CheckAccountExistance.ProtocolCode);
+            bool? found = null;
+            Assert.Single(Unit<EodUIIntro>("Intro").m_serverListPopup.m_serverList).OnClickServerConnect();
+            var checks = check.OnComplete;
+            check.OnComplete = (result, response) => { found = response.existance; checks(result, response); };
+
+            EodUICharacterSelect select = null;
+            Assert.True(RunUntil(() => (select = Unit<EodUICharacterSelect>("SelectCharacter")) != null && select.nowSelectSlotIndex == 0));
+            Assert.True(found);
+            Assert.Equal(nickname, EodDataManager.Get.Nickname);
+            Assert.Equal(made, EodDataManager.Get.GetCharacterInfo(0).CharacterID);
+        }
+
+        // A second character: from the lobby back to the character window, the second class's slot and its start: the server
+        // makes a character of that class and the lobby is entered with it. Back in the window (that character selected, as
+        // the last played), the player makes it the representative; then it plays the first normal stage.
+        [Fact]
+        public void ThePlayerMakesACharacterOfASecondClassMakesItTheRepresentativeAndPlaysIt()
+        {
+            IntoTheLobby();
+            BackKeyAndOk<EodSceneCharacterSelect>();
+            var select = Unit<EodUICharacterSelect>("SelectCharacter");
+            select.characterSlotList[1].OnClickCharacterSelect();
+            Assert.Equal(1, select.nowSelectSlotIndex);
+            entered = -1; // the next test starts a new player
+            select.OnStartGamePlay();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
+            var made = PlayerData().playerCharacters.Single(c => c.basicInfo.characterClass == 1).basicInfo.characterId;
+
+            BackKeyAndOk<EodSceneCharacterSelect>();
+            select = Unit<EodUICharacterSelect>("SelectCharacter");
+            Assert.Equal(1, select.nowSelectSlotIndex);
+            Assert.False(select.toggleRepresentCharacter.value);
+            select.OnClickSelectRepresentCharacter();
+            Assert.True(RunUntil(() => select.toggleRepresentCharacter.value));
+            Assert.Equal(made, EodDataManager.Get.m_RepresentativeCharacterID);
+            Assert.Equal(made, PlayerData().player.representativeCharacterId);
+
+            select.OnStartGamePlay();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
+            (EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance).SendNetworkGetStageNormalAccomplishmentsInAct();
+            EodUIStageSelect stages = null;
+            Assert.True(RunUntil(() => (stages = Unit<EodUIStageSelect>("StageSelect")) != null && stages.Visible));
+            stages.OnClickStageItem(stages.m_ObjActList[0].ActObject.GetComponent<EodUIStageAct>().actStageInfo[0]);
+            new EventDelegate(Unit<EodUIStageInformationPopup>("StageInformationPopup"), "OnClickStart").Execute();
+            EodSceneGamePlay play = null;
+            Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting()));
+            Assert.Equal(100200001, play.GetMyEntity().TypeCode);
+            Assert.Equal(PelveBex.EvilOfDarkness.Define.Character.eClass.DemonHunter, EodDataManager.Get.SelectedCharacter.ClassType);
+            RunUntil(() => false, 300);
+        }
+
+        // The representative button on the character that already is the representative (the first made): the window says so.
+        [Fact]
+        public void TheRepresentativeButtonOnTheRepresentativeSaysItAlreadyIs()
+        {
+            IntoTheLobby();
+            BackKeyAndOk<EodSceneCharacterSelect>();
+            entered = -1;
+            var select = Unit<EodUICharacterSelect>("SelectCharacter");
+            Assert.True(select.toggleRepresentCharacter.value);
+            select.OnClickSelectRepresentCharacter();
+            Assert.Equal("이미 대표 캐릭터입니다.", EodUISystemMessage.Get.messageLabel.text);
+        }
+
+        // The player's data as the server keeps it, asked with the login the client saved.
+        GetPlayerData.Response PlayerData()
+        {
+            var saved = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, saved));
+            return Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = ulong.Parse(saved.strAutoLoginNumber));
+        }
+    }
+}
