@@ -79,7 +79,7 @@ namespace GameServer
                 }
                 else if (!r.equip && equipped.Remove(item)) { character.Items.Add(item); item.equipType = 0; }
                 basic.equippedItems = equipped.ToArray();
-                return new ToggleItem.Response { itemId = item.equipType != 0 ? item.itemId : 0, equipType = slot };
+                return new ToggleItem.Response { itemId = item.equipType != 0 ? item.itemId : PelveBex.EvilOfDarkness.Define.Item.InvalidID, equipType = slot };
             });
 
             On<ToggleLockItem.Request>(ToggleLockItem.ProtocolCode, (c, r) =>

@@ -401,7 +401,7 @@ namespace Game.Tests
         }
 
         // A new axe's random option (OptionItemRandom group 1) changed from its pop-up: the option picked, its description read,
-        // the change for gems refused for want of them (the RandomOptionChange row asks 1,000), then paid in gold (500): three
+        // the change for gems refused for want of them (the RandomOptionChange row asks 100,000), then paid in gold (500): three
         // candidates of the group's other options; one chosen takes the option's place, on the server too.
         [Fact]
         public void AnAxesRandomOptionIsChangedForGold()
