@@ -41,6 +41,7 @@ namespace GameServer
             AddGame();
             AddMore();
             AddAchievements();
+            AddQuests();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)

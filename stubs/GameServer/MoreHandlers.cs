@@ -1,5 +1,5 @@
 // Stands in for the game's servers: more of the game server's protocol families (equipment, skills,
-// quests, admission, coupons, guild attendance, inventory, trophies and posts), by the same small rules.
+// admission, coupons, guild attendance, inventory, trophies and posts), by the same small rules.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -169,21 +169,6 @@ namespace GameServer
             });
             On<GetGuardianStones.Request>(GetGuardianStones.ProtocolCode, (c, r) => new GetGuardianStones.Response { guardianStones = CharacterOf(c, r).GuardianStones.ToArray() });
             On<GetAvatarItems.Request>(GetAvatarItems.ProtocolCode, (c, r) => new GetAvatarItems.Response { avatarItems = CharacterOf(c, r).AvatarItems.ToArray() });
-
-            On<CompleteQuest.Request>(CompleteQuest.ProtocolCode, (c, r) =>
-            {
-                var character = CharacterOf(c, r);
-                if (r.generalTypeCode <= 0) throw new Fail(Results.BadParameter);
-                character.LastQuest = new Quest { groupId = r.groupId, generalTypeCode = r.generalTypeCode, conditionCount = r.conditionCount, isCompleted = true };
-                return new CompleteQuest.Response { quest = character.LastQuest };
-            });
-            On<GetLastCompletedQuest.Request>(GetLastCompletedQuest.ProtocolCode, (c, r) => new GetLastCompletedQuest.Response { quest = CharacterOf(c, r).LastQuest });
-            On<SetupQuest.Request>(SetupQuest.ProtocolCode, (c, r) =>
-            {
-                var character = CharacterOf(c, r);
-                character.LastQuest = new Quest { groupId = r.questGroupId, generalTypeCode = r.questGtc, isCompleted = true };
-                return new SetupQuest.Response { lastCompletedQuest = character.LastQuest };
-            });
 
             On<BuyAdmission.Request>(BuyAdmission.ProtocolCode, (c, r) =>
             {

@@ -219,7 +219,6 @@ namespace PelveBex.EvilOfDarkness
 			GuildRaid,
 			Lobby,
 			Sharuan,
-			Town,
 			Cathedral,
 			GuildBattleTraining,
 			GuildMaster,
@@ -424,6 +423,7 @@ namespace PelveBex.EvilOfDarkness
 			OccupationWar = E_OCCUPATION_WAR,
 			guildraid = GuildRaid,
 			LobbyMode = Lobby,
+			Town = Lobby, // the lobby's town: the quests run there, the lobby scene is loaded in Lobby mode
 			TOWN = Town,
 			tutorial = eIGM_tutorial,
 			WorldBoss = eWorldBossStage,

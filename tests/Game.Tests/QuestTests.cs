@@ -1,0 +1,76 @@
+using System.Linq;
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+using PelveBex.EvilOfDarkness.Protocol.Game;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("PlayerLoop")]
+    public class QuestTests : RunningClient
+    {
+        // A dialogue line read to its end (the typewriter's finish) and tapped on.
+        static void Tap(EodUIQuestDialogue dialogue)
+        {
+            dialogue.OnFisishedWriterEffect();
+            dialogue.OnClickNextDialogue();
+        }
+
+        // The lobby's quest window shows the QuestData table's first quest; its dialogue, accepted (CompleteQuest); its goal, an
+        // item enhanced from the inventory it opens; its complete step's dialogue and reward window: the server posts the
+        // QuestTitleInfo reward and the window shows the next quest.
+        [Fact]
+        public void TheFirstQuestIsAcceptedMetAndCompletedAndTheNextStarts()
+        {
+            IntoTheLobby();
+            EodUIQuestMainWindow main = null;
+            Assert.True(RunUntil(() => (main = Unit<EodUIQuestMainWindow>("QuestMainWindow")) != null && main.titleQuestWindow.activeSelf));
+            Assert.Equal(new[] { "대장장이의 부탁", "대장장이와 이야기하기" }, new[] { main.labelTitleName.text, main.labelDescription.text });
+
+            main.OnClickMainQuest();
+            Assert.True(RunUntil(() => main.questDialogue.gameObject.activeSelf));
+            Assert.Equal(string.Format("[FFAE34FF][b]{0}[-][/b], 장비를 한 번 강화해 보게.", EodDataManager.Get.Nickname), main.questDialogue.labelDialogue.text);
+            Tap(main.questDialogue);
+            Assert.True(RunUntil(() => main.questAcceptWindow.gameObject.activeSelf));
+            Assert.Equal("x500 골드", main.questAcceptWindow.firstRewardIcon.labelRewardCount.text);
+            main.questAcceptWindow.OnClickAccept();
+            Assert.True(RunUntil(() => main.labelDescription.text == "장비 강화하기"));
+
+            // The goal: the quest opens the inventory, the starting weapon is enhanced one level.
+            main.OnClickMainQuest();
+            EodUIItemInventory inventory = null;
+            Assert.True(RunUntil(() => (inventory = Unit<EodUIItemInventory>("ItemInventory")) != null && inventory.gameObject.activeSelf));
+            inventory.m_WeaponTab.value = true;
+            inventory.OnToggleWeaponTab();
+            inventory.m_InvenItemSlotList.Single().OnClickItem();
+            inventory.m_InvenSelectItemInfo.OnClickEnchant();
+            inventory.m_InvenSelectItemInfo.m_InvenItemUpgradePopup.OnClickItemUpgrade();
+            Assert.True(RunUntil(() => main.labelDescription.text == "대장장이에게 보고하기"));
+            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.InvenWorkResultPopup)); // the enhancement's effect played
+            for (int i = 0; i < 3 && EodStateManager.Get.GetNowState() != eStatePosition.Lobby; i++)
+            {
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                EodStateManager.Get.OutState();
+                RunUntil(() => false, 2);
+            }
+            Assert.Equal(eStatePosition.Lobby, EodStateManager.Get.GetNowState());
+
+            // The complete step: its dialogue, then the reward window; the next quest starts.
+            main.OnClickMainQuest();
+            Assert.True(RunUntil(() => main.questDialogue.gameObject.activeSelf));
+            Tap(main.questDialogue);
+            Assert.True(RunUntil(() => main.questCompleteWindow.gameObject.activeSelf && main.labelTitleName.text == "마을의 소문"));
+            Assert.Equal("500", main.questCompleteWindow.firstRewardIcon.labelRewardCount.text); // gold: the amount alone
+            main.questCompleteWindow.OnClickComplete();
+            Assert.Equal("마을 사람과 이야기하기", main.labelDescription.text);
+
+            // The server: the last step, the reward in the post box.
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            ulong auth = ulong.Parse(account.strAutoLoginNumber);
+            var last = Ask(Ev<GetLastCompletedQuestEvent>(GetLastCompletedQuest.ProtocolCode), r => { r.authenticationNumber = auth; r.characterId = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID; }).quest;
+            Assert.Equal(new[] { 1, 103 }, new[] { last.groupId, last.generalTypeCode });
+            var post = Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => r.authenticationNumber = auth).posts.Single(p => p.textKey == PostDefine.QuestRewardTextKey);
+            Assert.Equal(new[] { 160001001, 500 }, new[] { post.itemCode, post.amount });
+        }
+    }
+}
