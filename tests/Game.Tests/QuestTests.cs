@@ -17,7 +17,7 @@ namespace Game.Tests
 
         // The lobby's quest window shows the QuestData table's first quest; its dialogue, accepted (CompleteQuest); its goal, an
         // item enhanced from the inventory it opens; its complete step's dialogue and reward window: the server posts the
-        // QuestTitleInfo reward and the window shows the next quest.
+        // QuestTitleInfo reward and the window shows the next quest, as does the lobby's quest atlas.
         [Fact]
         public void TheFirstQuestIsAcceptedMetAndCompletedAndTheNextStarts()
         {
@@ -62,6 +62,18 @@ namespace Game.Tests
             Assert.Equal("500", main.questCompleteWindow.firstRewardIcon.labelRewardCount.text); // gold: the amount alone
             main.questCompleteWindow.OnClickComplete();
             Assert.Equal("마을 사람과 이야기하기", main.labelDescription.text);
+
+            // The lobby's quest atlas: act 1's first quest done, the second in progress and selected with its reward.
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            Unit<EodUILobby>("Lobby").OnClickQuestAtlas();
+            var atlas = Unit<EodUIQuestAtlasWindow>("QuestAtlasWindow");
+            var icons = atlas.actIconRoots[0].GetComponentsInChildren<EodUIQuestAtlasActIcon>(); // on the act's slots
+            Assert.Equal(new[] { true, false, false }, icons.Select(i => i.spriteCompleteIcon.gameObject.activeSelf));
+            Assert.Equal(new[] { false, true, false }, icons.Select(i => i.spriteCurrentProgressIcon.gameObject.activeSelf && i.toggle.value));
+            Assert.Equal(new[] { "제1막", "마을의 소문", "1,000" }, new[] { atlas.labelActName.text, atlas.labelQuestName.text, atlas.firstRewardIcon.labelRewardCount.text });
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            atlas.OnClickClose();
+            Assert.Equal(eStatePosition.Lobby, EodStateManager.Get.GetNowState());
 
             // The server: the last step, the reward in the post box.
             var account = new CAutoLoginAccount();
