@@ -414,17 +414,6 @@ namespace GameServer
 
         void AddCheats()
         {
-            On<GetEnabledMissions.Request>(GetEnabledMissions.ProtocolCode, (c, r) => new GetEnabledMissions.Response { missions = CharacterOf(c, r).Missions.Values.ToArray() });
-
-            // A mission whose goal was reached is completed; any other state is refused.
-            On<CompleteMission.Request>(CompleteMission.ProtocolCode, (c, r) =>
-            {
-                Mission mission;
-                if (!CharacterOf(c, r).Missions.TryGetValue(r.missionCode, out mission) || mission.state != (sbyte)eMissionState.Succeeded) throw new Fail(Results.BadParameter);
-                mission.state = (sbyte)eMissionState.Completed;
-                return new CompleteMission.Response { mission = mission };
-            });
-
             On<SetupMission.Request>(SetupMission.ProtocolCode, (c, r) =>
             {
                 var mission = new Mission { typeCode = r.missionCode, state = r.setupState, record = r.setupRecord };

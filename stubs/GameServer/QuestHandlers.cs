@@ -1,5 +1,6 @@
 // Stands in for the game's servers: the quests (QuestData, QuestTitleInfo tables), each step the client reports
-// completed kept as the character's last one, a quest's reward sent to the post box when its complete step is reported.
+// completed kept as the character's last one, a quest's reward sent to the post box when its complete step is reported;
+// the daily, weekly and monthly missions (Mission table), met as the stand-in counts them, their reward posted once a period.
 using System;
 using System.Linq;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
@@ -11,8 +12,53 @@ namespace GameServer
 {
     public sealed partial class Handlers
     {
+        // The start of a mission period (periodType, column 1) holding the day: the day, its week (from Monday), its month.
+        static DateTime PeriodStart(string period, DateTime day)
+        {
+            day = day.Date;
+            return period == "Daily" ? day : period == "Weekly" ? day.AddDays(-(((int)day.DayOfWeek + 6) % 7)) : day.AddDays(1 - day.Day);
+        }
+
+        // A mission as the cheat set it, else its state in the current period: completed if claimed since the period began, else
+        // succeeded once its record reaches clearValue (column 5). The record of missionType 1 (column 2) is the days the player
+        // entered the lobby in the period; other types count nothing here.
+        static Mission MissionOf(Account account, Character character, string[] row)
+        {
+            int code = int.Parse(row[0]);
+            Mission set;
+            if (character.Missions.TryGetValue(code, out set)) return set;
+            var start = PeriodStart(row[1], DateTime.Now);
+            long record = row[2] == "1" ? account.AttendanceDays.Count(d => d >= start) : 0;
+            DateTime done;
+            bool completed = character.MissionsCompleted.TryGetValue(code, out done) && done >= start;
+            return new Mission(code, completed ? eMissionState.Completed : record >= int.Parse(row[5]) ? eMissionState.Succeeded : eMissionState.Activated, record);
+        }
+
         void AddQuests()
         {
+            On<GetEnabledMissions.Request>(GetEnabledMissions.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                return new GetEnabledMissions.Response { missions = World.Table("Mission").Values.Select(row => MissionOf(account, character, row)).ToArray() };
+            });
+
+            // A met mission is completed for its period and its reward (rewardTypeCode;rewardCount, columns 6;7) posted.
+            On<CompleteMission.Request>(CompleteMission.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                string[] row;
+                if (!World.Table("Mission").TryGetValue(r.missionCode, out row)) throw new Fail(Results.BadParameter);
+                var mission = MissionOf(account, character, row);
+                if (mission.state != (sbyte)eMissionState.Succeeded) throw new Fail(Results.BadParameter);
+                character.MissionsCompleted[r.missionCode] = DateTime.Now;
+                mission.state = (sbyte)eMissionState.Completed;
+                int text = row[1] == "Daily" ? PostDefine.DailyMissionAchieveTextKey : row[1] == "Weekly" ? PostDefine.WeeklyMissionAchiveTextKey : PostDefine.MonthlyMissionAchieveTextKey;
+                account.Posts.Add(new Post { no = world.NextId(), textKey = text, itemCode = int.Parse(row[6]), amount = int.Parse(row[7]), receivedDatetime = DateTime.Now });
+                return new CompleteMission.Response { mission = mission };
+            });
+
             // A step of the QuestData table (group;generalTypeCode;questType...) is recorded completed; a CompleteQuest step posts its
             // group's QuestTitleInfo rewards (rewardItemInfo;rewardItemCount, rewardItem2Info;rewardItem2Count at columns 5..8).
             On<CompleteQuest.Request>(CompleteQuest.ProtocolCode, (c, r) =>

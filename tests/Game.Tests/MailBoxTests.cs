@@ -32,8 +32,7 @@ namespace Game.Tests
             var box = Unit<EodUIMailBox>("MailBox");
             Assert.True(RunUntil(() => box.gameObject.activeSelf));
             box.toggleTrophyItemTab.value = true; // the trophy tab
-            var slot = box.uiTable.GetComponentsInChildren<EodUIMailBoxItem>(true).Single();
-            Assert.True(slot.gameObject.activeSelf);
+            var slot = box.uiTable.GetComponentsInChildren<EodUIMailBoxItem>(true).Single(s => s.gameObject.activeSelf); // the tab's posts shown
             Assert.Equal(login.nickname, slot.labelSenderName.text);
             Assert.Equal("1 / 100", box.labelStorageCount.text);
             int trophy = slot.post.itemCode;
@@ -49,7 +48,7 @@ namespace Game.Tests
             Assert.True(RunUntil(() => received != null));
 
             Assert.Equal(new[] { Tuple.Create(trophy, 1) }, received.Select(w => Tuple.Create(w.worthCode, w.amount)));
-            Assert.Empty(Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => r.authenticationNumber = mine).posts);
+            Assert.DoesNotContain(Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => r.authenticationNumber = mine).posts, p => p.itemCode == trophy);
             var popup = Unit<EodUIMailAllReceivePopup>("MailAllReceivePopup");
             Assert.Equal("x1", popup.uiTable.GetComponentsInChildren<EodUIMailReceiveItemIcon>().Single().labelItemCount.text);
             Assert.Equal(held + 1, character.FindWorthes(trophy).Count);
