@@ -52,7 +52,7 @@ namespace GameServer
             On<EnterLobby.Request>(EnterLobby.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
-                if (account.AttendanceDays.Add(DateTime.Now.Date)) account.AttendanceRewardOpen = true;
+                if (account.AttendanceDays.Add(DateTime.Now.Date)) { account.AttendanceRewardOpen = true; account.Player.deletableFriendCount = FriendDeletesPerDay; }
                 var p = account.Player;
                 return new EnterLobby.Response { attendanceRecords = Attendance(account), currentBoughtPremiumPackage = p.currentBoughtPremiumPackage,
                     remainMonthlyRewardCount = p.remainMonthlyRewardCount, deletableFriendCount = p.deletableFriendCount };
@@ -304,14 +304,6 @@ namespace GameServer
             {
                 if (!Session(c, r).FriendRequests.Remove(r.friendUserId)) throw new Fail(Results.BadParameter);
                 return new RefuseFriend.Response();
-            });
-
-            On<DeleteFriend.Request>(DeleteFriend.ProtocolCode, (c, r) =>
-            {
-                var account = Session(c, r);
-                if (!account.Friends.Remove(r.friendUserId)) throw new Fail(Results.BadParameter);
-                world.ByUser(r.friendUserId)?.Friends.Remove(account.Player.userId);
-                return new DeleteFriend.Response { deletableFriendCount = account.Player.deletableFriendCount };
             });
 
             On<GetFriends.Request>(GetFriends.ProtocolCode, (c, r) =>

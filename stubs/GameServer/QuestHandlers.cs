@@ -1,6 +1,7 @@
 // Stands in for the game's servers: the quests (QuestData, QuestTitleInfo tables), each step the client reports
 // completed kept as the character's last one, a quest's reward sent to the post box when its complete step is reported;
-// the daily, weekly and monthly missions (Mission table), met as the stand-in counts them, their reward posted once a period.
+// the daily, weekly and monthly missions (Mission table), met as the stand-in counts them, their reward posted once a period;
+// the friends' side of the friend window (a friend deleted, a friend's characters viewed).
 using System;
 using System.Linq;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
@@ -12,6 +13,10 @@ namespace GameServer
 {
     public sealed partial class Handlers
     {
+        // The friends a player may delete a day, given back at the day's first lobby entry (the stand-in's own number: the tables
+        // name none).
+        const sbyte FriendDeletesPerDay = 1;
+
         // The start of a mission period (periodType, column 1) holding the day: the day, its week (from Monday), its month.
         static DateTime PeriodStart(string period, DateTime day)
         {
@@ -57,6 +62,25 @@ namespace GameServer
                 int text = row[1] == "Daily" ? PostDefine.DailyMissionAchieveTextKey : row[1] == "Weekly" ? PostDefine.WeeklyMissionAchiveTextKey : PostDefine.MonthlyMissionAchieveTextKey;
                 account.Posts.Add(new Post { no = world.NextId(), textKey = text, itemCode = int.Parse(row[6]), amount = int.Parse(row[7]), receivedDatetime = DateTime.Now });
                 return new CompleteMission.Response { mission = mission };
+            });
+
+            // A friend is deleted on both sides while the day's deletable count lasts.
+            On<DeleteFriend.Request>(DeleteFriend.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                if (account.Player.deletableFriendCount <= 0) throw new Fail((int)PelveBex.EvilOfDarkness.Result.Game.eCode.DELETE_MAX);
+                if (!account.Friends.Remove(r.friendUserId)) throw new Fail(Results.BadParameter);
+                world.ByUser(r.friendUserId)?.Friends.Remove(account.Player.userId);
+                return new DeleteFriend.Response { deletableFriendCount = --account.Player.deletableFriendCount };
+            });
+
+            // Another player's characters as they are, and its guild's name.
+            On<ViewPlayerCharacter.Request>(ViewPlayerCharacter.ProtocolCode, (c, r) =>
+            {
+                Session(c, r);
+                var other = world.ByUser(r.otherUserId);
+                if (other == null) throw new Fail((int)PelveBex.EvilOfDarkness.Result.Game.eCode.CHARACTER_INFO_NOT_FOUND);
+                return new ViewPlayerCharacter.Response { otherPlayerCharacters = other.Characters.Select(x => x.Data.basicInfo).ToArray(), guildName = other.Player.guildName ?? string.Empty };
             });
 
             // A step of the QuestData table (group;generalTypeCode;questType...) is recorded completed; a CompleteQuest step posts its

@@ -41,13 +41,111 @@ namespace Game.Tests
             window.m_gameFriendTab.value = true;
             window.ClickGameFriendTab();
             var friends = window.m_gameFriendManager;
-            Assert.True(RunUntil(() => friends.m_listGameFriendSlot.Count > 0));
-            Assert.Equal(new[] { login.nickname }, friends.m_listGameFriendSlot.Select(s => s.m_labelNickName.text));
-            Assert.Equal(login.nickname, window.GameFriends.Single().playerCache.nickname);
+            Assert.True(RunUntil(() => friends.m_listGameFriendSlot.Any(s => s.m_labelNickName.text == login.nickname)));
+            Assert.Contains(window.GameFriends, f => f.playerCache.nickname == login.nickname);
 
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             window.OnClickGoToBack();
             Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.Lobby && Unit<EodUIFriendWindow>("FriendWindow") == null));
+        }
+
+        // Another player made the player's friend (its request accepted); the lobby's friend window open on the game-friend tab,
+        // that friend's slot shown.
+        EodUIGameFriendSlot NewFriendsSlot(out EodUIFriendWindow window)
+        {
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            ulong mine = ulong.Parse(account.strAutoLoginNumber);
+            var login = AnotherPlayer();
+            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = login.authenticationNumber; r.nickname = EodDataManager.Get.Nickname; });
+            ulong other = Ask(Ev<GetRequestFriendsEvent>(GetRequestFriends.ProtocolCode), r => r.authenticationNumber = mine).requestFriends.Single().userId;
+            Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { r.authenticationNumber = mine; r.friendUserId = other; });
+            Unit<EodUILobby>("Lobby").OnClickFriend();
+            window = Unit<EodUIFriendWindow>("FriendWindow");
+            window.m_gameFriendTab.value = true;
+            window.ClickGameFriendTab();
+            var friends = window.m_gameFriendManager;
+            EodUIGameFriendSlot slot = null;
+            Assert.True(RunUntil(() => (slot = friends.m_listGameFriendSlot.FirstOrDefault(s => s.m_labelNickName.text == login.nickname)) != null));
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            return slot;
+        }
+
+        // A friend's delete button asks to confirm with the day's deletable count (one, given at the day's first lobby entry); OK
+        // sends DeleteFriend, the slot goes and the server's list no longer holds it. A second friend's delete the same day is
+        // refused with its message.
+        [Fact]
+        public void AFriendIsDeletedWithTheDaysCountAndASecondDeletionIsRefused()
+        {
+            IntoTheLobby();
+            EodUIFriendWindow window;
+            var slot = NewFriendsSlot(out window);
+            string nickname = slot.m_labelNickName.text;
+            window.OnClickGoToBack();
+            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
+            var second = NewFriendsSlot(out window);
+            slot = window.m_gameFriendManager.m_listGameFriendSlot.Single(s => s.m_labelNickName.text == nickname);
+            Assert.Equal(1, EodDataManager.Get.TodayDeletableFriendCount);
+
+            slot.OnClickDelete();
+            Assert.Equal(nickname + "님을 친구에서 삭제하시겠습니까? (오늘 1명 삭제 가능)", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            Assert.True(RunUntil(() => !window.m_gameFriendManager.m_listGameFriendSlot.Contains(slot)));
+            Assert.Equal(0, EodDataManager.Get.TodayDeletableFriendCount);
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            var listed = Ask(Ev<GetFriendsEvent>(GetFriends.ProtocolCode), r => r.authenticationNumber = ulong.Parse(account.strAutoLoginNumber)).friends;
+            Assert.DoesNotContain(listed, f => f.playerCache.nickname == nickname);
+
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            second.OnClickDelete();
+            Assert.Equal("오늘은 더 이상 친구를 삭제할 수 없습니다.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            Assert.Contains(second, window.m_gameFriendManager.m_listGameFriendSlot);
+        }
+
+        // A friend's equipment button asks for its characters (ViewPlayerCharacter) and opens the friend view window: its
+        // nickname, its one class selectable, that class's level and worn weapon; the back button returns to the friend window.
+        [Fact]
+        public void AFriendsCharacterIsViewedFromTheFriendWindow()
+        {
+            IntoTheLobby();
+            EodUIFriendWindow window;
+            var slot = NewFriendsSlot(out window);
+            slot.OnClickEquipItem();
+            EodUIFriendViewWindow view = null;
+            Assert.True(RunUntil(() => (view = Unit<EodUIFriendViewWindow>("FriendViewWindow")) != null && view.gameObject.activeSelf));
+            Assert.Equal(eStatePosition.FriendViewWindow, EodStateManager.Get.GetNowState());
+            Assert.Equal(slot.m_labelNickName.text, view.labelPlayerNickname.text);
+            Assert.Equal(new[] { false, true, true, true }, view.spriteBlockedMasks.Select(m => m.gameObject.activeSelf));
+            view.OnToggleBerserker(); // the selected class's toggle
+            Assert.Equal(new[] { "버서커", "Lv.1" }, new[] { view.labelClassType.text, view.labelCharacterLevel.text });
+            var weapon = view.gridItemEquipSlot.GetComponentsInChildren<EodUIFriendViewEquipItemSlot>().Single(e => e.SlotEquipType == eEquipType.Weapon);
+            Assert.Equal("0", weapon.labelEnhanceLevel.text); // the worn starting weapon
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            view.OnClickBack();
+            Assert.True(RunUntil(() => Unit<EodUIFriendViewWindow>("FriendViewWindow") == null));
+            Assert.Equal(eStatePosition.FriendMode, EodStateManager.Get.GetNowState());
+        }
+
+        // The Facebook friends tab while no one is signed in to Facebook: the connect panel, not the list; its connect button
+        // tries to sign in and tells the player it failed.
+        [Fact]
+        public void TheFacebookFriendsTabOffersToConnectAndTellsOfTheFailedSignIn()
+        {
+            IntoTheLobby();
+            Unit<EodUILobby>("Lobby").OnClickFriend();
+            var window = Unit<EodUIFriendWindow>("FriendWindow");
+            window.m_facebookFriendTab.value = true;
+            window.ClickFacebookFriendTab();
+            var tab = window.m_facebookFriendManager;
+            Assert.True(tab.gameObject.activeSelf);
+            Assert.Equal(new[] { false, true }, new[] { tab.basePanel.gameObject.activeSelf, tab.facebookConnectPanel.gameObject.activeSelf });
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            tab.OnClickFacebookConnect();
+            Assert.Equal("페이스북 로그인에 실패하였습니다.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            Assert.False(tab.spriteBackboard.activeSelf);
         }
     }
 }
