@@ -42,6 +42,9 @@ namespace GameServer
             AddMore();
             AddAchievements();
             AddQuests();
+            AddGuilds();
+            AddItems();
+            AddServants();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)
