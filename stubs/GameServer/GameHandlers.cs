@@ -52,10 +52,11 @@ namespace GameServer
             On<EnterLobby.Request>(EnterLobby.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
-                if (account.AttendanceDays.Add(DateTime.Now.Date)) { account.AttendanceRewardOpen = true; account.Player.deletableFriendCount = FriendDeletesPerDay; }
+                bool first = account.AttendanceDays.Add(DateTime.Now.Date);
+                if (first) { account.AttendanceRewardOpen = true; account.Player.deletableFriendCount = FriendDeletesPerDay; }
                 var p = account.Player;
-                return new EnterLobby.Response { attendanceRecords = Attendance(account), currentBoughtPremiumPackage = p.currentBoughtPremiumPackage,
-                    remainMonthlyRewardCount = p.remainMonthlyRewardCount, deletableFriendCount = p.deletableFriendCount };
+                return SpecialAttendance(account, first, new EnterLobby.Response { attendanceRecords = Attendance(account), currentBoughtPremiumPackage = p.currentBoughtPremiumPackage,
+                    remainMonthlyRewardCount = p.remainMonthlyRewardCount, deletableFriendCount = p.deletableFriendCount });
             });
 
             On<OpenAttendanceRecord.Request>(OpenAttendanceRecord.ProtocolCode, (c, r) =>
@@ -219,7 +220,8 @@ namespace GameServer
 
         static AttendanceRecord[] Attendance(Account account)
         {
-            return new[] { new AttendanceRecord { attendanceType = (sbyte)eAttendanceType.Basic, isExistReward = account.AttendanceRewardOpen, attendanceCount = (sbyte)Math.Min(account.AttendanceDays.Count, sbyte.MaxValue) } };
+            return new[] { new AttendanceRecord { attendanceType = (sbyte)eAttendanceType.Basic, isExistReward = account.AttendanceRewardOpen, attendanceCount = (sbyte)Math.Min(account.AttendanceDays.Count, sbyte.MaxValue) },
+                ContinueAttendance(account) };
         }
 
         object Unpaid(Call call, PelveBex.EvilOfDarkness.Protocol.Common.ProtocolGameRequest request)

@@ -1,7 +1,8 @@
 // Stands in for the game's servers: the quests (QuestData, QuestTitleInfo tables), each step the client reports
 // completed kept as the character's last one, a quest's reward sent to the post box when its complete step is reported;
 // the daily, weekly and monthly missions (Mission table), met as the stand-in counts them, their reward posted once a period;
-// the friends' side of the friend window (a friend deleted, a friend's characters viewed).
+// the friends' side of the friend window (a friend deleted, a friend's characters viewed); the continuous attendance and the
+// special attendance event, their rewards posted.
 using System;
 using System.Linq;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
@@ -39,8 +40,60 @@ namespace GameServer
             return new Mission(code, completed ? eMissionState.Completed : record >= int.Parse(row[5]) ? eMissionState.Succeeded : eMissionState.Activated, record);
         }
 
+        // The AttendanceReward row (rewardGeneralCode;requiredClass;attendanceType;attendanceNum;generalTypeCode;itemCount...) of the
+        // continuous attendance at a count of days, if any.
+        static string[] ContinueReward(int days)
+        {
+            return World.Table("AttendanceReward").Values.FirstOrDefault(row => row[2] == eAttendanceType.Continue.ToString() && int.Parse(row[3]) == days);
+        }
+
+        // The continuous attendance: the days the player entered the lobby, its reward open while the table has one at that count
+        // and it was not claimed today.
+        static AttendanceRecord ContinueAttendance(Account account)
+        {
+            int days = Math.Min(account.AttendanceDays.Count, sbyte.MaxValue);
+            return new AttendanceRecord { attendanceType = (sbyte)eAttendanceType.Continue, attendanceCount = (sbyte)days,
+                isExistReward = ContinueReward(days) != null && account.ContinueRewardDay != DateTime.Now.Date };
+        }
+
+        // The special attendance event running today (AttendanceEventGroup: eventGroupCode;startDate;endDate): its code and the days
+        // the player entered the lobby within it; the day's first entry meeting a round of it (AttendanceEvent: eventGroupCode;rounds;
+        // rewardItemCode1;rewardItemCount1;rewardItemCode2;rewardItemCount2) posts that round's rewards.
+        EnterLobby.Response SpecialAttendance(Account account, bool firstToday, EnterLobby.Response response)
+        {
+            var now = DateTime.Now;
+            var group = World.Table("AttendanceEventGroup").Values.FirstOrDefault(g => DateTime.Parse(g[1]) <= now && now <= DateTime.Parse(g[2]));
+            if (group == null) return response;
+            response.specialAttendanceEventCode = int.Parse(group[0]);
+            response.specialAttendanceCount = (sbyte)Math.Min(account.AttendanceDays.Count(d => d >= DateTime.Parse(group[1]).Date), sbyte.MaxValue);
+            var round = System.IO.File.ReadAllLines(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tables", "AttendanceEvent.scsv")).Select(l => l.Split(';'))
+                .FirstOrDefault(e => e[0] == group[0] && int.Parse(e[1]) == response.specialAttendanceCount);
+            response.enableToRewardForSpecialAttendance = firstToday && round != null;
+            if (response.enableToRewardForSpecialAttendance)
+                for (int i = 2; i <= 4; i += 2)
+                    if (int.Parse(round[i]) > 0) PostReward(account, PostDefine.AttendanceRewardTextKey, int.Parse(round[i]), int.Parse(round[i + 1]));
+            return response;
+        }
+
+        void PostReward(Account account, int textKey, int itemCode, int amount)
+        {
+            account.Posts.Add(new Post { no = world.NextId(), textKey = textKey, itemCode = itemCode, amount = amount, receivedDatetime = DateTime.Now });
+        }
+
         void AddQuests()
         {
+            // The continuous attendance's reward at the player's count of days, once a day, posted.
+            On<GetAttendanceContinueReward.Request>(GetAttendanceContinueReward.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var record = ContinueAttendance(account);
+                if (!record.isExistReward) throw new Fail(Results.BadParameter);
+                var reward = ContinueReward(record.attendanceCount);
+                account.ContinueRewardDay = DateTime.Now.Date;
+                PostReward(account, PostDefine.AttendanceRewardTextKey, int.Parse(reward[4]), int.Parse(reward[5]));
+                return new GetAttendanceContinueReward.Response { attendanceNum = record.attendanceCount };
+            });
+
             On<GetEnabledMissions.Request>(GetEnabledMissions.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
@@ -60,7 +113,7 @@ namespace GameServer
                 character.MissionsCompleted[r.missionCode] = DateTime.Now;
                 mission.state = (sbyte)eMissionState.Completed;
                 int text = row[1] == "Daily" ? PostDefine.DailyMissionAchieveTextKey : row[1] == "Weekly" ? PostDefine.WeeklyMissionAchiveTextKey : PostDefine.MonthlyMissionAchieveTextKey;
-                account.Posts.Add(new Post { no = world.NextId(), textKey = text, itemCode = int.Parse(row[6]), amount = int.Parse(row[7]), receivedDatetime = DateTime.Now });
+                PostReward(account, text, int.Parse(row[6]), int.Parse(row[7]));
                 return new CompleteMission.Response { mission = mission };
             });
 
@@ -95,7 +148,7 @@ namespace GameServer
                 if (step[2] == eQuestKindType.CompleteQuest.ToString() && World.Table("QuestTitleInfo", 1).TryGetValue(r.groupId, out title))
                     for (int i = 5; i <= 7; i += 2)
                         if (int.Parse(title[i]) > 0)
-                            account.Posts.Add(new Post { no = world.NextId(), textKey = PostDefine.QuestRewardTextKey, itemCode = int.Parse(title[i]), amount = int.Parse(title[i + 1]), receivedDatetime = DateTime.Now });
+                            PostReward(account, PostDefine.QuestRewardTextKey, int.Parse(title[i]), int.Parse(title[i + 1]));
                 return new CompleteQuest.Response { quest = character.LastQuest };
             });
             On<GetLastCompletedQuest.Request>(GetLastCompletedQuest.ProtocolCode, (c, r) => new GetLastCompletedQuest.Response { quest = CharacterOf(c, r).LastQuest });

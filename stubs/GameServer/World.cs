@@ -24,6 +24,7 @@ namespace GameServer
         public readonly Dictionary<ulong, DateTime> TrophySent = new Dictionary<ulong, DateTime>();
         public readonly HashSet<DateTime> AttendanceDays = new HashSet<DateTime>();
         public bool AttendanceRewardOpen;
+        public DateTime ContinueRewardDay;
         public readonly HashSet<ulong> GuildRequests = new HashSet<ulong>(); // the guilds the player asked to join
     }
 

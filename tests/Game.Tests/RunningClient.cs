@@ -85,9 +85,13 @@ namespace Game.Tests
             enter.OnComplete = (result, response) => { entered = result; lobbys(result, response); };
             Assert.True(RunUntil(() => entered >= 0));
 
-            // The day's first entry opens the attendance book; once the player closes it, the lobby's pop-up.
+            // The day's first entry opens the special attendance event and the attendance book; once the player closes them, the
+            // lobby's pop-up.
             IgaworksUnityPluginAOS.Calls.Clear();
             const string popUp = "LiveOps.showPopUp(FirstScreen)";
+            Assert.True(RunUntil(() => IgaworksUnityPluginAOS.Calls.Contains(popUp) || EodStateManager.Get.GetNowState() == eStatePosition.AttendanceSpecialEvent));
+            if (EodStateManager.Get.GetNowState() == eStatePosition.AttendanceSpecialEvent && RunUntil(() => !EodStateManager.Get.Delay))
+                Unit<EodUIAttendanceSpecialEvent>("AttendanceSpecialEvent").OnClickOK();
             Assert.True(RunUntil(() => IgaworksUnityPluginAOS.Calls.Contains(popUp) || EodStateManager.Get.GetNowState() == eStatePosition.AttendanceBookMode));
             if (EodStateManager.Get.GetNowState() == eStatePosition.AttendanceBookMode && RunUntil(() => !EodStateManager.Get.Delay))
                 Unit<EodUIAttendanceBook>("AttendanceBook").OnClickOK();

@@ -1,0 +1,64 @@
+using System.Linq;
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+using PelveBex.EvilOfDarkness.Protocol.Game;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("PlayerLoop")]
+    public class AttendanceTests : RunningClient
+    {
+        // The lobby's attendance button reopens the book and the special attendance event the day's first entry showed: the book's
+        // continuous attendance at day 1, its reward (the AttendanceReward row, claimed with GetAttendanceContinueReward at that
+        // entry) marked received and the next one shown; the event's first round (AttendanceEvent) received, its reward posted.
+        [Fact]
+        public void TheContinuousAttendanceAndTheSpecialEventShowTheDaysRewardsReceived()
+        {
+            IntoTheLobby();
+            Unit<EodUILobby>("Lobby").OnClickAttendanceBook();
+            EodUIAttendanceSpecialEvent special = null;
+            Assert.True(RunUntil(() => (special = Unit<EodUIAttendanceSpecialEvent>("AttendanceSpecialEvent")) != null && special.gameObject.activeSelf));
+            Assert.Equal(new[] { "x1,000", "x2,000" }, special.slots.Select(s => s.labelItemNameFirst.text));
+            Assert.Equal(new[] { true, false }, special.slots.Select(s => s.beforeRewardComplete.activeSelf));
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            special.OnClickOK();
+
+            var book = Unit<EodUIAttendanceBook>("AttendanceBook");
+            Assert.Equal(eStatePosition.AttendanceBookMode, EodStateManager.Get.GetNowState());
+            var board = book.continueAttendanceBoard;
+            Assert.Equal(new[] { "1일", "1일 차 보상", "x500", "다음 보상: 2일 차", "x1,000" }, new[] { board.labelContinueAttendanceCount.text,
+                board.currentRewardIcon.labelRewardCount.text, board.currentRewardIcon.labelReawrdItemCount.text, board.nextRewardIcon.labelRewardCount.text, board.nextRewardIcon.labelReawrdItemCount.text });
+            Assert.True(board.currentRewardCompleteImage.activeSelf);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            book.OnClickOK();
+            Assert.Equal(eStatePosition.Lobby, EodStateManager.Get.GetNowState());
+
+            // The server: the continuous reward claimed today, the event's gold in the post box.
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            ulong auth = ulong.Parse(account.strAutoLoginNumber);
+            var records = Ask(Ev<OpenAttendanceRecordEvent>(OpenAttendanceRecord.ProtocolCode), r => r.authenticationNumber = auth).attendanceRecords;
+            Assert.False(records.Single(r => r.attendanceType == (sbyte)eAttendanceType.Continue).isExistReward);
+            Assert.Contains(Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => r.authenticationNumber = auth).posts,
+                p => p.textKey == PostDefine.AttendanceRewardTextKey && p.itemCode == 160001001 && p.amount == 1000);
+        }
+
+        // The lobby's guidebook: its category of the GuideMainData table, chosen, shows its first GuideSubData entry.
+        [Fact]
+        public void TheGuidebookShowsACategorysFirstGuide()
+        {
+            IntoTheLobby();
+            Unit<EodUILobby>("Lobby").OnClickGuidebook();
+            var guidebook = Unit<EodUIGuidebook>("Guidebook");
+            Assert.Equal(eStatePosition.Guidebook, EodStateManager.Get.GetNowState());
+            var category = guidebook.GetComponentsInChildren<EodUIGuideMainCatagorySlot>().Single();
+            Assert.Equal("임무와 업적", category.labelCatagoryName.text);
+            category.toggleMainCatagory.value = true;
+            category.OnToggleCatagory();
+            Assert.Equal(new[] { "일일 임무", "일일 임무는 매일 새로 시작되며, 달성하면 보상을 우편으로 받습니다." }, new[] { guidebook.labelSelectedGuideName.text, guidebook.labelSelectGuideDesc.text });
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            guidebook.OnClickClose();
+            Assert.Equal(eStatePosition.Lobby, EodStateManager.Get.GetNowState());
+        }
+    }
+}
