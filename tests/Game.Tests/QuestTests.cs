@@ -84,5 +84,29 @@ namespace Game.Tests
             var post = Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => r.authenticationNumber = auth).posts.Single(p => p.textKey == PostDefine.QuestRewardTextKey);
             Assert.Equal(new[] { 160001001, 500 }, new[] { post.itemCode, post.amount });
         }
+
+        // The lobby's story button opens the story window: the StoryActGroupInfo table's first act and its StoryCutscene story;
+        // a story is seen after its stage, so before 1-1 is cleared its slot says so.
+        [Fact]
+        public void AStoryWaitsForItsStageToBeCleared()
+        {
+            IntoTheLobby();
+            Unit<EodUILobby>("Lobby").OnClickStory();
+            var window = Unit<EodUIStorySelectWindow>("StorySelectWindow");
+            Assert.Equal(eStatePosition.StorySelectWindow, EodStateManager.Get.GetNowState());
+            var act = window.m_actSelectSlotList.Single();
+            Assert.Equal("제1막: 어둠의 시작", act.m_labelActTitle.text);
+            Assert.True(act.m_selectIcon.activeSelf);
+            var story = window.m_stageSelectSlotList.Single();
+            Assert.Equal("대장간의 불빛", story.m_labelStageTitle.text);
+            Assert.True(story.m_openState.activeSelf); // locked
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            story.OnClickStageSlot();
+            Assert.Equal("1-1 스테이지 클리어 이후에 스토리를 볼 수 있습니다.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            window.OnClickGoToBack();
+            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
+        }
     }
 }
