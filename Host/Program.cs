@@ -61,6 +61,7 @@ public static class Program
             PlayerLoop.FillReferences(child.AddComponent(typeof(EodGameManager).Assembly.GetType(managers[i, 1], true)));
         }
         gameManager.transform.Find("SoundManager").gameObject.AddComponent<AudioSource>();
+        gameManager.transform.Find("TutorialManager").GetComponent<EodTutorialManager>().m_checkTutorialStart = true; // as the prefab held it: a new character's tutorial starts
         LobbyScenes.FillDataManager(gameManager.transform.Find("DataManager").GetComponent<EodDataManager>());
         UnityEngine.SceneManagement.SceneManager.sceneLoaded += LobbyScenes.BuildMap;
         var mainCamera = new GameObject("Main Camera", typeof(Camera));

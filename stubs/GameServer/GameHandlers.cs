@@ -112,7 +112,6 @@ namespace GameServer
 
             On<GetItemInventory.Request>(GetItemInventory.ProtocolCode, (c, r) => new GetItemInventory.Response { items = CharacterOf(c, r).Items.ToArray() });
 
-            On<CompleteTutorial.Request>(CompleteTutorial.ProtocolCode, (c, r) => { Session(c, r).Player.isCompletedTutorial = true; return new CompleteTutorial.Response(); });
 
             AddGoods();
             AddStages();

@@ -1,6 +1,7 @@
 // Stands in for the game's servers: the quests (QuestData, QuestTitleInfo tables), each step the client reports
 // completed kept as the character's last one, a quest's reward sent to the post box when its complete step is reported;
 // the daily, weekly and monthly missions (Mission table), met as the stand-in counts them, their reward posted once a period;
+// a character's tutorial steps completed (TutorialData table), their rewards posted;
 // the friends' side of the friend window (a friend deleted, a friend's characters viewed); the continuous attendance and the
 // special attendance event, their rewards posted.
 using System;
@@ -115,6 +116,23 @@ namespace GameServer
                 int text = row[1] == "Daily" ? PostDefine.DailyMissionAchieveTextKey : row[1] == "Weekly" ? PostDefine.WeeklyMissionAchiveTextKey : PostDefine.MonthlyMissionAchieveTextKey;
                 PostReward(account, text, int.Parse(row[6]), int.Parse(row[7]));
                 return new CompleteMission.Response { mission = mission };
+            });
+
+            // Tutorial steps of the TutorialData table (generalTypeCode;...;rewardItemInfo;itemConditionCode;rewardItemCount at columns
+            // 0, 16, 18) completed by the character, each step's reward posted once; with every step done the player's tutorial is.
+            On<CompleteTutorial.Request>(CompleteTutorial.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                var steps = World.Table("TutorialData");
+                foreach (int code in r.completeTutorials ?? new int[0])
+                {
+                    string[] step;
+                    if (!steps.TryGetValue(code, out step)) throw new Fail(Results.BadParameter);
+                    if (character.Tutorials.Add(code) && int.Parse(step[16]) > 0) PostReward(account, PostDefine.TutorialRewardTextKey, int.Parse(step[16]), int.Parse(step[18]));
+                }
+                account.Player.isCompletedTutorial = steps.Keys.All(character.Tutorials.Contains);
+                return new CompleteTutorial.Response();
             });
 
             // A friend is deleted on both sides while the day's deletable count lasts.

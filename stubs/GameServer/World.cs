@@ -46,6 +46,7 @@ namespace GameServer
         public readonly List<GuardianStone> GuardianStones = new List<GuardianStone>();
         public readonly List<AvatarItem> AvatarItems = new List<AvatarItem>();
         public readonly List<Achievement> Achievements = new List<Achievement>();
+        public readonly HashSet<int> Tutorials = new HashSet<int>();
         public Quest LastQuest;
         public int EnteredStageCode;
         public ulong EnteredStageAuth;

@@ -108,5 +108,26 @@ namespace Game.Tests
             window.OnClickGoToBack();
             Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
         }
+
+        // A new character's tutorial: the lobby's first entry shows the TutorialData table's talk, which the player's way in reads
+        // through; its end sends CompleteTutorial, the server keeps the tutorial done and posts its reward, and the lobby goes on
+        // to its quest.
+        [Fact]
+        public void ANewCharactersTutorialIsReadThroughAndCompleted()
+        {
+            entered = -1; // a new player
+            IntoTheLobby();
+            Assert.Equal(new[] { "어서 오세요! 이곳은 마을입니다.", "퀘스트를 따라가며 모험을 시작해 보세요." }, tutorialLines);
+            Assert.True(EodTutorialManager.Get.CheckAllClearTutorial);
+            Assert.Contains(1001, EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).TutorialCompleteCodeList);
+            Assert.True(RunUntil(() => Unit<EodUIQuestMainWindow>("QuestMainWindow") != null));
+
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            ulong auth = ulong.Parse(account.strAutoLoginNumber);
+            Assert.True(Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = auth).player.isCompletedTutorial);
+            Assert.Contains(Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => r.authenticationNumber = auth).posts,
+                p => p.textKey == PostDefine.TutorialRewardTextKey && p.itemCode == 160001001 && p.amount == 1000);
+        }
     }
 }

@@ -16,6 +16,7 @@ namespace Game.Tests
     {
         protected readonly List<Exception> errors = new List<Exception>();
         protected static int entered = -1;
+        protected static readonly List<string> tutorialLines = new List<string>();
 
         // Every exception the player loop reports is kept.
         protected RunningClient()
@@ -84,6 +85,18 @@ namespace Game.Tests
             var lobbys = enter.OnComplete;
             enter.OnComplete = (result, response) => { entered = result; lobbys(result, response); };
             Assert.True(RunUntil(() => entered >= 0));
+
+            // A new character's tutorial (the TutorialData table's talk in the lobby): its lines read through with the next button.
+            tutorialLines.Clear();
+            EodUITutorialMainWindow tutorial = null;
+            Assert.True(RunUntil(() => (tutorial = Unit<EodUITutorialMainWindow>("TutorialMainWindow")) != null && tutorial.m_tutorialDialogueManager.gameObject.activeSelf));
+            var talk = tutorial.m_tutorialDialogueManager;
+            for (int i = 0; i < 10 && Unit<EodUITutorialMainWindow>("TutorialMainWindow") != null; i++)
+            {
+                if (talk.m_labelMainTalk.gameObject.activeSelf && !tutorialLines.Contains(talk.m_labelMainTalk.text)) tutorialLines.Add(talk.m_labelMainTalk.text);
+                talk.OnClickTutorialNext();
+                RunUntil(() => false, 2);
+            }
 
             // The day's first entry opens the special attendance event and the attendance book; once the player closes them, the
             // lobby's pop-up.
