@@ -45,14 +45,7 @@ namespace Game.Tests
             Assert.True(RunUntil(() => Unit<EodUIAchievement>("Achievement") == null || !window.gameObject.activeSelf));
 
             // The server's goods: the row's 100 gold added.
-            var account = new CAutoLoginAccount();
-            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
-            var data = EodNetworkManager.Get.GetEventHandlerTest<GetPlayerDataEvent>(eProtocolCode.GetPlayerData);
-            PelveBex.EvilOfDarkness.Protocol.Game.GetPlayerData.Response player = null;
-            data.OnTransfer = r => r.authenticationNumber = ulong.Parse(account.strAutoLoginNumber);
-            data.OnComplete = (result, response) => player = response;
-            data.Transfer();
-            Assert.True(RunUntil(() => player != null));
+            var player = Ask(Ev<GetPlayerDataEvent>(eProtocolCode.GetPlayerData), r => r.authenticationNumber = MyAuthenticationNumber());
             Assert.Equal(gold + 100, player.playerCharacters.Single(c => c.basicInfo.characterId == character.CharacterID).worthCore.moneyGamePlay);
         }
 
@@ -87,9 +80,7 @@ namespace Game.Tests
             window.OnClickClose();
 
             // The server: the row's 300 gold in the post box.
-            var account = new CAutoLoginAccount();
-            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
-            var posts = Ask(Ev<GetPostsEvent>(PelveBex.EvilOfDarkness.Protocol.Game.GetPosts.ProtocolCode), r => r.authenticationNumber = ulong.Parse(account.strAutoLoginNumber)).posts;
+            var posts = Ask(Ev<GetPostsEvent>(PelveBex.EvilOfDarkness.Protocol.Game.GetPosts.ProtocolCode), r => r.authenticationNumber = MyAuthenticationNumber()).posts;
             var post = posts.Single(p => p.textKey == PostDefine.DailyMissionAchieveTextKey);
             Assert.Equal(new[] { 160001001, 300 }, new[] { post.itemCode, post.amount });
         }

@@ -34,9 +34,7 @@ namespace Game.Tests
             Assert.Equal(eStatePosition.Lobby, EodStateManager.Get.GetNowState());
 
             // The server: the continuous reward claimed today, the event's gold in the post box.
-            var account = new CAutoLoginAccount();
-            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
-            ulong auth = ulong.Parse(account.strAutoLoginNumber);
+            ulong auth = MyAuthenticationNumber();
             var records = Ask(Ev<OpenAttendanceRecordEvent>(OpenAttendanceRecord.ProtocolCode), r => r.authenticationNumber = auth).attendanceRecords;
             Assert.False(records.Single(r => r.attendanceType == (sbyte)eAttendanceType.Continue).isExistReward);
             Assert.Contains(Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => r.authenticationNumber = auth).posts,

@@ -53,9 +53,7 @@ namespace Game.Tests
         // that friend's slot shown.
         EodUIGameFriendSlot NewFriendsSlot(out EodUIFriendWindow window)
         {
-            var account = new CAutoLoginAccount();
-            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
-            ulong mine = ulong.Parse(account.strAutoLoginNumber);
+            ulong mine = MyAuthenticationNumber();
             var login = AnotherPlayer();
             Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = login.authenticationNumber; r.nickname = EodDataManager.Get.Nickname; });
             ulong other = Ask(Ev<GetRequestFriendsEvent>(GetRequestFriends.ProtocolCode), r => r.authenticationNumber = mine).requestFriends.Single().userId;
@@ -92,9 +90,7 @@ namespace Game.Tests
             EodUISystemMessage.Get.OnOK();
             Assert.True(RunUntil(() => !window.m_gameFriendManager.m_listGameFriendSlot.Contains(slot)));
             Assert.Equal(0, EodDataManager.Get.TodayDeletableFriendCount);
-            var account = new CAutoLoginAccount();
-            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
-            var listed = Ask(Ev<GetFriendsEvent>(GetFriends.ProtocolCode), r => r.authenticationNumber = ulong.Parse(account.strAutoLoginNumber)).friends;
+            var listed = Ask(Ev<GetFriendsEvent>(GetFriends.ProtocolCode), r => r.authenticationNumber = MyAuthenticationNumber()).friends;
             Assert.DoesNotContain(listed, f => f.playerCache.nickname == nickname);
 
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));

@@ -17,9 +17,7 @@ namespace Game.Tests
         public void AFriendsTrophyIsReceivedFromTheLobbysMailBox()
         {
             IntoTheLobby();
-            var account = new CAutoLoginAccount();
-            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
-            ulong mine = ulong.Parse(account.strAutoLoginNumber);
+            ulong mine = MyAuthenticationNumber();
             var login = AnotherPlayer();
             ulong other = login.authenticationNumber;
             Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = other; r.nickname = EodDataManager.Get.Nickname; });

@@ -76,9 +76,7 @@ namespace Game.Tests
             Assert.Equal(eStatePosition.Lobby, EodStateManager.Get.GetNowState());
 
             // The server: the last step, the reward in the post box.
-            var account = new CAutoLoginAccount();
-            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
-            ulong auth = ulong.Parse(account.strAutoLoginNumber);
+            ulong auth = MyAuthenticationNumber();
             var last = Ask(Ev<GetLastCompletedQuestEvent>(GetLastCompletedQuest.ProtocolCode), r => { r.authenticationNumber = auth; r.characterId = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID; }).quest;
             Assert.Equal(new[] { 1, 103 }, new[] { last.groupId, last.generalTypeCode });
             var post = Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => r.authenticationNumber = auth).posts.Single(p => p.textKey == PostDefine.QuestRewardTextKey);
@@ -122,9 +120,7 @@ namespace Game.Tests
             Assert.Contains(1001, EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).TutorialCompleteCodeList);
             Assert.True(RunUntil(() => Unit<EodUIQuestMainWindow>("QuestMainWindow") != null));
 
-            var account = new CAutoLoginAccount();
-            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
-            ulong auth = ulong.Parse(account.strAutoLoginNumber);
+            ulong auth = MyAuthenticationNumber();
             Assert.True(Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = auth).player.isCompletedTutorial);
             Assert.Contains(Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => r.authenticationNumber = auth).posts,
                 p => p.textKey == PostDefine.TutorialRewardTextKey && p.itemCode == 160001001 && p.amount == 1000);

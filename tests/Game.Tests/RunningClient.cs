@@ -130,6 +130,14 @@ namespace Game.Tests
 
         protected static T Ev<T>(eProtocolCode code) { return EodNetworkManager.Get.GetEventHandlerTest<T>(code); }
 
+        // The player's authentication number, as the client keeps it for its requests.
+        protected static ulong MyAuthenticationNumber()
+        {
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            return ulong.Parse(account.strAutoLoginNumber);
+        }
+
         // One request sent the way the client's windows send it.
         protected TRes Ask<TReq, TRes>(NetworkEvent<TReq, TRes> ev, Action<TReq> fill)
         {
