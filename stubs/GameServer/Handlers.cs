@@ -42,6 +42,8 @@ namespace GameServer
             AddMore();
             AddAchievements();
             AddQuests();
+            AddShop();
+            AddJewelry();
             AddGuilds();
             AddItems();
             AddServants();
