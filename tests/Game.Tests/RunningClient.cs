@@ -45,7 +45,8 @@ namespace Game.Tests
         // The player's way in, from the start against the servers' stand-in on the ports the client's local setting names,
         // a new player's preferences in a folder of their own: terms agreed, ID and password typed, a server picked
         // (account checked, made, logged in), the character window (player data, a character of the first class made
-        // and selected), the lobby loaded and entered, the day's attendance book closed, the lobby's pop-up shown.
+        // and selected), the lobby loaded and entered, the new character's tutorial read through, the day's special attendance
+        // event and attendance book closed, the lobby's pop-up shown.
         protected void IntoTheLobby()
         {
             if (entered == 0 && EodSceneManager.Get.CurrentScene is EodSceneLobby)
