@@ -50,10 +50,11 @@ namespace GameServer
             On<EnterLobby.Request>(EnterLobby.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
-                if (account.AttendanceDays.Add(DateTime.Now.Date)) account.AttendanceRewardOpen = true;
+                bool first = account.AttendanceDays.Add(DateTime.Now.Date);
+                if (first) { account.AttendanceRewardOpen = true; account.Player.deletableFriendCount = FriendDeletesPerDay; }
                 var p = account.Player;
-                return new EnterLobby.Response { attendanceRecords = Attendance(account), currentBoughtPremiumPackage = p.currentBoughtPremiumPackage,
-                    remainMonthlyRewardCount = p.remainMonthlyRewardCount, deletableFriendCount = p.deletableFriendCount };
+                return SpecialAttendance(account, first, new EnterLobby.Response { attendanceRecords = Attendance(account), currentBoughtPremiumPackage = p.currentBoughtPremiumPackage,
+                    remainMonthlyRewardCount = p.remainMonthlyRewardCount, deletableFriendCount = p.deletableFriendCount });
             });
 
             On<OpenAttendanceRecord.Request>(OpenAttendanceRecord.ProtocolCode, (c, r) =>
@@ -109,7 +110,6 @@ namespace GameServer
 
             On<GetItemInventory.Request>(GetItemInventory.ProtocolCode, (c, r) => new GetItemInventory.Response { items = CharacterOf(c, r).Items.ToArray() });
 
-            On<CompleteTutorial.Request>(CompleteTutorial.ProtocolCode, (c, r) => { Session(c, r).Player.isCompletedTutorial = true; return new CompleteTutorial.Response(); });
 
             AddGoods();
             AddStages();
@@ -199,7 +199,8 @@ namespace GameServer
 
         static AttendanceRecord[] Attendance(Account account)
         {
-            return new[] { new AttendanceRecord { attendanceType = (sbyte)eAttendanceType.Basic, isExistReward = account.AttendanceRewardOpen, attendanceCount = (sbyte)Math.Min(account.AttendanceDays.Count, sbyte.MaxValue) } };
+            return new[] { new AttendanceRecord { attendanceType = (sbyte)eAttendanceType.Basic, isExistReward = account.AttendanceRewardOpen, attendanceCount = (sbyte)Math.Min(account.AttendanceDays.Count, sbyte.MaxValue) },
+                ContinueAttendance(account) };
         }
 
         object Unpaid(Call call, PelveBex.EvilOfDarkness.Protocol.Common.ProtocolGameRequest request)
@@ -286,14 +287,6 @@ namespace GameServer
                 return new RefuseFriend.Response();
             });
 
-            On<DeleteFriend.Request>(DeleteFriend.ProtocolCode, (c, r) =>
-            {
-                var account = Session(c, r);
-                if (!account.Friends.Remove(r.friendUserId)) throw new Fail(Results.BadParameter);
-                world.ByUser(r.friendUserId)?.Friends.Remove(account.Player.userId);
-                return new DeleteFriend.Response { deletableFriendCount = account.Player.deletableFriendCount };
-            });
-
             On<GetFriends.Request>(GetFriends.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
@@ -331,17 +324,6 @@ namespace GameServer
 
         void AddCheats()
         {
-            On<GetEnabledMissions.Request>(GetEnabledMissions.ProtocolCode, (c, r) => new GetEnabledMissions.Response { missions = CharacterOf(c, r).Missions.Values.ToArray() });
-
-            // A mission whose goal was reached is completed; any other state is refused.
-            On<CompleteMission.Request>(CompleteMission.ProtocolCode, (c, r) =>
-            {
-                Mission mission;
-                if (!CharacterOf(c, r).Missions.TryGetValue(r.missionCode, out mission) || mission.state != (sbyte)eMissionState.Succeeded) throw new Fail(Results.BadParameter);
-                mission.state = (sbyte)eMissionState.Completed;
-                return new CompleteMission.Response { mission = mission };
-            });
-
             On<SetupMission.Request>(SetupMission.ProtocolCode, (c, r) =>
             {
                 var mission = new Mission { typeCode = r.missionCode, state = r.setupState, record = r.setupRecord };

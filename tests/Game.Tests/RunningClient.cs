@@ -16,6 +16,7 @@ namespace Game.Tests
     {
         protected readonly List<Exception> errors = new List<Exception>();
         protected static int entered = -1;
+        protected static readonly List<string> tutorialLines = new List<string>();
 
         // Every exception the player loop reports is kept.
         protected RunningClient()
@@ -44,7 +45,8 @@ namespace Game.Tests
         // The player's way in, from the start against the servers' stand-in on the ports the client's local setting names,
         // a new player's preferences in a folder of their own: terms agreed, ID and password typed, a server picked
         // (account checked, made, logged in), the character window (player data, a character of the first class made
-        // and selected), the lobby loaded and entered, the day's attendance book closed, the lobby's pop-up shown.
+        // and selected), the lobby loaded and entered, the new character's tutorial read through, the day's special attendance
+        // event and attendance book closed, the lobby's pop-up shown.
         protected void IntoTheLobby()
         {
             if (entered == 0 && EodSceneManager.Get.CurrentScene is EodSceneLobby)
@@ -74,9 +76,25 @@ namespace Game.Tests
             enter.OnComplete = (result, response) => { entered = result; lobbys(result, response); };
             Assert.True(RunUntil(() => entered >= 0));
 
-            // The day's first entry opens the attendance book; once the player closes it, the lobby's pop-up.
+            // A new character's tutorial (the TutorialData table's talk in the lobby): its lines read through with the next button.
+            tutorialLines.Clear();
+            EodUITutorialMainWindow tutorial = null;
+            Assert.True(RunUntil(() => (tutorial = Unit<EodUITutorialMainWindow>("TutorialMainWindow")) != null && tutorial.m_tutorialDialogueManager.gameObject.activeSelf));
+            var talk = tutorial.m_tutorialDialogueManager;
+            for (int i = 0; i < 10 && Unit<EodUITutorialMainWindow>("TutorialMainWindow") != null; i++)
+            {
+                if (talk.m_labelMainTalk.gameObject.activeSelf && !tutorialLines.Contains(talk.m_labelMainTalk.text)) tutorialLines.Add(talk.m_labelMainTalk.text);
+                talk.OnClickTutorialNext();
+                RunUntil(() => false, 2);
+            }
+
+            // The day's first entry opens the special attendance event and the attendance book; once the player closes them, the
+            // lobby's pop-up.
             IgaworksUnityPluginAOS.Calls.Clear();
             const string popUp = "LiveOps.showPopUp(FirstScreen)";
+            Assert.True(RunUntil(() => IgaworksUnityPluginAOS.Calls.Contains(popUp) || EodStateManager.Get.GetNowState() == eStatePosition.AttendanceSpecialEvent));
+            if (EodStateManager.Get.GetNowState() == eStatePosition.AttendanceSpecialEvent && RunUntil(() => !EodStateManager.Get.Delay))
+                Unit<EodUIAttendanceSpecialEvent>("AttendanceSpecialEvent").OnClickOK();
             Assert.True(RunUntil(() => IgaworksUnityPluginAOS.Calls.Contains(popUp) || EodStateManager.Get.GetNowState() == eStatePosition.AttendanceBookMode));
             if (EodStateManager.Get.GetNowState() == eStatePosition.AttendanceBookMode && RunUntil(() => !EodStateManager.Get.Delay))
                 Unit<EodUIAttendanceBook>("AttendanceBook").OnClickOK();
@@ -151,6 +169,14 @@ namespace Game.Tests
         }
 
         protected static T Ev<T>(eProtocolCode code) { return EodNetworkManager.Get.GetEventHandlerTest<T>(code); }
+
+        // The player's authentication number, as the client keeps it for its requests.
+        protected static ulong MyAuthenticationNumber()
+        {
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            return ulong.Parse(account.strAutoLoginNumber);
+        }
 
         // One request sent the way the client's windows send it.
         protected TRes Ask<TReq, TRes>(NetworkEvent<TReq, TRes> ev, Action<TReq> fill)
