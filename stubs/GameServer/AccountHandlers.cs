@@ -19,8 +19,7 @@ namespace GameServer
                 var account = Session(c, r);
                 var coupon = Coupons().FirstOrDefault(x => x[0] == r.serialNumber);
                 if (coupon == null || !account.UsedCoupons.Add(coupon[0])) throw new Fail(Results.BadParameter);
-                account.Posts.Add(new Post { no = world.NextId(), textKey = DefaultValueDefine.PostString_Event, itemCode = int.Parse(coupon[1]),
-                    amount = int.Parse(coupon[2]), receivedDatetime = DateTime.Now });
+                PostReward(account, DefaultValueDefine.PostString_Event, int.Parse(coupon[1]), int.Parse(coupon[2]));
                 return new UseCoupon.Response { playerNotice = PelveBex.EvilOfDarkness.Define.Player.ToNoticeState(eNoticeState.MailBox) };
             });
 

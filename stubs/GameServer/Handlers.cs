@@ -42,6 +42,7 @@ namespace GameServer
             AddMore();
             AddAchievements();
             AddAccount();
+            AddQuests();
             AddShop();
             AddJewelry();
             AddGuilds();

@@ -172,11 +172,12 @@ namespace Game.Tests
             IntoTheLobby();
             var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
             Ask(Ev<UseCouponEvent>(UseCoupon.ProtocolCode), r => { r.authenticationNumber = Auth(); r.characterId = character.CharacterID; r.serialNumber = "WELCOMETITLE"; });
+            entered = -1; // the coupon is used: the next test starts a new player
             Unit<EodUILobby>("Lobby").OnClickMailBox();
             var box = Unit<EodUIMailBox>("MailBox");
             Assert.True(RunUntil(() => box.gameObject.activeSelf && !EodStateManager.Get.Delay));
             box.toggleGiftBoxTab.value = true;
-            box.uiTable.GetComponentsInChildren<EodUIMailBoxItem>(true).Single().OnClickReceiveMail();
+            box.uiTable.GetComponentsInChildren<EodUIMailBoxItem>(true).Single(m => m.post.itemCode == TitleTicket).OnClickReceiveMail();
             Assert.True(RunUntil(() => character.FindWorthes(TitleTicket)?.Count == 1));
             EodStateManager.Get.OutState();
 

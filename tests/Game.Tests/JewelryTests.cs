@@ -233,8 +233,8 @@ namespace Game.Tests
         [Fact]
         public void AnAvatarIsBoughtWornTakenOffAndWornAgain()
         {
+            entered = -1; // a new player, with the gold the other tests spend
             IntoTheLobby();
-            if (Character.FindAvatarGeneralCode(Sword) != null) return; // bought by the enhancement's test, through this one
             var slot = AvatarSlot(Sword);
             Assert.Equal(new[] { "미보유", "1000" }, new[] { slot.m_LabelPossessionState.text, slot.m_LabelItemPrice.text });
             int gold = Character.GetWorthesItemCount(eEquipType.Gold);
@@ -261,8 +261,7 @@ namespace Game.Tests
         [Fact]
         public void TheSwordAvatarIsEnhancedWithScrollsDrawnInTheShop()
         {
-            IntoTheLobby();
-            if (Character.FindAvatarGeneralCode(Sword) == null) AnAvatarIsBoughtWornTakenOffAndWornAgain();
+            AnAvatarIsBoughtWornTakenOffAndWornAgain();
             IntoTheLobby();
             Unit<EodUILobby>("Lobby").OnClickGoodsShop();
             var shop = Unit<EodUIGoodsShop>("GoodsShop");

@@ -102,8 +102,9 @@ namespace Game.Tests
         public void ACouponIsUsedFromTheInformationTabAndItsRewardGoesToTheMailBox()
         {
             Assert.Equal("쿠폰이 사용되었습니다. 보상은 우편함으로 지급됩니다.", UseACoupon("welcometitle"));
-            var post = Assert.Single(Ask(Ev<GetPostsEvent>(PelveBex.EvilOfDarkness.Protocol.Game.GetPosts.ProtocolCode), r => r.authenticationNumber = Auth()).posts);
-            Assert.Equal(160020001, post.itemCode);
+            entered = -1; // the coupon is used: the next test starts a new player
+            var posts = Ask(Ev<GetPostsEvent>(PelveBex.EvilOfDarkness.Protocol.Game.GetPosts.ProtocolCode), r => r.authenticationNumber = Auth()).posts;
+            Assert.Single(posts, p => p.itemCode == 160020001 && p.textKey == 1001003); // the event post of the title ticket
         }
 
         // A coupon that the server does not hold goes on to the partner's check, which refuses it: the client says so.
