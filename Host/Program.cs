@@ -32,8 +32,9 @@ public static class Program
     static int Main(string[] args)
     {
         int frameLimit = args.Length > 0 ? int.Parse(args[0]) : -1;
-        CheatEditor = args.Length > 1 && args[1] == "cheat";
-        Start();
+        CheatEditor = Array.IndexOf(args, "cheat") > 0;
+        Android = Array.IndexOf(args, "android") > 0;
+        Start(Array.IndexOf(args, "download") > 0);
 
         int frame = 0;
         for (; frame != frameLimit && !PlayerLoop.QuitRequested; frame++)
@@ -49,8 +50,14 @@ public static class Program
     // The developer's cheat panels in the lobby (EodGameManager.useCheatEditor): the option "cheat" after the frame count.
     public static bool CheatEditor;
 
-    // The first scene's objects, awake; the player loop runs them from the next frame.
-    public static EodGameManager Start()
+    // The Android device (the option "android" after the frame count): the engine stand-in's platform, whose login screen is
+    // the Android one, with its guest login offered (EodGameManager.IsGuestLogin).
+    public static bool Android;
+
+    // The first scene's objects, awake; the player loop runs them from the next frame. download (the option "download"
+    // after the frame count): the store build's data download from the CDN (NetBundleDown) in place of the data built
+    // with the client.
+    public static EodGameManager Start(bool download = false)
     {
         var gameManager = new GameObject(EodGameManager.GameObjectName.Owner);
         gameManager.SetActive(false);
@@ -61,6 +68,7 @@ public static class Program
             PlayerLoop.FillReferences(child.AddComponent(typeof(EodGameManager).Assembly.GetType(managers[i, 1], true)));
         }
         gameManager.transform.Find("SoundManager").gameObject.AddComponent<AudioSource>();
+        gameManager.transform.Find("TutorialManager").GetComponent<EodTutorialManager>().m_checkTutorialStart = true; // as the prefab held it: a new character's tutorial starts
         LobbyScenes.FillDataManager(gameManager.transform.Find("DataManager").GetComponent<EodDataManager>());
         UnityEngine.SceneManagement.SceneManager.sceneLoaded += LobbyScenes.BuildMap;
         var mainCamera = new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
@@ -74,13 +82,23 @@ public static class Program
         game.developerTestOption.connectToServerType = eServiceRelease.LocalMachine;
         game.LogBuildMode = true;
         game.useCheatEditor = CheatEditor;
+        if (Android) Application.platform = RuntimePlatform.Android;
+        game.IsGuestLogin = Android;
         game.NetworkConnectionState = true;
+        game.FacebookTestMod = true; // Facebook as on the Android device, though the platform here is not Android
         game.MarketType = eMarketType.Playstore; // the store build: purchases go through the store's stand-in, which answers unpaid
-        // Bundles as built with the client (the info steps pass); the CDN's files from the servers' stand-in.
-        game.DataDownLoadType = eDataDownLoadType.LocalBundleDown;
+        // Bundles as built with the client (the info steps pass), or downloaded; the CDN's files from the servers' stand-in,
+        // the bundle data under the folder and file names of the project's update tool (UpdateToolMain).
+        game.DataDownLoadType = download ? eDataDownLoadType.NetBundleDown : eDataDownLoadType.LocalBundleDown;
         var cdn = gameManager.transform.Find("CdnDownManager").GetComponent<EodCdnDownManager>();
         cdn.CdnAddress = "http://localhost:24514";
         cdn.CdnDownLoadPath = new[] { "cdn/" };
+        var bundles = gameManager.transform.Find("BundleDownloadManager").GetComponent<EodBundleDownloadManager>();
+        bundles.BundleCDNAdress = cdn.CdnAddress;
+        bundles.BundleDownLoadAccessName = new[] { "cdn" };
+        bundles.BundleDataFolderName = "bundledata";
+        bundles.BundleInfoFileName = new[] { "BundleUpdateInfo.txt", "BuldleListInfo.txt", "RegistryBundleListInfo.txt" };
+        bundles.BundleInfoSaveStatekey = "BundleInfoSaveState";
         // The state server that the login screen asks for the servers' load: the chat server's stand-in.
         gameManager.transform.Find("ChatServerManager").GetComponent<EodChatServerManager>().m_mainServerInfoList =
             new[] { new CMainServerInfo { m_serServerIP = "127.0.0.1", m_ServerPort = 24600 } };

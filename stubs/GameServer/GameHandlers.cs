@@ -14,8 +14,6 @@ namespace GameServer
 {
     public sealed partial class Handlers
     {
-        // Gold exchange products: code -> (price in gems, gold received).
-        static readonly Dictionary<int, int[]> GoldProducts = new Dictionary<int, int[]> { { 1, new[] { 10, 10000 } }, { 2, new[] { 50, 55000 } }, { 3, new[] { 100, 120000 } } };
         const int StageEntryAdmission = 1, ElitePlaysPerDay = 3, FriendCountMax = 50, FriendRecommendMax = 100;
         static int EnhanceCost(int level) { return 100 * (level + 1); }
 
@@ -52,10 +50,11 @@ namespace GameServer
             On<EnterLobby.Request>(EnterLobby.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
-                if (account.AttendanceDays.Add(DateTime.Now.Date)) account.AttendanceRewardOpen = true;
+                bool first = account.AttendanceDays.Add(DateTime.Now.Date);
+                if (first) { account.AttendanceRewardOpen = true; account.Player.deletableFriendCount = FriendDeletesPerDay; }
                 var p = account.Player;
-                return new EnterLobby.Response { attendanceRecords = Attendance(account), currentBoughtPremiumPackage = p.currentBoughtPremiumPackage,
-                    remainMonthlyRewardCount = p.remainMonthlyRewardCount, deletableFriendCount = p.deletableFriendCount };
+                return SpecialAttendance(account, first, new EnterLobby.Response { attendanceRecords = Attendance(account), currentBoughtPremiumPackage = p.currentBoughtPremiumPackage,
+                    remainMonthlyRewardCount = p.remainMonthlyRewardCount, deletableFriendCount = p.deletableFriendCount });
             });
 
             On<OpenAttendanceRecord.Request>(OpenAttendanceRecord.ProtocolCode, (c, r) =>
@@ -64,18 +63,6 @@ namespace GameServer
                 var records = Attendance(account);
                 account.AttendanceRewardOpen = false;
                 return new OpenAttendanceRecord.Response { attendanceRecords = records };
-            });
-
-            // A new title takes one title ticket; the answer carries the tickets left.
-            On<ChangeCharacterTitle.Request>(ChangeCharacterTitle.ProtocolCode, (c, r) =>
-            {
-                var character = CharacterOf(c, r);
-                int code = (int)eEquipType.CharacterTitleTicket, tickets;
-                if (!character.Worthes.TryGetValue(code, out tickets) || tickets < 1) throw new Fail(Results.NotEnoughPoint);
-                character.Worthes[code] = --tickets;
-                character.Data.basicInfo.title = r.title ?? string.Empty;
-                character.Data.basicInfo.titleColorKey = r.colorKey;
-                return new ChangeCharacterTitle.Response { characterTitleTicket = new Worth(code, tickets) };
             });
 
             On<GetShopBuyCounts.Request>(GetShopBuyCounts.ProtocolCode, (c, r) => new GetShopBuyCounts.Response { shopBuyCounts = Session(c, r).ShopBuys.Values.ToArray() });
@@ -111,7 +98,6 @@ namespace GameServer
 
             On<GetItemInventory.Request>(GetItemInventory.ProtocolCode, (c, r) => new GetItemInventory.Response { items = CharacterOf(c, r).Items.ToArray() });
 
-            On<CompleteTutorial.Request>(CompleteTutorial.ProtocolCode, (c, r) => { Session(c, r).Player.isCompletedTutorial = true; return new CompleteTutorial.Response(); });
 
             AddGoods();
             AddStages();
@@ -121,24 +107,6 @@ namespace GameServer
 
         void AddGoods()
         {
-            // Gold is bought with gems: the price is taken, the gold added.
-            On<BuyGold.Request>(BuyGold.ProtocolCode, (c, r) =>
-            {
-                var account = Session(c, r);
-                var character = CharacterOf(account, r.characterId);
-                int[] product;
-                if (!GoldProducts.TryGetValue(r.productGTC, out product)) throw new Fail(Results.BadParameter);
-                if (account.Player.moneyGameCash < product[0]) throw new Fail(Results.NotEnoughPoint);
-                account.Player.moneyGameCash -= product[0];
-                character.Data.worthCore.moneyGamePlay += product[1];
-                ShopBuyCount count;
-                if (!account.ShopBuys.TryGetValue(r.productGTC, out count)) account.ShopBuys[r.productGTC] = count = new ShopBuyCount { productCode = r.productGTC };
-                count.count++;
-                count.purchasedDateTime = DateTime.Now;
-                c.Note = "gems " + account.Player.moneyGameCash + ", gold " + character.Data.worthCore.moneyGamePlay;
-                return new BuyGold.Response();
-            });
-
             // Purchases through the app store carry a receipt that only the store can confirm: answered unpaid.
             On<BuyGem.Request>(BuyGem.ProtocolCode, (c, r) => Unpaid(c, r));
             On<BuyPackage.Request>(BuyPackage.ProtocolCode, (c, r) => Unpaid(c, r));
@@ -219,7 +187,8 @@ namespace GameServer
 
         static AttendanceRecord[] Attendance(Account account)
         {
-            return new[] { new AttendanceRecord { attendanceType = (sbyte)eAttendanceType.Basic, isExistReward = account.AttendanceRewardOpen, attendanceCount = (sbyte)Math.Min(account.AttendanceDays.Count, sbyte.MaxValue) } };
+            return new[] { new AttendanceRecord { attendanceType = (sbyte)eAttendanceType.Basic, isExistReward = account.AttendanceRewardOpen, attendanceCount = (sbyte)Math.Min(account.AttendanceDays.Count, sbyte.MaxValue) },
+                ContinueAttendance(account) };
         }
 
         object Unpaid(Call call, PelveBex.EvilOfDarkness.Protocol.Common.ProtocolGameRequest request)
@@ -308,14 +277,6 @@ namespace GameServer
                 return new RefuseFriend.Response();
             });
 
-            On<DeleteFriend.Request>(DeleteFriend.ProtocolCode, (c, r) =>
-            {
-                var account = Session(c, r);
-                if (!account.Friends.Remove(r.friendUserId)) throw new Fail(Results.BadParameter);
-                world.ByUser(r.friendUserId)?.Friends.Remove(account.Player.userId);
-                return new DeleteFriend.Response { deletableFriendCount = account.Player.deletableFriendCount };
-            });
-
             On<GetFriends.Request>(GetFriends.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
@@ -353,17 +314,6 @@ namespace GameServer
 
         void AddCheats()
         {
-            On<GetEnabledMissions.Request>(GetEnabledMissions.ProtocolCode, (c, r) => new GetEnabledMissions.Response { missions = CharacterOf(c, r).Missions.Values.ToArray() });
-
-            // A mission whose goal was reached is completed; any other state is refused.
-            On<CompleteMission.Request>(CompleteMission.ProtocolCode, (c, r) =>
-            {
-                Mission mission;
-                if (!CharacterOf(c, r).Missions.TryGetValue(r.missionCode, out mission) || mission.state != (sbyte)eMissionState.Succeeded) throw new Fail(Results.BadParameter);
-                mission.state = (sbyte)eMissionState.Completed;
-                return new CompleteMission.Response { mission = mission };
-            });
-
             On<SetupMission.Request>(SetupMission.ProtocolCode, (c, r) =>
             {
                 var mission = new Mission { typeCode = r.missionCode, state = r.setupState, record = r.setupRecord };

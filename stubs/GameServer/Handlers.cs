@@ -41,6 +41,10 @@ namespace GameServer
             AddGame();
             AddMore();
             AddAchievements();
+            AddAccount();
+            AddQuests();
+            AddShop();
+            AddJewelry();
             AddGuilds();
             AddItems();
             AddServants();

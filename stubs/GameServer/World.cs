@@ -24,6 +24,8 @@ namespace GameServer
         public readonly Dictionary<ulong, DateTime> TrophySent = new Dictionary<ulong, DateTime>();
         public readonly HashSet<DateTime> AttendanceDays = new HashSet<DateTime>();
         public bool AttendanceRewardOpen;
+        public readonly HashSet<string> UsedCoupons = new HashSet<string>();
+        public DateTime ContinueRewardDay;
         public readonly HashSet<ulong> GuildRequests = new HashSet<ulong>(); // the guilds the player asked to join
     }
 
@@ -37,6 +39,7 @@ namespace GameServer
         public readonly Dictionary<int, int> ElitePlays = new Dictionary<int, int>();
         public DateTime EliteDay;
         public readonly Dictionary<int, Mission> Missions = new Dictionary<int, Mission>();
+        public readonly Dictionary<int, DateTime> MissionsCompleted = new Dictionary<int, DateTime>();
         // Goods other than those of WorthCore and Player (tickets, stones...), by worth code (eEquipType).
         public readonly Dictionary<int, int> Worthes = new Dictionary<int, int>();
         public readonly List<Skill> Skills = new List<Skill>();
@@ -45,6 +48,7 @@ namespace GameServer
         public readonly List<GuardianStone> GuardianStones = new List<GuardianStone>();
         public readonly List<AvatarItem> AvatarItems = new List<AvatarItem>();
         public readonly List<Achievement> Achievements = new List<Achievement>();
+        public readonly HashSet<int> Tutorials = new HashSet<int>();
         public Quest LastQuest;
         public int EnteredStageCode;
         public int FriendCalls; // friends called into stages
@@ -91,7 +95,7 @@ namespace GameServer
 
         public Account ByAuth(ulong number) { return Accounts.FirstOrDefault(a => a.AuthenticationNumber == number); }
         public Account ByUser(ulong userId) { return Accounts.FirstOrDefault(a => a.Player.userId == userId); }
-        public Account ByNickname(string name) { return Accounts.FirstOrDefault(a => a.Player.nickname == name); }
+        public Account ByNickname(string name) { return string.IsNullOrEmpty(name) ? null : Accounts.FirstOrDefault(a => a.Player.nickname == name); }
 
         // A guest account is found by its serial code (the client keeps it as the account name).
         public Account ByRelation(sbyte relation, string name)
@@ -105,7 +109,7 @@ namespace GameServer
             var account = new Account { Relation = relation, SerialCode = NewToken(16), AuthenticationNumber = NewAuthenticationNumber() };
             account.Name = string.IsNullOrEmpty(name) ? account.SerialCode : name;
             ulong userId = NextId();
-            account.Player = new Player { userId = userId, nickname = "Player" + userId, moneyGameCash = StartGems, enableToChangeNickname = true, guardianLevel = 1 };
+            account.Player = new Player { userId = userId, nickname = string.Empty, moneyGameCash = StartGems, enableToChangeNickname = true, guardianLevel = 1 }; // no nickname: the player types it
             Accounts.Add(account);
             return account;
         }

@@ -16,6 +16,7 @@ namespace Game.Tests
     {
         protected readonly List<Exception> errors = new List<Exception>();
         protected static int entered = -1;
+        protected static readonly List<string> tutorialLines = new List<string>();
 
         // Every exception the player loop reports is kept.
         protected RunningClient()
@@ -44,7 +45,8 @@ namespace Game.Tests
         // The player's way in, from the start against the servers' stand-in on the ports the client's local setting names,
         // a new player's preferences in a folder of their own: terms agreed, ID and password typed, a server picked
         // (account checked, made, logged in), the character window (player data, a character of the first class made
-        // and selected), the lobby loaded and entered, the day's attendance book closed, the lobby's pop-up shown.
+        // and selected), the lobby loaded and entered, the new character's tutorial read through, the day's special attendance
+        // event and attendance book closed, the lobby's pop-up shown.
         protected void IntoTheLobby()
         {
             if (entered == 0 && EodSceneManager.Get.CurrentScene is EodSceneLobby)
@@ -58,21 +60,10 @@ namespace Game.Tests
                 }
                 return;
             }
-            TakeDownTheWorld();
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "LoginFlowTests");
-            PlayerPrefs.Reload();
-            PlayerPrefs.DeleteAll();
-            new Thread(() => GameServer.Program.Main(new string[0])) { IsBackground = true }.Start();
-            Program.CheatEditor = true; // the lobby's developer panels, where tests get items beyond the starting ones
-            Program.Start();
-
-            AgreeToTheTerms();
-            var login = Unit<EodUIIntro>("Intro").pcLogin;
-            login.inputEnterID.value = "player" + Environment.TickCount % 100000;
-            login.inputEnterPassword.value = "secret1";
-            login.OnClickLogin();
-            Assert.Single(Unit<EodUIIntro>("Intro").m_serverListPopup.m_serverList).OnClickServerConnect();
-
+            // A new account has no nickname yet: the character window opens the name window, where the player types one.
+            var name = ANewPlayersNameWindow();
+            TypeIn(name.m_InputCharacterName, "Hero" + Environment.TickCount % 100000);
+            name.OnClickcharacterNameSelect();
             EodUICharacterSelect select = null;
             Assert.True(RunUntil(() => (select = Unit<EodUICharacterSelect>("SelectCharacter")) != null && select.nowSelectSlotIndex == 0));
             select.OnStartGamePlay();
@@ -85,22 +76,93 @@ namespace Game.Tests
             enter.OnComplete = (result, response) => { entered = result; lobbys(result, response); };
             Assert.True(RunUntil(() => entered >= 0));
 
-            // The day's first entry opens the attendance book; once the player closes it, the lobby's pop-up.
+            // A new character's tutorial (the TutorialData table's talk in the lobby): its lines read through with the next button.
+            tutorialLines.Clear();
+            EodUITutorialMainWindow tutorial = null;
+            Assert.True(RunUntil(() => (tutorial = Unit<EodUITutorialMainWindow>("TutorialMainWindow")) != null && tutorial.m_tutorialDialogueManager.gameObject.activeSelf));
+            var talk = tutorial.m_tutorialDialogueManager;
+            for (int i = 0; i < 10 && Unit<EodUITutorialMainWindow>("TutorialMainWindow") != null; i++)
+            {
+                if (talk.m_labelMainTalk.gameObject.activeSelf && !tutorialLines.Contains(talk.m_labelMainTalk.text)) tutorialLines.Add(talk.m_labelMainTalk.text);
+                talk.OnClickTutorialNext();
+                RunUntil(() => false, 2);
+            }
+
+            // The day's first entry opens the special attendance event and the attendance book; once the player closes them, the
+            // lobby's pop-up.
             IgaworksUnityPluginAOS.Calls.Clear();
             const string popUp = "LiveOps.showPopUp(FirstScreen)";
+            Assert.True(RunUntil(() => IgaworksUnityPluginAOS.Calls.Contains(popUp) || EodStateManager.Get.GetNowState() == eStatePosition.AttendanceSpecialEvent));
+            if (EodStateManager.Get.GetNowState() == eStatePosition.AttendanceSpecialEvent && RunUntil(() => !EodStateManager.Get.Delay))
+                Unit<EodUIAttendanceSpecialEvent>("AttendanceSpecialEvent").OnClickOK();
             Assert.True(RunUntil(() => IgaworksUnityPluginAOS.Calls.Contains(popUp) || EodStateManager.Get.GetNowState() == eStatePosition.AttendanceBookMode));
             if (EodStateManager.Get.GetNowState() == eStatePosition.AttendanceBookMode && RunUntil(() => !EodStateManager.Get.Delay))
                 Unit<EodUIAttendanceBook>("AttendanceBook").OnClickOK();
             Assert.True(RunUntil(() => IgaworksUnityPluginAOS.Calls.Contains(popUp)));
         }
 
-        // The start's terms screen, both boxes ticked and agreed: the login follows.
-        protected void AgreeToTheTerms()
+        // The start with a new player's preferences (or, on a second start, those kept at quit) and the servers' stand-in
+        // (its world kept from an earlier start in this run); the terms agreed: the PC login.
+        protected EodUILoginPC TheLoginScreen(bool secondStart = false)
         {
-            Assert.True(RunUntil(() => Unit<EodUIAccessTerms>("AccessTerms") != null));
+            if (secondStart) PlayerLoop.Quit(); // the player quits the first: the preferences are written
+            TakeDownTheWorld();
+            PlayerLoop.QuitRequested = false;
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "LoginFlowTests");
+            PlayerPrefs.Reload();
+            if (!secondStart) PlayerPrefs.DeleteAll();
+            new Thread(() => GameServer.Program.Main(new string[0])) { IsBackground = true }.Start();
+            Program.CheatEditor = true; // the lobby's developer panels, where tests get items beyond the starting ones
+            Program.Start();
+            return AgreeToTheTerms();
+        }
+
+        // The start's terms screen, both boxes ticked and agreed: the login follows.
+        protected EodUILoginPC AgreeToTheTerms()
+        {
+            Assert.True(RunUntil(() => Unit<EodUIAccessTerms>("AccessTerms")?.gameObject.activeSelf == true && EodStateManager.Get.GetNowState() == eStatePosition.AccessTerms));
             var terms = Unit<EodUIAccessTerms>("AccessTerms");
             terms.toggleFirstAccessCheck.value = terms.toggleSecondAccessCheck.value = true;
             terms.OnClickAgreeAccess();
+            return Unit<EodUIIntro>("Intro").pcLogin;
+        }
+
+        // A new player at the login screen: an ID and a password typed, a server picked (the account checked, made, logged in).
+        protected EodUICharacterName ANewPlayersNameWindow()
+        {
+            var login = TheLoginScreen();
+            login.inputEnterID.value = "player" + Environment.TickCount % 100000;
+            login.inputEnterPassword.value = "secret1";
+            login.OnClickLogin();
+            Assert.Single(Unit<EodUIIntro>("Intro").m_serverListPopup.m_serverList).OnClickServerConnect();
+            return TheNameWindow();
+        }
+
+        protected EodUICharacterName TheNameWindow()
+        {
+            Assert.True(RunUntil(() => EodUIManager.Get.GetVisible("CharacterName"))); // over the waiting screen that the login's chat ping left
+            return Unit<EodUICharacterName>("CharacterName");
+        }
+
+        // The back key and the OK of its question: from the lobby to the character window (its player data answered, a slot
+        // selected), from there to the title. The lobby's ranking notice is answered first, as it is before a player leaves.
+        protected void BackKeyAndOk<TScene>() where TScene : EodSceneBase
+        {
+            Assert.True(RunUntil(() => !EodRankServerManager.Get.m_checkRankingUserNoticeWait, 8000));
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay && !EodStateManager.Get.StopState));
+            EodStateManager.Get.OutState();
+            EodUISystemMessage.Get.OnOK();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is TScene && EodStateManager.Get.GetNowState() != eStatePosition.OkMessageButton
+                && (typeof(TScene) != typeof(EodSceneCharacterSelect) || Unit<EodUICharacterSelect>("SelectCharacter")?.nowSelectSlotIndex >= 0)));
+        }
+
+        // Text typed into an input, as a player does: the input selected, its value changed, a frame for the window to read it.
+        protected void TypeIn(UIInput input, string text)
+        {
+            input.isSelected = true;
+            input.value = text;
+            RunUntil(() => false, 2);
+            input.isSelected = false;
         }
 
         // A world that another test started is taken down, so the next one starts clean; the store stays registered with
@@ -111,7 +173,23 @@ namespace Game.Tests
                 if (g != null && g.transform.parent == null && (IapManager.Instance == null || IapManager.Instance.gameObject != g)) UnityEngine.Object.DestroyImmediate(g);
         }
 
+        // The authentication number of the login the client saved.
+        protected static ulong Auth()
+        {
+            var saved = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, saved));
+            return ulong.Parse(saved.strAutoLoginNumber);
+        }
+
         protected static T Ev<T>(eProtocolCode code) { return EodNetworkManager.Get.GetEventHandlerTest<T>(code); }
+
+        // The player's authentication number, as the client keeps it for its requests.
+        protected static ulong MyAuthenticationNumber()
+        {
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            return ulong.Parse(account.strAutoLoginNumber);
+        }
 
         // One request sent the way the client's windows send it.
         protected TRes Ask<TReq, TRes>(NetworkEvent<TReq, TRes> ev, Action<TReq> fill)
@@ -127,11 +205,27 @@ namespace Game.Tests
             return answer;
         }
 
-        // Another player made through the client's network events: an account, its login, a character of the first class.
+        // The player's answer to the message shown, after the state's pause.
+        protected void Answer()
+        {
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay && !EodStateManager.Get.StopState));
+            EodUISystemMessage.Get.OnOK();
+        }
+
+        // The player's data as the server keeps it, asked as the character window asks it.
+        protected GetPlayerData.Response PlayerData()
+        {
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            return Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = ulong.Parse(account.strAutoLoginNumber));
+        }
+
+        // Another player made through the client's network events: an account, its login, its nickname, a character of the first class.
         protected LoginUserByInput.Response AnotherPlayer()
         {
             var created = Ask(Ev<CreateAccountEvent>(CreateAccount.ProtocolCode), r => { r.relationType = (sbyte)eAccountRelation.Guest; r.account = string.Empty; });
             var login = Ask(Ev<LoginUserByInputEvent>(LoginUserByInput.ProtocolCode), r => { r.account = created.serialCode; r.accountRelation = (sbyte)eAccountRelation.Guest; });
+            login.nickname = Ask(Ev<ChangeNicknameEvent>(ChangeNickname.ProtocolCode), r => { r.authenticationNumber = login.authenticationNumber; r.nickname = "Other" + login.authenticationNumber % 100000; }).nickname;
             Ask(Ev<SelectPlayerCharacterEvent>(SelectPlayerCharacter.ProtocolCode), r => { r.authenticationNumber = login.authenticationNumber; r.characterClass = (sbyte)eCharacterClass.Berserker; });
             return login;
         }

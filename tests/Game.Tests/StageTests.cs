@@ -10,15 +10,12 @@ namespace Game.Tests
     [Collection("PlayerLoop")]
     public class StageTests : RunningClient
     {
-        int admissions; // the character's admissions before the entry
-
         // The lobby's dungeon waypoint opens the normal stage select (the act's records asked of the server); the first stage's
         // information window.
         EodUIStageInformationPopup TheFirstStagesInformation()
         {
             IntoTheLobby();
             Assert.True(RunUntil(() => EodSceneManager.Get.isLoadingComplete)); // a lobby a stage returned to, loaded
-            admissions = EodDataManager.Get.SelectedCharacter.AdmissionTicket;
             // The player's walk ends at the dungeon's waypoint: its entrance asks for the act's records.
             (EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance).SendNetworkGetStageNormalAccomplishmentsInAct();
             EodUIStageSelect select = null;
@@ -82,22 +79,16 @@ namespace Game.Tests
             return revival;
         }
 
-        // The player's authentication number, as the client keeps it, for a request of the test's own.
-        static ulong Auth()
-        {
-            var account = new CAutoLoginAccount();
-            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
-            return ulong.Parse(account.strAutoLoginNumber);
-        }
-
-        // The server takes one of the character's admissions (20 for a new one) and hands out the number the result must bring back;
+        // The server takes one of the character's admissions and hands out the number the result must bring back;
         // the game-play scene loads the stage's map and the player, and the game starts.
         [Fact]
         public void ThePlayerEntersTheFirstNormalStageFromTheLobby()
         {
+            IntoTheLobby();
+            int admission = PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == EodDataManager.Get.SelectedCharacter.CharacterID).worthCore.admission;
             var play = IntoTheFirstStage(out var answer);
             Assert.Equal(101, answer.stageCode);
-            Assert.Equal(admissions - 1, answer.admission);
+            Assert.Equal(admission - 1, answer.admission);
             Assert.NotEqual(0UL, answer.stageAuthNumber);
             Assert.Equal(101, Stage.Singleton.GetGeneralTypeCode());
             Assert.NotNull(play.GetMap());
@@ -203,7 +194,7 @@ namespace Game.Tests
             Assert.False(me.IsDead);
             Assert.Equal(me.GetCombateAblility().LifeMax, me.GetCombateAblility().Life);
             Assert.Equal(400, EodDataManager.Get.GameCashMoney);
-            Assert.Equal(400, Ask(Ev<GetPlayerDataEvent>(eProtocolCode.GetPlayerData), r => r.authenticationNumber = Auth()).player.moneyGameCash);
+            Assert.Equal(400, PlayerData().player.moneyGameCash);
             Assert.True(RunUntil(() => play.eStageClearState == eStageClearState.eCleared));
             Assert.False(me.IsDead);
         }
@@ -344,7 +335,7 @@ namespace Game.Tests
             Assert.Equal("0 / 5", popup.m_LabelStageActRewardCount.text);
             Assert.Equal("보상을 받았습니다.", EodUISystemMessage.Get.messageLabel.text);
             EodUISystemMessage.Get.OnOK();
-            Assert.Equal(1050, Ask(Ev<GetPlayerDataEvent>(eProtocolCode.GetPlayerData), r => r.authenticationNumber = Auth()).player.moneyGameCash);
+            Assert.Equal(1050, PlayerData().player.moneyGameCash);
         }
 
         // A new player's star reward pressed with none of the 3 stars its first tier needs: the server refuses it, the panel shows its
@@ -379,7 +370,7 @@ namespace Game.Tests
             entered = -1;
             IntoTheLobby();
             var friend = AnotherPlayer();
-            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = Auth(); r.nickname = friend.nickname; });
+            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = MyAuthenticationNumber(); r.nickname = friend.nickname; });
             var asking = Ask(Ev<GetRequestFriendsEvent>(GetRequestFriends.ProtocolCode), r => r.authenticationNumber = friend.authenticationNumber).requestFriends.Single();
             Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { r.authenticationNumber = friend.authenticationNumber; r.friendUserId = asking.userId; });
             // The lobby's friend window, opened and closed, brings the friend list the stage reads (the lobby's notices ask for it).

@@ -37,6 +37,7 @@ namespace PelveBex.EvilOfDarkness
 			eLogin = Login,
 			EodLogin = Login,
 			EodMain = Login,
+			Common = Login, // the character window's way back to the server choice, which the login scene shows
 			eCharacterSelect = CharacterSelect,
 			CINEMA = CharacterSelect,
 			eLobby = Lobby,
@@ -48,7 +49,6 @@ namespace PelveBex.EvilOfDarkness
 			TOWNMAP = Lobby,
 			eVillage = Lobby,
 			Village = Lobby,
-			Common = Lobby,
 			Open = Lobby,
 			INVALID_ID = Lobby,
 			InGame = GamePlay,
@@ -219,7 +219,6 @@ namespace PelveBex.EvilOfDarkness
 			GuildRaid,
 			Lobby,
 			Sharuan,
-			Town,
 			Cathedral,
 			GuildBattleTraining,
 			GuildMaster,
@@ -424,6 +423,7 @@ namespace PelveBex.EvilOfDarkness
 			OccupationWar = E_OCCUPATION_WAR,
 			guildraid = GuildRaid,
 			LobbyMode = Lobby,
+			Town = Lobby, // the lobby's town: the quests run there, the lobby scene is loaded in Lobby mode
 			TOWN = Town,
 			tutorial = eIGM_tutorial,
 			WorldBoss = eWorldBossStage,
