@@ -69,7 +69,6 @@ public enum eEquipType : int
 	EQUIP_TYPE_TAIL,
 	Worthes_Skill_Coin_Expedition,
 	EXP,
-	Equipment_Potion,
 	PropertyExpendables,
 	SHIELD,
 	Worthes,
@@ -331,6 +330,7 @@ public enum eEquipType : int
 	admissionTicket = Ticket,
 	Expendables = Consume,
 	ConsumType = Consume,
+	Equipment_Potion = Consume, // the potion: the item info sets it for use, the inventory slot and the stage's potion button read it as Consume
 	MaterialItem = Material,
 	MATERIAL = Material,
 	IncreaseItemTicket = ItemIncreaseTicket,

@@ -92,6 +92,17 @@ namespace GameServer
                 return new CallFriendInStage.Response { friendCharacter = called.Data.basicInfo, remainCallCount = FriendCallsLeft(character) };
             });
 
+            // The potion set for use (TogglePotion) taken in the stage the character is in: one of those held.
+            On<UsePotion.Request>(UsePotion.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                int held = GetWorth(account, character, r.potionGtc);
+                if (character.EnteredStageAuth == 0 || character.Data.basicInfo.equippedPotionGtc != r.potionGtc || held < 1) throw new Fail(Results.BadParameter);
+                SetWorth(account, character, r.potionGtc, held - 1);
+                return new UsePotion.Response { usedPotionGtc = r.potionGtc, usedPotionCount = 1, remainPotionCount = held - 1 };
+            });
+
             // A revive in the stage the character is in, paid in gems as the revive window prices it (DefaultValue 1003011).
             On<ReviveInStage.Request>(ReviveInStage.ProtocolCode, (c, r) =>
             {

@@ -42,14 +42,7 @@ namespace Game.Tests
         [Fact]
         public void AGuardianStoneFromTheDevelopersPanelIsWornInTheJewelryBox()
         {
-            IntoTheLobby();
-            var panel = Unit<EodUILobby>("Lobby").GetComponentInChildren<EodUICheatItemCreate>(true);
-            panel.OnClickCheatWindow();
-            var others = panel.transform.Find("TabOthers").GetComponent<UIToggle>();
-            others.value = true;
-            panel.OnToggleOthers(others);
-            panel.uiTable.GetComponentsInChildren<EodUICheatItemSlot>().First(s => s.labelItemName.text == "수호석").OnClickItem();
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            var panel = TheDevelopersPanelOn("수호석");
             panel.itemEnhanceSlider.value = 0;
             panel.OnClickEnhaceSlider(); // its level slider, at 0
             panel.OnClickItemCreate();

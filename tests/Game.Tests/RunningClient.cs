@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using IgaworksUnityAOS;
 using PelveBex.EvilOfDarkness.Protocol.Authentication;
@@ -115,6 +116,21 @@ namespace Game.Tests
             Program.CheatEditor = true; // the lobby's developer panels, where tests get items beyond the starting ones
             Program.Start();
             return AgreeToTheTerms();
+        }
+
+        // The lobby's developer panel (Host option "cheat": the lobby's item panel) on its others tab, the named item's slot pressed;
+        // the panel, for the item's count or level before it is made.
+        protected EodUICheatItemCreate TheDevelopersPanelOn(string name)
+        {
+            IntoTheLobby();
+            var panel = Unit<EodUILobby>("Lobby").GetComponentInChildren<EodUICheatItemCreate>(true);
+            panel.OnClickCheatWindow();
+            var others = panel.transform.Find("TabOthers").GetComponent<UIToggle>();
+            others.value = true;
+            panel.OnToggleOthers(others);
+            panel.uiTable.GetComponentsInChildren<EodUICheatItemSlot>().First(s => s.labelItemName.text == name).OnClickItem();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            return panel;
         }
 
         // The start's terms screen, both boxes ticked and agreed: the login follows.

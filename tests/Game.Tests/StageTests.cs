@@ -396,5 +396,51 @@ namespace Game.Tests
             Assert.Equal(2, EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).m_nRemainCallFreindCount);
             RunUntil(() => false, 100); // the friend follows without fault
         }
+
+        // A new player's two healing potions (made on the lobby's developer panel) set for use from the inventory's others tab; in
+        // the stage the potion button shows them (ConsumeItem row: 30% of the life, ConsumeMap row: five a normal stage), and once
+        // the monster has hurt the player one is drunk: the server takes it (UsePotion), the life is 30% of its most higher or
+        // full, one is left.
+        [Fact]
+        public void AHealingPotionIsDrunkInTheStage()
+        {
+            entered = -1;
+            var panel = TheDevelopersPanelOn("회복 물약");
+            panel.inputItemCount.value = "2";
+            panel.OnInputItemCount();
+            panel.OnClickItemCreate();
+            var character = EodDataManager.Get.SelectedCharacter;
+            PelveBex.EvilOfDarkness.Data.ItemInfo potion = null;
+            Assert.True(RunUntil(() => (potion = character.Worthes.FirstOrDefault(w => w.GeneralTypeCode == 160101001)) != null));
+            panel.OnClickClose();
+
+            Unit<EodUILobby>("Lobby").OnClickItemInventory();
+            var inventory = Unit<EodUIItemInventory>("ItemInventory");
+            inventory.m_OthersTab.value = true;
+            inventory.OnToggleOthersTab();
+            inventory.m_InvenItemSlotList.Single(s => s.m_itemInfo == potion).OnClickItem();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            inventory.m_InvenSelectOthersItemInfo.OnClickEquipConsume();
+            Assert.True(RunUntil(() => potion.IsEquipCheck));
+
+            var play = IntoTheFirstStage(out _);
+            var me = play.GetMyEntity();
+            var button = Unit<EodUIGameButtons>("GameButtons").m_ConsumeItemMng;
+            Assert.True(button.gameObject.activeSelf);
+            Assert.Equal("x2", button.m_labelConsumeItemCount.text);
+            WalkIntoTheTrigger(play);
+            var life = me.GetCombateAblility();
+            Assert.True(RunUntil(() => life.LifePercent < 90));
+
+            var drink = Ev<UsePotionEvent>(eProtocolCode.UsePotion);
+            float before = 0, after = 0;
+            button.OnClickCunsumeItem();
+            var drunk = drink.OnComplete;
+            drink.OnComplete = (r, response) => { Assert.Equal(0, r); before = life.Life; drunk(r, response); after = life.Life; };
+            Assert.True(RunUntil(() => after > 0));
+            Assert.Equal(System.Math.Min(before + life.LifeMax * 0.3f, life.LifeMax), after, 2);
+            Assert.Equal("x1", button.m_labelConsumeItemCount.text);
+            Assert.Equal(1, potion.Count);
+        }
     }
 }
