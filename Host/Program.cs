@@ -33,6 +33,7 @@ public static class Program
     {
         int frameLimit = args.Length > 0 ? int.Parse(args[0]) : -1;
         Start();
+        TestScenes.Build(args);
 
         int frame = 0;
         for (; frame != frameLimit && !PlayerLoop.QuitRequested; frame++)

@@ -10,13 +10,15 @@ public enum eAccountRelation
 	Facebook,
 	OneStore,
 	None,
-	eAccountRelation_Teltevan,
-	Uid,
 	// names callers use for the members above
 	eGoogle = Google,
 	GOOGLE = Google,
 	FACEBOOK = Facebook,
 	eNone = None,
 	NONE = None,
+	// the test units' relations: they make guest accounts and log in with Uid; the account unit checks and makes its
+	// account as Teltevan and logs in with Uid to delete it
+	Uid = Guest,
+	eAccountRelation_Teltevan = Guest,
 	E_A_PELVEBEX_FORM = Custom,
 }

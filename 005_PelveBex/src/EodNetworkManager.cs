@@ -21,9 +21,12 @@ public sealed class EodNetworkManager : MonoBehaviour
 
 	private Dictionary<eProtocolCode, IEodNetworkEvent> eventHandlers = new Dictionary<eProtocolCode, IEodNetworkEvent>();
 
+	// Null until Initialize registers the events: the test units' events look their handler up again when it was null.
 	public T GetEventHandlerTest<T>(eProtocolCode protocolCode)
 	{
-		return (T)((object)this.eventHandlers[protocolCode]);
+		IEodNetworkEvent handler;
+		this.eventHandlers.TryGetValue(protocolCode, out handler);
+		return (T)handler;
 	}
 	
 	ServerConnection authenticationServer;
@@ -298,6 +301,7 @@ public sealed class EodNetworkManager : MonoBehaviour
         this.developerGameServer.url = this.GetServerAddressGame(EodGameManager.Get.developerTestOption.connectToServerType, serviceRegion, serviceNode, gameServerNumber, !forceToConnect);
 		this.testGameServer = new ServerConnection();
         this.testGameServer.url = Address.Game.GetAddress(serviceRegion, serviceNode, gameServerNumber);
+        this.InitServerInfo();
         this.isReady = true;
     }
 

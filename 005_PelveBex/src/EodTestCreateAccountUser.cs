@@ -56,13 +56,13 @@ public class EodTestCreateAccountUser : EodTestBase
                 // 계정의 존재 확인
                 netEventAccountExistances[n] = new NetworkEventCheckAccountExistance(this, n);
                 netEventAccountExistances[n].preTransfer = CheckAccountExistancePreTransfer;
-                netEventAccountExistances[n].postTransfer = CheckAccountExistancePostTransfer;
+                netEventAccountExistances[n].postComplete = CheckAccountExistancePostTransfer;
                 networkEventHandlers.Add(netEventAccountExistances[n]);
 
                 // 사용자 계정 로그인
                 netEventLoginUserByInputs[n] = new NetworkEventLoginUserByInput(this, n);
                 netEventLoginUserByInputs[n].preTransfer = LoginUserByInputPreTransfer;
-                netEventLoginUserByInputs[n].postTransfer = LoginUserByInputPostComplete;
+                netEventLoginUserByInputs[n].postComplete = LoginUserByInputPostComplete;
                 networkEventHandlers.Add(netEventLoginUserByInputs[n]);
 
                 // DeleteAccount는 상황에 따라 실패할 수 있다. 실패하더라도 별 문제 없는 상황일 수 있으니 실패하면 FAIl 정보는 출력안되게
@@ -71,7 +71,7 @@ public class EodTestCreateAccountUser : EodTestBase
                 // The array named netEventCreateAccounts holds the delete handlers, so these
                 // callbacks are the delete ones.
                 netEventCreateAccounts[n].preTransfer = DeleteAccountUserPreTransfer;
-                netEventCreateAccounts[n].postTransfer = DeleteAccountUserPostComplete;
+                netEventCreateAccounts[n].postComplete = DeleteAccountUserPostComplete;
                 networkEventHandlers.Add(netEventCreateAccounts[n]);
 
                 // 사용자 계정 생성
@@ -79,7 +79,7 @@ public class EodTestCreateAccountUser : EodTestBase
                 // The array named netEventDeleteAccounts holds the create handlers, so these
                 // callbacks are the create ones.
                 netEventDeleteAccounts[n].preTransfer = CreateAccountUserPreTransfer;
-                netEventDeleteAccounts[n].postTransfer = CreateAccountUserPostComplete;
+                netEventDeleteAccounts[n].postComplete = CreateAccountUserPostComplete;
                 networkEventHandlers.Add(netEventDeleteAccounts[n]);
 
                 // 사용자 계정 로그아웃

@@ -44,8 +44,7 @@ namespace Game.Tests
                 RunningClient.TakeDownTheWorld();
                 game = Program.Start();
                 EodCdnDownManager.Get.CdnAddress = "http://localhost:" + ports[1];
-                Assert.True(RunFrames(() => EodSceneManager.Get.CurrentScene != null, 2000), "scene");
-                EodNetworkManager.Get.Initialize();
+                Assert.True(RunFrames(() => EodNetworkManager.Get.IsReady, 3000), "network"); // the boot scene's step
                 game.developerTestOption.connectToServerType = eServiceRelease.Publish;
                 EodNetworkManager.Get.AuthenticationServer = new ServerConnection { url = "http://127.0.0.1:" + ports[0] + "/Index" };
             }

@@ -1,114 +1,59 @@
-using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
-using System.Text;
 using System.Threading;
-using Newtonsoft.Json;
 using PelveBex.EvilOfDarkness.Client.Test;
 using PelveBex.EvilOfDarkness.Protocol.Authentication;
-using PelveBex.EvilOfDarkness.Protocol.Common;
-using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+using PelveBex.EvilOfDarkness.Protocol.Game;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
     [Collection("PlayerLoop")]
-    public class TestUnitTests
+    public class TestUnitTests : RunningClient
     {
-        const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance;
-
-        // The GameManager prefab's part the test units reach: the singleton, its NetworkManager child with every event.
-        static EodNetworkManager Network(string url)
+        // The Host's test scene with the one unit named, from the start against the servers' stand-in.
+        static T TestScene<T>() where T : EodTestBase
         {
-            var root = new GameObject("GameManager");
-            root.SetActive(false);
-            var game = root.AddComponent<EodGameManager>();
-            typeof(EodGameManager).GetField("singleton", Any).SetValue(null, game);
-            var manager = new GameObject(EodNetworkManager.GameObjectName.Owner).AddComponent<EodNetworkManager>();
-            typeof(EodGameManager).GetField("networkManager", Any).SetValue(game, manager);
-            game.developerTestOption.connectToServerType = eServiceRelease.LocalMachine;
-            manager.Initialize();
-            manager.AuthenticationServer = new ServerConnection { url = url };
-            return manager;
+            TakeDownTheWorld();
+            entered = -1;
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "TestUnitTests");
+            new Thread(() => GameServer.Program.Main(new string[0])) { IsBackground = true }.Start();
+            Program.Start();
+            return (T)TestScenes.TestUnits(typeof(T).Name).startTestUnit;
         }
 
-        static EodTestCreateAccountUser Unit(string name, params string[] accounts)
+        LoginUserByInput.Response Login(string account)
         {
-            var go = new GameObject(name);
-            go.SetActive(false);
-            var unit = go.AddComponent<EodTestCreateAccountUser>();
-            unit.users = new UserData[accounts.Length];
-            for (int i = 0; i < accounts.Length; i++)
-                unit.users[i] = new UserData { account = new AccountData(accounts[i], "nick") };
-            return unit;
+            return Ask(Ev<LoginUserByInputEvent>(LoginUserByInput.ProtocolCode), r => { r.account = account; r.accountRelation = (sbyte)eAccountRelation.Guest; });
         }
 
-        static bool RunFrames(System.Func<bool> done, int max)
-        {
-            for (int i = 0; i < max && !done(); i++)
-            {
-                PlayerLoop.RunFrame();
-                Thread.Sleep(2);
-            }
-            return done();
-        }
-
+        // The level unit makes its account and character and sets the level asked for; the account holds that level.
         [Fact]
-        public void ManagerRunsAUnitsEventsAgainstTheServerThenMovesToTheNextUnit()
+        public void TheLevelUnitRunsToItsEndAndTheCharacterHasTheLevelSet()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            var listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
-            var seen = new List<KeyValuePair<int, string>>();
-            var server = new Thread(() =>
-            {
-                while (listener.IsListening)
-                {
-                    HttpListenerContext ctx;
-                    try { ctx = listener.GetContext(); } catch { return; }
-                    var body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
-                    var request = JsonConvert.DeserializeObject<ProtocolBase>(body);
-                    var account = JsonConvert.DeserializeAnonymousType(request.content, new { account = "" }).account;
-                    lock (seen) seen.Add(new KeyValuePair<int, string>((int)request.protocolCode, account));
-                    object content = request.protocolCode == eProtocolCode.CheckAccountExistance ? (object)new { existance = true } : new { authenticationNumber = 77 };
-                    var answer = new ProtocolBase { protocolCode = request.protocolCode, version = request.version, resultCode = 0, content = JsonConvert.SerializeObject(content) };
-                    var bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(answer));
-                    ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                    ctx.Response.Close();
-                }
-            }) { IsBackground = true };
-            server.Start();
-            try
-            {
-                Network("http://127.0.0.1:" + port + "/Index");
-                var first = Unit("CreateAccountUser", "tester");
-                var second = Unit("NoUsers");
-                var managerObject = new GameObject("TestManager");
-                managerObject.SetActive(false);
-                var testManager = managerObject.AddComponent<EodTestManager>();
-                testManager.testUnits = new EodTestBase[] { first, second };
-                managerObject.SetActive(true);
+            var unit = TestScene<EodTestCharacterLevelup>();
+            unit.forceSetupCharacterLevel = 30;
+            Assert.True(RunUntil(() => unit.Complete, 3000));
 
-                Assert.True(RunFrames(() => first.Complete, 3000));
-                // The second unit waits until the first is complete; its index comes next.
-                Assert.False(second.Complete);
-                Assert.Equal(1, second.TestIndex);
-                Assert.True(RunFrames(() => !first.gameObject.activeSelf && second.Complete, 100));
-                Assert.False(first.Stopped);
+            var login = Login("testlevelup");
+            var data = Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = login.authenticationNumber);
+            Assert.Equal(30, Assert.Single(data.playerCharacters).basicInfo.level);
+        }
 
-                // Delete runs only for an account found at the existence step's send, logout never: both are skipped.
-                lock (seen)
-                    Assert.Equal(new[] { (int)CheckAccountExistance.ProtocolCode, (int)LoginUserByInput.ProtocolCode, (int)CreateAccount.ProtocolCode }, seen.ConvertAll(r => r.Key));
-                Assert.All(seen, r => Assert.Equal("tester", r.Value));
-            }
-            finally { listener.Close(); }
+        // The account unit finds its account already there: it logs in, deletes it and makes it anew.
+        [Fact]
+        public void TheAccountUnitDeletesAnAccountItFindsAndMakesItAgain()
+        {
+            var unit = TestScene<EodTestCreateAccountUser>();
+            unit.users = new[] { new UserData(new AccountData("testaccountuser", "nick"), new PlayerData()) };
+            var scene = unit.transform.parent.gameObject;
+            scene.SetActive(false);
+            Assert.True(RunUntil(() => EodNetworkManager.Get.IsReady));
+            var first = Ask(Ev<CreateAccountEvent>(CreateAccount.ProtocolCode), r => { r.account = "testaccountuser"; r.relationType = (sbyte)eAccountRelation.Guest; });
+            scene.SetActive(true);
+            Assert.True(RunUntil(() => unit.Complete, 3000));
+
+            Assert.NotEqual(first.serialCode, Login("testaccountuser").serialCode);
         }
     }
 }
