@@ -42,6 +42,7 @@ namespace GameServer
             AddMore();
             AddAchievements();
             AddGuilds();
+            AddCheatSetups();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)
