@@ -42,6 +42,8 @@ namespace GameServer
             AddMore();
             AddAchievements();
             AddGuilds();
+            AddItems();
+            AddServants();
             AddCheatSetups();
         }
 
