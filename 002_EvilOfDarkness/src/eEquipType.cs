@@ -358,7 +358,7 @@ public enum eEquipType : int
 	Cloak = Cape,
 	key = Key,
 	Wings = Wing,
-	Bag = BAG,
+	Bag = Gold, // the money bag: the enhancement unit sends its gold under the Bag item's code
 	Equip_gloves = Glove,
 	CASH_MONEY = Cash,
 	GameCash = Cash,

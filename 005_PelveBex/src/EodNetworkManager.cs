@@ -21,12 +21,9 @@ public sealed class EodNetworkManager : MonoBehaviour
 
 	private Dictionary<eProtocolCode, IEodNetworkEvent> eventHandlers = new Dictionary<eProtocolCode, IEodNetworkEvent>();
 
-	// Null until Initialize registers the events: the test units' events look their handler up again when it was null.
 	public T GetEventHandlerTest<T>(eProtocolCode protocolCode)
 	{
-		IEodNetworkEvent handler;
-		this.eventHandlers.TryGetValue(protocolCode, out handler);
-		return (T)handler;
+		return (T)((object)this.eventHandlers[protocolCode]);
 	}
 	
 	ServerConnection authenticationServer;

@@ -11,16 +11,18 @@ namespace Game.Tests
     [Collection("PlayerLoop")]
     public class TestUnitTests : RunningClient
     {
-        // The Host's test scene with the one unit named, from the start against the servers' stand-in.
-        static T TestScene<T>() where T : EodTestBase
+        // The game's first scene from the start against the servers' stand-in.
+        static void TheGame()
         {
             TakeDownTheWorld();
             entered = -1;
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "TestUnitTests");
             new Thread(() => GameServer.Program.Main(new string[0])) { IsBackground = true }.Start();
             Program.Start();
-            return (T)TestScenes.TestUnits(typeof(T).Name).startTestUnit;
         }
+
+        // The Host's test scene with the one unit named, loaded once the game has booted.
+        static T TestScene<T>() where T : EodTestBase { return (T)TestScenes.TestUnits(typeof(T).Name).startTestUnit; }
 
         LoginUserByInput.Response Login(string account)
         {
@@ -31,6 +33,7 @@ namespace Game.Tests
         [Fact]
         public void TheLevelUnitRunsToItsEndAndTheCharacterHasTheLevelSet()
         {
+            TheGame();
             var unit = TestScene<EodTestCharacterLevelup>();
             unit.forceSetupCharacterLevel = 30;
             Assert.True(RunUntil(() => unit.Complete, 3000));
@@ -44,13 +47,11 @@ namespace Game.Tests
         [Fact]
         public void TheAccountUnitDeletesAnAccountItFindsAndMakesItAgain()
         {
+            TheGame();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLogin));
+            var first = Ask(Ev<CreateAccountEvent>(CreateAccount.ProtocolCode), r => { r.account = "testaccountuser"; r.relationType = (sbyte)eAccountRelation.Guest; });
             var unit = TestScene<EodTestCreateAccountUser>();
             unit.users = new[] { new UserData(new AccountData("testaccountuser", "nick"), new PlayerData()) };
-            var scene = unit.transform.parent.gameObject;
-            scene.SetActive(false);
-            Assert.True(RunUntil(() => EodNetworkManager.Get.IsReady));
-            var first = Ask(Ev<CreateAccountEvent>(CreateAccount.ProtocolCode), r => { r.account = "testaccountuser"; r.relationType = (sbyte)eAccountRelation.Guest; });
-            scene.SetActive(true);
             Assert.True(RunUntil(() => unit.Complete, 3000));
 
             Assert.NotEqual(first.serialCode, Login("testaccountuser").serialCode);
