@@ -16,7 +16,10 @@ public static class TestScenes
     static readonly string[] Values =
     {
         "EodTestAchievement.groupHigh=COUNT_SUM", "EodTestAchievement.groupMid=Group_1", "EodTestAchievement.groupLow=1", "EodTestAchievement.state=Succeeded",
-        "EodTestAchievement.record=1",
+        "EodTestAchievement.record=1", "EodTestEnhanceServant.setupType=ReplaceAll", "EodTestEnhanceServant.experienceItemCode=160001301",
+        "EodTestEnhanceServant.experienceItemCount=10", "EodTestEnhanceServant.usingExperienceCount=1", "EodTestPromoteServant.setupType=ReplaceAll",
+        "EodTestEquipUnequipServant.setupType=ReplaceAll", "EodTestGuardianSkillLevelup.forceSetupGuardianLevel=10",
+        "EodTestResetGuardianSkillEnhancement.forceSetupGuardianLevel=10",
     };
 
     public static void Build(string[] args)

@@ -17,8 +17,8 @@ public enum eAccountRelation
 	eNone = None,
 	NONE = None,
 	// the test units' relations: they make guest accounts and log in with Uid; the account unit checks and makes its
-	// account as Teltevan and logs in with Uid to delete it
+	// account as Teltevan, the guild unit its players as E_A_PELVEBEX_FORM, and both log them in with Uid
 	Uid = Guest,
 	eAccountRelation_Teltevan = Guest,
-	E_A_PELVEBEX_FORM = Custom,
+	E_A_PELVEBEX_FORM = Guest,
 }

@@ -161,7 +161,7 @@ public class EodTestJoinAndLeaveGuild : EodTestBase
         netEventGetGuild.postComplete = GetGuildPostComplete;
         networkEventHandlers.Add(netEventGetGuild);
 
-        netEventBanishGuildMember = new NetworkEventBanishGuildMember(this);
+        netEventBanishGuildMember = new NetworkEventBanishGuildMember(this, 0);
         netEventBanishGuildMember.preTransfer = BanishGuildMemberPreTransfer;
         netEventBanishGuildMember.postComplete = BanishGuildMemberPostComplete;
         networkEventHandlers.Add(netEventBanishGuildMember);
@@ -177,7 +177,7 @@ public class EodTestJoinAndLeaveGuild : EodTestBase
 
             // A new RequestJoinGuild handler is made on each pass. The field keeps only the last
             // one, but every instance is already in networkEventHandlers.
-            netEventRequestJoinGuild = new NetworkEventRequestJoinGuild(this);
+            netEventRequestJoinGuild = new NetworkEventRequestJoinGuild(this, guildMemberIndex);
             netEventRequestJoinGuild.preTransfer = RequestJoinGuildPreTransfer;
             netEventRequestJoinGuild.postComplete = RequestJoinGuildPostComplete;
             networkEventHandlers.Add(netEventRequestJoinGuild);
@@ -194,7 +194,7 @@ public class EodTestJoinAndLeaveGuild : EodTestBase
 
         // ProcessJoinGuild is added after the master's second login and character select. Its
         // preTransfer reads the authentication number and character id those steps store.
-        netEventPocessJoinGuild = new NetworkEventProcessJoinGuild(this);
+        netEventPocessJoinGuild = new NetworkEventProcessJoinGuild(this, 0);
         netEventPocessJoinGuild.preTransfer = ProcessJoinGuildPreTransfer;
         netEventPocessJoinGuild.postComplete = ProcessJoinGuildPostComplete;
         networkEventHandlers.Add(netEventPocessJoinGuild);

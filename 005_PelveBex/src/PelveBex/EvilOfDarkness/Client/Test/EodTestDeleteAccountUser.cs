@@ -124,11 +124,11 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 		}
 
 		/// <summary>
-		/// Returns false when userID is not a valid ID, which decides whether the create step runs.
+		/// Returns false when the first login gave a valid userID: the account is made only when it is not there.
 		/// </summary>
 		private bool CreateAccountUserCondition(INetworkEvent eventHandler)
 		{
-			if (!PelveBex.EvilOfDarkness.Define.Player.IsValidID(userID))
+			if (PelveBex.EvilOfDarkness.Define.Player.IsValidID(userID))
 			{
 				return false;
 			}
