@@ -1,3 +1,4 @@
+using System.Linq;
 using PelveBex.EvilOfDarkness.Client;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
@@ -35,14 +36,16 @@ namespace Game.Tests
             return play;
         }
 
-        // The server takes one of the new character's 20 admissions and hands out the number the result must bring back;
+        // The server takes one of the character's admissions and hands out the number the result must bring back;
         // the game-play scene loads the stage's map and the player, and the game starts.
         [Fact]
         public void ThePlayerEntersTheFirstNormalStageFromTheLobby()
         {
+            IntoTheLobby();
+            int admission = PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == EodDataManager.Get.SelectedCharacter.CharacterID).worthCore.admission;
             var play = IntoTheFirstStage(out var answer);
             Assert.Equal(101, answer.stageCode);
-            Assert.Equal(19, answer.admission);
+            Assert.Equal(admission - 1, answer.admission);
             Assert.NotEqual(0UL, answer.stageAuthNumber);
             Assert.Equal(101, Stage.Singleton.GetGeneralTypeCode());
             Assert.NotNull(play.GetMap());
