@@ -80,7 +80,7 @@ namespace Game.Tests
             var account = new CAutoLoginAccount();
             EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account);
             ulong auth = ulong.Parse(account.strAutoLoginNumber);
-            Ask(Ev<BuyGoldEvent>(BuyGold.ProtocolCode), r => { r.authenticationNumber = auth; r.characterId = Character.CharacterID; r.productGTC = 1; });
+            Ask(Ev<BuyGoldEvent>(BuyGold.ProtocolCode), r => { r.authenticationNumber = auth; r.characterId = Character.CharacterID; r.productGTC = 210401001; });
             Assert.NotEmpty(Ask(Ev<GetShopBuyCountsEvent>(GetShopBuyCounts.ProtocolCode), r => r.authenticationNumber = auth).shopBuyCounts);
             EodDataManager.Get.CurrentBoughtPremiumPackage = 1;
             panel.OnClickReset();
