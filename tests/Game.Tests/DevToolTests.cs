@@ -125,5 +125,31 @@ namespace Game.Tests
             controller.OnClickInit();
             Assert.Equal(1f, Time.timeScale);
         }
+
+        // A quest completed, then the quest panel's reset: the server holds no quest done, and the client's quests start over.
+        [Fact]
+        public void TheQuestPanelResetsTheQuests()
+        {
+            var panel = Panel<EodUICheatQuest>();
+            var account = new CAutoLoginAccount();
+            EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account);
+            ulong auth = ulong.Parse(account.strAutoLoginNumber);
+            Ask(Ev<CompleteQuestEvent>(CompleteQuest.ProtocolCode), r => { r.authenticationNumber = auth; r.characterId = Character.CharacterID; r.groupId = 1; r.generalTypeCode = 1; });
+            var reset = Ev<CheatResetQuestEvent>(PelveBex.EvilOfDarkness.Protocol.Cheat.ResetQuest.ProtocolCode);
+            int result = -1;
+            panel.OnClickReset();
+            var shown = reset.OnComplete;
+            reset.OnComplete = (r, response) => { result = r; shown(r, response); };
+            Assert.True(RunUntil(() => result == 0));
+            Assert.Null(Ask(Ev<GetLastCompletedQuestEvent>(GetLastCompletedQuest.ProtocolCode), r => { r.authenticationNumber = auth; r.characterId = Character.CharacterID; }).quest);
+        }
+
+        // The bundle panel's hack check starts the speed detection.
+        [Fact]
+        public void TheBundlePanelStartsTheHackCheck()
+        {
+            Panel<EodUICheatBundleEdit>().OnClickStartHackCheck();
+            Assert.NotNull(GameObject.Find("EodSpeedDetectorCustom"));
+        }
     }
 }
