@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Threading;
 using PelveBex.EvilOfDarkness.Protocol.Authentication;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using UnityEngine;
@@ -150,6 +152,113 @@ namespace Game.Tests
         {
             Panel<EodUICheatBundleEdit>().OnClickStartHackCheck();
             Assert.NotNull(GameObject.Find("EodSpeedDetectorCustom"));
+        }
+
+        // The bundle tool's scene on a folder of this machine holding one bundle, from the Host's option.
+        static UpdateToolMain BundleTool(out string platform)
+        {
+            TakeDownTheWorld();
+            entered = -1;
+            string folder = Path.Combine(Path.GetTempPath(), "DevToolTests");
+            platform = Path.Combine(folder, "bundledata", "android");
+            if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            Directory.CreateDirectory(Path.Combine(platform, "basedata", "gamedata", "ui"));
+            File.WriteAllText(Path.Combine(platform, "basedata", "gamedata", "ui", "icons.mobile"), "icons");
+            return TestScenes.UpdateTool(folder);
+        }
+
+        // The pop-up's OK after a button of the tool.
+        void Ok(UpdateToolMain tool) { tool.m_SystemPopUp.Click_OkBtn(); RunUntil(() => false, 2); }
+
+        // The bundle tool lists the folder's bundle (made the first list, version 0), takes access version 1, lists the bundle
+        // again at that version and saves the list and its hashes, then copies that version's bundles and list apart.
+        [Fact]
+        public void TheBundleToolMakesTheListAndTheUpdateInformationAndCopiesANewVersion()
+        {
+            string platform;
+            var tool = BundleTool(out platform);
+            tool.Click_ShowBundleListInfo();
+            Ok(tool);
+            var row = tool.m_BundleInfoInfoPopUp.m_UIGrid.GetComponentInChildren<EditorFileListItem>();
+            Assert.Equal(new[] { "ui", "icons", "      0" }, new[] { row.m_BundlePathLabel.text, row.m_BundleNameLabel.text, row.m_BundleVersionLabel.text });
+
+            tool.Click_ShowBundleUpdateInfo();
+            Ok(tool);
+            var box = tool.m_BundleInfoInfoPopUp.m_UpdateInfoBox;
+            box.m_UpdateInfoInput.value = "1";
+            Assert.StartsWith("Access Version : Success", box.m_MessageLabel.text);
+            box.Click_SaveFileBtn();
+            Ok(tool);
+            tool.Click_ShowBundleListInfo();
+            Ok(tool);
+            tool.m_BundleInfoInfoPopUp.Click_SaveUpdateInfo();
+            Ok(tool);
+            box.Click_NewVersionFileMoveBtn();
+            Ok(tool);
+
+            Assert.Contains("\"AccessVersion\":1", File.ReadAllText(Path.Combine(platform, "bundleupdateinfo", "BundleUpdateInfo.txt")));
+            Assert.Equal("ui\ticons\t1", File.ReadAllText(Path.Combine(platform, "basedata", "bundlelistinfo", "BuldleListInfo.txt")).Trim());
+            Assert.StartsWith("ui/icons\t", File.ReadAllText(Path.Combine(platform, "BundleHashList.txt")));
+            Assert.Equal("icons", File.ReadAllText(Path.Combine(platform, "versiondata", "1", "gamedata", "ui", "icons.mobile")));
+            Assert.True(File.Exists(Path.Combine(platform, "versiondata", "1", "bundlelistinfo", "BuldleListInfo.txt")));
+        }
+
+        // An access version not above the saved one: the update box says so.
+        [Fact]
+        public void TheBundleToolsUpdateBoxSaysWhenTheVersionIsNotAboveTheSavedOne()
+        {
+            string platform;
+            var tool = BundleTool(out platform);
+            tool.Click_ShowBundleListInfo();
+            Ok(tool);
+            tool.Click_ShowBundleUpdateInfo();
+            Ok(tool);
+            var box = tool.m_BundleInfoInfoPopUp.m_UpdateInfoBox;
+            box.m_UpdateInfoInput.value = "1";
+            box.m_UpdateInfoInput.value = "0";
+            Assert.StartsWith("Access Version : The Version values are the equal !!", box.m_MessageLabel.text);
+        }
+
+        // The bundle download tester after the store build's start (its cache cleaned): its buttons one after another read the
+        // update information and the bundle list from the CDN, then download the tables' bundle anew and register it.
+        [Fact]
+        public void TheBundleDownloadTesterDownloadsTheBundleStepByStep()
+        {
+            TakeDownTheWorld();
+            entered = -1;
+            PlayerLoop.QuitRequested = false;
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "DevToolTests.Download");
+            PlayerPrefs.Reload();
+            new Thread(() => GameServer.Program.Main(new string[0])) { IsBackground = true }.Start();
+            Program.Start(true);
+            var tester = TestScenes.BundleDownload();
+            var bundles = tester.BundleDownloadManager;
+            Assert.True(RunUntil(() => tester.gameObject.activeSelf));
+            Assert.False(bundles.Load_RegistryBundleListFile() && bundles.Find_RegistryBundleListInfo("gamedatascript", "gamedatascript_bundledata") != null);
+
+            tester.Click_BundleUpdateInfoLoad();
+            Assert.True(RunUntil(() => tester.m_BundleListInfoBtn.activeSelf));
+            tester.Click_BundleListInfoLoad();
+            Assert.True(RunUntil(() => tester.m_BundleFilesBtn.activeSelf));
+            Assert.Equal(1, bundles.DownLoadBundleFileCount);
+            tester.Click_BundleFilesLoad();
+            Assert.True(RunUntil(() => bundles.Load_RegistryBundleListFile() && bundles.Find_RegistryBundleListInfo("gamedatascript", "gamedatascript_bundledata") != null));
+            Assert.True(File.Exists(bundles.GetBundleFileSavePath("gamedatascript", "gamedatascript_bundledata")));
+        }
+
+        // The atlas viewer's load lays out one corner per atlas of Resources/Atlas, named and labelled by it; its clear empties the table.
+        [Fact]
+        public void TheAtlasViewerShowsEachAtlas()
+        {
+            TakeDownTheWorld();
+            entered = -1;
+            var viewer = TestScenes.AtlasViewer();
+            RunUntil(() => false, 2);
+            viewer.AtlasLoad();
+            var corner = Assert.Single(viewer.table.GetComponentsInChildren<EodTestAtlasCorner>());
+            Assert.Equal(new[] { "UIGuildAtlas", "UIGuildAtlas" }, new[] { corner.name, corner.label.text });
+            viewer.AtlasClear();
+            Assert.Equal(0, viewer.table.transform.childCount);
         }
     }
 }
