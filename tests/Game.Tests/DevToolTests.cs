@@ -203,6 +203,39 @@ namespace Game.Tests
             Assert.True(File.Exists(Path.Combine(platform, "versiondata", "1", "bundlelistinfo", "BuldleListInfo.txt")));
         }
 
+        // A bundle's row of the list opens its box: a version typed and changed shows on the row; the folder list opens that
+        // folder's rows; the box's delete takes the bundle out of the list.
+        [Fact]
+        public void TheBundleToolsRowBoxChangesABundlesVersionAndDeletesIt()
+        {
+            string platform;
+            var tool = BundleTool(out platform);
+            File.WriteAllText(Path.Combine(platform, "basedata", "gamedata", "ui", "frames.mobile"), "frames");
+            tool.Click_ShowBundleListInfo();
+            Ok(tool);
+            var list = tool.m_BundleInfoInfoPopUp;
+            var row = list.m_UIGrid.GetComponentsInChildren<EditorFileListItem>().Single(r => r.m_BundleNameLabel.text == "icons");
+            EventDelegate.Execute(row.GetComponent<UIButton>().onClick);
+            var box = list.m_FileInfoBox;
+            box.m_UIInput.value = "3";
+            Assert.Equal("Success", box.m_MessageLabel.text);
+            box.Click_ChangeBtn();
+            Ok(tool);
+            Assert.Equal("      3", row.m_BundleVersionLabel.text);
+
+            tool.Click_BundleFolderMain();
+            var folder = Assert.Single(tool.m_BundleFolderMain.m_UIGrid.GetComponentsInChildren<EditorBundleFolderListItem>());
+            Assert.Equal("ui", folder.m_FolderNameLabel.text);
+            EventDelegate.Execute(folder.GetComponent<UIButton>().onClick);
+            RunUntil(() => false, 2);
+            row = list.m_UIGrid.GetComponentsInChildren<EditorFileListItem>().Single(r => r.m_BundleNameLabel.text == "icons");
+            Assert.Equal("      3", row.m_BundleVersionLabel.text);
+            EventDelegate.Execute(row.GetComponent<UIButton>().onClick);
+            box.Click_DeleteBtn();
+            Ok(tool);
+            Assert.Equal("frames", Assert.Single(list.m_UIGrid.GetComponentsInChildren<EditorFileListItem>()).m_BundleNameLabel.text);
+        }
+
         // An access version not above the saved one: the update box says so.
         [Fact]
         public void TheBundleToolsUpdateBoxSaysWhenTheVersionIsNotAboveTheSavedOne()
