@@ -26,7 +26,8 @@ public static class TestScenes
         "EodTestAchievement.record=1", "EodTestEnhanceServant.setupType=ReplaceAll", "EodTestEnhanceServant.experienceItemCode=160001301",
         "EodTestEnhanceServant.experienceItemCount=10", "EodTestEnhanceServant.usingExperienceCount=1", "EodTestPromoteServant.setupType=ReplaceAll",
         "EodTestEquipUnequipServant.setupType=ReplaceAll", "EodTestGuardianSkillLevelup.forceSetupGuardianLevel=10",
-        "EodTestResetGuardianSkillEnhancement.forceSetupGuardianLevel=10",
+        "EodTestResetGuardianSkillEnhancement.forceSetupGuardianLevel=10", "EodTestEquipUnequipAvatarItem.avatarItemCode=190101001",
+        "EodTestEnhanceGuardianStone.guardianStoneCodes=170101001", "EodTestStageEnterAndResultNormal.targetStageInActNumber=1",
     };
 
     public static void Build(string[] args)
