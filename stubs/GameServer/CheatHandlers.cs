@@ -75,7 +75,15 @@ namespace GameServer
             });
 
             On<ResetShopBuyCount.Request>(ResetShopBuyCount.ProtocolCode, (c, r) => { Session(c, r).ShopBuys.Clear(); return new ResetShopBuyCount.Response(); });
-            On<ResetTutorial.Request>(ResetTutorial.ProtocolCode, (c, r) => { Session(c, r).Player.isCompletedTutorial = false; return new ResetTutorial.Response(); });
+            On<ResetTutorial.Request>(ResetTutorial.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                CharacterOf(account, r.characterId).Tutorials.Clear();
+                account.Player.isCompletedTutorial = false;
+                return new ResetTutorial.Response();
+            });
+            // The stand-in keeps no stories that a character completed (nothing answers CompleteStory): nothing to reset.
+            On<ResetStory.Request>(ResetStory.ProtocolCode, (c, r) => { CharacterOf(c, r); return new ResetStory.Response(); });
             On<ResetQuest.Request>(ResetQuest.ProtocolCode, (c, r) => { CharacterOf(c, r).LastQuest = null; return new ResetQuest.Response(); });
         }
 

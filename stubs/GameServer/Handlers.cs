@@ -41,11 +41,13 @@ namespace GameServer
             AddGame();
             AddMore();
             AddAchievements();
+            AddQuests();
             AddShop();
             AddJewelry();
             AddGuilds();
             AddItems();
             AddServants();
+            AddStageJobs();
             AddCheatSetups();
         }
 

@@ -24,6 +24,7 @@ namespace GameServer
         public readonly Dictionary<ulong, DateTime> TrophySent = new Dictionary<ulong, DateTime>();
         public readonly HashSet<DateTime> AttendanceDays = new HashSet<DateTime>();
         public bool AttendanceRewardOpen;
+        public DateTime ContinueRewardDay;
         public readonly HashSet<ulong> GuildRequests = new HashSet<ulong>(); // the guilds the player asked to join
     }
 
@@ -36,6 +37,7 @@ namespace GameServer
         public readonly Dictionary<int, int> ElitePlays = new Dictionary<int, int>();
         public DateTime EliteDay;
         public readonly Dictionary<int, Mission> Missions = new Dictionary<int, Mission>();
+        public readonly Dictionary<int, DateTime> MissionsCompleted = new Dictionary<int, DateTime>();
         public readonly Dictionary<sbyte, StageNormalActRecord> NormalActRecords = new Dictionary<sbyte, StageNormalActRecord>(), EliteActRecords = new Dictionary<sbyte, StageNormalActRecord>(); // the cheats' act records
         // Goods other than those of WorthCore and Player (tickets, stones...), by worth code (eEquipType).
         public readonly Dictionary<int, int> Worthes = new Dictionary<int, int>();
@@ -45,6 +47,7 @@ namespace GameServer
         public readonly List<GuardianStone> GuardianStones = new List<GuardianStone>();
         public readonly List<AvatarItem> AvatarItems = new List<AvatarItem>();
         public readonly List<Achievement> Achievements = new List<Achievement>();
+        public readonly HashSet<int> Tutorials = new HashSet<int>();
         public Quest LastQuest;
         public int EnteredStageCode;
         public ulong EnteredStageAuth;

@@ -36,6 +36,24 @@ namespace Game.Tests
             return play;
         }
 
+        // The player's hand: the joystick pushed up (the mouse held above its centre, pressed on its space) walks the player ahead
+        // into the map's trigger; then the attack button is held until the trigger's monster, which fights back, is dead.
+        void WalkIntoTheTriggerAndFight(EodSceneGamePlay play)
+        {
+            Assert.True(RunUntil(() => Object.FindObjectOfType<EodTriggerChecker>() != null)); // turned on after the start
+            var joystick = Unit<EodUIInputVirtualJoystick>("JoyStick").guiVirtualJoystick;
+            var centre = joystick.transform.localPosition / EodUIManager.Get.ScreenResolutionRatio + new Vector3(Screen.width / 2, Screen.height / 2);
+            Input.HoldMouseButton(0, centre + Vector3.up * 40);
+            joystick.OnEventTouchOnJoystickSpace();
+            Assert.True(RunUntil(() => play.GetMap().PlayTrigger != null));
+            Input.ReleaseMouseButton();
+            Assert.Equal(1, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red));
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            buttons.OnPressedBaseAttackButton();
+            Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 0));
+            buttons.OnReleaseBaseAttackButton();
+        }
+
         // The server takes one of the character's admissions and hands out the number the result must bring back;
         // the game-play scene loads the stage's map and the player, and the game starts.
         [Fact]
@@ -76,6 +94,55 @@ namespace Game.Tests
             Assert.Equal(EodTrigger.E_TriggerState.e_Playing, checker.OwnerTrigger.UsedState);
             Assert.False(checker.gameObject.activeSelf); // entered once
             Assert.Equal(1, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red));
+        }
+    
+
+        // The player walks into the trigger with the game's input, the monster it spawns fights (the player is hurt) and dies
+        // under the player's attacks; the last kill starts the clear, which ends cleared.
+        [Fact]
+        public void ThePlayerFightsTheTriggersMonsterAndClearsTheStage()
+        {
+            var play = IntoTheFirstStage(out _);
+            var me = play.GetMyEntity();
+            WalkIntoTheTriggerAndFight(play);
+            Assert.True(me.GetCombateAblility().Life < me.GetCombateAblility().LifeMax);
+            Assert.False(me.IsDead);
+            Assert.True(RunUntil(() => play.eStageClearState == eStageClearState.eCleared));
+            Assert.True(play.GetMap().PlayTrigger.IsTriggerCompleted);
+        }
+    
+
+        // The clear sends the result with the number the entry handed out; the server gives the Stage row's experience and gold and
+        // the item of its StageReward row, and keeps them; the clear effect, then the result window shows them; its confirm button
+        // takes the player back to the lobby.
+        [Fact]
+        public void TheClearedStagesResultShowsItsRewardsAndLeadsBackToTheLobby()
+        {
+            var play = IntoTheFirstStage(out _);
+            var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
+            int gold = character.GetWorthesItemCount(eEquipType.Gold);
+            var send = Ev<StageResultNormalEvent>(eProtocolCode.StageResultNormal);
+            WalkIntoTheTriggerAndFight(play);
+            StageResultNormal.Response answer = null;
+            Assert.True(RunUntil(() => send.OnComplete != null));
+            var shown = send.OnComplete;
+            send.OnComplete = (result, response) => { Assert.Equal(0, result); answer = response; shown(result, response); };
+            Assert.True(RunUntil(() => answer != null));
+            Assert.True(Unit<EodUIStageClearFX>("StageClearFX").Visible);
+
+            EodUIStageClearResult window = null;
+            Assert.True(RunUntil(() => (window = Unit<EodUIStageClearResult>("StageClearResult")) != null && window.Visible));
+            Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
+            Assert.Equal(10, window.m_stageExp);
+            Assert.Equal(100, window.m_stageGold);
+            Assert.Equal(151101001, (int)window.m_RewardItemList.Single().GeneralTypeCode);
+            Assert.Equal(gold + 100, (int)character.GetWorthesItemCount(eEquipType.Gold));
+            Assert.Equal(10, (long)character.Experience);
+            Assert.Equal(151101001, answer.rewardEquipments.Single().itemCode);
+
+            Assert.True(RunUntil(() => window.m_BtnGotoTown.GetComponent<BoxCollider>().enabled)); // after the result's count-up
+            window.OnClickConfirm();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
         }
     }
 }
