@@ -128,15 +128,25 @@ namespace Game.Tests
             Assert.Equal(1f, Time.timeScale);
         }
 
-        // A quest completed, then the quest panel's reset: the server holds no quest done, and the client's quests start over.
+        // The quest panel's second main quest picked: the server holds the first as done and the panel says the game goes on
+        // from the second; its reset: the server holds no quest done.
         [Fact]
-        public void TheQuestPanelResetsTheQuests()
+        public void TheQuestPanelStartsFromAChosenQuestAndResetsTheQuests()
         {
             var panel = Panel<EodUICheatQuest>();
             var account = new CAutoLoginAccount();
             EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account);
             ulong auth = ulong.Parse(account.strAutoLoginNumber);
-            Ask(Ev<CompleteQuestEvent>(CompleteQuest.ProtocolCode), r => { r.authenticationNumber = auth; r.characterId = Character.CharacterID; r.groupId = 1; r.generalTypeCode = 1; });
+            var slots = panel.tableQuests.GetComponentsInChildren<EodUICheatQuestSlot>();
+            Assert.Equal(3, slots.Length);
+            slots[1].OnClickQuestSelect();
+            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.OkMessageButton));
+            string title = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(slots[1].mainQuestData.textQuestTitleCode);
+            Assert.Equal("'" + title + "' 퀘스트부터 시작!", EodUISystemMessage.Get.messageLabel.text);
+            var quest = Ask(Ev<GetLastCompletedQuestEvent>(GetLastCompletedQuest.ProtocolCode), r => { r.authenticationNumber = auth; r.characterId = Character.CharacterID; }).quest;
+            Assert.Equal(new[] { 1, 1 }, new[] { quest.groupId, quest.generalTypeCode });
+            EodUISystemMessage.Get.OnOK();
+
             var reset = Ev<CheatResetQuestEvent>(PelveBex.EvilOfDarkness.Protocol.Cheat.ResetQuest.ProtocolCode);
             int result = -1;
             panel.OnClickReset();
@@ -144,6 +154,32 @@ namespace Game.Tests
             reset.OnComplete = (r, response) => { result = r; shown(r, response); };
             Assert.True(RunUntil(() => result == 0));
             Assert.Null(Ask(Ev<GetLastCompletedQuestEvent>(GetLastCompletedQuest.ProtocolCode), r => { r.authenticationNumber = auth; r.characterId = Character.CharacterID; }).quest);
+        }
+
+        // The mission panel's weekly mission picked, "succeeded" toggled and its record slid to the end, applied: the server
+        // holds the mission succeeded with that record.
+        [Fact]
+        public void TheMissionPanelSetsAMissionSucceeded()
+        {
+            var panel = Panel<EodUICheatMission>();
+            var slot = panel.tableMissions.GetComponentsInChildren<EodUICheatItemSlot>().Single(s => s.labelItemName.text == EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(5101002));
+            slot.OnClickMissionSlot();
+            panel.toggleSuccess.value = true;
+            panel.OnToggleState(panel.toggleSuccess);
+            panel.sliderRecord.value = 1f;
+            panel.OnSliderRecord();
+            Assert.Equal("5", panel.labelRecordValue.text);
+            var setup = Ev<CheatSetupMissionEvent>(PelveBex.EvilOfDarkness.Protocol.Cheat.SetupMission.ProtocolCode);
+            int result = -1;
+            panel.OnClickCheatProgress();
+            var shown = setup.OnComplete;
+            setup.OnComplete = (r, response) => { result = r; shown(r, response); };
+            Assert.True(RunUntil(() => result == 0));
+            var account = new CAutoLoginAccount();
+            EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account);
+            var mission = Ask(Ev<GetEnabledMissionsEvent>(GetEnabledMissions.ProtocolCode), r => { r.authenticationNumber = ulong.Parse(account.strAutoLoginNumber); r.characterId = Character.CharacterID; })
+                .missions.Single(m => m.typeCode == 1201001);
+            Assert.Equal(new long[] { (sbyte)eMissionState.Succeeded, 5 }, new long[] { mission.state, mission.record });
         }
 
         // The bundle panel's hack check starts the speed detection.
