@@ -28,6 +28,7 @@ public static class TestScenes
         "EodTestEquipUnequipServant.setupType=ReplaceAll", "EodTestGuardianSkillLevelup.forceSetupGuardianLevel=10",
         "EodTestResetGuardianSkillEnhancement.forceSetupGuardianLevel=10", "EodTestEquipUnequipAvatarItem.avatarItemCode=190101001",
         "EodTestEnhanceGuardianStone.guardianStoneCodes=170101001", "EodTestStageEnterAndResultNormal.targetStageInActNumber=1",
+        "EodTestMission.missionCode=1101001", "EodTestMission.state=Succeeded", "EodTestMission.record=1", "EodTestResetSkillEnhancement.buySkillPoint=1",
     };
 
     public static void Build(string[] args)

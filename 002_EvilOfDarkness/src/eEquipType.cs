@@ -149,7 +149,6 @@ public enum eEquipType : int
 	DailyMission,
 	DefenseRuneStone,
 	DiaMail,
-	ENHANCESKILLITEM,
 	EQIUP_OCCUPATION_STONE,
 	EQUIP_TRANSCENDENCE_STONE,
 	EquipAv,
@@ -319,6 +318,7 @@ public enum eEquipType : int
 	eEquipType_Gold = Gold,
 	gold = Gold,
 	Dia = Gem,
+	ENHANCESKILLITEM = Gem, // the skill unit sets its game cash (gems) under this item's code
 	Jewel = Gem,
 	Diamond = Gem,
 	E_EquipType_Gem = Gem,

@@ -1,6 +1,6 @@
-// Stands in for the game's servers: the developers' cheat protocols (9003-9022) that the cheat panels and the test
-// units send: each sets for the player what its name says (guardian level, item enhancement, guardian stones, servants,
-// stage records, achievements, shop counts, tutorial, quests) and answers what it set.
+// Stands in for the game's servers: the developers' cheat protocols (9001-9022 but the item cheat 9002, in ItemHandlers) that
+// the cheat panels and the test units send: each sets for the player what its name says (missions, levels, goods, item
+// enhancement, guardian stones, servants, stage records, achievements, shop counts, tutorial, quests) and answers what it set.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,6 +15,42 @@ namespace GameServer
     {
         void AddCheatSetups()
         {
+            On<SetupMission.Request>(SetupMission.ProtocolCode, (c, r) =>
+            {
+                var mission = new Mission { typeCode = r.missionCode, state = r.setupState, record = r.setupRecord };
+                CharacterOf(c, r).Missions[r.missionCode] = mission;
+                return new SetupMission.Response { mission = mission };
+            });
+
+            On<SetupCharacterLevel.Request>(SetupCharacterLevel.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                if (r.characterLevel < 1) throw new Fail(Results.BadParameter);
+                character.Data.basicInfo.level = r.characterLevel;
+                character.Data.detailInfo.experience += r.addCharacterExperience;
+                var w = character.Data.worthCore;
+                c.Note = "level " + r.characterLevel;
+                return new SetupCharacterLevel.Response { characterLevel = r.characterLevel, characterExperience = character.Data.detailInfo.experience,
+                    guardianLevel = account.Player.guardianLevel, guardianExperience = account.Player.guardianExperience, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+            });
+
+            // Goods by their Item row's code (gold, gems and tickets the player's purse, as the shop's rows give them) or worth code.
+            On<SetupItemWorth.Request>(SetupItemWorth.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                var op = (PelveBex.MathUtility.Operation.eType)r.operationType;
+                var result = new List<Worth>();
+                foreach (var worth in r.worthes ?? new Worth[0])
+                {
+                    int code = WorthOf(worth.worthCode), amount = PelveBex.MathUtility.Operation.Operate(GetWorth(account, character, code), worth.amount, op);
+                    SetWorth(account, character, code, amount);
+                    result.Add(new Worth(worth.worthCode, amount));
+                }
+                return new SetupItemWorth.Response { worthes = result.ToArray() };
+            });
+
             On<SetupGuardianLevel.Request>(SetupGuardianLevel.ProtocolCode, (c, r) =>
             {
                 var player = Session(c, r).Player;

@@ -1,5 +1,5 @@
 // Stands in for the game's servers: the game server's protocols (player data, characters, lobby, goods,
-// items, stages, friends, posts, missions, cheats). The client's game-data tables ship empty,
+// items, stages, friends, posts, missions). The client's game-data tables ship empty,
 // so prices, costs and grades follow the small rules written here.
 using System;
 using System.Collections.Generic;
@@ -7,7 +7,6 @@ using System.Linq;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
-using PelveBex.EvilOfDarkness.Protocol.Cheat;
 using Stage = PelveBex.EvilOfDarkness.Define.Stage;
 
 namespace GameServer
@@ -114,7 +113,6 @@ namespace GameServer
             AddGoods();
             AddStages();
             AddSocial();
-            AddCheats();
         }
 
         void AddGoods()
@@ -322,44 +320,6 @@ namespace GameServer
             if (other == null || other == account || account.Friends.Contains(other.Player.userId)) throw new Fail(Results.BadParameter);
             other.FriendRequests.Add(account.Player.userId);
             return response;
-        }
-
-        void AddCheats()
-        {
-            On<SetupMission.Request>(SetupMission.ProtocolCode, (c, r) =>
-            {
-                var mission = new Mission { typeCode = r.missionCode, state = r.setupState, record = r.setupRecord };
-                CharacterOf(c, r).Missions[r.missionCode] = mission;
-                return new SetupMission.Response { mission = mission };
-            });
-
-            On<SetupCharacterLevel.Request>(SetupCharacterLevel.ProtocolCode, (c, r) =>
-            {
-                var account = Session(c, r);
-                var character = CharacterOf(account, r.characterId);
-                if (r.characterLevel < 1) throw new Fail(Results.BadParameter);
-                character.Data.basicInfo.level = r.characterLevel;
-                character.Data.detailInfo.experience += r.addCharacterExperience;
-                var w = character.Data.worthCore;
-                c.Note = "level " + r.characterLevel;
-                return new SetupCharacterLevel.Response { characterLevel = r.characterLevel, characterExperience = character.Data.detailInfo.experience,
-                    guardianLevel = account.Player.guardianLevel, guardianExperience = account.Player.guardianExperience, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
-            });
-
-            On<SetupItemWorth.Request>(SetupItemWorth.ProtocolCode, (c, r) =>
-            {
-                var account = Session(c, r);
-                var character = CharacterOf(account, r.characterId);
-                var op = (PelveBex.MathUtility.Operation.eType)r.operationType;
-                var result = new List<Worth>();
-                foreach (var worth in r.worthes ?? new Worth[0])
-                {
-                    int amount = PelveBex.MathUtility.Operation.Operate(GetWorth(account, character, worth.worthCode), worth.amount, op);
-                    SetWorth(account, character, worth.worthCode, amount);
-                    result.Add(new Worth(worth.worthCode, amount));
-                }
-                return new SetupItemWorth.Response { worthes = result.ToArray() };
-            });
         }
     }
 }

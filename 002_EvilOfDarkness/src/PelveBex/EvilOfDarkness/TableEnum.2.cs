@@ -617,8 +617,6 @@ namespace PelveBex.EvilOfDarkness
 			ChainAttack,
 			eGENERAL_SKILL,
 			Action,
-			Common,
-			SKILL,
 			eCHARACTER_PEECULIARITY,
 			Additional,
 			// names callers use for the members above
@@ -633,6 +631,9 @@ namespace PelveBex.EvilOfDarkness
 			ActiveSkill = Active,
 			NormalSkill = Normal,
 			Core = Active,
+			// the skill units' groups: the skills they equip in the lanes and enhance, the ones the skill window lists
+			Common = Active,
+			SKILL = Active,
 		}
 
 		public enum eSkillEventType
