@@ -29,6 +29,10 @@ public static class TestScenes
         "EodTestResetGuardianSkillEnhancement.forceSetupGuardianLevel=10", "EodTestEquipUnequipAvatarItem.avatarItemCode=190101001",
         "EodTestEnhanceGuardianStone.guardianStoneCodes=170101001", "EodTestStageEnterAndResultNormal.targetStageInActNumber=1",
         "EodTestMission.missionCode=1101001", "EodTestMission.state=Succeeded", "EodTestMission.record=1", "EodTestResetSkillEnhancement.buySkillPoint=1",
+        "EodTestEquipUnequipItem.generateItemCodes=151101002",
+        // Left out of the full run (run alone by name): their tables hold no row yet for the ring, guardian skills and special stages they read.
+        "EodTestComposeItem.willBeTest=False", "EodTestGuardianSkillLevelup.willBeTest=False", "EodTestResetGuardianSkillEnhancement.willBeTest=False",
+        "EodTestStageEnterAndResultElite.willBeTest=False", "EodTestStageEnterAndResultRift.willBeTest=False", "EodTestStageEnterAndResultTranscendence.willBeTest=False",
     };
 
     public static void Build(string[] args)
@@ -175,11 +179,11 @@ public static class TestScenes
         }
     }
 
-    // At the end of a run: each unit's end (complete, stopped at a step, or not reached).
+    // At the end of a run: each unit's end (complete, stopped at a step, left out, or not reached).
     public static void Report()
     {
         if (Units == null) return;
         foreach (var unit in Units.testUnits)
-            Console.WriteLine("host: test unit {0}: {1}", unit.name, unit.Complete ? "complete" : unit.Stopped ? "stopped" : "not complete");
+            Console.WriteLine("host: test unit {0}: {1}", unit.name, unit.Complete ? "complete" : unit.Stopped ? "stopped" : !unit.WillBeTest && Units.startTestUnit != unit ? "left out" : "not complete");
     }
 }
