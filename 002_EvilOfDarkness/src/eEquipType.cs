@@ -148,7 +148,6 @@ public enum eEquipType : int
 	DailyMission,
 	DefenseRuneStone,
 	DiaMail,
-	ENHANCESKILLITEM,
 	EQIUP_OCCUPATION_STONE,
 	EQUIP_TRANSCENDENCE_STONE,
 	EquipAv,
@@ -317,6 +316,7 @@ public enum eEquipType : int
 	eEquipType_Gold = Gold,
 	gold = Gold,
 	Dia = Gem,
+	ENHANCESKILLITEM = Gem, // the skill unit sets its game cash (gems) under this item's code
 	Jewel = Gem,
 	Diamond = Gem,
 	E_EquipType_Gem = Gem,
@@ -353,7 +353,7 @@ public enum eEquipType : int
 	Cloak = Cape,
 	key = Key,
 	Wings = Wing,
-	Bag = BAG,
+	Bag = Gold, // the money bag: the enhancement unit sends its gold under the Bag item's code
 	Equip_gloves = Glove,
 	CASH_MONEY = Cash,
 	GameCash = Cash,

@@ -49,6 +49,7 @@ namespace GameServer
             AddItems();
             AddServants();
             AddStageJobs();
+            AddCheatSetups();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)
