@@ -36,14 +36,15 @@ namespace GameServer
             }
 
             var registry = new ProtocolRegistry(typeof(PelveBex.EvilOfDarkness.Protocol.Common.ProtocolBase).Assembly);
-            var handlers = new Handlers(new World(), registry, ports);
+            var world = new World();
+            var handlers = new Handlers(world, registry, ports);
             BundleCdn.Make(AppDomain.CurrentDomain.BaseDirectory);
             try
             {
                 new HttpFront("auth", ports.Authentication, handlers).Start();
                 new HttpFront("game", ports.Game, handlers).Start();
                 new ChatServer(ports.Chat).Start();
-                new RankServer(ports.Rank).Start();
+                new RankServer(ports.Rank, world).Start();
                 new PartyServer(ports.Party).Start();
             }
             catch (Exception e) when (e is System.Net.HttpListenerException || e is System.Net.Sockets.SocketException)

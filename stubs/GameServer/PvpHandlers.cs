@@ -16,9 +16,9 @@ namespace GameServer
         static StageRecord Arena(Character character)
         {
             var s = character.Data.stageRecord;
-            if (s.arenaAsyncResetDateTime.Date != DateTime.Now.Date)
+            if (s.arenaAsyncResetDateTime.Date != World.Now.Date)
             {
-                s.arenaAsyncResetDateTime = DateTime.Now;
+                s.arenaAsyncResetDateTime = World.Now;
                 s.arenaAsyncRemainPlayCount = s.arenaAsyncPlayCountMax = (int)DefaultValue(1007005);
                 s.arenaAsyncResetCount = 0;
             }
@@ -79,6 +79,20 @@ namespace GameServer
                 s.arenaAsyncRemainPlayCount = s.arenaAsyncPlayCountMax;
                 return new ResetPlayCountStageArenaAsync.Response { remainPlayCount = s.arenaAsyncRemainPlayCount, playCountMax = s.arenaAsyncPlayCountMax,
                     resetCount = s.arenaAsyncResetCount, resetDateTime = s.arenaAsyncResetDateTime };
+            });
+
+            // Last week's grade (the ranking server's, by nickname) gives its PVPRanking row's gems and items, once.
+            On<RewardStageArenaAsyncWeekly.Request>(RewardStageArenaAsyncWeekly.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                int[] last;
+                var row = world.PvpLastWeek.TryGetValue(account.Player.nickname, out last) ? World.Table("PVPRanking").Values.FirstOrDefault(v => int.Parse(v[1]) == last[1]) : null;
+                if (row == null) throw new Fail((int)eResultCode.NOT_WEEKLY_RANKING_REWARD);
+                world.PvpLastWeek.Remove(account.Player.nickname);
+                var rewards = new[] { new Worth((int)eEquipType.Gem, int.Parse(row[7])), new Worth(int.Parse(row[8]), int.Parse(row[9])) };
+                foreach (var w in rewards) SetWorth(account, character, w.worthCode, GetWorth(account, character, w.worthCode) + w.amount);
+                return new RewardStageArenaAsyncWeekly.Response { rankLastWeek = last[0], rewards = rewards };
             });
         }
     }

@@ -1,5 +1,7 @@
 // Stands in for the game's servers: the ranking server (socket, the client's EodRankClient), PvP
-// ranking: a result updates the player's points, ranks are the order by points.
+// ranking: a result updates the player's points, ranks are the order by points, grades the PVPRanking rows
+// that hold the rank (minCount..maxCount) or its share of the ranked in percent (minRate..maxRate). A new week
+// (from Monday, by World.Now) closes the week's ranking: it is kept as last week's and the points start again.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +14,7 @@ namespace GameServer
     {
         // Message ids of the ranking server (JalvaVo.eRankProtocol); a reply is its request plus one.
         const int CsPing = 10001, CsPvpUpdate = 31001, CsPvpNick = 31003, CsPvpRange = 31005, CsPvpFriend = 31007, CsPvpLastWeek = 31009, CsPvpMyNick = 31011;
-        const int WinPoint = 10, DefeatPoint = -5, PointsPerGrade = 100;
+        const int WinPoint = 10, DefeatPoint = -5;
 
         sealed class Entry
         {
@@ -22,8 +24,34 @@ namespace GameServer
         }
 
         readonly Dictionary<string, Entry> entries = new Dictionary<string, Entry>();
+        readonly World world;
+        List<Entry> lastWeek = new List<Entry>();
+        DateTime week;
 
-        public RankServer(int port) : base("rank", port) { }
+        public RankServer(int port, World world) : base("rank", port) { this.world = world; week = Monday(World.Now); }
+
+        static DateTime Monday(DateTime t) { return t.Date.AddDays(-(((int)t.DayOfWeek + 6) % 7)); }
+
+        // The week's ranking closed once Monday has come: last week's grades are the game server's for the weekly reward.
+        void CloseTheWeek()
+        {
+            if (Monday(World.Now) <= week) return;
+            week = Monday(World.Now);
+            lastWeek = Ranked();
+            entries.Clear();
+            lock (world.Lock)
+            {
+                world.PvpLastWeek.Clear();
+                foreach (var e in lastWeek) world.PvpLastWeek[e.Nick] = new[] { lastWeek.IndexOf(e) + 1, Grade(e, lastWeek) };
+            }
+        }
+
+        static int Grade(Entry e, List<Entry> ranked)
+        {
+            int rank = ranked.IndexOf(e) + 1, rate = rank * 100 / ranked.Count;
+            return World.Table("PVPRanking").Values.Select(r => r.Select(int.Parse).ToArray()).OrderBy(r => r[1])
+                .Where(r => (rank >= r[3] && rank <= r[4]) || (rate >= r[5] && rate <= r[6])).Select(r => r[1]).FirstOrDefault();
+        }
 
         protected override object Open(Socket socket) { return socket; }
 
@@ -32,6 +60,7 @@ namespace GameServer
         protected override void Handle(object connection, int id, Packet p)
         {
             var socket = (Socket)connection;
+            CloseTheWeek();
             var ranked = Ranked();
             switch (id)
             {
@@ -77,8 +106,12 @@ namespace GameServer
                         Send(socket, id + 1, w => { w.write(0).write(found.Count); foreach (var e in found) Write(w, e, ranked); });
                         break;
                     }
-                // Rankings are kept only since the server started, so there is no last week to report.
-                case CsPvpLastWeek: p.readString(); Send(socket, id + 1, w => w.write(1)); break;
+                case CsPvpLastWeek:
+                    {
+                        var e = lastWeek.FirstOrDefault(l => l.Nick == p.readString());
+                        Send(socket, id + 1, w => { if (e == null) w.write(1); else Write(w.write(0), e, lastWeek); });
+                        break;
+                    }
                 default: Program.Log("rank", "message " + id + " not served"); break;
             }
         }
@@ -86,7 +119,7 @@ namespace GameServer
         static void Write(Packet w, Entry e, List<Entry> ranked)
         {
             w.write(e.Nick).write(e.CharCode).write(e.Level).write(e.GuardianLevel).write(ref e.Inventory).write(e.Point).write(e.WinStreak).write(e.WinStreakMax)
-                .write(e.Wins).write(e.Losses).write((long)(ranked.IndexOf(e) + 1)).write(e.Point / PointsPerGrade).write(e.LastWinPoint).write(0);
+                .write(e.Wins).write(e.Losses).write((long)(ranked.IndexOf(e) + 1)).write(Grade(e, ranked)).write(e.LastWinPoint).write(0);
         }
     }
 }

@@ -10,8 +10,20 @@ namespace Game.Tests
     public class PvpTests : RunningClient
     {
         bool Idle() { return !EodUIManager.Get.GetVisible("Waiting") && !EodStateManager.Get.Delay; }
+        static EodUISystemMessage Message { get { return EodUISystemMessage.Get; } }
+        static string Text(int key) { return EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(key); }
 
-        // The lobby's PvP waypoint: the server matches another player, the PvP window shows the day's plays and the rankings.
+        static ulong Mine()
+        {
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            return ulong.Parse(account.strAutoLoginNumber);
+        }
+
+        int Gems() { return Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = Mine()).player.moneyGameCash; }
+
+        // The lobby's PvP waypoint: the server matches another player, the PvP window shows the day's fights; its total ranking
+        // tab (on as the window starts: the toggle's change) has the ranking server's week, last week and the opponent's rank.
         EodUIPvP OpenArena()
         {
             IntoTheLobby();
@@ -19,6 +31,8 @@ namespace Game.Tests
             EodNetworkCommon.Get.SendNetworkMatchStageArenaAsyncEvent(ePvPReConnectState.ePvPUI);
             EodUIPvP pvp = null;
             Assert.True(RunUntil(() => (pvp = Unit<EodUIPvP>("PvP")) != null && pvp.Visible && Idle()));
+            pvp.ClickTotalRankingTab();
+            Assert.True(RunUntil(() => !pvp.m_checkUserRankingListInformation && Idle()));
             return pvp;
         }
 
@@ -37,6 +51,68 @@ namespace Game.Tests
             finally { Time.captureFramerate = 0; }
             Assert.NotNull(play.GetPvPEntity());
             RunUntil(() => false, 300);
+        }
+    
+
+        // The day's ten fights spent (entries through the client's network event): the PvP window's reset button asks for the
+        // gems (DefaultValue 1000016 for the first reset), its OK has the server give the fights back for them.
+        [Fact]
+        public void ThePlayerBuysTheDaysFightsAgainOnceSpent()
+        {
+            IntoTheLobby();
+            ulong mine = Mine(), id = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
+            for (int i = 0; i < 10; i++) Ask(Ev<EnterStageArenaAsyncEvent>(EnterStageArenaAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; });
+            var pvp = OpenArena();
+            Assert.Equal(string.Format(Text(21317), 0, 10), pvp.m_labelTodayEntranceCountBar.text);
+            int gems = Gems();
+            pvp.OnClickInitEntranceCount();
+            Assert.True(pvp.m_initEntrancePopup.activeSelf);
+            Assert.Equal("50", pvp.m_labelGemPrice.text);
+            pvp.OnClickInitEntranceOK();
+            Assert.True(RunUntil(() => pvp.m_labelTodayEntranceCountBar.text == string.Format(Text(21317), 10, 10) && Idle()));
+            Assert.Equal(string.Format(Text(21318), 4, 5), pvp.m_labelEntranceInitCountBar.text);
+            Assert.Equal(gems - 50, Gems());
+            Assert.Equal(10, Ask(Ev<MatchStageArenaAsyncEvent>(MatchStageArenaAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; }).remainPlayCount);
+        }
+
+        // With fights left, the reset button tells the player there is nothing to reset; no pop-up opens.
+        [Fact]
+        public void TheFightsAreNotResetWhileSomeAreLeft()
+        {
+            var pvp = OpenArena();
+            pvp.OnClickInitEntranceCount();
+            Assert.Equal(Text(243), Message.messageLabel.text);
+            Assert.False(pvp.m_initEntrancePopup.activeSelf);
+            Message.OnOK();
+        }
+
+        // A won fight counts in the week's ranking (the client's rank update, as the game-play scene sends it after the fight);
+        // a week later the PvP window finds the player's grade in last week's ranking, and its reward button takes the grade's
+        // PVPRanking row: its gems from the server. A second claim finds no reward left.
+        [Fact]
+        public void TheWeeksRankingRewardIsTakenTheWeekAfter()
+        {
+            IntoTheLobby();
+            EodRankServerManager.Get.SetPvPResulPlayerInfo((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win);
+            Assert.True(RunUntil(() => EodRankServerManager.Get.m_nowPvPUpdateInfoData?.nick == EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).Name));
+            GameServer.World.Later = System.TimeSpan.FromDays(7);
+            try
+            {
+                var pvp = OpenArena();
+                int grade = pvp.m_LastRankRewardItemGrade;
+                Assert.True(grade > 0);
+                Assert.False(pvp.m_btnSeosonRewardBlock.activeSelf);
+                int gems = Gems();
+                pvp.OnClickGetReward();
+                Assert.True(RunUntil(() => Message.messageLabel.text == Text(368) && Idle()));
+                Message.OnOK();
+                Assert.True(pvp.m_btnSeosonRewardBlock.activeSelf);
+                Assert.Equal(gems + (grade == 1 ? 500 : 100), Gems());
+                pvp.OnClickGetReward();
+                Assert.True(RunUntil(() => Message.messageLabel.text == Text(304) && Idle()));
+                Message.OnOK();
+            }
+            finally { GameServer.World.Later = System.TimeSpan.Zero; }
         }
     }
 }
