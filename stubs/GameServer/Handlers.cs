@@ -45,6 +45,7 @@ namespace GameServer
             AddItems();
             AddServants();
             AddPvp();
+            AddGuildWar();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)

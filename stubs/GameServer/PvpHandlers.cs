@@ -1,6 +1,9 @@
 // Stands in for the game's servers: the asynchronous arena (PvP): the match, the entry, the result, the reset of the
-// day's plays and the weekly reward; the character's arena record is its StageRecord's arenaAsync fields.
+// day's plays and the weekly reward; the character's arena record is its StageRecord's arenaAsync fields. The guild
+// war: the squads, the match with another guild, the entry, the result and last week's contribution reward, by the
+// DefaultValue rows its keys name (DefaultValueDefine); a player's part of it is its Account.GuildWar.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
@@ -8,6 +11,18 @@ using PelveBex.EvilOfDarkness.Protocol.Game;
 
 namespace GameServer
 {
+    // A player's guild war: its squads, the day's battles, the week's contribution and the members it beat.
+    public sealed class GuildWarMember
+    {
+        public ulong[] Attack, Defense;
+        public int Plays, StraightWins;
+        public DateTime Day, Week;
+        public uint Contribution, LastWeekContribution;
+        public bool LastWeekRewarded;
+        public ulong Against;
+        public readonly HashSet<ulong> Beaten = new HashSet<ulong>();
+    }
+
     public sealed partial class Handlers
     {
         const int ArenaTown = 120800001; // the arena's Town row, which the client loads after the entry
@@ -95,5 +110,119 @@ namespace GameServer
                 return new RewardStageArenaAsyncWeekly.Response { rankLastWeek = last[0], rewards = rewards };
             });
         }
+
+        // The player's guild war, a new day giving back the day's battles (DefaultValue 1014027) and a new week (from Monday)
+        // keeping the week's contribution as last week's.
+        static GuildWarMember GuildWarOf(Account account)
+        {
+            var w = account.GuildWar;
+            if (w.Day != World.Now.Date) { w.Day = World.Now.Date; w.Plays = (int)DefaultValue(DefaultValueDefine.EntryLimitCount_GuildWar); }
+            var monday = World.Now.Date.AddDays(-(((int)World.Now.DayOfWeek + 6) % 7));
+            if (w.Week != monday)
+            {
+                w.LastWeekContribution = w.Week == monday.AddDays(-7) ? w.Contribution : 0;
+                w.LastWeekRewarded = false;
+                w.Contribution = 0;
+                w.Beaten.Clear();
+                w.Week = monday;
+            }
+            return w;
+        }
+
+        Character Representative(Account account) { return account.Characters.FirstOrDefault(c => c.Id == world.Cache(account).representativeCharacterId) ?? account.Characters.First(); }
+
+        // A squad as it is kept, or the player alone.
+        static ulong[] Squad(ulong[] kept, Account account) { return kept != null && kept.Length > 0 ? kept : new[] { account.Player.userId }; }
+
+        static GuildWarRecord WarRecord(Guild guild) { return guild.guildWarRecord ?? (guild.guildWarRecord = new GuildWarRecord { guildId = guild.guildId }); }
+
+        void AddGuildWar()
+        {
+            // The guild's record and rank by war points, the other members with their contribution, the player's squads.
+            On<GetStageGuildWarAsyncPartySquad.Request>(GetStageGuildWarAsyncPartySquad.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var guild = GuildOf(account, eGuildMembership.Master, eGuildMembership.Elder, eGuildMembership.Member);
+                var w = GuildWarOf(account);
+                var members = world.Accounts.Where(a => a.Player.guildId == guild.guildId && a != account && a.Characters.Count > 0);
+                return new GetStageGuildWarAsyncPartySquad.Response { rankByGuildWar = RankedGuilds(true).FindIndex(g => g.guildId == guild.guildId) + 1, guildWarRecord = WarRecord(guild),
+                    myGuildWarContributionPoint = w.Contribution, isExistLastWeekReward = w.LastWeekContribution > 0 && !w.LastWeekRewarded, remainCount = w.Plays,
+                    guildMembers = members.Select(a => new GuildMember { player = world.Cache(a), characterCache = Representative(a).Data.basicInfo, contributionPoint = GuildWarOf(a).Contribution }).ToArray(),
+                    attackDeckSquad = Squad(w.Attack, account), defenseDeckSquad = Squad(w.Defense, account) };
+            });
+
+            On<SaveGuildWarDeckSquad.Request>(SaveGuildWarDeckSquad.ProtocolCode, (c, r) =>
+            {
+                var w = GuildWarOf(Session(c, r));
+                w.Attack = (r.attackDeckSquad ?? new ulong[0]).Where(id => id != 0).ToArray();
+                w.Defense = (r.defenseDeckSquad ?? new ulong[0]).Where(id => id != 0).ToArray();
+                return new SaveGuildWarDeckSquad.Response();
+            });
+
+            // The other guild made last, its members with their defence squads; none to fight answers 5118 (the window's message 413).
+            On<MatchStageGuildWarAsync.Request>(MatchStageGuildWarAsync.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var mine = GuildOf(account, eGuildMembership.Master, eGuildMembership.Elder, eGuildMembership.Member);
+                var w = GuildWarOf(account);
+                var matched = world.Guilds.Values.Where(g => g.guildId != mine.guildId && world.Accounts.Any(a => a.Player.guildId == g.guildId && a.Characters.Count > 0))
+                    .OrderByDescending(g => g.guildId).FirstOrDefault();
+                if (matched == null) throw new Fail(5118);
+                c.Note = "matched " + matched.name;
+                return new MatchStageGuildWarAsync.Response { matchedGuild = GuildView(matched), battledGuildWarUsers = w.Beaten.ToArray(), remainPlayCount = w.Plays,
+                    matchedGuildMembers = world.Accounts.Where(a => a.Player.guildId == matched.guildId && a.Characters.Count > 0)
+                        .Select(a => new MatchedUser { player = world.Cache(a), character = Representative(a).Data.basicInfo, deckSquad = Squad(a.GuildWar.Defense, a) }).ToArray() };
+            });
+
+            // An entry takes one of the day's battles against the chosen member, whose defence squad the client fights.
+            On<EnterStageGuildWarAsync.Request>(EnterStageGuildWarAsync.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var w = GuildWarOf(account);
+                var enemy = world.ByUser(r.requestBattleUserId);
+                if (enemy == null || enemy.Player.guildId != r.matchedGuildId) throw new Fail(Results.BadParameter);
+                if (w.Plays <= 0) throw new Fail(Results.NotEnoughPoint);
+                w.Plays--;
+                w.Against = enemy.Player.userId;
+                return new EnterStageGuildWarAsync.Response { defenseDeckSquad = Squad(enemy.GuildWar.Defense, enemy), remainPlayCount = w.Plays };
+            });
+
+            // The result adds the win's or defeat's guild war points to the guild (DefaultValue 1002105/1002106) and its contribution
+            // points to the player (1002107/1002108); a win counts the member beaten for the week.
+            On<StageResultGuildWarAsync.Request>(StageResultGuildWarAsync.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var record = WarRecord(GuildOf(account, eGuildMembership.Master, eGuildMembership.Elder, eGuildMembership.Member));
+                var w = GuildWarOf(account);
+                if (w.Against == 0) throw new Fail(Results.InvalidStage);
+                bool win = r.stageResult == (sbyte)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win;
+                int points = (int)DefaultValue(win ? DefaultValueDefine.GuildPVPWinGuildWarPoint : DefaultValueDefine.GuildPVPDefeatGuildWarPoint);
+                int contribution = (int)DefaultValue(win ? DefaultValueDefine.GuildPVPWinGuildContributionPoint : DefaultValueDefine.GuildPVPDefeatGuildContributionPoint);
+                record.warCount++;
+                if (win) { record.winCount++; w.Beaten.Add(w.Against); w.StraightWins++; } else { record.loseCount++; w.StraightWins = 0; }
+                record.warPoint += (ulong)points;
+                w.Contribution += (uint)contribution;
+                w.Against = 0;
+                c.Note = (win ? "won, " : "lost, ") + record.warPoint + " war points";
+                return new StageResultGuildWarAsync.Response { addGuildWarPoint = points, addGuildWarContributionPoint = contribution, straightWinCount = w.StraightWins };
+            });
+
+            // Last week's contribution gives the GuildWarRanking ContributeReward row that holds it (requirePointMin..Max), once;
+            // none answers 7002 (the window's message 407).
+            On<RewardStageGuildWarAsyncWeekly.Request>(RewardStageGuildWarAsyncWeekly.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                var w = GuildWarOf(account);
+                var row = World.Table("GuildWarRanking").Values.FirstOrDefault(v => v[1] == eGuildRewardType.ContributeReward.ToString() && int.Parse(v[4]) <= w.LastWeekContribution && w.LastWeekContribution <= int.Parse(v[5]));
+                if (w.LastWeekContribution == 0 || w.LastWeekRewarded || row == null) throw new Fail(7002);
+                w.LastWeekRewarded = true;
+                for (int i = 10; i + 1 < row.Length - 1; i += 2)
+                    if (int.Parse(row[i]) != 0) SetWorth(account, character, int.Parse(row[i]), GetWorth(account, character, int.Parse(row[i])) + int.Parse(row[i + 1]));
+                var guildmates = world.Accounts.Where(a => a.Player.guildId == account.Player.guildId).Select(a => GuildWarOf(a).LastWeekContribution);
+                return new RewardStageGuildWarAsyncWeekly.Response { rankLastWeek = guildmates.Count(p => p > w.LastWeekContribution) + 1, contribtuionPointLastWeek = w.LastWeekContribution };
+            });
+        }
+
     }
 }

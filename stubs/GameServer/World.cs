@@ -25,6 +25,7 @@ namespace GameServer
         public readonly HashSet<DateTime> AttendanceDays = new HashSet<DateTime>();
         public bool AttendanceRewardOpen;
         public readonly HashSet<ulong> GuildRequests = new HashSet<ulong>(); // the guilds the player asked to join
+        public readonly GuildWarMember GuildWar = new GuildWarMember();
     }
 
     public sealed class Character

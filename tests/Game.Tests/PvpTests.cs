@@ -114,5 +114,71 @@ namespace Game.Tests
             }
             finally { GameServer.World.Later = System.TimeSpan.Zero; }
         }
+
+        // The player in a guild (a guild of its own made through the client's network events when it has none) and another player
+        // master of another guild, made last.
+        void InTheLobbyWithAGuildAndAnother()
+        {
+            IntoTheLobby();
+            ulong mine = Mine();
+            if (Ask(Ev<CheckGuildMembershipEvent>(CheckGuildMembership.ProtocolCode), r => r.authenticationNumber = mine).joinedGuildId == 0) Guild(mine);
+            Guild(AnotherPlayer().authenticationNumber);
+        }
+
+        void Guild(ulong auth)
+        {
+            Ask(Ev<CreateGuildEvent>(CreateGuild.ProtocolCode), r => { r.authenticationNumber = auth; r.guildName = "War" + auth % 10000000; r.guildMarkCode = 1; r.guildMarkBorderCode = 2; r.guildMarkEffectCode = 3; });
+        }
+
+        // The lobby's guild button, the member view's battle button: the battle window asks for the player's squads.
+        EodUIGuildBattleWindow OpenGuildBattle()
+        {
+            Unit<EodUILobby>("Lobby").OnClickGuild();
+            EodUIGuild guild = null;
+            Assert.True(RunUntil(() => (guild = Unit<EodUIGuild>("Guild")) != null && guild.gameObject.activeSelf && Idle()));
+            guild.guildMembershipInfoWindow.OnClickEnterGuildBattle();
+            EodUIGuildBattleWindow war = null;
+            Assert.True(RunUntil(() => (war = Unit<EodUIGuildBattleWindow>("GuildBattleWindow")) != null && war.partyResponse != null && Idle()));
+            Assert.Equal(eStatePosition.GuildBattleWindow, EodStateManager.Get.GetNowState());
+            return war;
+        }
+
+        // The battle window's start matches the other guild; its match window, its first member chosen, enters the guild war
+        // against that member's defence squad: the game-play scene in the guild war mode.
+        [Fact]
+        public void TheGuildFightsAnotherGuildsMember()
+        {
+            InTheLobbyWithAGuildAndAnother();
+            var war = OpenGuildBattle();
+            Assert.Equal("1", war.RemainBattleCount.text);
+            war.OnClickStartBattle();
+            Assert.True(RunUntil(() => war.matchGuildResponse != null && war.BattleMatchWindow.gameObject.activeSelf && Idle()));
+            Assert.NotEqual(0UL, war.BattleMatchWindow.nowSelectedUserId);
+            war.BattleMatchWindow.OnClickBattle();
+            EodSceneGamePlay play = null;
+            Time.captureFramerate = 10;
+            try { Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting())); }
+            finally { Time.captureFramerate = 0; }
+            Assert.Equal(1, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red, EClassKind.Player));
+            RunUntil(() => false, 300);
+        }
+
+        // The day's guild battles spent (a match and entries through the client's network events): the battle window's start
+        // tells the player so, and no match is asked.
+        [Fact]
+        public void NoGuildBattleStartsOnceTheDaysAreSpent()
+        {
+            InTheLobbyWithAGuildAndAnother();
+            ulong mine = Mine(), id = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
+            var match = Ask(Ev<MatchStageGuildWarEvent>(MatchStageGuildWarAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; });
+            for (int i = match.remainPlayCount; i > 0; i--)
+                Ask(Ev<EnterStageGuildWarEvent>(EnterStageGuildWarAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; r.matchedGuildId = match.matchedGuild.guildId; r.requestBattleUserId = match.matchedGuildMembers[0].player.userId; });
+            var war = OpenGuildBattle();
+            Assert.Equal("0", war.RemainBattleCount.text);
+            war.OnClickStartBattle();
+            Assert.Equal(Text(72093), Message.messageLabel.text);
+            Assert.Null(war.matchGuildResponse);
+            Message.OnOK();
+        }
     }
 }
