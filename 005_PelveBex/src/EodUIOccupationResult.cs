@@ -516,10 +516,11 @@ public sealed class EodUIOccupationResult : EodUIBase
             return;
 
         // Team user data is removed before the main scene loads, and the OnGoToTown callback runs
-        // only after the load call.
+        // only after the load call. The town loads in the lobby's mode, as the character window loads it: in the normal
+        // stage's mode its mini info would look the occupation stage up among the normal stages.
         EodOccupationManager.Get.AllRemoveTeamUserData();
 
-        EodSceneManager.Get.LoadScene(PelveBex.EvilOfDarkness.TableEnum.Type.eMAIN, eInGameMode.NORMAL);
+        EodSceneManager.Get.LoadScene(PelveBex.EvilOfDarkness.TableEnum.Type.eMAIN, eInGameMode.LobbyMode);
 
         if (OnGoToTown != null)
         {

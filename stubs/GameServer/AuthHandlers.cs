@@ -28,14 +28,14 @@ namespace GameServer
             {
                 var account = Login(c, world.ByRelation(r.accountRelation, r.account));
                 return new LoginUserByInput.Response(account.SerialCode, account.AuthenticationNumber, account.Player.nickname, GameServers(), 0,
-                    ChatServers(), PartyServers(), null, RankServers(), DateTime.Now);
+                    ChatServers(), PartyServers(), OccupationServers(), RankServers(), DateTime.Now);
             });
 
             On<LoginUserByAuthNumber.Request>(LoginUserByAuthNumber.ProtocolCode, (c, r) =>
             {
                 var account = Login(c, world.ByAuth(r.authenticationNumber));
                 return new LoginUserByAuthNumber.Response(account.SerialCode, account.AuthenticationNumber, account.Player.nickname, GameServers(), 0,
-                    ChatServers(), PartyServers(), null, RankServers(), DateTime.Now);
+                    ChatServers(), PartyServers(), OccupationServers(), RankServers(), DateTime.Now);
             });
 
             On<GetRecommendGameServer.Request>(GetRecommendGameServer.ProtocolCode, (c, r) =>

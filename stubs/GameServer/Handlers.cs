@@ -46,6 +46,7 @@ namespace GameServer
             AddServants();
             AddPvp();
             AddGuildWar();
+            AddOccupationWar();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)
@@ -118,5 +119,6 @@ namespace GameServer
         NetworkAddress[] ChatServers() { return new[] { new NetworkAddress { address = "127.0.0.1", port = ports.Chat } }; }
         NetworkAddress[] PartyServers() { return new[] { new NetworkAddress { address = "127.0.0.1", port = ports.Party } }; }
         NetworkAddress[] RankServers() { return new[] { new NetworkAddress { address = "127.0.0.1", port = ports.Rank } }; }
+        NetworkAddress[] OccupationServers() { return new[] { new NetworkAddress { address = "127.0.0.1", port = ports.Occupation } }; }
     }
 }

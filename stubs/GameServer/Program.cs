@@ -1,6 +1,6 @@
 // Stands in for the game's servers: one console program on 127.0.0.1 with the authentication server,
 // the game server (HTTP, JSON ProtocolBase) on the ports that the client's local-development settings
-// name (a GET there is the CDN, the files of cdn/), and the chat, ranking and party servers (sockets) on the
+// name (a GET there is the CDN, the files of cdn/), and the chat, ranking, party and occupation servers (sockets) on the
 // ports its login answer gives the client.
 using System;
 using System.Threading;
@@ -16,7 +16,7 @@ namespace GameServer
             lock (logLock) Console.WriteLine("[" + DateTime.Now.ToString("HH:mm:ss") + "] " + who + ": " + line);
         }
 
-        // Arguments: [--auth PORT] [--game PORT] [--chat PORT] [--rank PORT] [--party PORT]
+        // Arguments: [--auth PORT] [--game PORT] [--chat PORT] [--rank PORT] [--party PORT] [--occupation PORT]
         public static int Main(string[] args)
         {
             var ports = new Ports();
@@ -31,7 +31,8 @@ namespace GameServer
                     case "--chat": ports.Chat = value; break;
                     case "--rank": ports.Rank = value; break;
                     case "--party": ports.Party = value; break;
-                    default: Console.Error.WriteLine("usage: GameServer.exe [--auth PORT] [--game PORT] [--chat PORT] [--rank PORT] [--party PORT]"); return 2;
+                    case "--occupation": ports.Occupation = value; break;
+                    default: Console.Error.WriteLine("usage: GameServer.exe [--auth PORT] [--game PORT] [--chat PORT] [--rank PORT] [--party PORT] [--occupation PORT]"); return 2;
                 }
             }
 
@@ -46,14 +47,15 @@ namespace GameServer
                 new ChatServer(ports.Chat).Start();
                 new RankServer(ports.Rank, world).Start();
                 new PartyServer(ports.Party).Start();
+                new OccupationServer(ports.Occupation, world).Start();
             }
             catch (Exception e) when (e is System.Net.HttpListenerException || e is System.Net.Sockets.SocketException)
             {
                 Console.Error.WriteLine("cannot listen: " + e.Message);
                 return 1;
             }
-            Log("server", string.Format("authentication http://localhost:{0}/Index, game http://localhost:{1}/Index, chat 127.0.0.1:{2}, ranking 127.0.0.1:{3}, party 127.0.0.1:{4}; {5} protocols known, {6} handled",
-                ports.Authentication, ports.Game, ports.Chat, ports.Rank, ports.Party, registry.Count, handlers.Count));
+            Log("server", string.Format("authentication http://localhost:{0}/Index, game http://localhost:{1}/Index, chat 127.0.0.1:{2}, ranking 127.0.0.1:{3}, party 127.0.0.1:{4}, occupation 127.0.0.1:{5}; {6} protocols known, {7} handled",
+                ports.Authentication, ports.Game, ports.Chat, ports.Rank, ports.Party, ports.Occupation, registry.Count, handlers.Count));
             Thread.Sleep(Timeout.Infinite);
             return 0;
         }
@@ -66,5 +68,6 @@ namespace GameServer
         public int Chat = 24600;
         public int Rank = 24601;
         public int Party = 24602;
+        public int Occupation = 24603;
     }
 }

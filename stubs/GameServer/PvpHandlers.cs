@@ -1,7 +1,8 @@
 // Stands in for the game's servers: the asynchronous arena (PvP): the match, the entry, the result, the reset of the
 // day's plays and the weekly reward; the character's arena record is its StageRecord's arenaAsync fields. The guild
 // war: the squads, the match with another guild, the entry, the result and last week's contribution reward, by the
-// DefaultValue rows its keys name (DefaultValueDefine); a player's part of it is its Account.GuildWar.
+// DefaultValue rows its keys name (DefaultValueDefine); a player's part of it is its Account.GuildWar. The occupation
+// war's entry and result at the game server (the war itself is OccupationServer's).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -224,5 +225,48 @@ namespace GameServer
             });
         }
 
+        // The OccupationStage row of a mode (its occupationType): its code, entry cost (entryCostType, entryCostAmount) and gold.
+        static string[] OccupationStage(int mode)
+        {
+            var row = World.Table("OccupationStage").Values.FirstOrDefault(r => int.Parse(r[3]) == mode);
+            if (row == null) throw new Fail(Results.InvalidStage);
+            return row;
+        }
+
+        void AddOccupationWar()
+        {
+            // An entry takes the mode's entry cost and answers the season's wins and defeats (the occupation server's record of
+            // the mode's team size, its partyUserCount).
+            On<EnterStageOccupationWar.Request>(EnterStageOccupationWar.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                var row = OccupationStage(r.stageMode);
+                int cost = int.Parse(row[19]), costType = int.Parse(row[18]);
+                if (cost > 0 && GetWorth(account, character, costType) < cost) throw new Fail(Results.NotEnoughPoint);
+                if (cost > 0) SetWorth(account, character, costType, GetWorth(account, character, costType) - cost);
+                character.EnteredStageCode = int.Parse(row[0]);
+                character.EnteredStageAuth = world.NextId();
+                WelraRel.OccupationRecord[] records;
+                var record = world.OccupationRecords.TryGetValue(account.Player.nickname, out records) ? records.FirstOrDefault(x => x.mType == int.Parse(row[2])) : null;
+                var w = character.Data.worthCore;
+                return new EnterStageOccupationWar.Response { stageAuthNumber = character.EnteredStageAuth, seasonWinCount = record?.mWin ?? 0,
+                    seasonDefeatCount = record?.mLose ?? 0, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+            });
+
+            // The result of the war entered: a win gives the row's stageGold.
+            On<StageResultOccupationWar.Request>(StageResultOccupationWar.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var row = OccupationStage(r.stageMode);
+                if (character.EnteredStageCode != int.Parse(row[0])) throw new Fail(Results.InvalidStage);
+                character.EnteredStageCode = 0;
+                int gold = r.stageResult == (sbyte)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win ? int.Parse(row[8]) : 0;
+                var w = character.Data.worthCore;
+                w.moneyGamePlay += gold;
+                c.Note = r.stageResult == (sbyte)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win ? "won" : "lost";
+                return new StageResultOccupationWar.Response { rewardMoneyGamePlay = gold, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+            });
+        }
     }
 }

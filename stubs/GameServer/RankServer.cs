@@ -1,7 +1,8 @@
 // Stands in for the game's servers: the ranking server (socket, the client's EodRankClient), PvP
 // ranking: a result updates the player's points, ranks are the order by points, grades the PVPRanking rows
 // that hold the rank (minCount..maxCount) or its share of the ranked in percent (minRate..maxRate). A new week
-// (from Monday, by World.Now) closes the week's ranking: it is kept as last week's and the points start again.
+// (from Monday, by World.Now) closes the week's ranking: it is kept as last week's and the points start again. A
+// player's occupation war records are the occupation server's (World.OccupationRecords).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +14,7 @@ namespace GameServer
     public sealed class RankServer : SocketServer
     {
         // Message ids of the ranking server (JalvaVo.eRankProtocol); a reply is its request plus one.
-        const int CsPing = 10001, CsPvpUpdate = 31001, CsPvpNick = 31003, CsPvpRange = 31005, CsPvpFriend = 31007, CsPvpLastWeek = 31009, CsPvpMyNick = 31011;
+        const int CsPing = 10001, CsPvpUpdate = 31001, CsPvpNick = 31003, CsPvpRange = 31005, CsPvpFriend = 31007, CsPvpLastWeek = 31009, CsPvpMyNick = 31011, CsOccupationRecord = 31207;
         const int WinPoint = 10, DefeatPoint = -5;
 
         sealed class Entry
@@ -110,6 +111,16 @@ namespace GameServer
                     {
                         var e = lastWeek.FirstOrDefault(l => l.Nick == p.readString());
                         Send(socket, id + 1, w => { if (e == null) w.write(1); else Write(w.write(0), e, lastWeek); });
+                        break;
+                    }
+                // The player's occupation war records (the occupation server's, World.OccupationRecords): 2, 3 and 4 a side.
+                case CsOccupationRecord:
+                    {
+                        string nick = p.readString();
+                        WelraRel.OccupationRecord[] records;
+                        lock (world.Lock) if (!world.OccupationRecords.TryGetValue(nick, out records)) records = new[] { 2, 3, 4 }.Select(t => new WelraRel.OccupationRecord { mNick = nick, mType = t }).ToArray();
+                        Send(socket, id + 1, w => { w.write(0); foreach (var r in records) w.write(r.mNick).write(r.mType).write(r.mPlay).write(r.mWin).write(r.mLose).write(r.mWinContinue).write(r.mLoseContinue)
+                            .write(r.mDamageAcc).write(r.mKillAcc).write(r.mDeathAcc).write(r.mKeepAcc).write(r.mDamageMax).write(r.mKillMax).write(r.mDeathMax).write(r.mKeepMax); });
                         break;
                     }
                 default: Program.Log("rank", "message " + id + " not served"); break;

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
@@ -115,13 +116,13 @@ namespace Game.Tests
             finally { GameServer.World.Later = System.TimeSpan.Zero; }
         }
 
-        // The player in a guild (a guild of its own made through the client's network events when it has none) and another player
-        // master of another guild, made last.
+        // A new player (the day's guild battle not spent) master of a guild of its own, and another player master of another
+        // guild, made last (both guilds made through the client's network events).
         void InTheLobbyWithAGuildAndAnother()
         {
+            entered = -1;
             IntoTheLobby();
-            ulong mine = Mine();
-            if (Ask(Ev<CheckGuildMembershipEvent>(CheckGuildMembership.ProtocolCode), r => r.authenticationNumber = mine).joinedGuildId == 0) Guild(mine);
+            Guild(Mine());
             Guild(AnotherPlayer().authenticationNumber);
         }
 
@@ -178,6 +179,92 @@ namespace Game.Tests
             war.OnClickStartBattle();
             Assert.Equal(Text(72093), Message.messageLabel.text);
             Assert.Null(war.matchGuildResponse);
+            Message.OnOK();
+        }
+
+        // Another player at the occupation server, through the client's own socket client: its server list asked, then
+        // connected again to the listed server with its user data as the client sends its own.
+        static EodNet.EodOccupationClient Occupier(string nick)
+        {
+            var c = new EodNet.EodOccupationClient();
+            var data = new PelveBex.EvilOfDarkness.Data.COccupationUserData { strName = nick, CharacterGeneralTypeCode = 100100001 };
+            c.SetUserInfo("127.0.0.1", 0, 0, nick, PelveBex.EvilOfDarkness.Compress.LZ4Compressor.Compress(EodNetworkManager.Get.Serialize(JsonUtility.ToJson(data))));
+            int port = EodOccupationManager.Get.OccupationServerPort;
+            Assert.True(c.Begin("127.0.0.1", port));
+            c.RqOccupationServerList();
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => c.mOccupationServerList.Count > 0 && c.mSocket == null, 5000)); // the answer read, the socket closed
+            Assert.True(c.Begin("127.0.0.1", port));
+            return c;
+        }
+
+        // The lobby's challenge waypoint, the challenge window's occupation war: its window asks the ranking server for the
+        // player's records (message 31207) and shows the 2 against 2 war.
+        EodUIOccupationWarWindow OpenOccupationWar()
+        {
+            IntoTheLobby();
+            EodStateManager.Get.InState(eStatePosition.ChallengeWindow);
+            EodUIManager.Get.SetVisible("ChallengeWindow", true); // what the waypoint does
+            Unit<EodUIChallengeWindow>("ChallengeWindow").OnClickOccupation();
+            EodUIOccupationWarWindow war = null;
+            Assert.True(RunUntil(() => (war = Unit<EodUIOccupationWarWindow>("OccupationWarWindow")) != null && !war.m_checkSendRankSerOccupationRecord && EodOccupationManager.Get.PingPlay));
+            return war;
+        }
+
+        // The player makes a room of the 2 against 2 war; another player joins it, two others make the other side; the
+        // room's start matches the two, the war's stage loads and the four count down; the war runs its time (the
+        // stand-in's clock moved on past the OccupationStage row's 60 s), no side kept the zone: the war ends a draw, lost
+        // for both, its result asked of the game server and its record counted at the ranking server.
+        [Fact]
+        public void ThePlayersRoomFightsAnOccupationWar()
+        {
+            entered = -1; // a new player, no war fought
+            var war = OpenOccupationWar();
+            Assert.Equal(string.Format(Text(81025), 0, 0), war.m_labelSeasonScoreValue.text); // no war fought yet
+            war.OnClickMakeRoom();
+            EodUIOccupationBattleMatching room = null;
+            Assert.True(RunUntil(() => (room = Unit<EodUIOccupationBattleMatching>("OccupationBattleMatching")) != null && EodOccupationManager.Get.MyCreateRoom));
+            string tag = (Environment.TickCount % 100000).ToString();
+            var ally = Occupier("Ally" + tag);
+            ally.RqOccupationTeamJoin(0, 2);
+            Assert.True(RunUntil(() => EodOccupationManager.Get.GetMyTeamCount() == 2));
+            var enemies = new[] { Occupier("Foe" + tag), Occupier("Foe2" + tag) };
+            enemies[0].RqOccupationTeamCreate(2);
+            System.Threading.Thread.Sleep(200);
+            enemies[1].RqOccupationTeamJoin(0, 2);
+            System.Threading.Thread.Sleep(200);
+            enemies[0].RqOccupationMatchingStart();
+            room.OnClickGameStart();
+            Time.captureFramerate = 10;
+            try
+            {
+                EodSceneGamePlay play = null;
+                Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting()));
+                foreach (var c in enemies.Concat(new[] { ally })) c.RqOccupationReadyComplete();
+                Assert.True(RunUntil(() => play.GetOccupationPlayState() == E_OccupationPlayState.eStartCounting));
+                foreach (var c in enemies.Concat(new[] { ally })) c.RqOccupationCountdownComplete();
+                Assert.True(RunUntil(() => play.GetOccupationPlayState() == E_OccupationPlayState.eGamePlaying));
+                GameServer.World.Later = TimeSpan.FromSeconds(61);
+                EodUIOccupationResult result = null;
+                Assert.True(RunUntil(() => (result = Unit<EodUIOccupationResult>("OccupationResult")) != null && result.Visible && Idle()));
+                Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Defeat, result.m_resultType);
+                result.OnClickGoToTown();
+                Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby && Idle()));
+            }
+            finally { Time.captureFramerate = 0; GameServer.World.Later = TimeSpan.Zero; }
+            // The war window again: the ranking server counts the war lost.
+            Assert.Equal(string.Format(Text(81025), 0, 1), OpenOccupationWar().m_labelSeasonScoreValue.text);
+        }
+
+        // The 3 against 3 war costs an occupation war ticket (its OccupationStage row), which the player holds none of: the
+        // room button tells the player so, and no room is made.
+        [Fact]
+        public void NoOccupationRoomIsMadeWithoutItsTicket()
+        {
+            var war = OpenOccupationWar();
+            war.OnClickOccupationMode(eOccupationWarMode.oneLeagerFourUnitHumanVsFiveUnitHuman);
+            war.OnClickMakeRoom();
+            Assert.Equal(Text(236), Message.messageLabel.text);
+            Assert.Null(Unit<EodUIOccupationBattleMatching>("OccupationBattleMatching"));
             Message.OnOK();
         }
     }

@@ -34,8 +34,8 @@ namespace Game.Tests
         {
             if (ports == null)
             {
-                ports = new[] { FreePort(), FreePort(), FreePort(), FreePort(), FreePort() };
-                var args = new[] { "--auth", "--game", "--chat", "--rank", "--party" }.SelectMany((a, i) => new[] { a, ports[i].ToString() }).ToArray();
+                ports = new[] { FreePort(), FreePort(), FreePort(), FreePort(), FreePort(), FreePort() };
+                var args = new[] { "--auth", "--game", "--chat", "--rank", "--party", "--occupation" }.SelectMany((a, i) => new[] { a, ports[i].ToString() }).ToArray();
                 new Thread(() => GameServer.Program.Main(args)) { IsBackground = true }.Start();
                 Assert.True(SpinWait.SpinUntil(() => { try { new TcpClient("127.0.0.1", ports[4]).Close(); return true; } catch (SocketException) { return false; } }, 10000));
             }

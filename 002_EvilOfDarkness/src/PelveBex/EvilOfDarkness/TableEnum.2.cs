@@ -232,7 +232,6 @@ namespace PelveBex.EvilOfDarkness
 			DARKTEMPLE_2F_MODE,
 			DARKTEMPLE_MODE,
 			DOWNLOAD,
-			GuildOccupationWarDefence,
 			GuildWorldBossMode,
 			InGame_MainMenu,
 			InGame_Room,
@@ -262,7 +261,6 @@ namespace PelveBex.EvilOfDarkness
 			GameMode_3vs3,
 			GuardianDefence,
 			GuardianStone,
-			GuildOccupationWar,
 			Hit,
 			HolyLand,
 			InGame,
@@ -396,6 +394,8 @@ namespace PelveBex.EvilOfDarkness
 			eOccupation = eOccupationStage,
 			InGame_Occupation_Dungeon = eOccupationStage,
 			OCCUPATION = eOccupationStage,
+			GuildOccupationWarDefence = eOccupationStage, // the occupation war's time limit and result (EodSceneGamePlay.CheckClearTime, OnStageClear)
+			GuildOccupationWar = eOccupationStage, // its result pop-up (EodSceneGamePlay.ProcessStageClear)
 			OccupationDungeon = eOccupationStage,
 			OccupationMode = eOccupationStage,
 			eIGM_RaidMode = eRaidDungeon,
