@@ -218,7 +218,6 @@ namespace PelveBex.EvilOfDarkness
 			GuildRaid,
 			Lobby,
 			Sharuan,
-			Town,
 			Cathedral,
 			GuildBattleTraining,
 			GuildMaster,
@@ -411,7 +410,7 @@ namespace PelveBex.EvilOfDarkness
 			GUARDIANRAID = GuardianRaid,
 			eGuardianRaid = GuardianRaid,
 			ADVENTURE = Adventure,
-			Dungeon = E_DUNGEON,
+			Dungeon = eStage, // the normal stage, whose result EodSceneGamePlay sends under this name
 			eArena = ePVPStage, // the arena's Town stage, which the PvP entry loads
 			eIGM_GuildMode = Guild,
 			GuildDungeon = Guild,
@@ -424,6 +423,7 @@ namespace PelveBex.EvilOfDarkness
 			OccupationWar = E_OCCUPATION_WAR,
 			guildraid = GuildRaid,
 			LobbyMode = Lobby,
+			Town = Lobby, // the lobby's town: the quests run there, the lobby scene is loaded in Lobby mode
 			TOWN = Town,
 			tutorial = eIGM_tutorial,
 			WorldBoss = eWorldBossStage,
@@ -664,8 +664,9 @@ namespace PelveBex.EvilOfDarkness
 		{
 			Creator = 0,
 			NearestTarget = 1,
-			KnockBackDir = 2,
-			Target = 3,
+			// the names EodProjectile places a projectile by (at its creator; at the nearest target)
+			KnockBackDir = Creator,
+			Target = NearestTarget,
 		}
 
 		#endregion // 스킬
