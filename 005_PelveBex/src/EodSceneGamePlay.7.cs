@@ -723,10 +723,8 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
             EodDataManager.Get.guildInfo.guildWarAddedContribute = (uint)response.addGuildWarContributionPoint;
             EodDataManager.Get.guildInfo.guildCoinAdded = response.addGuildCoin;
 
-            // These two lines add the war point to guildWarContribute and the contribution point
-            // to warPoint, the reverse of the pairing above.
-            EodDataManager.Get.guildInfo.guildWarContribute += (uint)response.addGuildWarPoint;
-            EodDataManager.Get.guildInfo.guildWarRecord.warPoint += (uint)response.addGuildWarContributionPoint;
+            EodDataManager.Get.guildInfo.guildWarContribute += (uint)response.addGuildWarContributionPoint;
+            EodDataManager.Get.guildInfo.guildWarRecord.warPoint += (uint)response.addGuildWarPoint;
 
             ///! @brief : 길드전 결과 길드 코인 지급
             CharacterInfo xCharacter = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);

@@ -1,13 +1,14 @@
-// Stands in for the game's servers: the ranking server (socket, the client's EodRankClient), PvP
-// ranking: a result updates the player's points, ranks are the order by points, grades the PVPRanking rows
-// that hold the rank (minCount..maxCount) or its share of the ranked in percent (minRate..maxRate). A new week
-// (from Monday, by World.Now) closes the week's ranking: it is kept as last week's and the points start again. A
-// player's occupation war records are the occupation server's (World.OccupationRecords).
+// Stands in for the game's servers: the ranking server (socket, the client's EodRankClient), PvP ranking: a result
+// updates the player's points (the DefaultValue rows PVPVictoryPoint and PVPDefeatPoint), ranks are the order by
+// points, grades the PVPRanking rows that hold the rank (minCount..maxCount) or its share of the ranked in percent
+// (minRate..maxRate). A new week (from Monday, by World.Now) closes the week's ranking: it is kept as last week's and
+// the points start again. A player's occupation war records are the occupation server's (World.OccupationRecords).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Sockets;
 using EodNet;
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 
 namespace GameServer
 {
@@ -15,7 +16,6 @@ namespace GameServer
     {
         // Message ids of the ranking server (JalvaVo.eRankProtocol); a reply is its request plus one.
         const int CsPing = 10001, CsPvpUpdate = 31001, CsPvpNick = 31003, CsPvpRange = 31005, CsPvpFriend = 31007, CsPvpLastWeek = 31009, CsPvpMyNick = 31011, CsOccupationRecord = 31207;
-        const int WinPoint = 10, DefeatPoint = -5;
 
         sealed class Entry
         {
@@ -75,9 +75,10 @@ namespace GameServer
                         bool win = p.readInt() == (int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win;
                         p.readInt();
                         e.Inventory = p.readBinary() ?? new byte[0];
-                        if (win) { e.Wins++; e.WinStreak++; e.WinStreakMax = Math.Max(e.WinStreakMax, e.WinStreak); e.LastWinPoint = WinPoint; }
+                        int points = (int)float.Parse(World.Table("DefaultValue")[win ? DefaultValueDefine.PVPVictoryPoint : DefaultValueDefine.PVPDefeatPoint][1], System.Globalization.CultureInfo.InvariantCulture);
+                        if (win) { e.Wins++; e.WinStreak++; e.WinStreakMax = Math.Max(e.WinStreakMax, e.WinStreak); e.LastWinPoint = points; }
                         else { e.Losses++; e.WinStreak = 0; e.LastWinPoint = 0; }
-                        e.Point = Math.Max(0, e.Point + (win ? WinPoint : DefeatPoint));
+                        e.Point = Math.Max(0, e.Point + points);
                         ranked = Ranked();
                         Send(socket, id + 1, w => Write(w.write(0), e, ranked));
                         Program.Log("rank", nick + (win ? " won" : " lost") + ", " + e.Point + " points, rank " + (ranked.IndexOf(e) + 1));

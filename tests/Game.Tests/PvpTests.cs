@@ -37,23 +37,39 @@ namespace Game.Tests
             return pvp;
         }
 
-        // The fight button opens the match window, whose count-down enters the arena: the game-play scene in the PvP mode,
-        // the player against the matched player's character.
+        // The fight button opens the match window, whose count-down enters the arena: the game-play scene in the PvP mode, the
+        // player against the matched player's character (the trigger's red spawn), both fighting on their own; the player holds
+        // the attack button and strikes first. The opponent falls: the game server counts the win, the ranking server its 10
+        // points, and the PvP result window shows the record.
         [Fact]
         public void ThePlayerFightsTheMatchedPlayerInTheArena()
         {
+            entered = -1; // a new player, no fight fought
             var pvp = OpenArena();
             Assert.Equal(eStatePosition.PvP, EodStateManager.Get.GetNowState());
             pvp.OnClickFightStart();
             Assert.NotNull(Unit<EodUIPvPMatch>("PvPMatch"));
             Time.captureFramerate = 10;
-            EodSceneGamePlay play = null;
-            try { Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting())); }
+            try
+            {
+                EodSceneGamePlay play = null;
+                Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting()));
+                var enemy = play.GetPvPEntity();
+                Assert.Equal(EodEntity.eForce.Red, enemy.ForceType);
+                UnityEngine.Random.InitState(1); // the same fight every run: its dodges, critical hits and attack rolls
+                Unit<EodUIGameButtons>("GameButtons").OnPressedBaseAttackButton();
+                EodUIPvPClearResult result = null;
+                Assert.True(RunUntil(() => (result = Unit<EodUIPvPClearResult>("PvPClearResult")) != null && result.Visible));
+                Assert.True(enemy.IsDead);
+                Assert.False(play.GetMyEntity().IsDead);
+                Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, result.m_pvpClearResult);
+                var rank = EodRankServerManager.Get.m_nowPvPUpdateInfoData;
+                Assert.Equal(Tuple.Create(10, 1, 0), Tuple.Create(rank.point, rank.win_tot, rank.loss_tot));
+            }
             finally { Time.captureFramerate = 0; }
-            Assert.NotNull(play.GetPvPEntity());
-            RunUntil(() => false, 300);
+            ulong mine = Mine(), id = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
+            Assert.Equal(9, Ask(Ev<MatchStageArenaAsyncEvent>(MatchStageArenaAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; }).remainPlayCount);
         }
-    
 
         // The day's ten fights spent (entries through the client's network event): the PvP window's reset button asks for the
         // gems (DefaultValue 1000016 for the first reset), its OK has the server give the fights back for them.
@@ -145,7 +161,8 @@ namespace Game.Tests
         }
 
         // The battle window's start matches the other guild; its match window, its first member chosen, enters the guild war
-        // against that member's defence squad: the game-play scene in the guild war mode.
+        // against that member's defence squad: the game-play scene in the guild war mode, the two sides' players fighting on
+        // their own. The other side falls: the war is won, its result counts at the server, the guild's clear window shows.
         [Fact]
         public void TheGuildFightsAnotherGuildsMember()
         {
@@ -156,12 +173,23 @@ namespace Game.Tests
             Assert.True(RunUntil(() => war.matchGuildResponse != null && war.BattleMatchWindow.gameObject.activeSelf && Idle()));
             Assert.NotEqual(0UL, war.BattleMatchWindow.nowSelectedUserId);
             war.BattleMatchWindow.OnClickBattle();
-            EodSceneGamePlay play = null;
             Time.captureFramerate = 10;
-            try { Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting())); }
+            try
+            {
+                EodSceneGamePlay play = null;
+                Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting()));
+                Assert.Equal(1, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red, EClassKind.Player));
+                EodUIGuildBattleClear clear = null;
+                Assert.True(RunUntil(() => (clear = Unit<EodUIGuildBattleClear>("GuildBattleClear")) != null && clear.Visible));
+                Assert.True(clear.isWin);
+                Assert.False(play.GetMyEntity().IsDead);
+            }
             finally { Time.captureFramerate = 0; }
-            Assert.Equal(1, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red, EClassKind.Player));
-            RunUntil(() => false, 300);
+            // The war's points (DefaultValue 1002105) the guild's, its contribution (1002107) the player's, at the server as in the client.
+            Assert.Equal(Tuple.Create(10UL, 20U), Tuple.Create(EodDataManager.Get.guildInfo.guildWarRecord.warPoint, EodDataManager.Get.guildInfo.guildWarContribute));
+            ulong mine = Mine(), id = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
+            var squad = Ask(Ev<GetStageGuildWarPartySquadEvent>(GetStageGuildWarAsyncPartySquad.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; });
+            Assert.Equal(Tuple.Create(10UL, 1U, 20U, 0), Tuple.Create(squad.guildWarRecord.warPoint, squad.guildWarRecord.winCount, squad.myGuildWarContributionPoint, squad.remainCount));
         }
 
         // The day's guild battles spent (a match and entries through the client's network events): the battle window's start
