@@ -21,6 +21,14 @@ namespace Game.Tests
             return ulong.Parse(account.strAutoLoginNumber);
         }
 
+        // The character's essences at the server (the character chosen again, as the character window chooses it).
+        int Essence()
+        {
+            var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
+            return Ask(Ev<SelectPlayerCharacterEvent>(SelectPlayerCharacter.ProtocolCode), r => { r.authenticationNumber = Mine(); r.characterId = character.CharacterID; })
+                .materials.Single(m => m.worth.worthCode == 150000101).worth.amount;
+        }
+
         int Gems() { return Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = Mine()).player.moneyGameCash; }
 
         // The lobby's PvP waypoint: the server matches another player, the PvP window shows the day's fights; its total ranking
@@ -190,6 +198,34 @@ namespace Game.Tests
             ulong mine = Mine(), id = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
             var squad = Ask(Ev<GetStageGuildWarPartySquadEvent>(GetStageGuildWarAsyncPartySquad.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; });
             Assert.Equal(Tuple.Create(10UL, 1U, 20U, 0), Tuple.Create(squad.guildWarRecord.warPoint, squad.guildWarRecord.winCount, squad.myGuildWarContributionPoint, squad.remainCount));
+        }
+
+        // A war won last week (a match, an entry and its result through the client's network events: 20 contribution points),
+        // the stand-in's clock a week on: the battle window's personal reward button takes the GuildWarRanking row that holds
+        // the contribution, 5 essences; a second press finds none left and says so.
+        [Fact]
+        public void LastWeeksGuildWarContributionIsRewarded()
+        {
+            InTheLobbyWithAGuildAndAnother();
+            ulong mine = Mine(), id = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
+            var match = Ask(Ev<MatchStageGuildWarEvent>(MatchStageGuildWarAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; });
+            Ask(Ev<EnterStageGuildWarEvent>(EnterStageGuildWarAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; r.matchedGuildId = match.matchedGuild.guildId; r.requestBattleUserId = match.matchedGuildMembers[0].player.userId; });
+            Ask(Ev<StageResultGuildWarEvent>(StageResultGuildWarAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; r.stageResult = (sbyte)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win; });
+            GameServer.World.Later = TimeSpan.FromDays(7);
+            try
+            {
+                var war = OpenGuildBattle();
+                Assert.True(war.partyResponse.isExistLastWeekReward);
+                int essence = Essence();
+                war.OnClickPersonalReward();
+                Assert.True(RunUntil(() => Message.messageLabel.text == Text(406) && Idle()));
+                Message.OnOK();
+                Assert.Equal(essence + 5, Essence());
+                war.OnClickPersonalReward();
+                Assert.True(RunUntil(() => Message.messageLabel.text == Text(407) && Idle()));
+                Message.OnOK();
+            }
+            finally { GameServer.World.Later = TimeSpan.Zero; }
         }
 
         // The day's guild battles spent (a match and entries through the client's network events): the battle window's start
