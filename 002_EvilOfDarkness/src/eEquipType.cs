@@ -143,7 +143,6 @@ public enum eEquipType : int
 	ChoiceRewardItemBox,
 	CombinationBoxRandom,
 	CombinationBoxSelected,
-	Consume_RegistrationTitle,
 	Courage_Rune,
 	DLC_Outfit,
 	DailyMission,
@@ -210,7 +209,6 @@ public enum eEquipType : int
 	eEquipType_Pendant,
 	eEquipType_Star,
 	eEquipType_Stone,
-	eEquipType_Title,
 	fairyMiracleOrb,
 	inner,
 	mask,
@@ -359,6 +357,8 @@ public enum eEquipType : int
 	Equip_gloves = Glove,
 	CASH_MONEY = Cash,
 	GameCash = Cash,
+	Consume_RegistrationTitle = CharacterTitleTicket, // the title ticket: its item info offers the registration,
+	eEquipType_Title = CharacterTitleTicket, // and the inventory opens that info in the title registration state
 	// the admission the shop sells as keys, the gems the lobby shows as its cash
 	Key = Ticket,
 	Cash = Gem,

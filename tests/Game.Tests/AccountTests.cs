@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using PelveBex.EvilOfDarkness.Protocol.Authentication;
 using PelveBex.EvilOfDarkness.Protocol.Game;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -112,12 +113,107 @@ namespace Game.Tests
             Assert.Equal("이미 대표 캐릭터입니다.", EodUISystemMessage.Get.messageLabel.text);
         }
 
-        // The player's data as the server keeps it, asked with the login the client saved.
-        GetPlayerData.Response PlayerData()
+        // The Android device's login screen (the Host's option): the guest login, confirmed, makes a guest account and logs in
+        // to it; the character window follows, where the new player types a nickname and finds the first class's slot.
+        [Fact]
+        public void AGuestLogsInOnTheAndroidLoginScreen()
         {
-            var saved = new CAutoLoginAccount();
-            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, saved));
-            return Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = ulong.Parse(saved.strAutoLoginNumber));
+            var login = TheAndroidLoginScreen();
+            try
+            {
+                Assert.True(login.gameObject.activeSelf);
+                login.OnClickGuestLogin();
+                Assert.Equal("게스트로 로그인하시겠습니까?", EodUISystemMessage.Get.messageLabel.text);
+                entered = -1;
+                EodUISystemMessage.Get.OnOK();
+                Assert.False(login.buttonGuest.GetComponent<BoxCollider>().enabled);
+                var name = TheNameWindow();
+                var saved = new CLoginAccount();
+                Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLoginAccount, saved, (PelveBex.EvilOfDarkness.Define.Character.eClass)(-1)));
+                Assert.Equal(saved.serialCode, saved.account); // a guest's account is its serial code
+                Assert.Equal(string.Empty, PlayerData().player.nickname);
+                TypeIn(name.m_InputCharacterName, "Guest" + Environment.TickCount % 100000);
+                name.OnClickcharacterNameSelect();
+                Assert.True(RunUntil(() => Unit<EodUICharacterSelect>("SelectCharacter").nowSelectSlotIndex == 0));
+            }
+            finally { Application.platform = RuntimePlatform.LinuxPlayer; }
         }
+
+        // The Android login screen's Google sign-in: the sign-in's stand-in never signs in, and the client says so.
+        [Fact]
+        public void TheGoogleSignInOnTheAndroidLoginScreenFails()
+        {
+            var login = TheAndroidLoginScreen();
+            try
+            {
+                entered = -1;
+                login.OnClickGoogleLogin();
+                Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.OkMessageButton));
+                Assert.Equal("구글 로그인에 실패하였습니다. 게임을 종료합니다.", EodUISystemMessage.Get.messageLabel.text);
+                Assert.True(login.buttonGoogle.GetComponent<BoxCollider>().enabled);
+            }
+            finally { Application.platform = RuntimePlatform.LinuxPlayer; }
+        }
+
+        EodUILoginAndroid TheAndroidLoginScreen()
+        {
+            Program.Android = true;
+            try { TheLoginScreen(); } finally { Program.Android = false; }
+            return Unit<EodUIIntro>("Intro").androidLogin;
+        }
+
+        // A title: a title ticket, reached as a player gets it (a coupon's reward received from the mail box), is in the
+        // inventory's others tab; its info's registration opens the title window, where the player types a title. The server
+        // takes the ticket and sets the title (one too short is refused first), which the inventory's character information
+        // shows; there the player removes it (asked and confirmed) and the server clears it.
+        [Fact]
+        public void ATitleIsRegisteredWithATicketFromACouponAndRemoved()
+        {
+            IntoTheLobby();
+            var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
+            Ask(Ev<UseCouponEvent>(UseCoupon.ProtocolCode), r => { r.authenticationNumber = Auth(); r.characterId = character.CharacterID; r.serialNumber = "WELCOMETITLE"; });
+            entered = -1; // the coupon is used: the next test starts a new player
+            Unit<EodUILobby>("Lobby").OnClickMailBox();
+            var box = Unit<EodUIMailBox>("MailBox");
+            Assert.True(RunUntil(() => box.gameObject.activeSelf && !EodStateManager.Get.Delay));
+            box.toggleGiftBoxTab.value = true;
+            box.uiTable.GetComponentsInChildren<EodUIMailBoxItem>(true).Single(m => m.post.itemCode == TitleTicket).OnClickReceiveMail();
+            Assert.True(RunUntil(() => character.FindWorthes(TitleTicket)?.Count == 1));
+            EodStateManager.Get.OutState();
+
+            Unit<EodUILobby>("Lobby").OnClickItemInventory();
+            var inventory = Unit<EodUIItemInventory>("ItemInventory");
+            inventory.m_OthersTab.value = true;
+            inventory.OnToggleOthersTab();
+            inventory.m_InvenItemSlotList.Single(s => s.m_itemInfo.GeneralTypeCode == TitleTicket).OnClickItem();
+            Assert.True(inventory.m_InvenSelectOthersItemInfo.m_btnRegistraionTitle.activeSelf);
+            inventory.m_InvenSelectOthersItemInfo.OnClickRegistrationTitle();
+            var title = Unit<EodUITitleRegistration>("TitleRegistration");
+            TypeIn(title.m_InputCharacterTitle, "S"); // too short: the window says so and sends nothing
+            title.OnClickTitleRegistrationOk();
+            Assert.Equal("칭호는 2~8자로 입력해주세요.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            TypeIn(title.m_InputCharacterTitle, "Slayer");
+            title.OnClickTitleRegistrationOk();
+            Assert.True(RunUntil(() => inventory.m_InvenCharacterInfo.m_LabelCharacterTitle.text == "Slayer"));
+            Assert.Equal(0, character.FindWorthes(TitleTicket).Count);
+            Assert.Equal("Slayer", MyCharacter().basicInfo.title);
+
+            inventory.m_InvenCharacterInfo.OnClickDeleteTitle();
+            Assert.Equal("캐릭터 칭호를 해제하시겠습니까?", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            Assert.True(RunUntil(() => inventory.m_InvenCharacterInfo.m_LabelCharacterTitle.text == "-"));
+            Assert.Equal(string.Empty, MyCharacter().basicInfo.title);
+        }
+
+        const int TitleTicket = 160020001; // the Item table's title ticket row
+
+        PelveBex.EvilOfDarkness.Protocol.Common.Data.PlayerCharacter MyCharacter()
+        {
+            return PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID);
+        }
+
+        // The player's data as the server keeps it, asked with the login the client saved.
+        GetPlayerData.Response PlayerData() { return Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = Auth()); }
     }
 }
