@@ -175,7 +175,7 @@ public static class TestScenes
         void Update()
         {
             var manager = GetComponent<EodTestManager>();
-            if (manager.testUnits.All(u => u.Complete || !u.WillBeTest || (manager.onlyTestStartTestUnit && u != manager.startTestUnit))) Application.Quit();
+            if (manager.testUnits.All(u => u.Complete || (manager.onlyTestStartTestUnit ? u != manager.startTestUnit : !u.WillBeTest))) Application.Quit();
         }
     }
 
