@@ -35,6 +35,7 @@ public static class Program
         CheatEditor = Array.IndexOf(args, "cheat") > 0;
         Android = Array.IndexOf(args, "android") > 0;
         Start(Array.IndexOf(args, "download") > 0);
+        TestScenes.Build(args);
 
         int frame = 0;
         for (; frame != frameLimit && !PlayerLoop.QuitRequested; frame++)

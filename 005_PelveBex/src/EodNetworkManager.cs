@@ -298,6 +298,7 @@ public sealed class EodNetworkManager : MonoBehaviour
         this.developerGameServer.url = this.GetServerAddressGame(EodGameManager.Get.developerTestOption.connectToServerType, serviceRegion, serviceNode, gameServerNumber, !forceToConnect);
 		this.testGameServer = new ServerConnection();
         this.testGameServer.url = Address.Game.GetAddress(serviceRegion, serviceNode, gameServerNumber);
+        this.InitServerInfo();
         this.isReady = true;
     }
 

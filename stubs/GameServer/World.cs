@@ -27,6 +27,7 @@ namespace GameServer
         public readonly HashSet<string> UsedCoupons = new HashSet<string>();
         public DateTime ContinueRewardDay;
         public readonly HashSet<ulong> GuildRequests = new HashSet<ulong>(); // the guilds the player asked to join
+        public readonly GuildWarMember GuildWar = new GuildWarMember();
     }
 
     public sealed class Character
@@ -40,6 +41,7 @@ namespace GameServer
         public DateTime EliteDay;
         public readonly Dictionary<int, Mission> Missions = new Dictionary<int, Mission>();
         public readonly Dictionary<int, DateTime> MissionsCompleted = new Dictionary<int, DateTime>();
+        public readonly Dictionary<sbyte, StageNormalActRecord> NormalActRecords = new Dictionary<sbyte, StageNormalActRecord>(), EliteActRecords = new Dictionary<sbyte, StageNormalActRecord>(); // the cheats' act records
         // Goods other than those of WorthCore and Player (tickets, stones...), by worth code (eEquipType).
         public readonly Dictionary<int, int> Worthes = new Dictionary<int, int>();
         public readonly List<Skill> Skills = new List<Skill>();
@@ -71,6 +73,11 @@ namespace GameServer
         public readonly List<Account> Accounts = new List<Account>();
         public readonly Dictionary<ulong, Guild> Guilds = new Dictionary<ulong, Guild>();
         public readonly List<object> Logs = new List<object>();
+        public readonly Dictionary<string, WelraRel.OccupationRecord[]> OccupationRecords = new Dictionary<string, WelraRel.OccupationRecord[]>(); // by nickname, a record a team type
+        public readonly Dictionary<string, int[]> PvpLastWeek = new Dictionary<string, int[]>(); // last week's PvP rank and grade by nickname; a claimed reward taken out
+        // The stand-in's clock: the time now, moved on by what a test sets (a week passed, for the weekly PvP ranking).
+        public static TimeSpan Later;
+        public static DateTime Now { get { return DateTime.Now + Later; } }
         readonly Random random = new Random();
         ulong nextId = 1000;
 

@@ -356,7 +356,7 @@ namespace Game.Tests
             claim.OnComplete = (r, response) => { refused = r; shown(r, response); };
             Assert.True(RunUntil(() => refused >= 0));
             Assert.Equal(2001, refused);
-            Assert.Equal("보상 조건을 만족하지 않습니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Equal("조건을 만족하지 않습니다.", EodUISystemMessage.Get.messageLabel.text);
             EodUISystemMessage.Get.OnOK();
             Assert.Equal("/ 3", stars.m_labelNeedStarCount.text);
         }

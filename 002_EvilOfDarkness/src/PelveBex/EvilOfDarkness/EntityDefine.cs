@@ -136,7 +136,6 @@ namespace PelveBex.EvilOfDarkness.Define
 		    Negora = 113,
 		    BARSEKER = 114,
 		    Cleric = 115,
-		    MAGE = 116,
 		    MUNDO = 117,
 		    ROGUE = 118,
 		    AS = 119,
@@ -182,14 +181,16 @@ namespace PelveBex.EvilOfDarkness.Define
 		    eTypeUnknown = None,
 		    // the lobby's notices read the account's record, kept for no class, under this name
 		    ALL = None,
-		    WARRIOR = Warrior,
 		    warrior = Warrior,
 		    eTypeFighter = Fighter,
-		    ARCHER = Archer,
 		    WIZARD = Wizard,
 		    MAX = Max,
 		    eClass_Rogue = ROGUE,
 		    assassin = ASSASSIN,
+		    // the guild war squad's class counts (EodUIGuildBattleWindowReady.SetDeckJobCounts), keyed by the four player classes
+		    WARRIOR = Berserker,
+		    ARCHER = DemonHunter,
+		    MAGE = Archon,
 		    // the tutorial's names for the four player classes, whose portraits sit at the class values
 		    Agent = DemonHunter,
 		    Cult = Archon,
