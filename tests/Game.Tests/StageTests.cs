@@ -79,25 +79,6 @@ namespace Game.Tests
             return revival;
         }
 
-        // The server takes one of the character's admissions and hands out the number the result must bring back;
-        // the game-play scene loads the stage's map and the player, and the game starts.
-        [Fact]
-        public void ThePlayerEntersTheFirstNormalStageFromTheLobby()
-        {
-            IntoTheLobby();
-            int admission = PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == EodDataManager.Get.SelectedCharacter.CharacterID).worthCore.admission;
-            var play = IntoTheFirstStage(out var answer);
-            Assert.Equal(101, answer.stageCode);
-            Assert.Equal(admission - 1, answer.admission);
-            Assert.NotEqual(0UL, answer.stageAuthNumber);
-            Assert.Equal(101, Stage.Singleton.GetGeneralTypeCode());
-            Assert.NotNull(play.GetMap());
-            Assert.Equal("Stage", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name); // the map row's file name
-            Assert.Same(play.GetMyEntity(), EodEntityManager.Get.MyEntity);
-            Assert.Equal(1, EodDataManager.Get.SelectedCharacter.StageNormalInfoData.lastPlayedActNormal);
-            RunUntil(() => false, 300); // the stage runs on without fault
-        }
-
         // The map's trigger fires when the player's collider (the model's, from the Prefab and Character rows) enters its box:
         // the stand-in's fixed step sends OnTriggerEnter, the trigger plays and its monster group appears. A ray from above
         // the player's start (the map's teleport check) meets no trigger, so nothing fires before.
@@ -120,41 +101,42 @@ namespace Game.Tests
             Assert.False(checker.gameObject.activeSelf); // entered once
             Assert.Equal(1, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red));
         }
-    
 
-        // The player walks into the trigger with the game's input, the monster it spawns fights (the player is hurt) and dies
-        // under the player's attacks; the last kill starts the clear, which ends cleared.
+        // The entry: the server takes one of the character's admissions and hands out the number the result must bring back; the
+        // game-play scene loads the stage's map and the player. The player walks into the trigger with the game's input, the monster
+        // it spawns fights (the player is hurt) and dies under the player's attacks; the last kill starts the clear, which ends
+        // cleared and sends the result with the entry's number; the server gives the Stage row's experience and gold and the axe and
+        // the sweep tickets of its StageReward rows, and keeps them; the clear effect, then the result window shows them; its
+        // confirm button takes the player back to the lobby.
         [Fact]
-        public void ThePlayerFightsTheTriggersMonsterAndClearsTheStage()
+        public void ThePlayerClearsTheFirstStageAndItsResultShowsTheRewards()
         {
-            var play = IntoTheFirstStage(out _);
+            IntoTheLobby();
+            int admission = PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == EodDataManager.Get.SelectedCharacter.CharacterID).worthCore.admission;
+            var play = IntoTheFirstStage(out var entry);
+            Assert.Equal(101, entry.stageCode);
+            Assert.Equal(admission - 1, entry.admission);
+            Assert.NotEqual(0UL, entry.stageAuthNumber);
+            Assert.Equal(101, Stage.Singleton.GetGeneralTypeCode());
+            Assert.Equal("Stage", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name); // the map row's file name
             var me = play.GetMyEntity();
-            WalkIntoTheTrigger(play);
-            Fight();
-            Assert.True(me.GetCombateAblility().Life < me.GetCombateAblility().LifeMax);
-            Assert.False(me.IsDead);
-            Assert.True(RunUntil(() => play.eStageClearState == eStageClearState.eCleared));
-            Assert.True(play.GetMap().PlayTrigger.IsTriggerCompleted);
-        }
-
-        // The clear sends the result with the number the entry handed out; the server gives the Stage row's experience and gold and
-        // the axe and the sweep tickets of its StageReward rows, and keeps them; the clear effect, then the result window shows them;
-        // its confirm button takes the player back to the lobby.
-        [Fact]
-        public void TheClearedStagesResultShowsItsRewardsAndLeadsBackToTheLobby()
-        {
-            var play = IntoTheFirstStage(out _);
+            Assert.Same(me, EodEntityManager.Get.MyEntity);
+            Assert.Equal(1, EodDataManager.Get.SelectedCharacter.StageNormalInfoData.lastPlayedActNormal);
             var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
             int gold = character.GetWorthesItemCount(eEquipType.Gold);
             long experience = character.Experience;
             var send = Ev<StageResultNormalEvent>(eProtocolCode.StageResultNormal);
             WalkIntoTheTrigger(play);
             Fight();
+            Assert.True(me.GetCombateAblility().Life < me.GetCombateAblility().LifeMax);
+            Assert.False(me.IsDead);
             StageResultNormal.Response answer = null;
             Assert.True(RunUntil(() => send.OnComplete != null));
             var shown = send.OnComplete;
             send.OnComplete = (result, response) => { Assert.Equal(0, result); answer = response; shown(result, response); };
             Assert.True(RunUntil(() => answer != null));
+            Assert.Equal(eStageClearState.eCleared, play.eStageClearState);
+            Assert.True(play.GetMap().PlayTrigger.IsTriggerCompleted);
             Assert.True(Unit<EodUIStageClearFX>("StageClearFX").Visible);
 
             EodUIStageClearResult window = null;
@@ -199,34 +181,13 @@ namespace Game.Tests
             Assert.False(me.IsDead);
         }
 
-        // The fallen player stops: the mission fail pop-up, whose close sends the fail result (the server records no clear), the fail
-        // effect, and the way back to the town. (The pop-up's task would reopen the stage select from the town's dungeon entrance,
-        // which the stage's player took away when it was destroyed; the town shows no entrance where the player stands.)
-        [Fact]
-        public void TheFallenPlayerGivesUpAndReturnsToTheTown()
-        {
-            var play = IntoTheFirstStage(out _);
-            WalkIntoTheTrigger(play);
-            Fall(play.GetMyEntity()).OnClickStop();
-            var fail = Unit<EodUIStageMissionFailPopup>("StageMissionFailPopup");
-            Assert.True(fail.Visible);
-            var send = Ev<StageResultNormalEvent>(eProtocolCode.StageResultNormal);
-            StageResultNormal.Response answer = null;
-            fail.OnClickClose();
-            var shown = send.OnComplete;
-            send.OnComplete = (result, response) => { Assert.Equal(0, result); answer = response; shown(result, response); };
-            Assert.True(RunUntil(() => answer != null));
-            Assert.Equal((sbyte)PelveBex.EvilOfDarkness.Define.Stage.eResult.Defeat, answer.resultType);
-            Assert.Equal(0, answer.clearGrade);
-            Assert.True(RunUntil(() => Unit<EodUIStageFailFX>("StageFailFX") != null && Unit<EodUIStageFailFX>("StageFailFX").Visible));
-            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
-            Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetNormalStage(1).clearGrade);
-        }
-
         // A revive with fewer gems than its price is refused before any request, with the window's message: the new player spent
-        // 600 of the 1000 gems on two skill points in the skill window before the stage.
+        // 600 of the 1000 gems on two skill points in the skill window before the stage. The fallen player stops: the mission fail
+        // pop-up, whose close sends the fail result (the server records no clear), the fail effect, and the way back to the town.
+        // (The pop-up's task would reopen the stage select from the town's dungeon entrance, which the stage's player took away when
+        // it was destroyed; the town shows no entrance where the player stands.)
         [Fact]
-        public void ARevivePricedAboveTheGemsHeldShowsItsMessage()
+        public void AFallenPlayerShortOfTheRevivesGemsGivesUpAndReturnsToTheTown()
         {
             entered = -1; // a new player
             IntoTheLobby();
@@ -252,53 +213,30 @@ namespace Game.Tests
             Assert.True(revival.Visible);
             Assert.True(me.IsDead);
             Assert.Equal(400, EodDataManager.Get.GameCashMoney);
+
+            revival.OnClickStop();
+            var fail = Unit<EodUIStageMissionFailPopup>("StageMissionFailPopup");
+            Assert.True(fail.Visible);
+            var send = Ev<StageResultNormalEvent>(eProtocolCode.StageResultNormal);
+            StageResultNormal.Response answer = null;
+            fail.OnClickClose();
+            var shown = send.OnComplete;
+            send.OnComplete = (result, response) => { Assert.Equal(0, result); answer = response; shown(result, response); };
+            Assert.True(RunUntil(() => answer != null));
+            Assert.Equal((sbyte)PelveBex.EvilOfDarkness.Define.Stage.eResult.Defeat, answer.resultType);
+            Assert.Equal(0, answer.clearGrade);
+            Assert.True(RunUntil(() => Unit<EodUIStageFailFX>("StageFailFX") != null && Unit<EodUIStageFailFX>("StageFailFX").Visible));
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
+            Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetNormalStage(1).clearGrade);
         }
 
-        // A stage cleared with the top grade (3 stars: within a minute) is swept from its information window: X1 takes a sweep ticket
-        // (the stage's reward rows dropped five) and an admission and gives a run's rewards at once in the reward pop-up; X5 five of each.
+        // A new player's first stage cleared with the top grade (3 stars: within a minute). The stage select's star reward: its first
+        // tier (3 stars: five sweep tickets, the ActClearGradeReward row) claimed from its panel, which then shows the next tier; the
+        // information window's repetition reward (the ActRewardInfo row: 50 gems once the act is run once), which then counts towards
+        // the gold reward; the server gives both. Then the stage is swept from that window: X1 takes a sweep ticket and an admission
+        // and gives a run's rewards at once in the reward pop-up (each run's five more tickets); X5 five of each.
         [Fact]
-        public void ATopGradeStageIsSweptWithTickets()
-        {
-            var play = IntoTheFirstStage(out _);
-            WalkIntoTheTrigger(play);
-            Fight();
-            EodUIStageClearResult result = null;
-            Assert.True(RunUntil(() => (result = Unit<EodUIStageClearResult>("StageClearResult")) != null && result.Visible && result.m_BtnGotoTown.GetComponent<BoxCollider>().enabled));
-            Assert.Equal(3, result.m_starGrade);
-            result.OnClickConfirm();
-            var popup = TheFirstStagesInformation();
-            var character = EodDataManager.Get.GetCharacterInfo();
-            int tickets = character.GetWorthesItemCount(eEquipType.ImmediatelyClearTicket);
-            Assert.True(tickets >= 5);
-
-            var sweep = Ev<ClearStageImmediatelyNormalEvent>(eProtocolCode.ClearStageImmediatelyNormal);
-            foreach (int times in new[] { 1, 5 })
-            {
-                ClearStageImmediatelyNormal.Response answer = null;
-                if (times == 1) popup.OnClickImmediatelyClearX1(); else popup.OnClickImmediatelyClearX5();
-                var shown = sweep.OnComplete;
-                sweep.OnComplete = (r, response) => { Assert.Equal(0, r); answer = response; shown(r, response); };
-                Assert.True(RunUntil(() => answer != null));
-                Assert.Equal(times, answer.rewards.Length);
-                Assert.Equal(151101001, answer.rewards[0].rewardEquipments.Single().itemCode);
-                Assert.Equal(10 * times, answer.experience);
-                tickets += 5 * times - times; // each run drops five more
-                Assert.Equal(tickets, (int)character.GetWorthesItemCount(eEquipType.ImmediatelyClearTicket));
-                var rewards = Unit<EodUIImmediatelyClearRewardPopup>("ImmediatelyClearRewardPopup");
-                Assert.True(rewards.Visible);
-                Assert.True(RunUntil(() => rewards.m_UItable.transform.childCount == times + 1)); // a slot a run, then the sum
-                Assert.True(RunUntil(() => !EodStateManager.Get.OutStateStop && !EodStateManager.Get.Delay), "the sum's count-up ends");
-                rewards.OnClickClose();
-                Assert.True(RunUntil(() => Unit<EodUIImmediatelyClearRewardPopup>("ImmediatelyClearRewardPopup") == null), "closed");
-            }
-        }
-
-        // The act's rewards, from the stage select after a three-star clear of a new player's first stage: the star reward's first tier
-        // (3 stars: five sweep tickets, the ActClearGradeReward row) claimed from its panel, which then shows the next tier; and the
-        // repetition reward (the ActRewardInfo row: 50 gems once the act is run once) claimed from the stage's information window,
-        // which then counts towards the gold reward. The server gives both.
-        [Fact]
-        public void TheActsStarAndRepetitionRewardsAreClaimed()
+        public void ATopGradeStagesActRewardsAreClaimedAndItIsSweptWithTickets()
         {
             entered = -1; // a new player: no stars, no runs, 1000 gems
             var play = IntoTheFirstStage(out _);
@@ -306,6 +244,7 @@ namespace Game.Tests
             Fight();
             EodUIStageClearResult result = null;
             Assert.True(RunUntil(() => (result = Unit<EodUIStageClearResult>("StageClearResult")) != null && result.Visible && result.m_BtnGotoTown.GetComponent<BoxCollider>().enabled));
+            Assert.Equal(3, result.m_starGrade);
             result.OnClickConfirm();
             var popup = TheFirstStagesInformation();
             var stars = Unit<EodUIStageSelect>("StageSelect").m_starAccumulationReward;
@@ -324,7 +263,7 @@ namespace Game.Tests
 
             Assert.Equal("1 / 1", popup.m_LabelStageActRewardCount.text);
             var repetition = Ev<RewardStageNormalInActRepetitionEvent>(eProtocolCode.RewardStageNormalInActRepetition);
-            PelveBex.EvilOfDarkness.Protocol.Game.RewardStageNormalInActRepetition.Response answer = null;
+            RewardStageNormalInActRepetition.Response answer = null;
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             popup.OnClickStageActRepetitionReward();
             var counted = repetition.OnComplete;
@@ -336,6 +275,32 @@ namespace Game.Tests
             Assert.Equal("보상을 받았습니다.", EodUISystemMessage.Get.messageLabel.text);
             EodUISystemMessage.Get.OnOK();
             Assert.Equal(1050, PlayerData().player.moneyGameCash);
+
+            var character = EodDataManager.Get.GetCharacterInfo();
+            int tickets = character.GetWorthesItemCount(eEquipType.ImmediatelyClearTicket);
+            Assert.True(tickets >= 5); // the clear's five (the star reward's, the server's, the panel does not count)
+            int admission = PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == character.CharacterID).worthCore.admission;
+            var sweep = Ev<ClearStageImmediatelyNormalEvent>(eProtocolCode.ClearStageImmediatelyNormal);
+            foreach (int times in new[] { 1, 5 })
+            {
+                ClearStageImmediatelyNormal.Response swept = null;
+                if (times == 1) popup.OnClickImmediatelyClearX1(); else popup.OnClickImmediatelyClearX5();
+                var sweeps = sweep.OnComplete;
+                sweep.OnComplete = (r, response) => { Assert.Equal(0, r); swept = response; sweeps(r, response); };
+                Assert.True(RunUntil(() => swept != null));
+                Assert.Equal(times, swept.rewards.Length);
+                Assert.Equal(151101001, swept.rewards[0].rewardEquipments.Single().itemCode);
+                Assert.Equal(10 * times, swept.experience);
+                tickets += 5 * times - times; // each run drops five more
+                Assert.Equal(tickets, (int)character.GetWorthesItemCount(eEquipType.ImmediatelyClearTicket));
+                Assert.Equal(admission -= times, swept.admission);
+                var rewards = Unit<EodUIImmediatelyClearRewardPopup>("ImmediatelyClearRewardPopup");
+                Assert.True(rewards.Visible);
+                Assert.True(RunUntil(() => rewards.m_UItable.transform.childCount == times + 1)); // a slot a run, then the sum
+                Assert.True(RunUntil(() => !EodStateManager.Get.OutStateStop && !EodStateManager.Get.Delay), "the sum's count-up ends");
+                rewards.OnClickClose();
+                Assert.True(RunUntil(() => Unit<EodUIImmediatelyClearRewardPopup>("ImmediatelyClearRewardPopup") == null), "closed");
+            }
         }
 
         // A new player's star reward pressed with none of the 3 stars its first tier needs: the server refuses it, the panel shows its
@@ -361,48 +326,14 @@ namespace Game.Tests
             Assert.Equal("/ 3", stars.m_labelNeedStarCount.text);
         }
 
-        // A new player with a friend (asked by nickname, accepted by the friend) calls the friend into the stage: the game buttons'
-        // friend button shows the character's calls (3, the DefaultValue row's), the call asks the server, the friend's character
-        // appears beside the player on the player's side, following it, and the calls left are 2; the button is spent.
+        // A new player's two healing potions (made on the lobby's developer panel), set for use from the inventory's others tab, and a
+        // friend (asked by nickname, accepted by the friend). In the stage the potion button shows them (ConsumeItem row: 30% of the
+        // life, ConsumeMap row: five a normal stage) and the friend button the character's calls (3, the DefaultValue row's). Once the
+        // monster has hurt the player a potion is drunk: the server takes it (UsePotion), the life is 30% of its most higher or full,
+        // one is left. The friend called (the server's CallFriendInStage) appears beside the player on its side and follows it; the
+        // calls left are 2, the button is spent.
         [Fact]
-        public void AFriendIsCalledIntoTheStage()
-        {
-            entered = -1;
-            IntoTheLobby();
-            var friend = AnotherPlayer();
-            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = MyAuthenticationNumber(); r.nickname = friend.nickname; });
-            var asking = Ask(Ev<GetRequestFriendsEvent>(GetRequestFriends.ProtocolCode), r => r.authenticationNumber = friend.authenticationNumber).requestFriends.Single();
-            Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { r.authenticationNumber = friend.authenticationNumber; r.friendUserId = asking.userId; });
-            // The lobby's friend window, opened and closed, brings the friend list the stage reads (the lobby's notices ask for it).
-            Unit<EodUILobby>("Lobby").OnClickFriend();
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            Unit<EodUIFriendWindow>("FriendWindow").OnClickGoToBack();
-            Assert.True(RunUntil(() => EodDataManager.Get.m_firendInfoDataList.Count == 1));
-
-            var play = IntoTheFirstStage(out _);
-            var me = play.GetMyEntity();
-            var buttons = Unit<EodUIGameButtons>("GameButtons");
-            Assert.True(RunUntil(() => buttons.buttonCallFriendPlayer.gameObject.activeSelf));
-            Assert.Equal("3", buttons.m_LabelFriendUsalbleCount.text);
-
-            buttons.OnClickFriendSummon();
-            EodEntityFriendPlayerAIComponent called = null;
-            Assert.True(RunUntil(() => (called = Object.FindObjectOfType<EodEntityFriendPlayerAIComponent>()) != null));
-            Assert.False(buttons.buttonCallFriendPlayer.gameObject.activeSelf);
-            var friendly = called.GetComponent<EodEntity>();
-            Assert.Equal(EodEntity.eForce.Blue, friendly.ForceType);
-            Assert.Equal(friend.nickname, friendly.CharacterInfo.Name);
-            Assert.True(Vector3.Distance(me.Position, friendly.Position) < 1f);
-            Assert.Equal(2, EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).m_nRemainCallFreindCount);
-            RunUntil(() => false, 100); // the friend follows without fault
-        }
-
-        // A new player's two healing potions (made on the lobby's developer panel) set for use from the inventory's others tab; in
-        // the stage the potion button shows them (ConsumeItem row: 30% of the life, ConsumeMap row: five a normal stage), and once
-        // the monster has hurt the player one is drunk: the server takes it (UsePotion), the life is 30% of its most higher or
-        // full, one is left.
-        [Fact]
-        public void AHealingPotionIsDrunkInTheStage()
+        public void APotionIsDrunkAndAFriendCalledInTheStage()
         {
             entered = -1;
             var panel = TheDevelopersPanelOn("회복 물약");
@@ -423,11 +354,25 @@ namespace Game.Tests
             inventory.m_InvenSelectOthersItemInfo.OnClickEquipConsume();
             Assert.True(RunUntil(() => potion.IsEquipCheck));
 
+            IntoTheLobby(); // the inventory closed
+            var friend = AnotherPlayer();
+            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = MyAuthenticationNumber(); r.nickname = friend.nickname; });
+            var asking = Ask(Ev<GetRequestFriendsEvent>(GetRequestFriends.ProtocolCode), r => r.authenticationNumber = friend.authenticationNumber).requestFriends.Single();
+            Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { r.authenticationNumber = friend.authenticationNumber; r.friendUserId = asking.userId; });
+            // The lobby's friend window, opened and closed, brings the friend list the stage reads (the lobby's notices ask for it).
+            Unit<EodUILobby>("Lobby").OnClickFriend();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            Unit<EodUIFriendWindow>("FriendWindow").OnClickGoToBack();
+            Assert.True(RunUntil(() => EodDataManager.Get.m_firendInfoDataList.Count == 1));
+
             var play = IntoTheFirstStage(out _);
             var me = play.GetMyEntity();
-            var button = Unit<EodUIGameButtons>("GameButtons").m_ConsumeItemMng;
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            var button = buttons.m_ConsumeItemMng;
             Assert.True(button.gameObject.activeSelf);
             Assert.Equal("x2", button.m_labelConsumeItemCount.text);
+            Assert.True(RunUntil(() => buttons.buttonCallFriendPlayer.gameObject.activeSelf));
+            Assert.Equal("3", buttons.m_LabelFriendUsalbleCount.text);
             WalkIntoTheTrigger(play);
             var life = me.GetCombateAblility();
             Assert.True(RunUntil(() => life.LifePercent < 90));
@@ -441,6 +386,17 @@ namespace Game.Tests
             Assert.Equal(System.Math.Min(before + life.LifeMax * 0.3f, life.LifeMax), after, 2);
             Assert.Equal("x1", button.m_labelConsumeItemCount.text);
             Assert.Equal(1, potion.Count);
+
+            buttons.OnClickFriendSummon();
+            EodEntityFriendPlayerAIComponent called = null;
+            Assert.True(RunUntil(() => (called = Object.FindObjectOfType<EodEntityFriendPlayerAIComponent>()) != null));
+            Assert.False(buttons.buttonCallFriendPlayer.gameObject.activeSelf);
+            var friendly = called.GetComponent<EodEntity>();
+            Assert.Equal(EodEntity.eForce.Blue, friendly.ForceType);
+            Assert.Equal(friend.nickname, friendly.CharacterInfo.Name);
+            Assert.True(Vector3.Distance(me.Position, friendly.Position) < 1f);
+            Assert.Equal(2, EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).m_nRemainCallFreindCount);
+            RunUntil(() => false, 100); // the friend follows without fault
         }
     }
 }
