@@ -13,6 +13,7 @@ namespace Game.Tests
         [Fact]
         public void TheNewCharactersLevelAchievementIsClaimedFromTheLobby()
         {
+            entered = -1; // a new player: not one whose achievement the developer's panel set
             IntoTheLobby();
             Unit<EodUILobby>("Lobby").OnClickAchievement();
             EodUIAchievement window = null;

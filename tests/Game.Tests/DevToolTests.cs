@@ -95,6 +95,7 @@ namespace Game.Tests
         [Fact]
         public void TheAchievementPanelSetsAnAchievementSucceeded()
         {
+            entered = -1; // a new player: not one who claimed the achievement
             var panel = Panel<EodUICheatAchievement>();
             var slot = Assert.Single(panel.tableAchievements.GetComponentsInChildren<EodUICheatItemSlot>());
             slot.OnClickAchievementSlot();
