@@ -42,7 +42,7 @@ namespace GameServer
                 }
                 account.Player.lastPlayedCharacter = character.Id;
                 return new SelectPlayerCharacter.Response { myCharacter = character.Data, itemInventory = character.Items.Concat(character.Data.basicInfo.equippedItems).ToArray(), missions = character.Missions.Values.ToArray(),
-                    materials = character.Worthes.Select(w => new Material(new Worth(w.Key, w.Value))).ToArray() };
+                    materials = character.Worthes.Select(w => new Material(new Worth(w.Key, w.Value))).ToArray(), remainCallFriendCount = FriendCallsLeft(character) };
             });
 
             // The first lobby entry of a day counts as attendance and opens that day's reward.
@@ -244,7 +244,7 @@ namespace GameServer
                 var records = character.NormalStages.Values.Where(s => s.actNumber == r.actNumber).ToArray();
                 return new GetStageNormalAccomplishmentsInAct.Response { accomplishments = records, sumOfStageNormalClearGrades = records.Sum(s => (int)s.clearGrade),
                     sumOfStageEliteClearGrades = character.EliteStages.Values.Where(s => s.actNumber == r.actNumber).Sum(s => (int)s.clearGrade),
-                    actRecordNormal = new StageNormalActRecord { actNumber = r.actNumber }, actRecordElite = new StageEliteActRecord { actNumber = r.actNumber } };
+                    actRecordNormal = NormalAct(character, r.actNumber), actRecordElite = new StageEliteActRecord { actNumber = r.actNumber } };
             });
 
             On<GetStageRecord.Request>(GetStageRecord.ProtocolCode, (c, r) => new GetStageRecord.Response { record = CharacterOf(c, r).Data.stageRecord });

@@ -238,8 +238,7 @@ namespace PelveBex.EvilOfDarkness
 			PVF1_MODE,
 			PVF2_MODE,
 			PveAbyss,
-			WAVE_MODE,
-			eDungeonPvPMode,
+			eDungeonPvPMode = PveAbyss + 2, // the value it had after WAVE_MODE, now a name of the normal stage below
 			eGuildWarEnemyTest,
 			eIGM_Mine,
 			stageAttack,
@@ -411,6 +410,7 @@ namespace PelveBex.EvilOfDarkness
 			eGuardianRaid = GuardianRaid,
 			ADVENTURE = Adventure,
 			Dungeon = eStage, // the normal stage, whose result EodSceneGamePlay sends under this name
+			WAVE_MODE = eStage, // the normal stage, whose friend button EodEntityGameButtonComponent wires (the game-play UI shows it there)
 			eArena = ePVPStage, // the arena's Town stage, which the PvP entry loads
 			eIGM_GuildMode = Guild,
 			GuildDungeon = Guild,
