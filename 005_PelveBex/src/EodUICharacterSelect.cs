@@ -1346,8 +1346,9 @@ public partial class EodUICharacterSelect : EodUIBase
                             _info.AddWorthesItemCount(eEquipType.Gold, response.myCharacter.worthCore.moneyGamePlay, true);
                         }
                         PelveBex.EvilOfDarkness.Client.PlayerDataGenerator.MakeBaseNormalStage(_info);
-                        // The character's skills: its class's racks from the tables, the server's active skill levels and equip slots on
-                        // them (as EodDataManager.ConvertToCharacterInfo does), typed Active as the skill window counts and enhances them.
+                        // The character's skills: its class's racks from the tables, the server's active skill levels and equip slots and its
+                        // guardian skill levels on them (as EodDataManager.ConvertToCharacterInfo does), typed Active and GuardianPassive as the
+                        // skill window counts and enhances them.
                         PlayerDataGenerator.MakeDefaultSkills(_info, _info.GeneralTypeCode, false);
                         PlayerDataGenerator.MakeDefaultPassiveSkills(_info, _info.GeneralTypeCode, false);
                         PlayerDataGenerator.MakeDefaultGuardianSkills(_info, _info.GeneralTypeCode, false);
@@ -1356,6 +1357,11 @@ public partial class EodUICharacterSelect : EodUIBase
                             SkillInfo skillInfo = _info.FindActiveSkillByCode(skill.skillCode);
                             if (skillInfo != null) { skillInfo.SkillUpgradeLv = skill.level; skillInfo.SkillType = PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active;
                                 skillInfo.SkillLaneIndex = skill.slotIndex; skillInfo.SkillEquipeLane = skill.skillLane; skillInfo.IsEquip = skill.skillLane != 0 && skill.slotIndex != -1; }
+                        }
+                        foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.Skill skill in basic.guardianPassiveSkills ?? new PelveBex.EvilOfDarkness.Protocol.Common.Data.Skill[0])
+                        {
+                            SkillInfo skillInfo = _info.FindGuardianSkillByCode(skill.skillCode);
+                            if (skillInfo != null) { skillInfo.SkillUpgradeLv = skill.level; skillInfo.SkillType = PelveBex.EvilOfDarkness.TableEnum.eSkillType.GuardianPassive; }
                         }
 
                         // The character's materials (essence...) join its goods, as the character's gold above.

@@ -53,6 +53,7 @@ namespace GameServer
             AddPvp();
             AddGuildWar();
             AddOccupationWar();
+            AddProgress();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)

@@ -22,6 +22,7 @@ namespace GameServer
             // skill goes past its SKillType level limit.
             On<EnhanceSkill.Request>(EnhanceSkill.ProtocolCode, (c, r) =>
             {
+                if (IsGuardianSkill(r.skillCode)) return EnhanceGuardianSkill(Session(c, r), r);
                 var character = CharacterOf(c, r);
                 var actives = World.Table("Skill");
                 int points = LevelSkillPoints(character) + character.Data.detailInfo.skillPointByPurchase

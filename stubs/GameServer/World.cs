@@ -134,6 +134,8 @@ namespace GameServer
             var code = Table("Character").Values.Where(c => c[5] == characterClass.ToString()).Select(c => c[0]).FirstOrDefault();
             character.Skills.AddRange(Table("Skill").Values.Where(s => s[4] == code && !bool.Parse(s[15])).Select(s => new Skill { skillCode = int.Parse(s[0]), level = 1 }));
             basic.activeSkills = character.Skills.ToArray();
+            // The guardian skills (SKillType's GuardianPassive rows, of every class) listed with it unlearnt, at level 0.
+            basic.guardianPassiveSkills = Table("SKillType").Values.Where(t => t[1] == "GuardianPassive").Select(t => new Skill { skillCode = int.Parse(t[0]) }).ToArray();
             account.Characters.Add(character);
             if (account.Player.representativeCharacterId == 0) account.Player.representativeCharacterId = character.Id;
             return character;

@@ -25,12 +25,17 @@ namespace Game.Tests
         {
             entered = -1;
             IntoTheLobby();
+            OpenTheSkillWindow();
+        }
+
+        void OpenTheSkillWindow()
+        {
+            character = EodDataManager.Get.GetCharacterInfo();
             Unit<EodUILobby>("Lobby").OnClickSkillInventory();
             window = Unit<EodUISkill>("Skill");
             window.OnClickActiveSkillTab(); // the active tab, on from the start
             slot = window.activeSkillWindow.slotItemList.Single();
             points = window.skillInfoWindow.skillPointProcessor;
-            character = EodDataManager.Get.GetCharacterInfo();
         }
 
         // The skill's slot pressed (its toggle, as its prefab wires it): the skill selected.
@@ -42,12 +47,12 @@ namespace Game.Tests
         }
 
         // The selected skill enhanced one level in the enhancement pop-up.
-        int Enhance()
+        int Enhance(int to = 2)
         {
             points.OnClickSkillEnhance();
             var popup = Unit<EodUISkillEnhancePopup>("SkillEnhancePopup");
             popup.OnSliderSkillLevelControll(); // the slider's change
-            Assert.Equal("2", popup.labelDestEnhanceLevel.text);
+            Assert.Equal(to.ToString(), popup.labelDestEnhanceLevel.text);
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay)); // the player's press comes after the pop-up's opening
             var enhance = EodNetworkManager.Get.GetEventHandlerTest<EnhanceSkillEvent>(eProtocolCode.EnhanceSkill);
             int level = -1;
@@ -169,6 +174,75 @@ namespace Game.Tests
 
             Assert.Equal("장착할 액티브 스킬을 선택해 주세요.", EodUISystemMessage.Get.messageLabel.text);
             Assert.Equal(-1, (int)ServersSkills().Single().slotIndex);
+        }
+    
+
+        // The developer's path to guardian levels (they start at character level 50): the lobby's cheat window, its character panel's
+        // level slider at its top, 50, applied, which shows the guardian level slider; guardian level 2 applied, then the window closed.
+        void ToGuardianLevelTwo()
+        {
+            var cheat = Unit<EodUILobby>("Lobby").GetComponentInChildren<EodUICheatItemCreate>(true);
+            cheat.OnClickCheatWindow();
+            var panel = cheat.GetComponentInChildren<EodUICheatCharacter>(true);
+            panel.characterLevelSlider.value = 1f;
+            panel.OnSliderCharacterLevel();
+            panel.OnClickCharacterLevelApply();
+            Assert.True(RunUntil(() => character.Level == 50 && panel.guardianLevelSlider.gameObject.activeSelf));
+            panel.guardianLevelSlider.value = 1f / 1999f;
+            panel.OnSliderGuardianLevel();
+            Assert.Equal("2", panel.labelGuardianLevelValue.text);
+            panel.OnClickGuardianLevelApply();
+            Assert.True(RunUntil(() => character.GuardianLevel == 2));
+            cheat.OnClickClose();
+        }
+
+        // The guardian tab pressed (its toggle) and its skill's slot selected.
+        EodUISkillSlotItem SelectTheGuardianSkill()
+        {
+            window.guardianToggle.value = true;
+            slot = window.guardianSkillWindow.slotItemList.Single();
+            SelectTheSkill();
+            return slot;
+        }
+
+        // At guardian level 2 (the CharacterGuardianLevel rows give its one point) the guardian tab lists the guardian skill; it is
+        // enhanced one level in the pop-up for that point; the point reset's question answered OK puts it back to level 0 and the
+        // point back.
+        [Fact]
+        public void AGuardianSkillIsEnhancedAndResetAtTheGuardianLevels()
+        {
+            entered = -1;
+            IntoTheLobby();
+            character = EodDataManager.Get.GetCharacterInfo();
+            ToGuardianLevelTwo();
+            OpenTheSkillWindow();
+            SelectTheGuardianSkill();
+            Assert.Equal(new[] { "수호자", "수호자의 분노", "[0/10]", "1/1" }, new[] { window.labelGuardianPassiveTab.text, slot.labelSkillName.text, slot.labelSkillLevel.text, points.labelTotalSkillPoint.text });
+            Assert.False(slot.spriteLock.gameObject.activeSelf);
+
+            Assert.Equal(1, Enhance(1));
+            Assert.Equal(new[] { "[1/10]", "0/1" }, new[] { slot.labelSkillLevel.text, points.labelTotalSkillPoint.text });
+            Assert.Equal(1, PlayerData().playerCharacters.Single().basicInfo.guardianPassiveSkills.Single().level);
+
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            points.OnClickPointInit();
+            Assert.Equal("수호자 스킬 포인트를 초기화하시겠습니까?", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            Assert.True(RunUntil(() => character.FindGuardianSkillByCode(300010001).SkillUpgradeLv == 0 && points.labelTotalSkillPoint.text == "1/1"));
+            Assert.Equal(0, PlayerData().playerCharacters.Single().basicInfo.guardianPassiveSkills.Single().level);
+        }
+
+        // Below character level 50 the guardian skill is locked: its enhancement says it is not open yet, and nothing is sent.
+        [Fact]
+        public void AGuardianSkillBelowItsOpenLevelIsNotEnhanced()
+        {
+            OpenTheSkillWindowAsANewPlayer();
+            SelectTheGuardianSkill();
+            Assert.True(slot.spriteLock.gameObject.activeSelf);
+            points.OnClickSkillEnhance();
+
+            Assert.Equal("아직 배울 수 없는 스킬입니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Null(Unit<EodUISkillEnhancePopup>("SkillEnhancePopup"));
         }
     }
 }
