@@ -29,9 +29,9 @@ public static class TestScenes
         "EodTestResetGuardianSkillEnhancement.forceSetupGuardianLevel=10", "EodTestEquipUnequipAvatarItem.avatarItemCode=190101001",
         "EodTestEnhanceGuardianStone.guardianStoneCodes=170101001", "EodTestStageEnterAndResultNormal.targetStageInActNumber=1",
         "EodTestMission.missionCode=1101001", "EodTestMission.state=Succeeded", "EodTestMission.record=1", "EodTestResetSkillEnhancement.buySkillPoint=1",
-        "EodTestEquipUnequipItem.generateItemCodes=151101002", "EodTestSellItem.generateItemCount=2",
-        // Left out of the full run (run alone by name): their tables hold no row yet for the ring, guardian skills and special stages they read.
-        "EodTestComposeItem.willBeTest=False", "EodTestGuardianSkillLevelup.willBeTest=False", "EodTestResetGuardianSkillEnhancement.willBeTest=False",
+        "EodTestEquipUnequipItem.generateItemCodes=151101002", "EodTestSellItem.generateItemCount=2", "EodTestComposeItem.generateGrade=Normal",
+        "EodTestComposeItem.enhanceLevel=10",
+        // Left out of the full run (run alone by name): their tables hold no row yet for the special stages they read.
         "EodTestStageEnterAndResultElite.willBeTest=False", "EodTestStageEnterAndResultRift.willBeTest=False", "EodTestStageEnterAndResultTranscendence.willBeTest=False",
     };
 
