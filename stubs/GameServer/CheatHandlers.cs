@@ -118,8 +118,7 @@ namespace GameServer
                 account.Player.isCompletedTutorial = false;
                 return new ResetTutorial.Response();
             });
-            // The stand-in keeps no stories that a character completed (nothing answers CompleteStory): nothing to reset.
-            On<ResetStory.Request>(ResetStory.ProtocolCode, (c, r) => { CharacterOf(c, r); return new ResetStory.Response(); });
+            On<ResetStory.Request>(ResetStory.ProtocolCode, (c, r) => { CharacterOf(c, r).Stories.Clear(); return new ResetStory.Response(); });
             On<ResetQuest.Request>(ResetQuest.ProtocolCode, (c, r) => { CharacterOf(c, r).LastQuest = null; return new ResetQuest.Response(); });
         }
 

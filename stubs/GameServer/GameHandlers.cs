@@ -42,7 +42,7 @@ namespace GameServer
                 }
                 account.Player.lastPlayedCharacter = character.Id;
                 return new SelectPlayerCharacter.Response { myCharacter = character.Data, itemInventory = character.Items.Concat(character.Data.basicInfo.equippedItems).ToArray(), missions = character.Missions.Values.ToArray(),
-                    materials = character.Worthes.Select(w => new Material(new Worth(w.Key, w.Value))).ToArray() };
+                    materials = character.Worthes.Select(w => new Material(new Worth(w.Key, w.Value))).ToArray(), stories = character.Stories.Select(s => new Story { storyCode = s }).ToArray() };
             });
 
             // The first lobby entry of a day counts as attendance and opens that day's reward.

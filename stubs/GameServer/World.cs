@@ -50,6 +50,7 @@ namespace GameServer
         public readonly List<AvatarItem> AvatarItems = new List<AvatarItem>();
         public readonly List<Achievement> Achievements = new List<Achievement>();
         public readonly HashSet<int> Tutorials = new HashSet<int>();
+        public readonly HashSet<int> Stories = new HashSet<int>(); // the StoryCutscene codes the character has seen to their end
         public Quest LastQuest;
         public int EnteredStageCode;
         public ulong EnteredStageAuth;

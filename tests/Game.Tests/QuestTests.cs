@@ -84,10 +84,11 @@ namespace Game.Tests
         }
 
         // The lobby's story button opens the story window: the StoryActGroupInfo table's first act and its StoryCutscene story;
-        // a story is seen after its stage, so before 1-1 is cleared its slot says so.
+        // a story is seen after its stage, so before a new player's 1-1 is cleared its slot says so.
         [Fact]
         public void AStoryWaitsForItsStageToBeCleared()
         {
+            entered = -1;
             IntoTheLobby();
             Unit<EodUILobby>("Lobby").OnClickStory();
             var window = Unit<EodUIStorySelectWindow>("StorySelectWindow");
@@ -105,6 +106,68 @@ namespace Game.Tests
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             window.OnClickGoToBack();
             Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
+        }
+
+        // A new player's stage 1-1 cleared as the developer's dungeon panel sets it (act 1, stage 1 played), then the story window's
+        // story opened from its slot: its reward pop-up, whose progress button plays the story's talk.
+        EodUIStoryDialogueWindow TheStoryAfterStageOneOne(out EodUIStageSelectSlot story)
+        {
+            entered = -1;
+            IntoTheLobby();
+            var cheat = Unit<EodUILobby>("Lobby").GetComponentInChildren<EodUICheatItemCreate>(true);
+            cheat.OnClickCheatWindow();
+            var panel = cheat.GetComponentInChildren<EodUICheatDungeon>(true);
+            RunUntil(() => false, 2);
+            panel.labelNormalAct.text = panel.labelNormalStageInAct.text = "1";
+            panel.OnClickNormalDungeonCheat();
+            Assert.True(RunUntil(() => EodDataManager.Get.GetCharacterInfo().StageNormalInfoData.farPlayedStageNumberInActNormal == 1 && !EodStateManager.Get.Delay));
+            cheat.OnClickClose();
+            Unit<EodUILobby>("Lobby").OnClickStory();
+            var window = Unit<EodUIStorySelectWindow>("StorySelectWindow");
+            story = window.m_stageSelectSlotList.Single();
+            Assert.False(story.m_openState.activeSelf); // open
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            story.OnClickStageSlot();
+            Assert.Equal("300", window.m_stageRewardInfoPopup.m_labelRewardPrice.text);
+            window.OnClickStageRewardProgress();
+            Assert.Equal(eStatePosition.StoryDialogueWindow, EodStateManager.Get.GetNowState());
+            return Unit<EodUIStoryDialogueWindow>("StoryDialogueWindow");
+        }
+
+        // Once 1-1 is cleared the story plays its StoryDialogue talk, the blacksmith's line and then the player character's, each
+        // tapped on once typed; the tap after the last completes it (CompleteStory): the server keeps the story and posts its
+        // StoryCutscene reward, the client says so and marks the story received.
+        [Fact]
+        public void AStoryIsPlayedOnceItsStageIsClearedAndCompleted()
+        {
+            var talk = TheStoryAfterStageOneOne(out var story);
+            Assert.Equal(new[] { "대장장이", "불이 꺼지지 않는 한, 이 마을은 버틸 수 있네." }, new[] { talk.m_labelCharacterName.text, talk.m_labelMainTalk.text });
+            RunUntil(() => false, 2); // typed
+            talk.OnClickStoryNext();
+            Assert.Equal(new[] { EodDataManager.Get.GetCharacterInfo().Name, "어둠이 오기 전에 무기를 준비하겠습니다." }, new[] { talk.m_labelCharacterName.text, talk.m_labelMainTalk.text });
+            RunUntil(() => false, 2);
+            talk.OnClickStoryNext(); // the talk's end
+            talk.OnClickStoryNext();
+            Assert.True(RunUntil(() => EodUISystemMessage.Get.messageLabel.text == "스토리 보상을 전부 획득했습니다."));
+            Assert.True(story.m_receiptObject.activeSelf);
+
+            ulong auth = MyAuthenticationNumber();
+            var post = Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => r.authenticationNumber = auth).posts.Single(p => p.textKey == PostDefine.StoryRewardTextKey);
+            Assert.Equal(new[] { 160001001, 300 }, new[] { post.itemCode, post.amount });
+        }
+
+        // The skip button before the talk's end warns that a skipped story gives no reward; its OK closes the talk and nothing is sent.
+        [Fact]
+        public void AStorySkippedBeforeItsEndIsNotCompleted()
+        {
+            var talk = TheStoryAfterStageOneOne(out var story);
+            talk.OnClickSkip();
+            Assert.Equal("스토리를 건너뛰면 보상을 받을 수 없습니다. 건너뛰시겠습니까?", EodUISystemMessage.Get.messageLabel.text);
+            Answer();
+            Assert.True(RunUntil(() => Unit<EodUIStoryDialogueWindow>("StoryDialogueWindow") == null));
+            Assert.False(story.m_receiptObject.activeSelf);
+            ulong auth = MyAuthenticationNumber();
+            Assert.DoesNotContain(Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => r.authenticationNumber = auth).posts, p => p.textKey == PostDefine.StoryRewardTextKey);
         }
 
         // A new character's tutorial: the lobby's first entry shows the TutorialData table's talk, which the player's way in reads
