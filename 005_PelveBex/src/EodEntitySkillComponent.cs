@@ -366,9 +366,9 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
 
         if (EodSceneManager.Get.CurrentScene != null)
         {
-            // Skills are refused while the stage clear state is None, ClearedDelay or Cleared, so
-            // they only start in the other states.
-            if (EodSceneManager.Get.CurrentScene.eStageClearState == eStageClearState.eNone || EodSceneManager.Get.CurrentScene.eStageClearState == eStageClearState.eClearedDelay || EodSceneManager.Get.CurrentScene.eStageClearState == eStageClearState.eCleared)
+            // Skills are refused while the stage clear state is ClearedDelay or Cleared (None is the state
+            // a stage plays in and the lobby keeps, whose skills are told to the chat server below).
+            if (EodSceneManager.Get.CurrentScene.eStageClearState == eStageClearState.eClearedDelay || EodSceneManager.Get.CurrentScene.eStageClearState == eStageClearState.eCleared)
             {
                 return;
             }

@@ -40,6 +40,15 @@ namespace Game.Tests
         // into the map's trigger; then the attack button is held until the trigger's monster, which fights back, is dead.
         void WalkIntoTheTriggerAndFight(EodSceneGamePlay play)
         {
+            WalkIntoTheTrigger(play);
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            buttons.OnPressedBaseAttackButton();
+            Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 0));
+            buttons.OnReleaseBaseAttackButton();
+        }
+
+        void WalkIntoTheTrigger(EodSceneGamePlay play)
+        {
             Assert.True(RunUntil(() => Object.FindObjectOfType<EodTriggerChecker>() != null)); // turned on after the start
             var joystick = Unit<EodUIInputVirtualJoystick>("JoyStick").guiVirtualJoystick;
             var centre = joystick.transform.localPosition / EodUIManager.Get.ScreenResolutionRatio + new Vector3(Screen.width / 2, Screen.height / 2);
@@ -48,10 +57,6 @@ namespace Game.Tests
             Assert.True(RunUntil(() => play.GetMap().PlayTrigger != null));
             Input.ReleaseMouseButton();
             Assert.Equal(1, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red));
-            var buttons = Unit<EodUIGameButtons>("GameButtons");
-            buttons.OnPressedBaseAttackButton();
-            Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 0));
-            buttons.OnReleaseBaseAttackButton();
         }
 
         // The server takes one of the character's admissions and hands out the number the result must bring back;
@@ -143,6 +148,37 @@ namespace Game.Tests
             Assert.True(RunUntil(() => window.m_BtnGotoTown.GetComponent<BoxCollider>().enabled)); // after the result's count-up
             window.OnClickConfirm();
             Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
+        }
+
+        // A new player's active skill put into the skill window's first active slot (ToggleSkill), then the first stage: the game
+        // buttons' first skill button holds it; pressed at the trigger's monster, the player uses it, its cooldown shows and the monster is hurt.
+        [Fact]
+        public void TheEquippedSkillIsUsedInTheStage()
+        {
+            entered = -1;
+            IntoTheLobby();
+            Unit<EodUILobby>("Lobby").OnClickSkillInventory();
+            var window = Unit<EodUISkill>("Skill");
+            window.OnClickActiveSkillTab();
+            var slot = window.activeSkillWindow.slotItemList.Single();
+            var toggle = slot.GetComponent<UIToggle>();
+            EventDelegate.Add(toggle.onChange, slot.OnClickSlotItem);
+            toggle.value = true;
+            window.equipSkillWindow.EquipSlotList[0].OnClickEquipSlot();
+            Assert.True(RunUntil(() => EodDataManager.Get.GetCharacterInfo().FindActiveSkillByCode(100110001).SkillLaneIndex == 0));
+            window.OnClickGoToBack();
+
+            var play = IntoTheFirstStage(out _);
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            Assert.False(buttons.skill1Button.IsLock());
+            WalkIntoTheTrigger(play);
+            var monster = EodEntityManager.Get.GetListForceTypeEntity(EodEntity.eForce.Red).Single();
+            buttons.OnPressedSkill1Button();
+            Assert.True(RunUntil(() => !buttons.skill1Button.GetSkill().Usable));
+            buttons.OnReleaseSkill1Button();
+            Assert.True(buttons.skill1Button.coolTimeCover.gameObject.activeSelf);
+            Assert.True(RunUntil(() => monster.GetCombateAblility().Life < monster.GetCombateAblility().LifeMax));
+            entered = -1;
         }
     }
 }
