@@ -398,5 +398,36 @@ namespace Game.Tests
             Assert.Equal(2, EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).m_nRemainCallFreindCount);
             RunUntil(() => false, 100); // the friend follows without fault
         }
+
+        // A new player's active skill put into the skill window's first active slot (ToggleSkill), then the first stage: the game
+        // buttons' first skill button holds it; pressed at the trigger's monster, the player uses it, its cooldown shows and the monster is hurt.
+        [Fact]
+        public void TheEquippedSkillIsUsedInTheStage()
+        {
+            entered = -1;
+            IntoTheLobby();
+            Unit<EodUILobby>("Lobby").OnClickSkillInventory();
+            var window = Unit<EodUISkill>("Skill");
+            window.OnClickActiveSkillTab();
+            var slot = window.activeSkillWindow.slotItemList.Single();
+            var toggle = slot.GetComponent<UIToggle>();
+            EventDelegate.Add(toggle.onChange, slot.OnClickSlotItem);
+            toggle.value = true;
+            window.equipSkillWindow.EquipSlotList[0].OnClickEquipSlot();
+            Assert.True(RunUntil(() => EodDataManager.Get.GetCharacterInfo().FindActiveSkillByCode(100110001).SkillLaneIndex == 0));
+            window.OnClickGoToBack();
+
+            var play = IntoTheFirstStage(out _);
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            Assert.False(buttons.skill1Button.IsLock());
+            WalkIntoTheTrigger(play);
+            var monster = EodEntityManager.Get.GetListForceTypeEntity(EodEntity.eForce.Red).Single();
+            buttons.OnPressedSkill1Button();
+            Assert.True(RunUntil(() => !buttons.skill1Button.GetSkill().Usable));
+            buttons.OnReleaseSkill1Button();
+            Assert.True(buttons.skill1Button.coolTimeCover.gameObject.activeSelf);
+            Assert.True(RunUntil(() => monster.GetCombateAblility().Life < monster.GetCombateAblility().LifeMax));
+            entered = -1;
+        }
     }
 }
