@@ -150,7 +150,6 @@ public enum eEquipType : int
 	DiaMail,
 	EQIUP_OCCUPATION_STONE,
 	EQUIP_TRANSCENDENCE_STONE,
-	EquipAv,
 	EquipHp,
 	EquipNa,
 	EquipSd,
@@ -363,4 +362,5 @@ public enum eEquipType : int
 	Key = Ticket,
 	Cash = Gem,
 	EquipEr = Gem,
+	EquipAv = GuildCoin, // the lobby's guild coin counter
 }

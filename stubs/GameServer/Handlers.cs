@@ -52,6 +52,7 @@ namespace GameServer
             AddCheatSetups();
             AddPvp();
             AddGuildWar();
+            AddGuildShop();
             AddOccupationWar();
         }
 

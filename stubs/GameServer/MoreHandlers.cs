@@ -14,7 +14,7 @@ namespace GameServer
     {
         const int GuildAttendanceExperience = 10, GuildExperiencePerLevel = 100;
 
-        // Goods by worth code (eEquipType): gems are the player's, gold, keystones, rubies and admissions
+        // Goods by worth code (eEquipType): gems and guild coins are the player's, gold, keystones, rubies and admissions
         // the character's core, anything else the character's other goods.
         int GetWorth(Account account, Character character, int code)
         {
@@ -26,6 +26,7 @@ namespace GameServer
                 case eEquipType.RiftKeystone: return w.riftKeystone;
                 case eEquipType.Ruby: return w.ruby;
                 case eEquipType.Ticket: return w.admission;
+                case eEquipType.GuildCoin: return account.Player.guildCoin;
                 default: int held; character.Worthes.TryGetValue(code, out held); return held;
             }
         }
@@ -40,6 +41,7 @@ namespace GameServer
                 case eEquipType.RiftKeystone: w.riftKeystone = amount; break;
                 case eEquipType.Ruby: w.ruby = amount; break;
                 case eEquipType.Ticket: w.admission = amount; break;
+                case eEquipType.GuildCoin: account.Player.guildCoin = amount; break;
                 default: character.Worthes[code] = amount; break;
             }
         }

@@ -189,7 +189,7 @@ namespace GameServer
             });
 
             // The result adds the win's or defeat's guild war points to the guild (DefaultValue 1002105/1002106) and its contribution
-            // points to the player (1002107/1002108); a win counts the member beaten for the week.
+            // points and guild coins to the player (1002107/1002108, GuildWarRanking); a win counts the member beaten for the week.
             On<StageResultGuildWarAsync.Request>(StageResultGuildWarAsync.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
@@ -204,8 +204,14 @@ namespace GameServer
                 record.warPoint += (ulong)points;
                 w.Contribution += (uint)contribution;
                 w.Against = 0;
-                c.Note = (win ? "won, " : "lost, ") + record.warPoint + " war points";
-                return new StageResultGuildWarAsync.Response { addGuildWarPoint = points, addGuildWarContributionPoint = contribution, straightWinCount = w.StraightWins };
+                // The guild coins of the GuildWarRanking WinReward (LoseReward) row, the reward the client adds to the war's result.
+                var reward = World.Table("GuildWarRanking").Values.FirstOrDefault(v => v[1] == (win ? eGuildRewardType.WinReward : eGuildRewardType.LoseReward).ToString());
+                int coins = 0;
+                for (int i = 10; reward != null && i + 1 < reward.Length - 1; i += 2)
+                    if (WorthOf(int.Parse(reward[i])) == (int)eEquipType.GuildCoin) coins += int.Parse(reward[i + 1]);
+                account.Player.guildCoin += coins;
+                c.Note = (win ? "won, " : "lost, ") + record.warPoint + " war points, " + coins + " guild coins";
+                return new StageResultGuildWarAsync.Response { addGuildWarPoint = points, addGuildWarContributionPoint = contribution, addGuildCoin = coins, straightWinCount = w.StraightWins };
             });
 
             // Last week's contribution gives the GuildWarRanking ContributeReward row that holds it (requirePointMin..Max), once;

@@ -17,7 +17,7 @@ namespace GameServer
             string[] item;
             eEquipType type;
             if (World.Table("Item").TryGetValue(itemCode, out item) && Enum.TryParse(item[13], out type)
-                && (type == eEquipType.Gold || type == eEquipType.Gem || type == eEquipType.Ticket)) return (int)type;
+                && (type == eEquipType.Gold || type == eEquipType.Gem || type == eEquipType.Ticket || type == eEquipType.GuildCoin)) return (int)type;
             return itemCode;
         }
 

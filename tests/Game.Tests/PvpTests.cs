@@ -171,11 +171,8 @@ namespace Game.Tests
         // The battle window's start matches the other guild; its match window, its first member chosen, enters the guild war
         // against that member's defence squad: the game-play scene in the guild war mode, the two sides' players fighting on
         // their own. The other side falls: the war is won, its result counts at the server, the guild's clear window shows.
-        [Fact]
-        public void TheGuildFightsAnotherGuildsMember()
+        EodUIGuildBattleClear WinTheGuildWar(EodUIGuildBattleWindow war)
         {
-            InTheLobbyWithAGuildAndAnother();
-            var war = OpenGuildBattle();
             Assert.Equal("1", war.RemainBattleCount.text);
             war.OnClickStartBattle();
             Assert.True(RunUntil(() => war.matchGuildResponse != null && war.BattleMatchWindow.gameObject.activeSelf && Idle()));
@@ -191,13 +188,49 @@ namespace Game.Tests
                 Assert.True(RunUntil(() => (clear = Unit<EodUIGuildBattleClear>("GuildBattleClear")) != null && clear.Visible));
                 Assert.True(clear.isWin);
                 Assert.False(play.GetMyEntity().IsDead);
+                return clear;
             }
             finally { Time.captureFramerate = 0; }
+        }
+
+        // The guild war won from the battle window.
+        [Fact]
+        public void TheGuildFightsAnotherGuildsMember()
+        {
+            InTheLobbyWithAGuildAndAnother();
+            WinTheGuildWar(OpenGuildBattle());
             // The war's points (DefaultValue 1002105) the guild's, its contribution (1002107) the player's, at the server as in the client.
             Assert.Equal(Tuple.Create(10UL, 20U), Tuple.Create(EodDataManager.Get.guildInfo.guildWarRecord.warPoint, EodDataManager.Get.guildInfo.guildWarContribute));
             ulong mine = Mine(), id = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
             var squad = Ask(Ev<GetStageGuildWarPartySquadEvent>(GetStageGuildWarAsyncPartySquad.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; });
             Assert.Equal(Tuple.Create(10UL, 1U, 20U, 0), Tuple.Create(squad.guildWarRecord.warPoint, squad.guildWarRecord.winCount, squad.myGuildWarContributionPoint, squad.remainCount));
+        }
+
+        // The war won gives the player the GuildWarRanking WinReward row's 100 guild coins, which the clear window shows; its
+        // confirm goes back to the lobby, whose shop's guild coin tab (the lobby's counter showing the coins) buys the ShopGuild
+        // row's 10 keys for them: the received pop-up shows the keys, the coins are spent at the server as in the client.
+        [Fact]
+        public void TheGuildWarsCoinsBuyKeysInTheGuildShop()
+        {
+            InTheLobbyWithAGuildAndAnother();
+            var clear = WinTheGuildWar(OpenGuildBattle());
+            Assert.Equal(new[] { "0", "(+100)" }, new[] { clear.labelGuildCoinValue.text, clear.labelGuildCoinValueAdd.text });
+            Assert.Equal(100, PlayerData().player.guildCoin);
+            clear.OnClickConfirm();
+            EodUILobby lobby = null;
+            Assert.True(RunUntil(() => (lobby = Unit<EodUILobby>("Lobby")) != null && EodStateManager.Get.GetNowState() == eStatePosition.Lobby && Idle()));
+            var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
+            int keys = character.GetWorthesItemCount(eEquipType.Key), admission = PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == character.CharacterID).worthCore.admission;
+
+            var slot = Slots(lobby.OnClickGoodsShop, EodUIGoodsShop.eGoodsType.Package, EodUIGoodsShop.eGoodsType.GuildCoin).Single();
+            Assert.Equal("100", lobby.labelGuildCoin.GetComponent<UILabel>().text);
+            slot.OnClickPurchaseGuildCoin();
+            Assert.Equal("열쇠 10개을(를) 구매하시겠습니까?", Message.messageLabel.text);
+            Answer();
+            Assert.Equal(new[] { "열쇠 X10" }, Received());
+            Assert.Equal(Tuple.Create(0, keys + 10, "0"), Tuple.Create(character.GetWorthesItemCount(eEquipType.GuildCoin), character.GetWorthesItemCount(eEquipType.Key), lobby.labelGuildCoin.GetComponent<UILabel>().text));
+            var server = PlayerData();
+            Assert.Equal(Tuple.Create(0, admission + 10), Tuple.Create(server.player.guildCoin, server.playerCharacters.Single(c => c.basicInfo.characterId == character.CharacterID).worthCore.admission));
         }
 
         // A war won last week (a match, an entry and its result through the client's network events: 20 contribution points),

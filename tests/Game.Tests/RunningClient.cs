@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using IgaworksUnityAOS;
 using PelveBex.EvilOfDarkness.Protocol.Authentication;
@@ -203,6 +204,26 @@ namespace Game.Tests
             Assert.True(RunUntil(() => result != -1));
             Assert.Equal(0, result);
             return answer;
+        }
+
+        // The shop as one of the lobby's buttons opens it, on a tab, its slots' purchase counts answered: the slots of a tab.
+        protected EodUIGoodsShopItem[] Slots(System.Action button, EodUIGoodsShop.eGoodsType opened, EodUIGoodsShop.eGoodsType tab)
+        {
+            button();
+            var shop = Unit<EodUIGoodsShop>("GoodsShop");
+            Assert.True(RunUntil(() => shop.IsGetShopBuyCountsComplete && shop.toogleGoods[(int)opened].value));
+            return shop.groupList[(int)tab].GetComponentsInChildren<EodUIGoodsShopItem>();
+        }
+
+        // The received pop-up's icons (name, count), closed by its OK.
+        protected string[] Received()
+        {
+            EodUIGoodsShopReceivePopup popup = null;
+            Assert.True(RunUntil(() => (popup = Unit<EodUIGoodsShopReceivePopup>("GoodsShopReceivePopup")) != null));
+            var icons = popup.uiTable.GetComponentsInChildren<EodUIGoodsShopReceiveIcon>().Select(i => i.labelItemName.text + " " + i.labelItemCount.text).ToArray();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            popup.OnClickOK();
+            return icons;
         }
 
         // The player's answer to the message shown, after the state's pause.

@@ -10,26 +10,6 @@ namespace Game.Tests
     {
         static PelveBex.EvilOfDarkness.Data.CharacterInfo Character { get { return EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID); } }
 
-        // The shop as one of the lobby's buttons opens it, on a tab, its slots' purchase counts answered: the slots of a tab.
-        EodUIGoodsShopItem[] Slots(System.Action button, EodUIGoodsShop.eGoodsType opened, EodUIGoodsShop.eGoodsType tab)
-        {
-            button();
-            var shop = Unit<EodUIGoodsShop>("GoodsShop");
-            Assert.True(RunUntil(() => shop.IsGetShopBuyCountsComplete && shop.toogleGoods[(int)opened].value));
-            return shop.groupList[(int)tab].GetComponentsInChildren<EodUIGoodsShopItem>();
-        }
-
-        // The received pop-up's icons (name, count), closed by its OK.
-        string[] Received()
-        {
-            EodUIGoodsShopReceivePopup popup = null;
-            Assert.True(RunUntil(() => (popup = Unit<EodUIGoodsShopReceivePopup>("GoodsShopReceivePopup")) != null));
-            var icons = popup.uiTable.GetComponentsInChildren<EodUIGoodsShopReceiveIcon>().Select(i => i.labelItemName.text + " " + i.labelItemCount.text).ToArray();
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            popup.OnClickOK();
-            return icons;
-        }
-
         static PelveBex.EvilOfDarkness.Protocol.Common.Data.PlayerCharacter Mine(GetPlayerData.Response data) { return data.playerCharacters.Single(c => c.basicInfo.characterId == Character.CharacterID); }
 
         // The lobby's gold button opens the shop's gold tab: 10,000 gold bought for 10 gems (the ShopGoldExchange row), the
@@ -159,8 +139,8 @@ namespace Game.Tests
             Assert.Equal(gems, PlayerData().player.moneyGameCash);
         }
 
-        // The shop's guild coin tab lists the ShopGuild row, 10 keys for 100 guild coins; the player holds none (nothing the lobby
-        // reaches gives guild coins), so the slot's own check refuses the purchase with its message.
+        // The shop's guild coin tab lists the ShopGuild row, 10 keys for 100 guild coins; the player holds none (no guild war
+        // fought), so the slot's own check refuses the purchase with its message, and nothing is asked of the server.
         [Fact]
         public void TheGuildShopRefusesAPlayerWithoutGuildCoins()
         {
@@ -168,9 +148,12 @@ namespace Game.Tests
             var slot = Slots(Unit<EodUILobby>("Lobby").OnClickGoodsShop, EodUIGoodsShop.eGoodsType.Package, EodUIGoodsShop.eGoodsType.GuildCoin).Single();
             Assert.Equal(new[] { "열쇠 10개", "100" }, new[] { slot.labelGoodsName.text, slot.labelGoodsPrice.text });
             Assert.Equal(0, Character.GetWorthesItemCount(eEquipType.GuildCoin));
+            var purchase = Ev<PurchaseAtGuildShopEvent>(eProtocolCode.PurchaseAtGuildShop);
+            purchase.OnTransfer = null;
             slot.OnClickPurchaseGuildCoin();
             Answer();
             Assert.Equal("길드 코인이(가) 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Null(purchase.OnTransfer);
             Answer();
             Assert.Equal(eStatePosition.GoodsShop, EodStateManager.Get.GetNowState());
         }
