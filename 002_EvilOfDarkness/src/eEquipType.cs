@@ -149,8 +149,7 @@ public enum eEquipType : int
 	DiaMail,
 	EQIUP_OCCUPATION_STONE,
 	EQUIP_TRANSCENDENCE_STONE,
-	EquipAv,
-	EquipHp,
+	EquipHp = EQUIP_TRANSCENDENCE_STONE + 2, // the value it had after EquipAv, now a name of GuildCoin below
 	EquipNa,
 	EquipSd,
 	EvolutionStone,
@@ -363,4 +362,5 @@ public enum eEquipType : int
 	Key = Ticket,
 	Cash = Gem,
 	EquipEr = Gem,
+	EquipAv = GuildCoin, // the lobby's guild coin counter
 }
