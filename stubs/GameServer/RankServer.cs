@@ -8,7 +8,7 @@ using EodNet;
 
 namespace GameServer
 {
-    public sealed class RankServer : SocketServer
+    public sealed partial class RankServer : SocketServer
     {
         // Message ids of the ranking server (JalvaVo.eRankProtocol); a reply is its request plus one.
         const int CsPing = 10001, CsPvpUpdate = 31001, CsPvpNick = 31003, CsPvpRange = 31005, CsPvpFriend = 31007, CsPvpLastWeek = 31009, CsPvpMyNick = 31011;
@@ -79,7 +79,7 @@ namespace GameServer
                     }
                 // Rankings are kept only since the server started, so there is no last week to report.
                 case CsPvpLastWeek: p.readString(); Send(socket, id + 1, w => w.write(1)); break;
-                default: Program.Log("rank", "message " + id + " not served"); break;
+                default: if (!Transcendence(socket, id, p)) Program.Log("rank", "message " + id + " not served"); break;
             }
         }
 
