@@ -85,5 +85,47 @@ namespace Game.Tests
             Assert.Equal(other.nickname, pvp.m_pvpRankingSlot[0].m_LabelCharacterName.text);
             Assert.Equal("20" + Text(21138), pvp.m_pvpRankingSlot[0].m_LabelLeaguePoint.text);
         }
+
+        // The ranking window's transcendence tab: its total ranking of the player's class has the player's clear alone (step 1
+        // in 61.34 s, as the stage's clear sends it) below another player's faster one, with the player's rank and time; the
+        // party tab lists the clears in party, the player's with its partner (the party's master sends it).
+        [Fact]
+        public void TheRankingWindowShowsTheTranscendenceRanksAloneAndInParty()
+        {
+            IntoTheLobbyNoticed();
+            var me = EodDataManager.Get.SelectedCharacter;
+            var ranks = EodRankServerManager.Get;
+            ranks.SetTranscendenceSoloRankingInfo(1, 61340);
+            Assert.True(RunUntil(() => !ranks.m_checkTranscendenceSoloRankingRankUpdateOverTime));
+            var other = AnotherPlayer();
+            var ranker = Ranker();
+            Sent(ranker, () => ranker.RqTranscendSoloRankUpdate(1, 50000, 1000, (int)me.ClassType, other.nickname, me.GeneralTypeCode, 1, 1, 0, new byte[0]));
+            ranks.SetTranscendencePartyRankingInfo(new CPartyUserInfo { nick = other.nickname, char_code = me.GeneralTypeCode, lv = 1 }, 1, 70000);
+            Assert.True(RunUntil(() => !ranks.m_checkTranscendencePartyRankingRankUpdateOverTime));
+
+            Unit<EodUILobby>("Lobby").OnClickRanking();
+            var window = Unit<EodUIRankingInfoWindow>("RankingInfoWindow");
+            window.m_transcendenceDungeonTab.value = true;
+            window.ClickTranscendenceDungeonTab();
+            var ranking = window.m_objectTranscendenceRanking;
+            Assert.True(ranking.m_totalRankingTab.value);
+            ranking.ClickTotalRankingTab();
+            Assert.True(RunUntil(() => ranking.m_transcendenceRankingSlotList.Any(s => s.m_transcendUserData.nick == me.Name) && Idle()));
+            var names = ranking.m_transcendenceRankingSlotList.Select(s => s.m_LabelCharacterName.text).ToList();
+            Assert.True(names.IndexOf(other.nickname) < names.IndexOf(me.Name));
+            var mine = ranking.m_transcendenceRankingSlotList.Single(s => s.m_transcendUserData.nick == me.Name);
+            Assert.Equal("1:01.340", mine.m_LabelClearTime.text);
+            Assert.Equal(mine.m_LabelRankScore.text, ranking.m_labelLeagueRankingValue.text);
+            Assert.Equal("1:01.340", ranking.m_labelClearTimeValue.text);
+            Sent(ranker, () => ranker.RqTranscendSoloNickRank((int)me.ClassType, me.Name));
+            Assert.Equal(mine.m_LabelRankScore.text, ranker.Solo.mNickRank + Text(21137));
+
+            ranking.m_partyRankingTab.value = true;
+            ranking.ClickPartyRankingTab();
+            EodUITranscendencePartyRankingSlot party = null;
+            Assert.True(RunUntil(() => (party = ranking.m_transcendencePartyRankingSlotList.FirstOrDefault(s => s.m_LabelMyCharacterName.text == me.Name)) != null && Idle()));
+            Assert.Equal(other.nickname, party.m_LabelUserCharacterName.text);
+            Assert.Equal("1:10.000", party.m_LabelClearTime.text);
+        }
     }
 }
