@@ -143,13 +143,11 @@ public enum eEquipType : int
 	ChoiceRewardItemBox,
 	CombinationBoxRandom,
 	CombinationBoxSelected,
-	Consume_RegistrationTitle,
 	Courage_Rune,
 	DLC_Outfit,
 	DailyMission,
 	DefenseRuneStone,
 	DiaMail,
-	ENHANCESKILLITEM,
 	EQIUP_OCCUPATION_STONE,
 	EQUIP_TRANSCENDENCE_STONE,
 	EquipAv,
@@ -210,7 +208,6 @@ public enum eEquipType : int
 	eEquipType_Pendant,
 	eEquipType_Star,
 	eEquipType_Stone,
-	eEquipType_Title,
 	fairyMiracleOrb,
 	inner,
 	mask,
@@ -319,6 +316,7 @@ public enum eEquipType : int
 	eEquipType_Gold = Gold,
 	gold = Gold,
 	Dia = Gem,
+	ENHANCESKILLITEM = Gem, // the skill unit sets its game cash (gems) under this item's code
 	Jewel = Gem,
 	Diamond = Gem,
 	E_EquipType_Gem = Gem,
@@ -355,10 +353,12 @@ public enum eEquipType : int
 	Cloak = Cape,
 	key = Key,
 	Wings = Wing,
-	Bag = BAG,
+	Bag = Gold, // the money bag: the enhancement unit sends its gold under the Bag item's code
 	Equip_gloves = Glove,
 	CASH_MONEY = Cash,
 	GameCash = Cash,
+	Consume_RegistrationTitle = CharacterTitleTicket, // the title ticket: its item info offers the registration,
+	eEquipType_Title = CharacterTitleTicket, // and the inventory opens that info in the title registration state
 	// the admission the shop sells as keys, the gems the lobby shows as its cash
 	Key = Ticket,
 	Cash = Gem,

@@ -41,6 +41,7 @@ namespace GameServer
             AddGame();
             AddMore();
             AddAchievements();
+            AddAccount();
             AddQuests();
             AddShop();
             AddJewelry();
@@ -48,6 +49,10 @@ namespace GameServer
             AddItems();
             AddServants();
             AddStageJobs();
+            AddCheatSetups();
+            AddPvp();
+            AddGuildWar();
+            AddOccupationWar();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)
@@ -120,5 +125,6 @@ namespace GameServer
         NetworkAddress[] ChatServers() { return new[] { new NetworkAddress { address = "127.0.0.1", port = ports.Chat } }; }
         NetworkAddress[] PartyServers() { return new[] { new NetworkAddress { address = "127.0.0.1", port = ports.Party } }; }
         NetworkAddress[] RankServers() { return new[] { new NetworkAddress { address = "127.0.0.1", port = ports.Rank } }; }
+        NetworkAddress[] OccupationServers() { return new[] { new NetworkAddress { address = "127.0.0.1", port = ports.Occupation } }; }
     }
 }

@@ -50,8 +50,6 @@ namespace GameServer
             On<GetAvatarItems.Request>(GetAvatarItems.ProtocolCode, (c, r) => new GetAvatarItems.Response { avatarItems = CharacterOf(c, r).AvatarItems.ToArray() });
 
             // No coupons are issued by this server, so every serial number is refused.
-            On<UseCoupon.Request>(UseCoupon.ProtocolCode, (c, r) => { Session(c, r); throw new Fail(Results.BadParameter); });
-
             On<AttendGuild.Request>(AttendGuild.ProtocolCode, (c, r) =>
             {
                 var player = Session(c, r).Player;

@@ -135,6 +135,11 @@ namespace Game.Tests
             login.inputEnterPassword.value = "secret1";
             login.OnClickLogin();
             Assert.Single(Unit<EodUIIntro>("Intro").m_serverListPopup.m_serverList).OnClickServerConnect();
+            return TheNameWindow();
+        }
+
+        protected EodUICharacterName TheNameWindow()
+        {
             Assert.True(RunUntil(() => EodUIManager.Get.GetVisible("CharacterName"))); // over the waiting screen that the login's chat ping left
             return Unit<EodUICharacterName>("CharacterName");
         }
@@ -166,6 +171,14 @@ namespace Game.Tests
         {
             foreach (var g in UnityEngine.Object.FindObjectsOfType<GameObject>())
                 if (g != null && g.transform.parent == null && (IapManager.Instance == null || IapManager.Instance.gameObject != g)) UnityEngine.Object.DestroyImmediate(g);
+        }
+
+        // The authentication number of the login the client saved.
+        protected static ulong Auth()
+        {
+            var saved = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, saved));
+            return ulong.Parse(saved.strAutoLoginNumber);
         }
 
         protected static T Ev<T>(eProtocolCode code) { return EodNetworkManager.Get.GetEventHandlerTest<T>(code); }

@@ -204,12 +204,11 @@ namespace PelveBex.EvilOfDarkness
 			E_DUNGEON,
 			eIGM_Manuculturing_Occupation,
 			E_ARENA,
-			Guild,
 			GuildMission,
 			SpecialWeeklyStage,
 			eIGM_StoryMode,
 			DungeonWarrior,
-			GUILD_BOSS_STAGE,
+			GuildBoss,
 			eIGM_BearTeam,
 			eIGM_GuildMode_Normal,
 			eIGM_Manuculturing,
@@ -232,7 +231,6 @@ namespace PelveBex.EvilOfDarkness
 			DARKTEMPLE_2F_MODE,
 			DARKTEMPLE_MODE,
 			DOWNLOAD,
-			GuildOccupationWarDefence,
 			GuildWorldBossMode,
 			InGame_MainMenu,
 			InGame_Room,
@@ -262,7 +260,6 @@ namespace PelveBex.EvilOfDarkness
 			GameMode_3vs3,
 			GuardianDefence,
 			GuardianStone,
-			GuildOccupationWar,
 			Hit,
 			HolyLand,
 			InGame,
@@ -373,7 +370,7 @@ namespace PelveBex.EvilOfDarkness
 			PvP = ePVPStage,
 			ePvPMode = ePVPStage,
 			E_PVP = ePVPStage,
-			PVP_STAGE = ePVPStage,
+			GUILD_BOSS_STAGE = ePVPStage, // the trigger's PvP players (EodTrigger.CreatePlayers: CreatePVPStagePlayer)
 			PVP = ePVPStage,
 			PVP_MODE = ePVPStage,
 			EIGM_PVP = ePVPStage,
@@ -382,6 +379,8 @@ namespace PelveBex.EvilOfDarkness
 			E_GUILD_WAR = eGuildPVPStage,
 			GuildWar = eGuildPVPStage,
 			GuildWarPvP = eGuildPVPStage,
+			PVP_STAGE = eGuildPVPStage, // the trigger's guild teams (EodTrigger.CreatePlayers: CreatePlayers)
+			Guild = eGuildPVPStage, // the guild war's result (EodSceneGamePlay.OnGuildFail) and stage (EodSceneStage: StageGuildwar)
 			WORLDBOSS_MODE = eWorldBossStage,
 			WorldBossMode = eWorldBossStage,
 			WorldBossDungeon = eWorldBossStage,
@@ -394,6 +393,8 @@ namespace PelveBex.EvilOfDarkness
 			eOccupation = eOccupationStage,
 			InGame_Occupation_Dungeon = eOccupationStage,
 			OCCUPATION = eOccupationStage,
+			GuildOccupationWarDefence = eOccupationStage, // the occupation war's time limit and result (EodSceneGamePlay.CheckClearTime, OnStageClear)
+			GuildOccupationWar = eOccupationStage, // its result pop-up (EodSceneGamePlay.ProcessStageClear)
 			OccupationDungeon = eOccupationStage,
 			OccupationMode = eOccupationStage,
 			eIGM_RaidMode = eRaidDungeon,
@@ -410,15 +411,14 @@ namespace PelveBex.EvilOfDarkness
 			eGuardianRaid = GuardianRaid,
 			ADVENTURE = Adventure,
 			Dungeon = eStage, // the normal stage, whose result EodSceneGamePlay sends under this name
-			eArena = E_ARENA,
+			eArena = ePVPStage, // the arena's Town stage, which the PvP entry loads
 			eIGM_GuildMode = Guild,
 			GuildDungeon = Guild,
 			eGuild = Guild,
 			eGuildMode = Guild,
 			Story = eIGM_StoryMode,
 			eInGame_Story = eIGM_StoryMode,
-			GuildBoss = GUILD_BOSS_STAGE,
-			guildboss = GUILD_BOSS_STAGE,
+			guildboss = GuildBoss,
 			eIGM_OccupationWarfare = E_OCCUPATION_WAR,
 			OccupationWar = E_OCCUPATION_WAR,
 			guildraid = GuildRaid,
@@ -617,8 +617,6 @@ namespace PelveBex.EvilOfDarkness
 			ChainAttack,
 			eGENERAL_SKILL,
 			Action,
-			Common,
-			SKILL,
 			eCHARACTER_PEECULIARITY,
 			Additional,
 			// names callers use for the members above
@@ -633,6 +631,9 @@ namespace PelveBex.EvilOfDarkness
 			ActiveSkill = Active,
 			NormalSkill = Normal,
 			Core = Active,
+			// the skill units' groups: the skills they equip in the lanes and enhance, the ones the skill window lists
+			Common = Active,
+			SKILL = Active,
 		}
 
 		public enum eSkillEventType
