@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using EodNet;
+using PelveBex.EvilOfDarkness.Protocol.Authentication;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using UnityEngine;
 using WelraRel;
@@ -10,8 +11,15 @@ using Result = PelveBex.EvilOfDarkness.Define.Stage.eResult;
 namespace Game.Tests
 {
     [Collection("PlayerLoop")]
-    public class RankingTests : RunningClient
+    public class RankingTests : RunningClient, System.IDisposable
     {
+        // The player these tests ranked (and the windows it left open) are left to no other test: the next one starts a new player.
+        public new void Dispose()
+        {
+            base.Dispose();
+            entered = -1;
+        }
+
         // Another player's ranking client: it sends its results and keeps the answers.
         sealed class OtherRanker : EodRankClient
         {
@@ -47,13 +55,9 @@ namespace Game.Tests
             try { Assert.True(RunUntil(() => !EodRankServerManager.Get.m_checkRankingUserNoticeWait, 400)); } finally { Time.captureFramerate = 0; }
         }
 
-        // The lobby's ranking button opens the ranking window on its PvP tab: the player's record, rank and points from the
-        // ranking server (a won fight, as the game-play scene sends it), the total tab listing the ranks with another player's
-        // two wins above, the friend tab only that player, a friend.
-        [Fact]
-        public void TheLobbysRankingWindowShowsThePvPRanks()
+        // The player's won fight (as the game-play scene sends it); another player with two wins made the player's friend.
+        LoginUserByInput.Response AWinAndAFriendWithTwo()
         {
-            IntoTheLobbyNoticed();
             string me = EodDataManager.Get.Nickname;
             EodRankServerManager.Get.SetPvPResulPlayerInfo((int)Result.Win);
             Assert.True(RunUntil(() => EodRankServerManager.Get.m_nowPvPUpdateInfoData?.nick == me));
@@ -64,7 +68,18 @@ namespace Game.Tests
             Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = other.authenticationNumber; r.nickname = me; });
             ulong asking = Ask(Ev<GetRequestFriendsEvent>(GetRequestFriends.ProtocolCode), r => r.authenticationNumber = mine).requestFriends.Single().userId;
             Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { r.authenticationNumber = mine; r.friendUserId = asking; });
+            return other;
+        }
 
+        // The lobby's ranking button opens the ranking window on its PvP tab: the player's record, rank and points from the
+        // ranking server (a won fight, as the game-play scene sends it), the total tab listing the ranks with another player's
+        // two wins above, the friend tab only that player, a friend.
+        [Fact]
+        public void TheLobbysRankingWindowShowsThePvPRanks()
+        {
+            IntoTheLobbyNoticed();
+            string me = EodDataManager.Get.Nickname;
+            var other = AWinAndAFriendWithTwo();
             Unit<EodUILobby>("Lobby").OnClickRanking();
             var window = Unit<EodUIRankingInfoWindow>("RankingInfoWindow");
             Assert.True(window.m_PvPTab.value);
@@ -84,6 +99,30 @@ namespace Game.Tests
             Assert.True(RunUntil(() => pvp.m_pvpRankingSlot.Count == 1 && Idle()));
             Assert.Equal(other.nickname, pvp.m_pvpRankingSlot[0].m_LabelCharacterName.text);
             Assert.Equal("20" + Text(21138), pvp.m_pvpRankingSlot[0].m_LabelLeaguePoint.text);
+        }
+
+        // The PvP window (the lobby's PvP waypoint, the other player matched): its total tab has the player's record and the
+        // ranking server's ranks, the friend's two wins above the player's one; its friend tab that friend alone.
+        [Fact]
+        public void ThePvPWindowShowsTheRanksOfAllAndOfFriends()
+        {
+            IntoTheLobbyNoticed();
+            string me = EodDataManager.Get.Nickname;
+            var other = AWinAndAFriendWithTwo();
+            EodNetworkCommon.Get.SendNetworkMatchStageArenaAsyncEvent(ePvPReConnectState.ePvPUI);
+            EodUIPvP pvp = null;
+            Assert.True(RunUntil(() => (pvp = Unit<EodUIPvP>("PvP")) != null && pvp.Visible && Idle()));
+            pvp.ClickTotalRankingTab();
+            Assert.True(RunUntil(() => pvp.m_RankSlotList.Any(s => s.m_pvpUserRankInfo.nick == me) && Idle()));
+            var names = pvp.m_RankSlotList.Select(s => s.m_LabelCharacterName.text).ToList();
+            Assert.True(names.IndexOf(other.nickname) < names.IndexOf(me));
+            Assert.Equal(string.Format(Text(21140), 1, 0), pvp.m_labelScoreValue.text);
+
+            pvp.m_friendRankingTab.value = true;
+            pvp.ClickFriendRankingTab();
+            Assert.True(RunUntil(() => pvp.m_RankSlotList.Count == 1 && Idle()));
+            Assert.Equal(other.nickname, pvp.m_RankSlotList[0].m_LabelCharacterName.text);
+            Assert.Equal("20" + Text(21138), pvp.m_RankSlotList[0].m_LabelLeaguePoint.text);
         }
 
         // The ranking window's transcendence tab: its total ranking of the player's class has the player's clear alone (step 1
