@@ -163,7 +163,6 @@ public enum eEquipType : int
 	EquipNa,
 	EquipSd,
 	EvolutionStone,
-	ExtraEntry,
 	FairyAwakeningCoin,
 	FairyGrowthCoin,
 	GameCashItem,
@@ -334,6 +333,7 @@ public enum eEquipType : int
 	Chapter_Admission = Ticket,
 	Entrance = Ticket,
 	admissionTicket = Ticket,
+	ExtraEntry = Ticket, // the admissions EodSceneManager.GetEntryCostCount counts against a stage's entry cost
 	Expendables = Consume,
 	ConsumType = Consume,
 	MaterialItem = Material,

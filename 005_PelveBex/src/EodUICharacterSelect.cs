@@ -1346,6 +1346,7 @@ public partial class EodUICharacterSelect : EodUIBase
                             _info.AddWorthesItemCount(eEquipType.Gold, response.myCharacter.worthCore.moneyGamePlay, true);
                         }
                         PelveBex.EvilOfDarkness.Client.PlayerDataGenerator.MakeBaseNormalStage(_info);
+                        PelveBex.EvilOfDarkness.Client.PlayerDataGenerator.MakeBaseEliteStage(_info);
                         // The character's skills: its class's racks from the tables, the server's active skill levels on them (as
                         // EodDataManager.ConvertToCharacterInfo does), typed Active as the skill window counts and enhances them.
                         PlayerDataGenerator.MakeDefaultSkills(_info, _info.GeneralTypeCode, false);

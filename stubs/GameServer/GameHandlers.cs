@@ -16,7 +16,7 @@ namespace GameServer
     {
         // Gold exchange products: code -> (price in gems, gold received).
         static readonly Dictionary<int, int[]> GoldProducts = new Dictionary<int, int[]> { { 1, new[] { 10, 10000 } }, { 2, new[] { 50, 55000 } }, { 3, new[] { 100, 120000 } } };
-        const int StageEntryAdmission = 1, ElitePlaysPerDay = 3, FriendCountMax = 50, FriendRecommendMax = 100;
+        const int StageEntryAdmission = 1, FriendCountMax = 50, FriendRecommendMax = 100;
         static int EnhanceCost(int level) { return 100 * (level + 1); }
 
         void AddGame()
@@ -245,28 +245,6 @@ namespace GameServer
                 sbyte grade = FinishStage(c, character, character.NormalStages, r.stageCode, r.stageAuthNumber, r.stageResult, r.playSeconds);
                 var w = character.Data.worthCore;
                 return new StageResultNormal.Response { resultType = r.stageResult, clearGrade = grade, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
-            });
-
-            On<EnterStageElite.Request>(EnterStageElite.ProtocolCode, (c, r) =>
-            {
-                var character = CharacterOf(c, r);
-                if (character.EliteDay != DateTime.Now.Date) { character.EliteDay = DateTime.Now.Date; character.ElitePlays.Clear(); }
-                int played;
-                character.ElitePlays.TryGetValue(r.stageCode, out played);
-                if (played >= ElitePlaysPerDay) throw new Fail(Results.NotEnoughAdmission);
-                ulong auth = EnterStage(character, r.stageCode);
-                character.ElitePlays[r.stageCode] = ++played;
-                var w = character.Data.worthCore;
-                return new EnterStageElite.Response { stageCode = r.stageCode, stageAuthNumber = auth, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime,
-                    remainPlayCount = ElitePlaysPerDay - played, autoUsingSequalceSkill = r.autoUsingSequalceSkill };
-            });
-
-            On<StageResultElite.Request>(StageResultElite.ProtocolCode, (c, r) =>
-            {
-                var character = CharacterOf(c, r);
-                sbyte grade = FinishStage(c, character, character.EliteStages, r.stageCode, r.stageAuthNumber, r.stageResult, r.playSeconds);
-                var w = character.Data.worthCore;
-                return new StageResultElite.Response { resultType = r.stageResult, clearGrade = grade, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
             });
 
             On<GetStageNormalAccomplishmentsInAct.Request>(GetStageNormalAccomplishmentsInAct.ProtocolCode, (c, r) =>

@@ -44,6 +44,7 @@ namespace GameServer
             AddGuilds();
             AddItems();
             AddServants();
+            AddSpecialStages();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)

@@ -32,9 +32,8 @@ namespace GameServer
         public PlayerCharacter Data;
         public readonly List<EquipmentItem> Items = new List<EquipmentItem>();
         public readonly Dictionary<int, StageNormal> NormalStages = new Dictionary<int, StageNormal>();
-        public readonly Dictionary<int, StageNormal> EliteStages = new Dictionary<int, StageNormal>();
-        public readonly Dictionary<int, int> ElitePlays = new Dictionary<int, int>();
-        public DateTime EliteDay;
+        public readonly Dictionary<int, StageElite> EliteStages = new Dictionary<int, StageElite>();
+        public readonly Dictionary<sbyte, StageEliteActRecord> EliteActs = new Dictionary<sbyte, StageEliteActRecord>();
         public readonly Dictionary<int, Mission> Missions = new Dictionary<int, Mission>();
         // Goods other than those of WorthCore and Player (tickets, stones...), by worth code (eEquipType).
         public readonly Dictionary<int, int> Worthes = new Dictionary<int, int>();

@@ -201,20 +201,14 @@ namespace PelveBex.EvilOfDarkness
 			eGuildTournamentStage4vs4,	// 길드 토너먼트 4vs4
 			GuardianRaid,
 			Adventure,
-			E_DUNGEON,
-			eIGM_Manuculturing_Occupation,
-			E_ARENA,
+			E_ELITE,
+			eArena,
 			Guild,
 			GuildMission,
 			SpecialWeeklyStage,
-			eIGM_StoryMode,
-			DungeonWarrior,
+			Story,
 			GUILD_BOSS_STAGE,
-			eIGM_BearTeam,
 			eIGM_GuildMode_Normal,
-			eIGM_Manuculturing,
-			BattleArea,
-			Achievement,
 			E_OCCUPATION_WAR,
 			GuildRaid,
 			Lobby,
@@ -297,7 +291,6 @@ namespace PelveBex.EvilOfDarkness
 			TranscendenceChallenger,
 			Transcendence_Multy,
 			WasherRoyale,
-			eDungeonGuardian,
 			eIGM_tutorial,
 			eInGame_CoopGame,
 			eInGame_EvilOfDarkness_Lobby,
@@ -313,7 +306,6 @@ namespace PelveBex.EvilOfDarkness
 			eInGame_StickmanAI,
 			eMulty_BossRaid,
 			eMulty_GuardianRaid,
-			eWeeklyMissionMode,
 			erosion,
 			// names callers use for the members above
 			None = eNone,
@@ -340,13 +332,14 @@ namespace PelveBex.EvilOfDarkness
 			DungeonElite = eEliteStage,
 			InGame_Elite_Dungeon = eEliteStage,
 			eEliteDungeon = eEliteStage,
-			E_ELITE = eEliteStage,
+			E_DUNGEON = eEliteStage, // EodSceneGamePlay's elite: loaded with monsters and numbered act-stage as the normal stage
 			EliteStageDungeon = eEliteStage,
 			elite = eEliteStage,
 			Transcendence = eTranscendence,
 			TranscendentStage = eTranscendence,
 			Transcendent = eTranscendence,
-			E_TRANSCEND = eTranscendence,
+			E_TRANSCEND = eRiftStage, // EodSceneGamePlay's rift: its start shows the rift wave, its monsters come in waves
+			E_ARENA = eTranscendence, // EodSceneGamePlay's transcendence: the one PvE mode left in its lists
 			TranscendentDungeon = eTranscendence,
 			eInGameMode_Transcendence = eTranscendence,
 			TranscendenceStage = eTranscendence,
@@ -397,8 +390,8 @@ namespace PelveBex.EvilOfDarkness
 			OCCUPATION = eOccupationStage,
 			OccupationDungeon = eOccupationStage,
 			OccupationMode = eOccupationStage,
-			eIGM_RaidMode = eRaidDungeon,
-			RAID = eRaidDungeon,
+			eIGM_RaidMode = eRiftStage, // the rift in EodSceneGamePlay.2: a random entrance, no play timer
+			RAID = eWeeklyStage, // EodTrigger's weekly raid (eWeeklyRaid)
 			Raid = eRaidDungeon,
 			GUILD_STAGE_4VS4 = eGuildTournamentStage4vs4,
 			Guild4v4 = eGuildTournamentStage4vs4,
@@ -410,14 +403,12 @@ namespace PelveBex.EvilOfDarkness
 			GUARDIANRAID = GuardianRaid,
 			eGuardianRaid = GuardianRaid,
 			ADVENTURE = Adventure,
-			Dungeon = E_DUNGEON,
-			eArena = E_ARENA,
+			Dungeon = eStage, // the normal stage, whose result EodSceneGamePlay sends under this name
 			eIGM_GuildMode = Guild,
 			GuildDungeon = Guild,
 			eGuild = Guild,
 			eGuildMode = Guild,
-			Story = eIGM_StoryMode,
-			eInGame_Story = eIGM_StoryMode,
+			eInGame_Story = Story,
 			GuildBoss = GUILD_BOSS_STAGE,
 			guildboss = GUILD_BOSS_STAGE,
 			eIGM_OccupationWarfare = E_OCCUPATION_WAR,
@@ -429,6 +420,16 @@ namespace PelveBex.EvilOfDarkness
 			WorldBoss = eWorldBossStage,
 			Easy = eEliteStage,
 			Weekend = eWeeklyStage,
+			// the special stages under the names the game-play files give them, as their cases show
+			eIGM_BearTeam = eEliteStage, // EodSceneGamePlay.2: with the normal stage's controls and friend call
+			eIGM_Manuculturing = eWeeklyStage,
+			eIGM_StoryMode = eTranscendence, // its own time label, no death handler (the mini info revives)
+			eIGM_Manuculturing_Occupation = GuardianRaid, // plays the raid's trigger, the friends beside the player
+			DungeonWarrior = GuardianRaid, // EodSceneGamePlay.3 sends the guardian raid's result and reopens its window
+			Achievement = eEliteStage, // EodTrigger: monsters from the trigger's gen infos
+			BattleArea = eTranscendence, // EodTrigger: trigger monsters without the boss camera (the gauge brings the boss)
+			eWeeklyMissionMode = eWeeklyStage, // the weekly waypoint's entrance
+			eDungeonGuardian = stageAttack, // the raid waypoint's entrance (its guardian raid case)
 		}
 		#endregion // 구역 정의
 

@@ -1,0 +1,193 @@
+// Stands in for the game's servers: the special stages (elite, weekly, rift, transcendence, guardian raid): each
+// character's records and play counts, the entry (its admission and the number the result brings back) and the result
+// (the stage row's experience and gold), and the elite's sweep, play-count reset and act repetition reward, by the rules
+// the client's tables (the stage tables, DefaultValue, ActRewardInfo) and windows show.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using PelveBex.EvilOfDarkness.Protocol.Common.Data;
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+using PelveBex.EvilOfDarkness.Protocol.Game;
+using Stage = PelveBex.EvilOfDarkness.Define.Stage;
+
+namespace GameServer
+{
+    public sealed partial class Handlers
+    {
+        // The numbers the stage windows test for: no play left today, no reset left, a reset with plays left, too few gems.
+        const int AlreadyCompleteElite = 2062, NoResetLeft = 2342, PlaysLeft = 2346, NotEnoughGems = 2041;
+
+        void AddSpecialStages()
+        {
+            AddElite();
+        }
+
+        // A row of a stage table by its code (an unknown code is not a stage).
+        static string[] StageRow(string table, int code)
+        {
+            string[] row;
+            if (!World.Table(table).TryGetValue(code, out row)) throw new Fail(Results.InvalidStage);
+            return row;
+        }
+
+        // The Item table's code of a worth (its equip type column), as rewards name it.
+        static int WorthCode(eEquipType type)
+        {
+            return World.Table("Item").First(i => i.Value[13] == type.ToString()).Key;
+        }
+
+        // Entering takes the stage row's entry cost from the admission and hands out the number its result must bring back.
+        ulong EnterSpecialStage(Character character, int stageCode, int cost)
+        {
+            var w = character.Data.worthCore;
+            if (w.admission < cost) throw new Fail(Results.NotEnoughAdmission);
+            w.admission -= cost;
+            character.EnteredStageCode = stageCode;
+            return character.EnteredStageAuth = world.NextId();
+        }
+
+        // The result of the stage entered: a win is graded by its time as the normal stage's (3 stars within a minute, 2 within
+        // two) and gives the row's experience and gold; the gold comes back as the reward the result window shows.
+        static sbyte FinishSpecialStage(Character character, int stageCode, ulong stageAuthNumber, sbyte result, int playSeconds, int exp, int gold, out Worth[] worthes)
+        {
+            if (stageCode != character.EnteredStageCode || stageAuthNumber != character.EnteredStageAuth || stageAuthNumber == 0) throw new Fail(Results.InvalidStage);
+            character.EnteredStageAuth = 0;
+            worthes = new Worth[0];
+            if (result != (sbyte)Stage.eResult.Win) return 0;
+            character.Data.detailInfo.experience += exp;
+            character.Data.worthCore.moneyGamePlay += gold;
+            worthes = new[] { new Worth(WorthCode(eEquipType.Gold), gold) };
+            return (sbyte)(playSeconds <= 60 ? 3 : playSeconds <= 120 ? 2 : 1);
+        }
+
+        // An elite stage's record (act and number from the EliteStage row): its plays refill each day to DefaultValue 1007001
+        // (EntryLimitCount_Elite) and its resets start again.
+        static StageElite EliteRecord(Character character, int stageCode)
+        {
+            var row = StageRow("EliteStage", stageCode);
+            StageElite record;
+            if (!character.EliteStages.TryGetValue(stageCode, out record))
+                character.EliteStages[stageCode] = record = new StageElite { actNumber = sbyte.Parse(row[2]), stageNumberInAct = sbyte.Parse(row[3]), topSecond = int.MaxValue };
+            if (record.resetDateTime.Date != DateTime.Now.Date)
+            {
+                record.remainPlayCount = (int)DefaultValue(DefaultValueDefine.EntryLimitCount_Elite);
+                record.resetCount = 0;
+                record.resetDateTime = DateTime.Now;
+            }
+            return record;
+        }
+
+        static StageEliteActRecord EliteAct(Character character, sbyte act)
+        {
+            StageEliteActRecord record;
+            if (!character.EliteActs.TryGetValue(act, out record)) character.EliteActs[act] = record = new StageEliteActRecord { actNumber = act };
+            return record;
+        }
+
+        void AddElite()
+        {
+            On<GetStageEliteAccomplishmentsInAct.Request>(GetStageEliteAccomplishmentsInAct.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var records = character.EliteStages.Keys.ToList().Select(code => EliteRecord(character, code)).Where(s => s.actNumber == r.actNumber).ToArray();
+                var normal = character.NormalStages.Values.Where(s => s.actNumber == r.actNumber);
+                return new GetStageEliteAccomplishmentsInAct.Response { accomplishments = records, sumOfStageEliteClearGrades = records.Sum(s => (int)s.clearGrade),
+                    sumOfStageNormalClearGrades = normal.Sum(s => (int)s.clearGrade), actRecordNormal = new StageNormalActRecord { actNumber = r.actNumber }, actRecordElite = EliteAct(character, r.actNumber) };
+            });
+
+            On<EnterStageElite.Request>(EnterStageElite.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var record = EliteRecord(character, r.stageCode);
+                if (record.remainPlayCount < 1) throw new Fail(AlreadyCompleteElite);
+                ulong auth = EnterSpecialStage(character, r.stageCode, int.Parse(StageRow("EliteStage", r.stageCode)[26]));
+                record.remainPlayCount--;
+                var w = character.Data.worthCore;
+                return new EnterStageElite.Response { stageCode = r.stageCode, stageAuthNumber = auth, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime,
+                    remainPlayCount = record.remainPlayCount, autoUsingSequalceSkill = r.autoUsingSequalceSkill };
+            });
+
+            // A win counts once more toward its act's repetition reward.
+            On<StageResultElite.Request>(StageResultElite.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var row = StageRow("EliteStage", r.stageCode);
+                Worth[] worthes;
+                sbyte grade = FinishSpecialStage(character, r.stageCode, r.stageAuthNumber, r.stageResult, r.playSeconds, int.Parse(row[7]), int.Parse(row[9]), out worthes);
+                var record = EliteRecord(character, r.stageCode);
+                var act = EliteAct(character, record.actNumber);
+                if (grade > 0)
+                {
+                    record.clearGrade = Math.Max(record.clearGrade, grade);
+                    record.topSecond = Math.Min(record.topSecond, r.playSeconds);
+                    act.repeatCount++;
+                    c.Note = "elite " + r.stageCode + " cleared, grade " + grade;
+                }
+                var w = character.Data.worthCore;
+                return new StageResultElite.Response { resultType = r.stageResult, clearGrade = grade, experience = grade > 0 ? int.Parse(row[7]) : 0, rewardWorthes = worthes,
+                    admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime, actNumber = act.actNumber, actRepeatCount = act.repeatCount };
+            });
+
+            // The sweep of a stage cleared with three stars: one immediate-clear ticket, one play and the entry cost a clear, each
+            // clear's experience and gold, and as many counts toward the act's repetition reward.
+            On<ClearStageImmediatelyElite.Request>(ClearStageImmediatelyElite.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                var row = StageRow("EliteStage", r.stageCode);
+                var record = EliteRecord(character, r.stageCode);
+                int count = r.completeCount, tickets = GetWorth(account, character, (int)eEquipType.ImmediatelyClearTicket), cost = int.Parse(row[26]) * count;
+                if (record.clearGrade < 3 || (count != 1 && count != 5)) throw new Fail(Results.InvalidStage);
+                if (record.remainPlayCount < count) throw new Fail(AlreadyCompleteElite);
+                if (tickets < count) throw new Fail(Results.NotEnoughPoint);
+                var w = character.Data.worthCore;
+                if (w.admission < cost) throw new Fail(Results.NotEnoughAdmission);
+                SetWorth(account, character, (int)eEquipType.ImmediatelyClearTicket, tickets - count);
+                w.admission -= cost;
+                record.remainPlayCount -= count;
+                int exp = int.Parse(row[7]), gold = int.Parse(row[9]);
+                character.Data.detailInfo.experience += exp * count;
+                w.moneyGamePlay += gold * count;
+                var act = EliteAct(character, record.actNumber);
+                act.repeatCount += count;
+                return new ClearStageImmediatelyElite.Response { experience = exp * count, rewards = Enumerable.Range(0, count).Select(i => new Reward(new EquipmentItem[0], new[] { new Worth(WorthCode(eEquipType.Gold), gold) })).ToArray(),
+                    admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime, actNumber = act.actNumber, actRepeatCount = act.repeatCount };
+            });
+
+            // A stage's plays back to the day's count once they are spent, for DefaultValue 1000011 gems times the resets so far
+            // plus one, at most DefaultValue 1014011 times a day (the stage information pop-up's rule).
+            On<ResetPlayCountStageElite.Request>(ResetPlayCountStageElite.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var record = EliteRecord(CharacterOf(account, r.characterId), r.stageCode);
+                int price = (int)DefaultValue(DefaultValueDefine.EliteStage_ResetZemCount) * (record.resetCount + 1);
+                if (record.remainPlayCount > 0) throw new Fail(PlaysLeft);
+                if (record.resetCount >= (int)DefaultValue(DefaultValueDefine.EliteStageResetPlayCount)) throw new Fail(NoResetLeft);
+                if (account.Player.moneyGameCash < price) throw new Fail(NotEnoughGems);
+                account.Player.moneyGameCash -= price;
+                record.resetCount++;
+                record.remainPlayCount = (int)DefaultValue(DefaultValueDefine.EntryLimitCount_Elite);
+                return new ResetPlayCountStageElite.Response { stageCode = r.stageCode, resetCount = record.resetCount, resetDateTime = record.resetDateTime };
+            });
+
+            // The act's repetition reward (ActRewardInfo of the elite act): the first time gems once the act is won its gem count
+            // of times, then gold for each gold count of wins; the wins it takes are spent.
+            On<RewardStageEliteInActRepetition.Request>(RewardStageEliteInActRepetition.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                var act = EliteAct(character, r.actNumber);
+                var info = World.Table("ActRewardInfo").Values.FirstOrDefault(a => a[2] == "eEliteStage" && a[3] == r.actNumber.ToString());
+                if (info == null) throw new Fail(Results.BadParameter);
+                bool first = !act.receivedFirstReward;
+                int needed = int.Parse(info[first ? 5 : 8]), amount = int.Parse(info[first ? 6 : 9]);
+                if (act.repeatCount < needed) throw new Fail(Results.NotEnoughPoint);
+                act.repeatCount -= needed;
+                act.receivedFirstReward = true;
+                if (first) account.Player.moneyGameCash += amount;
+                else character.Data.worthCore.moneyGamePlay += amount;
+                return new RewardStageEliteInActRepetition.Response { isFirstReward = first, repeatCount = act.repeatCount, rewardCount = amount };
+            });
+        }
+    }
+}
