@@ -12,6 +12,13 @@ using Stage = PelveBex.EvilOfDarkness.Define.Stage;
 
 namespace GameServer
 {
+    // The plays of the day of a mode that counts them for all its stages (weekly, rift, guardian raid).
+    public sealed class PlayCount
+    {
+        public DateTime Day;
+        public int Remain, Max, Resets;
+    }
+
     public sealed partial class Handlers
     {
         // The numbers the stage windows test for: no play left today, no reset left, a reset with plays left, too few gems.
@@ -20,6 +27,32 @@ namespace GameServer
         void AddSpecialStages()
         {
             AddElite();
+            AddWeekly();
+        }
+
+        // A mode's plays of the day: they refill each day to its DefaultValue count and its resets start again.
+        static PlayCount Today(PlayCount plays, int limitCode)
+        {
+            if (plays.Day != DateTime.Now.Date)
+            {
+                plays.Day = DateTime.Now.Date;
+                plays.Max = plays.Remain = (int)DefaultValue(limitCode);
+                plays.Resets = 0;
+            }
+            return plays;
+        }
+
+        // A mode's plays back to the day's count once they are spent, for its DefaultValue price in gems times the resets so far
+        // plus one, at most its DefaultValue count of resets a day (the windows' rule).
+        static void ResetPlays(Account account, ref int remain, ref int resets, int limitCode, int priceCode, int resetsCode)
+        {
+            int price = (int)DefaultValue(priceCode) * (resets + 1);
+            if (remain > 0) throw new Fail(PlaysLeft);
+            if (resets >= (int)DefaultValue(resetsCode)) throw new Fail(NoResetLeft);
+            if (account.Player.moneyGameCash < price) throw new Fail(NotEnoughGems);
+            account.Player.moneyGameCash -= price;
+            resets++;
+            remain = (int)DefaultValue(limitCode);
         }
 
         // A row of a stage table by its code (an unknown code is not a stage).
@@ -154,19 +187,12 @@ namespace GameServer
                     admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime, actNumber = act.actNumber, actRepeatCount = act.repeatCount };
             });
 
-            // A stage's plays back to the day's count once they are spent, for DefaultValue 1000011 gems times the resets so far
-            // plus one, at most DefaultValue 1014011 times a day (the stage information pop-up's rule).
+            // The stage information pop-up's reset of a stage's plays (the day's count for DefaultValue 1000011 gems, at most 1014011 times).
             On<ResetPlayCountStageElite.Request>(ResetPlayCountStageElite.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
                 var record = EliteRecord(CharacterOf(account, r.characterId), r.stageCode);
-                int price = (int)DefaultValue(DefaultValueDefine.EliteStage_ResetZemCount) * (record.resetCount + 1);
-                if (record.remainPlayCount > 0) throw new Fail(PlaysLeft);
-                if (record.resetCount >= (int)DefaultValue(DefaultValueDefine.EliteStageResetPlayCount)) throw new Fail(NoResetLeft);
-                if (account.Player.moneyGameCash < price) throw new Fail(NotEnoughGems);
-                account.Player.moneyGameCash -= price;
-                record.resetCount++;
-                record.remainPlayCount = (int)DefaultValue(DefaultValueDefine.EntryLimitCount_Elite);
+                ResetPlays(account, ref record.remainPlayCount, ref record.resetCount, DefaultValueDefine.EntryLimitCount_Elite, DefaultValueDefine.EliteStage_ResetZemCount, DefaultValueDefine.EliteStageResetPlayCount);
                 return new ResetPlayCountStageElite.Response { stageCode = r.stageCode, resetCount = record.resetCount, resetDateTime = record.resetDateTime };
             });
 
@@ -187,6 +213,58 @@ namespace GameServer
                 if (first) account.Player.moneyGameCash += amount;
                 else character.Data.worthCore.moneyGamePlay += amount;
                 return new RewardStageEliteInActRepetition.Response { isFirstReward = first, repeatCount = act.repeatCount, rewardCount = amount };
+            });
+        }
+
+        // The weekly stage of each day of the week (the WeeklyStage row's day and grade), DefaultValue 1007002 plays a day
+        // (EntryLimitCount_Weekly), reset for 1000009 gems at most 1014012 times.
+        void AddWeekly()
+        {
+            On<GetStageWeeklyAccomplishmentsInDay.Request>(GetStageWeeklyAccomplishmentsInDay.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var plays = Today(character.Weekly, DefaultValueDefine.EntryLimitCount_Weekly);
+                var day = World.Table("WeeklyStage").Where(w => w.Value[4] == r.dayOfWeek.ToString()).Select(w => w.Key);
+                return new GetStageWeeklyAccomplishmentsInDay.Response { accomplishments = character.WeeklyStages.Where(s => day.Contains(s.Key)).Select(s => s.Value).ToArray(),
+                    remainPlayCount = plays.Remain, playCountMax = plays.Max, resetCount = plays.Resets, resetDateTime = plays.Day };
+            });
+
+            On<EnterStageWeekly.Request>(EnterStageWeekly.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var plays = Today(character.Weekly, DefaultValueDefine.EntryLimitCount_Weekly);
+                if (plays.Remain < 1) throw new Fail(NoResetLeft);
+                EnterSpecialStage(character, r.stageCode, int.Parse(StageRow("WeeklyStage", r.stageCode)[19]));
+                plays.Remain--;
+                return new EnterStageWeekly.Response { stageCode = r.stageCode, remainPlayCount = plays.Remain, playCountMax = plays.Max, resetCount = plays.Resets,
+                    resetDateTime = plays.Day, autoUsingSequalceSkill = r.autoUsingSequalceSkill };
+            });
+
+            // The weekly result brings no entry number back (the protocol has none): the stage entered is checked.
+            On<StageResultWeekly.Request>(StageResultWeekly.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var row = StageRow("WeeklyStage", r.stageCode);
+                Worth[] worthes;
+                sbyte grade = FinishSpecialStage(character, r.stageCode, character.EnteredStageAuth, r.stageResult, r.playSeconds, int.Parse(row[8]), int.Parse(row[10]), out worthes);
+                if (grade > 0)
+                {
+                    StageWeekly record;
+                    if (!character.WeeklyStages.TryGetValue(r.stageCode, out record)) character.WeeklyStages[r.stageCode] = record = new StageWeekly { stageGrade = int.Parse(row[3]), topSecond = int.MaxValue };
+                    record.clearGrade = Math.Max(record.clearGrade, grade);
+                    record.topSecond = Math.Min(record.topSecond, r.playSeconds);
+                }
+                var w = character.Data.worthCore;
+                return new StageResultWeekly.Response { resultType = r.stageResult, clearGrade = grade, experience = grade > 0 ? int.Parse(row[8]) : 0, rewardWorthes = worthes,
+                    admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+            });
+
+            On<ResetPlayCountStageWeekly.Request>(ResetPlayCountStageWeekly.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var plays = Today(CharacterOf(account, r.characterId).Weekly, DefaultValueDefine.EntryLimitCount_Weekly);
+                ResetPlays(account, ref plays.Remain, ref plays.Resets, DefaultValueDefine.EntryLimitCount_Weekly, DefaultValueDefine.WeeklyStage_ResetZemCount, DefaultValueDefine.WeeklyStageResetPlayCount);
+                return new ResetPlayCountStageWeekly.Response { remainPlayCount = plays.Remain, playCountMax = plays.Max, resetCount = plays.Resets };
             });
         }
     }

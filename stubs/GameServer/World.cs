@@ -34,6 +34,8 @@ namespace GameServer
         public readonly Dictionary<int, StageNormal> NormalStages = new Dictionary<int, StageNormal>();
         public readonly Dictionary<int, StageElite> EliteStages = new Dictionary<int, StageElite>();
         public readonly Dictionary<sbyte, StageEliteActRecord> EliteActs = new Dictionary<sbyte, StageEliteActRecord>();
+        public readonly Dictionary<int, StageWeekly> WeeklyStages = new Dictionary<int, StageWeekly>();
+        public readonly PlayCount Weekly = new PlayCount();
         public readonly Dictionary<int, Mission> Missions = new Dictionary<int, Mission>();
         // Goods other than those of WorthCore and Player (tickets, stones...), by worth code (eEquipType).
         public readonly Dictionary<int, int> Worthes = new Dictionary<int, int>();

@@ -32,6 +32,24 @@ namespace Game.Tests
             return play;
         }
 
+        // The entrance of the lobby's waypoint of a mode, as the player's contents check opens it, and its entrance button.
+        void ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode mode)
+        {
+            IntoTheLobby();
+            var entrance = EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance;
+            entrance.SetVisible(true);
+            entrance.SetDungeonType(mode);
+            entrance.OnClickEntrance(null);
+        }
+
+        // The stage information pop-up of the stage picked, its start button.
+        void StartFromThePopup()
+        {
+            var popup = Unit<EodUIStageInformationPopup>("StageInformationPopup");
+            Assert.True(popup.Visible);
+            new EventDelegate(popup, "OnClickStart").Execute();
+        }
+
         // The dungeon waypoint's entrance opens the normal stage select; its elite button the elite window.
         EodUIEliteStageSelect TheEliteWindow()
         {
@@ -53,9 +71,7 @@ namespace Game.Tests
         {
             var elite = TheEliteWindow();
             elite.OnClickStageItem(elite.m_ObjActList[0].ActObject.GetComponent<EodUIStageAct>().actStageInfo[0]);
-            var popup = Unit<EodUIStageInformationPopup>("StageInformationPopup");
-            Assert.True(popup.Visible);
-            new EventDelegate(popup, "OnClickStart").Execute();
+            StartFromThePopup();
             var play = TheStageStarts();
             Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eEliteStage, EodSceneManager.Get.m_eInGameMode);
             Assert.IsType<PelveBex.EvilOfDarkness.Client.StageStoryElite>(play.GetStage());
@@ -72,6 +88,25 @@ namespace Game.Tests
             play.GetMyEntity().Position = checker.transform.position + Vector3.left * 3f;
             Assert.True(RunUntil(() => play.GetMap().PlayTrigger != null, 10));
             Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 1, 100));
+        }
+
+        // The weekly waypoint's entrance opens the window of the day's weekly stage (its plays of the day asked of the server); its
+        // grade's information pop-up starts it: the server takes a play, and the game-play scene runs the day's stage.
+        [Fact]
+        public void ThePlayerEntersTheDaysWeeklyStage()
+        {
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eWeeklyMissionMode);
+            EodUIWeeklyStageSelect weekly = null;
+            Assert.True(RunUntil(() => (weekly = Unit<EodUIWeeklyStageSelect>("WeeklyStageSelect")) != null && weekly.Visible));
+            Assert.Equal("0 /", weekly.labelWeeklyEntranceCount.text);
+            Assert.Equal("7", weekly.labelWeeklyEntranceMaxCount.text); // DefaultValue 1007002
+            weekly.OnClickSelectStage(weekly.m_WeeklyStageList[0].gameObject);
+            StartFromThePopup();
+            var play = TheStageStarts();
+            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eWeeklyStage, EodSceneManager.Get.m_eInGameMode);
+            Assert.Equal(401 + (int)System.DateTime.Now.DayOfWeek, play.GetStage().GetGeneralTypeCode());
+            Assert.Equal(6, (int)EodDataManager.Get.SelectedCharacter.WeeklyRemainPlayCount);
+            IntoTheTrigger(play);
         }
     }
 }
