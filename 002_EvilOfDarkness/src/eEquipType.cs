@@ -194,7 +194,6 @@ public enum eEquipType : int
 	RandomRewardItemBox,
 	RedAwakeningCoin,
 	RedGrowthCoin,
-	RiftStoneConsume,
 	Ring1,
 	Ring2,
 	RuneChip,
@@ -333,6 +332,7 @@ public enum eEquipType : int
 	Chapter_Admission = Ticket,
 	Entrance = Ticket,
 	admissionTicket = Ticket,
+	RiftStoneConsume = Ticket, // the admission the rift's entry answers (EodUIRiftStageSelect)
 	ExtraEntry = Ticket, // the admissions EodSceneManager.GetEntryCostCount counts against a stage's entry cost
 	Expendables = Consume,
 	ConsumType = Consume,

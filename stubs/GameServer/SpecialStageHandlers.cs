@@ -28,6 +28,7 @@ namespace GameServer
         {
             AddElite();
             AddWeekly();
+            AddRift();
         }
 
         // A mode's plays of the day: they refill each day to its DefaultValue count and its resets start again.
@@ -266,6 +267,90 @@ namespace GameServer
                 ResetPlays(account, ref plays.Remain, ref plays.Resets, DefaultValueDefine.EntryLimitCount_Weekly, DefaultValueDefine.WeeklyStage_ResetZemCount, DefaultValueDefine.WeeklyStageResetPlayCount);
                 return new ResetPlayCountStageWeekly.Response { remainPlayCount = plays.Remain, playCountMax = plays.Max, resetCount = plays.Resets };
             });
+        }
+
+        // The rift of the character's grade (its RiftStage rows by wave level): DefaultValue 1007003 plays a day
+        // (EntryLimitCount_Rift), reset for 1000010 gems at most 1014013 times; each wave cleared is told with the wave number
+        // the entry handed out and gets the next one; the result brings the last back and is won with a wave cleared.
+        void AddRift()
+        {
+            On<GetStageRiftAccomplishment.Request>(GetStageRiftAccomplishment.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var plays = Today(character.Rift, DefaultValueDefine.EntryLimitCount_Rift);
+                StageRift record;
+                character.RiftStages.TryGetValue(r.stageGrade, out record);
+                return new GetStageRiftAccomplishment.Response { accomplishment = record, remainPlayCount = plays.Remain, playCountMax = plays.Max,
+                    resetCount = plays.Resets, resetDateTime = plays.Day };
+            });
+
+            On<EnterStageRift.Request>(EnterStageRift.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var plays = Today(character.Rift, DefaultValueDefine.EntryLimitCount_Rift);
+                var row = StageRow("RiftStage", r.stageCode);
+                if (plays.Remain < 1) throw new Fail(Results.NotEnoughAdmission);
+                EnterSpecialStage(character, r.stageCode, int.Parse(row[21]));
+                plays.Remain--;
+                StageRift record;
+                int grade = int.Parse(row[2]);
+                if (!character.RiftStages.TryGetValue(grade, out record)) character.RiftStages[grade] = record = new StageRift { stageGrade = grade, topSecond = int.MaxValue };
+                record.waveAuthNumber = (uint)world.NextId();
+                record.nowClearedWaveIndex = -1;
+                var w = character.Data.worthCore;
+                return new EnterStageRift.Response { stageCode = r.stageCode, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime,
+                    remainPlayCount = plays.Remain, playCountMax = plays.Max, waveAuthNumber = record.waveAuthNumber, autoUsingSequalceSkill = r.autoUsingSequalceSkill };
+            });
+
+            On<ClearStageRiftWave.Request>(ClearStageRiftWave.ProtocolCode, (c, r) =>
+            {
+                var record = RiftEntered(CharacterOf(c, r), r.stageGrade, r.waveAuthNumber);
+                record.nowClearedWaveIndex = (sbyte)r.nowClearedWaveLevel;
+                record.waveAuthNumber = (uint)world.NextId();
+                return new ClearStageRiftWave.Response { waveAuthNumber = record.waveAuthNumber };
+            });
+
+            // The cleared wave's row gives the experience and gold.
+            On<StageResultRift.Request>(StageResultRift.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var record = RiftEntered(character, r.stageGrade, r.waveAuthNumber);
+                var waveRow = World.Table("RiftStage").Values.FirstOrDefault(w => w[2] == r.stageGrade.ToString() && w[3] == r.clearedWaveLevel.ToString());
+                sbyte result = (sbyte)(waveRow != null ? Stage.eResult.Win : Stage.eResult.Defeat);
+                Worth[] worthes;
+                sbyte grade = FinishSpecialStage(character, character.EnteredStageCode, character.EnteredStageAuth, result, r.playSeconds,
+                    waveRow != null ? int.Parse(waveRow[6]) : 0, waveRow != null ? int.Parse(waveRow[8]) : 0, out worthes);
+                record.waveAuthNumber = 0;
+                if (grade > 0)
+                {
+                    record.completedWaveIndex = (sbyte)Math.Max(record.completedWaveIndex, r.clearedWaveLevel);
+                    record.clearGrade = Math.Max(record.clearGrade, grade);
+                }
+                var w = character.Data.worthCore;
+                return new StageResultRift.Response { resultType = result, clearWaveLevel = r.clearedWaveLevel, clearGrade = grade, experience = grade > 0 ? int.Parse(waveRow[6]) : 0,
+                    rewardWorthes = worthes, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+            });
+
+            // A reset adds DefaultValue 1014010 keystones for every 1014009 resets (the keystones' rule of DefaultValueDefine).
+            On<ResetPlayCountStageRift.Request>(ResetPlayCountStageRift.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                var plays = Today(character.Rift, DefaultValueDefine.EntryLimitCount_Rift);
+                ResetPlays(account, ref plays.Remain, ref plays.Resets, DefaultValueDefine.EntryLimitCount_Rift, DefaultValueDefine.RiftStage_ResetZemCount, DefaultValueDefine.RiftStageResetPlayCount);
+                int stones = plays.Resets % (int)DefaultValue(DefaultValueDefine.StageRiftAdjustResetPlayCountForProvideAdditionalRiftKeyStone) == 0
+                    ? (int)DefaultValue(DefaultValueDefine.StageRiftAdditionalRiftKeyStoneCountUnitPerResetPlayCount) : 0;
+                character.Data.worthCore.riftKeystone += stones;
+                return new ResetPlayCountStageRift.Response { remainPlayCount = plays.Remain, playCountMax = plays.Max, resetCount = plays.Resets, resetDateTime = plays.Day, addRewardRiftStoneCount = stones };
+            });
+        }
+
+        // The rift entered at the grade, by the wave number last handed out.
+        static StageRift RiftEntered(Character character, int grade, uint waveAuthNumber)
+        {
+            StageRift record;
+            if (!character.RiftStages.TryGetValue(grade, out record) || record.waveAuthNumber == 0 || record.waveAuthNumber != waveAuthNumber) throw new Fail(Results.InvalidStage);
+            return record;
         }
     }
 }

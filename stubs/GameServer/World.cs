@@ -36,6 +36,8 @@ namespace GameServer
         public readonly Dictionary<sbyte, StageEliteActRecord> EliteActs = new Dictionary<sbyte, StageEliteActRecord>();
         public readonly Dictionary<int, StageWeekly> WeeklyStages = new Dictionary<int, StageWeekly>();
         public readonly PlayCount Weekly = new PlayCount();
+        public readonly Dictionary<int, StageRift> RiftStages = new Dictionary<int, StageRift>(); // by grade
+        public readonly PlayCount Rift = new PlayCount();
         public readonly Dictionary<int, Mission> Missions = new Dictionary<int, Mission>();
         // Goods other than those of WorthCore and Player (tickets, stones...), by worth code (eEquipType).
         public readonly Dictionary<int, int> Worthes = new Dictionary<int, int>();

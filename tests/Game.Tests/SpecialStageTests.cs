@@ -7,8 +7,28 @@ using Xunit;
 namespace Game.Tests
 {
     [Collection("PlayerLoop")]
-    public class SpecialStageTests : RunningClient
+    public class SpecialStageTests : RunningClient, System.IDisposable
     {
+        // The player these tests raised or changed is left to no other test: the next one starts a new player.
+        public new void Dispose()
+        {
+            base.Dispose();
+            entered = -1;
+        }
+
+        // A new player of the level the weekly, rift and transcendence stages ask for: the developer's level cheat (the server's
+        // SetupCharacterLevel) raises its character, and the lobby is entered again from the character window, which reads it.
+        void ANewPlayerOfLevel25()
+        {
+            entered = -1;
+            IntoTheLobby();
+            Ask(Ev<CheatSetupCharacterLevelEvent>(eProtocolCode.CheatSetupCharacterLevel), r => { Mine(r); r.characterLevel = 25; });
+            BackKeyAndOk<EodSceneCharacterSelect>();
+            Unit<EodUICharacterSelect>("SelectCharacter").OnStartGamePlay();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
+            Assert.Equal(25, (int)EodDataManager.Get.SelectedCharacter.Level);
+        }
+
         // A request of the selected character, filled as the windows fill theirs.
         static void Mine(PelveBex.EvilOfDarkness.Protocol.Common.ProtocolGameRequest r)
         {
@@ -35,7 +55,6 @@ namespace Game.Tests
         // The entrance of the lobby's waypoint of a mode, as the player's contents check opens it, and its entrance button.
         void ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode mode)
         {
-            IntoTheLobby();
             var entrance = EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance;
             entrance.SetVisible(true);
             entrance.SetDungeonType(mode);
@@ -95,6 +114,7 @@ namespace Game.Tests
         [Fact]
         public void ThePlayerEntersTheDaysWeeklyStage()
         {
+            ANewPlayerOfLevel25();
             ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eWeeklyMissionMode);
             EodUIWeeklyStageSelect weekly = null;
             Assert.True(RunUntil(() => (weekly = Unit<EodUIWeeklyStageSelect>("WeeklyStageSelect")) != null && weekly.Visible));
@@ -106,6 +126,37 @@ namespace Game.Tests
             Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eWeeklyStage, EodSceneManager.Get.m_eInGameMode);
             Assert.Equal(401 + (int)System.DateTime.Now.DayOfWeek, play.GetStage().GetGeneralTypeCode());
             Assert.Equal(6, (int)EodDataManager.Get.SelectedCharacter.WeeklyRemainPlayCount);
+            IntoTheTrigger(play);
+        }
+
+        // A new character (level 1) at the weekly waypoint's entrance: the weekly stage asks for level 15 (its rows' recommended
+        // level), and the entrance says so.
+        [Fact]
+        public void TheWeeklyEntranceSaysTheStageAsksForALevel()
+        {
+            entered = -1;
+            IntoTheLobby();
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eWeeklyMissionMode);
+            Assert.Equal(eStatePosition.OkMessageButton, EodStateManager.Get.GetNowState());
+            Assert.Equal("주간 던전은 15레벨부터 입장할 수 있습니다.", EodUISystemMessage.Get.messageLabel.text);
+        }
+
+        // The rift waypoint's entrance opens the rift window at the grade of the character's level (its plays of the day asked of
+        // the server); its start: the server takes a play and the entry cost and hands out the wave's number, and the game-play
+        // scene runs the rift, whose trigger brings its first wave.
+        [Fact]
+        public void ThePlayerEntersTheRift()
+        {
+            ANewPlayerOfLevel25();
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eRiftMode);
+            EodUIRiftStageSelect rift = null;
+            Assert.True(RunUntil(() => (rift = Unit<EodUIRiftStageSelect>("RiftDungeon")) != null && rift.Visible));
+            Assert.Equal(501, rift.SelectStageCode); // wave level 1: (1 + (25 - 19) * 50) / 2000 * 5 rounded up, DefaultValue 1000001 and 1000002
+            rift.OnClickStartStage();
+            var play = TheStageStarts();
+            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eRiftStage, EodSceneManager.Get.m_eInGameMode);
+            Assert.Equal(2, (int)EodDataManager.Get.SelectedCharacter.RiftRemainPlayCount); // 3 a day (DefaultValue 1007003)
+            Assert.NotEqual(0u, EodDataManager.Get.m_nowRiftDungeonWaveAuthNumber);
             IntoTheTrigger(play);
         }
     }

@@ -85,12 +85,10 @@ namespace PelveBex.EvilOfDarkness
 			Intermediate = 20, // 중간 보스
 			Boss = 30, // 보스
 			Servant = 100, // 서번트 몬스터
-			ELITE_MISSION = 101,
 			GuardianSlotC = 102,
 			GuardianSlotE = 103,
 			HD_Monster = 104,
 			LastBoss = 105,
-			NON_ELITE = 106,
 			EMG_KING = 107,
 			Hero_Monster = 108,
 			MonsterAI = 109,
@@ -102,6 +100,9 @@ namespace PelveBex.EvilOfDarkness
 			eMonsterGrade_Special = 115,
 			// names callers use for the members above
 			MONSTER_GRADE_SERVANT = Servant,
+			// the rift's monsters (EodTrigger.CreateRiftInfo: one elite, then nine others)
+			ELITE_MISSION = Elite,
+			NON_ELITE = Normal,
 			MiddleBoss = Intermediate,
 			SUMMON = MySummon,
 		}
