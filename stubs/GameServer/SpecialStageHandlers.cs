@@ -29,6 +29,7 @@ namespace GameServer
             AddElite();
             AddWeekly();
             AddRift();
+            AddTranscendence();
         }
 
         // A mode's plays of the day: they refill each day to its DefaultValue count and its resets start again.
@@ -67,7 +68,8 @@ namespace GameServer
         // The Item table's code of a worth (its equip type column), as rewards name it.
         static int WorthCode(eEquipType type)
         {
-            return World.Table("Item").First(i => i.Value[13] == type.ToString()).Key;
+            eEquipType named;
+            return World.Table("Item").First(i => Enum.TryParse(i.Value[13], out named) && named == type).Key;
         }
 
         // Entering takes the stage row's entry cost from the admission and hands out the number its result must bring back.
@@ -170,13 +172,13 @@ namespace GameServer
                 var character = CharacterOf(account, r.characterId);
                 var row = StageRow("EliteStage", r.stageCode);
                 var record = EliteRecord(character, r.stageCode);
-                int count = r.completeCount, tickets = GetWorth(account, character, (int)eEquipType.ImmediatelyClearTicket), cost = int.Parse(row[26]) * count;
+                int count = r.completeCount, tickets = GetWorth(account, character, WorthCode(eEquipType.ImmediatelyClearTicket)), cost = int.Parse(row[26]) * count;
                 if (record.clearGrade < 3 || (count != 1 && count != 5)) throw new Fail(Results.InvalidStage);
                 if (record.remainPlayCount < count) throw new Fail(AlreadyCompleteElite);
                 if (tickets < count) throw new Fail(Results.NotEnoughPoint);
                 var w = character.Data.worthCore;
                 if (w.admission < cost) throw new Fail(Results.NotEnoughAdmission);
-                SetWorth(account, character, (int)eEquipType.ImmediatelyClearTicket, tickets - count);
+                SetWorth(account, character, WorthCode(eEquipType.ImmediatelyClearTicket), tickets - count);
                 w.admission -= cost;
                 record.remainPlayCount -= count;
                 int exp = int.Parse(row[7]), gold = int.Parse(row[9]);
@@ -340,7 +342,8 @@ namespace GameServer
                 ResetPlays(account, ref plays.Remain, ref plays.Resets, DefaultValueDefine.EntryLimitCount_Rift, DefaultValueDefine.RiftStage_ResetZemCount, DefaultValueDefine.RiftStageResetPlayCount);
                 int stones = plays.Resets % (int)DefaultValue(DefaultValueDefine.StageRiftAdjustResetPlayCountForProvideAdditionalRiftKeyStone) == 0
                     ? (int)DefaultValue(DefaultValueDefine.StageRiftAdditionalRiftKeyStoneCountUnitPerResetPlayCount) : 0;
-                character.Data.worthCore.riftKeystone += stones;
+                int keystone = WorthCode(eEquipType.RiftKeystone);
+                SetWorth(account, character, keystone, GetWorth(account, character, keystone) + stones);
                 return new ResetPlayCountStageRift.Response { remainPlayCount = plays.Remain, playCountMax = plays.Max, resetCount = plays.Resets, resetDateTime = plays.Day, addRewardRiftStoneCount = stones };
             });
         }
@@ -351,6 +354,68 @@ namespace GameServer
             StageRift record;
             if (!character.RiftStages.TryGetValue(grade, out record) || record.waveAuthNumber == 0 || record.waveAuthNumber != waveAuthNumber) throw new Fail(Results.InvalidStage);
             return record;
+        }
+
+        // The transcendence alone, by its TranscendentStage rows (a grade each): entered for the row's rift stones, won within its
+        // time for the row's experience and gold; an immediate revival costs DefaultValue 1014004 gems, twice as much each time
+        // after the first (the mini info's price).
+        void AddTranscendence()
+        {
+            On<GetStageTranscendenceAccomplishment.Request>(GetStageTranscendenceAccomplishment.ProtocolCode, (c, r) =>
+            {
+                StageTranscendence record;
+                CharacterOf(c, r).TranscendenceStages.TryGetValue(r.stageGrade, out record);
+                return new GetStageTranscendenceAccomplishment.Response { accomplishment = record };
+            });
+
+            On<EnterStageTranscendence.Request>(EnterStageTranscendence.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                var row = StageRow("TranscendentStage", r.stageCode);
+                int keystone = WorthCode(eEquipType.RiftKeystone), stones = GetWorth(account, character, keystone), cost = int.Parse(row[22]);
+                if (stones < cost) throw new Fail(Results.NotEnoughAdmission);
+                SetWorth(account, character, keystone, stones - cost);
+                EnterSpecialStage(character, r.stageCode, 0);
+                StageTranscendence record;
+                int grade = int.Parse(row[2]);
+                if (!character.TranscendenceStages.TryGetValue(grade, out record)) character.TranscendenceStages[grade] = record = new StageTranscendence { stageGrade = grade, topSecond = int.MaxValue };
+                record.partyPlayMode = r.partyPlayMode;
+                record.reviveInstantlyCount = 0;
+                var w = character.Data.worthCore;
+                return new EnterStageTranscendence.Response { admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime, autoUsingSequalceSkill = r.autoUsingSequalceSkill };
+            });
+
+            // The transcendence result brings no entry number back (the client has none to send): the stage entered is checked.
+            On<StageResultTranscendence.Request>(StageResultTranscendence.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var row = StageRow("TranscendentStage", r.stageCode);
+                Worth[] worthes;
+                sbyte grade = FinishSpecialStage(character, r.stageCode, character.EnteredStageAuth, r.stageResult, r.playSeconds, int.Parse(row[5]), int.Parse(row[8]), out worthes);
+                var record = character.TranscendenceStages[int.Parse(row[2])];
+                if (grade > 0)
+                {
+                    record.clearGrade = Math.Max(record.clearGrade, grade);
+                    record.topSecond = Math.Min(record.topSecond, r.playSeconds);
+                }
+                var w = character.Data.worthCore;
+                return new StageResultTranscendence.Response { resultType = r.stageResult, clearGrade = grade, experience = grade > 0 ? int.Parse(row[5]) : 0, rewardWorthes = worthes,
+                    admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+            });
+
+            On<ReviveInStageTranscendence.Request>(ReviveInStageTranscendence.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                if (r.stageCode != character.EnteredStageCode || character.EnteredStageAuth == 0) throw new Fail(Results.InvalidStage);
+                var record = character.TranscendenceStages[int.Parse(StageRow("TranscendentStage", r.stageCode)[2])];
+                int price = (int)DefaultValue(DefaultValueDefine.TranscendentStageImmediatlyReviveGemBaseValue) << Math.Max(record.reviveInstantlyCount, 0);
+                if (account.Player.moneyGameCash < price) throw new Fail(NotEnoughGems);
+                account.Player.moneyGameCash -= price;
+                record.reviveInstantlyCount++;
+                return new ReviveInStageTranscendence.Response { reviveInstantlyCount = record.reviveInstantlyCount };
+            });
         }
     }
 }

@@ -52,6 +52,24 @@ namespace Game.Tests
             return play;
         }
 
+        // Goods made on the developer's path (the lobby's item panel, its goods tab): the item by its name, the count typed.
+        void MadeGoods(string name, int count)
+        {
+            var panel = Unit<EodUILobby>("Lobby").GetComponentInChildren<EodUICheatItemCreate>(true);
+            panel.OnClickCheatWindow();
+            var toggle = panel.transform.Find("TabOthers").GetComponent<UIToggle>();
+            toggle.value = true;
+            panel.OnToggleOthers(toggle);
+            panel.uiTable.GetComponentsInChildren<EodUICheatItemSlot>().First(s => s.labelItemName.text == name).OnClickItem();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            panel.inputItemCount.value = count.ToString();
+            panel.OnInputItemCount();
+            int code = int.Parse(panel.inputReadOnlyTypeCode.value);
+            panel.OnClickItemCreate();
+            Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.Worthes.Any(w => w.GeneralTypeCode == code && w.Count == count)));
+            panel.OnClickClose();
+        }
+
         // The entrance of the lobby's waypoint of a mode, as the player's contents check opens it, and its entrance button.
         void ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode mode)
         {
@@ -157,6 +175,25 @@ namespace Game.Tests
             Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eRiftStage, EodSceneManager.Get.m_eInGameMode);
             Assert.Equal(2, (int)EodDataManager.Get.SelectedCharacter.RiftRemainPlayCount); // 3 a day (DefaultValue 1007003)
             Assert.NotEqual(0u, EodDataManager.Get.m_nowRiftDungeonWaveAuthNumber);
+            IntoTheTrigger(play);
+        }
+
+        // The transcendence waypoint's entrance opens the transcendence window (its record asked of the server), its grades listed
+        // from the table; playing alone takes the grade's rift stone (made on the developer's path), and the game-play scene runs
+        // the transcendence, whose trigger brings its monster.
+        [Fact]
+        public void ThePlayerEntersTheTranscendenceAlone()
+        {
+            ANewPlayerOfLevel25();
+            MadeGoods("균열의 돌", 1);
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendenceMode);
+            EodUITranscendentStageSelect transcendence = null;
+            Assert.True(RunUntil(() => (transcendence = Unit<EodUITranscendentStageSelect>("TranscendentDungeon")) != null && transcendence.Visible));
+            Assert.Single(transcendence.m_TranscendentStageGradeManager.m_TranscendentStageSlotList);
+            transcendence.OnClickStartStage();
+            var play = TheStageStarts();
+            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendence, EodSceneManager.Get.m_eInGameMode);
+            Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
             IntoTheTrigger(play);
         }
     }
