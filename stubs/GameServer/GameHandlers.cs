@@ -121,24 +121,6 @@ namespace GameServer
 
         void AddGoods()
         {
-            // Gold is bought with gems: the price is taken, the gold added.
-            On<BuyGold.Request>(BuyGold.ProtocolCode, (c, r) =>
-            {
-                var account = Session(c, r);
-                var character = CharacterOf(account, r.characterId);
-                int[] product;
-                if (!GoldProducts.TryGetValue(r.productGTC, out product)) throw new Fail(Results.BadParameter);
-                if (account.Player.moneyGameCash < product[0]) throw new Fail(Results.NotEnoughPoint);
-                account.Player.moneyGameCash -= product[0];
-                character.Data.worthCore.moneyGamePlay += product[1];
-                ShopBuyCount count;
-                if (!account.ShopBuys.TryGetValue(r.productGTC, out count)) account.ShopBuys[r.productGTC] = count = new ShopBuyCount { productCode = r.productGTC };
-                count.count++;
-                count.purchasedDateTime = DateTime.Now;
-                c.Note = "gems " + account.Player.moneyGameCash + ", gold " + character.Data.worthCore.moneyGamePlay;
-                return new BuyGold.Response();
-            });
-
             // Purchases through the app store carry a receipt that only the store can confirm: answered unpaid.
             On<BuyGem.Request>(BuyGem.ProtocolCode, (c, r) => Unpaid(c, r));
             On<BuyPackage.Request>(BuyPackage.ProtocolCode, (c, r) => Unpaid(c, r));

@@ -41,6 +41,8 @@ namespace GameServer
             AddGame();
             AddMore();
             AddAchievements();
+            AddShop();
+            AddJewelry();
             AddGuilds();
             AddItems();
             AddServants();

@@ -106,7 +106,24 @@ namespace Game.Tests
 
         EodUIInvenSelectItemInfo Select(ItemInfo item) { return Inventory(item).m_InvenSelectItemInfo; }
 
+        // A press the window answers with a message (a refusal or a confirmation): the message shown, then its OK (its cancel
+        // where it offers the shop).
+        void Told(System.Action press, string message, bool cancel = false)
+        {
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            press();
+            Assert.Equal(message, EodUISystemMessage.Get.messageLabel.text);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            if (cancel) EodUISystemMessage.Get.OnCancel(); else EodUISystemMessage.Get.OnOK();
+        }
+
         static CharacterInfo Me { get { return EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID); } }
+
+        // The bag's superior weapons that a sale or decomposition of several takes (not worn, not locked).
+        static System.Collections.Generic.IEnumerable<ItemInfo> Superior()
+        {
+            return Me.ItemRack.Where(i => (int)i.Grade == 2 && !i.IsEquipCheck && !i.IsLock && i.eTargetInvenType == PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Weapon);
+        }
 
         // The server's character: its worn items and its bag.
         System.Tuple<PelveBex.EvilOfDarkness.Protocol.Common.Data.PlayerCharacter, PelveBex.EvilOfDarkness.Protocol.Common.Data.EquipmentItem[]> Server()
@@ -154,10 +171,7 @@ namespace Game.Tests
             Assert.True(info.m_SpriteBtnLockActive.activeSelf);
             Assert.False(info.m_BtnItemItemSale.activeSelf);
             Assert.True(Server().Item2.Single(i => i.itemId == axe.ID).locked);
-            info.OnClickInvenItemItemSale();
-            Assert.Equal("잠긴 아이템은 판매할 수 없습니다.", EodUISystemMessage.Get.messageLabel.text);
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            EodUISystemMessage.Get.OnOK();
+            Told(() => info.OnClickInvenItemItemSale(), "잠긴 아이템은 판매할 수 없습니다.");
 
             info.OnClickLockIcon();
             Assert.True(RunUntil(() => !axe.IsLock));
@@ -189,7 +203,7 @@ namespace Game.Tests
         }
 
         // Two superior axes (the grade slider's second grade) sold at once: the inventory's sale of several, the weapons of
-        // the second grade ticked, the reward their two prices; the server takes both. With nothing ticked, its message.
+        // the second grade ticked, the reward their prices; the server takes them. With nothing ticked, its message.
         [Fact]
         public void TwoSuperiorAxesAreSoldAtOnce()
         {
@@ -201,22 +215,19 @@ namespace Game.Tests
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             inventory.OnClickMultiSell();
             var popup = inventory.m_InvenMultiSalesPopup;
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            popup.OnClickItemSales();
-            Assert.Equal("판매할 아이템을 선택하세요.", EodUISystemMessage.Get.messageLabel.text);
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            EodUISystemMessage.Get.OnOK();
+            Told(() => popup.OnClickItemSales(), "판매할 아이템을 선택하세요.");
 
             popup.OnClickCatagoryToggles(); // the weapon category, set by the tab
             var superior = popup.m_GradeItemSlots.Single(g => g.gradeValue == 2);
             superior.toggle.value = true;
             superior.OnToggleSelect();
-            Assert.Equal("1,600", popup.m_LabelBtnItemSalesReward.text);
+            int price = 800 * Superior().Count(); // the two, and any other superior weapon in the bag
+            Assert.Equal(price.ToString("#,##0"), popup.m_LabelBtnItemSalesReward.text);
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             popup.OnClickItemSales();
             Assert.True(RunUntil(() => axes.All(a => !Me.ItemRack.Contains(a)) && inventory.m_InvenMultiSalesPopup == null));
-            Assert.Equal(gold + 1600, Me.GetWorthesItemCount(eEquipType.Gold));
-            Assert.Equal(held + 1600, Server().Item1.worthCore.moneyGamePlay);
+            Assert.Equal(gold + price, Me.GetWorthesItemCount(eEquipType.Gold));
+            Assert.Equal(held + price, Server().Item1.worthCore.moneyGamePlay);
         }
 
         // Iron ore from the developer's panel (5 of them), sold 3 from the inventory's others tab: the goods' sale pop-up,
@@ -249,11 +260,7 @@ namespace Game.Tests
             int essence = Me.FindWorthes(150000101).Count;
             var inventory = Inventory(axe);
             inventory.m_InvenSelectItemInfo.OnClickDecomposition();
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            inventory.m_InvenSelectItemInfo.m_InvenSingleDecompositionPopup.OnClickItemDecomposition();
-            Assert.Equal("+5 강화된 아이템입니다. 분해하시겠습니까?", EodUISystemMessage.Get.messageLabel.text);
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            EodUISystemMessage.Get.OnOK();
+            Told(() => inventory.m_InvenSelectItemInfo.m_InvenSingleDecompositionPopup.OnClickItemDecomposition(), "+5 강화된 아이템입니다. 분해하시겠습니까?");
             Assert.True(RunUntil(() => inventory.m_InvenWorkResultPopup != null));
             Assert.Equal(new[] { "분해 성공", "20" }, new[] { inventory.m_InvenWorkResultPopup.m_LabelResultTitle.text, inventory.m_InvenWorkResultPopup.m_ItemInfo.Count.ToString() });
             Assert.Equal(essence + 20, Me.FindWorthes(150000101).Count);
@@ -268,20 +275,17 @@ namespace Game.Tests
         {
             IntoTheLobby();
             var body = Me.ItemRack.Single(i => i.IsEquipCheck && i.EquipType == eEquipType.Body);
-            Inventory(body).m_InvenSelectItemInfo.OnClickDecomposition();
-            Assert.Equal("착용 중인 아이템은 분해할 수 없습니다.", EodUISystemMessage.Get.messageLabel.text);
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            EodUISystemMessage.Get.OnOK();
+            Told(() => Inventory(body).m_InvenSelectItemInfo.OnClickDecomposition(), "착용 중인 아이템은 분해할 수 없습니다.");
             Assert.Contains(Server().Item1.basicInfo.equippedItems, i => i.itemId == body.ID);
         }
 
         // Two superior axes decomposed at once: the inventory's decomposition of several, the second grade's weapons ticked;
-        // the server takes both for 1 essence each.
+        // the server takes them for 1 essence each.
         [Fact]
         public void TwoSuperiorAxesAreDecomposedAtOnce()
         {
             var axes = new[] { Cheat("TabWeapon", "강철 도끼", 1f), Cheat("TabWeapon", "강철 도끼", 1f) };
-            int essence = Me.FindWorthes(150000101).Count;
+            int essence = Me.FindWorthes(150000101).Count, count = Superior().Count(); // the two, and any other superior weapon in the bag
             var inventory = Inventory(axes[0]);
             EodStateManager.Get.OutState(); // the axe's pop-up closed
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
@@ -294,8 +298,8 @@ namespace Game.Tests
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             popup.OnClickItemDecomposition();
             Assert.True(RunUntil(() => inventory.m_InvenWorkResultPopup != null));
-            Assert.Equal(2, inventory.m_InvenWorkResultPopup.m_ItemInfo.Count);
-            Assert.Equal(essence + 2, Me.FindWorthes(150000101).Count);
+            Assert.Equal(count, inventory.m_InvenWorkResultPopup.m_ItemInfo.Count);
+            Assert.Equal(essence + count, Me.FindWorthes(150000101).Count);
             Assert.DoesNotContain(Server().Item2, i => axes.Any(a => a.ID == i.itemId));
             Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.InvenWorkResultPopup && !EodStateManager.Get.Delay));
             inventory.m_InvenWorkResultPopup.OnClickOK();
@@ -325,11 +329,167 @@ namespace Game.Tests
                 Assert.Equal(gold, Me.GetWorthesItemCount(eEquipType.Gold));
             }
             Assert.Equal(2, Server().Item1.detailInfo.itemInventoryExtensionGrade);
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            inventory.OnClickInventoryExtension();
-            Assert.Equal("더 이상 인벤토리를 확장할 수 없습니다.", EodUISystemMessage.Get.messageLabel.text);
+            Told(() => inventory.OnClickInventoryExtension(), "더 이상 인벤토리를 확장할 수 없습니다.");
+        }
+
+        // Two axes made at their upgrade limit (level 10) composed from the first one's pop-up: the other picked from the list
+        // of its grade and level, the confirmation, then the ItemCombine row's superior axe at level 0 in the first one's place,
+        // the other gone, for DefaultValue 1003001 x 1^2 = 1,000 gold.
+        [Fact]
+        public void TwoAxesAtTheirLimitAreComposedIntoASuperiorAxe()
+        {
+            var axes = new[] { Cheat("TabWeapon", "강철 도끼", level: 0.5f), Cheat("TabWeapon", "강철 도끼", level: 0.5f) };
+            int gold = Me.GetWorthesItemCount(eEquipType.Gold), held = Server().Item1.worthCore.moneyGamePlay;
+            var inventory = Inventory(axes[0]);
+            Assert.True(inventory.m_InvenSelectItemInfo.m_BtnItemComposition.activeSelf);
+            inventory.m_InvenSelectItemInfo.OnClickInvenItemComposition();
+            var popup = inventory.m_InvenCompositionPopup;
+            Assert.Equal("1,000", popup.m_LabelBtnCompositionCostValue.text);
+            inventory.m_CompositionItemList.Single(s => s.m_itemInfo == axes[1]).GetComponent<UIToggle>().value = true; // the other axe picked
+            Assert.True(RunUntil(() => popup.m_BtnComposition.activeSelf && !EodStateManager.Get.Delay));
+            popup.OnClickComposition();
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             EodUISystemMessage.Get.OnOK();
+            Assert.True(RunUntil(() => inventory.m_InvenWorkResultPopup != null));
+            var made = inventory.m_InvenWorkResultPopup.m_ItemInfo;
+            Assert.Equal(new[] { 151101003, 0 }, new[] { (int)made.GeneralTypeCode, (int)made.EnhanceLevel });
+            Assert.Equal(axes[0].ID, made.ID);
+            Assert.DoesNotContain(axes[1], Me.ItemRack);
+            Assert.Equal(gold - 1000, Me.GetWorthesItemCount(eEquipType.Gold));
+            Assert.Equal(held - 1000, Server().Item1.worthCore.moneyGamePlay);
+            Assert.DoesNotContain(Server().Item2, i => i.itemId == axes[1].ID);
+            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.InvenWorkResultPopup && !EodStateManager.Get.Delay));
+            inventory.m_InvenWorkResultPopup.OnClickOK();
+            EodStateManager.Get.OutState(); // the composition's list closed
+        }
+
+        // An axe at its upgrade limit promoted from its pop-up: without the 5 weapon promotion stones it needs (DefaultValue
+        // 1003003 x 2^0), its message; with 5 made on the developer's panel, it becomes its promotionItemCode, the superior axe,
+        // for the stones and 1003002 x 1^2 = 2,000 gold.
+        [Fact]
+        public void AnAxeAtItsLimitIsPromotedWithItsStones()
+        {
+            var axe = Cheat("TabWeapon", "강철 도끼", level: 0.5f);
+            var info = Select(axe);
+            info.OnClickInvenItemPromotion();
+            var popup = info.m_InvenPromotionPopup;
+            Assert.Equal(new[] { "5", "2,000" }, new[] { popup.m_LabelNeedPromotionItemValue.text, popup.m_LabelNeedGoldValue.text });
+            Told(() => popup.OnClickItemPromotion(), "승급에 필요한 재료가 부족합니다.");
+            EodStateManager.Get.OutState(); // the promotion pop-up
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodStateManager.Get.OutState(); // the axe's pop-up
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodStateManager.Get.OutState(); // the inventory
+
+            var stones = Cheat("TabOthers", "무기 승급석", count: 5);
+            int gold = Me.GetWorthesItemCount(eEquipType.Gold), held = Server().Item1.worthCore.moneyGamePlay;
+            var inventory = Inventory(axe);
+            inventory.m_InvenSelectItemInfo.OnClickInvenItemPromotion();
+            popup = inventory.m_InvenSelectItemInfo.m_InvenPromotionPopup;
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            popup.OnClickItemPromotion();
+            Assert.True(RunUntil(() => inventory.m_InvenWorkResultPopup != null));
+            var made = inventory.m_InvenWorkResultPopup.m_ItemInfo;
+            Assert.Equal(new[] { 151101003, 0 }, new[] { (int)made.GeneralTypeCode, (int)made.EnhanceLevel });
+            Assert.Equal("승급 성공", inventory.m_InvenWorkResultPopup.m_LabelResultTitle.text);
+            Assert.Equal(0, stones.Count);
+            Assert.Equal(gold - 2000, Me.GetWorthesItemCount(eEquipType.Gold));
+            Assert.Equal(held - 2000, Server().Item1.worthCore.moneyGamePlay);
+            Assert.Equal(151101003, Server().Item2.Single(i => i.itemId == axe.ID).itemCode);
+            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.InvenWorkResultPopup && !EodStateManager.Get.Delay));
+            inventory.m_InvenWorkResultPopup.OnClickOK();
+        }
+
+        // A new axe's random option (OptionItemRandom group 1) changed from its pop-up: the option picked, its description read,
+        // the change for gems refused for want of them (the RandomOptionChange row asks 100,000), then paid in gold (500): three
+        // candidates of the group's other options; one chosen takes the option's place, on the server too.
+        [Fact]
+        public void AnAxesRandomOptionIsChangedForGold()
+        {
+            var axe = Cheat("TabWeapon", "강철 도끼");
+            var option = axe.RandomOptionList.Single();
+            var info = Select(axe);
+            Assert.True(info.m_BtnOptionChange.activeSelf);
+            info.OnClickOptionChange();
+            var popup = Unit<EodUIInvenOptionChangePopup>("InvenOptionChangePopup");
+            var assigned = popup.m_UITableAssignedOption.GetComponentsInChildren<EodUIInvenOptionChangeSlot>().Single();
+            assigned.GetComponent<UIToggle>().value = true;
+            assigned.OnToggleOptionSlot();
+            popup.OnClickOptionDescription(); // the description pop-up
+            var description = Unit<EodUIInvenOptionDescriptionPopup>("InvenOptionDescriptionPopup");
+            Assert.Equal("옵션 변경 안내", description.labelTitleName.text);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            description.OnClickClose();
+            Told(() => popup.OnClickOptionChangeByGem(), "보석이 부족합니다. 상점으로 이동하시겠습니까?", cancel: true);
+
+            int gold = Me.GetWorthesItemCount(eEquipType.Gold), held = Server().Item1.worthCore.moneyGamePlay;
+            popup.OnClickOptionChangeByGold();
+            Assert.True(RunUntil(() => axe.OptionChangeNominates.Count == 3 && popup.m_btnOptionSelect.activeSelf));
+            Assert.Equal(gold - 500, Me.GetWorthesItemCount(eEquipType.Gold));
+            Assert.Equal(held - 500, Server().Item1.worthCore.moneyGamePlay);
+            var candidate = popup.m_UITableChangeOption.GetComponentsInChildren<EodUIInvenOptionChangeSlot>().First(s => s.OptionData.optionDivision != option.optionDivision);
+            candidate.GetComponent<UIToggle>().value = true;
+            candidate.OnToggleOptionSlot();
+            popup.OnClickOptionSelect();
+            Assert.True(RunUntil(() => axe.RandomOptionList.Single().optionDivision == candidate.OptionData.optionDivision));
+            Assert.Equal((float)candidate.OptionData.value, (float)axe.RandomOptionList.Single().value);
+            var server = Server().Item2.Single(i => i.itemId == axe.ID).randomOptions.Single();
+            Assert.Equal(new[] { (float)candidate.OptionData.optionDivision, (float)candidate.OptionData.value }, new[] { (float)server.divisionCode, server.value });
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            popup.OnClickClose();
+        }
+
+        // Two healing potions crafted in the lobby's craft window from 4 iron ore made on the developer's panel: the potion tab, its
+        // recipe (CraftItem row 1: 2 ore and 100 gold a potion, always made), the slider at its most, 2: the ore and 200 gold taken,
+        // 2 potions held, as the result pop-up says. With no ore left, the craft is refused with its message.
+        [Fact]
+        public void TwoHealingPotionsAreCraftedFromIronOre()
+        {
+            var ore = Cheat("TabOthers", "철광석", count: 4);
+            int potions = Me.FindWorthes(160101001)?.Count ?? 0, gold = Me.GetWorthesItemCount(eEquipType.Gold), held = Server().Item1.worthCore.moneyGamePlay;
+            Unit<EodUILobby>("Lobby").OnClickItemCraft();
+            var window = Unit<EodUIItemCraftWindow>("ItemCraftWindow");
+            window.m_potionTab.value = true;
+            window.ClickPotionTab();
+            var tab = window.m_craftToggleList.Single();
+            Assert.Equal("회복 물약", tab.m_labelButtonName.text);
+            tab.m_toggleButton.value = true;
+            tab.OnClickSlot();
+            var recipe = window.m_craftButtonList.Single();
+            recipe.m_toggleButton.value = true;
+            recipe.OnClickSlot();
+            window.m_sliderCraftItemCount.value = 1f;
+            window.SkillPointSliderControl(); // the slider's change
+            Assert.Equal(new[] { "2", "200" }, new[] { window.m_labelsliderCraftItem.text, window.m_labelMakePrice.text });
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            window.OnClickMakeItem();
+            EodUICraftItemResultPopup result = null;
+            Assert.True(RunUntil(() => (result = Unit<EodUICraftItemResultPopup>("CraftItemResultPopup")) != null && result.Visible));
+            Assert.Equal("회복 물약 2개를 만들었습니다. (2번 중 2번 성공)", result.m_labelResultCraftItemDesc.text);
+            Assert.Equal(new[] { 0, potions + 2, gold - 200 }, new[] { ore.Count, Me.FindWorthes(160101001).Count, Me.GetWorthesItemCount(eEquipType.Gold) });
+            Assert.Equal(held - 200, Server().Item1.worthCore.moneyGamePlay);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            result.OnClickCraftItemResultBack();
+
+            Told(() => window.OnClickMakeItem(), "제작에 필요한 재료가 부족합니다.");
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            window.OnClickCraftWindowBack();
+        }
+
+        // A healing potion (one made on the developer's panel) set for use from the inventory's others tab, as a stage uses it: the
+        // server keeps it as the character's potion, the pop-up offers to take it off; taken off, none is set.
+        [Fact]
+        public void AHealingPotionIsSetForUseAndTakenOff()
+        {
+            var potion = Cheat("TabOthers", "회복 물약", count: 1);
+            var info = Inventory(potion).m_InvenSelectOthersItemInfo;
+            Assert.True(info.m_btnEquipConsume.activeSelf);
+            info.OnClickEquipConsume();
+            Assert.True(RunUntil(() => potion.IsEquipCheck && info.m_btnClearConsume.activeSelf));
+            Assert.Equal(160101001, Server().Item1.basicInfo.equippedPotionGtc);
+            info.OnClickClearConsume();
+            Assert.True(RunUntil(() => !potion.IsEquipCheck && info.m_btnEquipConsume.activeSelf));
+            Assert.Equal(0, Server().Item1.basicInfo.equippedPotionGtc);
         }
     }
 }
