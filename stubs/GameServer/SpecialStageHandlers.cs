@@ -30,6 +30,7 @@ namespace GameServer
             AddWeekly();
             AddRift();
             AddTranscendence();
+            AddGuardianRaid();
         }
 
         // A mode's plays of the day: they refill each day to its DefaultValue count and its resets start again.
@@ -416,6 +417,81 @@ namespace GameServer
                 record.reviveInstantlyCount++;
                 return new ReviveInStageTranscendence.Response { reviveInstantlyCount = record.reviveInstantlyCount };
             });
+        }
+
+        // The guardian raid by its GuardianRaid rows (a grade each), with the friends and guild members the player picks (their
+        // representative characters): DefaultValue 1007004 plays a day (EntryLimitCount_GDRaid), reset for 1000015 gems at most
+        // 1014006 times; a win gives the row's experience and gold; an immediate revival costs 1014005 gems, doubled after the first.
+        void AddGuardianRaid()
+        {
+            On<GetStageGuardianRaidAccomplishment.Request>(GetStageGuardianRaidAccomplishment.ProtocolCode, (c, r) =>
+            {
+                var plays = Today(CharacterOf(c, r).GuardianRaid, DefaultValueDefine.EntryLimitCount_GDRaid);
+                return new GetStageGuardianRaidAccomplishment.Response { remainPlayCount = plays.Remain, playCountMax = plays.Max, resetCount = plays.Resets, resetDateTime = plays.Day };
+            });
+
+            On<GetStageGuardianRaidPartySquad.Request>(GetStageGuardianRaidPartySquad.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var friends = world.Accounts.Where(a => account.Friends.Contains(a.Player.userId));
+                var guild = world.Accounts.Where(a => a != account && a.Player.guildId != 0 && a.Player.guildId == account.Player.guildId);
+                return new GetStageGuardianRaidPartySquad.Response { friends = friends.Select(PartyMemberOf).ToArray(), guildMembers = guild.Select(PartyMemberOf).ToArray() };
+            });
+
+            On<EnterStageGuardianRaid.Request>(EnterStageGuardianRaid.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                var plays = Today(character.GuardianRaid, DefaultValueDefine.EntryLimitCount_GDRaid);
+                var row = StageRow("GuardianRaid", r.stageCode);
+                if (plays.Remain < 1) throw new Fail(Results.NotEnoughAdmission);
+                var members = (r.partyMembers ?? new ulong[0]).Select(id => world.Accounts.SelectMany(a => a.Characters).FirstOrDefault(m => m.Id == id)).ToArray();
+                if (members.Any(m => m == null)) throw new Fail(Results.CharacterNotFound);
+                ulong auth = EnterSpecialStage(character, r.stageCode, int.Parse(row[18]));
+                plays.Remain--;
+                character.GuardianRaidRevives = 0;
+                return new EnterStageGuardianRaid.Response { areanAsyncAuthNumber = auth, remainPlayCount = plays.Remain, playCountMax = plays.Max, resetCount = plays.Resets,
+                    resetDateTime = plays.Day, autoUsingSequalceSkill = r.autoUsingSequalceSkill, characterInfos = members.Select(m => m.Data.basicInfo).ToArray() };
+            });
+
+            // The raid's result brings no entry number back (the client sends none): the stage entered is checked.
+            On<StageResultGuardianRaid.Request>(StageResultGuardianRaid.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var row = StageRow("GuardianRaid", r.stageCode);
+                Worth[] worthes;
+                sbyte grade = FinishSpecialStage(character, r.stageCode, character.EnteredStageAuth, r.stageResult, r.playSeconds, int.Parse(row[5]), int.Parse(row[7]), out worthes);
+                var w = character.Data.worthCore;
+                return new StageResultGuardianRaid.Response { experience = grade > 0 ? int.Parse(row[5]) : 0, rewardWorthes = worthes, admission = w.admission,
+                    admissionRechargeDateTime = w.admissionRechargeDateTime };
+            });
+
+            On<ReviveInStageGuardianRaid.Request>(ReviveInStageGuardianRaid.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                if (r.stageCode != character.EnteredStageCode || character.EnteredStageAuth == 0) throw new Fail(Results.InvalidStage);
+                int price = (int)DefaultValue(DefaultValueDefine.GDRaidImmediatlyReviveGemBaseValue) << Math.Max(character.GuardianRaidRevives, 0);
+                if (account.Player.moneyGameCash < price) throw new Fail(NotEnoughGems);
+                account.Player.moneyGameCash -= price;
+                return new ReviveInStageGuardianRaid.Response { reviveInstantlyCount = ++character.GuardianRaidRevives };
+            });
+
+            On<ResetPlayCountStageGuardianRaid.Request>(ResetPlayCountStageGuardianRaid.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var plays = Today(CharacterOf(account, r.characterId).GuardianRaid, DefaultValueDefine.EntryLimitCount_GDRaid);
+                ResetPlays(account, ref plays.Remain, ref plays.Resets, DefaultValueDefine.EntryLimitCount_GDRaid, DefaultValueDefine.GDRaidStage_ResetZemCount, DefaultValueDefine.GDRaid_EntryResetCount);
+                return new ResetPlayCountStageGuardianRaid.Response { remainPlayCount = plays.Remain, playCountMax = plays.Max, resetCount = plays.Resets, resetDateTime = plays.Day };
+            });
+        }
+
+        // A friend or guild member the raid can take: the player and its representative character.
+        PartyMember PartyMemberOf(Account account)
+        {
+            var cache = world.Cache(account);
+            var character = account.Characters.FirstOrDefault(m => m.Id == cache.representativeCharacterId);
+            return new PartyMember { player = cache, characterCache = character?.Data.basicInfo, enableToJoin = character != null };
         }
     }
 }

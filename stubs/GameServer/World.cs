@@ -39,6 +39,8 @@ namespace GameServer
         public readonly Dictionary<int, StageRift> RiftStages = new Dictionary<int, StageRift>(); // by grade
         public readonly PlayCount Rift = new PlayCount();
         public readonly Dictionary<int, StageTranscendence> TranscendenceStages = new Dictionary<int, StageTranscendence>(); // by grade
+        public readonly PlayCount GuardianRaid = new PlayCount();
+        public int GuardianRaidRevives; // in the raid entered
         public readonly Dictionary<int, Mission> Missions = new Dictionary<int, Mission>();
         // Goods other than those of WorthCore and Player (tickets, stones...), by worth code (eEquipType).
         public readonly Dictionary<int, int> Worthes = new Dictionary<int, int>();

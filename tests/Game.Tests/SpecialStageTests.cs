@@ -16,17 +16,17 @@ namespace Game.Tests
             entered = -1;
         }
 
-        // A new player of the level the weekly, rift and transcendence stages ask for: the developer's level cheat (the server's
+        // A new player of the level a special stage asks for: the developer's level cheat (the server's
         // SetupCharacterLevel) raises its character, and the lobby is entered again from the character window, which reads it.
-        void ANewPlayerOfLevel25()
+        void ANewPlayerOfLevel(short level)
         {
             entered = -1;
             IntoTheLobby();
-            Ask(Ev<CheatSetupCharacterLevelEvent>(eProtocolCode.CheatSetupCharacterLevel), r => { Mine(r); r.characterLevel = 25; });
+            Ask(Ev<CheatSetupCharacterLevelEvent>(eProtocolCode.CheatSetupCharacterLevel), r => { Mine(r); r.characterLevel = level; });
             BackKeyAndOk<EodSceneCharacterSelect>();
             Unit<EodUICharacterSelect>("SelectCharacter").OnStartGamePlay();
             Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
-            Assert.Equal(25, (int)EodDataManager.Get.SelectedCharacter.Level);
+            Assert.Equal(level, (int)EodDataManager.Get.SelectedCharacter.Level);
         }
 
         // A request of the selected character, filled as the windows fill theirs.
@@ -132,7 +132,7 @@ namespace Game.Tests
         [Fact]
         public void ThePlayerEntersTheDaysWeeklyStage()
         {
-            ANewPlayerOfLevel25();
+            ANewPlayerOfLevel(25);
             ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eWeeklyMissionMode);
             EodUIWeeklyStageSelect weekly = null;
             Assert.True(RunUntil(() => (weekly = Unit<EodUIWeeklyStageSelect>("WeeklyStageSelect")) != null && weekly.Visible));
@@ -165,7 +165,7 @@ namespace Game.Tests
         [Fact]
         public void ThePlayerEntersTheRift()
         {
-            ANewPlayerOfLevel25();
+            ANewPlayerOfLevel(25);
             ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eRiftMode);
             EodUIRiftStageSelect rift = null;
             Assert.True(RunUntil(() => (rift = Unit<EodUIRiftStageSelect>("RiftDungeon")) != null && rift.Visible));
@@ -184,7 +184,7 @@ namespace Game.Tests
         [Fact]
         public void ThePlayerEntersTheTranscendenceAlone()
         {
-            ANewPlayerOfLevel25();
+            ANewPlayerOfLevel(25);
             MadeGoods("균열의 돌", 1);
             ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendenceMode);
             EodUITranscendentStageSelect transcendence = null;
@@ -195,6 +195,43 @@ namespace Game.Tests
             Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendence, EodSceneManager.Get.m_eInGameMode);
             Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
             IntoTheTrigger(play);
+        }
+
+        // Another player of level 30 (made, raised by the level cheat) who asks the player to be friends; the player accepts.
+        string AFriendOfLevel30()
+        {
+            var other = AnotherPlayer();
+            var data = Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = other.authenticationNumber);
+            Ask(Ev<CheatSetupCharacterLevelEvent>(eProtocolCode.CheatSetupCharacterLevel), r => { r.authenticationNumber = other.authenticationNumber;
+                r.characterId = data.playerCharacters[0].basicInfo.characterId; r.characterLevel = 30; });
+            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = other.authenticationNumber; r.nickname = EodDataManager.Get.Nickname; });
+            Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { Mine(r); r.friendUserId = data.player.userId; });
+            return other.nickname;
+        }
+
+        // The raid waypoint's entrance opens the guardian raid window at its first grade (the day's plays asked of the server); its
+        // team button lists the player's friends (the party squad), the friend is picked and the start takes the day's play: the
+        // game-play scene runs the raid with the friend beside the player and the raid's boss.
+        [Fact]
+        public void ThePlayerEntersTheGuardianRaidWithAFriend()
+        {
+            ANewPlayerOfLevel(30);
+            string friend = AFriendOfLevel30();
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eDungeonGuardian);
+            EodUIGuardianRaidStageSelect raid = null;
+            Assert.True(RunUntil(() => (raid = Unit<EodUIGuardianRaidStageSelect>("GuardianRaidStageSelect")) != null && raid.Visible));
+            Assert.Equal(701, raid.GeneralTypeCode);
+            raid.OnClickTeamSelect();
+            var team = Unit<EodUIGuardianRaidTeamSelectPopup>("GuardianRaidTeamSelectPopup");
+            Assert.True(RunUntil(() => team.m_listGuardianRaidTeam.Count == 1));
+            Assert.Equal(friend, team.m_listGuardianRaidTeam[0].m_userData.player.nickname);
+            team.m_listGuardianRaidTeam[0].OnClickUserSelect();
+            team.OnClickGameStart();
+            var play = TheStageStarts();
+            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.GuardianRaid, EodSceneManager.Get.m_eInGameMode);
+            Assert.Equal(0, (int)EodDataManager.Get.SelectedCharacter.GuardianRaidRemainPlayCount); // 1 a day (DefaultValue 1007004)
+            Assert.Equal(2, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Blue, EClassKind.Player));
+            Assert.Equal(1, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red));
         }
     }
 }

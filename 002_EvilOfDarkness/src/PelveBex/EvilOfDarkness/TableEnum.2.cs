@@ -240,7 +240,6 @@ namespace PelveBex.EvilOfDarkness
 			eDungeonPvPMode,
 			eGuildWarEnemyTest,
 			eIGM_Mine,
-			stageAttack,
 			AccumulationDungeon,
 			BOSS_EVNET,
 			ChallangeTranscendenceStage,
@@ -430,7 +429,8 @@ namespace PelveBex.EvilOfDarkness
 			Achievement = eEliteStage, // EodTrigger: monsters from the trigger's gen infos
 			BattleArea = eTranscendence, // EodTrigger: trigger monsters without the boss camera (the gauge brings the boss)
 			eWeeklyMissionMode = eWeeklyStage, // the weekly waypoint's entrance
-			eDungeonGuardian = stageAttack, // the raid waypoint's entrance (its guardian raid case)
+			eDungeonGuardian = GuardianRaid, // the raid waypoint's entrance
+			stageAttack = GuardianRaid, // the entrance's guardian raid case (its records asked, its entry level checked)
 		}
 		#endregion // 구역 정의
 
