@@ -49,6 +49,7 @@ public sealed class EodDataManager : MonoBehaviour
 	private int m_CraftMaterialStageMoveType = 0;
 
 	public uint m_nowRiftDungeonWaveAuthNumber = 0;
+	public ulong m_nowStageAuthNumber = 0; // the entered stage's number (EnterStageNormal), which its result brings back
     // Lobby Scene의 CharacterView 스크립트에서 정보 수집
 
     public int m_BeforeCharacterLevel = 0;

@@ -210,6 +210,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 					
 					//플레이중인 스테이지코드 설정.
 					EodDataManager.Get.CurrentSelectedStageCode = response.stageCode;
+					EodDataManager.Get.m_nowStageAuthNumber = response.stageAuthNumber;
 					
 					//스테이지 시작. 
 					EodSceneManager.Get.LoadScene(TableEnum.Type.InGameMode, TableEnum.eInGameMode.Elite);

@@ -175,6 +175,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
         // The client's own win or loss verdict is sent as a signed byte.
         request.stageResult = (sbyte) m_resultType;
         request.stageCode = stage.GetGeneralTypeCode();
+        request.stageAuthNumber = EodDataManager.Get.m_nowStageAuthNumber;
         // Play time is rounded up to whole seconds, so 12.1 seconds is sent as 13.
         request.playSeconds = (int) Math.Ceiling(GamePlayTime);
     }

@@ -528,6 +528,7 @@ public sealed class EodUIEliteStageSelect : EodUIBase
           }
         }
         EodDataManager.Get.CurrentSelectedStageCode = this.m_SelectStageGeneralTypeCode;
+        EodDataManager.Get.m_nowStageAuthNumber = response.stageAuthNumber;
         this.OnClose();
         EodSceneManager.Get.LoadScene(PelveBex.EvilOfDarkness.TableEnum.Type.GamePlay, eInGameMode.eEliteStage);
         break;
