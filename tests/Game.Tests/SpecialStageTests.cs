@@ -101,15 +101,36 @@ namespace Game.Tests
             return elite;
         }
 
+        // The elite window's first stage and its information pop-up.
+        EodUIStageInformationPopup TheFirstElitesPopup()
+        {
+            var elite = TheEliteWindow();
+            elite.OnClickStageItem(elite.m_ObjActList[0].ActObject.GetComponent<EodUIStageAct>().actStageInfo[0]);
+            return Unit<EodUIStageInformationPopup>("StageInformationPopup");
+        }
+
+        EodSceneGamePlay IntoTheFirstEliteStage()
+        {
+            TheFirstElitesPopup();
+            StartFromThePopup();
+            return TheStageStarts();
+        }
+
+        // The pause button's give-up and its confirmation: back to the lobby, no result sent.
+        void GiveUp()
+        {
+            var pause = Unit<EodUIGamePause>("GamePause");
+            pause.OnGiveUp();
+            pause.OnConfirm();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
+        }
+
         // The elite window's first stage, its information pop-up and its start: the server takes a play of the day and the
         // stage's entry cost, and the game-play scene runs the elite stage with the trigger's monster.
         [Fact]
         public void ThePlayerEntersTheFirstEliteStage()
         {
-            var elite = TheEliteWindow();
-            elite.OnClickStageItem(elite.m_ObjActList[0].ActObject.GetComponent<EodUIStageAct>().actStageInfo[0]);
-            StartFromThePopup();
-            var play = TheStageStarts();
+            var play = IntoTheFirstEliteStage();
             Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eEliteStage, EodSceneManager.Get.m_eInGameMode);
             Assert.IsType<PelveBex.EvilOfDarkness.Client.StageStoryElite>(play.GetStage());
             Assert.Equal(2, ServersElite().accomplishments.Single().remainPlayCount); // 3 a day (DefaultValue 1007001)
@@ -125,6 +146,44 @@ namespace Game.Tests
             play.GetMyEntity().Position = checker.transform.position + Vector3.left * 3f;
             Assert.True(RunUntil(() => play.GetMap().PlayTrigger != null, 10));
             Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 1, 100));
+        }
+
+        // The day's three plays of the first elite stage spent (entered and given up), a fourth start is refused; the information
+        // pop-up's reset button and its confirmation: the server gives the day's plays back for 50 gems (DefaultValue 1000011 for
+        // the first reset), and the stage starts again.
+        [Fact]
+        public void ThePlayerResetsTheEliteStagesPlaysOfTheDay()
+        {
+            entered = -1;
+            for (int i = 0; i < 3; i++)
+            {
+                IntoTheFirstEliteStage();
+                GiveUp();
+            }
+            var popup = TheFirstElitesPopup();
+            Assert.Equal(0, EodDataManager.Get.SelectedCharacter.FindEliteStage(1, 1).remainPlayCount);
+            StartFromThePopup();
+            Assert.Equal("오늘 입장할 수 있는 횟수를 모두 사용했습니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodStateManager.Get.OutState();
+            popup.OnClickEliteStageInitButton();
+            popup.m_eliteStageInitLimitCountPopup.OnClickInitEntranceCountOk();
+            Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.FindEliteStage(1, 1).remainPlayCount == 3));
+            var record = ServersElite().accomplishments.Single();
+            Assert.Equal(3, record.remainPlayCount);
+            Assert.Equal(1, record.resetCount);
+            Assert.Equal(950, EodDataManager.Get.GameCashMoney);
+            StartFromThePopup();
+            TheStageStarts();
+        }
+
+        // A reset of the first elite stage's plays while plays are left: the pop-up says so.
+        [Fact]
+        public void TheEliteResetSaysPlaysAreLeft()
+        {
+            entered = -1;
+            TheFirstElitesPopup().OnClickEliteStageInitButton();
+            Assert.Equal("입장 횟수가 남아 있어 초기화할 수 없습니다.", EodUISystemMessage.Get.messageLabel.text);
         }
 
         // The weekly waypoint's entrance opens the window of the day's weekly stage (its plays of the day asked of the server); its
