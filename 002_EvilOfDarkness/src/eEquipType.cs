@@ -171,7 +171,6 @@ public enum eEquipType : int
 	IceCoffinGem,
 	IncreaseTicket,
 	Intellectual_Rune,
-	ItemGemCrystal,
 	ItemLogicWorthesPailGuardianLevel,
 	MagicRuneStone,
 	NecklaceArmor,
@@ -321,6 +320,7 @@ public enum eEquipType : int
 	Diamond = Gem,
 	E_EquipType_Gem = Gem,
 	gem = Gem,
+	ItemGemCrystal = Gem, // the gems the guardian raid's play-count reset costs (DefaultValue 1000015, GDRaidStage_ResetZemCount)
 	Skill37 = Gem, // the skill points' price (BuySkillPoint answers the gems left) and the monthly package's daily reward
 	AdmissionTicket = Ticket,
 	TICKET = Ticket,

@@ -218,6 +218,45 @@ namespace Game.Tests
             Assert.Equal("주간 던전은 15레벨부터 입장할 수 있습니다.", EodUISystemMessage.Get.messageLabel.text);
         }
 
+        EodUIRiftStageSelect TheRiftWindow()
+        {
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eRiftMode);
+            EodUIRiftStageSelect rift = null;
+            Assert.True(RunUntil(() => (rift = Unit<EodUIRiftStageSelect>("RiftDungeon")) != null && rift.Visible));
+            return rift;
+        }
+
+        // The rift's three plays of the day spent (entered and given up): the window's reset button and its confirmation give them
+        // back for 50 gems (DefaultValue 1000010) and the reset's 5 rift stones (1014010 for each 1014009 resets).
+        [Fact]
+        public void ThePlayerResetsTheRiftsPlaysOfTheDay()
+        {
+            ANewPlayerOfLevel(25);
+            for (int i = 0; i < 3; i++)
+            {
+                TheRiftWindow().OnClickStartStage();
+                TheStageStarts();
+                GiveUp();
+            }
+            var rift = TheRiftWindow();
+            Assert.Equal(0, (int)EodDataManager.Get.SelectedCharacter.RiftRemainPlayCount);
+            rift.OnClickInitialize();
+            rift.OnClickInitEntranceCountOk();
+            Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.RiftRemainPlayCount == 3));
+            Assert.Equal(950, EodDataManager.Get.GameCashMoney);
+            Assert.Equal(5, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
+        }
+
+        // A new character (level 1) at the rift waypoint's entrance: the rift asks for level 25, and the entrance says so.
+        [Fact]
+        public void TheRiftEntranceSaysTheRiftAsksForALevel()
+        {
+            entered = -1;
+            IntoTheLobby();
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eRiftMode);
+            Assert.Equal("균열 던전은 25레벨부터 입장할 수 있습니다.", EodUISystemMessage.Get.messageLabel.text);
+        }
+
         // The rift waypoint's entrance opens the rift window at the grade of the character's level (its plays of the day asked of
         // the server); its start: the server takes a play and the entry cost and hands out the wave's number, and the game-play
         // scene runs the rift, whose trigger brings its first wave.
@@ -225,9 +264,7 @@ namespace Game.Tests
         public void ThePlayerEntersTheRift()
         {
             ANewPlayerOfLevel(25);
-            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eRiftMode);
-            EodUIRiftStageSelect rift = null;
-            Assert.True(RunUntil(() => (rift = Unit<EodUIRiftStageSelect>("RiftDungeon")) != null && rift.Visible));
+            var rift = TheRiftWindow();
             Assert.Equal(501, rift.SelectStageCode); // wave level 1: (1 + (25 - 19) * 50) / 2000 * 5 rounded up, DefaultValue 1000001 and 1000002
             rift.OnClickStartStage();
             var play = TheStageStarts();
@@ -254,6 +291,18 @@ namespace Game.Tests
             Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendence, EodSceneManager.Get.m_eInGameMode);
             Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
             IntoTheTrigger(play);
+        }
+
+        // Playing the transcendence alone without a rift stone: the window says the stones are too few.
+        [Fact]
+        public void TheTranscendenceSaysRiftStonesAreTooFew()
+        {
+            ANewPlayerOfLevel(25);
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendenceMode);
+            EodUITranscendentStageSelect transcendence = null;
+            Assert.True(RunUntil(() => (transcendence = Unit<EodUITranscendentStageSelect>("TranscendentDungeon")) != null && transcendence.Visible));
+            transcendence.OnClickStartStage();
+            Assert.Equal("균열의 돌이 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
         }
 
         // Another player of level 30 (made, raised by the level cheat) who asks the player to be friends; the player accepts.
@@ -291,6 +340,54 @@ namespace Game.Tests
             Assert.Equal(0, (int)EodDataManager.Get.SelectedCharacter.GuardianRaidRemainPlayCount); // 1 a day (DefaultValue 1007004)
             Assert.Equal(2, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Blue, EClassKind.Player));
             Assert.Equal(1, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red));
+        }
+
+        // The raid window of a level-30 player (the raid's level) through the raid waypoint's entrance.
+        EodUIGuardianRaidStageSelect TheRaidWindow()
+        {
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eDungeonGuardian);
+            EodUIGuardianRaidStageSelect raid = null;
+            Assert.True(RunUntil(() => (raid = Unit<EodUIGuardianRaidStageSelect>("GuardianRaidStageSelect")) != null && raid.Visible));
+            return raid;
+        }
+
+        // The raid's one play of the day spent (alone, given up): the team pop-up's start says no play is left; the raid window's
+        // reset button and its confirmation give it back for 50 gems (DefaultValue 1000015).
+        [Fact]
+        public void ThePlayerResetsTheGuardianRaidsPlayOfTheDay()
+        {
+            ANewPlayerOfLevel(30);
+            TheRaidWindow().OnClickTeamSelect();
+            Unit<EodUIGuardianRaidTeamSelectPopup>("GuardianRaidTeamSelectPopup").OnClickGameStart();
+            TheStageStarts();
+            GiveUp();
+            var raid = TheRaidWindow();
+            raid.OnClickTeamSelect();
+            Unit<EodUIGuardianRaidTeamSelectPopup>("GuardianRaidTeamSelectPopup").OnClickGameStart();
+            Assert.Equal("오늘 입장할 수 있는 횟수를 모두 사용했습니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodStateManager.Get.OutState();
+            EodStateManager.Get.OutState();
+            raid.OnClickInitEntranceCount();
+            raid.OnClickInitEntranceCountOk();
+            Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.GuardianRaidRemainPlayCount == 1));
+            Assert.Equal(950, EodDataManager.Get.GameCashMoney);
+        }
+
+        // A friend below the raid's level 30 picked in the team pop-up: the slot says the raid asks for that level.
+        [Fact]
+        public void TheRaidsTeamSaysAFriendIsBelowItsLevel()
+        {
+            ANewPlayerOfLevel(30);
+            var other = AnotherPlayer();
+            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = other.authenticationNumber; r.nickname = EodDataManager.Get.Nickname; });
+            Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { Mine(r); r.friendUserId = Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), q => q.authenticationNumber = other.authenticationNumber).player.userId; });
+            TheRaidWindow().OnClickTeamSelect();
+            var team = Unit<EodUIGuardianRaidTeamSelectPopup>("GuardianRaidTeamSelectPopup");
+            Assert.True(RunUntil(() => team.m_listGuardianRaidTeam.Count == 1));
+            team.m_listGuardianRaidTeam[0].OnClickUserSelect();
+            Assert.Equal("30레벨 이상의 친구만 함께할 수 있습니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Empty(team.m_listSelectPartyMemberData);
         }
     }
 }
