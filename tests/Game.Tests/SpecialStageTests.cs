@@ -192,9 +192,7 @@ namespace Game.Tests
         public void ThePlayerEntersTheDaysWeeklyStage()
         {
             ANewPlayerOfLevel(25);
-            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eWeeklyMissionMode);
-            EodUIWeeklyStageSelect weekly = null;
-            Assert.True(RunUntil(() => (weekly = Unit<EodUIWeeklyStageSelect>("WeeklyStageSelect")) != null && weekly.Visible));
+            var weekly = TheWeeklyWindow();
             Assert.Equal("0 /", weekly.labelWeeklyEntranceCount.text);
             Assert.Equal("7", weekly.labelWeeklyEntranceMaxCount.text); // DefaultValue 1007002
             weekly.OnClickSelectStage(weekly.m_WeeklyStageList[0].gameObject);
@@ -204,6 +202,37 @@ namespace Game.Tests
             Assert.Equal(401 + (int)System.DateTime.Now.DayOfWeek, play.GetStage().GetGeneralTypeCode());
             Assert.Equal(6, (int)EodDataManager.Get.SelectedCharacter.WeeklyRemainPlayCount);
             IntoTheTrigger(play);
+        }
+
+        EodUIWeeklyStageSelect TheWeeklyWindow()
+        {
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eWeeklyMissionMode);
+            EodUIWeeklyStageSelect weekly = null;
+            Assert.True(RunUntil(() => (weekly = Unit<EodUIWeeklyStageSelect>("WeeklyStageSelect")) != null && weekly.Visible));
+            return weekly;
+        }
+
+        // The weekly stage's seven plays of the day spent (entered and given up): the window's reset button and its confirmation
+        // give them back for 50 gems (DefaultValue 1000009).
+        [Fact]
+        public void ThePlayerResetsTheWeeklyPlaysOfTheDay()
+        {
+            ANewPlayerOfLevel(25);
+            for (int i = 0; i < 7; i++)
+            {
+                var days = TheWeeklyWindow();
+                days.OnClickSelectStage(days.m_WeeklyStageList[0].gameObject);
+                StartFromThePopup();
+                TheStageStarts();
+                GiveUp();
+            }
+            var weekly = TheWeeklyWindow();
+            Assert.Equal("7 /", weekly.labelWeeklyEntranceCount.text);
+            weekly.OnClickInitializeEntranceCount();
+            weekly.OnClickEntranceGountInitOK();
+            Assert.True(RunUntil(() => weekly.labelWeeklyEntranceCount.text == "0 /"));
+            Assert.Equal(1, (int)EodDataManager.Get.SelectedCharacter.WeeklyResetCount);
+            Assert.Equal(950, EodDataManager.Get.GameCashMoney);
         }
 
         // A new character (level 1) at the weekly waypoint's entrance: the weekly stage asks for level 15 (its rows' recommended
