@@ -41,12 +41,14 @@ namespace GameServer
             AddGame();
             AddMore();
             AddAchievements();
+            AddQuests();
             AddShop();
             AddJewelry();
             AddGuilds();
             AddItems();
             AddServants();
             AddSpecialStages();
+            AddStageJobs();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)

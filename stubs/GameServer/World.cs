@@ -24,6 +24,7 @@ namespace GameServer
         public readonly Dictionary<ulong, DateTime> TrophySent = new Dictionary<ulong, DateTime>();
         public readonly HashSet<DateTime> AttendanceDays = new HashSet<DateTime>();
         public bool AttendanceRewardOpen;
+        public DateTime ContinueRewardDay;
         public readonly HashSet<ulong> GuildRequests = new HashSet<ulong>(); // the guilds the player asked to join
     }
 
@@ -42,6 +43,7 @@ namespace GameServer
         public readonly PlayCount GuardianRaid = new PlayCount();
         public int GuardianRaidRevives; // in the raid entered
         public readonly Dictionary<int, Mission> Missions = new Dictionary<int, Mission>();
+        public readonly Dictionary<int, DateTime> MissionsCompleted = new Dictionary<int, DateTime>();
         // Goods other than those of WorthCore and Player (tickets, stones...), by worth code (eEquipType).
         public readonly Dictionary<int, int> Worthes = new Dictionary<int, int>();
         public readonly List<Skill> Skills = new List<Skill>();
@@ -50,6 +52,7 @@ namespace GameServer
         public readonly List<GuardianStone> GuardianStones = new List<GuardianStone>();
         public readonly List<AvatarItem> AvatarItems = new List<AvatarItem>();
         public readonly List<Achievement> Achievements = new List<Achievement>();
+        public readonly HashSet<int> Tutorials = new HashSet<int>();
         public Quest LastQuest;
         public int EnteredStageCode;
         public ulong EnteredStageAuth;

@@ -214,7 +214,6 @@ namespace PelveBex.EvilOfDarkness
 			GuildRaid,
 			Lobby,
 			Sharuan,
-			Town,
 			Cathedral,
 			GuildBattleTraining,
 			GuildMaster,
@@ -415,6 +414,7 @@ namespace PelveBex.EvilOfDarkness
 			OccupationWar = E_OCCUPATION_WAR,
 			guildraid = GuildRaid,
 			LobbyMode = Lobby,
+			Town = Lobby, // the lobby's town: the quests run there, the lobby scene is loaded in Lobby mode
 			TOWN = Town,
 			tutorial = eIGM_tutorial,
 			WorldBoss = eWorldBossStage,
@@ -666,8 +666,9 @@ namespace PelveBex.EvilOfDarkness
 		{
 			Creator = 0,
 			NearestTarget = 1,
-			KnockBackDir = 2,
-			Target = 3,
+			// the names EodProjectile places a projectile by (at its creator; at the nearest target)
+			KnockBackDir = Creator,
+			Target = NearestTarget,
 		}
 
 		#endregion // 스킬
