@@ -116,6 +116,28 @@ namespace Game.Tests
             return TheStageStarts();
         }
 
+        // The player in the map's trigger and the attack button held until its monsters are dead; the clear sends the mode's result,
+        // and the clear effect and then the result window show what the server gave.
+        EodUIStageClearResult ClearTheTrigger(EodSceneGamePlay play)
+        {
+            IntoTheTrigger(play);
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            buttons.OnPressedBaseAttackButton();
+            Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 0));
+            buttons.OnReleaseBaseAttackButton();
+            EodUIStageClearResult window = null;
+            Assert.True(RunUntil(() => (window = Unit<EodUIStageClearResult>("StageClearResult")) != null && window.Visible));
+            return window;
+        }
+
+        // The result window's confirm button, once its count-up is done: back to the lobby.
+        void ConfirmTheResult(EodUIStageClearResult window)
+        {
+            Assert.True(RunUntil(() => window.m_BtnGotoTown.GetComponent<BoxCollider>().enabled));
+            window.OnClickConfirm();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
+        }
+
         // The pause button's give-up and its confirmation: back to the lobby, no result sent.
         void GiveUp()
         {
@@ -146,6 +168,24 @@ namespace Game.Tests
             play.GetMyEntity().Position = checker.transform.position + Vector3.left * 3f;
             Assert.True(RunUntil(() => play.GetMap().PlayTrigger != null, 10));
             Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 1, 100));
+        }
+
+        // The first elite stage fought to its clear: the result brings back the entry's number, the server grades it (three stars
+        // within a minute) and gives the row's 20 experience and 200 gold, which the result window shows; back to the lobby.
+        [Fact]
+        public void ThePlayerClearsTheFirstEliteStage()
+        {
+            entered = -1;
+            var play = IntoTheFirstEliteStage();
+            var window = ClearTheTrigger(play);
+            Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
+            Assert.Equal(20, window.m_stageExp);
+            Assert.Equal(200, window.m_stageGold);
+            Assert.Equal(3, window.m_starGrade);
+            ConfirmTheResult(window);
+            var record = ServersElite();
+            Assert.Equal(3, record.accomplishments.Single().clearGrade);
+            Assert.Equal(1, record.actRecordElite.repeatCount);
         }
 
         // The day's three plays of the first elite stage spent (entered and given up), a fourth start is refused; the information
@@ -210,6 +250,23 @@ namespace Game.Tests
             EodUIWeeklyStageSelect weekly = null;
             Assert.True(RunUntil(() => (weekly = Unit<EodUIWeeklyStageSelect>("WeeklyStageSelect")) != null && weekly.Visible));
             return weekly;
+        }
+
+        // The day's weekly stage fought to its clear: the server grades it and gives the row's 30 experience and 300 gold, which the
+        // result window shows; back to the lobby, the weekly window counts the play.
+        [Fact]
+        public void ThePlayerClearsTheDaysWeeklyStage()
+        {
+            ANewPlayerOfLevel(25);
+            var weekly = TheWeeklyWindow();
+            weekly.OnClickSelectStage(weekly.m_WeeklyStageList[0].gameObject);
+            StartFromThePopup();
+            var window = ClearTheTrigger(TheStageStarts());
+            Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
+            Assert.Equal(30, window.m_stageExp);
+            Assert.Equal(300, window.m_stageGold);
+            ConfirmTheResult(window);
+            Assert.Equal("1 /", TheWeeklyWindow().labelWeeklyEntranceCount.text);
         }
 
         // The weekly stage's seven plays of the day spent (entered and given up): the window's reset button and its confirmation

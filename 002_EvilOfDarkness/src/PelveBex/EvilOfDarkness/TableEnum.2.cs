@@ -221,7 +221,6 @@ namespace PelveBex.EvilOfDarkness
 			PK_MP,
 			QuestDefence,
 			Survival,
-			Underground,
 			ArenaSync,
 			BOSSRAID_MODE,
 			DARKTEMPLE_2F_MODE,
@@ -243,7 +242,6 @@ namespace PelveBex.EvilOfDarkness
 			BOSS_EVNET,
 			ChallangeTranscendenceStage,
 			ChallengeWeekStage,
-			Crevice,
 			DefenceStage,
 			Dungeon_Total_Boss,
 			EIGM_BOSS,
@@ -255,7 +253,6 @@ namespace PelveBex.EvilOfDarkness
 			GameMode_1vs1_AI,
 			GameMode_3vs3,
 			GuardianDefence,
-			GuardianStone,
 			GuildOccupationWar,
 			Hit,
 			HolyLand,
@@ -430,6 +427,11 @@ namespace PelveBex.EvilOfDarkness
 			BattleArea = eTranscendence, // EodTrigger: trigger monsters without the boss camera (the gauge brings the boss)
 			eWeeklyMissionMode = eWeeklyStage, // the weekly waypoint's entrance
 			eDungeonGuardian = GuardianRaid, // the raid waypoint's entrance
+			// the clearing modes of EodEntityCombatComponent (the last kill starts ClearingStart) besides the normal stage, the
+			// transcendence and the guardian raid: the rift (its name), the elite and the weekly stage
+			Crevice = eRiftStage,
+			Underground = eEliteStage,
+			GuardianStone = eWeeklyStage,
 			stageAttack = GuardianRaid, // the entrance's guardian raid case (its records asked, its entry level checked)
 		}
 		#endregion // 구역 정의
