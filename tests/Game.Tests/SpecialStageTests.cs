@@ -312,6 +312,32 @@ namespace Game.Tests
             return rift;
         }
 
+        // The rift fought through its five waves: the player steps into the trigger, each wave's twenty monsters come and fall under
+        // the held attack button, the server hands out the next wave's number, the trigger is armed again; after the last the
+        // result brings the fifth wave back, and the result window shows the wave's row's experience and gold.
+        [Fact]
+        public void ThePlayerFightsTheRiftsFiveWavesToItsResult()
+        {
+            ANewPlayerOfLevel(25);
+            TheRiftWindow().OnClickStartStage();
+            var play = TheStageStarts();
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            for (int wave = 1; wave <= 5; wave++)
+            {
+                EodTriggerChecker checker = null;
+                Assert.True(RunUntil(() => (checker = Object.FindObjectOfType<EodTriggerChecker>()) != null, 8000));
+                play.GetMyEntity().Position = checker.transform.position + Vector3.left * 3f;
+                Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) > 0, 200));
+                buttons.OnPressedBaseAttackButton();
+                Assert.True(RunUntil(() => play.GetAddWave() == wave, 20000));
+                buttons.OnReleaseBaseAttackButton();
+            }
+            EodUIStageClearResult window = null;
+            Assert.True(RunUntil(() => (window = Unit<EodUIStageClearResult>("StageClearResult")) != null && window.Visible, 8000));
+            Assert.Equal(40, window.m_stageExp);
+            Assert.Equal(400, window.m_stageGold);
+        }
+
         // The rift's three plays of the day spent (entered and given up): the window's reset button and its confirmation give them
         // back for 50 gems (DefaultValue 1000010) and the reset's 5 rift stones (1014010 for each 1014009 resets).
         [Fact]
