@@ -395,14 +395,39 @@ namespace GameServer
                 Worth[] worthes;
                 sbyte grade = FinishSpecialStage(character, r.stageCode, character.EnteredStageAuth, r.stageResult, r.playSeconds, int.Parse(row[5]), int.Parse(row[8]), out worthes);
                 var record = character.TranscendenceStages[int.Parse(row[2])];
+                var stones = new List<GuardianStone>();
                 if (grade > 0)
                 {
+                    // The first clear gives the row's first reward, a guardian stone the character has not; each win lets the
+                    // guardian stone upgrade pop-up try DefaultValue 1000012 (TranscendentStage_GDStoneUpgradeCount) upgrades.
+                    int first = int.Parse(row[16]);
+                    if (record.clearGrade == 0 && first != 0 && !character.GuardianStones.Any(g => g.typeCode == first))
+                        stones.Add(new GuardianStone { typeCode = first, equipSlotIndex = -1 });
+                    character.GuardianStones.AddRange(stones);
+                    character.GuardianStoneUpgrades = (int)DefaultValue(DefaultValueDefine.TranscendentStage_GDStoneUpgradeCount);
                     record.clearGrade = Math.Max(record.clearGrade, grade);
                     record.topSecond = Math.Min(record.topSecond, r.playSeconds);
                 }
                 var w = character.Data.worthCore;
                 return new StageResultTranscendence.Response { resultType = r.stageResult, clearGrade = grade, experience = grade > 0 ? int.Parse(row[5]) : 0, rewardWorthes = worthes,
-                    admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+                    rewardGuardianStones = stones.ToArray(), admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+            });
+
+            // An upgrade after a won transcendence succeeds at the GDStoneUpgrade row's rate for the stone's level against the
+            // stage's grade (the pop-up's GetGuardianStoneUpgradeRateValue: the difference grade - 1 - level, at most 4, below -4
+            // the row of -5).
+            On<EnhanceGuardianStone.Request>(EnhanceGuardianStone.ProtocolCode, (c, r) =>
+            {
+                var character = CharacterOf(c, r);
+                var stone = character.GuardianStones.FirstOrDefault(g => g.typeCode == r.guardianStoneCode);
+                if (stone == null) throw new Fail(Results.ItemNotFound);
+                if (character.GuardianStoneUpgrades < 1) throw new Fail(Results.NotEnoughPoint);
+                character.GuardianStoneUpgrades--;
+                int step = int.Parse(StageRow("TranscendentStage", r.transcendenceStageCode)[2]) - 1 - stone.level;
+                step = step > 4 ? 4 : step < -4 ? -5 : step;
+                var rate = World.Table("GDStoneUpgrade").Values.FirstOrDefault(u => float.Parse(u[1], System.Globalization.CultureInfo.InvariantCulture) == step);
+                if (rate != null && stageRandom.NextDouble() * 100 < double.Parse(rate[3], System.Globalization.CultureInfo.InvariantCulture)) stone.level++;
+                return new EnhanceGuardianStone.Response { targetGuardianStone = stone.typeCode, enhanceLevel = stone.level };
             });
 
             On<ReviveInStageTranscendence.Request>(ReviveInStageTranscendence.ProtocolCode, (c, r) =>

@@ -40,6 +40,7 @@ namespace GameServer
         public readonly Dictionary<int, StageRift> RiftStages = new Dictionary<int, StageRift>(); // by grade
         public readonly PlayCount Rift = new PlayCount();
         public readonly Dictionary<int, StageTranscendence> TranscendenceStages = new Dictionary<int, StageTranscendence>(); // by grade
+        public int GuardianStoneUpgrades; // the guardian stone upgrades a won transcendence leaves
         public readonly PlayCount GuardianRaid = new PlayCount();
         public int GuardianRaidRevives; // in the raid entered
         public readonly Dictionary<int, Mission> Missions = new Dictionary<int, Mission>();

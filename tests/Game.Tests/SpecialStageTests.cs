@@ -120,11 +120,21 @@ namespace Game.Tests
         // and the clear effect and then the result window show what the server gave.
         EodUIStageClearResult ClearTheTrigger(EodSceneGamePlay play)
         {
+            FightTheTrigger(play);
+            return TheResultWindow();
+        }
+
+        void FightTheTrigger(EodSceneGamePlay play)
+        {
             IntoTheTrigger(play);
             var buttons = Unit<EodUIGameButtons>("GameButtons");
             buttons.OnPressedBaseAttackButton();
             Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 0));
             buttons.OnReleaseBaseAttackButton();
+        }
+
+        EodUIStageClearResult TheResultWindow()
+        {
             EodUIStageClearResult window = null;
             Assert.True(RunUntil(() => (window = Unit<EodUIStageClearResult>("StageClearResult")) != null && window.Visible));
             return window;
@@ -403,6 +413,35 @@ namespace Game.Tests
             Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendence, EodSceneManager.Get.m_eInGameMode);
             Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
             IntoTheTrigger(play);
+        }
+
+        // The transcendence alone fought to its result: the trigger's monster killed fills the monster gauge (the row's
+        // bossSpawnHpAmount), the boss comes (BossAppear) and falls; the first clear gives the row's first reward, a guardian stone
+        // (its reward pop-up), and the upgrade pop-up upgrades it at the GDStoneUpgrade row's rate (EnhanceGuardianStone); then
+        // the result window shows the row's 50 experience and 500 gold.
+        [Fact]
+        public void ThePlayerFightsTheTranscendencesBossGetsAGuardianStoneAndUpgradesIt()
+        {
+            ANewPlayerOfLevel(25);
+            MadeGoods("균열의 돌", 1);
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendenceMode);
+            EodUITranscendentStageSelect transcendence = null;
+            Assert.True(RunUntil(() => (transcendence = Unit<EodUITranscendentStageSelect>("TranscendentDungeon")) != null && transcendence.Visible));
+            transcendence.OnClickStartStage();
+            var play = TheStageStarts();
+            FightTheTrigger(play);
+            Assert.Equal(100f, play.MonsterGage); // the gauge filled: the boss came
+            EodUIGuardianStoneUpgradePopup upgrade = null;
+            Assert.True(RunUntil(() => (upgrade = Unit<EodUIGuardianStoneUpgradePopup>("GuardianStoneUpgradePopup")) != null && upgrade.Visible, 8000));
+            var stone = EodDataManager.Get.SelectedCharacter.FindGuardianStone(170101001);
+            Assert.Equal(0, (int)stone.EnhanceLevel);
+            upgrade.m_guardianStoneUpgradeSlot.Single().OnClickGuardianStone();
+            upgrade.OnClickGuardianStoneUpgrade();
+            Assert.True(RunUntil(() => stone.EnhanceLevel == 1));
+            upgrade.ClosePopup();
+            var window = TheResultWindow();
+            Assert.Equal(50, window.m_stageExp);
+            Assert.Equal(500, window.m_stageGold);
         }
 
         // Playing the transcendence alone without a rift stone: the window says the stones are too few.
