@@ -487,7 +487,7 @@ namespace GameServer
                 Worth[] worthes;
                 sbyte grade = FinishSpecialStage(character, r.stageCode, character.EnteredStageAuth, r.stageResult, r.playSeconds, int.Parse(row[5]), int.Parse(row[7]), out worthes);
                 var w = character.Data.worthCore;
-                return new StageResultGuardianRaid.Response { experience = grade > 0 ? int.Parse(row[5]) : 0, rewardWorthes = worthes, admission = w.admission,
+                return new StageResultGuardianRaid.Response { resultType = r.stageResult, experience = grade > 0 ? int.Parse(row[5]) : 0, rewardWorthes = worthes, admission = w.admission,
                     admissionRechargeDateTime = w.admissionRechargeDateTime };
             });
 

@@ -470,9 +470,9 @@ namespace Game.Tests
 
         // The raid waypoint's entrance opens the guardian raid window at its first grade (the day's plays asked of the server); its
         // team button lists the player's friends (the party squad), the friend is picked and the start takes the day's play: the
-        // game-play scene runs the raid with the friend beside the player and the raid's boss.
+        // game-play scene runs the raid with the friend beside the player and the raid's boss, fought to the result.
         [Fact]
-        public void ThePlayerEntersTheGuardianRaidWithAFriend()
+        public void ThePlayerClearsTheGuardianRaidWithAFriend()
         {
             ANewPlayerOfLevel(30);
             string friend = AFriendOfLevel30();
@@ -490,7 +490,17 @@ namespace Game.Tests
             Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.GuardianRaid, EodSceneManager.Get.m_eInGameMode);
             Assert.Equal(0, (int)EodDataManager.Get.SelectedCharacter.GuardianRaidRemainPlayCount); // 1 a day (DefaultValue 1007004)
             Assert.Equal(2, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Blue, EClassKind.Player));
-            Assert.Equal(1, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red));
+            Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 1, 300)); // the boss
+
+            // The raid's boss, played from its start, falls under the held attack button: the result gives the row's experience and
+            // gold, which the result window shows.
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            buttons.OnPressedBaseAttackButton();
+            var window = TheResultWindow();
+            buttons.OnReleaseBaseAttackButton();
+            Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
+            Assert.Equal(60, window.m_stageExp);
+            Assert.Equal(600, window.m_stageGold);
         }
 
         // The raid window of a level-30 player (the raid's level) through the raid waypoint's entrance.
