@@ -145,7 +145,8 @@ namespace Game.Tests
         {
             Assert.True(RunUntil(() => window.m_BtnGotoTown.GetComponent<BoxCollider>().enabled));
             window.OnClickConfirm();
-            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")
+                && EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
         }
 
         // The pause button's give-up and its confirmation: back to the lobby, no result sent.
@@ -196,6 +197,41 @@ namespace Game.Tests
             var record = ServersElite();
             Assert.Equal(3, record.accomplishments.Single().clearGrade);
             Assert.Equal(1, record.actRecordElite.repeatCount);
+        }
+
+        // The first elite stage cleared with three stars, its sweep: two sweep tickets (made on the developer's path), the information
+        // pop-up's one-time sweep twice; each takes a ticket, a play and the entry cost and gives the row's experience and gold (its
+        // reward pop-up). The act's three wins then claim its repetition reward, the first time the ActRewardInfo row's 100 gems.
+        [Fact]
+        public void ThePlayerSweepsTheClearedEliteStageAndClaimsTheActsReward()
+        {
+            entered = -1;
+            IntoTheLobby();
+            MadeGoods("즉시 완료권", 2);
+            ConfirmTheResult(ClearTheTrigger(IntoTheFirstEliteStage()));
+            var popup = TheFirstElitesPopup();
+            int gold = EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.Gold);
+            for (int i = 0; i < 2; i++)
+            {
+                popup.OnClickImmediatelyClearX1();
+                EodUIImmediatelyClearRewardPopup reward = null;
+                Assert.True(RunUntil(() => (reward = Unit<EodUIImmediatelyClearRewardPopup>("ImmediatelyClearRewardPopup")) != null && !EodStateManager.Get.OutStateStop)); // its count-up done
+                reward.OnClickClose();
+                Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.EliteBaseStageInfoPopupState));
+            }
+            Assert.Equal(gold + 400, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.Gold));
+            Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.ImmediatelyClearTicket));
+            Assert.Equal(0, ServersElite().accomplishments.Single().remainPlayCount);
+            Assert.Equal(3, EodDataManager.Get.SelectedCharacter.StageActRewardInfo.RefeatCount);
+
+            int gems = EodDataManager.Get.GameCashMoney;
+            popup.OnClickStageActRepetitionReward();
+            Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.StageActRewardInfo.ReceivedFirstReward));
+            Assert.Equal("반복 보상을 받았습니다.", EodUISystemMessage.Get.messageLabel.text);
+            var act = ServersElite().actRecordElite;
+            Assert.Equal(0, act.repeatCount);
+            Assert.True(act.receivedFirstReward);
+            Assert.Equal(gems + 100, Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => Mine(r)).player.moneyGameCash);
         }
 
         // The day's three plays of the first elite stage spent (entered and given up), a fourth start is refused; the information
