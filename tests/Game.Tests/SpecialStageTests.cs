@@ -27,6 +27,7 @@ namespace Game.Tests
             Unit<EodUICharacterSelect>("SelectCharacter").OnStartGamePlay();
             Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
             Assert.Equal(level, (int)EodDataManager.Get.SelectedCharacter.Level);
+            Assert.True(RunUntil(() => EodSceneManager.Get.GetEntryCostCount() > 0)); // the lobby's playing-state check answered: the admissions
         }
 
         // A request of the selected character, filled as the windows fill theirs.
