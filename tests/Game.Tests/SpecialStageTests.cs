@@ -117,6 +117,16 @@ namespace Game.Tests
             return TheStageStarts();
         }
 
+        // The player stands in the map's trigger: it fires and its monster appears.
+        void IntoTheTrigger(EodSceneGamePlay play)
+        {
+            EodTriggerChecker checker = null;
+            Assert.True(RunUntil(() => (checker = Object.FindObjectOfType<EodTriggerChecker>()) != null)); // turned on after the start
+            play.GetMyEntity().Position = checker.transform.position + Vector3.left * 3f;
+            Assert.True(RunUntil(() => play.GetMap().PlayTrigger != null, 10));
+            Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 1, 100));
+        }
+
         // The player in the map's trigger and the attack button held until its monsters are dead; the clear sends the mode's result,
         // and the clear effect and then the result window show what the server gave.
         EodUIStageClearResult ClearTheTrigger(EodSceneGamePlay play)
@@ -159,36 +169,19 @@ namespace Game.Tests
             Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
         }
 
-        // The elite window's first stage, its information pop-up and its start: the server takes a play of the day and the
-        // stage's entry cost, and the game-play scene runs the elite stage with the trigger's monster.
-        [Fact]
-        public void ThePlayerEntersTheFirstEliteStage()
-        {
-            var play = IntoTheFirstEliteStage();
-            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eEliteStage, EodSceneManager.Get.m_eInGameMode);
-            Assert.IsType<PelveBex.EvilOfDarkness.Client.StageStoryElite>(play.GetStage());
-            Assert.Equal(2, ServersElite().accomplishments.Single().remainPlayCount); // 3 a day (DefaultValue 1007001)
-            Assert.Equal(18, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.Ticket)); // the row's entry cost of 2
-            IntoTheTrigger(play);
-        }
-
-        // The player stands in the map's trigger: it fires and its monster appears.
-        void IntoTheTrigger(EodSceneGamePlay play)
-        {
-            EodTriggerChecker checker = null;
-            Assert.True(RunUntil(() => (checker = Object.FindObjectOfType<EodTriggerChecker>()) != null)); // turned on after the start
-            play.GetMyEntity().Position = checker.transform.position + Vector3.left * 3f;
-            Assert.True(RunUntil(() => play.GetMap().PlayTrigger != null, 10));
-            Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 1, 100));
-        }
-
-        // The first elite stage fought to its clear: the result brings back the entry's number, the server grades it (three stars
-        // within a minute) and gives the row's 20 experience and 200 gold, which the result window shows; back to the lobby.
+        // The elite window's first stage, its information pop-up and its start: the server takes a play of the day and the stage's
+        // entry cost, and the game-play scene runs the elite stage. Fought to its clear, the result brings back the entry's number,
+        // the server grades it (three stars within a minute) and gives the row's 20 experience and 200 gold, which the result window
+        // shows; back to the lobby.
         [Fact]
         public void ThePlayerClearsTheFirstEliteStage()
         {
             entered = -1;
             var play = IntoTheFirstEliteStage();
+            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eEliteStage, EodSceneManager.Get.m_eInGameMode);
+            Assert.IsType<PelveBex.EvilOfDarkness.Client.StageStoryElite>(play.GetStage());
+            Assert.Equal(2, ServersElite().accomplishments.Single().remainPlayCount); // 3 a day (DefaultValue 1007001)
+            Assert.Equal(18, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.Ticket)); // the row's entry cost of 2
             var window = ClearTheTrigger(play);
             Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
             Assert.Equal(20, window.m_stageExp);
@@ -273,10 +266,20 @@ namespace Game.Tests
             Assert.Equal("입장 횟수가 남아 있어 초기화할 수 없습니다.", EodUISystemMessage.Get.messageLabel.text);
         }
 
+        EodUIWeeklyStageSelect TheWeeklyWindow()
+        {
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eWeeklyMissionMode);
+            EodUIWeeklyStageSelect weekly = null;
+            Assert.True(RunUntil(() => (weekly = Unit<EodUIWeeklyStageSelect>("WeeklyStageSelect")) != null && weekly.Visible));
+            return weekly;
+        }
+
         // The weekly waypoint's entrance opens the window of the day's weekly stage (its plays of the day asked of the server); its
-        // grade's information pop-up starts it: the server takes a play, and the game-play scene runs the day's stage.
+        // grade's information pop-up starts it: the server takes a play, and the game-play scene runs the day's stage. Fought to its
+        // clear, the server grades it and gives the row's 30 experience and 300 gold, which the result window shows; back to the
+        // lobby, the weekly window counts the play.
         [Fact]
-        public void ThePlayerEntersTheDaysWeeklyStage()
+        public void ThePlayerClearsTheDaysWeeklyStage()
         {
             ANewPlayerOfLevel(25);
             var weekly = TheWeeklyWindow();
@@ -288,27 +291,7 @@ namespace Game.Tests
             Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eWeeklyStage, EodSceneManager.Get.m_eInGameMode);
             Assert.Equal(401 + (int)System.DateTime.Now.DayOfWeek, play.GetStage().GetGeneralTypeCode());
             Assert.Equal(6, (int)EodDataManager.Get.SelectedCharacter.WeeklyRemainPlayCount);
-            IntoTheTrigger(play);
-        }
-
-        EodUIWeeklyStageSelect TheWeeklyWindow()
-        {
-            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eWeeklyMissionMode);
-            EodUIWeeklyStageSelect weekly = null;
-            Assert.True(RunUntil(() => (weekly = Unit<EodUIWeeklyStageSelect>("WeeklyStageSelect")) != null && weekly.Visible));
-            return weekly;
-        }
-
-        // The day's weekly stage fought to its clear: the server grades it and gives the row's 30 experience and 300 gold, which the
-        // result window shows; back to the lobby, the weekly window counts the play.
-        [Fact]
-        public void ThePlayerClearsTheDaysWeeklyStage()
-        {
-            ANewPlayerOfLevel(25);
-            var weekly = TheWeeklyWindow();
-            weekly.OnClickSelectStage(weekly.m_WeeklyStageList[0].gameObject);
-            StartFromThePopup();
-            var window = ClearTheTrigger(TheStageStarts());
+            var window = ClearTheTrigger(play);
             Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
             Assert.Equal(30, window.m_stageExp);
             Assert.Equal(300, window.m_stageGold);
@@ -359,15 +342,22 @@ namespace Game.Tests
             return rift;
         }
 
-        // The rift fought through its five waves: the player steps into the trigger, each wave's twenty monsters come and fall under
-        // the held attack button, the server hands out the next wave's number, the trigger is armed again; after the last the
-        // result brings the fifth wave back, and the result window shows the wave's row's experience and gold.
+        // The rift waypoint's entrance opens the rift window at the grade of the character's level (its plays of the day asked of
+        // the server); its start: the server takes a play and the entry cost and hands out the wave's number, and the game-play
+        // scene runs the rift. Fought through its five waves: the player steps into the trigger, each wave's twenty monsters come
+        // and fall under the held attack button, the server hands out the next wave's number, the trigger is armed again; after
+        // the last the result brings the fifth wave back, and the result window shows the wave's row's experience and gold.
         [Fact]
         public void ThePlayerFightsTheRiftsFiveWavesToItsResult()
         {
             ANewPlayerOfLevel(25);
-            TheRiftWindow().OnClickStartStage();
+            var rift = TheRiftWindow();
+            Assert.Equal(501, rift.SelectStageCode); // wave level 1: (1 + (25 - 19) * 50) / 2000 * 5 rounded up, DefaultValue 1000001 and 1000002
+            rift.OnClickStartStage();
             var play = TheStageStarts();
+            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eRiftStage, EodSceneManager.Get.m_eInGameMode);
+            Assert.Equal(2, (int)EodDataManager.Get.SelectedCharacter.RiftRemainPlayCount); // 3 a day (DefaultValue 1007003)
+            Assert.NotEqual(0u, EodDataManager.Get.m_nowRiftDungeonWaveAuthNumber);
             var buttons = Unit<EodUIGameButtons>("GameButtons");
             for (int wave = 1; wave <= 5; wave++)
             {
@@ -416,43 +406,18 @@ namespace Game.Tests
             Assert.Equal("균열 던전은 25레벨부터 입장할 수 있습니다.", EodUISystemMessage.Get.messageLabel.text);
         }
 
-        // The rift waypoint's entrance opens the rift window at the grade of the character's level (its plays of the day asked of
-        // the server); its start: the server takes a play and the entry cost and hands out the wave's number, and the game-play
-        // scene runs the rift, whose trigger brings its first wave.
-        [Fact]
-        public void ThePlayerEntersTheRift()
+        // The transcendence window through the transcendence waypoint's entrance.
+        EodUITranscendentStageSelect TheTranscendenceWindow()
         {
-            ANewPlayerOfLevel(25);
-            var rift = TheRiftWindow();
-            Assert.Equal(501, rift.SelectStageCode); // wave level 1: (1 + (25 - 19) * 50) / 2000 * 5 rounded up, DefaultValue 1000001 and 1000002
-            rift.OnClickStartStage();
-            var play = TheStageStarts();
-            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eRiftStage, EodSceneManager.Get.m_eInGameMode);
-            Assert.Equal(2, (int)EodDataManager.Get.SelectedCharacter.RiftRemainPlayCount); // 3 a day (DefaultValue 1007003)
-            Assert.NotEqual(0u, EodDataManager.Get.m_nowRiftDungeonWaveAuthNumber);
-            IntoTheTrigger(play);
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendenceMode);
+            EodUITranscendentStageSelect transcendence = null;
+            Assert.True(RunUntil(() => (transcendence = Unit<EodUITranscendentStageSelect>("TranscendentDungeon")) != null && transcendence.Visible));
+            return transcendence;
         }
 
         // The transcendence waypoint's entrance opens the transcendence window (its record asked of the server), its grades listed
         // from the table; playing alone takes the grade's rift stone (made on the developer's path), and the game-play scene runs
-        // the transcendence, whose trigger brings its monster.
-        [Fact]
-        public void ThePlayerEntersTheTranscendenceAlone()
-        {
-            ANewPlayerOfLevel(25);
-            MadeGoods("균열의 돌", 1);
-            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendenceMode);
-            EodUITranscendentStageSelect transcendence = null;
-            Assert.True(RunUntil(() => (transcendence = Unit<EodUITranscendentStageSelect>("TranscendentDungeon")) != null && transcendence.Visible));
-            Assert.Single(transcendence.m_TranscendentStageGradeManager.m_TranscendentStageSlotList);
-            transcendence.OnClickStartStage();
-            var play = TheStageStarts();
-            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendence, EodSceneManager.Get.m_eInGameMode);
-            Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
-            IntoTheTrigger(play);
-        }
-
-        // The transcendence alone fought to its result: the trigger's monster killed fills the monster gauge (the row's
+        // the transcendence. Fought to its result: the trigger's monster killed fills the monster gauge (the row's
         // bossSpawnHpAmount), the boss comes (BossAppear) and falls; the first clear gives the row's first reward, a guardian stone
         // (its reward pop-up), and the upgrade pop-up upgrades it at the GDStoneUpgrade row's rate (EnhanceGuardianStone); then
         // the result window shows the row's 50 experience and 500 gold.
@@ -461,11 +426,12 @@ namespace Game.Tests
         {
             ANewPlayerOfLevel(25);
             MadeGoods("균열의 돌", 1);
-            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendenceMode);
-            EodUITranscendentStageSelect transcendence = null;
-            Assert.True(RunUntil(() => (transcendence = Unit<EodUITranscendentStageSelect>("TranscendentDungeon")) != null && transcendence.Visible));
+            var transcendence = TheTranscendenceWindow();
+            Assert.Single(transcendence.m_TranscendentStageGradeManager.m_TranscendentStageSlotList);
             transcendence.OnClickStartStage();
             var play = TheStageStarts();
+            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendence, EodSceneManager.Get.m_eInGameMode);
+            Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
             FightTheTrigger(play);
             Assert.Equal(100f, play.MonsterGage); // the gauge filled: the boss came
             EodUIGuardianStoneUpgradePopup upgrade = null;
@@ -486,9 +452,7 @@ namespace Game.Tests
         public void TheTranscendenceSaysRiftStonesAreTooFew()
         {
             ANewPlayerOfLevel(25);
-            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendenceMode);
-            EodUITranscendentStageSelect transcendence = null;
-            Assert.True(RunUntil(() => (transcendence = Unit<EodUITranscendentStageSelect>("TranscendentDungeon")) != null && transcendence.Visible));
+            var transcendence = TheTranscendenceWindow();
             transcendence.OnClickStartStage();
             Assert.Equal("균열의 돌이 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
         }
@@ -505,6 +469,15 @@ namespace Game.Tests
             return other.nickname;
         }
 
+        // The guardian raid window through the raid waypoint's entrance.
+        EodUIGuardianRaidStageSelect TheRaidWindow()
+        {
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eDungeonGuardian);
+            EodUIGuardianRaidStageSelect raid = null;
+            Assert.True(RunUntil(() => (raid = Unit<EodUIGuardianRaidStageSelect>("GuardianRaidStageSelect")) != null && raid.Visible));
+            return raid;
+        }
+
         // The raid waypoint's entrance opens the guardian raid window at its first grade (the day's plays asked of the server); its
         // team button lists the player's friends (the party squad), the friend is picked and the start takes the day's play: the
         // game-play scene runs the raid with the friend beside the player and the raid's boss, fought to the result.
@@ -513,9 +486,7 @@ namespace Game.Tests
         {
             ANewPlayerOfLevel(30);
             string friend = AFriendOfLevel30();
-            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eDungeonGuardian);
-            EodUIGuardianRaidStageSelect raid = null;
-            Assert.True(RunUntil(() => (raid = Unit<EodUIGuardianRaidStageSelect>("GuardianRaidStageSelect")) != null && raid.Visible));
+            var raid = TheRaidWindow();
             Assert.Equal(701, raid.GeneralTypeCode);
             raid.OnClickTeamSelect();
             var team = Unit<EodUIGuardianRaidTeamSelectPopup>("GuardianRaidTeamSelectPopup");
@@ -538,15 +509,6 @@ namespace Game.Tests
             Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
             Assert.Equal(60, window.m_stageExp);
             Assert.Equal(600, window.m_stageGold);
-        }
-
-        // The raid window of a level-30 player (the raid's level) through the raid waypoint's entrance.
-        EodUIGuardianRaidStageSelect TheRaidWindow()
-        {
-            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eDungeonGuardian);
-            EodUIGuardianRaidStageSelect raid = null;
-            Assert.True(RunUntil(() => (raid = Unit<EodUIGuardianRaidStageSelect>("GuardianRaidStageSelect")) != null && raid.Visible));
-            return raid;
         }
 
         // The raid's one play of the day spent (alone, given up): the team pop-up's start says no play is left; the raid window's
