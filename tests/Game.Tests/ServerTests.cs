@@ -34,8 +34,8 @@ namespace Game.Tests
         {
             if (ports == null)
             {
-                ports = new[] { FreePort(), FreePort(), FreePort(), FreePort(), FreePort() };
-                var args = new[] { "--auth", "--game", "--chat", "--rank", "--party" }.SelectMany((a, i) => new[] { a, ports[i].ToString() }).ToArray();
+                ports = new[] { FreePort(), FreePort(), FreePort(), FreePort(), FreePort(), FreePort() };
+                var args = new[] { "--auth", "--game", "--chat", "--rank", "--party", "--occupation" }.SelectMany((a, i) => new[] { a, ports[i].ToString() }).ToArray();
                 new Thread(() => GameServer.Program.Main(args)) { IsBackground = true }.Start();
                 Assert.True(SpinWait.SpinUntil(() => { try { new TcpClient("127.0.0.1", ports[4]).Close(); return true; } catch (SocketException) { return false; } }, 10000));
             }
@@ -44,8 +44,7 @@ namespace Game.Tests
                 RunningClient.TakeDownTheWorld();
                 game = Program.Start();
                 EodCdnDownManager.Get.CdnAddress = "http://localhost:" + ports[1];
-                Assert.True(RunFrames(() => EodSceneManager.Get.CurrentScene != null, 2000), "scene");
-                EodNetworkManager.Get.Initialize();
+                Assert.True(RunFrames(() => EodNetworkManager.Get.IsReady, 3000), "network"); // the boot scene's step
                 game.developerTestOption.connectToServerType = eServiceRelease.Publish;
                 EodNetworkManager.Get.AuthenticationServer = new ServerConnection { url = "http://127.0.0.1:" + ports[0] + "/Index" };
             }

@@ -203,12 +203,10 @@ namespace PelveBex.EvilOfDarkness
 			GuardianRaid,
 			Adventure,
 			E_ELITE,
-			eArena,
-			Guild,
 			GuildMission,
 			SpecialWeeklyStage,
 			Story,
-			GUILD_BOSS_STAGE,
+			GuildBoss,
 			eIGM_GuildMode_Normal,
 			E_OCCUPATION_WAR,
 			GuildRaid,
@@ -226,7 +224,6 @@ namespace PelveBex.EvilOfDarkness
 			DARKTEMPLE_2F_MODE,
 			DARKTEMPLE_MODE,
 			DOWNLOAD,
-			GuildOccupationWarDefence,
 			GuildWorldBossMode,
 			InGame_MainMenu,
 			InGame_Room,
@@ -253,7 +250,6 @@ namespace PelveBex.EvilOfDarkness
 			GameMode_1vs1_AI,
 			GameMode_3vs3,
 			GuardianDefence,
-			GuildOccupationWar,
 			Hit,
 			HolyLand,
 			InGame,
@@ -363,7 +359,7 @@ namespace PelveBex.EvilOfDarkness
 			PvP = ePVPStage,
 			ePvPMode = ePVPStage,
 			E_PVP = ePVPStage,
-			PVP_STAGE = ePVPStage,
+			GUILD_BOSS_STAGE = ePVPStage, // the trigger's PvP players (EodTrigger.CreatePlayers: CreatePVPStagePlayer)
 			PVP = ePVPStage,
 			PVP_MODE = ePVPStage,
 			EIGM_PVP = ePVPStage,
@@ -372,6 +368,8 @@ namespace PelveBex.EvilOfDarkness
 			E_GUILD_WAR = eGuildPVPStage,
 			GuildWar = eGuildPVPStage,
 			GuildWarPvP = eGuildPVPStage,
+			PVP_STAGE = eGuildPVPStage, // the trigger's guild teams (EodTrigger.CreatePlayers: CreatePlayers)
+			Guild = eGuildPVPStage, // the guild war's result (EodSceneGamePlay.OnGuildFail) and stage (EodSceneStage: StageGuildwar)
 			WORLDBOSS_MODE = eWorldBossStage,
 			WorldBossMode = eWorldBossStage,
 			WorldBossDungeon = eWorldBossStage,
@@ -384,6 +382,8 @@ namespace PelveBex.EvilOfDarkness
 			eOccupation = eOccupationStage,
 			InGame_Occupation_Dungeon = eOccupationStage,
 			OCCUPATION = eOccupationStage,
+			GuildOccupationWarDefence = eOccupationStage, // the occupation war's time limit and result (EodSceneGamePlay.CheckClearTime, OnStageClear)
+			GuildOccupationWar = eOccupationStage, // its result pop-up (EodSceneGamePlay.ProcessStageClear)
 			OccupationDungeon = eOccupationStage,
 			OccupationMode = eOccupationStage,
 			eIGM_RaidMode = eRiftStage, // the rift in EodSceneGamePlay.2: a random entrance, no play timer
@@ -400,13 +400,13 @@ namespace PelveBex.EvilOfDarkness
 			eGuardianRaid = GuardianRaid,
 			ADVENTURE = Adventure,
 			Dungeon = eStage, // the normal stage, whose result EodSceneGamePlay sends under this name
+			eArena = ePVPStage, // the arena's Town stage, which the PvP entry loads
 			eIGM_GuildMode = Guild,
 			GuildDungeon = Guild,
 			eGuild = Guild,
 			eGuildMode = Guild,
 			eInGame_Story = Story,
-			GuildBoss = GUILD_BOSS_STAGE,
-			guildboss = GUILD_BOSS_STAGE,
+			guildboss = GuildBoss,
 			eIGM_OccupationWarfare = E_OCCUPATION_WAR,
 			OccupationWar = E_OCCUPATION_WAR,
 			guildraid = GuildRaid,
@@ -621,8 +621,6 @@ namespace PelveBex.EvilOfDarkness
 			ChainAttack,
 			eGENERAL_SKILL,
 			Action,
-			Common,
-			SKILL,
 			eCHARACTER_PEECULIARITY,
 			Additional,
 			// names callers use for the members above
@@ -637,6 +635,9 @@ namespace PelveBex.EvilOfDarkness
 			ActiveSkill = Active,
 			NormalSkill = Normal,
 			Core = Active,
+			// the skill units' groups: the skills they equip in the lanes and enhance, the ones the skill window lists
+			Common = Active,
+			SKILL = Active,
 		}
 
 		public enum eSkillEventType

@@ -1,0 +1,335 @@
+using System;
+using System.Linq;
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+using PelveBex.EvilOfDarkness.Protocol.Game;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("PlayerLoop")]
+    public class PvpTests : RunningClient
+    {
+        bool Idle() { return !EodUIManager.Get.GetVisible("Waiting") && !EodStateManager.Get.Delay; }
+        static EodUISystemMessage Message { get { return EodUISystemMessage.Get; } }
+        static string Text(int key) { return EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(key); }
+
+        static ulong Mine()
+        {
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            return ulong.Parse(account.strAutoLoginNumber);
+        }
+
+        // The character's essences at the server (the character chosen again, as the character window chooses it).
+        int Essence()
+        {
+            var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
+            return Ask(Ev<SelectPlayerCharacterEvent>(SelectPlayerCharacter.ProtocolCode), r => { r.authenticationNumber = Mine(); r.characterId = character.CharacterID; })
+                .materials.Single(m => m.worth.worthCode == 150000101).worth.amount;
+        }
+
+        int Gems() { return Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = Mine()).player.moneyGameCash; }
+
+        // The lobby's PvP waypoint: the server matches another player, the PvP window shows the day's fights; its total ranking
+        // tab (on as the window starts: the toggle's change) has the ranking server's week, last week and the opponent's rank.
+        EodUIPvP OpenArena()
+        {
+            IntoTheLobby();
+            AnotherPlayer();
+            EodNetworkCommon.Get.SendNetworkMatchStageArenaAsyncEvent(ePvPReConnectState.ePvPUI);
+            EodUIPvP pvp = null;
+            Assert.True(RunUntil(() => (pvp = Unit<EodUIPvP>("PvP")) != null && pvp.Visible && Idle()));
+            pvp.ClickTotalRankingTab();
+            Assert.True(RunUntil(() => !pvp.m_checkUserRankingListInformation && Idle()));
+            return pvp;
+        }
+
+        // The fight button opens the match window, whose count-down enters the arena: the game-play scene in the PvP mode, the
+        // player against the matched player's character (the trigger's red spawn), both fighting on their own; the player holds
+        // the attack button and strikes first. The opponent falls: the game server counts the win, the ranking server its 10
+        // points, and the PvP result window shows the record.
+        [Fact]
+        public void ThePlayerFightsTheMatchedPlayerInTheArena()
+        {
+            entered = -1; // a new player, no fight fought
+            var pvp = OpenArena();
+            Assert.Equal(eStatePosition.PvP, EodStateManager.Get.GetNowState());
+            pvp.OnClickFightStart();
+            Assert.NotNull(Unit<EodUIPvPMatch>("PvPMatch"));
+            Time.captureFramerate = 10;
+            try
+            {
+                EodSceneGamePlay play = null;
+                Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting()));
+                var enemy = play.GetPvPEntity();
+                Assert.Equal(EodEntity.eForce.Red, enemy.ForceType);
+                UnityEngine.Random.InitState(1); // the same fight every run: its dodges, critical hits and attack rolls
+                Unit<EodUIGameButtons>("GameButtons").OnPressedBaseAttackButton();
+                EodUIPvPClearResult result = null;
+                Assert.True(RunUntil(() => (result = Unit<EodUIPvPClearResult>("PvPClearResult")) != null && result.Visible));
+                Assert.True(enemy.IsDead);
+                Assert.False(play.GetMyEntity().IsDead);
+                Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, result.m_pvpClearResult);
+                var rank = EodRankServerManager.Get.m_nowPvPUpdateInfoData;
+                Assert.Equal(Tuple.Create(10, 1, 0), Tuple.Create(rank.point, rank.win_tot, rank.loss_tot));
+            }
+            finally { Time.captureFramerate = 0; }
+            ulong mine = Mine(), id = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
+            Assert.Equal(9, Ask(Ev<MatchStageArenaAsyncEvent>(MatchStageArenaAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; }).remainPlayCount);
+        }
+
+        // The day's ten fights spent (entries through the client's network event): the PvP window's reset button asks for the
+        // gems (DefaultValue 1000016 for the first reset), its OK has the server give the fights back for them.
+        [Fact]
+        public void ThePlayerBuysTheDaysFightsAgainOnceSpent()
+        {
+            IntoTheLobby();
+            ulong mine = Mine(), id = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
+            for (int i = 0; i < 10; i++) Ask(Ev<EnterStageArenaAsyncEvent>(EnterStageArenaAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; });
+            var pvp = OpenArena();
+            Assert.Equal(string.Format(Text(21317), 0, 10), pvp.m_labelTodayEntranceCountBar.text);
+            int gems = Gems();
+            pvp.OnClickInitEntranceCount();
+            Assert.True(pvp.m_initEntrancePopup.activeSelf);
+            Assert.Equal("50", pvp.m_labelGemPrice.text);
+            pvp.OnClickInitEntranceOK();
+            Assert.True(RunUntil(() => pvp.m_labelTodayEntranceCountBar.text == string.Format(Text(21317), 10, 10) && Idle()));
+            Assert.Equal(string.Format(Text(21318), 4, 5), pvp.m_labelEntranceInitCountBar.text);
+            Assert.Equal(gems - 50, Gems());
+            Assert.Equal(10, Ask(Ev<MatchStageArenaAsyncEvent>(MatchStageArenaAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; }).remainPlayCount);
+        }
+
+        // With fights left, the reset button tells the player there is nothing to reset; no pop-up opens.
+        [Fact]
+        public void TheFightsAreNotResetWhileSomeAreLeft()
+        {
+            var pvp = OpenArena();
+            pvp.OnClickInitEntranceCount();
+            Assert.Equal(Text(243), Message.messageLabel.text);
+            Assert.False(pvp.m_initEntrancePopup.activeSelf);
+            Message.OnOK();
+        }
+
+        // A won fight counts in the week's ranking (the client's rank update, as the game-play scene sends it after the fight);
+        // a week later the PvP window finds the player's grade in last week's ranking, and its reward button takes the grade's
+        // PVPRanking row: its gems from the server. A second claim finds no reward left.
+        [Fact]
+        public void TheWeeksRankingRewardIsTakenTheWeekAfter()
+        {
+            IntoTheLobby();
+            EodRankServerManager.Get.SetPvPResulPlayerInfo((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win);
+            Assert.True(RunUntil(() => EodRankServerManager.Get.m_nowPvPUpdateInfoData?.nick == EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).Name));
+            GameServer.World.Later = System.TimeSpan.FromDays(7);
+            try
+            {
+                var pvp = OpenArena();
+                int grade = pvp.m_LastRankRewardItemGrade;
+                Assert.True(grade > 0);
+                Assert.False(pvp.m_btnSeosonRewardBlock.activeSelf);
+                int gems = Gems();
+                pvp.OnClickGetReward();
+                Assert.True(RunUntil(() => Message.messageLabel.text == Text(368) && Idle()));
+                Message.OnOK();
+                Assert.True(pvp.m_btnSeosonRewardBlock.activeSelf);
+                Assert.Equal(gems + (grade == 1 ? 500 : 100), Gems());
+                pvp.OnClickGetReward();
+                Assert.True(RunUntil(() => Message.messageLabel.text == Text(304) && Idle()));
+                Message.OnOK();
+            }
+            finally { GameServer.World.Later = System.TimeSpan.Zero; }
+        }
+
+        // A new player (the day's guild battle not spent) master of a guild of its own, and another player master of another
+        // guild, made last (both guilds made through the client's network events).
+        void InTheLobbyWithAGuildAndAnother()
+        {
+            entered = -1;
+            IntoTheLobby();
+            Guild(Mine());
+            Guild(AnotherPlayer().authenticationNumber);
+        }
+
+        void Guild(ulong auth)
+        {
+            Ask(Ev<CreateGuildEvent>(CreateGuild.ProtocolCode), r => { r.authenticationNumber = auth; r.guildName = "War" + auth % 10000000; r.guildMarkCode = 1; r.guildMarkBorderCode = 2; r.guildMarkEffectCode = 3; });
+        }
+
+        // The lobby's guild button, the member view's battle button: the battle window asks for the player's squads.
+        EodUIGuildBattleWindow OpenGuildBattle()
+        {
+            Unit<EodUILobby>("Lobby").OnClickGuild();
+            EodUIGuild guild = null;
+            Assert.True(RunUntil(() => (guild = Unit<EodUIGuild>("Guild")) != null && guild.gameObject.activeSelf && Idle()));
+            guild.guildMembershipInfoWindow.OnClickEnterGuildBattle();
+            EodUIGuildBattleWindow war = null;
+            Assert.True(RunUntil(() => (war = Unit<EodUIGuildBattleWindow>("GuildBattleWindow")) != null && war.partyResponse != null && Idle()));
+            Assert.Equal(eStatePosition.GuildBattleWindow, EodStateManager.Get.GetNowState());
+            return war;
+        }
+
+        // The battle window's start matches the other guild; its match window, its first member chosen, enters the guild war
+        // against that member's defence squad: the game-play scene in the guild war mode, the two sides' players fighting on
+        // their own. The other side falls: the war is won, its result counts at the server, the guild's clear window shows.
+        [Fact]
+        public void TheGuildFightsAnotherGuildsMember()
+        {
+            InTheLobbyWithAGuildAndAnother();
+            var war = OpenGuildBattle();
+            Assert.Equal("1", war.RemainBattleCount.text);
+            war.OnClickStartBattle();
+            Assert.True(RunUntil(() => war.matchGuildResponse != null && war.BattleMatchWindow.gameObject.activeSelf && Idle()));
+            Assert.NotEqual(0UL, war.BattleMatchWindow.nowSelectedUserId);
+            war.BattleMatchWindow.OnClickBattle();
+            Time.captureFramerate = 10;
+            try
+            {
+                EodSceneGamePlay play = null;
+                Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting()));
+                Assert.Equal(1, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red, EClassKind.Player));
+                EodUIGuildBattleClear clear = null;
+                Assert.True(RunUntil(() => (clear = Unit<EodUIGuildBattleClear>("GuildBattleClear")) != null && clear.Visible));
+                Assert.True(clear.isWin);
+                Assert.False(play.GetMyEntity().IsDead);
+            }
+            finally { Time.captureFramerate = 0; }
+            // The war's points (DefaultValue 1002105) the guild's, its contribution (1002107) the player's, at the server as in the client.
+            Assert.Equal(Tuple.Create(10UL, 20U), Tuple.Create(EodDataManager.Get.guildInfo.guildWarRecord.warPoint, EodDataManager.Get.guildInfo.guildWarContribute));
+            ulong mine = Mine(), id = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
+            var squad = Ask(Ev<GetStageGuildWarPartySquadEvent>(GetStageGuildWarAsyncPartySquad.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; });
+            Assert.Equal(Tuple.Create(10UL, 1U, 20U, 0), Tuple.Create(squad.guildWarRecord.warPoint, squad.guildWarRecord.winCount, squad.myGuildWarContributionPoint, squad.remainCount));
+        }
+
+        // A war won last week (a match, an entry and its result through the client's network events: 20 contribution points),
+        // the stand-in's clock a week on: the battle window's personal reward button takes the GuildWarRanking row that holds
+        // the contribution, 5 essences; a second press finds none left and says so.
+        [Fact]
+        public void LastWeeksGuildWarContributionIsRewarded()
+        {
+            InTheLobbyWithAGuildAndAnother();
+            ulong mine = Mine(), id = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
+            var match = Ask(Ev<MatchStageGuildWarEvent>(MatchStageGuildWarAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; });
+            Ask(Ev<EnterStageGuildWarEvent>(EnterStageGuildWarAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; r.matchedGuildId = match.matchedGuild.guildId; r.requestBattleUserId = match.matchedGuildMembers[0].player.userId; });
+            Ask(Ev<StageResultGuildWarEvent>(StageResultGuildWarAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; r.stageResult = (sbyte)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win; });
+            GameServer.World.Later = TimeSpan.FromDays(7);
+            try
+            {
+                var war = OpenGuildBattle();
+                Assert.True(war.partyResponse.isExistLastWeekReward);
+                int essence = Essence();
+                war.OnClickPersonalReward();
+                Assert.True(RunUntil(() => Message.messageLabel.text == Text(406) && Idle()));
+                Message.OnOK();
+                Assert.Equal(essence + 5, Essence());
+                war.OnClickPersonalReward();
+                Assert.True(RunUntil(() => Message.messageLabel.text == Text(407) && Idle()));
+                Message.OnOK();
+            }
+            finally { GameServer.World.Later = TimeSpan.Zero; }
+        }
+
+        // The day's guild battles spent (a match and entries through the client's network events): the battle window's start
+        // tells the player so, and no match is asked.
+        [Fact]
+        public void NoGuildBattleStartsOnceTheDaysAreSpent()
+        {
+            InTheLobbyWithAGuildAndAnother();
+            ulong mine = Mine(), id = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
+            var match = Ask(Ev<MatchStageGuildWarEvent>(MatchStageGuildWarAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; });
+            for (int i = match.remainPlayCount; i > 0; i--)
+                Ask(Ev<EnterStageGuildWarEvent>(EnterStageGuildWarAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; r.matchedGuildId = match.matchedGuild.guildId; r.requestBattleUserId = match.matchedGuildMembers[0].player.userId; });
+            var war = OpenGuildBattle();
+            Assert.Equal("0", war.RemainBattleCount.text);
+            war.OnClickStartBattle();
+            Assert.Equal(Text(72093), Message.messageLabel.text);
+            Assert.Null(war.matchGuildResponse);
+            Message.OnOK();
+        }
+
+        // Another player at the occupation server, through the client's own socket client: its server list asked, then
+        // connected again to the listed server with its user data as the client sends its own.
+        static EodNet.EodOccupationClient Occupier(string nick)
+        {
+            var c = new EodNet.EodOccupationClient();
+            var data = new PelveBex.EvilOfDarkness.Data.COccupationUserData { strName = nick, CharacterGeneralTypeCode = 100100001 };
+            c.SetUserInfo("127.0.0.1", 0, 0, nick, PelveBex.EvilOfDarkness.Compress.LZ4Compressor.Compress(EodNetworkManager.Get.Serialize(JsonUtility.ToJson(data))));
+            int port = EodOccupationManager.Get.OccupationServerPort;
+            Assert.True(c.Begin("127.0.0.1", port));
+            c.RqOccupationServerList();
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => c.mOccupationServerList.Count > 0 && c.mSocket == null, 5000)); // the answer read, the socket closed
+            Assert.True(c.Begin("127.0.0.1", port));
+            return c;
+        }
+
+        // The lobby's challenge waypoint, the challenge window's occupation war: its window asks the ranking server for the
+        // player's records (message 31207) and shows the 2 against 2 war.
+        EodUIOccupationWarWindow OpenOccupationWar()
+        {
+            IntoTheLobby();
+            EodStateManager.Get.InState(eStatePosition.ChallengeWindow);
+            EodUIManager.Get.SetVisible("ChallengeWindow", true); // what the waypoint does
+            Unit<EodUIChallengeWindow>("ChallengeWindow").OnClickOccupation();
+            EodUIOccupationWarWindow war = null;
+            Assert.True(RunUntil(() => (war = Unit<EodUIOccupationWarWindow>("OccupationWarWindow")) != null && !war.m_checkSendRankSerOccupationRecord && EodOccupationManager.Get.PingPlay));
+            return war;
+        }
+
+        // The player makes a room of the 2 against 2 war; another player joins it, two others make the other side; the
+        // room's start matches the two, the war's stage loads and the four count down; the war runs its time (the
+        // stand-in's clock moved on past the OccupationStage row's 60 s), no side kept the zone: the war ends a draw, lost
+        // for both, its result asked of the game server and its record counted at the ranking server.
+        [Fact]
+        public void ThePlayersRoomFightsAnOccupationWar()
+        {
+            entered = -1; // a new player, no war fought
+            var war = OpenOccupationWar();
+            Assert.Equal(string.Format(Text(81025), 0, 0), war.m_labelSeasonScoreValue.text); // no war fought yet
+            war.OnClickMakeRoom();
+            EodUIOccupationBattleMatching room = null;
+            Assert.True(RunUntil(() => (room = Unit<EodUIOccupationBattleMatching>("OccupationBattleMatching")) != null && EodOccupationManager.Get.MyCreateRoom));
+            string tag = (Environment.TickCount % 100000).ToString();
+            var ally = Occupier("Ally" + tag);
+            ally.RqOccupationTeamJoin(0, 2);
+            Assert.True(RunUntil(() => EodOccupationManager.Get.GetMyTeamCount() == 2));
+            var enemies = new[] { Occupier("Foe" + tag), Occupier("Foe2" + tag) };
+            enemies[0].RqOccupationTeamCreate(2);
+            System.Threading.Thread.Sleep(200);
+            enemies[1].RqOccupationTeamJoin(0, 2);
+            System.Threading.Thread.Sleep(200);
+            enemies[0].RqOccupationMatchingStart();
+            room.OnClickGameStart();
+            Time.captureFramerate = 10;
+            try
+            {
+                EodSceneGamePlay play = null;
+                Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting()));
+                foreach (var c in enemies.Concat(new[] { ally })) c.RqOccupationReadyComplete();
+                Assert.True(RunUntil(() => play.GetOccupationPlayState() == E_OccupationPlayState.eStartCounting));
+                foreach (var c in enemies.Concat(new[] { ally })) c.RqOccupationCountdownComplete();
+                Assert.True(RunUntil(() => play.GetOccupationPlayState() == E_OccupationPlayState.eGamePlaying));
+                GameServer.World.Later = TimeSpan.FromSeconds(61);
+                EodUIOccupationResult result = null;
+                Assert.True(RunUntil(() => (result = Unit<EodUIOccupationResult>("OccupationResult")) != null && result.Visible && Idle()));
+                Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Defeat, result.m_resultType);
+                result.OnClickGoToTown();
+                Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby && Idle()));
+            }
+            finally { Time.captureFramerate = 0; GameServer.World.Later = TimeSpan.Zero; }
+            // The war window again: the ranking server counts the war lost.
+            Assert.Equal(string.Format(Text(81025), 0, 1), OpenOccupationWar().m_labelSeasonScoreValue.text);
+        }
+
+        // The 3 against 3 war costs an occupation war ticket (its OccupationStage row), which the player holds none of: the
+        // room button tells the player so, and no room is made.
+        [Fact]
+        public void NoOccupationRoomIsMadeWithoutItsTicket()
+        {
+            var war = OpenOccupationWar();
+            war.OnClickOccupationMode(eOccupationWarMode.oneLeagerFourUnitHumanVsFiveUnitHuman);
+            war.OnClickMakeRoom();
+            Assert.Equal(Text(236), Message.messageLabel.text);
+            Assert.Null(Unit<EodUIOccupationBattleMatching>("OccupationBattleMatching"));
+            Message.OnOK();
+        }
+    }
+}
