@@ -243,7 +243,7 @@ namespace Game.Tests
             var popup = TheFirstElitesPopup();
             Assert.Equal(0, EodDataManager.Get.SelectedCharacter.FindEliteStage(1, 1).remainPlayCount);
             StartFromThePopup();
-            Assert.Equal("오늘 입장할 수 있는 횟수를 모두 사용했습니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Equal("입장 횟수가 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             EodStateManager.Get.OutState();
             popup.OnClickEliteStageInitButton();
@@ -263,7 +263,7 @@ namespace Game.Tests
         {
             entered = -1;
             TheFirstElitesPopup().OnClickEliteStageInitButton();
-            Assert.Equal("입장 횟수가 남아 있어 초기화할 수 없습니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Equal("남은 도전 횟수가 있어 초기화할 수 없습니다.", EodUISystemMessage.Get.messageLabel.text);
         }
 
         EodUIWeeklyStageSelect TheWeeklyWindow()
