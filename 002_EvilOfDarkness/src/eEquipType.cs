@@ -155,7 +155,6 @@ public enum eEquipType : int
 	EquipNa,
 	EquipSd,
 	EvolutionStone,
-	ExtraEntry,
 	FairyAwakeningCoin,
 	FairyGrowthCoin,
 	GameCashItem,
@@ -170,7 +169,6 @@ public enum eEquipType : int
 	IceCoffinGem,
 	IncreaseTicket,
 	Intellectual_Rune,
-	ItemGemCrystal,
 	ItemLogicWorthesPailGuardianLevel,
 	MagicRuneStone,
 	NecklaceArmor,
@@ -187,7 +185,6 @@ public enum eEquipType : int
 	RandomRewardItemBox,
 	RedAwakeningCoin,
 	RedGrowthCoin,
-	RiftStoneConsume,
 	Ring1,
 	Ring2,
 	RuneChip,
@@ -321,6 +318,7 @@ public enum eEquipType : int
 	Diamond = Gem,
 	E_EquipType_Gem = Gem,
 	gem = Gem,
+	ItemGemCrystal = Gem, // the gems the guardian raid's play-count reset costs (DefaultValue 1000015, GDRaidStage_ResetZemCount)
 	Skill37 = Gem, // the skill points' price (BuySkillPoint answers the gems left) and the monthly package's daily reward
 	AdmissionTicket = Ticket,
 	TICKET = Ticket,
@@ -329,6 +327,8 @@ public enum eEquipType : int
 	Chapter_Admission = Ticket,
 	Entrance = Ticket,
 	admissionTicket = Ticket,
+	RiftStoneConsume = Ticket, // the admission the rift's entry answers (EodUIRiftStageSelect)
+	ExtraEntry = Ticket, // the admissions EodSceneManager.GetEntryCostCount counts against a stage's entry cost
 	Expendables = Consume,
 	ConsumType = Consume,
 	MaterialItem = Material,

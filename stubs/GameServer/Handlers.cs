@@ -48,6 +48,7 @@ namespace GameServer
             AddGuilds();
             AddItems();
             AddServants();
+            AddSpecialStages();
             AddStageJobs();
             AddCheatSetups();
             AddPvp();
