@@ -212,7 +212,6 @@ public enum eEquipType : int
 	ornament_2,
 	outer,
 	redMiracleOrb,
-	rift,
 	trans_start_count,
 	// names callers use for the members above
 	eNone = None,
@@ -340,6 +339,7 @@ public enum eEquipType : int
 	ItemKeyRift = RiftKeystone,
 	RIFT_STONE = RiftKeystone,
 	RiftStone = RiftKeystone,
+	rift = RiftKeystone, // the rift stones the party's entry takes (EodUITranscendenceMatching), as the transcendence window's alone
 	GUARDIAN_STONE = GuardianStone,
 	guardianStone = GuardianStone,
 	E10_GUARDIAN_STONE = GuardianStone,

@@ -8,6 +8,7 @@ public enum ePartyPlayMode
 	Party2,
 	Party3,
 	Party4,
-	Party,
-	Solo,
+	// the transcendence window's play alone and in party (its matching window sends 2 for the party of two)
+	Party = Party2,
+	Solo = Single,
 }

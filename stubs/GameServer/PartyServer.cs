@@ -1,6 +1,8 @@
 // Stands in for the game's servers: the party server (socket, the client's EodPartyClient). Players
 // are matched into parties by step (or join one by invitation), get ready, and once all are ready the
-// play starts and each one's play data reaches the others.
+// play starts and each one's play data reaches the others. A party is two players: the matching window
+// has the leader's slot and one partner's, and the play gives the leader entity key 1 and the other 2.
+// Every member hears of each one who joins, the joining one included (its own slot is made from that).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,7 +19,7 @@ namespace GameServer
             CsData = 21016, ScData = 21017, CsInviteCreate = 21018, ScInviteCreate = 21019, CsInviteJoin = 21020, ScInviteJoin = 21021,
             CsIngJoin = 21022, ScIngJoin = 21023, ScUserIngJoin = 21024, CsKick = 21025, ScKick = 21026, ScUserKick = 21027,
             CsClear = 21028, ScClear = 21029, ScUserClear = 21030;
-        public const int PartySize = 3;
+        public const int PartySize = 2;
         const int Refused = 1;
 
         sealed class Member
@@ -74,6 +76,7 @@ namespace GameServer
                         party.Members.Add(m);
                         m.Party = party;
                         Send(m.Socket, ScInviteCreate, w => w.write(0).write(party.No).write(party.Master).write(party.AuthKey));
+                        Send(m.Socket, ScUserJoin, w => w.write(0).write(m.Nick).write(ref m.Data));
                         break;
                     }
                 case CsInviteJoin:
@@ -163,6 +166,7 @@ namespace GameServer
                 if (party.Playing) Send(o.Socket, ScUserIngJoin, w => w.write(0).write(party.No).write(m.Nick).write(ref m.Data));
                 else Send(o.Socket, ScUserJoin, w => w.write(0).write(m.Nick).write(ref m.Data));
             }
+            if (!party.Playing) Send(m.Socket, ScUserJoin, w => w.write(0).write(m.Nick).write(ref m.Data));
             if (party.Members.Count == PartySize && !party.Playing) foreach (var o in party.Members) Send(o.Socket, ScComplete, w => w.write(0));
             Program.Log("party", m.Nick + " joined party " + party.No + " (" + party.Members.Count + "/" + PartySize + ")");
         }
