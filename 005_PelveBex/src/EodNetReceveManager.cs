@@ -2103,7 +2103,7 @@ public sealed class EodNetReceveManager : MonoBehaviour
 
                             if (pEntity.gameObject.GetComponent<EodEntityCombatComponent>() != null && pAttackEntity != null)
                             {
-                                pEntity.gameObject.GetComponent<EodEntityCombatComponent>().EntityDieStateUpdate(pAttackEntity , pos, right, left, halfHeight, multyPlayer);
+                                pEntity.gameObject.GetComponent<EodEntityCombatComponent>().EntityDieStateUpdate(pAttackEntity , pos, right, left, halfHeight, multyPlayer, true);
                             }
 
                             pEntity.ChangeState(EodEntity.eState.Die);

@@ -35,6 +35,19 @@ namespace Game.Tests
             public void Say(E_PARTYDATA what, object data) { var bytes = EodNetworkManager.Get.Serialize(data, false); RqPartySendData(ref bytes, (int)what); }
         }
 
+        // The last play data of that kind that reached the other player's client.
+        static T Said<T>(OtherParty other, E_PARTYDATA what) where T : class
+        {
+            lock (other.Data) return EodNetworkManager.Get.Dserialize(other.Data.Last(d => d.mEnumValue == (int)what).mData) as T;
+        }
+
+        // A ranking client asking for a party's rank.
+        sealed class PartyRanks : EodRankClient
+        {
+            public volatile RP_SC_TRANSCEND_PARTY_NICK_RANK Party;
+            public override void vfPvpTranscendPartyNickRank(RP_SC_TRANSCEND_PARTY_NICK_RANK rp) { Party = rp; }
+        }
+
         // A new player of level 25 (the developer's level cheat, the lobby entered again from the character window).
         void ANewPlayerOfLevel25()
         {
@@ -95,52 +108,125 @@ namespace Game.Tests
             return other;
         }
 
-        // The transcendence window's auto matching opens the matching window and joins a party on the party server, the player its
-        // leader; another player's client joins it: both slots shown, the party complete, the count-down enters the stage in
-        // party mode (EnterStageTranscendence for the rift stone), and the game-play scene waits for the other player to load.
-        [Fact]
-        public void TwoPlayersMatchedIntoAPartyEnterTheTranscendence()
+        // A player of level 25 with a rift stone matched by the transcendence window's auto matching, the party's leader; another
+        // player's client joins: the matching window once the party is complete.
+        EodUITranscendenceMatching MatchedWithAnotherPlayer(string nick, out OtherParty other)
         {
             ANewPlayerOfLevel25();
             MadeRiftStones(1);
-            string me = EodDataManager.Get.Nickname;
-            var window = TheTranscendenceWindow();
-            window.OnClickAutoMatching();
+            TheTranscendenceWindow().OnClickAutoMatching();
             var matching = Unit<EodUITranscendenceMatching>("TranscendenceMatching");
-            Assert.Equal(eStatePosition.TranscendenceMatching, EodStateManager.Get.GetNowState());
             Assert.True(RunUntil(() => EodPartyClientManager.Get.PartyMaster && matching.m_partyPlayerInfo.m_pUIPlayer != null));
             Assert.True(matching.m_matChingWaiting.activeSelf);
+            var joining = other = AnotherPlayerJoins(nick);
+            Assert.True(RunUntil(() => joining.Complete && matching.m_partyUserInfo.m_pUIPlayer != null));
+            return matching;
+        }
 
-            string nick = "Partner" + System.Environment.TickCount % 100000;
-            var other = AnotherPlayerJoins(nick);
+        // The count-down enters the stage; the other player's client, loaded too, answers the ready check, shows its character
+        // (entity key 2, the leader's partner) and is ready: the party server starts the play and the game starts.
+        EodSceneGamePlay TheGameStarts(string nick, OtherParty other)
+        {
+            Time.captureFramerate = 10;
             try
             {
-                Assert.True(RunUntil(() => other.Complete && matching.m_partyUserInfo.m_pUIPlayer != null));
-                Assert.Equal(me, other.Master);
-                Assert.Equal(nick, matching.m_partyUserInfo.m_labelCharacterName.text);
-                Assert.Equal(me, matching.m_partyPlayerInfo.m_labelCharacterName.text);
-                Assert.False(matching.m_matChingWaiting.activeSelf);
-                Assert.True(matching.m_CountDownObjec.activeSelf);
-                Assert.True(RunUntil(() => other.Heard(E_PARTYDATA.eSend_TranscendenceSceneIndexInfo)));
-
-                Time.captureFramerate = 10;
                 EodSceneGamePlay play = null;
-                try { Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && other.Heard(E_PARTYDATA.eSend_InGameReadyCheckInfo), 6000)); }
-                finally { Time.captureFramerate = 0; }
-                Assert.Equal(ENetworkGameMode.eMulty_Transcendence, EodSceneManager.Get.NetworkGameMode);
-                Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
-
-                // The other player's client, loaded too, answers the ready check, shows its character (entity key 2, the
-                // leader's partner) and is ready: the party server starts the play, the player's game starts with the partner.
+                Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && other.Heard(E_PARTYDATA.eSend_InGameReadyCheckInfo), 6000));
                 other.Say(E_PARTYDATA.eSend_InGameReadyAnswerInfo, new BaseNetData());
                 Assert.True(RunUntil(() => other.Heard(E_PARTYDATA.eSend_CreatePlayerInfo)));
                 other.Say(E_PARTYDATA.eSend_CreatePlayerInfo, new CharacterNetCreateData { strName = nick, m_nEntityKey = 2, m_nLevel = 25, CharacterGeneralTypeCode = EodDataManager.Get.SelectedCharacter.GeneralTypeCode });
                 other.RqPartyReadyComplete();
-                Time.captureFramerate = 10;
-                try { Assert.True(RunUntil(() => play.IsInGameStarting() && other.Started, 600)); }
-                finally { Time.captureFramerate = 0; }
-                Assert.Equal(nick, EodEntityManager.Get.GetKeyEntity(2).Name);
+                Assert.True(RunUntil(() => play.IsInGameStarting() && other.Started, 600));
+                return play;
+            }
+            finally { Time.captureFramerate = 0; }
+        }
+
+        static string Partner() { return "Partner" + System.Environment.TickCount % 100000; }
+
+        // The transcendence window's auto matching opens the matching window and joins a party on the party server, the player its
+        // leader waiting for a partner; another player's client joins it: both slots shown, the party complete, the leader's
+        // choice of the stage's area sent to it; the count-down enters the stage in party mode (EnterStageTranscendence for the
+        // rift stone), the game starts with the partner's character.
+        [Fact]
+        public void TwoPlayersMatchedIntoAPartyEnterTheTranscendence()
+        {
+            string nick = Partner();
+            OtherParty other;
+            var matching = MatchedWithAnotherPlayer(nick, out other);
+            try
+            {
+                Assert.Equal(eStatePosition.TranscendenceMatching, EodStateManager.Get.GetNowState());
+                Assert.Equal(EodDataManager.Get.Nickname, other.Master);
+                Assert.Equal(EodDataManager.Get.Nickname, matching.m_partyPlayerInfo.m_labelCharacterName.text);
+                Assert.Equal(nick, matching.m_partyUserInfo.m_labelCharacterName.text);
+                Assert.False(matching.m_matChingWaiting.activeSelf);
+                Assert.True(matching.m_CountDownObjec.activeSelf);
+                Assert.True(RunUntil(() => other.Heard(E_PARTYDATA.eSend_TranscendenceSceneIndexInfo)));
+
+                var play = TheGameStarts(nick, other);
+                Assert.Equal(ENetworkGameMode.eMulty_Transcendence, EodSceneManager.Get.NetworkGameMode);
+                Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendence, EodSceneManager.Get.m_eInGameMode);
+                Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
                 Assert.Equal(1, play.GetMyEntity()._EntityKey);
+                Assert.Equal(nick, EodEntityManager.Get.GetKeyEntity(2).Name);
+            }
+            finally { other.End(); }
+        }
+
+        // In the party's game the player, its master, walks into the map's trigger: the partner's client hears the trigger entered
+        // and the monster the master brings in; the partner kills it (its death with the full gauge), brings the boss and kills
+        // it (the party server's clear, 21028): the player's stage is cleared, the master's clear time reaches the partner and the
+        // party's clear the ranking server; the result as alone: the server's record and the stage's experience.
+        [Fact]
+        public void ThePartyPlaysTheTranscendenceToItsClear()
+        {
+            string nick = Partner();
+            OtherParty other;
+            MatchedWithAnotherPlayer(nick, out other);
+            try
+            {
+                var play = TheGameStarts(nick, other);
+                EodTriggerChecker checker = null;
+                Assert.True(RunUntil(() => (checker = Object.FindObjectOfType<EodTriggerChecker>()) != null));
+                play.GetMyEntity().Position = checker.transform.position + Vector3.left * 3f;
+                Assert.True(RunUntil(() => other.Heard(E_PARTYDATA.eSend_TriggerEnter) && other.Heard(E_PARTYDATA.eSend_ActivateEntity), 200));
+                var monster = EodEntityManager.Get.GetKeyEntity(Said<ActiveEntityNetData>(other, E_PARTYDATA.eSend_ActivateEntity).m_nEntityKey);
+                var row = EodGameDatascriptManager.Get.TranscendentStageTable.GetDataByDifficultyLevel(1);
+                other.Say(E_PARTYDATA.eSend_EntityDieData, new EntityNetDieData { m_nDieEntityKey = monster._EntityKey, m_nAttackerEntityKey = 2, m_bMultyPlayer = true, m_fMonsterGage = row.bossSpawnHpAmount });
+                Assert.True(RunUntil(() => monster.IsDead, 100));
+                Assert.Equal(row.bossSpawnHpAmount, play.MonsterGage);
+
+                int bossKey = EodEntityManager.Get.GetNextMonsterEntityKey();
+                other.Say(E_PARTYDATA.eSend_BossCreate, new ActiveEntityNetData { m_nEntityKey = bossKey, m_nPosZ = 1200 });
+                EodEntity boss = null;
+                Assert.True(RunUntil(() => (boss = EodEntityManager.Get.GetKeyEntity(bossKey)) != null, 100));
+                other.RqPartyClear(bossKey);
+                EodUIStageClearResult window = null;
+                Time.captureFramerate = 10;
+                try { Assert.True(RunUntil(() => (window = Unit<EodUIStageClearResult>("StageClearResult")) != null && window.Visible, 1000)); }
+                finally { Time.captureFramerate = 0; }
+                Assert.True(boss.IsDead);
+                Assert.Equal(eStageClearState.eCleared, play.eStageClearState);
+                Assert.True(other.Heard(E_PARTYDATA.eSend_SetClearTime));
+                Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
+                Assert.Equal(row.stageExp, window.m_stageExp);
+                var record = Ask(Ev<GetStageTranscendenceAccomplishmentEvent>(GetStageTranscendenceAccomplishment.ProtocolCode), r =>
+                {
+                    r.authenticationNumber = MyAuthenticationNumber();
+                    r.characterId = EodDataManager.Get.SelectedCharacter.CharacterID;
+                    r.stageGrade = 1;
+                }).accomplishment;
+                Assert.True(record.clearGrade > 0);
+                Assert.Equal((sbyte)ePartyPlayMode.Party, record.partyPlayMode);
+
+                Assert.True(RunUntil(() => !EodRankServerManager.Get.m_checkTranscendencePartyRankingRankUpdateOverTime));
+                var rank = EodNetworkManager.Get.RankingServer;
+                var ranks = new PartyRanks { mServerIp = rank.url, mServerPort = rank.port };
+                ranks.RqTranscendPartyNickRank(EodDataManager.Get.Nickname + " and " + nick);
+                Assert.True(RunUntil(() => ranks.Party != null));
+                Assert.True(ranks.Party.mRank.rank > 0);
+                Assert.Equal(1, ranks.Party.mRank.step);
             }
             finally { other.End(); }
         }

@@ -280,8 +280,6 @@ namespace PelveBex.EvilOfDarkness
 			SkyCastle,
 			TeleportDungeon,
 			Think,
-			TranscendenceChallenger,
-			Transcendence_Multy,
 			WasherRoyale,
 			eIGM_tutorial,
 			eInGame_CoopGame,
@@ -328,6 +326,8 @@ namespace PelveBex.EvilOfDarkness
 			EliteStageDungeon = eEliteStage,
 			elite = eEliteStage,
 			Transcendence = eTranscendence,
+			TranscendenceChallenger = eTranscendence, // the areas the party's master picks the stage's from (StageTranscendence loads them by that index)
+			Transcendence_Multy = eTranscendence, // the party's transcendence (EodUIManager.FadeOut with the party's network mode)
 			TranscendentStage = eTranscendence,
 			Transcendent = eTranscendence,
 			E_TRANSCEND = eRiftStage, // EodSceneGamePlay's rift: its start shows the rift wave, its monsters come in waves
