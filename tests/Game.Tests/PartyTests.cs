@@ -23,13 +23,14 @@ namespace Game.Tests
         // Another player's party client: it keeps what reaches it.
         sealed class OtherParty : EodPartyClient
         {
-            public volatile bool Listed, Complete, Started;
+            public volatile bool Listed, Complete, Started, Left;
             public string Master;
             public readonly List<RP_SC_PARTY_PLAY_DATA> Data = new List<RP_SC_PARTY_PLAY_DATA>();
             public override void vfPartyServerList(RP_SC_PARTY_SERVER_LIST rp) { Listed = true; }
             public override void vfPartyJoin(RP_SC_PARTY_JOIN rp) { Master = rp.mRoomMaster; }
             public override void vfPartyComplete(RP_SC_PARTY_COMPLETE rp) { Complete = true; }
             public override void vfPartyPlayStart(RP_SC_PARTY_PLAY_START rp) { Started = true; }
+            public override void vfUserPartyLeave(RP_SC_USER_PARTY_LEAVE rp) { Left = true; }
             public override void vfPartyPlayData(RP_SC_PARTY_PLAY_DATA rp) { lock (Data) Data.Add(rp); }
             public bool Heard(E_PARTYDATA what) { lock (Data) return Data.Any(d => d.mEnumValue == (int)what); }
             public void Say(E_PARTYDATA what, object data) { var bytes = EodNetworkManager.Get.Serialize(data, false); RqPartySendData(ref bytes, (int)what); }
@@ -174,6 +175,18 @@ namespace Game.Tests
             finally { other.End(); }
         }
 
+        // Without a rift stone the transcendence window's auto matching says the stones are missing; no matching starts.
+        [Fact]
+        public void AutoMatchingWithoutARiftStoneSaysSo()
+        {
+            ANewPlayerOfLevel25();
+            TheTranscendenceWindow().OnClickAutoMatching();
+            Assert.Equal(eStatePosition.OkMessageButton, EodStateManager.Get.GetNowState());
+            Assert.Equal("균열의 돌이 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Null(Unit<EodUITranscendenceMatching>("TranscendenceMatching"));
+            Assert.False(EodPartyClientManager.Get.m_bMatchMakeStart);
+        }
+
         // In the party's game the player, its master, walks into the map's trigger: the partner's client hears the trigger entered
         // and the monster the master brings in; the partner kills it (its death with the full gauge), brings the boss and kills
         // it (the party server's clear, 21028): the player's stage is cleared, the master's clear time reaches the partner and the
@@ -227,6 +240,11 @@ namespace Game.Tests
                 Assert.True(RunUntil(() => ranks.Party != null));
                 Assert.True(ranks.Party.mRank.rank > 0);
                 Assert.Equal(1, ranks.Party.mRank.step);
+
+                // The result's confirm button takes the player back to the lobby; the party is left.
+                Assert.True(RunUntil(() => window.m_BtnGotoTown.GetComponent<BoxCollider>().enabled));
+                window.OnClickConfirm();
+                Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && other.Left));
             }
             finally { other.End(); }
         }

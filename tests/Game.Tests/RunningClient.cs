@@ -107,6 +107,7 @@ namespace Game.Tests
         {
             if (secondStart) PlayerLoop.Quit(); // the player quits the first: the preferences are written
             TakeDownTheWorld();
+            errors.Clear(); // what the world taken down throws as it goes (a test before may have left the GameManager singleton its own) is not this test's
             PlayerLoop.QuitRequested = false;
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "LoginFlowTests");
             PlayerPrefs.Reload();
