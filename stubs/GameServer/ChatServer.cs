@@ -123,6 +123,18 @@ namespace GameServer
                         Send(user, P.SC_USER_STATE, w => { w.write(0).write(nick).write(found.Count); foreach (var u in found) w.write(u.Nick).write(u.State).write(u.Channel); });
                         break;
                     }
+                case P.RQ_PARTY_INVITE:
+                    {
+                        // A party's invitation: to the player named, or with no name to everyone in the inviter's channel.
+                        string ip = p.readString();
+                        int partyPort = p.readInt(), no = p.readInt(), step = p.readInt(), auth = p.readInt();
+                        string nick = p.readString(), invited = p.readString();
+                        int group = p.readInt();
+                        var to = invited.Length > 0 ? users.Where(u => u.Nick == invited && u != user).ToList() : Others(user).ToList();
+                        foreach (var u in to) Send(u, P.SC_PARTY_INVITE, w => w.write(0).write(ip).write(partyPort).write(no).write(step).write(auth).write(nick).write(invited).write(group));
+                        Program.Log("chat", nick + " invites " + (invited.Length > 0 ? invited : "channel " + user.Channel) + " to party " + no + " (" + to.Count + " reached)");
+                        break;
+                    }
                 default:
                     Program.Log("chat", "message " + id + " not served");
                     break;

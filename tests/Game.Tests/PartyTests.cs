@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using EodNet;
 using PelveBex.EvilOfDarkness.Data;
+using PelveBex.EvilOfDarkness.Protocol.Authentication;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using UnityEngine;
@@ -54,6 +55,12 @@ namespace Game.Tests
         {
             entered = -1;
             IntoTheLobby();
+            OfLevel25();
+        }
+
+        // The player's character raised to level 25 by the level cheat; the lobby entered again from the character window.
+        void OfLevel25()
+        {
             Ask(Ev<CheatSetupCharacterLevelEvent>(eProtocolCode.CheatSetupCharacterLevel), r =>
             {
                 r.authenticationNumber = MyAuthenticationNumber();
@@ -94,19 +101,43 @@ namespace Game.Tests
             return window;
         }
 
-        // The other player's party client joins the party of the transcendence's first step on the party server that the
-        // player's login named, as the client's auto matching does, with its character's matching data.
-        OtherParty AnotherPlayerJoins(string nick)
+        // Another player's party client on the party server given, its server list asked, its character's matching data set.
+        OtherParty PartyClient(string nick, string ip, int port)
         {
-            var party = EodPartyClientManager.Get;
             var other = new OtherParty();
-            Assert.True(other.Begin(party.PartyServerIP, party.PartyServerPort));
+            Assert.True(other.Begin(ip, port));
             other.RqPartyServerList();
             Assert.True(RunUntil(() => other.Listed));
             var data = new CharacterMatchingData { strName = nick, m_nLevel = 25, CharacterGeneralTypeCode = EodDataManager.Get.SelectedCharacter.GeneralTypeCode };
             other.SetUserInfo("127.0.0.1", 8080, 2, nick, 1, EodNetworkManager.Get.Serialize(data, false));
+            return other;
+        }
+
+        // The other player's party client joins the party of the transcendence's first step on the party server that the
+        // player's login named, as the client's auto matching does.
+        OtherParty AnotherPlayerJoins(string nick)
+        {
+            var other = PartyClient(nick, EodPartyClientManager.Get.PartyServerIP, EodPartyClientManager.Get.PartyServerPort);
             Assert.True(other.RqPartyJoin("0", 0, 0, 1));
             return other;
+        }
+
+        // Another player of level 25 made the player's friend (its request accepted), its chat client in the lobby's channel.
+        OtherChat AFriendInTheChannel(out LoginUserByInput.Response friend)
+        {
+            var login = friend = AnotherPlayer();
+            ulong mine = MyAuthenticationNumber(), id = Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = login.authenticationNumber).playerCharacters[0].basicInfo.characterId;
+            Ask(Ev<CheatSetupCharacterLevelEvent>(eProtocolCode.CheatSetupCharacterLevel), r => { r.authenticationNumber = login.authenticationNumber; r.characterId = id; r.characterLevel = 25; });
+            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = login.authenticationNumber; r.nickname = EodDataManager.Get.Nickname; });
+            ulong asking = Ask(Ev<GetRequestFriendsEvent>(GetRequestFriends.ProtocolCode), r => r.authenticationNumber = mine).requestFriends.Single().userId;
+            Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { r.authenticationNumber = mine; r.friendUserId = asking; });
+            var chat = EodChatServerManager.Get;
+            var friendsChat = new OtherChat { mChatMasterIP = chat.m_strServerNumber, mChatMasterPort = chat.m_portNumber };
+            friendsChat.RqChatServerList();
+            Assert.True(RunUntil(() => friendsChat.mChatServers.Count > 0));
+            friendsChat.End();
+            friendsChat.RqJoinChannel(chat.m_nowConnecktingChannel, login.nickname, new byte[0], 0, 0, 0, string.Empty);
+            return friendsChat;
         }
 
         // A player of level 25 with a rift stone matched by the transcendence window's auto matching, the party's leader; another
@@ -173,6 +204,59 @@ namespace Game.Tests
                 Assert.Equal(nick, EodEntityManager.Get.GetKeyEntity(2).Name);
             }
             finally { other.End(); }
+        }
+
+        // Another player's chat client in the channel the lobby joined: it keeps the party invitations that reach it.
+        sealed class OtherChat : TcpEodChatClient
+        {
+            public volatile RP_SC_PARTY_INVITE Invite;
+            public override void vfPartyInvite(RP_SC_PARTY_INVITE rp) { Invite = rp; }
+        }
+
+        // The transcendence window's party matching makes the player the leader of a party by invitation; the partner's slot
+        // offers an invitation: its pop-up lists the player's friend (another player of level 25, in the lobby's chat channel),
+        // the friend picked and invited, the invitation reaches that player through the chat server, whose party client joins
+        // with the party's number and key: the party is complete and counts down.
+        [Fact]
+        public void TheLeaderInvitesAFriendWhoJoinsTheParty()
+        {
+            entered = -1;
+            IntoTheLobby();
+            var chat = EodChatServerManager.Get;
+            Time.captureFramerate = 10; // the lobby joins its channel once the chat ping has gone 10 s unanswered
+            try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
+            OfLevel25(); // the channel joined stays joined
+            MadeRiftStones(1);
+            LoginUserByInput.Response friend;
+            var friendsChat = AFriendInTheChannel(out friend);
+            OtherParty friendsParty = null;
+            try
+            {
+                TheTranscendenceWindow().OnClickPartyMatching();
+                var matching = Unit<EodUITranscendenceMatching>("TranscendenceMatching");
+                Assert.True(RunUntil(() => matching.m_partyUserInfo.m_btnInvateUser.activeSelf && matching.m_partyPlayerInfo.m_pUIPlayer != null));
+                Assert.True(matching.m_partyPlayerInfo.m_leaderTitle.activeSelf);
+
+                matching.m_partyUserInfo.OnClickInvateUser();
+                var popup = Unit<EodUITranscendencePartyInvitePopup>("TranscendencePartyInvitePopup");
+                Assert.Equal(eStatePosition.TranscendencePartyInvitePopup, EodStateManager.Get.GetNowState());
+                popup.OnToggleFriendTab();
+                EodUITranscendenceInviteUserSlot slot = null;
+                Assert.True(RunUntil(() => (slot = popup.m_transcendenceUserList.SingleOrDefault(s => s.m_strNickName == friend.nickname)) != null && slot.m_userState != 0));
+                slot.OnClickUserSelect();
+                popup.OnClickSelectUserInvite();
+                Assert.True(RunUntil(() => friendsChat.Invite != null));
+                Assert.True(matching.m_partyUserInfo.m_readyInvate.activeSelf);
+
+                var invite = friendsChat.Invite;
+                Assert.Equal(EodDataManager.Get.Nickname, invite.mNick);
+                var joining = friendsParty = PartyClient(friend.nickname, invite.mGameServerIP, invite.mGameServerPort);
+                Assert.True(friendsParty.RqInvitePartyJoin(invite.mGameServerIP, invite.mGameServerPort, invite.mPartyNo, invite.mAuthKey));
+                Assert.True(RunUntil(() => joining.Complete && matching.m_partyUserInfo.m_pUIPlayer != null));
+                Assert.Equal(friend.nickname, matching.m_partyUserInfo.m_labelCharacterName.text);
+                Assert.True(matching.m_CountDownObjec.activeSelf);
+            }
+            finally { friendsParty?.End(); friendsChat.End(); }
         }
 
         // Without a rift stone the transcendence window's auto matching says the stones are missing; no matching starts.
