@@ -274,7 +274,8 @@ namespace Game.Tests
         // In the party's game the player, its master, walks into the map's trigger: the partner's client hears the trigger entered
         // and the monster the master brings in; the partner kills it (its death with the full gauge), brings the boss and kills
         // it (the party server's clear, 21028): the player's stage is cleared, the master's clear time reaches the partner and the
-        // party's clear the ranking server; the result as alone: the server's record and the stage's experience.
+        // party's clear the ranking server; the result as alone: the first clear's guardian stone and its upgrade pop-up, the
+        // server's record and the stage's experience; back in the lobby the party is left.
         [Fact]
         public void ThePartyPlaysTheTranscendenceToItsClear()
         {
@@ -299,10 +300,14 @@ namespace Game.Tests
                 EodEntity boss = null;
                 Assert.True(RunUntil(() => (boss = EodEntityManager.Get.GetKeyEntity(bossKey)) != null, 100));
                 other.RqPartyClear(bossKey);
-                EodUIStageClearResult window = null;
+                EodUIGuardianStoneUpgradePopup upgrade = null;
                 Time.captureFramerate = 10;
-                try { Assert.True(RunUntil(() => (window = Unit<EodUIStageClearResult>("StageClearResult")) != null && window.Visible, 1000)); }
+                try { Assert.True(RunUntil(() => (upgrade = Unit<EodUIGuardianStoneUpgradePopup>("GuardianStoneUpgradePopup")) != null && upgrade.Visible, 1000)); }
                 finally { Time.captureFramerate = 0; }
+                Assert.NotNull(EodDataManager.Get.SelectedCharacter.FindGuardianStone(row.firstRewardGeneralCode)); // the first clear's reward, as alone
+                upgrade.ClosePopup();
+                EodUIStageClearResult window = null;
+                Assert.True(RunUntil(() => (window = Unit<EodUIStageClearResult>("StageClearResult")) != null && window.Visible));
                 Assert.True(boss.IsDead);
                 Assert.Equal(eStageClearState.eCleared, play.eStageClearState);
                 Assert.True(other.Heard(E_PARTYDATA.eSend_SetClearTime));
