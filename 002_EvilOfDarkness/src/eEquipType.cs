@@ -153,7 +153,6 @@ public enum eEquipType : int
 	EquipNa,
 	EquipSd,
 	EvolutionStone,
-	ExtraEntry,
 	FairyAwakeningCoin,
 	FairyGrowthCoin,
 	GameCashItem,
@@ -168,7 +167,6 @@ public enum eEquipType : int
 	IceCoffinGem,
 	IncreaseTicket,
 	Intellectual_Rune,
-	ItemGemCrystal,
 	ItemLogicWorthesPailGuardianLevel,
 	MagicRuneStone,
 	NecklaceArmor,
@@ -185,7 +183,6 @@ public enum eEquipType : int
 	RandomRewardItemBox,
 	RedAwakeningCoin,
 	RedGrowthCoin,
-	RiftStoneConsume,
 	Ring1,
 	Ring2,
 	RuneChip,
@@ -213,7 +210,6 @@ public enum eEquipType : int
 	ornament_2,
 	outer,
 	redMiracleOrb,
-	rift,
 	trans_start_count,
 	// names callers use for the members above
 	eNone = None,
@@ -319,6 +315,7 @@ public enum eEquipType : int
 	Diamond = Gem,
 	E_EquipType_Gem = Gem,
 	gem = Gem,
+	ItemGemCrystal = Gem, // the gems the guardian raid's play-count reset costs (DefaultValue 1000015, GDRaidStage_ResetZemCount)
 	Skill37 = Gem, // the skill points' price (BuySkillPoint answers the gems left) and the monthly package's daily reward
 	AdmissionTicket = Ticket,
 	TICKET = Ticket,
@@ -327,6 +324,8 @@ public enum eEquipType : int
 	Chapter_Admission = Ticket,
 	Entrance = Ticket,
 	admissionTicket = Ticket,
+	RiftStoneConsume = Ticket, // the admission the rift's entry answers (EodUIRiftStageSelect)
+	ExtraEntry = Ticket, // the admissions EodSceneManager.GetEntryCostCount counts against a stage's entry cost
 	Expendables = Consume,
 	ConsumType = Consume,
 	Equipment_Potion = Consume, // the potion: the item info sets it for use, the inventory slot and the stage's potion button read it as Consume
@@ -339,6 +338,7 @@ public enum eEquipType : int
 	ItemKeyRift = RiftKeystone,
 	RIFT_STONE = RiftKeystone,
 	RiftStone = RiftKeystone,
+	rift = RiftKeystone, // the rift stones the party's entry takes (EodUITranscendenceMatching), as the transcendence window's alone
 	GUARDIAN_STONE = GuardianStone,
 	guardianStone = GuardianStone,
 	E10_GUARDIAN_STONE = GuardianStone,

@@ -35,10 +35,17 @@ namespace GameServer
         public PlayerCharacter Data;
         public readonly List<EquipmentItem> Items = new List<EquipmentItem>();
         public readonly Dictionary<int, StageNormal> NormalStages = new Dictionary<int, StageNormal>();
-        public readonly Dictionary<int, StageNormal> EliteStages = new Dictionary<int, StageNormal>();
         public readonly Dictionary<sbyte, StageNormalActRecord> NormalActs = new Dictionary<sbyte, StageNormalActRecord>(); // by act
-        public readonly Dictionary<int, int> ElitePlays = new Dictionary<int, int>();
-        public DateTime EliteDay;
+        public readonly Dictionary<int, StageElite> EliteStages = new Dictionary<int, StageElite>();
+        public readonly Dictionary<sbyte, StageEliteActRecord> EliteActs = new Dictionary<sbyte, StageEliteActRecord>();
+        public readonly Dictionary<int, StageWeekly> WeeklyStages = new Dictionary<int, StageWeekly>();
+        public readonly PlayCount Weekly = new PlayCount();
+        public readonly Dictionary<int, StageRift> RiftStages = new Dictionary<int, StageRift>(); // by grade
+        public readonly PlayCount Rift = new PlayCount();
+        public readonly Dictionary<int, StageTranscendence> TranscendenceStages = new Dictionary<int, StageTranscendence>(); // by grade
+        public int GuardianStoneUpgrades; // the guardian stone upgrades a won transcendence leaves
+        public readonly PlayCount GuardianRaid = new PlayCount();
+        public int GuardianRaidRevives; // in the raid entered
         public readonly Dictionary<int, Mission> Missions = new Dictionary<int, Mission>();
         public readonly Dictionary<int, DateTime> MissionsCompleted = new Dictionary<int, DateTime>();
         public readonly Dictionary<sbyte, StageNormalActRecord> NormalActRecords = new Dictionary<sbyte, StageNormalActRecord>(), EliteActRecords = new Dictionary<sbyte, StageNormalActRecord>(); // the cheats' act records

@@ -1,0 +1,553 @@
+using System.Linq;
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+using PelveBex.EvilOfDarkness.Protocol.Game;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("PlayerLoop")]
+    public class SpecialStageTests : RunningClient, System.IDisposable
+    {
+        // The player these tests raised or changed is left to no other test: the next one starts a new player.
+        public new void Dispose()
+        {
+            base.Dispose();
+            entered = -1;
+        }
+
+        // A new player of the level a special stage asks for: the developer's level cheat (the server's
+        // SetupCharacterLevel) raises its character, and the lobby is entered again from the character window, which reads it.
+        void ANewPlayerOfLevel(short level)
+        {
+            entered = -1;
+            IntoTheLobby();
+            Ask(Ev<CheatSetupCharacterLevelEvent>(eProtocolCode.CheatSetupCharacterLevel), r => { Mine(r); r.characterLevel = level; });
+            BackKeyAndOk<EodSceneCharacterSelect>();
+            Unit<EodUICharacterSelect>("SelectCharacter").OnStartGamePlay();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
+            Assert.Equal(level, (int)EodDataManager.Get.SelectedCharacter.Level);
+            Assert.True(RunUntil(() => EodSceneManager.Get.GetEntryCostCount() > 0)); // the lobby's playing-state check answered: the admissions
+        }
+
+        // A request of the selected character, filled as the windows fill theirs.
+        static void Mine(PelveBex.EvilOfDarkness.Protocol.Common.ProtocolGameRequest r)
+        {
+            var account = new CAutoLoginAccount();
+            Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, account));
+            r.authenticationNumber = ulong.Parse(account.strAutoLoginNumber);
+            r.characterId = EodDataManager.Get.SelectedCharacter.CharacterID;
+        }
+
+        // The elite records of the first act that the server holds.
+        GetStageEliteAccomplishmentsInAct.Response ServersElite()
+        {
+            return Ask(Ev<GetStageEliteAccomplishmentsInActEvent>(eProtocolCode.GetStageEliteAccomplishmentsInAct), r => { Mine(r); r.actNumber = 1; });
+        }
+
+        // The game-play scene of the mode entered, once its game has started.
+        EodSceneGamePlay TheStageStarts()
+        {
+            EodSceneGamePlay play = null;
+            Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting(), 6000));
+            return play;
+        }
+
+        // Goods made on the developer's path (the lobby's item panel, its goods tab): the item by its name, the count typed.
+        void MadeGoods(string name, int count)
+        {
+            var panel = Unit<EodUILobby>("Lobby").GetComponentInChildren<EodUICheatItemCreate>(true);
+            panel.OnClickCheatWindow();
+            var toggle = panel.transform.Find("TabOthers").GetComponent<UIToggle>();
+            toggle.value = true;
+            panel.OnToggleOthers(toggle);
+            panel.uiTable.GetComponentsInChildren<EodUICheatItemSlot>().First(s => s.labelItemName.text == name).OnClickItem();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            panel.inputItemCount.value = count.ToString();
+            panel.OnInputItemCount();
+            int code = int.Parse(panel.inputReadOnlyTypeCode.value);
+            panel.OnClickItemCreate();
+            Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.Worthes.Any(w => w.GeneralTypeCode == code && w.Count == count)));
+            panel.OnClickClose();
+        }
+
+        // The entrance of the lobby's waypoint of a mode, as the player's contents check opens it, and its entrance button.
+        void ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode mode)
+        {
+            var entrance = EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance;
+            entrance.SetVisible(true);
+            entrance.SetDungeonType(mode);
+            entrance.OnClickEntrance(null);
+        }
+
+        // The stage information pop-up of the stage picked, its start button.
+        void StartFromThePopup()
+        {
+            var popup = Unit<EodUIStageInformationPopup>("StageInformationPopup");
+            Assert.True(popup.Visible);
+            new EventDelegate(popup, "OnClickStart").Execute();
+        }
+
+        // The dungeon waypoint's entrance opens the normal stage select; its elite button the elite window.
+        EodUIEliteStageSelect TheEliteWindow()
+        {
+            IntoTheLobby();
+            (EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance).SendNetworkGetStageNormalAccomplishmentsInAct();
+            EodUIStageSelect select = null;
+            Assert.True(RunUntil(() => (select = Unit<EodUIStageSelect>("StageSelect")) != null && select.Visible));
+            select.OnClickEliteMode();
+            EodUIEliteStageSelect elite = null;
+            Assert.True(RunUntil(() => (elite = Unit<EodUIEliteStageSelect>("EliteStageSelect")) != null && elite.Visible));
+            Assert.Equal(eStatePosition.EliteStageWindow, EodStateManager.Get.GetNowState());
+            return elite;
+        }
+
+        // The elite window's first stage and its information pop-up.
+        EodUIStageInformationPopup TheFirstElitesPopup()
+        {
+            var elite = TheEliteWindow();
+            elite.OnClickStageItem(elite.m_ObjActList[0].ActObject.GetComponent<EodUIStageAct>().actStageInfo[0]);
+            return Unit<EodUIStageInformationPopup>("StageInformationPopup");
+        }
+
+        EodSceneGamePlay IntoTheFirstEliteStage()
+        {
+            TheFirstElitesPopup();
+            StartFromThePopup();
+            return TheStageStarts();
+        }
+
+        // The player stands in the map's trigger: it fires and its monster appears.
+        void IntoTheTrigger(EodSceneGamePlay play)
+        {
+            EodTriggerChecker checker = null;
+            Assert.True(RunUntil(() => (checker = Object.FindObjectOfType<EodTriggerChecker>()) != null)); // turned on after the start
+            play.GetMyEntity().Position = checker.transform.position + Vector3.left * 3f;
+            Assert.True(RunUntil(() => play.GetMap().PlayTrigger != null, 10));
+            Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 1, 100));
+        }
+
+        // The player in the map's trigger and the attack button held until its monsters are dead; the clear sends the mode's result,
+        // and the clear effect and then the result window show what the server gave.
+        EodUIStageClearResult ClearTheTrigger(EodSceneGamePlay play)
+        {
+            FightTheTrigger(play);
+            return TheResultWindow();
+        }
+
+        void FightTheTrigger(EodSceneGamePlay play)
+        {
+            IntoTheTrigger(play);
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            buttons.OnPressedBaseAttackButton();
+            Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 0));
+            buttons.OnReleaseBaseAttackButton();
+        }
+
+        EodUIStageClearResult TheResultWindow()
+        {
+            EodUIStageClearResult window = null;
+            Assert.True(RunUntil(() => (window = Unit<EodUIStageClearResult>("StageClearResult")) != null && window.Visible));
+            return window;
+        }
+
+        // The result window's confirm button, once its count-up is done: back to the lobby.
+        void ConfirmTheResult(EodUIStageClearResult window)
+        {
+            Assert.True(RunUntil(() => window.m_BtnGotoTown.GetComponent<BoxCollider>().enabled));
+            window.OnClickConfirm();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")
+                && EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
+        }
+
+        // The pause button's give-up and its confirmation: back to the lobby, no result sent.
+        void GiveUp()
+        {
+            var pause = Unit<EodUIGamePause>("GamePause");
+            pause.OnGiveUp();
+            pause.OnConfirm();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
+        }
+
+        // The elite window's first stage, its information pop-up and its start: the server takes a play of the day and the stage's
+        // entry cost, and the game-play scene runs the elite stage. Fought to its clear, the result brings back the entry's number,
+        // the server grades it (three stars within a minute) and gives the row's 20 experience and 200 gold, which the result window
+        // shows; back to the lobby.
+        [Fact]
+        public void ThePlayerClearsTheFirstEliteStage()
+        {
+            entered = -1;
+            var play = IntoTheFirstEliteStage();
+            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eEliteStage, EodSceneManager.Get.m_eInGameMode);
+            Assert.IsType<PelveBex.EvilOfDarkness.Client.StageStoryElite>(play.GetStage());
+            Assert.Equal(2, ServersElite().accomplishments.Single().remainPlayCount); // 3 a day (DefaultValue 1007001)
+            Assert.Equal(18, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.Ticket)); // the row's entry cost of 2
+            var window = ClearTheTrigger(play);
+            Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
+            Assert.Equal(20, window.m_stageExp);
+            Assert.Equal(200, window.m_stageGold);
+            Assert.Equal(3, window.m_starGrade);
+            ConfirmTheResult(window);
+            var record = ServersElite();
+            Assert.Equal(3, record.accomplishments.Single().clearGrade);
+            Assert.Equal(1, record.actRecordElite.repeatCount);
+        }
+
+        // The first elite stage cleared with three stars, its sweep: two sweep tickets (made on the developer's path), the information
+        // pop-up's one-time sweep twice; each takes a ticket, a play and the entry cost and gives the row's experience and gold (its
+        // reward pop-up). The act's three wins then claim its repetition reward, the first time the ActRewardInfo row's 100 gems.
+        [Fact]
+        public void ThePlayerSweepsTheClearedEliteStageAndClaimsTheActsReward()
+        {
+            entered = -1;
+            IntoTheLobby();
+            MadeGoods("즉시 완료권", 2);
+            ConfirmTheResult(ClearTheTrigger(IntoTheFirstEliteStage()));
+            var popup = TheFirstElitesPopup();
+            int gold = EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.Gold);
+            for (int i = 0; i < 2; i++)
+            {
+                popup.OnClickImmediatelyClearX1();
+                EodUIImmediatelyClearRewardPopup reward = null;
+                Assert.True(RunUntil(() => (reward = Unit<EodUIImmediatelyClearRewardPopup>("ImmediatelyClearRewardPopup")) != null && !EodStateManager.Get.OutStateStop)); // its count-up done
+                reward.OnClickClose();
+                Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.EliteBaseStageInfoPopupState));
+            }
+            Assert.Equal(gold + 400, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.Gold));
+            Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.ImmediatelyClearTicket));
+            Assert.Equal(0, ServersElite().accomplishments.Single().remainPlayCount);
+            Assert.Equal(3, EodDataManager.Get.SelectedCharacter.StageActRewardInfo.RefeatCount);
+
+            int gems = EodDataManager.Get.GameCashMoney;
+            popup.OnClickStageActRepetitionReward();
+            Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.StageActRewardInfo.ReceivedFirstReward));
+            Assert.Equal("반복 보상을 받았습니다.", EodUISystemMessage.Get.messageLabel.text);
+            var act = ServersElite().actRecordElite;
+            Assert.Equal(0, act.repeatCount);
+            Assert.True(act.receivedFirstReward);
+            Assert.Equal(gems + 100, Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => Mine(r)).player.moneyGameCash);
+        }
+
+        // The day's three plays of the first elite stage spent (entered and given up), a fourth start is refused; the information
+        // pop-up's reset button and its confirmation: the server gives the day's plays back for 50 gems (DefaultValue 1000011 for
+        // the first reset), and the stage starts again.
+        [Fact]
+        public void ThePlayerResetsTheEliteStagesPlaysOfTheDay()
+        {
+            entered = -1;
+            for (int i = 0; i < 3; i++)
+            {
+                IntoTheFirstEliteStage();
+                GiveUp();
+            }
+            var popup = TheFirstElitesPopup();
+            Assert.Equal(0, EodDataManager.Get.SelectedCharacter.FindEliteStage(1, 1).remainPlayCount);
+            StartFromThePopup();
+            Assert.Equal("입장 횟수가 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodStateManager.Get.OutState();
+            popup.OnClickEliteStageInitButton();
+            popup.m_eliteStageInitLimitCountPopup.OnClickInitEntranceCountOk();
+            Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.FindEliteStage(1, 1).remainPlayCount == 3));
+            var record = ServersElite().accomplishments.Single();
+            Assert.Equal(3, record.remainPlayCount);
+            Assert.Equal(1, record.resetCount);
+            Assert.Equal(950, EodDataManager.Get.GameCashMoney);
+            StartFromThePopup();
+            TheStageStarts();
+        }
+
+        // A reset of the first elite stage's plays while plays are left: the pop-up says so.
+        [Fact]
+        public void TheEliteResetSaysPlaysAreLeft()
+        {
+            entered = -1;
+            TheFirstElitesPopup().OnClickEliteStageInitButton();
+            Assert.Equal("남은 도전 횟수가 있어 초기화할 수 없습니다.", EodUISystemMessage.Get.messageLabel.text);
+        }
+
+        EodUIWeeklyStageSelect TheWeeklyWindow()
+        {
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eWeeklyMissionMode);
+            EodUIWeeklyStageSelect weekly = null;
+            Assert.True(RunUntil(() => (weekly = Unit<EodUIWeeklyStageSelect>("WeeklyStageSelect")) != null && weekly.Visible));
+            return weekly;
+        }
+
+        // The weekly waypoint's entrance opens the window of the day's weekly stage (its plays of the day asked of the server); its
+        // grade's information pop-up starts it: the server takes a play, and the game-play scene runs the day's stage. Fought to its
+        // clear, the server grades it and gives the row's 30 experience and 300 gold, which the result window shows; back to the
+        // lobby, the weekly window counts the play.
+        [Fact]
+        public void ThePlayerClearsTheDaysWeeklyStage()
+        {
+            ANewPlayerOfLevel(25);
+            var weekly = TheWeeklyWindow();
+            Assert.Equal("0 /", weekly.labelWeeklyEntranceCount.text);
+            Assert.Equal("7", weekly.labelWeeklyEntranceMaxCount.text); // DefaultValue 1007002
+            weekly.OnClickSelectStage(weekly.m_WeeklyStageList[0].gameObject);
+            StartFromThePopup();
+            var play = TheStageStarts();
+            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eWeeklyStage, EodSceneManager.Get.m_eInGameMode);
+            Assert.Equal(401 + (int)System.DateTime.Now.DayOfWeek, play.GetStage().GetGeneralTypeCode());
+            Assert.Equal(6, (int)EodDataManager.Get.SelectedCharacter.WeeklyRemainPlayCount);
+            var window = ClearTheTrigger(play);
+            Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
+            Assert.Equal(30, window.m_stageExp);
+            Assert.Equal(300, window.m_stageGold);
+            ConfirmTheResult(window);
+            Assert.Equal("1 /", TheWeeklyWindow().labelWeeklyEntranceCount.text);
+        }
+
+        // The weekly stage's seven plays of the day spent (entered and given up): the window's reset button and its confirmation
+        // give them back for 50 gems (DefaultValue 1000009).
+        [Fact]
+        public void ThePlayerResetsTheWeeklyPlaysOfTheDay()
+        {
+            ANewPlayerOfLevel(25);
+            for (int i = 0; i < 7; i++)
+            {
+                var days = TheWeeklyWindow();
+                days.OnClickSelectStage(days.m_WeeklyStageList[0].gameObject);
+                StartFromThePopup();
+                TheStageStarts();
+                GiveUp();
+            }
+            var weekly = TheWeeklyWindow();
+            Assert.Equal("7 /", weekly.labelWeeklyEntranceCount.text);
+            weekly.OnClickInitializeEntranceCount();
+            weekly.OnClickEntranceGountInitOK();
+            Assert.True(RunUntil(() => weekly.labelWeeklyEntranceCount.text == "0 /"));
+            Assert.Equal(1, (int)EodDataManager.Get.SelectedCharacter.WeeklyResetCount);
+            Assert.Equal(950, EodDataManager.Get.GameCashMoney);
+        }
+
+        // A new character (level 1) at the weekly waypoint's entrance: the weekly stage asks for level 15 (its rows' recommended
+        // level), and the entrance says so.
+        [Fact]
+        public void TheWeeklyEntranceSaysTheStageAsksForALevel()
+        {
+            entered = -1;
+            IntoTheLobby();
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eWeeklyMissionMode);
+            Assert.Equal(eStatePosition.OkMessageButton, EodStateManager.Get.GetNowState());
+            Assert.Equal("주간 던전은 15레벨부터 입장할 수 있습니다.", EodUISystemMessage.Get.messageLabel.text);
+        }
+
+        EodUIRiftStageSelect TheRiftWindow()
+        {
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eRiftMode);
+            EodUIRiftStageSelect rift = null;
+            Assert.True(RunUntil(() => (rift = Unit<EodUIRiftStageSelect>("RiftDungeon")) != null && rift.Visible));
+            return rift;
+        }
+
+        // The rift waypoint's entrance opens the rift window at the grade of the character's level (its plays of the day asked of
+        // the server); its start: the server takes a play and the entry cost and hands out the wave's number, and the game-play
+        // scene runs the rift. Fought through its five waves: the player steps into the trigger, each wave's twenty monsters come
+        // and fall under the held attack button, the server hands out the next wave's number, the trigger is armed again; after
+        // the last the result brings the fifth wave back, and the result window shows the wave's row's experience and gold.
+        [Fact]
+        public void ThePlayerFightsTheRiftsFiveWavesToItsResult()
+        {
+            ANewPlayerOfLevel(25);
+            var rift = TheRiftWindow();
+            Assert.Equal(501, rift.SelectStageCode); // wave level 1: (1 + (25 - 19) * 50) / 2000 * 5 rounded up, DefaultValue 1000001 and 1000002
+            rift.OnClickStartStage();
+            var play = TheStageStarts();
+            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eRiftStage, EodSceneManager.Get.m_eInGameMode);
+            Assert.Equal(2, (int)EodDataManager.Get.SelectedCharacter.RiftRemainPlayCount); // 3 a day (DefaultValue 1007003)
+            Assert.NotEqual(0u, EodDataManager.Get.m_nowRiftDungeonWaveAuthNumber);
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            for (int wave = 1; wave <= 5; wave++)
+            {
+                EodTriggerChecker checker = null;
+                Assert.True(RunUntil(() => (checker = Object.FindObjectOfType<EodTriggerChecker>()) != null, 8000));
+                play.GetMyEntity().Position = checker.transform.position + Vector3.left * 3f;
+                Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) > 0, 200));
+                buttons.OnPressedBaseAttackButton();
+                Assert.True(RunUntil(() => play.GetAddWave() == wave, 20000));
+                buttons.OnReleaseBaseAttackButton();
+            }
+            EodUIStageClearResult window = null;
+            Assert.True(RunUntil(() => (window = Unit<EodUIStageClearResult>("StageClearResult")) != null && window.Visible, 8000));
+            Assert.Equal(40, window.m_stageExp);
+            Assert.Equal(400, window.m_stageGold);
+        }
+
+        // The rift's three plays of the day spent (entered and given up): the window's reset button and its confirmation give them
+        // back for 50 gems (DefaultValue 1000010) and the reset's 5 rift stones (1014010 for each 1014009 resets).
+        [Fact]
+        public void ThePlayerResetsTheRiftsPlaysOfTheDay()
+        {
+            ANewPlayerOfLevel(25);
+            for (int i = 0; i < 3; i++)
+            {
+                TheRiftWindow().OnClickStartStage();
+                TheStageStarts();
+                GiveUp();
+            }
+            var rift = TheRiftWindow();
+            Assert.Equal(0, (int)EodDataManager.Get.SelectedCharacter.RiftRemainPlayCount);
+            rift.OnClickInitialize();
+            rift.OnClickInitEntranceCountOk();
+            Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.RiftRemainPlayCount == 3));
+            Assert.Equal(950, EodDataManager.Get.GameCashMoney);
+            Assert.Equal(5, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
+        }
+
+        // A new character (level 1) at the rift waypoint's entrance: the rift asks for level 25, and the entrance says so.
+        [Fact]
+        public void TheRiftEntranceSaysTheRiftAsksForALevel()
+        {
+            entered = -1;
+            IntoTheLobby();
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eRiftMode);
+            Assert.Equal("균열 던전은 25레벨부터 입장할 수 있습니다.", EodUISystemMessage.Get.messageLabel.text);
+        }
+
+        // The transcendence window through the transcendence waypoint's entrance.
+        EodUITranscendentStageSelect TheTranscendenceWindow()
+        {
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendenceMode);
+            EodUITranscendentStageSelect transcendence = null;
+            Assert.True(RunUntil(() => (transcendence = Unit<EodUITranscendentStageSelect>("TranscendentDungeon")) != null && transcendence.Visible));
+            return transcendence;
+        }
+
+        // The transcendence waypoint's entrance opens the transcendence window (its record asked of the server), its grades listed
+        // from the table; playing alone takes the grade's rift stone (made on the developer's path), and the game-play scene runs
+        // the transcendence. Fought to its result: the trigger's monster killed fills the monster gauge (the row's
+        // bossSpawnHpAmount), the boss comes (BossAppear) and falls; the first clear gives the row's first reward, a guardian stone
+        // (its reward pop-up), and the upgrade pop-up upgrades it at the GDStoneUpgrade row's rate (EnhanceGuardianStone); then
+        // the result window shows the row's 50 experience and 500 gold.
+        [Fact]
+        public void ThePlayerFightsTheTranscendencesBossGetsAGuardianStoneAndUpgradesIt()
+        {
+            ANewPlayerOfLevel(25);
+            MadeGoods("균열의 돌", 1);
+            var transcendence = TheTranscendenceWindow();
+            Assert.Single(transcendence.m_TranscendentStageGradeManager.m_TranscendentStageSlotList);
+            transcendence.OnClickStartStage();
+            var play = TheStageStarts();
+            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendence, EodSceneManager.Get.m_eInGameMode);
+            Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
+            FightTheTrigger(play);
+            Assert.Equal(100f, play.MonsterGage); // the gauge filled: the boss came
+            EodUIGuardianStoneUpgradePopup upgrade = null;
+            Assert.True(RunUntil(() => (upgrade = Unit<EodUIGuardianStoneUpgradePopup>("GuardianStoneUpgradePopup")) != null && upgrade.Visible, 8000));
+            var stone = EodDataManager.Get.SelectedCharacter.FindGuardianStone(170101001);
+            Assert.Equal(0, (int)stone.EnhanceLevel);
+            upgrade.m_guardianStoneUpgradeSlot.Single().OnClickGuardianStone();
+            upgrade.OnClickGuardianStoneUpgrade();
+            Assert.True(RunUntil(() => stone.EnhanceLevel == 1));
+            upgrade.ClosePopup();
+            var window = TheResultWindow();
+            Assert.Equal(50, window.m_stageExp);
+            Assert.Equal(500, window.m_stageGold);
+        }
+
+        // Playing the transcendence alone without a rift stone: the window says the stones are too few.
+        [Fact]
+        public void TheTranscendenceSaysRiftStonesAreTooFew()
+        {
+            ANewPlayerOfLevel(25);
+            var transcendence = TheTranscendenceWindow();
+            transcendence.OnClickStartStage();
+            Assert.Equal("균열의 돌이 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
+        }
+
+        // Another player of level 30 (made, raised by the level cheat) who asks the player to be friends; the player accepts.
+        string AFriendOfLevel30()
+        {
+            var other = AnotherPlayer();
+            var data = Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = other.authenticationNumber);
+            Ask(Ev<CheatSetupCharacterLevelEvent>(eProtocolCode.CheatSetupCharacterLevel), r => { r.authenticationNumber = other.authenticationNumber;
+                r.characterId = data.playerCharacters[0].basicInfo.characterId; r.characterLevel = 30; });
+            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = other.authenticationNumber; r.nickname = EodDataManager.Get.Nickname; });
+            Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { Mine(r); r.friendUserId = data.player.userId; });
+            return other.nickname;
+        }
+
+        // The guardian raid window through the raid waypoint's entrance.
+        EodUIGuardianRaidStageSelect TheRaidWindow()
+        {
+            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eDungeonGuardian);
+            EodUIGuardianRaidStageSelect raid = null;
+            Assert.True(RunUntil(() => (raid = Unit<EodUIGuardianRaidStageSelect>("GuardianRaidStageSelect")) != null && raid.Visible));
+            return raid;
+        }
+
+        // The raid waypoint's entrance opens the guardian raid window at its first grade (the day's plays asked of the server); its
+        // team button lists the player's friends (the party squad), the friend is picked and the start takes the day's play: the
+        // game-play scene runs the raid with the friend beside the player and the raid's boss, fought to the result.
+        [Fact]
+        public void ThePlayerClearsTheGuardianRaidWithAFriend()
+        {
+            ANewPlayerOfLevel(30);
+            string friend = AFriendOfLevel30();
+            var raid = TheRaidWindow();
+            Assert.Equal(701, raid.GeneralTypeCode);
+            raid.OnClickTeamSelect();
+            var team = Unit<EodUIGuardianRaidTeamSelectPopup>("GuardianRaidTeamSelectPopup");
+            Assert.True(RunUntil(() => team.m_listGuardianRaidTeam.Count == 1));
+            Assert.Equal(friend, team.m_listGuardianRaidTeam[0].m_userData.player.nickname);
+            team.m_listGuardianRaidTeam[0].OnClickUserSelect();
+            team.OnClickGameStart();
+            var play = TheStageStarts();
+            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.GuardianRaid, EodSceneManager.Get.m_eInGameMode);
+            Assert.Equal(0, (int)EodDataManager.Get.SelectedCharacter.GuardianRaidRemainPlayCount); // 1 a day (DefaultValue 1007004)
+            Assert.Equal(2, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Blue, EClassKind.Player));
+            Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 1, 300)); // the boss
+
+            // The raid's boss, played from its start, falls under the held attack button: the result gives the row's experience and
+            // gold, which the result window shows.
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            buttons.OnPressedBaseAttackButton();
+            var window = TheResultWindow();
+            buttons.OnReleaseBaseAttackButton();
+            Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
+            Assert.Equal(60, window.m_stageExp);
+            Assert.Equal(600, window.m_stageGold);
+        }
+
+        // The raid's one play of the day spent (alone, given up): the team pop-up's start says no play is left; the raid window's
+        // reset button and its confirmation give it back for 50 gems (DefaultValue 1000015).
+        [Fact]
+        public void ThePlayerResetsTheGuardianRaidsPlayOfTheDay()
+        {
+            ANewPlayerOfLevel(30);
+            TheRaidWindow().OnClickTeamSelect();
+            Unit<EodUIGuardianRaidTeamSelectPopup>("GuardianRaidTeamSelectPopup").OnClickGameStart();
+            TheStageStarts();
+            GiveUp();
+            var raid = TheRaidWindow();
+            raid.OnClickTeamSelect();
+            Unit<EodUIGuardianRaidTeamSelectPopup>("GuardianRaidTeamSelectPopup").OnClickGameStart();
+            Assert.Equal("오늘 입장할 수 있는 횟수를 모두 사용했습니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodStateManager.Get.OutState();
+            EodStateManager.Get.OutState();
+            raid.OnClickInitEntranceCount();
+            raid.OnClickInitEntranceCountOk();
+            Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.GuardianRaidRemainPlayCount == 1));
+            Assert.Equal(950, EodDataManager.Get.GameCashMoney);
+        }
+
+        // A friend below the raid's level 30 picked in the team pop-up: the slot says the raid asks for that level.
+        [Fact]
+        public void TheRaidsTeamSaysAFriendIsBelowItsLevel()
+        {
+            ANewPlayerOfLevel(30);
+            var other = AnotherPlayer();
+            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = other.authenticationNumber; r.nickname = EodDataManager.Get.Nickname; });
+            Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { Mine(r); r.friendUserId = Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), q => q.authenticationNumber = other.authenticationNumber).player.userId; });
+            TheRaidWindow().OnClickTeamSelect();
+            var team = Unit<EodUIGuardianRaidTeamSelectPopup>("GuardianRaidTeamSelectPopup");
+            Assert.True(RunUntil(() => team.m_listGuardianRaidTeam.Count == 1));
+            team.m_listGuardianRaidTeam[0].OnClickUserSelect();
+            Assert.Equal("30레벨 이상의 친구만 함께할 수 있습니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Empty(team.m_listSelectPartyMemberData);
+        }
+    }
+}
