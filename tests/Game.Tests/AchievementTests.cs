@@ -18,7 +18,7 @@ namespace Game.Tests
             EodUIAchievement window = null;
             Assert.True(RunUntil(() => (window = Unit<EodUIAchievement>("Achievement")) != null && window.gameObject.activeSelf));
             var slot = window.tableAchievementMission.GetComponentsInChildren<EodUIAchievementItem>(true).Single();
-            Assert.True(RunUntil(() => slot.ResponseAchievement != null)); // the achievements' answer may come after the missions'
+            Assert.True(RunUntil(() => Ev<GetEnabledAchievementsEvent>(eProtocolCode.GetEnabledAchievements_RequestCode).State == GetEnabledAchievementsEvent.eState.None)); // the achievements' answer may come after the missions' (till then an earlier opening's record)
             Assert.Equal((sbyte)eAchievementState.Succeeded, slot.ResponseAchievement.state);
             Assert.Equal("1 / 1", slot.labelMissionAchieveValue.text);
             Assert.Equal("x100", slot.labelRewardItemCount.text);
