@@ -17,6 +17,7 @@ namespace Game.Tests
         protected readonly List<Exception> errors = new List<Exception>();
         protected static int entered = -1;
         protected static readonly List<string> tutorialLines = new List<string>();
+        static int players; // the new players of this run: the servers' stand-in keeps every earlier account (ID, nickname) for the whole run
 
         // Every exception the player loop reports is kept.
         protected RunningClient()
@@ -62,7 +63,7 @@ namespace Game.Tests
             }
             // A new account has no nickname yet: the character window opens the name window, where the player types one.
             var name = ANewPlayersNameWindow();
-            TypeIn(name.m_InputCharacterName, "Hero" + Environment.TickCount % 100000);
+            TypeIn(name.m_InputCharacterName, "Hero" + players);
             name.OnClickcharacterNameSelect();
             EodUICharacterSelect select = null;
             Assert.True(RunUntil(() => (select = Unit<EodUICharacterSelect>("SelectCharacter")) != null && select.nowSelectSlotIndex == 0));
@@ -131,7 +132,7 @@ namespace Game.Tests
         protected EodUICharacterName ANewPlayersNameWindow()
         {
             var login = TheLoginScreen();
-            login.inputEnterID.value = "player" + Environment.TickCount % 100000;
+            login.inputEnterID.value = "player" + ++players;
             login.inputEnterPassword.value = "secret1";
             login.OnClickLogin();
             Assert.Single(Unit<EodUIIntro>("Intro").m_serverListPopup.m_serverList).OnClickServerConnect();
