@@ -69,8 +69,7 @@ public enum eEquipType : int
 	EQUIP_TYPE_TAIL,
 	Worthes_Skill_Coin_Expedition,
 	EXP,
-	Equipment_Potion,
-	PropertyExpendables,
+	PropertyExpendables = EXP + 2, // the value it had after Equipment_Potion, now a name of Consume below
 	SHIELD,
 	Worthes,
 	others,
@@ -150,12 +149,10 @@ public enum eEquipType : int
 	DiaMail,
 	EQIUP_OCCUPATION_STONE,
 	EQUIP_TRANSCENDENCE_STONE,
-	EquipAv,
-	EquipHp,
+	EquipHp = EQUIP_TRANSCENDENCE_STONE + 2, // the value it had after EquipAv, now a name of GuildCoin below
 	EquipNa,
 	EquipSd,
 	EvolutionStone,
-	ExtraEntry,
 	FairyAwakeningCoin,
 	FairyGrowthCoin,
 	GameCashItem,
@@ -170,7 +167,6 @@ public enum eEquipType : int
 	IceCoffinGem,
 	IncreaseTicket,
 	Intellectual_Rune,
-	ItemGemCrystal,
 	ItemLogicWorthesPailGuardianLevel,
 	MagicRuneStone,
 	NecklaceArmor,
@@ -187,7 +183,6 @@ public enum eEquipType : int
 	RandomRewardItemBox,
 	RedAwakeningCoin,
 	RedGrowthCoin,
-	RiftStoneConsume,
 	Ring1,
 	Ring2,
 	RuneChip,
@@ -215,7 +210,6 @@ public enum eEquipType : int
 	ornament_2,
 	outer,
 	redMiracleOrb,
-	rift,
 	trans_start_count,
 	// names callers use for the members above
 	eNone = None,
@@ -321,6 +315,7 @@ public enum eEquipType : int
 	Diamond = Gem,
 	E_EquipType_Gem = Gem,
 	gem = Gem,
+	ItemGemCrystal = Gem, // the gems the guardian raid's play-count reset costs (DefaultValue 1000015, GDRaidStage_ResetZemCount)
 	Skill37 = Gem, // the skill points' price (BuySkillPoint answers the gems left) and the monthly package's daily reward
 	AdmissionTicket = Ticket,
 	TICKET = Ticket,
@@ -329,8 +324,11 @@ public enum eEquipType : int
 	Chapter_Admission = Ticket,
 	Entrance = Ticket,
 	admissionTicket = Ticket,
+	RiftStoneConsume = Ticket, // the admission the rift's entry answers (EodUIRiftStageSelect)
+	ExtraEntry = Ticket, // the admissions EodSceneManager.GetEntryCostCount counts against a stage's entry cost
 	Expendables = Consume,
 	ConsumType = Consume,
+	Equipment_Potion = Consume, // the potion: the item info sets it for use, the inventory slot and the stage's potion button read it as Consume
 	MaterialItem = Material,
 	MATERIAL = Material,
 	IncreaseItemTicket = ItemIncreaseTicket,
@@ -340,6 +338,7 @@ public enum eEquipType : int
 	ItemKeyRift = RiftKeystone,
 	RIFT_STONE = RiftKeystone,
 	RiftStone = RiftKeystone,
+	rift = RiftKeystone, // the rift stones the party's entry takes (EodUITranscendenceMatching), as the transcendence window's alone
 	GUARDIAN_STONE = GuardianStone,
 	guardianStone = GuardianStone,
 	E10_GUARDIAN_STONE = GuardianStone,
@@ -363,4 +362,5 @@ public enum eEquipType : int
 	Key = Ticket,
 	Cash = Gem,
 	EquipEr = Gem,
+	EquipAv = GuildCoin, // the lobby's guild coin counter
 }

@@ -13,7 +13,9 @@ namespace GameServer
 {
     public sealed partial class Handlers
     {
-        const int StageEntryAdmission = 1, ElitePlaysPerDay = 3, FriendCountMax = 50, FriendRecommendMax = 100;
+        // Gold exchange products: code -> (price in gems, gold received).
+        static readonly Dictionary<int, int[]> GoldProducts = new Dictionary<int, int[]> { { 1, new[] { 10, 10000 } }, { 2, new[] { 50, 55000 } }, { 3, new[] { 100, 120000 } } };
+        const int StageEntryAdmission = 1, FriendCountMax = 50, FriendRecommendMax = 100;
         static int EnhanceCost(int level) { return 100 * (level + 1); }
 
         void AddGame()
@@ -42,7 +44,8 @@ namespace GameServer
                 }
                 account.Player.lastPlayedCharacter = character.Id;
                 return new SelectPlayerCharacter.Response { myCharacter = character.Data, itemInventory = character.Items.Concat(character.Data.basicInfo.equippedItems).ToArray(), missions = character.Missions.Values.ToArray(),
-                    materials = character.Worthes.Select(w => new Material(new Worth(w.Key, w.Value))).ToArray() };
+                    materials = character.Worthes.Select(w => new Material(new Worth(w.Key, w.Value))).ToArray(), remainCallFriendCount = FriendCallsLeft(character),
+                    stories = character.Stories.Select(s => new Story { storyCode = s }).ToArray() };
             });
 
             // The first lobby entry of a day counts as attendance and opens that day's reward.
@@ -216,35 +219,13 @@ namespace GameServer
                 return answer;
             });
 
-            On<EnterStageElite.Request>(EnterStageElite.ProtocolCode, (c, r) =>
-            {
-                var character = CharacterOf(c, r);
-                if (character.EliteDay != DateTime.Now.Date) { character.EliteDay = DateTime.Now.Date; character.ElitePlays.Clear(); }
-                int played;
-                character.ElitePlays.TryGetValue(r.stageCode, out played);
-                if (played >= ElitePlaysPerDay) throw new Fail(Results.NotEnoughAdmission);
-                ulong auth = EnterStage(character, r.stageCode);
-                character.ElitePlays[r.stageCode] = ++played;
-                var w = character.Data.worthCore;
-                return new EnterStageElite.Response { stageCode = r.stageCode, stageAuthNumber = auth, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime,
-                    remainPlayCount = ElitePlaysPerDay - played, autoUsingSequalceSkill = r.autoUsingSequalceSkill };
-            });
-
-            On<StageResultElite.Request>(StageResultElite.ProtocolCode, (c, r) =>
-            {
-                var character = CharacterOf(c, r);
-                sbyte grade = FinishStage(c, character, character.EliteStages, r.stageCode, r.stageAuthNumber, r.stageResult, r.playSeconds);
-                var w = character.Data.worthCore;
-                return new StageResultElite.Response { resultType = r.stageResult, clearGrade = grade, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
-            });
-
             On<GetStageNormalAccomplishmentsInAct.Request>(GetStageNormalAccomplishmentsInAct.ProtocolCode, (c, r) =>
             {
                 var character = CharacterOf(c, r);
                 var records = character.NormalStages.Values.Where(s => s.actNumber == r.actNumber).ToArray();
                 return new GetStageNormalAccomplishmentsInAct.Response { accomplishments = records, sumOfStageNormalClearGrades = records.Sum(s => (int)s.clearGrade),
                     sumOfStageEliteClearGrades = character.EliteStages.Values.Where(s => s.actNumber == r.actNumber).Sum(s => (int)s.clearGrade),
-                    actRecordNormal = new StageNormalActRecord { actNumber = r.actNumber }, actRecordElite = new StageEliteActRecord { actNumber = r.actNumber } };
+                    actRecordNormal = NormalAct(character, r.actNumber), actRecordElite = new StageEliteActRecord { actNumber = r.actNumber } };
             });
 
             On<GetStageRecord.Request>(GetStageRecord.ProtocolCode, (c, r) => new GetStageRecord.Response { record = CharacterOf(c, r).Data.stageRecord });

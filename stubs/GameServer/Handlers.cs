@@ -48,11 +48,14 @@ namespace GameServer
             AddGuilds();
             AddItems();
             AddServants();
+            AddSpecialStages();
             AddStageJobs();
             AddCheatSetups();
             AddPvp();
             AddGuildWar();
+            AddGuildShop();
             AddOccupationWar();
+            AddProgress();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)

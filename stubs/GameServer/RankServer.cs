@@ -12,7 +12,7 @@ using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 
 namespace GameServer
 {
-    public sealed class RankServer : SocketServer
+    public sealed partial class RankServer : SocketServer
     {
         // Message ids of the ranking server (JalvaVo.eRankProtocol); a reply is its request plus one.
         const int CsPing = 10001, CsPvpUpdate = 31001, CsPvpNick = 31003, CsPvpRange = 31005, CsPvpFriend = 31007, CsPvpLastWeek = 31009, CsPvpMyNick = 31011, CsOccupationRecord = 31207;
@@ -124,7 +124,7 @@ namespace GameServer
                             .write(r.mDamageAcc).write(r.mKillAcc).write(r.mDeathAcc).write(r.mKeepAcc).write(r.mDamageMax).write(r.mKillMax).write(r.mDeathMax).write(r.mKeepMax); });
                         break;
                     }
-                default: Program.Log("rank", "message " + id + " not served"); break;
+                default: if (!Transcendence(socket, id, p)) Program.Log("rank", "message " + id + " not served"); break;
             }
         }
 

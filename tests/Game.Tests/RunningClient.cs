@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using IgaworksUnityAOS;
 using PelveBex.EvilOfDarkness.Protocol.Authentication;
@@ -108,6 +109,7 @@ namespace Game.Tests
         {
             if (secondStart) PlayerLoop.Quit(); // the player quits the first: the preferences are written
             TakeDownTheWorld();
+            errors.Clear(); // what the world taken down throws as it goes (a test before may have left the GameManager singleton its own) is not this test's
             PlayerLoop.QuitRequested = false;
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "LoginFlowTests");
             PlayerPrefs.Reload();
@@ -116,6 +118,21 @@ namespace Game.Tests
             Program.CheatEditor = true; // the lobby's developer panels, where tests get items beyond the starting ones
             Program.Start();
             return AgreeToTheTerms();
+        }
+
+        // The lobby's developer panel (Host option "cheat": the lobby's item panel) on its others tab, the named item's slot pressed;
+        // the panel, for the item's count or level before it is made.
+        protected EodUICheatItemCreate TheDevelopersPanelOn(string name)
+        {
+            IntoTheLobby();
+            var panel = Unit<EodUILobby>("Lobby").GetComponentInChildren<EodUICheatItemCreate>(true);
+            panel.OnClickCheatWindow();
+            var others = panel.transform.Find("TabOthers").GetComponent<UIToggle>();
+            others.value = true;
+            panel.OnToggleOthers(others);
+            panel.uiTable.GetComponentsInChildren<EodUICheatItemSlot>().First(s => s.labelItemName.text == name).OnClickItem();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            return panel;
         }
 
         // The start's terms screen, both boxes ticked and agreed: the login follows.
@@ -204,6 +221,26 @@ namespace Game.Tests
             Assert.True(RunUntil(() => result != -1));
             Assert.Equal(0, result);
             return answer;
+        }
+
+        // The shop as one of the lobby's buttons opens it, on a tab, its slots' purchase counts answered: the slots of a tab.
+        protected EodUIGoodsShopItem[] Slots(System.Action button, EodUIGoodsShop.eGoodsType opened, EodUIGoodsShop.eGoodsType tab)
+        {
+            button();
+            var shop = Unit<EodUIGoodsShop>("GoodsShop");
+            Assert.True(RunUntil(() => shop.IsGetShopBuyCountsComplete && shop.toogleGoods[(int)opened].value));
+            return shop.groupList[(int)tab].GetComponentsInChildren<EodUIGoodsShopItem>();
+        }
+
+        // The received pop-up's icons (name, count), closed by its OK.
+        protected string[] Received()
+        {
+            EodUIGoodsShopReceivePopup popup = null;
+            Assert.True(RunUntil(() => (popup = Unit<EodUIGoodsShopReceivePopup>("GoodsShopReceivePopup")) != null));
+            var icons = popup.uiTable.GetComponentsInChildren<EodUIGoodsShopReceiveIcon>().Select(i => i.labelItemName.text + " " + i.labelItemCount.text).ToArray();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            popup.OnClickOK();
+            return icons;
         }
 
         // The player's answer to the message shown, after the state's pause.

@@ -10,11 +10,12 @@ namespace Game.Tests
     [Collection("PlayerLoop")]
     public class StageTests : RunningClient
     {
-        // The lobby's dungeon waypoint opens the normal stage select (the act's records asked of the server); the first
-        // stage's information window starts it, and the game-play scene runs until the game starts.
-        EodSceneGamePlay IntoTheFirstStage(out EnterStageNormal.Response answer)
+        // The lobby's dungeon waypoint opens the normal stage select (the act's records asked of the server); the first stage's
+        // information window.
+        EodUIStageInformationPopup TheFirstStagesInformation()
         {
             IntoTheLobby();
+            Assert.True(RunUntil(() => EodSceneManager.Get.isLoadingComplete)); // a lobby a stage returned to, loaded
             // The player's walk ends at the dungeon's waypoint: its entrance asks for the act's records.
             (EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance).SendNetworkGetStageNormalAccomplishmentsInAct();
             EodUIStageSelect select = null;
@@ -24,6 +25,13 @@ namespace Game.Tests
             select.OnClickStageItem(select.m_ObjActList[0].ActObject.GetComponent<EodUIStageAct>().actStageInfo[0]);
             var popup = Unit<EodUIStageInformationPopup>("StageInformationPopup");
             Assert.True(popup.Visible);
+            return popup;
+        }
+
+        // The first stage's information window starts it, and the game-play scene runs until the game starts.
+        EodSceneGamePlay IntoTheFirstStage(out EnterStageNormal.Response answer)
+        {
+            var popup = TheFirstStagesInformation();
             new EventDelegate(popup, "OnClickStart").Execute();
             var enter = EodNetworkManager.Get.GetEventHandlerTest<EnterStageNormalEvent>(eProtocolCode.EnterStageNormal);
             EnterStageNormal.Response entered = null;
@@ -37,8 +45,8 @@ namespace Game.Tests
         }
 
         // The player's hand: the joystick pushed up (the mouse held above its centre, pressed on its space) walks the player ahead
-        // into the map's trigger; then the attack button is held until the trigger's monster, which fights back, is dead.
-        void WalkIntoTheTriggerAndFight(EodSceneGamePlay play)
+        // into the map's trigger, whose monster appears.
+        void WalkIntoTheTrigger(EodSceneGamePlay play)
         {
             Assert.True(RunUntil(() => Object.FindObjectOfType<EodTriggerChecker>() != null)); // turned on after the start
             var joystick = Unit<EodUIInputVirtualJoystick>("JoyStick").guiVirtualJoystick;
@@ -48,29 +56,27 @@ namespace Game.Tests
             Assert.True(RunUntil(() => play.GetMap().PlayTrigger != null));
             Input.ReleaseMouseButton();
             Assert.Equal(1, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red));
+        }
+
+        // The attack button held until the trigger's monster, which fights back, is dead.
+        void Fight()
+        {
             var buttons = Unit<EodUIGameButtons>("GameButtons");
             buttons.OnPressedBaseAttackButton();
             Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 0));
             buttons.OnReleaseBaseAttackButton();
         }
 
-        // The server takes one of the character's admissions and hands out the number the result must bring back;
-        // the game-play scene loads the stage's map and the player, and the game starts.
-        [Fact]
-        public void ThePlayerEntersTheFirstNormalStageFromTheLobby()
+        // The player stands in the monster's reach until fallen (the player loop at ten frames a game second, so that its fifty
+        // hits come soon); the revive window opens.
+        EodUIStageRevival Fall(EodEntity me)
         {
-            IntoTheLobby();
-            int admission = PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == EodDataManager.Get.SelectedCharacter.CharacterID).worthCore.admission;
-            var play = IntoTheFirstStage(out var answer);
-            Assert.Equal(101, answer.stageCode);
-            Assert.Equal(admission - 1, answer.admission);
-            Assert.NotEqual(0UL, answer.stageAuthNumber);
-            Assert.Equal(101, Stage.Singleton.GetGeneralTypeCode());
-            Assert.NotNull(play.GetMap());
-            Assert.Equal("Stage", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name); // the map row's file name
-            Assert.Same(play.GetMyEntity(), EodEntityManager.Get.MyEntity);
-            Assert.Equal(1, EodDataManager.Get.SelectedCharacter.StageNormalInfoData.lastPlayedActNormal);
-            RunUntil(() => false, 300); // the stage runs on without fault
+            Time.captureFramerate = 10;
+            EodUIStageRevival revival = null;
+            try { Assert.True(RunUntil(() => (revival = Unit<EodUIStageRevival>("StageRevival")) != null && revival.Visible)); }
+            finally { Time.captureFramerate = 0; }
+            Assert.True(me.IsDead);
+            return revival;
         }
 
         // The map's trigger fires when the player's collider (the model's, from the Prefab and Character rows) enters its box:
@@ -95,39 +101,42 @@ namespace Game.Tests
             Assert.False(checker.gameObject.activeSelf); // entered once
             Assert.Equal(1, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red));
         }
-    
 
-        // The player walks into the trigger with the game's input, the monster it spawns fights (the player is hurt) and dies
-        // under the player's attacks; the last kill starts the clear, which ends cleared.
+        // The entry: the server takes one of the character's admissions and hands out the number the result must bring back; the
+        // game-play scene loads the stage's map and the player. The player walks into the trigger with the game's input, the monster
+        // it spawns fights (the player is hurt) and dies under the player's attacks; the last kill starts the clear, which ends
+        // cleared and sends the result with the entry's number; the server gives the Stage row's experience and gold and the axe and
+        // the sweep tickets of its StageReward rows, and keeps them; the clear effect, then the result window shows them; its
+        // confirm button takes the player back to the lobby.
         [Fact]
-        public void ThePlayerFightsTheTriggersMonsterAndClearsTheStage()
+        public void ThePlayerClearsTheFirstStageAndItsResultShowsTheRewards()
         {
-            var play = IntoTheFirstStage(out _);
+            IntoTheLobby();
+            int admission = PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == EodDataManager.Get.SelectedCharacter.CharacterID).worthCore.admission;
+            var play = IntoTheFirstStage(out var entry);
+            Assert.Equal(101, entry.stageCode);
+            Assert.Equal(admission - 1, entry.admission);
+            Assert.NotEqual(0UL, entry.stageAuthNumber);
+            Assert.Equal(101, Stage.Singleton.GetGeneralTypeCode());
+            Assert.Equal("Stage", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name); // the map row's file name
             var me = play.GetMyEntity();
-            WalkIntoTheTriggerAndFight(play);
-            Assert.True(me.GetCombateAblility().Life < me.GetCombateAblility().LifeMax);
-            Assert.False(me.IsDead);
-            Assert.True(RunUntil(() => play.eStageClearState == eStageClearState.eCleared));
-            Assert.True(play.GetMap().PlayTrigger.IsTriggerCompleted);
-        }
-    
-
-        // The clear sends the result with the number the entry handed out; the server gives the Stage row's experience and gold and
-        // the item of its StageReward row, and keeps them; the clear effect, then the result window shows them; its confirm button
-        // takes the player back to the lobby.
-        [Fact]
-        public void TheClearedStagesResultShowsItsRewardsAndLeadsBackToTheLobby()
-        {
-            var play = IntoTheFirstStage(out _);
+            Assert.Same(me, EodEntityManager.Get.MyEntity);
+            Assert.Equal(1, EodDataManager.Get.SelectedCharacter.StageNormalInfoData.lastPlayedActNormal);
             var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
             int gold = character.GetWorthesItemCount(eEquipType.Gold);
+            long experience = character.Experience;
             var send = Ev<StageResultNormalEvent>(eProtocolCode.StageResultNormal);
-            WalkIntoTheTriggerAndFight(play);
+            WalkIntoTheTrigger(play);
+            Fight();
+            Assert.True(me.GetCombateAblility().Life < me.GetCombateAblility().LifeMax);
+            Assert.False(me.IsDead);
             StageResultNormal.Response answer = null;
             Assert.True(RunUntil(() => send.OnComplete != null));
             var shown = send.OnComplete;
             send.OnComplete = (result, response) => { Assert.Equal(0, result); answer = response; shown(result, response); };
             Assert.True(RunUntil(() => answer != null));
+            Assert.Equal(eStageClearState.eCleared, play.eStageClearState);
+            Assert.True(play.GetMap().PlayTrigger.IsTriggerCompleted);
             Assert.True(Unit<EodUIStageClearFX>("StageClearFX").Visible);
 
             EodUIStageClearResult window = null;
@@ -135,14 +144,290 @@ namespace Game.Tests
             Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
             Assert.Equal(10, window.m_stageExp);
             Assert.Equal(100, window.m_stageGold);
-            Assert.Equal(151101001, (int)window.m_RewardItemList.Single().GeneralTypeCode);
+            Assert.Equal(new[] { 151101001, 160010001 }, window.m_RewardItemList.Select(i => (int)i.GeneralTypeCode)); // the axe, five sweep tickets
+            Assert.Equal(5, (int)window.m_RewardItemList[1].Count);
             Assert.Equal(gold + 100, (int)character.GetWorthesItemCount(eEquipType.Gold));
-            Assert.Equal(10, (long)character.Experience);
+            Assert.Equal(experience + 10, (long)character.Experience);
             Assert.Equal(151101001, answer.rewardEquipments.Single().itemCode);
 
             Assert.True(RunUntil(() => window.m_BtnGotoTown.GetComponent<BoxCollider>().enabled)); // after the result's count-up
             window.OnClickConfirm();
             Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
+        }
+
+        // The player falls; the revive window offers a revive for the DefaultValue row's 600 gems; paid (the server takes them), the
+        // player stands again with full life and the stage goes on: the revived player fights the monster down, the stage is cleared.
+        [Fact]
+        public void TheFallenPlayerRevivesForGems()
+        {
+            entered = -1; // a new player, with the stand-in's 1000 gems
+            var play = IntoTheFirstStage(out _);
+            var me = play.GetMyEntity();
+            WalkIntoTheTrigger(play);
+            var revival = Fall(me);
+            Assert.Equal("600", revival.labelRevivalCost.text);
+            Assert.Equal("1,000", revival.labelPossessGemAmount.text);
+            var revive = Ev<ReviveInStageEvent>(eProtocolCode.ReviveInStage);
+            int answered = -1;
+            revival.OnClickRevival();
+            var shown = revive.OnComplete;
+            revive.OnComplete = (result, response) => { answered = result; shown(result, response); };
+            Assert.True(RunUntil(() => answered == 0 && !revival.Visible));
+            Assert.False(me.IsDead);
+            Assert.Equal(me.GetCombateAblility().LifeMax, me.GetCombateAblility().Life);
+            Assert.Equal(400, EodDataManager.Get.GameCashMoney);
+            Assert.Equal(400, PlayerData().player.moneyGameCash);
+            Assert.True(RunUntil(() => play.eStageClearState == eStageClearState.eCleared));
+            Assert.False(me.IsDead);
+        }
+
+        // A revive with fewer gems than its price is refused before any request, with the window's message: the new player spent
+        // 600 of the 1000 gems on two skill points in the skill window before the stage. The fallen player stops: the mission fail
+        // pop-up, whose close sends the fail result (the server records no clear), the fail effect, and the way back to the town.
+        // (The pop-up's task would reopen the stage select from the town's dungeon entrance, which the stage's player took away when
+        // it was destroyed; the town shows no entrance where the player stands.)
+        [Fact]
+        public void AFallenPlayerShortOfTheRevivesGemsGivesUpAndReturnsToTheTown()
+        {
+            entered = -1; // a new player
+            IntoTheLobby();
+            Unit<EodUILobby>("Lobby").OnClickSkillInventory();
+            var points = Unit<EodUISkill>("Skill").skillInfoWindow.skillPointProcessor;
+            for (int bought = 1; bought <= 2; bought++)
+            {
+                points.OnClickBuySkillPoint();
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                points.buySkillPointPopup.OnClickBuySkillPointButton();
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                EodUIConsumeMessage.Get.OnOK();
+                Assert.True(RunUntil(() => EodDataManager.Get.GetCharacterInfo().MaxBuySkillPoint == bought));
+            }
+            var play = IntoTheFirstStage(out _);
+            var me = play.GetMyEntity();
+            WalkIntoTheTrigger(play);
+            var revival = Fall(me);
+            Assert.Equal("400", revival.labelPossessGemAmount.text);
+            revival.OnClickRevival();
+            Assert.Equal("보석이(가) 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            Assert.True(revival.Visible);
+            Assert.True(me.IsDead);
+            Assert.Equal(400, EodDataManager.Get.GameCashMoney);
+
+            revival.OnClickStop();
+            var fail = Unit<EodUIStageMissionFailPopup>("StageMissionFailPopup");
+            Assert.True(fail.Visible);
+            var send = Ev<StageResultNormalEvent>(eProtocolCode.StageResultNormal);
+            StageResultNormal.Response answer = null;
+            fail.OnClickClose();
+            var shown = send.OnComplete;
+            send.OnComplete = (result, response) => { Assert.Equal(0, result); answer = response; shown(result, response); };
+            Assert.True(RunUntil(() => answer != null));
+            Assert.Equal((sbyte)PelveBex.EvilOfDarkness.Define.Stage.eResult.Defeat, answer.resultType);
+            Assert.Equal(0, answer.clearGrade);
+            Assert.True(RunUntil(() => Unit<EodUIStageFailFX>("StageFailFX") != null && Unit<EodUIStageFailFX>("StageFailFX").Visible));
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
+            Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetNormalStage(1).clearGrade);
+        }
+
+        // A new player's first stage cleared with the top grade (3 stars: within a minute). The stage select's star reward: its first
+        // tier (3 stars: five sweep tickets, the ActClearGradeReward row) claimed from its panel, which then shows the next tier; the
+        // information window's repetition reward (the ActRewardInfo row: 50 gems once the act is run once), which then counts towards
+        // the gold reward; the server gives both. Then the stage is swept from that window: X1 takes a sweep ticket and an admission
+        // and gives a run's rewards at once in the reward pop-up (each run's five more tickets); X5 five of each.
+        [Fact]
+        public void ATopGradeStagesActRewardsAreClaimedAndItIsSweptWithTickets()
+        {
+            entered = -1; // a new player: no stars, no runs, 1000 gems
+            var play = IntoTheFirstStage(out _);
+            WalkIntoTheTrigger(play);
+            Fight();
+            EodUIStageClearResult result = null;
+            Assert.True(RunUntil(() => (result = Unit<EodUIStageClearResult>("StageClearResult")) != null && result.Visible && result.m_BtnGotoTown.GetComponent<BoxCollider>().enabled));
+            Assert.Equal(3, result.m_starGrade);
+            result.OnClickConfirm();
+            var popup = TheFirstStagesInformation();
+            var stars = Unit<EodUIStageSelect>("StageSelect").m_starAccumulationReward;
+            Assert.Equal(new[] { "3", "/ 3", "5" }, new[] { stars.m_labelNowStartCount.text, stars.m_labelNeedStarCount.text, stars.m_labelRewardItemCount.text });
+            Assert.True(stars.m_selectReward.activeSelf); // ready to claim
+            var claim = Ev<RewardActClearGradeEvent>(eProtocolCode.RewardActClearGrade);
+            int tier = 0;
+            stars.OnClickStarRewardItemReceipt();
+            var shown = claim.OnComplete;
+            claim.OnComplete = (r, response) => { Assert.Equal(0, r); tier = response.actClearRewardGrade; shown(r, response); };
+            Assert.True(RunUntil(() => tier == 1));
+            Assert.Equal("보상을 받았습니다.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            Assert.Equal("/ 6", stars.m_labelNeedStarCount.text);
+            Assert.True(stars.m_blockReward.activeSelf); // the next tier waits for more stars
+
+            Assert.Equal("1 / 1", popup.m_LabelStageActRewardCount.text);
+            var repetition = Ev<RewardStageNormalInActRepetitionEvent>(eProtocolCode.RewardStageNormalInActRepetition);
+            RewardStageNormalInActRepetition.Response answer = null;
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            popup.OnClickStageActRepetitionReward();
+            var counted = repetition.OnComplete;
+            repetition.OnComplete = (r, response) => { Assert.Equal(0, r); answer = response; counted(r, response); };
+            Assert.True(RunUntil(() => answer != null));
+            Assert.True(answer.isFirstReward);
+            Assert.Equal(50, answer.rewardCount);
+            Assert.Equal("0 / 5", popup.m_LabelStageActRewardCount.text);
+            Assert.Equal("보상을 받았습니다.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            Assert.Equal(1050, PlayerData().player.moneyGameCash);
+
+            var character = EodDataManager.Get.GetCharacterInfo();
+            int tickets = character.GetWorthesItemCount(eEquipType.ImmediatelyClearTicket);
+            Assert.True(tickets >= 5); // the clear's five (the star reward's, the server's, the panel does not count)
+            int admission = PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == character.CharacterID).worthCore.admission;
+            var sweep = Ev<ClearStageImmediatelyNormalEvent>(eProtocolCode.ClearStageImmediatelyNormal);
+            foreach (int times in new[] { 1, 5 })
+            {
+                ClearStageImmediatelyNormal.Response swept = null;
+                if (times == 1) popup.OnClickImmediatelyClearX1(); else popup.OnClickImmediatelyClearX5();
+                var sweeps = sweep.OnComplete;
+                sweep.OnComplete = (r, response) => { Assert.Equal(0, r); swept = response; sweeps(r, response); };
+                Assert.True(RunUntil(() => swept != null));
+                Assert.Equal(times, swept.rewards.Length);
+                Assert.Equal(151101001, swept.rewards[0].rewardEquipments.Single().itemCode);
+                Assert.Equal(10 * times, swept.experience);
+                tickets += 5 * times - times; // each run drops five more
+                Assert.Equal(tickets, (int)character.GetWorthesItemCount(eEquipType.ImmediatelyClearTicket));
+                Assert.Equal(admission -= times, swept.admission);
+                var rewards = Unit<EodUIImmediatelyClearRewardPopup>("ImmediatelyClearRewardPopup");
+                Assert.True(rewards.Visible);
+                Assert.True(RunUntil(() => rewards.m_UItable.transform.childCount == times + 1)); // a slot a run, then the sum
+                Assert.True(RunUntil(() => !EodStateManager.Get.OutStateStop && !EodStateManager.Get.Delay), "the sum's count-up ends");
+                rewards.OnClickClose();
+                Assert.True(RunUntil(() => Unit<EodUIImmediatelyClearRewardPopup>("ImmediatelyClearRewardPopup") == null), "closed");
+            }
+        }
+
+        // A new player's star reward pressed with none of the 3 stars its first tier needs: the server refuses it, the panel shows its
+        // message and stays on that tier.
+        [Fact]
+        public void AStarRewardClaimedWithoutTheStarsShowsItsMessage()
+        {
+            entered = -1;
+            TheFirstStagesInformation();
+            EodStateManager.Get.OutState(); // the information window closed, the stage select under it
+            var stars = Unit<EodUIStageSelect>("StageSelect").m_starAccumulationReward;
+            Assert.Equal("0", stars.m_labelNowStartCount.text);
+            Assert.True(stars.m_blockReward.activeSelf);
+            var claim = Ev<RewardActClearGradeEvent>(eProtocolCode.RewardActClearGrade);
+            int refused = -1;
+            stars.OnClickStarRewardItemReceipt();
+            var shown = claim.OnComplete;
+            claim.OnComplete = (r, response) => { refused = r; shown(r, response); };
+            Assert.True(RunUntil(() => refused >= 0));
+            Assert.Equal(2001, refused);
+            Assert.Equal("조건을 만족하지 않습니다.", EodUISystemMessage.Get.messageLabel.text);
+            EodUISystemMessage.Get.OnOK();
+            Assert.Equal("/ 3", stars.m_labelNeedStarCount.text);
+        }
+
+        // A new player's two healing potions (made on the lobby's developer panel), set for use from the inventory's others tab, and a
+        // friend (asked by nickname, accepted by the friend). In the stage the potion button shows them (ConsumeItem row: 30% of the
+        // life, ConsumeMap row: five a normal stage) and the friend button the character's calls (3, the DefaultValue row's). Once the
+        // monster has hurt the player a potion is drunk: the server takes it (UsePotion), the life is 30% of its most higher or full,
+        // one is left. The friend called (the server's CallFriendInStage) appears beside the player on its side and follows it; the
+        // calls left are 2, the button is spent.
+        [Fact]
+        public void APotionIsDrunkAndAFriendCalledInTheStage()
+        {
+            entered = -1;
+            var panel = TheDevelopersPanelOn("회복 물약");
+            panel.inputItemCount.value = "2";
+            panel.OnInputItemCount();
+            panel.OnClickItemCreate();
+            var character = EodDataManager.Get.SelectedCharacter;
+            PelveBex.EvilOfDarkness.Data.ItemInfo potion = null;
+            Assert.True(RunUntil(() => (potion = character.Worthes.FirstOrDefault(w => w.GeneralTypeCode == 160101001)) != null));
+            panel.OnClickClose();
+
+            Unit<EodUILobby>("Lobby").OnClickItemInventory();
+            var inventory = Unit<EodUIItemInventory>("ItemInventory");
+            inventory.m_OthersTab.value = true;
+            inventory.OnToggleOthersTab();
+            inventory.m_InvenItemSlotList.Single(s => s.m_itemInfo == potion).OnClickItem();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            inventory.m_InvenSelectOthersItemInfo.OnClickEquipConsume();
+            Assert.True(RunUntil(() => potion.IsEquipCheck));
+
+            IntoTheLobby(); // the inventory closed
+            var friend = AnotherPlayer();
+            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = MyAuthenticationNumber(); r.nickname = friend.nickname; });
+            var asking = Ask(Ev<GetRequestFriendsEvent>(GetRequestFriends.ProtocolCode), r => r.authenticationNumber = friend.authenticationNumber).requestFriends.Single();
+            Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { r.authenticationNumber = friend.authenticationNumber; r.friendUserId = asking.userId; });
+            // The lobby's friend window, opened and closed, brings the friend list the stage reads (the lobby's notices ask for it).
+            Unit<EodUILobby>("Lobby").OnClickFriend();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            Unit<EodUIFriendWindow>("FriendWindow").OnClickGoToBack();
+            Assert.True(RunUntil(() => EodDataManager.Get.m_firendInfoDataList.Count == 1));
+
+            var play = IntoTheFirstStage(out _);
+            var me = play.GetMyEntity();
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            var button = buttons.m_ConsumeItemMng;
+            Assert.True(button.gameObject.activeSelf);
+            Assert.Equal("x2", button.m_labelConsumeItemCount.text);
+            Assert.True(RunUntil(() => buttons.buttonCallFriendPlayer.gameObject.activeSelf));
+            Assert.Equal("3", buttons.m_LabelFriendUsalbleCount.text);
+            WalkIntoTheTrigger(play);
+            var life = me.GetCombateAblility();
+            Assert.True(RunUntil(() => life.LifePercent < 90));
+
+            var drink = Ev<UsePotionEvent>(eProtocolCode.UsePotion);
+            float before = 0, after = 0;
+            button.OnClickCunsumeItem();
+            var drunk = drink.OnComplete;
+            drink.OnComplete = (r, response) => { Assert.Equal(0, r); before = life.Life; drunk(r, response); after = life.Life; };
+            Assert.True(RunUntil(() => after > 0));
+            Assert.Equal(System.Math.Min(before + life.LifeMax * 0.3f, life.LifeMax), after, 2);
+            Assert.Equal("x1", button.m_labelConsumeItemCount.text);
+            Assert.Equal(1, potion.Count);
+
+            buttons.OnClickFriendSummon();
+            EodEntityFriendPlayerAIComponent called = null;
+            Assert.True(RunUntil(() => (called = Object.FindObjectOfType<EodEntityFriendPlayerAIComponent>()) != null));
+            Assert.False(buttons.buttonCallFriendPlayer.gameObject.activeSelf);
+            var friendly = called.GetComponent<EodEntity>();
+            Assert.Equal(EodEntity.eForce.Blue, friendly.ForceType);
+            Assert.Equal(friend.nickname, friendly.CharacterInfo.Name);
+            Assert.True(Vector3.Distance(me.Position, friendly.Position) < 1f);
+            Assert.Equal(2, EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).m_nRemainCallFreindCount);
+            RunUntil(() => false, 100); // the friend follows without fault
+        }
+
+        // A new player's active skill put into the skill window's first active slot (ToggleSkill), then the first stage: the game
+        // buttons' first skill button holds it; pressed at the trigger's monster, the player uses it, its cooldown shows and the monster is hurt.
+        [Fact]
+        public void TheEquippedSkillIsUsedInTheStage()
+        {
+            entered = -1;
+            IntoTheLobby();
+            Unit<EodUILobby>("Lobby").OnClickSkillInventory();
+            var window = Unit<EodUISkill>("Skill");
+            window.OnClickActiveSkillTab();
+            var slot = window.activeSkillWindow.slotItemList.Single();
+            var toggle = slot.GetComponent<UIToggle>();
+            EventDelegate.Add(toggle.onChange, slot.OnClickSlotItem);
+            toggle.value = true;
+            window.equipSkillWindow.EquipSlotList[0].OnClickEquipSlot();
+            Assert.True(RunUntil(() => EodDataManager.Get.GetCharacterInfo().FindActiveSkillByCode(100110001).SkillLaneIndex == 0));
+            window.OnClickGoToBack();
+
+            var play = IntoTheFirstStage(out _);
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            Assert.False(buttons.skill1Button.IsLock());
+            WalkIntoTheTrigger(play);
+            var monster = EodEntityManager.Get.GetListForceTypeEntity(EodEntity.eForce.Red).Single();
+            buttons.OnPressedSkill1Button();
+            Assert.True(RunUntil(() => !buttons.skill1Button.GetSkill().Usable));
+            buttons.OnReleaseSkill1Button();
+            Assert.True(buttons.skill1Button.coolTimeCover.gameObject.activeSelf);
+            Assert.True(RunUntil(() => monster.GetCombateAblility().Life < monster.GetCombateAblility().LifeMax));
+            entered = -1;
         }
     }
 }

@@ -85,12 +85,10 @@ namespace PelveBex.EvilOfDarkness
 			Intermediate = 20, // 중간 보스
 			Boss = 30, // 보스
 			Servant = 100, // 서번트 몬스터
-			ELITE_MISSION = 101,
 			GuardianSlotC = 102,
 			GuardianSlotE = 103,
 			HD_Monster = 104,
 			LastBoss = 105,
-			NON_ELITE = 106,
 			EMG_KING = 107,
 			Hero_Monster = 108,
 			MonsterAI = 109,
@@ -102,6 +100,9 @@ namespace PelveBex.EvilOfDarkness
 			eMonsterGrade_Special = 115,
 			// names callers use for the members above
 			MONSTER_GRADE_SERVANT = Servant,
+			// the rift's monsters (EodTrigger.CreateRiftInfo: one elite, then nine others)
+			ELITE_MISSION = Elite,
+			NON_ELITE = Normal,
 			MiddleBoss = Intermediate,
 			SUMMON = MySummon,
 		}
@@ -201,19 +202,12 @@ namespace PelveBex.EvilOfDarkness
 			eGuildTournamentStage4vs4,	// 길드 토너먼트 4vs4
 			GuardianRaid,
 			Adventure,
-			E_DUNGEON,
-			eIGM_Manuculturing_Occupation,
-			E_ARENA,
+			E_ELITE,
 			GuildMission,
 			SpecialWeeklyStage,
-			eIGM_StoryMode,
-			DungeonWarrior,
+			Story,
 			GuildBoss,
-			eIGM_BearTeam,
 			eIGM_GuildMode_Normal,
-			eIGM_Manuculturing,
-			BattleArea,
-			Achievement,
 			E_OCCUPATION_WAR,
 			GuildRaid,
 			Lobby,
@@ -225,7 +219,6 @@ namespace PelveBex.EvilOfDarkness
 			PK_MP,
 			QuestDefence,
 			Survival,
-			Underground,
 			ArenaSync,
 			BOSSRAID_MODE,
 			DARKTEMPLE_2F_MODE,
@@ -238,16 +231,13 @@ namespace PelveBex.EvilOfDarkness
 			PVF1_MODE,
 			PVF2_MODE,
 			PveAbyss,
-			WAVE_MODE,
-			eDungeonPvPMode,
+			eDungeonPvPMode = PveAbyss + 2, // the value it had after WAVE_MODE, now a name of the normal stage below
 			eGuildWarEnemyTest,
 			eIGM_Mine,
-			stageAttack,
 			AccumulationDungeon,
 			BOSS_EVNET,
 			ChallangeTranscendenceStage,
 			ChallengeWeekStage,
-			Crevice,
 			DefenceStage,
 			Dungeon_Total_Boss,
 			EIGM_BOSS,
@@ -259,7 +249,6 @@ namespace PelveBex.EvilOfDarkness
 			GameMode_1vs1_AI,
 			GameMode_3vs3,
 			GuardianDefence,
-			GuardianStone,
 			Hit,
 			HolyLand,
 			InGame,
@@ -290,10 +279,7 @@ namespace PelveBex.EvilOfDarkness
 			SkyCastle,
 			TeleportDungeon,
 			Think,
-			TranscendenceChallenger,
-			Transcendence_Multy,
 			WasherRoyale,
-			eDungeonGuardian,
 			eIGM_tutorial,
 			eInGame_CoopGame,
 			eInGame_EvilOfDarkness_Lobby,
@@ -309,7 +295,6 @@ namespace PelveBex.EvilOfDarkness
 			eInGame_StickmanAI,
 			eMulty_BossRaid,
 			eMulty_GuardianRaid,
-			eWeeklyMissionMode,
 			erosion,
 			// names callers use for the members above
 			None = eNone,
@@ -336,13 +321,16 @@ namespace PelveBex.EvilOfDarkness
 			DungeonElite = eEliteStage,
 			InGame_Elite_Dungeon = eEliteStage,
 			eEliteDungeon = eEliteStage,
-			E_ELITE = eEliteStage,
+			E_DUNGEON = eEliteStage, // EodSceneGamePlay's elite: loaded with monsters and numbered act-stage as the normal stage
 			EliteStageDungeon = eEliteStage,
 			elite = eEliteStage,
 			Transcendence = eTranscendence,
+			TranscendenceChallenger = eTranscendence, // the areas the party's master picks the stage's from (StageTranscendence loads them by that index)
+			Transcendence_Multy = eTranscendence, // the party's transcendence (EodUIManager.FadeOut with the party's network mode)
 			TranscendentStage = eTranscendence,
 			Transcendent = eTranscendence,
-			E_TRANSCEND = eTranscendence,
+			E_TRANSCEND = eRiftStage, // EodSceneGamePlay's rift: its start shows the rift wave, its monsters come in waves
+			E_ARENA = eTranscendence, // EodSceneGamePlay's transcendence: the one PvE mode left in its lists
 			TranscendentDungeon = eTranscendence,
 			eInGameMode_Transcendence = eTranscendence,
 			TranscendenceStage = eTranscendence,
@@ -397,8 +385,8 @@ namespace PelveBex.EvilOfDarkness
 			GuildOccupationWar = eOccupationStage, // its result pop-up (EodSceneGamePlay.ProcessStageClear)
 			OccupationDungeon = eOccupationStage,
 			OccupationMode = eOccupationStage,
-			eIGM_RaidMode = eRaidDungeon,
-			RAID = eRaidDungeon,
+			eIGM_RaidMode = eRiftStage, // the rift in EodSceneGamePlay.2: a random entrance, no play timer
+			RAID = eWeeklyStage, // EodTrigger's weekly raid (eWeeklyRaid)
 			Raid = eRaidDungeon,
 			GUILD_STAGE_4VS4 = eGuildTournamentStage4vs4,
 			Guild4v4 = eGuildTournamentStage4vs4,
@@ -411,13 +399,13 @@ namespace PelveBex.EvilOfDarkness
 			eGuardianRaid = GuardianRaid,
 			ADVENTURE = Adventure,
 			Dungeon = eStage, // the normal stage, whose result EodSceneGamePlay sends under this name
+			WAVE_MODE = eStage, // the normal stage, whose friend button EodEntityGameButtonComponent wires (the game-play UI shows it there)
 			eArena = ePVPStage, // the arena's Town stage, which the PvP entry loads
 			eIGM_GuildMode = Guild,
 			GuildDungeon = Guild,
 			eGuild = Guild,
 			eGuildMode = Guild,
-			Story = eIGM_StoryMode,
-			eInGame_Story = eIGM_StoryMode,
+			eInGame_Story = Story,
 			guildboss = GuildBoss,
 			eIGM_OccupationWarfare = E_OCCUPATION_WAR,
 			OccupationWar = E_OCCUPATION_WAR,
@@ -429,6 +417,22 @@ namespace PelveBex.EvilOfDarkness
 			WorldBoss = eWorldBossStage,
 			Easy = eEliteStage,
 			Weekend = eWeeklyStage,
+			// the special stages under the names the game-play files give them, as their cases show
+			eIGM_BearTeam = eEliteStage, // EodSceneGamePlay.2: with the normal stage's controls and friend call
+			eIGM_Manuculturing = eWeeklyStage,
+			eIGM_StoryMode = eTranscendence, // its own time label, no death handler (the mini info revives)
+			eIGM_Manuculturing_Occupation = GuardianRaid, // plays the raid's trigger, the friends beside the player
+			DungeonWarrior = GuardianRaid, // EodSceneGamePlay.3 sends the guardian raid's result and reopens its window
+			Achievement = eEliteStage, // EodTrigger: monsters from the trigger's gen infos
+			BattleArea = eTranscendence, // EodTrigger: trigger monsters without the boss camera (the gauge brings the boss)
+			eWeeklyMissionMode = eWeeklyStage, // the weekly waypoint's entrance
+			eDungeonGuardian = GuardianRaid, // the raid waypoint's entrance
+			// the clearing modes of EodEntityCombatComponent (the last kill starts ClearingStart) besides the normal stage, the
+			// transcendence and the guardian raid: the rift (its name), the elite and the weekly stage
+			Crevice = eRiftStage,
+			Underground = eEliteStage,
+			GuardianStone = eWeeklyStage,
+			stageAttack = GuardianRaid, // the entrance's guardian raid case (its records asked, its entry level checked)
 		}
 		#endregion // 구역 정의
 

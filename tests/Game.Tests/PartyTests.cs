@@ -1,0 +1,341 @@
+using System.Collections.Generic;
+using System.Linq;
+using EodNet;
+using PelveBex.EvilOfDarkness.Data;
+using PelveBex.EvilOfDarkness.Protocol.Authentication;
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
+using PelveBex.EvilOfDarkness.Protocol.Game;
+using UnityEngine;
+using WelraRel;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("PlayerLoop")]
+    public class PartyTests : RunningClient, System.IDisposable
+    {
+        // The player these tests raised is left to no other test: the next one starts a new player.
+        public new void Dispose()
+        {
+            base.Dispose();
+            entered = -1;
+        }
+
+        // Another player's party client: it keeps what reaches it.
+        sealed class OtherParty : EodPartyClient
+        {
+            public volatile bool Listed, Complete, Started, Left;
+            public string Master;
+            public readonly List<RP_SC_PARTY_PLAY_DATA> Data = new List<RP_SC_PARTY_PLAY_DATA>();
+            public override void vfPartyServerList(RP_SC_PARTY_SERVER_LIST rp) { Listed = true; }
+            public override void vfPartyJoin(RP_SC_PARTY_JOIN rp) { Master = rp.mRoomMaster; }
+            public override void vfPartyComplete(RP_SC_PARTY_COMPLETE rp) { Complete = true; }
+            public override void vfPartyPlayStart(RP_SC_PARTY_PLAY_START rp) { Started = true; }
+            public override void vfUserPartyLeave(RP_SC_USER_PARTY_LEAVE rp) { Left = true; }
+            public override void vfPartyPlayData(RP_SC_PARTY_PLAY_DATA rp) { lock (Data) Data.Add(rp); }
+            public bool Heard(E_PARTYDATA what) { lock (Data) return Data.Any(d => d.mEnumValue == (int)what); }
+            public void Say(E_PARTYDATA what, object data) { var bytes = EodNetworkManager.Get.Serialize(data, false); RqPartySendData(ref bytes, (int)what); }
+        }
+
+        // The last play data of that kind that reached the other player's client.
+        static T Said<T>(OtherParty other, E_PARTYDATA what) where T : class
+        {
+            lock (other.Data) return EodNetworkManager.Get.Dserialize(other.Data.Last(d => d.mEnumValue == (int)what).mData) as T;
+        }
+
+        // A ranking client asking for a party's rank.
+        sealed class PartyRanks : EodRankClient
+        {
+            public volatile RP_SC_TRANSCEND_PARTY_NICK_RANK Party;
+            public override void vfPvpTranscendPartyNickRank(RP_SC_TRANSCEND_PARTY_NICK_RANK rp) { Party = rp; }
+        }
+
+        // A new player of level 25 (the developer's level cheat, the lobby entered again from the character window).
+        void ANewPlayerOfLevel25()
+        {
+            entered = -1;
+            IntoTheLobby();
+            OfLevel25();
+        }
+
+        // The player's character raised to level 25 by the level cheat; the lobby entered again from the character window.
+        void OfLevel25()
+        {
+            Ask(Ev<CheatSetupCharacterLevelEvent>(eProtocolCode.CheatSetupCharacterLevel), r =>
+            {
+                r.authenticationNumber = MyAuthenticationNumber();
+                r.characterId = EodDataManager.Get.SelectedCharacter.CharacterID;
+                r.characterLevel = 25;
+            });
+            BackKeyAndOk<EodSceneCharacterSelect>();
+            Unit<EodUICharacterSelect>("SelectCharacter").OnStartGamePlay();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
+        }
+
+        // Rift stones made on the developer's path (the lobby's item panel, its goods tab).
+        void MadeRiftStones(int count)
+        {
+            var panel = Unit<EodUILobby>("Lobby").GetComponentInChildren<EodUICheatItemCreate>(true);
+            panel.OnClickCheatWindow();
+            var toggle = panel.transform.Find("TabOthers").GetComponent<UIToggle>();
+            toggle.value = true;
+            panel.OnToggleOthers(toggle);
+            panel.uiTable.GetComponentsInChildren<EodUICheatItemSlot>().First(s => s.labelItemName.text == "균열의 돌").OnClickItem();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            panel.inputItemCount.value = count.ToString();
+            panel.OnInputItemCount();
+            panel.OnClickItemCreate();
+            Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone) == count));
+            panel.OnClickClose();
+        }
+
+        // The transcendence waypoint's entrance: the transcendence window.
+        EodUITranscendentStageSelect TheTranscendenceWindow()
+        {
+            var entrance = EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance;
+            entrance.SetVisible(true);
+            entrance.SetDungeonType(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendenceMode);
+            entrance.OnClickEntrance(null);
+            EodUITranscendentStageSelect window = null;
+            Assert.True(RunUntil(() => (window = Unit<EodUITranscendentStageSelect>("TranscendentDungeon")) != null && window.Visible));
+            return window;
+        }
+
+        // Another player's party client on the party server given, its server list asked, its character's matching data set.
+        OtherParty PartyClient(string nick, string ip, int port)
+        {
+            var other = new OtherParty();
+            Assert.True(other.Begin(ip, port));
+            other.RqPartyServerList();
+            Assert.True(RunUntil(() => other.Listed));
+            var data = new CharacterMatchingData { strName = nick, m_nLevel = 25, CharacterGeneralTypeCode = EodDataManager.Get.SelectedCharacter.GeneralTypeCode };
+            other.SetUserInfo("127.0.0.1", 8080, 2, nick, 1, EodNetworkManager.Get.Serialize(data, false));
+            return other;
+        }
+
+        // The other player's party client joins the party of the transcendence's first step on the party server that the
+        // player's login named, as the client's auto matching does.
+        OtherParty AnotherPlayerJoins(string nick)
+        {
+            var other = PartyClient(nick, EodPartyClientManager.Get.PartyServerIP, EodPartyClientManager.Get.PartyServerPort);
+            Assert.True(other.RqPartyJoin("0", 0, 0, 1));
+            return other;
+        }
+
+        // Another player of level 25 made the player's friend (its request accepted), its chat client in the lobby's channel.
+        OtherChat AFriendInTheChannel(out LoginUserByInput.Response friend)
+        {
+            var login = friend = AnotherPlayer();
+            ulong mine = MyAuthenticationNumber(), id = Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = login.authenticationNumber).playerCharacters[0].basicInfo.characterId;
+            Ask(Ev<CheatSetupCharacterLevelEvent>(eProtocolCode.CheatSetupCharacterLevel), r => { r.authenticationNumber = login.authenticationNumber; r.characterId = id; r.characterLevel = 25; });
+            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = login.authenticationNumber; r.nickname = EodDataManager.Get.Nickname; });
+            ulong asking = Ask(Ev<GetRequestFriendsEvent>(GetRequestFriends.ProtocolCode), r => r.authenticationNumber = mine).requestFriends.Single().userId;
+            Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { r.authenticationNumber = mine; r.friendUserId = asking; });
+            var chat = EodChatServerManager.Get;
+            var friendsChat = new OtherChat { mChatMasterIP = chat.m_strServerNumber, mChatMasterPort = chat.m_portNumber };
+            friendsChat.RqChatServerList();
+            Assert.True(RunUntil(() => friendsChat.mChatServers.Count > 0));
+            friendsChat.End();
+            friendsChat.RqJoinChannel(chat.m_nowConnecktingChannel, login.nickname, new byte[0], 0, 0, 0, string.Empty);
+            return friendsChat;
+        }
+
+        // A player of level 25 with a rift stone matched by the transcendence window's auto matching, the party's leader; another
+        // player's client joins: the matching window once the party is complete.
+        EodUITranscendenceMatching MatchedWithAnotherPlayer(string nick, out OtherParty other)
+        {
+            ANewPlayerOfLevel25();
+            MadeRiftStones(1);
+            TheTranscendenceWindow().OnClickAutoMatching();
+            var matching = Unit<EodUITranscendenceMatching>("TranscendenceMatching");
+            Assert.True(RunUntil(() => EodPartyClientManager.Get.PartyMaster && matching.m_partyPlayerInfo.m_pUIPlayer != null));
+            Assert.True(matching.m_matChingWaiting.activeSelf);
+            var joining = other = AnotherPlayerJoins(nick);
+            Assert.True(RunUntil(() => joining.Complete && matching.m_partyUserInfo.m_pUIPlayer != null));
+            return matching;
+        }
+
+        // The count-down enters the stage; the other player's client, loaded too, answers the ready check, shows its character
+        // (entity key 2, the leader's partner) and is ready: the party server starts the play and the game starts.
+        EodSceneGamePlay TheGameStarts(string nick, OtherParty other)
+        {
+            Time.captureFramerate = 10;
+            try
+            {
+                EodSceneGamePlay play = null;
+                Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && other.Heard(E_PARTYDATA.eSend_InGameReadyCheckInfo), 6000));
+                other.Say(E_PARTYDATA.eSend_InGameReadyAnswerInfo, new BaseNetData());
+                Assert.True(RunUntil(() => other.Heard(E_PARTYDATA.eSend_CreatePlayerInfo)));
+                other.Say(E_PARTYDATA.eSend_CreatePlayerInfo, new CharacterNetCreateData { strName = nick, m_nEntityKey = 2, m_nLevel = 25, CharacterGeneralTypeCode = EodDataManager.Get.SelectedCharacter.GeneralTypeCode });
+                other.RqPartyReadyComplete();
+                Assert.True(RunUntil(() => play.IsInGameStarting() && other.Started, 600));
+                return play;
+            }
+            finally { Time.captureFramerate = 0; }
+        }
+
+        static string Partner() { return "Partner" + System.Environment.TickCount % 100000; }
+
+        // The transcendence window's auto matching opens the matching window and joins a party on the party server, the player its
+        // leader waiting for a partner; another player's client joins it: both slots shown, the party complete, the leader's
+        // choice of the stage's area sent to it; the count-down enters the stage in party mode (EnterStageTranscendence for the
+        // rift stone), the game starts with the partner's character.
+        [Fact]
+        public void TwoPlayersMatchedIntoAPartyEnterTheTranscendence()
+        {
+            string nick = Partner();
+            OtherParty other;
+            var matching = MatchedWithAnotherPlayer(nick, out other);
+            try
+            {
+                Assert.Equal(eStatePosition.TranscendenceMatching, EodStateManager.Get.GetNowState());
+                Assert.Equal(EodDataManager.Get.Nickname, other.Master);
+                Assert.Equal(EodDataManager.Get.Nickname, matching.m_partyPlayerInfo.m_labelCharacterName.text);
+                Assert.Equal(nick, matching.m_partyUserInfo.m_labelCharacterName.text);
+                Assert.False(matching.m_matChingWaiting.activeSelf);
+                Assert.True(matching.m_CountDownObjec.activeSelf);
+                Assert.True(RunUntil(() => other.Heard(E_PARTYDATA.eSend_TranscendenceSceneIndexInfo)));
+
+                var play = TheGameStarts(nick, other);
+                Assert.Equal(ENetworkGameMode.eMulty_Transcendence, EodSceneManager.Get.NetworkGameMode);
+                Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendence, EodSceneManager.Get.m_eInGameMode);
+                Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
+                Assert.Equal(1, play.GetMyEntity()._EntityKey);
+                Assert.Equal(nick, EodEntityManager.Get.GetKeyEntity(2).Name);
+            }
+            finally { other.End(); }
+        }
+
+        // Another player's chat client in the channel the lobby joined: it keeps the party invitations that reach it.
+        sealed class OtherChat : TcpEodChatClient
+        {
+            public volatile RP_SC_PARTY_INVITE Invite;
+            public override void vfPartyInvite(RP_SC_PARTY_INVITE rp) { Invite = rp; }
+        }
+
+        // The transcendence window's party matching makes the player the leader of a party by invitation; the partner's slot
+        // offers an invitation: its pop-up lists the player's friend (another player of level 25, in the lobby's chat channel),
+        // the friend picked and invited, the invitation reaches that player through the chat server, whose party client joins
+        // with the party's number and key: the party is complete and counts down.
+        [Fact]
+        public void TheLeaderInvitesAFriendWhoJoinsTheParty()
+        {
+            entered = -1;
+            IntoTheLobby();
+            var chat = EodChatServerManager.Get;
+            Time.captureFramerate = 10; // the lobby joins its channel once the chat ping has gone 10 s unanswered
+            try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
+            OfLevel25(); // the channel joined stays joined
+            MadeRiftStones(1);
+            LoginUserByInput.Response friend;
+            var friendsChat = AFriendInTheChannel(out friend);
+            OtherParty friendsParty = null;
+            try
+            {
+                TheTranscendenceWindow().OnClickPartyMatching();
+                var matching = Unit<EodUITranscendenceMatching>("TranscendenceMatching");
+                Assert.True(RunUntil(() => matching.m_partyUserInfo.m_btnInvateUser.activeSelf && matching.m_partyPlayerInfo.m_pUIPlayer != null));
+                Assert.True(matching.m_partyPlayerInfo.m_leaderTitle.activeSelf);
+
+                matching.m_partyUserInfo.OnClickInvateUser();
+                var popup = Unit<EodUITranscendencePartyInvitePopup>("TranscendencePartyInvitePopup");
+                Assert.Equal(eStatePosition.TranscendencePartyInvitePopup, EodStateManager.Get.GetNowState());
+                popup.OnToggleFriendTab();
+                EodUITranscendenceInviteUserSlot slot = null;
+                Assert.True(RunUntil(() => (slot = popup.m_transcendenceUserList.SingleOrDefault(s => s.m_strNickName == friend.nickname)) != null && slot.m_userState != 0));
+                slot.OnClickUserSelect();
+                popup.OnClickSelectUserInvite();
+                Assert.True(RunUntil(() => friendsChat.Invite != null));
+                Assert.True(matching.m_partyUserInfo.m_readyInvate.activeSelf);
+
+                var invite = friendsChat.Invite;
+                Assert.Equal(EodDataManager.Get.Nickname, invite.mNick);
+                var joining = friendsParty = PartyClient(friend.nickname, invite.mGameServerIP, invite.mGameServerPort);
+                Assert.True(friendsParty.RqInvitePartyJoin(invite.mGameServerIP, invite.mGameServerPort, invite.mPartyNo, invite.mAuthKey));
+                Assert.True(RunUntil(() => joining.Complete && matching.m_partyUserInfo.m_pUIPlayer != null));
+                Assert.Equal(friend.nickname, matching.m_partyUserInfo.m_labelCharacterName.text);
+                Assert.True(matching.m_CountDownObjec.activeSelf);
+            }
+            finally { friendsParty?.End(); friendsChat.End(); }
+        }
+
+        // Without a rift stone the transcendence window's auto matching says the stones are missing; no matching starts.
+        [Fact]
+        public void AutoMatchingWithoutARiftStoneSaysSo()
+        {
+            ANewPlayerOfLevel25();
+            TheTranscendenceWindow().OnClickAutoMatching();
+            Assert.Equal(eStatePosition.OkMessageButton, EodStateManager.Get.GetNowState());
+            Assert.Equal("균열의 돌이 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Null(Unit<EodUITranscendenceMatching>("TranscendenceMatching"));
+            Assert.False(EodPartyClientManager.Get.m_bMatchMakeStart);
+        }
+
+        // In the party's game the player, its master, walks into the map's trigger: the partner's client hears the trigger entered
+        // and the monster the master brings in; the partner kills it (its death with the full gauge), brings the boss and kills
+        // it (the party server's clear, 21028): the player's stage is cleared, the master's clear time reaches the partner and the
+        // party's clear the ranking server; the result as alone: the first clear's guardian stone and its upgrade pop-up, the
+        // server's record and the stage's experience; back in the lobby the party is left.
+        [Fact]
+        public void ThePartyPlaysTheTranscendenceToItsClear()
+        {
+            string nick = Partner();
+            OtherParty other;
+            MatchedWithAnotherPlayer(nick, out other);
+            try
+            {
+                var play = TheGameStarts(nick, other);
+                EodTriggerChecker checker = null;
+                Assert.True(RunUntil(() => (checker = Object.FindObjectOfType<EodTriggerChecker>()) != null));
+                play.GetMyEntity().Position = checker.transform.position + Vector3.left * 3f;
+                Assert.True(RunUntil(() => other.Heard(E_PARTYDATA.eSend_TriggerEnter) && other.Heard(E_PARTYDATA.eSend_ActivateEntity), 200));
+                var monster = EodEntityManager.Get.GetKeyEntity(Said<ActiveEntityNetData>(other, E_PARTYDATA.eSend_ActivateEntity).m_nEntityKey);
+                var row = EodGameDatascriptManager.Get.TranscendentStageTable.GetDataByDifficultyLevel(1);
+                other.Say(E_PARTYDATA.eSend_EntityDieData, new EntityNetDieData { m_nDieEntityKey = monster._EntityKey, m_nAttackerEntityKey = 2, m_bMultyPlayer = true, m_fMonsterGage = row.bossSpawnHpAmount });
+                Assert.True(RunUntil(() => monster.IsDead, 100));
+                Assert.Equal(row.bossSpawnHpAmount, play.MonsterGage);
+
+                int bossKey = EodEntityManager.Get.GetNextMonsterEntityKey();
+                other.Say(E_PARTYDATA.eSend_BossCreate, new ActiveEntityNetData { m_nEntityKey = bossKey, m_nPosZ = 1200 });
+                EodEntity boss = null;
+                Assert.True(RunUntil(() => (boss = EodEntityManager.Get.GetKeyEntity(bossKey)) != null, 100));
+                other.RqPartyClear(bossKey);
+                EodUIGuardianStoneUpgradePopup upgrade = null;
+                Time.captureFramerate = 10;
+                try { Assert.True(RunUntil(() => (upgrade = Unit<EodUIGuardianStoneUpgradePopup>("GuardianStoneUpgradePopup")) != null && upgrade.Visible, 1000)); }
+                finally { Time.captureFramerate = 0; }
+                Assert.NotNull(EodDataManager.Get.SelectedCharacter.FindGuardianStone(row.firstRewardGeneralCode)); // the first clear's reward, as alone
+                upgrade.ClosePopup();
+                EodUIStageClearResult window = null;
+                Assert.True(RunUntil(() => (window = Unit<EodUIStageClearResult>("StageClearResult")) != null && window.Visible));
+                Assert.True(boss.IsDead);
+                Assert.Equal(eStageClearState.eCleared, play.eStageClearState);
+                Assert.True(other.Heard(E_PARTYDATA.eSend_SetClearTime));
+                Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
+                Assert.Equal(row.stageExp, window.m_stageExp);
+                var record = Ask(Ev<GetStageTranscendenceAccomplishmentEvent>(GetStageTranscendenceAccomplishment.ProtocolCode), r =>
+                {
+                    r.authenticationNumber = MyAuthenticationNumber();
+                    r.characterId = EodDataManager.Get.SelectedCharacter.CharacterID;
+                    r.stageGrade = 1;
+                }).accomplishment;
+                Assert.True(record.clearGrade > 0);
+                Assert.Equal((sbyte)ePartyPlayMode.Party, record.partyPlayMode);
+
+                Assert.True(RunUntil(() => !EodRankServerManager.Get.m_checkTranscendencePartyRankingRankUpdateOverTime));
+                var rank = EodNetworkManager.Get.RankingServer;
+                var ranks = new PartyRanks { mServerIp = rank.url, mServerPort = rank.port };
+                ranks.RqTranscendPartyNickRank(EodDataManager.Get.Nickname + " and " + nick);
+                Assert.True(RunUntil(() => ranks.Party != null));
+                Assert.True(ranks.Party.mRank.rank > 0);
+                Assert.Equal(1, ranks.Party.mRank.step);
+
+                // The result's confirm button takes the player back to the lobby; the party is left.
+                Assert.True(RunUntil(() => window.m_BtnGotoTown.GetComponent<BoxCollider>().enabled));
+                window.OnClickConfirm();
+                Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && other.Left));
+            }
+            finally { other.End(); }
+        }
+    }
+}

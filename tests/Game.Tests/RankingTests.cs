@@ -1,0 +1,170 @@
+using System.Collections.Generic;
+using System.Linq;
+using EodNet;
+using PelveBex.EvilOfDarkness.Protocol.Authentication;
+using PelveBex.EvilOfDarkness.Protocol.Game;
+using UnityEngine;
+using WelraRel;
+using Xunit;
+using Result = PelveBex.EvilOfDarkness.Define.Stage.eResult;
+
+namespace Game.Tests
+{
+    [Collection("PlayerLoop")]
+    public class RankingTests : RunningClient, System.IDisposable
+    {
+        // The player these tests ranked (and the windows it left open) are left to no other test: the next one starts a new player.
+        public new void Dispose()
+        {
+            base.Dispose();
+            entered = -1;
+        }
+
+        // Another player's ranking client: it sends its results and keeps the answers.
+        sealed class OtherRanker : EodRankClient
+        {
+            public volatile bool Answered;
+            public RP_SC_TRANSCEND_SOLO_NICK_RANK Solo;
+            public override void vfPvpRankUpdate(RP_SC_PVP_RANK_UPDATE rp) { Answered = true; }
+            public override void vfPvpTranscendSoloRankUpdate(RP_SC_TRANSCEND_SOLO_RANK_UPDATE rp) { Answered = true; }
+            public override void vfPvpTranscendSoloNickRank(RP_SC_TRANSCEND_SOLO_NICK_RANK rp) { Solo = rp; Answered = true; }
+            public override void vfPvpTranscendPartyRankUpdate(RP_SC_TRANSCEND_PARTY_RANK_UPDATE rp) { Answered = true; }
+        }
+
+        static string Text(int key) { return EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(key); }
+        bool Idle() { return !EodUIManager.Get.GetVisible("Waiting") && !EodStateManager.Get.Delay; }
+
+        OtherRanker Ranker()
+        {
+            var rank = EodNetworkManager.Get.RankingServer;
+            return new OtherRanker { mServerIp = rank.url, mServerPort = rank.port };
+        }
+
+        void Sent(OtherRanker ranker, System.Action send)
+        {
+            ranker.Answered = false;
+            send();
+            Assert.True(RunUntil(() => ranker.Answered));
+        }
+
+        // The lobby with the day's ranking notice answered (it asks the ranking server as the lobby opens).
+        void IntoTheLobbyNoticed()
+        {
+            IntoTheLobby();
+            Time.captureFramerate = 10;
+            try { Assert.True(RunUntil(() => !EodRankServerManager.Get.m_checkRankingUserNoticeWait, 400)); } finally { Time.captureFramerate = 0; }
+        }
+
+        // The player's won fight (as the game-play scene sends it); another player with two wins made the player's friend.
+        LoginUserByInput.Response AWinAndAFriendWithTwo()
+        {
+            string me = EodDataManager.Get.Nickname;
+            EodRankServerManager.Get.SetPvPResulPlayerInfo((int)Result.Win);
+            Assert.True(RunUntil(() => EodRankServerManager.Get.m_nowPvPUpdateInfoData?.nick == me));
+            var other = AnotherPlayer();
+            var ranker = Ranker();
+            for (int i = 0; i < 2; i++) Sent(ranker, () => ranker.RqPvpRankUpdate(other.nickname, 0, 1, 0, (int)Result.Win, 0, new byte[0]));
+            ulong mine = MyAuthenticationNumber();
+            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = other.authenticationNumber; r.nickname = me; });
+            ulong asking = Ask(Ev<GetRequestFriendsEvent>(GetRequestFriends.ProtocolCode), r => r.authenticationNumber = mine).requestFriends.Single().userId;
+            Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { r.authenticationNumber = mine; r.friendUserId = asking; });
+            return other;
+        }
+
+        // The lobby's ranking button opens the ranking window on its PvP tab: the player's record, rank and points from the
+        // ranking server (a won fight, as the game-play scene sends it), the total tab listing the ranks with another player's
+        // two wins above, the friend tab only that player, a friend.
+        [Fact]
+        public void TheLobbysRankingWindowShowsThePvPRanks()
+        {
+            IntoTheLobbyNoticed();
+            string me = EodDataManager.Get.Nickname;
+            var other = AWinAndAFriendWithTwo();
+            Unit<EodUILobby>("Lobby").OnClickRanking();
+            var window = Unit<EodUIRankingInfoWindow>("RankingInfoWindow");
+            Assert.True(window.m_PvPTab.value);
+            window.ClickPvPTab();
+            var pvp = window.m_objectPlayerVsPlayerRanking;
+            pvp.ClickTotalRankingTab();
+            Assert.True(RunUntil(() => pvp.m_pvpRankingSlot.Any(s => s.m_userRankUserInfo.nick == me) && Idle()));
+            var names = pvp.m_pvpRankingSlot.Select(s => s.m_LabelCharacterName.text).ToList();
+            Assert.True(names.IndexOf(other.nickname) < names.IndexOf(me));
+            var mySlot = pvp.m_pvpRankingSlot.Single(s => s.m_userRankUserInfo.nick == me);
+            Assert.Equal(mySlot.m_LabelRankScore.text, pvp.m_labelLeagueRankingValue.text);
+            Assert.Equal(string.Format(Text(21140), 1, 0), pvp.m_labelScoreValue.text);
+            Assert.Equal("10" + Text(21138), pvp.m_labelLeaguePointValue.text);
+
+            pvp.m_friendRankingTab.value = true;
+            pvp.ClickFriendRankingTab();
+            Assert.True(RunUntil(() => pvp.m_pvpRankingSlot.Count == 1 && Idle()));
+            Assert.Equal(other.nickname, pvp.m_pvpRankingSlot[0].m_LabelCharacterName.text);
+            Assert.Equal("20" + Text(21138), pvp.m_pvpRankingSlot[0].m_LabelLeaguePoint.text);
+        }
+
+        // The PvP window (the lobby's PvP waypoint, the other player matched): its total tab has the player's record and the
+        // ranking server's ranks, the friend's two wins above the player's one; its friend tab that friend alone.
+        [Fact]
+        public void ThePvPWindowShowsTheRanksOfAllAndOfFriends()
+        {
+            IntoTheLobbyNoticed();
+            string me = EodDataManager.Get.Nickname;
+            var other = AWinAndAFriendWithTwo();
+            EodNetworkCommon.Get.SendNetworkMatchStageArenaAsyncEvent(ePvPReConnectState.ePvPUI);
+            EodUIPvP pvp = null;
+            Assert.True(RunUntil(() => (pvp = Unit<EodUIPvP>("PvP")) != null && pvp.Visible && Idle()));
+            pvp.ClickTotalRankingTab();
+            Assert.True(RunUntil(() => pvp.m_RankSlotList.Any(s => s.m_pvpUserRankInfo.nick == me) && Idle()));
+            var names = pvp.m_RankSlotList.Select(s => s.m_LabelCharacterName.text).ToList();
+            Assert.True(names.IndexOf(other.nickname) < names.IndexOf(me));
+            Assert.Equal(string.Format(Text(21140), 1, 0), pvp.m_labelScoreValue.text);
+
+            pvp.m_friendRankingTab.value = true;
+            pvp.ClickFriendRankingTab();
+            Assert.True(RunUntil(() => pvp.m_RankSlotList.Count == 1 && Idle()));
+            Assert.Equal(other.nickname, pvp.m_RankSlotList[0].m_LabelCharacterName.text);
+            Assert.Equal("20" + Text(21138), pvp.m_RankSlotList[0].m_LabelLeaguePoint.text);
+        }
+
+        // The ranking window's transcendence tab: its total ranking of the player's class has the player's clear alone (step 1
+        // in 61.34 s, as the stage's clear sends it) below another player's faster one, with the player's rank and time; the
+        // party tab lists the clears in party, the player's with its partner (the party's master sends it).
+        [Fact]
+        public void TheRankingWindowShowsTheTranscendenceRanksAloneAndInParty()
+        {
+            IntoTheLobbyNoticed();
+            var me = EodDataManager.Get.SelectedCharacter;
+            var ranks = EodRankServerManager.Get;
+            ranks.SetTranscendenceSoloRankingInfo(1, 61340);
+            Assert.True(RunUntil(() => !ranks.m_checkTranscendenceSoloRankingRankUpdateOverTime));
+            var other = AnotherPlayer();
+            var ranker = Ranker();
+            Sent(ranker, () => ranker.RqTranscendSoloRankUpdate(1, 50000, 1000, (int)me.ClassType, other.nickname, me.GeneralTypeCode, 1, 1, 0, new byte[0]));
+            ranks.SetTranscendencePartyRankingInfo(new CPartyUserInfo { nick = other.nickname, char_code = me.GeneralTypeCode, lv = 1 }, 1, 70000);
+            Assert.True(RunUntil(() => !ranks.m_checkTranscendencePartyRankingRankUpdateOverTime));
+
+            Unit<EodUILobby>("Lobby").OnClickRanking();
+            var window = Unit<EodUIRankingInfoWindow>("RankingInfoWindow");
+            window.m_transcendenceDungeonTab.value = true;
+            window.ClickTranscendenceDungeonTab();
+            var ranking = window.m_objectTranscendenceRanking;
+            Assert.True(ranking.m_totalRankingTab.value);
+            ranking.ClickTotalRankingTab();
+            Assert.True(RunUntil(() => ranking.m_transcendenceRankingSlotList.Any(s => s.m_transcendUserData.nick == me.Name) && Idle()));
+            var names = ranking.m_transcendenceRankingSlotList.Select(s => s.m_LabelCharacterName.text).ToList();
+            Assert.True(names.IndexOf(other.nickname) < names.IndexOf(me.Name));
+            var mine = ranking.m_transcendenceRankingSlotList.Single(s => s.m_transcendUserData.nick == me.Name);
+            Assert.Equal("1:01.340", mine.m_LabelClearTime.text);
+            Assert.Equal(mine.m_LabelRankScore.text, ranking.m_labelLeagueRankingValue.text);
+            Assert.Equal("1:01.340", ranking.m_labelClearTimeValue.text);
+            Sent(ranker, () => ranker.RqTranscendSoloNickRank((int)me.ClassType, me.Name));
+            Assert.Equal(mine.m_LabelRankScore.text, ranker.Solo.mNickRank + Text(21137));
+
+            ranking.m_partyRankingTab.value = true;
+            ranking.ClickPartyRankingTab();
+            EodUITranscendencePartyRankingSlot party = null;
+            Assert.True(RunUntil(() => (party = ranking.m_transcendencePartyRankingSlotList.FirstOrDefault(s => s.m_LabelMyCharacterName.text == me.Name)) != null && Idle()));
+            Assert.Equal(other.nickname, party.m_LabelUserCharacterName.text);
+            Assert.Equal("1:10.000", party.m_LabelClearTime.text);
+        }
+    }
+}
