@@ -13,8 +13,6 @@ namespace GameServer
 {
     public sealed partial class Handlers
     {
-        // Gold exchange products: code -> (price in gems, gold received).
-        static readonly Dictionary<int, int[]> GoldProducts = new Dictionary<int, int[]> { { 1, new[] { 10, 10000 } }, { 2, new[] { 50, 55000 } }, { 3, new[] { 100, 120000 } } };
         const int StageEntryAdmission = 1, FriendCountMax = 50, FriendRecommendMax = 100;
         static int EnhanceCost(int level) { return 100 * (level + 1); }
 
