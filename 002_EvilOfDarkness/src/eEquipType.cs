@@ -69,8 +69,7 @@ public enum eEquipType : int
 	EQUIP_TYPE_TAIL,
 	Worthes_Skill_Coin_Expedition,
 	EXP,
-	Equipment_Potion,
-	PropertyExpendables,
+	PropertyExpendables = EXP + 2, // the value it had after Equipment_Potion, now a name of Consume below
 	SHIELD,
 	Worthes,
 	others,
@@ -150,8 +149,7 @@ public enum eEquipType : int
 	DiaMail,
 	EQIUP_OCCUPATION_STONE,
 	EQUIP_TRANSCENDENCE_STONE,
-	EquipAv,
-	EquipHp,
+	EquipHp = EQUIP_TRANSCENDENCE_STONE + 2, // the value it had after EquipAv, now a name of GuildCoin below
 	EquipNa,
 	EquipSd,
 	EvolutionStone,
@@ -212,7 +210,6 @@ public enum eEquipType : int
 	ornament_2,
 	outer,
 	redMiracleOrb,
-	rift,
 	trans_start_count,
 	// names callers use for the members above
 	eNone = None,
@@ -331,6 +328,7 @@ public enum eEquipType : int
 	ExtraEntry = Ticket, // the admissions EodSceneManager.GetEntryCostCount counts against a stage's entry cost
 	Expendables = Consume,
 	ConsumType = Consume,
+	Equipment_Potion = Consume, // the potion: the item info sets it for use, the inventory slot and the stage's potion button read it as Consume
 	MaterialItem = Material,
 	MATERIAL = Material,
 	IncreaseItemTicket = ItemIncreaseTicket,
@@ -340,6 +338,7 @@ public enum eEquipType : int
 	ItemKeyRift = RiftKeystone,
 	RIFT_STONE = RiftKeystone,
 	RiftStone = RiftKeystone,
+	rift = RiftKeystone, // the rift stones the party's entry takes (EodUITranscendenceMatching), as the transcendence window's alone
 	GUARDIAN_STONE = GuardianStone,
 	guardianStone = GuardianStone,
 	E10_GUARDIAN_STONE = GuardianStone,
@@ -363,4 +362,5 @@ public enum eEquipType : int
 	Key = Ticket,
 	Cash = Gem,
 	EquipEr = Gem,
+	EquipAv = GuildCoin, // the lobby's guild coin counter
 }

@@ -53,7 +53,9 @@ namespace GameServer
             AddCheatSetups();
             AddPvp();
             AddGuildWar();
+            AddGuildShop();
             AddOccupationWar();
+            AddProgress();
         }
 
         void On<TRequest>(eProtocolCode code, Func<Call, TRequest, object> handler)

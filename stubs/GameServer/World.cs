@@ -35,6 +35,7 @@ namespace GameServer
         public PlayerCharacter Data;
         public readonly List<EquipmentItem> Items = new List<EquipmentItem>();
         public readonly Dictionary<int, StageNormal> NormalStages = new Dictionary<int, StageNormal>();
+        public readonly Dictionary<sbyte, StageNormalActRecord> NormalActs = new Dictionary<sbyte, StageNormalActRecord>(); // by act
         public readonly Dictionary<int, StageElite> EliteStages = new Dictionary<int, StageElite>();
         public readonly Dictionary<sbyte, StageEliteActRecord> EliteActs = new Dictionary<sbyte, StageEliteActRecord>();
         public readonly Dictionary<int, StageWeekly> WeeklyStages = new Dictionary<int, StageWeekly>();
@@ -57,8 +58,10 @@ namespace GameServer
         public readonly List<AvatarItem> AvatarItems = new List<AvatarItem>();
         public readonly List<Achievement> Achievements = new List<Achievement>();
         public readonly HashSet<int> Tutorials = new HashSet<int>();
+        public readonly HashSet<int> Stories = new HashSet<int>(); // the StoryCutscene codes the character has seen to their end
         public Quest LastQuest;
         public int EnteredStageCode;
+        public int FriendCalls; // friends called into stages
         public ulong EnteredStageAuth;
         public ulong Id { get { return Data.basicInfo.characterId; } }
     }
@@ -141,6 +144,8 @@ namespace GameServer
             var code = Table("Character").Values.Where(c => c[5] == characterClass.ToString()).Select(c => c[0]).FirstOrDefault();
             character.Skills.AddRange(Table("Skill").Values.Where(s => s[4] == code && !bool.Parse(s[15])).Select(s => new Skill { skillCode = int.Parse(s[0]), level = 1 }));
             basic.activeSkills = character.Skills.ToArray();
+            // The guardian skills (SKillType's GuardianPassive rows, of every class) listed with it unlearnt, at level 0.
+            basic.guardianPassiveSkills = Table("SKillType").Values.Where(t => t[1] == "GuardianPassive").Select(t => new Skill { skillCode = int.Parse(t[0]) }).ToArray();
             account.Characters.Add(character);
             if (account.Player.representativeCharacterId == 0) account.Player.representativeCharacterId = character.Id;
             return character;

@@ -231,8 +231,7 @@ namespace PelveBex.EvilOfDarkness
 			PVF1_MODE,
 			PVF2_MODE,
 			PveAbyss,
-			WAVE_MODE,
-			eDungeonPvPMode,
+			eDungeonPvPMode = PveAbyss + 2, // the value it had after WAVE_MODE, now a name of the normal stage below
 			eGuildWarEnemyTest,
 			eIGM_Mine,
 			AccumulationDungeon,
@@ -280,8 +279,6 @@ namespace PelveBex.EvilOfDarkness
 			SkyCastle,
 			TeleportDungeon,
 			Think,
-			TranscendenceChallenger,
-			Transcendence_Multy,
 			WasherRoyale,
 			eIGM_tutorial,
 			eInGame_CoopGame,
@@ -328,6 +325,8 @@ namespace PelveBex.EvilOfDarkness
 			EliteStageDungeon = eEliteStage,
 			elite = eEliteStage,
 			Transcendence = eTranscendence,
+			TranscendenceChallenger = eTranscendence, // the areas the party's master picks the stage's from (StageTranscendence loads them by that index)
+			Transcendence_Multy = eTranscendence, // the party's transcendence (EodUIManager.FadeOut with the party's network mode)
 			TranscendentStage = eTranscendence,
 			Transcendent = eTranscendence,
 			E_TRANSCEND = eRiftStage, // EodSceneGamePlay's rift: its start shows the rift wave, its monsters come in waves
@@ -400,6 +399,7 @@ namespace PelveBex.EvilOfDarkness
 			eGuardianRaid = GuardianRaid,
 			ADVENTURE = Adventure,
 			Dungeon = eStage, // the normal stage, whose result EodSceneGamePlay sends under this name
+			WAVE_MODE = eStage, // the normal stage, whose friend button EodEntityGameButtonComponent wires (the game-play UI shows it there)
 			eArena = ePVPStage, // the arena's Town stage, which the PvP entry loads
 			eIGM_GuildMode = Guild,
 			GuildDungeon = Guild,
