@@ -201,7 +201,7 @@ namespace Game.Tests
         {
             entered = -1;
             IntoTheLobby();
-            MadeGoods("즉시 완료권", 2);
+            MadeGoods("소탕권", 2);
             ConfirmTheResult(ClearTheTrigger(IntoTheFirstEliteStage()));
             var popup = TheFirstElitesPopup();
             int gold = EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.Gold);
@@ -221,7 +221,7 @@ namespace Game.Tests
             int gems = EodDataManager.Get.GameCashMoney;
             popup.OnClickStageActRepetitionReward();
             Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.StageActRewardInfo.ReceivedFirstReward));
-            Assert.Equal("반복 보상을 받았습니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Equal("보상을 받았습니다.", EodUISystemMessage.Get.messageLabel.text); // text 264
             var act = ServersElite().actRecordElite;
             Assert.Equal(0, act.repeatCount);
             Assert.True(act.receivedFirstReward);
