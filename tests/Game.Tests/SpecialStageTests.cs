@@ -221,7 +221,7 @@ namespace Game.Tests
             int gems = EodDataManager.Get.GameCashMoney;
             popup.OnClickStageActRepetitionReward();
             Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.StageActRewardInfo.ReceivedFirstReward));
-            Assert.Equal("보상을 받았습니다.", EodUISystemMessage.Get.messageLabel.text); // text 264
+            Assert.Equal("보상을 받았습니다.", EodUISystemMessage.Get.messageLabel.text);
             var act = ServersElite().actRecordElite;
             Assert.Equal(0, act.repeatCount);
             Assert.True(act.receivedFirstReward);
