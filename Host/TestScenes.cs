@@ -30,9 +30,8 @@ public static class TestScenes
         "EodTestEnhanceGuardianStone.guardianStoneCodes=170101001", "EodTestStageEnterAndResultNormal.targetStageInActNumber=1",
         "EodTestMission.missionCode=1101001", "EodTestMission.state=Succeeded", "EodTestMission.record=1", "EodTestResetSkillEnhancement.buySkillPoint=1",
         "EodTestEquipUnequipItem.generateItemCodes=151101002", "EodTestSellItem.generateItemCount=2", "EodTestComposeItem.generateGrade=Normal",
-        "EodTestComposeItem.enhanceLevel=10",
-        // Left out of the full run (run alone by name): their tables hold no row yet for the special stages they read.
-        "EodTestStageEnterAndResultElite.willBeTest=False", "EodTestStageEnterAndResultRift.willBeTest=False", "EodTestStageEnterAndResultTranscendence.willBeTest=False",
+        "EodTestComposeItem.enhanceLevel=10", "EodTestStageEnterAndResultElite.targetStageInActNumber=1", "EodTestStageEnterAndResultRift.targetWaveLevel=1",
+        "EodTestStageEnterAndResultTranscendence.targetStageLevel=1",
     };
 
     public static void Build(string[] args)

@@ -87,7 +87,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 			request.characterId = this.characterID;
 			request.stageGrade = this.stageGrade;
 
-			request.authenticationNumber = this.waveAuthNumber;
+			request.waveAuthNumber = this.waveAuthNumber;
 		}
 
 		/// <summary>
