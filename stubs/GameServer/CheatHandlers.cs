@@ -168,7 +168,7 @@ namespace GameServer
 
             On<SetupStageNormalActRecord.Request>(SetupStageNormalActRecord.ProtocolCode, (c, r) =>
             {
-                var act = ActRecord(CharacterOf(c, r).NormalActRecords, r.actNumber);
+                var act = NormalAct(CharacterOf(c, r), ActNumber(r.actNumber));
                 act.rewardedClearGrade = r.actClearRewardGrade;
                 act.repeatCount = r.repeatCount;
                 return new SetupStageNormalActRecord.Response { actNumber = r.actNumber, actClearRewardGrade = act.rewardedClearGrade, repeatCount = act.repeatCount };
@@ -176,7 +176,7 @@ namespace GameServer
 
             On<SetupStageEliteActRecord.Request>(SetupStageEliteActRecord.ProtocolCode, (c, r) =>
             {
-                var act = ActRecord(CharacterOf(c, r).EliteActRecords, r.actNumber);
+                var act = EliteAct(CharacterOf(c, r), ActNumber(r.actNumber));
                 act.rewardedClearGrade = r.actClearRewardGrade;
                 act.repeatCount = r.repeatCount;
                 return new SetupStageEliteActRecord.Response { actNumber = r.actNumber, actClearRewardGrade = act.rewardedClearGrade, repeatCount = act.repeatCount };
@@ -191,10 +191,13 @@ namespace GameServer
                 switch ((eInGameMode)r.stageType)
                 {
                     case eInGameMode.eStage:
-                    case eInGameMode.eEliteStage:
-                        var act = ActRecord((eInGameMode)r.stageType == eInGameMode.eStage ? character.NormalActRecords : character.EliteActRecords, r.actNumber);
+                        var act = NormalAct(character, ActNumber(r.actNumber));
                         act.receivedFirstReward = r.isRewardedFirstRepetition;
                         return new SetupStageRepeatCount.Response { repeatCount = act.repeatCount = PelveBex.MathUtility.Operation.Operate(act.repeatCount, r.value, op) };
+                    case eInGameMode.eEliteStage:
+                        var elite = EliteAct(character, ActNumber(r.actNumber));
+                        elite.receivedFirstReward = r.isRewardedFirstRepetition;
+                        return new SetupStageRepeatCount.Response { repeatCount = elite.repeatCount = PelveBex.MathUtility.Operation.Operate(elite.repeatCount, r.value, op) };
                     case eInGameMode.eWeeklyStage: return new SetupStageRepeatCount.Response { repeatCount = s.weeklyRepeatCount = PelveBex.MathUtility.Operation.Operate(s.weeklyRepeatCount, r.value, op) };
                     case eInGameMode.GuardianRaid: return new SetupStageRepeatCount.Response { repeatCount = s.guardianRaidRepeatCount = PelveBex.MathUtility.Operation.Operate(s.guardianRaidRepeatCount, r.value, op) };
                     default: throw new Fail(Results.BadParameter);
@@ -202,12 +205,11 @@ namespace GameServer
             });
         }
 
-        static StageNormalActRecord ActRecord(Dictionary<sbyte, StageNormalActRecord> records, sbyte act)
+        // The act the cheat names, kept where the stage handlers keep it.
+        static sbyte ActNumber(sbyte act)
         {
-            StageNormalActRecord record;
             if (act < 1) throw new Fail(Results.BadParameter);
-            if (!records.TryGetValue(act, out record)) records[act] = record = new StageNormalActRecord { actNumber = act };
-            return record;
+            return act;
         }
     }
 }

@@ -48,7 +48,6 @@ namespace GameServer
         public int GuardianRaidRevives; // in the raid entered
         public readonly Dictionary<int, Mission> Missions = new Dictionary<int, Mission>();
         public readonly Dictionary<int, DateTime> MissionsCompleted = new Dictionary<int, DateTime>();
-        public readonly Dictionary<sbyte, StageNormalActRecord> NormalActRecords = new Dictionary<sbyte, StageNormalActRecord>(), EliteActRecords = new Dictionary<sbyte, StageNormalActRecord>(); // the cheats' act records
         // Goods other than those of WorthCore and Player (tickets, stones...), by worth code (eEquipType).
         public readonly Dictionary<int, int> Worthes = new Dictionary<int, int>();
         public readonly List<Skill> Skills = new List<Skill>();
