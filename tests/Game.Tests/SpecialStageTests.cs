@@ -65,9 +65,9 @@ namespace Game.Tests
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             panel.inputItemCount.value = count.ToString();
             panel.OnInputItemCount();
-            int code = int.Parse(panel.inputReadOnlyTypeCode.value);
+            var type = EodGameDatascriptManager.Get.ItemTable.GetData(int.Parse(panel.inputReadOnlyTypeCode.value)).equipType;
             panel.OnClickItemCreate();
-            Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.Worthes.Any(w => w.GeneralTypeCode == code && w.Count == count)));
+            Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(type) == count)); // gems: the cash balance
             panel.OnClickClose();
         }
 
@@ -455,6 +455,67 @@ namespace Game.Tests
             var transcendence = TheTranscendenceWindow();
             transcendence.OnClickStartStage();
             Assert.Equal("균열의 돌이 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
+        }
+
+        // The transcendence played alone, fallen twice under the trigger's monster (the player's life set low each time, the player
+        // loop at ten frames a game second): the mini info's revive wait starts at 0 s, so the first fall revives free at once, and
+        // the second waits 5 s with the paid revive open (its price DefaultValue 1014004, 1080 gems).
+        EodUICharMiniInfo FallenTwiceInTheTranscendence(out EodEntity me)
+        {
+            MadeGoods("균열의 돌", 1);
+            TheTranscendenceWindow().OnClickStartStage();
+            var play = TheStageStarts();
+            IntoTheTrigger(play);
+            var mini = Unit<EodUICharMiniInfo>("CharacterMiniInfo");
+            var fallen = me = play.GetMyEntity();
+            Time.captureFramerate = 10;
+            try
+            {
+                fallen.GetCombateAblility().Life = 1;
+                Assert.True(RunUntil(() => fallen.IsDead));
+                Assert.True(RunUntil(() => !fallen.IsDead, 30)); // the free revive once the wait of 0 s has run out
+                fallen.GetCombateAblility().Life = 1;
+                Assert.True(RunUntil(() => fallen.IsDead && mini.m_Revive.activeSelf));
+            }
+            finally { Time.captureFramerate = 0; }
+            Assert.Equal("부활 횟수 2", mini.label_ReviveCount.text);
+            Assert.False(mini.m_ReviveBlock.activeSelf);
+            Assert.Equal("1080", mini.m_labelImmedialtlyRevivePrice.text);
+            return mini;
+        }
+
+        // The player with 2000 gems (made on the developer's path) falls twice in the transcendence; the mini info's paid revive
+        // asks the server (ReviveInStageTranscendence), which takes the 1080 gems and counts the revive: the player stands again.
+        [Fact]
+        public void TheTranscendencesFallenPlayerRevivesForGems()
+        {
+            ANewPlayerOfLevel(25);
+            MadeGoods("보석", 2000);
+            var mini = FallenTwiceInTheTranscendence(out var me);
+            mini.OnClickImmediatlyRevive();
+            Assert.True(RunUntil(() => !me.IsDead));
+            Assert.True(mini.slider_Revive.value > 0f); // before the wait ran out
+            Assert.Equal(me.GetCombateAblility().LifeMax, me.GetCombateAblility().Life);
+            Assert.Equal(920, EodDataManager.Get.GameCashMoney);
+            Assert.Equal(920, Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => Mine(r)).player.moneyGameCash);
+            Assert.Equal(1, Ask(Ev<GetStageTranscendenceAccomplishmentEvent>(GetStageTranscendenceAccomplishment.ProtocolCode), r => { Mine(r); r.stageGrade = 1; })
+                .accomplishment.reviveInstantlyCount);
+        }
+
+        // A new player's 1000 gems fall short of the paid revive: its button sends nothing, and the player revives free when the
+        // wait has run out.
+        [Fact]
+        public void TheTranscendencesPaidReviveWantsMoreGems()
+        {
+            ANewPlayerOfLevel(25);
+            var mini = FallenTwiceInTheTranscendence(out var me);
+            var revive = Ev<ReviveInStageTranscendenceEvent>(ReviveInStageTranscendence.ProtocolCode);
+            revive.OnComplete = null;
+            mini.OnClickImmediatlyRevive();
+            Assert.Null(revive.OnComplete);
+            Assert.True(me.IsDead);
+            Assert.True(RunUntil(() => !me.IsDead));
+            Assert.Equal(1000, EodDataManager.Get.GameCashMoney);
         }
 
         // Another player of level 30 (made, raised by the level cheat) who asks the player to be friends; the player accepts.
