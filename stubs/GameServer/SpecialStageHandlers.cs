@@ -446,7 +446,8 @@ namespace GameServer
 
         // The guardian raid by its GuardianRaid rows (a grade each), with the friends and guild members the player picks (their
         // representative characters): DefaultValue 1007004 plays a day (EntryLimitCount_GDRaid), reset for 1000015 gems at most
-        // 1014006 times; a win gives the row's experience and gold; an immediate revival costs 1014005 gems, doubled after the first.
+        // 1014006 times; a win gives the row's experience and gold; an immediate revival costs 1014005 gems each time
+        // (the revival pop-up's price), the revives counted.
         void AddGuardianRaid()
         {
             On<GetStageGuardianRaidAccomplishment.Request>(GetStageGuardianRaidAccomplishment.ProtocolCode, (c, r) =>
@@ -496,7 +497,7 @@ namespace GameServer
                 var account = Session(c, r);
                 var character = CharacterOf(account, r.characterId);
                 if (r.stageCode != character.EnteredStageCode || character.EnteredStageAuth == 0) throw new Fail(Results.InvalidStage);
-                int price = (int)DefaultValue(DefaultValueDefine.GDRaidImmediatlyReviveGemBaseValue) << Math.Max(character.GuardianRaidRevives, 0);
+                int price = (int)DefaultValue(DefaultValueDefine.GDRaidImmediatlyReviveGemBaseValue);
                 if (account.Player.moneyGameCash < price) throw new Fail(NotEnoughGems);
                 account.Player.moneyGameCash -= price;
                 return new ReviveInStageGuardianRaid.Response { reviveInstantlyCount = ++character.GuardianRaidRevives };

@@ -549,5 +549,62 @@ namespace Game.Tests
             Assert.Equal("30레벨 이상의 친구만 함께할 수 있습니다.", EodUISystemMessage.Get.messageLabel.text);
             Assert.Empty(team.m_listSelectPartyMemberData);
         }
+
+        // The raid started with a friend (as above) and played by hand (the auto-play button cycled back to the hand) until the
+        // boss stands; the player, its life lowered to 1 as a setup, is bitten by the boss and falls: the revive window opens.
+        EodUIStageRevival FallInTheRaid()
+        {
+            AFriendOfLevel30();
+            TheRaidWindow().OnClickTeamSelect();
+            var team = Unit<EodUIGuardianRaidTeamSelectPopup>("GuardianRaidTeamSelectPopup");
+            Assert.True(RunUntil(() => team.m_listGuardianRaidTeam.Count == 1));
+            team.m_listGuardianRaidTeam[0].OnClickUserSelect();
+            team.OnClickGameStart();
+            var me = TheStageStarts().GetMyEntity();
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            buttons.OnClickBtnHandAttack();
+            buttons.OnClickBtnAutoAttack();
+            buttons.OnClickBtnAutoSkill();
+            Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 1, 300)); // the boss
+            me.GetCombateAblility().Life = 1;
+            EodUIStageRevival revival = null;
+            Assert.True(RunUntil(() => (revival = Unit<EodUIStageRevival>("StageRevival")) != null && revival.Visible));
+            Assert.True(me.IsDead);
+            return revival;
+        }
+
+        // Fallen in the raid with 2080 gems (the developer's goods panel), the revive window asks the raid's 1080 (DefaultValue
+        // 1014005); paid (ReviveInStageGuardianRaid, the server takes them and counts the revive), the player stands again with
+        // full life.
+        [Fact]
+        public void TheFallenPlayerRevivesInTheRaidForGems()
+        {
+            ANewPlayerOfLevel(30);
+            var panel = TheDevelopersPanelOn("보석");
+            panel.inputItemCount.value = "2080";
+            panel.OnInputItemCount();
+            panel.OnClickItemCreate();
+            Assert.True(RunUntil(() => EodDataManager.Get.GameCashMoney == 2080));
+            panel.OnClickClose();
+            var revival = FallInTheRaid();
+            Assert.Equal("1080", revival.labelRevivalCost.text);
+            Assert.Equal("2,080", revival.labelPossessGemAmount.text);
+            revival.OnClickRevival();
+            var me = EodEntityManager.Get.MyEntity;
+            Assert.True(RunUntil(() => !revival.Visible && !me.IsDead));
+            Assert.Equal(me.GetCombateAblility().LifeMax, me.GetCombateAblility().Life);
+            Assert.Equal(1000, EodDataManager.Get.GameCashMoney);
+            Assert.Equal(1000, PlayerData().player.moneyGameCash);
+        }
+
+        // Fallen in the raid, a new player's 1000 gems are fewer than the revive's 1080: the window says so and sends nothing.
+        [Fact]
+        public void TheRaidsReviveSaysGemsAreTooFew()
+        {
+            ANewPlayerOfLevel(30);
+            FallInTheRaid().OnClickRevival();
+            Assert.Equal("보석이(가) 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.True(EodEntityManager.Get.MyEntity.IsDead);
+        }
     }
 }
