@@ -641,12 +641,7 @@ namespace Game.Tests
         public void TheFallenPlayerRevivesInTheRaidForGems()
         {
             ANewPlayerOfLevel(30);
-            var panel = TheDevelopersPanelOn("보석");
-            panel.inputItemCount.value = "2080";
-            panel.OnInputItemCount();
-            panel.OnClickItemCreate();
-            Assert.True(RunUntil(() => EodDataManager.Get.GameCashMoney == 2080));
-            panel.OnClickClose();
+            MadeGoods("보석", 2080);
             var revival = FallInTheRaid();
             Assert.Equal("1080", revival.labelRevivalCost.text);
             Assert.Equal("2,080", revival.labelPossessGemAmount.text);
