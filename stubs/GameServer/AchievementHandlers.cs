@@ -1,7 +1,7 @@
-// Stands in for the game's servers: the achievements (Achievement table), met by what the character has reached and claimed once for their reward.
-using System;
+// Stands in for the game's servers: the achievements (Achievement table), met by what the character has reached and claimed once, their reward posted.
 using System.Linq;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
+using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 
 namespace GameServer
@@ -36,7 +36,7 @@ namespace GameServer
                 return new GetEnabledAchievements.Response { characterAchievements = enabled.Select(row => AchievementOf(account, character, row)).ToArray() };
             });
 
-            // A met achievement is marked completed and its reward (rewardCount of equipType, columns 10;11) added to the goods.
+            // A met achievement is marked completed and its reward (rewardTypeCode;rewardCount, columns 9;10) posted.
             On<CompleteAchievement.Request>(CompleteAchievement.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
@@ -47,8 +47,7 @@ namespace GameServer
                 if (achievement.state != (sbyte)eAchievementState.Succeeded) throw new Fail(Results.BadParameter);
                 achievement.state = (sbyte)eAchievementState.Completed;
                 character.Achievements.Add(achievement);
-                int worth = (int)(eEquipType)Enum.Parse(typeof(eEquipType), row[11]);
-                SetWorth(account, character, worth, GetWorth(account, character, worth) + int.Parse(row[10]));
+                PostReward(account, PostDefine.AchievementAchieveTextKey, int.Parse(row[9]), int.Parse(row[10]));
                 return new CompleteAchievement.Response { achievement = achievement };
             });
         }

@@ -83,7 +83,7 @@ namespace GameServer
                 var account = Session(c, r);
                 if (string.IsNullOrWhiteSpace(r.nickname)) throw new Fail(Results.BadParameter);
                 var other = world.ByNickname(r.nickname);
-                if (other != null && other != account) throw new Fail(Results.DuplicateAccount);
+                if (other != null && other != account) throw new Fail(Results.GuildNameTaken); // the servers' one code for a name held (the name window's 1106)
                 account.Player.nickname = r.nickname;
                 return new ChangeNickname.Response { nickname = r.nickname };
             });

@@ -107,7 +107,7 @@ namespace GameServer
             var post = account.Posts.FirstOrDefault(p => p.no == no);
             if (post == null) throw new Fail(Results.BadParameter);
             account.Posts.Remove(post);
-            SetWorth(account, character, post.itemCode, GetWorth(account, character, post.itemCode) + post.amount);
+            Add(account, character, WorthOf(post.itemCode), post.amount); // gold, gems, keys and guild coins to the core goods
             return new Worth(post.itemCode, post.amount);
         }
     }

@@ -105,8 +105,9 @@ namespace GameServer
             });
 
             // ShopGacha: pullCount draws (column 5) for priceType;price (9;10), or free (15;16). Each draw picks an item group of the
-            // gachaGradeGroupCode (11) by its rate, then an item of that group for the character's class (or all classes) by its rate:
-            // an equipable Item row goes to the inventory, any other item to the goods.
+            // gachaGradeGroupCode (11) by its rate, then an item of that group for the character's class (the class column compared
+            // by its value, as the client's loader parses it) or all classes by its rate: an equipable Item row goes to the inventory,
+            // any other item to the goods.
             On<BuyGacha.Request>(BuyGacha.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
@@ -117,12 +118,12 @@ namespace GameServer
                 if (!r.isFreeRequest) Pay(account, character, row[9], int.Parse(row[10]));
                 var grades = Groups("ShopGachaGradeGroup")[int.Parse(row[11])].ToList();
                 var items = Groups("ShopGachaItemGroup");
-                string characterClass = ((PelveBex.EvilOfDarkness.Define.Character.eClass)character.Data.basicInfo.characterClass).ToString();
+                var characterClass = (PelveBex.EvilOfDarkness.Define.Character.eClass)character.Data.basicInfo.characterClass;
                 var equipment = new List<EquipmentItem>();
                 var worthes = new List<Worth>();
                 for (int i = 0; i < int.Parse(row[5]); i++)
                 {
-                    var drawn = Pick(items[int.Parse(Pick(grades, 2)[1])].Where(x => x[3] == characterClass || x[3] == "All").ToList(), 4);
+                    var drawn = Pick(items[int.Parse(Pick(grades, 2)[1])].Where(x => x[3] == "All" || Enum.Parse(typeof(PelveBex.EvilOfDarkness.Define.Character.eClass), x[3]).Equals(characterClass)).ToList(), 4);
                     int code = int.Parse(drawn[1]), amount = int.Parse(drawn[2]);
                     if (bool.Parse(Row("Item", code)[3]))
                         equipment.Add(new EquipmentItem { itemId = world.NextId(), itemCode = code, amount = amount, fixedOptions = new ItemOption[0], randomOptions = new ItemOption[0],

@@ -237,7 +237,7 @@ namespace GameServer
             {
                 var character = CharacterOf(c, r);
                 var plays = Today(character.Weekly, DefaultValueDefine.EntryLimitCount_Weekly);
-                if (plays.Remain < 1) throw new Fail(NoResetLeft);
+                if (plays.Remain < 1) throw new Fail(Results.NotEnoughAdmission);
                 EnterSpecialStage(character, r.stageCode, int.Parse(StageRow("WeeklyStage", r.stageCode)[19]));
                 plays.Remain--;
                 return new EnterStageWeekly.Response { stageCode = r.stageCode, remainPlayCount = plays.Remain, playCountMax = plays.Max, resetCount = plays.Resets,

@@ -37,6 +37,19 @@ namespace Game.Tests
             Assert.True(EodUIManager.Get.GetVisible("CharacterName"));
         }
 
+        // A nickname that another player holds: the server refuses it (1106, its code for a name already held) and the name window
+        // shows its message (text 172); the name stays unset.
+        [Fact]
+        public void TheNameWindowSaysANicknameIsTaken()
+        {
+            var name = ANewPlayersNameWindow();
+            TypeIn(name.m_InputCharacterName, AnotherPlayer().nickname);
+            name.OnClickcharacterNameSelect();
+            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.OkMessageButton));
+            Assert.Equal(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(172), EodUISystemMessage.Get.messageLabel.text);
+            Assert.Equal(string.Empty, PlayerData().player.nickname);
+        }
+
         // A second start: the player quits, starts again (the preferences written at quit), finds the saved ID in the PC
         // login and logs in to the account made before (found, not made again), whose character the window selects.
         [Fact]

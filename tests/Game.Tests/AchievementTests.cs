@@ -8,8 +8,8 @@ namespace Game.Tests
     public class AchievementTests : RunningClient
     {
         // The lobby's achievement window: the new character's level 1 meets the Achievement table's level row, so its slot shows it
-        // ready to claim; the reward button sends CompleteAchievement, the server marks it completed and adds its gold, and the slot
-        // shows it done.
+        // ready to claim; the reward button sends CompleteAchievement, the server marks it completed and posts its gold, and the slot
+        // shows it done. The lobby's mail box holds the post, and its receive button gives the gold.
         [Fact]
         public void TheNewCharactersLevelAchievementIsClaimedFromTheLobby()
         {
@@ -45,7 +45,16 @@ namespace Game.Tests
             window.OnClickClose(); // the window's close button: the lobby again
             Assert.True(RunUntil(() => Unit<EodUIAchievement>("Achievement") == null || !window.gameObject.activeSelf));
 
-            // The server's goods: the row's 100 gold added.
+            Assert.Equal(gold, character.GetWorthesItemCount(eEquipType.Gold));
+
+            Unit<EodUILobby>("Lobby").OnClickMailBox();
+            var box = Unit<EodUIMailBox>("MailBox");
+            Assert.True(RunUntil(() => box.gameObject.activeSelf && !EodStateManager.Get.Delay));
+            box.toggleGiftBoxTab.value = true;
+            var post = box.uiTable.GetComponentsInChildren<EodUIMailBoxItem>(true).Single(m => m.post.textKey == PostDefine.AchievementAchieveTextKey);
+            Assert.Equal(new[] { 160001001, 100 }, new[] { post.post.itemCode, post.post.amount }); // the row's 100 gold
+            post.OnClickReceiveMail();
+            Assert.True(RunUntil(() => character.GetWorthesItemCount(eEquipType.Gold) == gold + 100));
             var player = Ask(Ev<GetPlayerDataEvent>(eProtocolCode.GetPlayerData), r => r.authenticationNumber = MyAuthenticationNumber());
             Assert.Equal(gold + 100, player.playerCharacters.Single(c => c.basicInfo.characterId == character.CharacterID).worthCore.moneyGamePlay);
         }

@@ -44,11 +44,13 @@ namespace Game.Tests
         }
 
         // The gold draws of the shop's equipment tab, one and ten (the ShopGacha rows): each draw gives an item of the row's item
-        // group, the armor to the inventory or 10 essence to the goods; the result pop-up shows each and the gold is paid.
+        // group for the Berserker, its armor to the inventory or 10 essence to the goods, half and half by the group's rates (the
+        // eleven draws give no armor once in 2,048 runs); the result pop-up shows each and the gold is paid.
         [Fact]
         public void OneAndTenEquipmentDrawsAreBoughtWithGold()
         {
             IntoTheLobby();
+            int armor = 0;
             var slots = Slots(Unit<EodUILobby>("Lobby").OnClickGoodsShop, EodUIGoodsShop.eGoodsType.Package, EodUIGoodsShop.eGoodsType.Equipment);
             foreach (int pulls in new[] { 1, 10 })
             {
@@ -67,11 +69,13 @@ namespace Game.Tests
                 Assert.All(names, n => Assert.Contains(n, new[] { "광전사의 갑옷", "정수X10" }));
                 Assert.Equal(answer.equipmentItems.Length, names.Count(n => n == "광전사의 갑옷"));
                 Assert.All(answer.equipmentItems, i => Assert.Contains(Character.ItemRack, k => k.ID == i.itemId)); // in the inventory
+                armor += answer.equipmentItems.Length;
                 Assert.Equal(gold - (pulls == 1 ? 100 : 900), Character.GetWorthesItemCount(eEquipType.Gold));
                 Assert.Equal(gold - (pulls == 1 ? 100 : 900), Mine(PlayerData()).worthCore.moneyGamePlay);
                 Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
                 EodStateManager.Get.OutState(); // the pop-up closed with the back key
             }
+            Assert.InRange(armor, 1, 11);
         }
 
         // The gem draws cost 3,000 gems, more than the player holds: the slot's own check refuses them with its message, and no draw

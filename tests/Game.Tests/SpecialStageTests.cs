@@ -299,8 +299,8 @@ namespace Game.Tests
             Assert.Equal("1 /", TheWeeklyWindow().labelWeeklyEntranceCount.text);
         }
 
-        // The weekly stage's seven plays of the day spent (entered and given up): the window's reset button and its confirmation
-        // give them back for 50 gems (DefaultValue 1000009).
+        // The weekly stage's seven plays of the day spent (entered and given up): an eighth start is refused, and the window says
+        // so (result 2061, text 232); the window's reset button and its confirmation give them back for 50 gems (DefaultValue 1000009).
         [Fact]
         public void ThePlayerResetsTheWeeklyPlaysOfTheDay()
         {
@@ -315,6 +315,11 @@ namespace Game.Tests
             }
             var weekly = TheWeeklyWindow();
             Assert.Equal("7 /", weekly.labelWeeklyEntranceCount.text);
+            weekly.OnClickSelectStage(weekly.m_WeeklyStageList[0].gameObject);
+            StartFromThePopup();
+            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.OkMessageButton));
+            Assert.Equal(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(232), EodUISystemMessage.Get.messageLabel.text);
+            Answer();
             weekly.OnClickInitializeEntranceCount();
             weekly.OnClickEntranceGountInitOK();
             Assert.True(RunUntil(() => weekly.labelWeeklyEntranceCount.text == "0 /"));
