@@ -47,7 +47,7 @@ namespace GameServer
                 if (achievement.state != (sbyte)eAchievementState.Succeeded) throw new Fail(Results.BadParameter);
                 achievement.state = (sbyte)eAchievementState.Completed;
                 character.Achievements.Add(achievement);
-                PostReward(account, PostDefine.AchievementAchieveTextKey, int.Parse(row[9]), int.Parse(row[10]));
+                PostReward(account, DefaultValueDefine.PostString_Achievement, int.Parse(row[9]), int.Parse(row[10]));
                 return new CompleteAchievement.Response { achievement = achievement };
             });
         }
