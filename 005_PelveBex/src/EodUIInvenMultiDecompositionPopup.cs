@@ -293,7 +293,7 @@ public sealed class EodUIInvenMultiDecompositionPopup : EodUIBase
 		if(items.Exists(target => (int)target.EnhanceLevel > 0))
 		{
 			// "강화 아이템은 강화 재료로 넣을 수 없습니다. \n분해 하시면 전부 제거 됩니다. \n계속 진행하시겠습니까?"
-			string message = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage (106);
+			string message = string.Format(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage (106), items.Find(target => (int)target.EnhanceLevel > 0).EnhanceLevel);
 			// 다음 단계로
 			EodStateManager.Get.InState(eStatePosition.OkMessageButton);
 			EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OKCancel, message, OnMessageItemGradeCheck, null, null);
