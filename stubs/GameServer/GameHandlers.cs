@@ -1,6 +1,6 @@
 // Stands in for the game's servers: the game server's protocols (player data, characters, lobby, goods,
-// items, stages, friends, posts, missions). The client's game-data tables ship empty,
-// so prices, costs and grades follow the small rules written here.
+// items, stages, friends, posts, missions). Prices, costs and rewards follow the client's game-data tables; what they
+// hold no rule for (an item without its row, a stage's grade) follows the small rules written here.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +13,7 @@ namespace GameServer
 {
     public sealed partial class Handlers
     {
-        const int StageEntryAdmission = 1, FriendCountMax = 50, FriendRecommendMax = 100;
+        const int FriendCountMax = 50, FriendRecommendMax = 100;
         static int EnhanceCost(int level) { return 100 * (level + 1); }
 
         void AddGame()
@@ -156,19 +156,20 @@ namespace GameServer
             });
         }
 
-        // Entering a stage takes its admission and hands out the number its result must bring back.
+        // Entering a stage (its Stage row) takes the row's entry cost (entryCostAmount, column 23, as the stage information window
+        // shows it) from the admission and hands out the number its result must bring back.
         ulong EnterStage(Character character, int stageCode)
         {
             var w = character.Data.worthCore;
-            if (stageCode <= 0) throw new Fail(Results.InvalidStage);
-            if (w.admission < StageEntryAdmission) throw new Fail(Results.NotEnoughAdmission);
-            w.admission -= StageEntryAdmission;
+            int cost = int.Parse(StageRow("Stage", stageCode)[23]);
+            if (w.admission < cost) throw new Fail(Results.NotEnoughAdmission);
+            w.admission -= cost;
             character.EnteredStageCode = stageCode;
             return character.EnteredStageAuth = world.NextId();
         }
 
         // A won stage is recorded with a grade by its time: 3 stars within a minute, 2 within two. A stage code is
-        // act * 100 + its number in the act (the stand-in's own rule; the client's stage table ships empty).
+        // act * 100 + its number in the act, as the Stage rows' codes are.
         static sbyte FinishStage(Call call, Character character, Dictionary<int, StageNormal> records, int stageCode, ulong stageAuthNumber, sbyte result, int playSeconds)
         {
             if (stageCode != character.EnteredStageCode || stageAuthNumber != character.EnteredStageAuth || stageAuthNumber == 0) throw new Fail(Results.InvalidStage);

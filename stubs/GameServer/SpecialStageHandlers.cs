@@ -1,6 +1,6 @@
 // Stands in for the game's servers: the special stages (elite, weekly, rift, transcendence, guardian raid): each
 // character's records and play counts, the entry (its admission and the number the result brings back) and the result
-// (the stage row's experience and gold), and the elite's sweep, play-count reset and act repetition reward, by the rules
+// (the stage row's experience and gold and its reward rows), and the elite's sweep, play-count reset and act repetition reward, by the rules
 // the client's tables (the stage tables, DefaultValue, ActRewardInfo) and windows show.
 using System;
 using System.Collections.Generic;
@@ -84,16 +84,19 @@ namespace GameServer
         }
 
         // The result of the stage entered: a win is graded by its time as the normal stage's (3 stars within a minute, 2 within
-        // two) and gives the row's experience and gold; the gold comes back as the reward the result window shows.
-        static sbyte FinishSpecialStage(Character character, int stageCode, ulong stageAuthNumber, sbyte result, int playSeconds, int exp, int gold, out Worth[] worthes)
+        // two) and gives the row's experience and gold and the rows of the mode's reward table for the row's rewardGeneralCode; the
+        // gold and the rewards come back as the reward the result window shows.
+        sbyte FinishSpecialStage(Account account, Character character, int stageCode, ulong stageAuthNumber, sbyte result, int playSeconds, int exp, int gold,
+            string rewardTable, string rewardGeneralCode, out Reward reward)
         {
             if (stageCode != character.EnteredStageCode || stageAuthNumber != character.EnteredStageAuth || stageAuthNumber == 0) throw new Fail(Results.InvalidStage);
             character.EnteredStageAuth = 0;
-            worthes = new Worth[0];
+            reward = new Reward(new EquipmentItem[0], new Worth[0]);
             if (result != (sbyte)Stage.eResult.Win) return 0;
             character.Data.detailInfo.experience += exp;
             character.Data.worthCore.moneyGamePlay += gold;
-            worthes = new[] { new Worth(WorthCode(eEquipType.Gold), gold) };
+            var worthes = new List<Worth> { new Worth(WorthCode(eEquipType.Gold), gold) };
+            reward = new Reward(RewardRows(account, character, rewardTable, rewardGeneralCode, worthes), worthes.ToArray());
             return (sbyte)(playSeconds <= 60 ? 3 : playSeconds <= 120 ? 2 : 1);
         }
 
@@ -147,10 +150,11 @@ namespace GameServer
             // A win counts once more toward its act's repetition reward.
             On<StageResultElite.Request>(StageResultElite.ProtocolCode, (c, r) =>
             {
-                var character = CharacterOf(c, r);
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
                 var row = StageRow("EliteStage", r.stageCode);
-                Worth[] worthes;
-                sbyte grade = FinishSpecialStage(character, r.stageCode, r.stageAuthNumber, r.stageResult, r.playSeconds, int.Parse(row[7]), int.Parse(row[9]), out worthes);
+                Reward reward;
+                sbyte grade = FinishSpecialStage(account, character, r.stageCode, r.stageAuthNumber, r.stageResult, r.playSeconds, int.Parse(row[7]), int.Parse(row[9]), "EliteStageReward", row[19], out reward);
                 var record = EliteRecord(character, r.stageCode);
                 var act = EliteAct(character, record.actNumber);
                 if (grade > 0)
@@ -161,12 +165,12 @@ namespace GameServer
                     c.Note = "elite " + r.stageCode + " cleared, grade " + grade;
                 }
                 var w = character.Data.worthCore;
-                return new StageResultElite.Response { resultType = r.stageResult, clearGrade = grade, experience = grade > 0 ? int.Parse(row[7]) : 0, rewardWorthes = worthes,
-                    admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime, actNumber = act.actNumber, actRepeatCount = act.repeatCount };
+                return new StageResultElite.Response { resultType = r.stageResult, clearGrade = grade, experience = grade > 0 ? int.Parse(row[7]) : 0, rewardEquipments = reward.rewardEquipments,
+                    rewardWorthes = reward.rewardWorthes, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime, actNumber = act.actNumber, actRepeatCount = act.repeatCount };
             });
 
             // The sweep of a stage cleared with three stars: one immediate-clear ticket, one play and the entry cost a clear, each
-            // clear's experience and gold, and as many counts toward the act's repetition reward.
+            // clear's experience, gold and reward rows, and as many counts toward the act's repetition reward.
             On<ClearStageImmediatelyElite.Request>(ClearStageImmediatelyElite.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
@@ -187,7 +191,11 @@ namespace GameServer
                 w.moneyGamePlay += gold * count;
                 var act = EliteAct(character, record.actNumber);
                 act.repeatCount += count;
-                return new ClearStageImmediatelyElite.Response { experience = exp * count, rewards = Enumerable.Range(0, count).Select(i => new Reward(new EquipmentItem[0], new[] { new Worth(WorthCode(eEquipType.Gold), gold) })).ToArray(),
+                return new ClearStageImmediatelyElite.Response { experience = exp * count, rewards = Enumerable.Range(0, count).Select(i =>
+                    {
+                        var worthes = new List<Worth> { new Worth(WorthCode(eEquipType.Gold), gold) };
+                        return new Reward(RewardRows(account, character, "EliteStageReward", row[19], worthes), worthes.ToArray());
+                    }).ToArray(),
                     admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime, actNumber = act.actNumber, actRepeatCount = act.repeatCount };
             });
 
@@ -247,10 +255,11 @@ namespace GameServer
             // The weekly result brings no entry number back (the protocol has none): the stage entered is checked.
             On<StageResultWeekly.Request>(StageResultWeekly.ProtocolCode, (c, r) =>
             {
-                var character = CharacterOf(c, r);
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
                 var row = StageRow("WeeklyStage", r.stageCode);
-                Worth[] worthes;
-                sbyte grade = FinishSpecialStage(character, r.stageCode, character.EnteredStageAuth, r.stageResult, r.playSeconds, int.Parse(row[8]), int.Parse(row[10]), out worthes);
+                Reward reward;
+                sbyte grade = FinishSpecialStage(account, character, r.stageCode, character.EnteredStageAuth, r.stageResult, r.playSeconds, int.Parse(row[8]), int.Parse(row[10]), "WeeklyStageReward", row[15], out reward);
                 if (grade > 0)
                 {
                     StageWeekly record;
@@ -259,8 +268,8 @@ namespace GameServer
                     record.topSecond = Math.Min(record.topSecond, r.playSeconds);
                 }
                 var w = character.Data.worthCore;
-                return new StageResultWeekly.Response { resultType = r.stageResult, clearGrade = grade, experience = grade > 0 ? int.Parse(row[8]) : 0, rewardWorthes = worthes,
-                    admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+                return new StageResultWeekly.Response { resultType = r.stageResult, clearGrade = grade, experience = grade > 0 ? int.Parse(row[8]) : 0, rewardEquipments = reward.rewardEquipments,
+                    rewardWorthes = reward.rewardWorthes, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
             });
 
             On<ResetPlayCountStageWeekly.Request>(ResetPlayCountStageWeekly.ProtocolCode, (c, r) =>
@@ -316,13 +325,14 @@ namespace GameServer
             // The cleared wave's row gives the experience and gold.
             On<StageResultRift.Request>(StageResultRift.ProtocolCode, (c, r) =>
             {
-                var character = CharacterOf(c, r);
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
                 var record = RiftEntered(character, r.stageGrade, r.waveAuthNumber);
                 var waveRow = World.Table("RiftStage").Values.FirstOrDefault(w => w[2] == r.stageGrade.ToString() && w[3] == r.clearedWaveLevel.ToString());
                 sbyte result = (sbyte)(waveRow != null ? Stage.eResult.Win : Stage.eResult.Defeat);
-                Worth[] worthes;
-                sbyte grade = FinishSpecialStage(character, character.EnteredStageCode, character.EnteredStageAuth, result, r.playSeconds,
-                    waveRow != null ? int.Parse(waveRow[6]) : 0, waveRow != null ? int.Parse(waveRow[8]) : 0, out worthes);
+                Reward reward;
+                sbyte grade = FinishSpecialStage(account, character, character.EnteredStageCode, character.EnteredStageAuth, result, r.playSeconds,
+                    waveRow != null ? int.Parse(waveRow[6]) : 0, waveRow != null ? int.Parse(waveRow[8]) : 0, "RiftStageReward", waveRow?[14], out reward);
                 record.waveAuthNumber = 0;
                 if (grade > 0)
                 {
@@ -331,7 +341,7 @@ namespace GameServer
                 }
                 var w = character.Data.worthCore;
                 return new StageResultRift.Response { resultType = result, clearWaveLevel = r.clearedWaveLevel, clearGrade = grade, experience = grade > 0 ? int.Parse(waveRow[6]) : 0,
-                    rewardWorthes = worthes, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+                    rewardEquipments = reward.rewardEquipments, rewardWorthes = reward.rewardWorthes, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
             });
 
             // A reset adds DefaultValue 1014010 keystones for every 1014009 resets (the keystones' rule of DefaultValueDefine).
@@ -390,10 +400,11 @@ namespace GameServer
             // The transcendence result brings no entry number back (the client has none to send): the stage entered is checked.
             On<StageResultTranscendence.Request>(StageResultTranscendence.ProtocolCode, (c, r) =>
             {
-                var character = CharacterOf(c, r);
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
                 var row = StageRow("TranscendentStage", r.stageCode);
-                Worth[] worthes;
-                sbyte grade = FinishSpecialStage(character, r.stageCode, character.EnteredStageAuth, r.stageResult, r.playSeconds, int.Parse(row[5]), int.Parse(row[8]), out worthes);
+                Reward reward;
+                sbyte grade = FinishSpecialStage(account, character, r.stageCode, character.EnteredStageAuth, r.stageResult, r.playSeconds, int.Parse(row[5]), int.Parse(row[8]), "TranscendentStageReward", row[13], out reward);
                 var record = character.TranscendenceStages[int.Parse(row[2])];
                 var stones = new List<GuardianStone>();
                 if (grade > 0)
@@ -409,8 +420,8 @@ namespace GameServer
                     record.topSecond = Math.Min(record.topSecond, r.playSeconds);
                 }
                 var w = character.Data.worthCore;
-                return new StageResultTranscendence.Response { resultType = r.stageResult, clearGrade = grade, experience = grade > 0 ? int.Parse(row[5]) : 0, rewardWorthes = worthes,
-                    rewardGuardianStones = stones.ToArray(), admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+                return new StageResultTranscendence.Response { resultType = r.stageResult, clearGrade = grade, experience = grade > 0 ? int.Parse(row[5]) : 0, rewardEquipments = reward.rewardEquipments,
+                    rewardWorthes = reward.rewardWorthes, rewardGuardianStones = stones.ToArray(), admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
             });
 
             // An upgrade after a won transcendence succeeds at the GDStoneUpgrade row's rate for the stone's level against the
@@ -483,13 +494,14 @@ namespace GameServer
             // The raid's result brings no entry number back (the client sends none): the stage entered is checked.
             On<StageResultGuardianRaid.Request>(StageResultGuardianRaid.ProtocolCode, (c, r) =>
             {
-                var character = CharacterOf(c, r);
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
                 var row = StageRow("GuardianRaid", r.stageCode);
-                Worth[] worthes;
-                sbyte grade = FinishSpecialStage(character, r.stageCode, character.EnteredStageAuth, r.stageResult, r.playSeconds, int.Parse(row[5]), int.Parse(row[7]), out worthes);
+                Reward reward;
+                sbyte grade = FinishSpecialStage(account, character, r.stageCode, character.EnteredStageAuth, r.stageResult, r.playSeconds, int.Parse(row[5]), int.Parse(row[7]), "GuardianRaidReward", row[12], out reward);
                 var w = character.Data.worthCore;
-                return new StageResultGuardianRaid.Response { resultType = r.stageResult, experience = grade > 0 ? int.Parse(row[5]) : 0, rewardWorthes = worthes, admission = w.admission,
-                    admissionRechargeDateTime = w.admissionRechargeDateTime };
+                return new StageResultGuardianRaid.Response { resultType = r.stageResult, experience = grade > 0 ? int.Parse(row[5]) : 0, rewardEquipments = reward.rewardEquipments,
+                    rewardWorthes = reward.rewardWorthes, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
             });
 
             On<ReviveInStageGuardianRaid.Request>(ReviveInStageGuardianRaid.ProtocolCode, (c, r) =>

@@ -28,12 +28,29 @@ namespace GameServer
             return record;
         }
 
+        // The rows of a stage's reward table (StageReward, EliteStageReward, ... as the stage information windows list them) of the stage
+        // row's rewardGeneralCode (the rows' stageGeneralCode, column 1) for the character's class or all (column 2), each dropped at its
+        // dropRate percent (column 8), itemMinCount to itemMaxCount (columns 6;7) of its code (column 5), given to the character: new items
+        // where the Item row is equipable (column 3), else goods added to the worthes given.
+        EquipmentItem[] RewardRows(Account account, Character character, string table, string rewardGeneralCode, List<Worth> worthes)
+        {
+            var items = new List<EquipmentItem>();
+            string className = ((eCharacterClass)character.Data.basicInfo.characterClass).ToString();
+            foreach (var row in Rows(table).Where(r => r[1] == rewardGeneralCode && (r[2] == className || r[2] == "All")))
+            {
+                if (stageRandom.NextDouble() * 100 >= double.Parse(row[8], System.Globalization.CultureInfo.InvariantCulture)) continue;
+                int code = int.Parse(row[5]), count = stageRandom.Next(int.Parse(row[6]), int.Parse(row[7]) + 1);
+                if (bool.Parse(World.Table("Item")[code][3])) for (int n = 0; n < count; n++) items.Add(NewItem(code, 0));
+                else { worthes.Add(new Worth(code, count)); SetWorth(account, character, code, GetWorth(account, character, code) + count); }
+            }
+            character.Items.AddRange(items);
+            return items.ToArray();
+        }
+
         // One won run of a normal stage (its Stage row), given to the character: the row's stageExp (column 7), raising the level by the
         // PlayerLevelExperience rows (needExperienceToNextLevel, column 2) as the result window counts it; its stageGold (column 9, answered
-        // under the code of the Item row of equipType Gold, column 13, as the client counts goods by item code); each StageReward row of the
-        // row's rewardGeneralCode (column 19, the rows' stageGeneralCode, column 1) for the character's class or all (column 2), dropped
-        // at its dropRate percent (column 8), itemMinCount to itemMaxCount (columns 6;7) of its code (column 5): new items where the Item row
-        // is equipable (column 3), else goods; and one more repetition of the act (column 2).
+        // under the code of the Item row of equipType Gold, column 13, as the client counts goods by item code); the StageReward rows of the
+        // row's rewardGeneralCode (column 19); and one more repetition of the act (column 2).
         Reward WinStage(Account account, Character character, string[] stage)
         {
             var detail = character.Data.detailInfo;
@@ -47,18 +64,9 @@ namespace GameServer
             }
             SetWorth(account, character, (int)eEquipType.Gold, GetWorth(account, character, (int)eEquipType.Gold) + int.Parse(stage[9]));
             var worthes = new List<Worth> { new Worth(int.Parse(World.Table("Item").Values.First(i => i[13] == "Gold")[0]), int.Parse(stage[9])) };
-            var items = new List<EquipmentItem>();
-            string className = ((eCharacterClass)basic.characterClass).ToString();
-            foreach (var row in Rows("StageReward").Where(r => r[1] == stage[19] && (r[2] == className || r[2] == "All")))
-            {
-                if (stageRandom.NextDouble() * 100 >= double.Parse(row[8], System.Globalization.CultureInfo.InvariantCulture)) continue;
-                int code = int.Parse(row[5]), count = stageRandom.Next(int.Parse(row[6]), int.Parse(row[7]) + 1);
-                if (bool.Parse(World.Table("Item")[code][3])) for (int n = 0; n < count; n++) items.Add(NewItem(code, 0));
-                else { worthes.Add(new Worth(code, count)); SetWorth(account, character, code, GetWorth(account, character, code) + count); }
-            }
-            character.Items.AddRange(items);
+            var items = RewardRows(account, character, "StageReward", stage[19], worthes);
             NormalAct(character, sbyte.Parse(stage[2])).repeatCount++;
-            return new Reward(items.ToArray(), worthes.ToArray());
+            return new Reward(items, worthes.ToArray());
         }
 
         // A won normal stage's result answered with what its run gave (a stage without its row gives nothing).
@@ -117,7 +125,7 @@ namespace GameServer
             });
 
             // A sweep: a stage cleared with the top grade (3) run completeCount times at once, each run for a sweep ticket (the Item row of
-            // equipType ImmediatelyClearTicket) and the stage's admission, each giving what a won run gives.
+            // equipType ImmediatelyClearTicket) and the row's entry cost (column 23), each giving what a won run gives.
             On<ClearStageImmediatelyNormal.Request>(ClearStageImmediatelyNormal.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
@@ -129,9 +137,10 @@ namespace GameServer
                 int ticket = int.Parse(World.Table("Item").Values.First(i => i[13] == "ImmediatelyClearTicket")[0]);
                 var w = character.Data.worthCore;
                 if (GetWorth(account, character, ticket) < r.completeCount) throw new Fail(Results.NotEnoughPoint);
-                if (w.admission < StageEntryAdmission * r.completeCount) throw new Fail(Results.NotEnoughAdmission);
+                int cost = int.Parse(stage[23]) * r.completeCount;
+                if (w.admission < cost) throw new Fail(Results.NotEnoughAdmission);
                 SetWorth(account, character, ticket, GetWorth(account, character, ticket) - r.completeCount);
-                w.admission -= StageEntryAdmission * r.completeCount;
+                w.admission -= cost;
                 var rewards = Enumerable.Range(0, r.completeCount).Select(n => WinStage(account, character, stage)).ToArray();
                 sbyte act = sbyte.Parse(stage[2]);
                 c.Note = "stage " + r.stageCode + " swept " + r.completeCount + " times";

@@ -134,16 +134,16 @@ namespace Game.Tests
             Assert.Equal(Tuple.Create(item.itemId, item.enhanceLevel + 1), Tuple.Create(enhanced.itemId, enhanced.enhanceLevel));
             Assert.Equal(after.playerCharacters[0].worthCore.moneyGamePlay - enhanced.paidMoneyGamePlay, PlayerData(auth).playerCharacters[0].worthCore.moneyGamePlay);
 
-            var entered = Ask(Ev<EnterStageNormalEvent>(EnterStageNormal.ProtocolCode), r => { Id(r, auth, id); r.stageCode = 203; });
+            var entered = Ask(Ev<EnterStageNormalEvent>(EnterStageNormal.ProtocolCode), r => { Id(r, auth, id); r.stageCode = 201; });
             var result = Ask(Ev<StageResultNormalEvent>(StageResultNormal.ProtocolCode), r =>
             {
                 Id(r, auth, id);
-                r.stageCode = 203; r.stageAuthNumber = entered.stageAuthNumber; r.stageResult = (sbyte)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win; r.playSeconds = 90;
+                r.stageCode = 201; r.stageAuthNumber = entered.stageAuthNumber; r.stageResult = (sbyte)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win; r.playSeconds = 90;
             });
             Assert.Equal(2, result.clearGrade);
             var act = Ask(Ev<GetStageNormalAccomplishmentsInActEvent>(GetStageNormalAccomplishmentsInAct.ProtocolCode), r => { Id(r, auth, id); r.actNumber = 2; });
             var clear = act.accomplishments.Single();
-            Assert.Equal(new[] { 2, 3, 2, 90 }, new[] { clear.actNumber, clear.stageNumberInAct, clear.clearGrade, clear.topSecond });
+            Assert.Equal(new[] { 2, 1, 2, 90 }, new[] { clear.actNumber, clear.stageNumberInAct, clear.clearGrade, clear.topSecond });
             Assert.Equal(2, act.sumOfStageNormalClearGrades);
         }
 
