@@ -156,14 +156,26 @@ namespace GameServer
             });
         }
 
+        // The cost taken from the character's admissions, recharged first as the lobby's counter recharges them (the level's
+        // PlayerLevelExperience row: keyGift, column 6, every keyRegenTime seconds, column 5, up to keySave, column 4); taken from a
+        // full count, the next recharge counts from then.
+        static void TakeAdmission(Character character, int cost)
+        {
+            var w = character.Data.worthCore;
+            var row = World.Table("PlayerLevelExperience")[character.Data.basicInfo.level];
+            int max = int.Parse(row[4]), regen = int.Parse(row[5]);
+            for (; w.admission < max && DateTime.Now >= w.admissionRechargeDateTime.AddSeconds(regen); w.admissionRechargeDateTime = w.admissionRechargeDateTime.AddSeconds(regen))
+                w.admission = Math.Min(max, w.admission + int.Parse(row[6]));
+            if (w.admission < cost) throw new Fail(Results.NotEnoughAdmission);
+            if (w.admission >= max) w.admissionRechargeDateTime = DateTime.Now;
+            w.admission -= cost;
+        }
+
         // Entering a stage (its Stage row) takes the row's entry cost (entryCostAmount, column 23, as the stage information window
         // shows it) from the admission and hands out the number its result must bring back.
         ulong EnterStage(Character character, int stageCode)
         {
-            var w = character.Data.worthCore;
-            int cost = int.Parse(StageRow("Stage", stageCode)[23]);
-            if (w.admission < cost) throw new Fail(Results.NotEnoughAdmission);
-            w.admission -= cost;
+            TakeAdmission(character, int.Parse(StageRow("Stage", stageCode)[23]));
             character.EnteredStageCode = stageCode;
             return character.EnteredStageAuth = world.NextId();
         }

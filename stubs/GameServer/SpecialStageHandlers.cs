@@ -76,9 +76,7 @@ namespace GameServer
         // Entering takes the stage row's entry cost from the admission and hands out the number its result must bring back.
         ulong EnterSpecialStage(Character character, int stageCode, int cost)
         {
-            var w = character.Data.worthCore;
-            if (w.admission < cost) throw new Fail(Results.NotEnoughAdmission);
-            w.admission -= cost;
+            TakeAdmission(character, cost);
             character.EnteredStageCode = stageCode;
             return character.EnteredStageAuth = world.NextId();
         }
@@ -182,9 +180,8 @@ namespace GameServer
                 if (record.remainPlayCount < count) throw new Fail(AlreadyCompleteElite);
                 if (tickets < count) throw new Fail(Results.NotEnoughPoint);
                 var w = character.Data.worthCore;
-                if (w.admission < cost) throw new Fail(Results.NotEnoughAdmission);
+                TakeAdmission(character, cost);
                 SetWorth(account, character, WorthCode(eEquipType.ImmediatelyClearTicket), tickets - count);
-                w.admission -= cost;
                 record.remainPlayCount -= count;
                 int exp = int.Parse(row[7]), gold = int.Parse(row[9]);
                 character.Data.detailInfo.experience += exp * count;

@@ -137,10 +137,8 @@ namespace GameServer
                 int ticket = int.Parse(World.Table("Item").Values.First(i => i[13] == "ImmediatelyClearTicket")[0]);
                 var w = character.Data.worthCore;
                 if (GetWorth(account, character, ticket) < r.completeCount) throw new Fail(Results.NotEnoughPoint);
-                int cost = int.Parse(stage[23]) * r.completeCount;
-                if (w.admission < cost) throw new Fail(Results.NotEnoughAdmission);
+                TakeAdmission(character, int.Parse(stage[23]) * r.completeCount);
                 SetWorth(account, character, ticket, GetWorth(account, character, ticket) - r.completeCount);
-                w.admission -= cost;
                 var rewards = Enumerable.Range(0, r.completeCount).Select(n => WinStage(account, character, stage)).ToArray();
                 sbyte act = sbyte.Parse(stage[2]);
                 c.Note = "stage " + r.stageCode + " swept " + r.completeCount + " times";

@@ -63,7 +63,8 @@ namespace Game.Tests
 
         // A second character: from the lobby back to the character window, the second class's slot and its start: the server
         // makes a character of that class and the lobby is entered with it. Back in the window (that character selected, as
-        // the last played), the player makes it the representative; then it plays the first normal stage.
+        // the last played), the player makes it the representative; the lobby's developer panel takes it to level 50 (its level
+        // slider at the top, applied); then it plays the first normal stage with its class's life of that level (PlayerBaseStatus).
         [Fact]
         public void ThePlayerMakesACharacterOfASecondClassMakesItTheRepresentativeAndPlaysIt()
         {
@@ -88,6 +89,14 @@ namespace Game.Tests
 
             select.OnStartGamePlay();
             Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
+            var cheat = Unit<EodUILobby>("Lobby").GetComponentInChildren<EodUICheatItemCreate>(true);
+            cheat.OnClickCheatWindow();
+            var panel = cheat.GetComponentInChildren<EodUICheatCharacter>(true);
+            panel.characterLevelSlider.value = 1f;
+            panel.OnSliderCharacterLevel();
+            panel.OnClickCharacterLevelApply();
+            Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.Level == 50));
+            cheat.OnClickClose();
             (EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance).SendNetworkGetStageNormalAccomplishmentsInAct();
             EodUIStageSelect stages = null;
             Assert.True(RunUntil(() => (stages = Unit<EodUIStageSelect>("StageSelect")) != null && stages.Visible));
@@ -97,6 +106,7 @@ namespace Game.Tests
             Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting()));
             Assert.Equal(100200001, play.GetMyEntity().TypeCode);
             Assert.Equal(PelveBex.EvilOfDarkness.Define.Character.eClass.DemonHunter, EodDataManager.Get.SelectedCharacter.ClassType);
+            Assert.Equal(2460f, play.GetMyEntity().GetCombateAblility().LifeMax);
             RunUntil(() => false, 300);
         }
 

@@ -250,7 +250,9 @@ namespace Game.Tests
 
         // Five enchant scrolls drawn in the shop's other tab enhance the sword avatar from its info window: its enchant pop-up
         // confirmed, the server takes three (AvatarUpgrade weight 1 x AvatarEnchantType's 3) and raises it a level (a sure success
-        // of one level, the option by 2), and the result window shows it.
+        // of one level, the option by 2), and the result window shows it. With 27 more (made on the developer's panel) it is enhanced
+        // level by level, by the AvatarEnchantType row of each, to the Avatar row's top, 10; there the enchant button says so (text
+        // 53) and asks nothing of the server.
         [Fact]
         public void TheSwordAvatarIsEnhancedWithScrollsDrawnInTheShop()
         {
@@ -276,6 +278,32 @@ namespace Game.Tests
             Assert.Equal(1, Character.FindAvatarGeneralCode(Sword).EnchantLevel);
             var sword = Worn().Single(a => a.avatarItemCode == Sword);
             Assert.Equal(new[] { 1, 7 }, new[] { sword.enhanceLevel, sword.optionAbility });
+
+            var panel = TheDevelopersPanelOn("아바타 강화 주문서");
+            panel.inputItemCount.value = "29";
+            panel.OnInputItemCount();
+            panel.OnClickItemCreate();
+            Assert.True(RunUntil(() => Held(160005001) == 29));
+            panel.OnClickClose();
+            info = AvatarInfo(AvatarSlot(Sword));
+            for (int level = 2; level <= 10; level++)
+            {
+                info.OnClickNormalEnchant();
+                info.m_avatarEnchantPopup.OnClickOK();
+                Assert.True(RunUntil(() => (result = Unit<EodUIAvatarEnchantResult>("AvatarEnchantResult")) != null && result.Visible && Character.FindAvatarGeneralCode(Sword).EnchantLevel == level));
+                Assert.Equal("Lv." + level, result.m_labelAvatarUpgradeLevel.text);
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                result.OnClickResultBack();
+                Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() != eStatePosition.AvatarEnchantResult && !EodStateManager.Get.Delay));
+            }
+            Assert.Equal(2, Held(160005001));
+            sword = Worn().Single(a => a.avatarItemCode == Sword);
+            Assert.Equal(new[] { 10, 25 }, new[] { sword.enhanceLevel, sword.optionAbility });
+            var enhance = Ev<EnhanceAvatarItemEvent>(eProtocolCode.EnhanceAvatarItem);
+            enhance.OnTransfer = null;
+            info.OnClickNormalEnchant();
+            Assert.Equal(eStatePosition.OkMessageButton, EodStateManager.Get.GetNowState());
+            Assert.Null(enhance.OnTransfer);
         }
 
         // The helm avatar costs 3,000 gems, more than the player holds: the consume message's own check refuses it with its message.

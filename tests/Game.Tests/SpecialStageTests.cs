@@ -127,6 +127,9 @@ namespace Game.Tests
             Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 1, 100));
         }
 
+        // The essences (Item 150000101) among the rewards the result window shows: the stage's reward row.
+        static int Essences(EodUIStageClearResult window) { return (int)window.m_RewardItemList.Single(i => i.GeneralTypeCode == 150000101).Count; }
+
         // The player in the map's trigger and the attack button held until its monsters are dead; the clear sends the mode's result,
         // and the clear effect and then the result window show what the server gave.
         EodUIStageClearResult ClearTheTrigger(EodSceneGamePlay play)
@@ -171,8 +174,8 @@ namespace Game.Tests
 
         // The elite window's first stage, its information pop-up and its start: the server takes a play of the day and the stage's
         // entry cost, and the game-play scene runs the elite stage. Fought to its clear, the result brings back the entry's number,
-        // the server grades it (three stars within a minute) and gives the row's 20 experience and 200 gold, which the result window
-        // shows; back to the lobby.
+        // the server grades it (three stars within a minute) and gives the row's 20 experience and 200 gold and its EliteStageReward
+        // row's 2 essences, which the result window shows; back to the lobby.
         [Fact]
         public void ThePlayerClearsTheFirstEliteStage()
         {
@@ -186,6 +189,7 @@ namespace Game.Tests
             Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
             Assert.Equal(20, window.m_stageExp);
             Assert.Equal(200, window.m_stageGold);
+            Assert.Equal(2, Essences(window));
             Assert.Equal(3, window.m_starGrade);
             ConfirmTheResult(window);
             var record = ServersElite();
@@ -276,8 +280,8 @@ namespace Game.Tests
 
         // The weekly waypoint's entrance opens the window of the day's weekly stage (its plays of the day asked of the server); its
         // grade's information pop-up starts it: the server takes a play, and the game-play scene runs the day's stage. Fought to its
-        // clear, the server grades it and gives the row's 30 experience and 300 gold, which the result window shows; back to the
-        // lobby, the weekly window counts the play.
+        // clear, the server grades it and gives the row's 30 experience and 300 gold and its WeeklyStageReward row's 3 essences, which
+        // the result window shows; back to the lobby, the weekly window counts the play.
         [Fact]
         public void ThePlayerClearsTheDaysWeeklyStage()
         {
@@ -295,6 +299,7 @@ namespace Game.Tests
             Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
             Assert.Equal(30, window.m_stageExp);
             Assert.Equal(300, window.m_stageGold);
+            Assert.Equal(3, Essences(window));
             ConfirmTheResult(window);
             Assert.Equal("1 /", TheWeeklyWindow().labelWeeklyEntranceCount.text);
         }
@@ -346,7 +351,8 @@ namespace Game.Tests
         // the server); its start: the server takes a play and the entry cost and hands out the wave's number, and the game-play
         // scene runs the rift. Fought through its five waves: the player steps into the trigger, each wave's twenty monsters come
         // and fall under the held attack button, the server hands out the next wave's number, the trigger is armed again; after
-        // the last the result brings the fifth wave back, and the result window shows the wave's row's experience and gold.
+        // the last the result brings the fifth wave back, and the result window shows the wave's row's experience and gold and its
+        // RiftStageReward row's 4 essences.
         [Fact]
         public void ThePlayerFightsTheRiftsFiveWavesToItsResult()
         {
@@ -373,6 +379,7 @@ namespace Game.Tests
             Assert.True(RunUntil(() => (window = Unit<EodUIStageClearResult>("StageClearResult")) != null && window.Visible, 8000));
             Assert.Equal(40, window.m_stageExp);
             Assert.Equal(400, window.m_stageGold);
+            Assert.Equal(4, Essences(window));
         }
 
         // The rift's three plays of the day spent (entered and given up): the window's reset button and its confirmation give them
@@ -394,6 +401,32 @@ namespace Game.Tests
             Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.RiftRemainPlayCount == 3));
             Assert.Equal(950, EodDataManager.Get.GameCashMoney);
             Assert.Equal(5, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
+        }
+
+        // The rift at each band of levels from 25 to 50, the level set on the lobby's developer panel (its level slider applied): the
+        // rift window picks the first wave of the band's grade (guardian level 1), levels 25-26 the first grade (waves 1-5, RiftStage
+        // 501-505), 27-34 the second (506-510), 35-42 the third, 43-50 the fourth; at level 50 the rift starts at the fourth grade's
+        // first wave, 16.
+        [Fact]
+        public void TheRiftOpensTheGradeOfEachLevelBand()
+        {
+            ANewPlayerOfLevel(25);
+            foreach (var band in new[] { new[] { 26, 501 }, new[] { 27, 506 }, new[] { 34, 506 }, new[] { 35, 511 }, new[] { 43, 516 }, new[] { 50, 516 } })
+            {
+                IntoTheLobby();
+                var cheat = Unit<EodUILobby>("Lobby").GetComponentInChildren<EodUICheatItemCreate>(true);
+                cheat.OnClickCheatWindow();
+                var panel = cheat.GetComponentInChildren<EodUICheatCharacter>(true);
+                panel.characterLevelSlider.value = (band[0] - 0.5f) / 49f;
+                panel.OnSliderCharacterLevel();
+                panel.OnClickCharacterLevelApply();
+                Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.Level == band[0]));
+                cheat.OnClickClose();
+                Assert.Equal(band[1], TheRiftWindow().SelectStageCode);
+            }
+            TheRiftWindow().OnClickStartStage();
+            var stage = TheStageStarts().GetStage();
+            Assert.Equal(new[] { 516, 4, 16 }, new[] { stage.GetGeneralTypeCode(), stage.GetActNumber(), stage.GetStageNumberInAct() });
         }
 
         // A new character (level 1) at the rift waypoint's entrance: the rift asks for level 25, and the entrance says so.
@@ -420,7 +453,7 @@ namespace Game.Tests
         // the transcendence. Fought to its result: the trigger's monster killed fills the monster gauge (the row's
         // bossSpawnHpAmount), the boss comes (BossAppear) and falls; the first clear gives the row's first reward, a guardian stone
         // (its reward pop-up), and the upgrade pop-up upgrades it at the GDStoneUpgrade row's rate (EnhanceGuardianStone); then
-        // the result window shows the row's 50 experience and 500 gold.
+        // the result window shows the row's 50 experience and 500 gold and its TranscendentStageReward row's 5 essences.
         [Fact]
         public void ThePlayerFightsTheTranscendencesBossGetsAGuardianStoneAndUpgradesIt()
         {
@@ -445,6 +478,34 @@ namespace Game.Tests
             var window = TheResultWindow();
             Assert.Equal(50, window.m_stageExp);
             Assert.Equal(500, window.m_stageGold);
+            Assert.Equal(5, Essences(window));
+        }
+
+        // A guardian stone at the upgrade's last step: made on the developer's panel (its level slider) at level 5, five above what the
+        // transcendence's grade 1 upgrades (the GDStoneUpgrade row of the difference -5 and beyond, 0%), it is offered after the
+        // transcendence's clear; its upgrade is answered, and the stone stays at its level.
+        [Fact]
+        public void AGuardianStoneAtTheLastUpgradeStepKeepsItsLevel()
+        {
+            ANewPlayerOfLevel(25);
+            MadeGoods("균열의 돌", 1);
+            var panel = TheDevelopersPanelOn("수호석");
+            panel.itemEnhanceSlider.value = 5 / 200f;
+            panel.OnClickEnhaceSlider();
+            panel.OnClickItemCreate();
+            Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.FindGuardianStone(170101001) != null));
+            panel.OnClickClose();
+            var stone = EodDataManager.Get.SelectedCharacter.FindGuardianStone(170101001);
+            Assert.Equal(5, (int)stone.EnhanceLevel);
+            TheTranscendenceWindow().OnClickStartStage();
+            FightTheTrigger(TheStageStarts());
+            EodUIGuardianStoneUpgradePopup upgrade = null;
+            Assert.True(RunUntil(() => (upgrade = Unit<EodUIGuardianStoneUpgradePopup>("GuardianStoneUpgradePopup")) != null && upgrade.Visible, 8000));
+            upgrade.m_guardianStoneUpgradeSlot.Single().OnClickGuardianStone();
+            Assert.Equal(0f, upgrade.GetGuardianStoneUpgradeRateValue((int)stone.EnhanceLevel, upgrade.m_nowPalyStageGrade));
+            upgrade.OnClickGuardianStoneUpgrade();
+            Assert.True(RunUntil(() => upgrade.m_nowGuardianStoneUpgradeCount == 1));
+            Assert.Equal(5, (int)stone.EnhanceLevel);
         }
 
         // Playing the transcendence alone without a rift stone: the window says the stones are too few.
@@ -562,7 +623,7 @@ namespace Game.Tests
             Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 1, 300)); // the boss
 
             // The raid's boss, played from its start, falls under the held attack button: the result gives the row's experience and
-            // gold, which the result window shows.
+            // gold and its GuardianRaidReward row's 6 essences, which the result window shows.
             var buttons = Unit<EodUIGameButtons>("GameButtons");
             buttons.OnPressedBaseAttackButton();
             var window = TheResultWindow();
@@ -570,6 +631,7 @@ namespace Game.Tests
             Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, window.m_resultType);
             Assert.Equal(60, window.m_stageExp);
             Assert.Equal(600, window.m_stageGold);
+            Assert.Equal(6, Essences(window));
         }
 
         // The raid's one play of the day spent (alone, given up): the team pop-up's start says no play is left; the raid window's

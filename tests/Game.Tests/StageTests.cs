@@ -153,6 +153,74 @@ namespace Game.Tests
             Assert.True(RunUntil(() => window.m_BtnGotoTown.GetComponent<BoxCollider>().enabled)); // after the result's count-up
             window.OnClickConfirm();
             Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
+
+            // The clear opened the act's next stage: the stage select shows 1-2 unlocked.
+            TheFirstStagesInformation();
+            var next = Unit<EodUIStageSelect>("StageSelect").m_ObjActList[0].ActObject.GetComponent<EodUIStageAct>().actStageInfo[1].GetComponent<EodUIStageMapItem>();
+            Assert.Equal("1-2", next.labelStageNo.text);
+            Assert.False(next.stageLockSprite.gameObject.activeSelf);
+        }
+
+        // A new player's act 1 won up to its ninth stage (entered and won through the game server's requests, as a setup) and the lobby
+        // entered again from the character window: the stage select shows 1-10 open, the act's last (ten stages an act), played to its
+        // clear, the tenth 10 experience that takes the character to level 2; back in the lobby the admission counter shows the 10 left of
+        // level 2's 21 (PlayerLevelExperience keySave). The clear opened act 2: the next-act button shows it, its first stage open; its
+        // information window shows the Stage row's entry cost, 2, which its start takes on the server; the level-2 player has that
+        // level's life (PlayerBaseStatus, 540).
+        [Fact]
+        public void ClearingTheActsLastStageOpensTheNextActWhoseStageTakesItsCost()
+        {
+            entered = -1;
+            IntoTheLobby();
+            ulong id = EodDataManager.Get.SelectedCharacter.CharacterID;
+            for (int stage = 101; stage < 110; stage++)
+            {
+                var won = Ask(Ev<EnterStageNormalEvent>(eProtocolCode.EnterStageNormal), r => { r.authenticationNumber = MyAuthenticationNumber(); r.characterId = id; r.stageCode = stage; });
+                Ask(Ev<StageResultNormalEvent>(eProtocolCode.StageResultNormal), r => { r.authenticationNumber = MyAuthenticationNumber(); r.characterId = id; r.stageCode = stage;
+                    r.stageAuthNumber = won.stageAuthNumber; r.stageResult = (sbyte)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win; r.playSeconds = 30; });
+            }
+            BackKeyAndOk<EodSceneCharacterSelect>();
+            Unit<EodUICharacterSelect>("SelectCharacter").OnStartGamePlay();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")
+                && EodSceneManager.Get.GetEntryCostCount() > 0)); // the lobby's playing-state check answered
+
+            TheFirstStagesInformation();
+            EodStateManager.Get.OutState(); // the information window closed, the stage select under it
+            var select = Unit<EodUIStageSelect>("StageSelect");
+            select.OnClickStageItem(select.m_ObjActList[0].ActObject.GetComponent<EodUIStageAct>().actStageInfo[9]);
+            new EventDelegate(Unit<EodUIStageInformationPopup>("StageInformationPopup"), "OnClickStart").Execute();
+            EodSceneGamePlay play = null;
+            Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting()));
+            Assert.Equal(110, Stage.Singleton.GetGeneralTypeCode());
+            WalkIntoTheTrigger(play);
+            Fight();
+            EodUIStageClearResult result = null;
+            Assert.True(RunUntil(() => (result = Unit<EodUIStageClearResult>("StageClearResult")) != null && result.Visible && result.m_BtnGotoTown.GetComponent<BoxCollider>().enabled));
+            Assert.Equal(2, (int)EodDataManager.Get.SelectedCharacter.Level);
+            result.OnClickConfirm();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby && Unit<EodUILobby>("Lobby") != null));
+            Assert.Equal("10/21", Unit<EodUILobby>("Lobby").labelAdmissionTicket.text);
+
+            TheFirstStagesInformation();
+            EodStateManager.Get.OutState();
+            select = Unit<EodUIStageSelect>("StageSelect");
+            select.OnClickNextAct();
+            Assert.True(RunUntil(() => select.m_ObjActList[1].ActObject.activeSelf && !select.m_ObjActList[0].ActObject.activeSelf));
+            var first = select.m_ObjActList[1].ActObject.GetComponent<EodUIStageAct>().actStageInfo[0];
+            Assert.Equal("2-1", first.GetComponent<EodUIStageMapItem>().labelStageNo.text);
+            Assert.False(first.GetComponent<EodUIStageMapItem>().stageLockSprite.gameObject.activeSelf);
+            select.OnClickStageItem(first);
+            var popup = Unit<EodUIStageInformationPopup>("StageInformationPopup");
+            Assert.Equal("-2", popup.m_LabelEntryCost.text);
+            int admission = PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == id).worthCore.admission;
+            var enter = Ev<EnterStageNormalEvent>(eProtocolCode.EnterStageNormal);
+            EnterStageNormal.Response entry = null;
+            new EventDelegate(popup, "OnClickStart").Execute();
+            var enters = enter.OnComplete;
+            enter.OnComplete = (r, response) => { Assert.Equal(0, r); entry = response; enters(r, response); };
+            Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting()));
+            Assert.Equal(new[] { 201, admission - 2 }, new[] { entry.stageCode, entry.admission });
+            Assert.Equal(540f, play.GetMyEntity().GetCombateAblility().LifeMax);
         }
 
         // The player falls; the revive window offers a revive for the DefaultValue row's 600 gems; paid (the server takes them), the
