@@ -51,7 +51,7 @@ namespace Game.Tests
             var box = Unit<EodUIMailBox>("MailBox");
             Assert.True(RunUntil(() => box.gameObject.activeSelf && !EodStateManager.Get.Delay));
             box.toggleGiftBoxTab.value = true;
-            var post = box.uiTable.GetComponentsInChildren<EodUIMailBoxItem>(true).Single(m => m.post.textKey == PostDefine.AchievementAchieveTextKey);
+            var post = box.uiTable.GetComponentsInChildren<EodUIMailBoxItem>(true).Single(m => m.post.textKey == DefaultValueDefine.PostString_Achievement);
             Assert.Equal(new[] { 160001001, 100 }, new[] { post.post.itemCode, post.post.amount }); // the row's 100 gold
             post.OnClickReceiveMail();
             Assert.True(RunUntil(() => character.GetWorthesItemCount(eEquipType.Gold) == gold + 100));
