@@ -8,12 +8,15 @@ using UnityEngine.SceneManagement;
 public static class LobbyScenes
 {
     // A map scene (the lobby's town, a stage's map, loaded by the Map table's file name) holds the root object
-    // "Map" with its EodMap, which the scenes find after the load.
+    // "Map" with its EodMap, which the scenes find after the load, and under it what the scene's prefab
+    // GameData/Map/<name> holds (the town's NPCs).
     public static void BuildMap(Scene scene, LoadSceneMode mode)
     {
         var map = new GameObject(EodSceneBase.GameObjectName.MapRoot);
         map.SetActive(false);
         PlayerLoop.FillReferences(map.AddComponent<EodMap>());
+        var held = Resources.Load<GameObject>("GameData/Map/" + scene.name);
+        if (held != null) Object.Instantiate(held).transform.SetParent(map.transform, false);
         map.SetActive(true);
     }
 
