@@ -88,9 +88,7 @@ namespace Game.Tests
 
             select.OnStartGamePlay();
             Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
-            (EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance).SendNetworkGetStageNormalAccomplishmentsInAct();
-            EodUIStageSelect stages = null;
-            Assert.True(RunUntil(() => (stages = Unit<EodUIStageSelect>("StageSelect")) != null && stages.Visible));
+            var stages = ThroughTheTownMap<EodUIStageSelect>(map => map.OnClickDungeon(), "StageSelect");
             stages.OnClickStageItem(stages.m_ObjActList[0].ActObject.GetComponent<EodUIStageAct>().actStageInfo[0]);
             new EventDelegate(Unit<EodUIStageInformationPopup>("StageInformationPopup"), "OnClickStart").Execute();
             EodSceneGamePlay play = null;

@@ -441,7 +441,9 @@ namespace Game.Tests
 
         // Two healing potions crafted in the lobby's craft window from 4 iron ore made on the developer's panel: the potion tab, its
         // recipe (CraftItem row 1: 2 ore and 100 gold a potion, always made), the slider at its most, 2: the ore and 200 gold taken,
-        // 2 potions held, as the result pop-up says. With no ore left, the craft is refused with its message.
+        // 2 potions held, as the result pop-up says. With no ore left, the craft is refused with its message; the ore's slot lists
+        // where it is got (its Item row's routes: the dungeon and the elite dungeon), and the elite's go walks the hero to the
+        // elite dungeon's waypoint, where the elite window opens.
         [Fact]
         public void TwoHealingPotionsAreCraftedFromIronOre()
         {
@@ -473,7 +475,16 @@ namespace Game.Tests
 
             Told(() => window.OnClickMakeItem(), "제작에 필요한 재료가 부족합니다.");
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            window.OnClickCraftWindowBack();
+            window.m_craftMaterialList.Single().OnClickCraftMaterialItemSlot();
+            var routes = window.m_acquisitionRoutePopup.m_acquisitionRouteList;
+            Assert.Equal(new[] { 3, 4 }, routes.Select(r => r.m_stageType));
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            UnityEngine.Time.captureFramerate = 10; // the walk's frames
+            routes[1].OnClickStageMove();
+            EodUIEliteStageSelect elite = null;
+            try { Assert.True(RunUntil(() => (elite = Unit<EodUIEliteStageSelect>("EliteStageSelect")) != null && elite.Visible)); } finally { UnityEngine.Time.captureFramerate = 0; }
+            Assert.Null(Unit<EodUIItemCraftWindow>("ItemCraftWindow"));
+            Assert.True(EodPathManager.Get.GetWaypoint(EodWayPoint.eType.EliteDungeon).IsArrived(EodEntityManager.Get.MyEntity.Position));
         }
 
         // A healing potion (one made on the developer's panel) set for use from the inventory's others tab, as a stage uses it: the

@@ -89,16 +89,10 @@ namespace Game.Tests
             panel.OnClickClose();
         }
 
-        // The transcendence waypoint's entrance: the transcendence window.
+        // The town map's transcendence button: the hero walks to the transcendence waypoint, where the transcendence window opens.
         EodUITranscendentStageSelect TheTranscendenceWindow()
         {
-            var entrance = EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance;
-            entrance.SetVisible(true);
-            entrance.SetDungeonType(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendenceMode);
-            entrance.OnClickEntrance(null);
-            EodUITranscendentStageSelect window = null;
-            Assert.True(RunUntil(() => (window = Unit<EodUITranscendentStageSelect>("TranscendentDungeon")) != null && window.Visible));
-            return window;
+            return ThroughTheTownMap<EodUITranscendentStageSelect>(map => map.OnClickTranscendentDungeon(), "TranscendentDungeon");
         }
 
         // Another player's party client on the party server given, its server list asked, its character's matching data set.

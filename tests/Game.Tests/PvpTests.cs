@@ -31,15 +31,15 @@ namespace Game.Tests
 
         int Gems() { return Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = Mine()).player.moneyGameCash; }
 
-        // The lobby's PvP waypoint: the server matches another player, the PvP window shows the day's fights; its total ranking
-        // tab (on as the window starts: the toggle's change) has the ranking server's week, last week and the opponent's rank.
+        // The town map's PvP button (for a player of level 15 at least) walks the hero to the PvP waypoint: the server matches
+        // another player, the PvP window shows the day's fights; its total ranking tab (on as the window starts: the toggle's
+        // change) has the ranking server's week, last week and the opponent's rank.
         EodUIPvP OpenArena()
         {
-            IntoTheLobby();
+            AtLevel(15);
             AnotherPlayer();
-            EodNetworkCommon.Get.SendNetworkMatchStageArenaAsyncEvent(ePvPReConnectState.ePvPUI);
-            EodUIPvP pvp = null;
-            Assert.True(RunUntil(() => (pvp = Unit<EodUIPvP>("PvP")) != null && pvp.Visible && Idle()));
+            var pvp = ThroughTheTownMap<EodUIPvP>(map => map.OnClickPvP(), "PvP");
+            Assert.True(RunUntil(Idle));
             pvp.ClickTotalRankingTab();
             Assert.True(RunUntil(() => !pvp.m_checkUserRankingListInformation && Idle()));
             return pvp;
@@ -117,7 +117,7 @@ namespace Game.Tests
         [Fact]
         public void TheWeeksRankingRewardIsTakenTheWeekAfter()
         {
-            IntoTheLobby();
+            AtLevel(15);
             EodRankServerManager.Get.SetPvPResulPlayerInfo((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win);
             Assert.True(RunUntil(() => EodRankServerManager.Get.m_nowPvPUpdateInfoData?.nick == EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).Name));
             GameServer.World.Later = System.TimeSpan.FromDays(7);

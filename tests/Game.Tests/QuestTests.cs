@@ -15,9 +15,10 @@ namespace Game.Tests
             dialogue.OnClickNextDialogue();
         }
 
-        // The lobby's quest window shows the QuestData table's first quest; its dialogue, accepted (CompleteQuest); its goal, an
-        // item enhanced from the inventory it opens; its complete step's dialogue and reward window: the server posts the
-        // QuestTitleInfo reward and the window shows the next quest, as does the lobby's quest atlas.
+        // The lobby's quest window shows the QuestData table's first quest; its go walks the hero to the blacksmith (the step's town
+        // position, NPC_1), where its dialogue opens, accepted (CompleteQuest); its goal, an item enhanced from the inventory it
+        // opens; its complete step's dialogue and reward window: the server posts the QuestTitleInfo reward and the window shows the
+        // next quest, as does the lobby's quest atlas.
         [Fact]
         public void TheFirstQuestIsAcceptedMetAndCompletedAndTheNextStarts()
         {
@@ -26,8 +27,10 @@ namespace Game.Tests
             Assert.True(RunUntil(() => (main = Unit<EodUIQuestMainWindow>("QuestMainWindow")) != null && main.titleQuestWindow.activeSelf));
             Assert.Equal(new[] { "대장장이의 부탁", "대장장이와 이야기하기" }, new[] { main.labelTitleName.text, main.labelDescription.text });
 
+            UnityEngine.Time.captureFramerate = 10; // the walk's frames
             main.OnClickMainQuest();
-            Assert.True(RunUntil(() => main.questDialogue.gameObject.activeSelf));
+            try { Assert.True(RunUntil(() => main.questDialogue.gameObject.activeSelf)); } finally { UnityEngine.Time.captureFramerate = 0; }
+            Assert.True(EodPathManager.Get.GetWaypoint(EodWayPoint.eType.NPC_1).IsArrived(EodEntityManager.Get.MyEntity.Position));
             Assert.Equal(string.Format("[FFAE34FF][b]{0}[-][/b], 장비를 한 번 강화해 보게.", EodDataManager.Get.Nickname), main.questDialogue.labelDialogue.text);
             Tap(main.questDialogue);
             Assert.True(RunUntil(() => main.questAcceptWindow.gameObject.activeSelf));

@@ -101,17 +101,18 @@ namespace Game.Tests
             Assert.Equal("20" + Text(21138), pvp.m_pvpRankingSlot[0].m_LabelLeaguePoint.text);
         }
 
-        // The PvP window (the lobby's PvP waypoint, the other player matched): its total tab has the player's record and the
-        // ranking server's ranks, the friend's two wins above the player's one; its friend tab that friend alone.
+        // The PvP window (the town map's PvP button for a player of its level, the other player matched at the PvP waypoint): its
+        // total tab has the player's record and the ranking server's ranks, the friend's two wins above the player's one; its
+        // friend tab that friend alone.
         [Fact]
         public void ThePvPWindowShowsTheRanksOfAllAndOfFriends()
         {
+            AtLevel(15);
             IntoTheLobbyNoticed();
             string me = EodDataManager.Get.Nickname;
             var other = AWinAndAFriendWithTwo();
-            EodNetworkCommon.Get.SendNetworkMatchStageArenaAsyncEvent(ePvPReConnectState.ePvPUI);
-            EodUIPvP pvp = null;
-            Assert.True(RunUntil(() => (pvp = Unit<EodUIPvP>("PvP")) != null && pvp.Visible && Idle()));
+            var pvp = ThroughTheTownMap<EodUIPvP>(map => map.OnClickPvP(), "PvP");
+            Assert.True(RunUntil(Idle));
             pvp.ClickTotalRankingTab();
             Assert.True(RunUntil(() => pvp.m_RankSlotList.Any(s => s.m_pvpUserRankInfo.nick == me) && Idle()));
             var names = pvp.m_RankSlotList.Select(s => s.m_LabelCharacterName.text).ToList();

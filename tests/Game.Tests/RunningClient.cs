@@ -120,6 +120,46 @@ namespace Game.Tests
             return AgreeToTheTerms();
         }
 
+        // The lobby's town map opened by its button and one of its buttons pressed: the hero walks to the content's waypoint, where
+        // the content's window opens (ten frames a second, as long as the walk takes); with no window named, what the button says.
+        protected T ThroughTheTownMap<T>(Action<EodUITownmap> button, string window = null) where T : EodUIBase
+        {
+            T unit = null;
+            Time.captureFramerate = 10;
+            try
+            {
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay && EodSceneManager.Get.isLoadingComplete));
+                Unit<EodUILobby>("Lobby").OnClickTownmap();
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                button(Unit<EodUITownmap>("Townmap"));
+                Assert.True(RunUntil(() => window == null || (unit = Unit<T>(window)) != null && unit.Visible));
+            }
+            finally { Time.captureFramerate = 0; }
+            return unit;
+        }
+
+        // A player in the lobby of the level given at least: below it, the developer's level cheat (the server's SetupCharacterLevel)
+        // raises the character and the lobby is entered again from the character window, which reads it (ten frames a second).
+        protected void AtLevel(short level)
+        {
+            IntoTheLobby();
+            if (EodDataManager.Get.SelectedCharacter.Level >= level) return;
+            Ask(Ev<CheatSetupCharacterLevelEvent>(eProtocolCode.CheatSetupCharacterLevel), r =>
+            {
+                r.authenticationNumber = MyAuthenticationNumber();
+                r.characterId = EodDataManager.Get.SelectedCharacter.CharacterID;
+                r.characterLevel = level;
+            });
+            Time.captureFramerate = 10;
+            try
+            {
+                BackKeyAndOk<EodSceneCharacterSelect>();
+                Unit<EodUICharacterSelect>("SelectCharacter").OnStartGamePlay();
+                Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
+            }
+            finally { Time.captureFramerate = 0; }
+        }
+
         // The lobby's developer panel (Host option "cheat": the lobby's item panel) on its others tab, the named item's slot pressed;
         // the panel, for the item's count or level before it is made.
         protected EodUICheatItemCreate TheDevelopersPanelOn(string name)

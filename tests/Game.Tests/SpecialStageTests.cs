@@ -71,15 +71,6 @@ namespace Game.Tests
             panel.OnClickClose();
         }
 
-        // The entrance of the lobby's waypoint of a mode, as the player's contents check opens it, and its entrance button.
-        void ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode mode)
-        {
-            var entrance = EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance;
-            entrance.SetVisible(true);
-            entrance.SetDungeonType(mode);
-            entrance.OnClickEntrance(null);
-        }
-
         // The stage information pop-up of the stage picked, its start button.
         void StartFromThePopup()
         {
@@ -88,14 +79,12 @@ namespace Game.Tests
             new EventDelegate(popup, "OnClickStart").Execute();
         }
 
-        // The dungeon waypoint's entrance opens the normal stage select; its elite button the elite window.
+        // The town map's dungeon button walks the hero to the dungeon's waypoint: the normal stage select; its elite button the
+        // elite window.
         EodUIEliteStageSelect TheEliteWindow()
         {
             IntoTheLobby();
-            (EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance).SendNetworkGetStageNormalAccomplishmentsInAct();
-            EodUIStageSelect select = null;
-            Assert.True(RunUntil(() => (select = Unit<EodUIStageSelect>("StageSelect")) != null && select.Visible));
-            select.OnClickEliteMode();
+            ThroughTheTownMap<EodUIStageSelect>(map => map.OnClickDungeon(), "StageSelect").OnClickEliteMode();
             EodUIEliteStageSelect elite = null;
             Assert.True(RunUntil(() => (elite = Unit<EodUIEliteStageSelect>("EliteStageSelect")) != null && elite.Visible));
             Assert.Equal(eStatePosition.EliteStageWindow, EodStateManager.Get.GetNowState());
@@ -268,10 +257,7 @@ namespace Game.Tests
 
         EodUIWeeklyStageSelect TheWeeklyWindow()
         {
-            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eWeeklyMissionMode);
-            EodUIWeeklyStageSelect weekly = null;
-            Assert.True(RunUntil(() => (weekly = Unit<EodUIWeeklyStageSelect>("WeeklyStageSelect")) != null && weekly.Visible));
-            return weekly;
+            return ThroughTheTownMap<EodUIWeeklyStageSelect>(map => map.OnClickDailyDungeon(), "WeeklyStageSelect");
         }
 
         // The weekly waypoint's entrance opens the window of the day's weekly stage (its plays of the day asked of the server); its
@@ -322,24 +308,21 @@ namespace Game.Tests
             Assert.Equal(950, EodDataManager.Get.GameCashMoney);
         }
 
-        // A new character (level 1) at the weekly waypoint's entrance: the weekly stage asks for level 15 (its rows' recommended
-        // level), and the entrance says so.
+        // A new character (level 1) presses the town map's weekly button: below its level the map says the weekly stage opens at
+        // level 15, and the hero stays.
         [Fact]
         public void TheWeeklyEntranceSaysTheStageAsksForALevel()
         {
             entered = -1;
             IntoTheLobby();
-            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eWeeklyMissionMode);
+            ThroughTheTownMap<EodUIBase>(map => map.OnClickDailyDungeon());
             Assert.Equal(eStatePosition.OkMessageButton, EodStateManager.Get.GetNowState());
             Assert.Equal("주간 던전은 15레벨부터 입장할 수 있습니다.", EodUISystemMessage.Get.messageLabel.text);
         }
 
         EodUIRiftStageSelect TheRiftWindow()
         {
-            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eRiftMode);
-            EodUIRiftStageSelect rift = null;
-            Assert.True(RunUntil(() => (rift = Unit<EodUIRiftStageSelect>("RiftDungeon")) != null && rift.Visible));
-            return rift;
+            return ThroughTheTownMap<EodUIRiftStageSelect>(map => map.OnClickRandomDungeon(), "RiftDungeon");
         }
 
         // The rift waypoint's entrance opens the rift window at the grade of the character's level (its plays of the day asked of
@@ -396,23 +379,20 @@ namespace Game.Tests
             Assert.Equal(5, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
         }
 
-        // A new character (level 1) at the rift waypoint's entrance: the rift asks for level 25, and the entrance says so.
+        // A new character (level 1) presses the town map's rift button: the rift asks for level 25, and the map says so.
         [Fact]
         public void TheRiftEntranceSaysTheRiftAsksForALevel()
         {
             entered = -1;
             IntoTheLobby();
-            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eRiftMode);
+            ThroughTheTownMap<EodUIBase>(map => map.OnClickRandomDungeon());
             Assert.Equal("균열 던전은 25레벨부터 입장할 수 있습니다.", EodUISystemMessage.Get.messageLabel.text);
         }
 
-        // The transcendence window through the transcendence waypoint's entrance.
+        // The transcendence window at the transcendence waypoint, walked to from the town map.
         EodUITranscendentStageSelect TheTranscendenceWindow()
         {
-            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendenceMode);
-            EodUITranscendentStageSelect transcendence = null;
-            Assert.True(RunUntil(() => (transcendence = Unit<EodUITranscendentStageSelect>("TranscendentDungeon")) != null && transcendence.Visible));
-            return transcendence;
+            return ThroughTheTownMap<EodUITranscendentStageSelect>(map => map.OnClickTranscendentDungeon(), "TranscendentDungeon");
         }
 
         // The transcendence waypoint's entrance opens the transcendence window (its record asked of the server), its grades listed
@@ -530,13 +510,10 @@ namespace Game.Tests
             return other.nickname;
         }
 
-        // The guardian raid window through the raid waypoint's entrance.
+        // The guardian raid window at the raid waypoint, walked to from the town map.
         EodUIGuardianRaidStageSelect TheRaidWindow()
         {
-            ThroughTheEntrance(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eDungeonGuardian);
-            EodUIGuardianRaidStageSelect raid = null;
-            Assert.True(RunUntil(() => (raid = Unit<EodUIGuardianRaidStageSelect>("GuardianRaidStageSelect")) != null && raid.Visible));
-            return raid;
+            return ThroughTheTownMap<EodUIGuardianRaidStageSelect>(map => map.OnClickRaidDungeon(), "GuardianRaidStageSelect");
         }
 
         // The raid waypoint's entrance opens the guardian raid window at its first grade (the day's plays asked of the server); its

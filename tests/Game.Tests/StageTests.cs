@@ -10,16 +10,12 @@ namespace Game.Tests
     [Collection("PlayerLoop")]
     public class StageTests : RunningClient
     {
-        // The lobby's dungeon waypoint opens the normal stage select (the act's records asked of the server); the first stage's
-        // information window.
+        // The town map's dungeon button walks the hero to the dungeon's waypoint, which opens the normal stage select (the act's
+        // records asked of the server); the first stage's information window.
         EodUIStageInformationPopup TheFirstStagesInformation()
         {
             IntoTheLobby();
-            Assert.True(RunUntil(() => EodSceneManager.Get.isLoadingComplete)); // a lobby a stage returned to, loaded
-            // The player's walk ends at the dungeon's waypoint: its entrance asks for the act's records.
-            (EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance).SendNetworkGetStageNormalAccomplishmentsInAct();
-            EodUIStageSelect select = null;
-            Assert.True(RunUntil(() => (select = Unit<EodUIStageSelect>("StageSelect")) != null && select.Visible));
+            var select = ThroughTheTownMap<EodUIStageSelect>(map => map.OnClickDungeon(), "StageSelect");
             Assert.Equal(eStatePosition.NormalStageWindow, EodStateManager.Get.GetNowState());
 
             select.OnClickStageItem(select.m_ObjActList[0].ActObject.GetComponent<EodUIStageAct>().actStageInfo[0]);
