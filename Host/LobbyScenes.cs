@@ -9,9 +9,11 @@ public static class LobbyScenes
 {
     // A map scene (the lobby's town, a stage's map, loaded by the Map table's file name) holds the root object
     // "Map" with its EodMap, which the scenes find after the load, and under it what the scene's prefab
-    // GameData/Map/<name> holds (the town's NPCs).
+    // GameData/Map/<name> holds (the town's NPCs). A single load unloads the map scene before it.
     public static void BuildMap(Scene scene, LoadSceneMode mode)
     {
+        if (mode == LoadSceneMode.Single)
+            foreach (var old in Object.FindObjectsOfType<EodMap>()) Object.DestroyImmediate(old.gameObject);
         var map = new GameObject(EodSceneBase.GameObjectName.MapRoot);
         map.SetActive(false);
         PlayerLoop.FillReferences(map.AddComponent<EodMap>());

@@ -71,6 +71,7 @@ public static class Program
         gameManager.transform.Find("SoundManager").gameObject.AddComponent<AudioSource>();
         gameManager.transform.Find("TutorialManager").GetComponent<EodTutorialManager>().m_checkTutorialStart = true; // as the prefab held it: a new character's tutorial starts
         LobbyScenes.FillDataManager(gameManager.transform.Find("DataManager").GetComponent<EodDataManager>());
+        UnityEngine.SceneManagement.SceneManager.sceneLoaded -= LobbyScenes.BuildMap; // once, however often the world is started
         UnityEngine.SceneManagement.SceneManager.sceneLoaded += LobbyScenes.BuildMap;
         var mainCamera = new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
         mainCamera.SetActive(false);

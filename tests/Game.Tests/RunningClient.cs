@@ -223,10 +223,12 @@ namespace Game.Tests
             input.isSelected = false;
         }
 
-        // A world that another test started is taken down, so the next one starts clean; the store stays registered with
-        // its first IapManager (a static of the process), so that one stays.
+        // A world that another test started is taken down, so the next one starts clean (its chat connection ended as the game
+        // ends it when it quits: no earlier player hears the next one's channel); the store stays registered with its first
+        // IapManager (a static of the process), so that one stays.
         internal static void TakeDownTheWorld()
         {
+            UnityEngine.Object.FindObjectOfType<EodChatServerManager>()?.SetApplicationQuit();
             foreach (var g in UnityEngine.Object.FindObjectsOfType<GameObject>())
                 if (g != null && g.transform.parent == null && (IapManager.Instance == null || IapManager.Instance.gameObject != g)) UnityEngine.Object.DestroyImmediate(g);
         }

@@ -179,9 +179,8 @@ namespace Game.Tests
 
         // A revive with fewer gems than its price is refused before any request, with the window's message: the new player spent
         // 600 of the 1000 gems on two skill points in the skill window before the stage. The fallen player stops: the mission fail
-        // pop-up, whose close sends the fail result (the server records no clear), the fail effect, and the way back to the town.
-        // (The pop-up's task would reopen the stage select from the town's dungeon entrance, which the stage's player took away when
-        // it was destroyed; the town shows no entrance where the player stands.)
+        // pop-up, whose close sends the fail result (the server records no clear), the fail effect, and the way back to the town,
+        // where the pop-up's task reopens the stage select at the failed stage (through the town's dungeon entrance).
         [Fact]
         public void AFallenPlayerShortOfTheRevivesGemsGivesUpAndReturnsToTheTown()
         {
@@ -222,7 +221,9 @@ namespace Game.Tests
             Assert.Equal((sbyte)PelveBex.EvilOfDarkness.Define.Stage.eResult.Defeat, answer.resultType);
             Assert.Equal(0, answer.clearGrade);
             Assert.True(RunUntil(() => Unit<EodUIStageFailFX>("StageFailFX") != null && Unit<EodUIStageFailFX>("StageFailFX").Visible));
-            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
+            // Back in the town, the mission fail pop-up's task reopens the stage select at the failed stage, its information window open.
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.BaseStageInfoPopupState));
+            Assert.True(Unit<EodUIStageSelect>("StageSelect").Visible && Unit<EodUIStageInformationPopup>("StageInformationPopup").Visible);
             Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetNormalStage(1).clearGrade);
         }
 
