@@ -31,12 +31,12 @@ namespace Game.Tests
 
         int Gems() { return Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = Mine()).player.moneyGameCash; }
 
-        // The town map's PvP button (for a player of level 15 at least) walks the hero to the PvP waypoint: the server matches
-        // another player, the PvP window shows the day's fights; its total ranking tab (on as the window starts: the toggle's
-        // change) has the ranking server's week, last week and the opponent's rank.
+        // The town map's PvP button (for a player of level 15 at least; here 25, a level the status rows hold) walks the hero to
+        // the PvP waypoint: the server matches another player, the PvP window shows the day's fights; its total ranking tab (on as
+        // the window starts: the toggle's change) has the ranking server's week, last week and the opponent's rank.
         EodUIPvP OpenArena()
         {
-            AtLevel(15);
+            AtLevel(25);
             AnotherPlayer();
             var pvp = ThroughTheTownMap<EodUIPvP>(map => map.OnClickPvP(), "PvP");
             Assert.True(RunUntil(Idle));
@@ -117,7 +117,7 @@ namespace Game.Tests
         [Fact]
         public void TheWeeksRankingRewardIsTakenTheWeekAfter()
         {
-            AtLevel(15);
+            AtLevel(25);
             EodRankServerManager.Get.SetPvPResulPlayerInfo((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win);
             Assert.True(RunUntil(() => EodRankServerManager.Get.m_nowPvPUpdateInfoData?.nick == EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).Name));
             GameServer.World.Later = System.TimeSpan.FromDays(7);

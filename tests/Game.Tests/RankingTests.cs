@@ -107,7 +107,7 @@ namespace Game.Tests
         [Fact]
         public void ThePvPWindowShowsTheRanksOfAllAndOfFriends()
         {
-            AtLevel(15);
+            AtLevel(25);
             IntoTheLobbyNoticed();
             string me = EodDataManager.Get.Nickname;
             var other = AWinAndAFriendWithTwo();
