@@ -110,9 +110,7 @@ namespace Game.Tests
             panel.OnClickCharacterLevelApply();
             Assert.True(RunUntil(() => EodDataManager.Get.SelectedCharacter.Level == 50));
             cheat.OnClickClose();
-            (EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance).SendNetworkGetStageNormalAccomplishmentsInAct();
-            EodUIStageSelect stages = null;
-            Assert.True(RunUntil(() => (stages = Unit<EodUIStageSelect>("StageSelect")) != null && stages.Visible));
+            var stages = ThroughTheTownMap<EodUIStageSelect>(map => map.OnClickDungeon(), "StageSelect");
             stages.OnClickStageItem(stages.m_ObjActList[0].ActObject.GetComponent<EodUIStageAct>().actStageInfo[0]);
             new EventDelegate(Unit<EodUIStageInformationPopup>("StageInformationPopup"), "OnClickStart").Execute();
             EodSceneGamePlay play = null;

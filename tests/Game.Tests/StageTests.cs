@@ -10,16 +10,12 @@ namespace Game.Tests
     [Collection("PlayerLoop")]
     public class StageTests : RunningClient
     {
-        // The lobby's dungeon waypoint opens the normal stage select (the act's records asked of the server); the first stage's
-        // information window.
+        // The town map's dungeon button walks the hero to the dungeon's waypoint, which opens the normal stage select (the act's
+        // records asked of the server); the first stage's information window.
         EodUIStageInformationPopup TheFirstStagesInformation()
         {
             IntoTheLobby();
-            Assert.True(RunUntil(() => EodSceneManager.Get.isLoadingComplete)); // a lobby a stage returned to, loaded
-            // The player's walk ends at the dungeon's waypoint: its entrance asks for the act's records.
-            (EodUIManager.Get.GenerateUIUnit("DungeonEntrance") as EodUIDungeonEntrance).SendNetworkGetStageNormalAccomplishmentsInAct();
-            EodUIStageSelect select = null;
-            Assert.True(RunUntil(() => (select = Unit<EodUIStageSelect>("StageSelect")) != null && select.Visible));
+            var select = ThroughTheTownMap<EodUIStageSelect>(map => map.OnClickDungeon(), "StageSelect");
             Assert.Equal(eStatePosition.NormalStageWindow, EodStateManager.Get.GetNowState());
 
             select.OnClickStageItem(select.m_ObjActList[0].ActObject.GetComponent<EodUIStageAct>().actStageInfo[0]);
@@ -251,9 +247,8 @@ namespace Game.Tests
 
         // A revive with fewer gems than its price is refused before any request, with the window's message: the new player spent
         // 600 of the 1000 gems on two skill points in the skill window before the stage. The fallen player stops: the mission fail
-        // pop-up, whose close sends the fail result (the server records no clear), the fail effect, and the way back to the town.
-        // (The pop-up's task would reopen the stage select from the town's dungeon entrance, which the stage's player took away when
-        // it was destroyed; the town shows no entrance where the player stands.)
+        // pop-up, whose close sends the fail result (the server records no clear), the fail effect, and the way back to the town,
+        // where the pop-up's task reopens the stage select at the failed stage (through the town's dungeon entrance).
         [Fact]
         public void AFallenPlayerShortOfTheRevivesGemsGivesUpAndReturnsToTheTown()
         {
@@ -294,7 +289,9 @@ namespace Game.Tests
             Assert.Equal((sbyte)PelveBex.EvilOfDarkness.Define.Stage.eResult.Defeat, answer.resultType);
             Assert.Equal(0, answer.clearGrade);
             Assert.True(RunUntil(() => Unit<EodUIStageFailFX>("StageFailFX") != null && Unit<EodUIStageFailFX>("StageFailFX").Visible));
-            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
+            // Back in the town, the mission fail pop-up's task reopens the stage select at the failed stage, its information window open.
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.BaseStageInfoPopupState));
+            Assert.True(Unit<EodUIStageSelect>("StageSelect").Visible && Unit<EodUIStageInformationPopup>("StageInformationPopup").Visible);
             Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetNormalStage(1).clearGrade);
         }
 
