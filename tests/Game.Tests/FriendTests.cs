@@ -118,6 +118,14 @@ namespace Game.Tests
             Assert.Equal(new[] { "버서커", "Lv.1" }, new[] { view.labelClassType.text, view.labelCharacterLevel.text });
             var weapon = view.gridItemEquipSlot.GetComponentsInChildren<EodUIFriendViewEquipItemSlot>().Single(e => e.SlotEquipType == eEquipType.Weapon);
             Assert.Equal("0", weapon.labelEnhanceLevel.text); // the worn starting weapon
+            weapon.OnClickItem();
+            var item = Unit<EodUIFriendViewSelectItemInfo>("FriendViewSelectItemInfo");
+            Assert.True(item.Visible);
+            Assert.Equal(eStatePosition.FriendViewSelectItemInfo, EodStateManager.Get.GetNowState());
+            Assert.Equal("0 / " + EodGameDatascriptManager.Get.ItemTable.GetData(151101001).upgradeLimit, item.labelEnhanceLevel.text); // the Berserker's starting axe
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodStateManager.Get.OutState(); // the back key closes the item's information
+            Assert.False(item.Visible);
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             view.OnClickBack();
             Assert.True(RunUntil(() => Unit<EodUIFriendViewWindow>("FriendViewWindow") == null));
