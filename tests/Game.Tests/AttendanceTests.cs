@@ -10,7 +10,8 @@ namespace Game.Tests
     {
         // The lobby's attendance button reopens the book and the special attendance event the day's first entry showed: the book's
         // continuous attendance at day 1, its reward (the AttendanceReward row, claimed with GetAttendanceContinueReward at that
-        // entry) marked received and the next one shown; the event's first round (AttendanceEvent) received, its reward posted.
+        // entry) marked received and the next one shown, its rules opened over it and closed; the event's first round
+        // (AttendanceEvent) received, its reward posted.
         [Fact]
         public void TheContinuousAttendanceAndTheSpecialEventShowTheDaysRewardsReceived()
         {
@@ -29,6 +30,15 @@ namespace Game.Tests
             Assert.Equal(new[] { "1일", "1일 차 보상", "x500", "다음 보상: 2일 차", "x1,000" }, new[] { board.labelContinueAttendanceCount.text,
                 board.currentRewardIcon.labelRewardCount.text, board.currentRewardIcon.labelReawrdItemCount.text, board.nextRewardIcon.labelRewardCount.text, board.nextRewardIcon.labelReawrdItemCount.text });
             Assert.True(board.currentRewardCompleteImage.activeSelf);
+            book.OnClickRewardDesc(); // the rules of the rewards, over the book
+            var rules = Unit<EodUIAttendanceDescriptionPopup>("AttendanceDescriptionPopup");
+            Assert.True(rules.Visible);
+            Assert.Same(book.transform, rules.transform.parent);
+            Assert.Equal(eStatePosition.AttendanceDescriptionPopup, EodStateManager.Get.GetNowState());
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            rules.OnClickClose();
+            Assert.Null(Unit<EodUIAttendanceDescriptionPopup>("AttendanceDescriptionPopup"));
+            Assert.Equal(eStatePosition.AttendanceBookMode, EodStateManager.Get.GetNowState());
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             book.OnClickOK();
             Assert.Equal(eStatePosition.Lobby, EodStateManager.Get.GetNowState());

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using EodNet;
+using PelveBex.EvilOfDarkness.Data;
 using PelveBex.EvilOfDarkness.Protocol.Authentication;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using UnityEngine;
@@ -63,7 +64,12 @@ namespace Game.Tests
             Assert.True(RunUntil(() => EodRankServerManager.Get.m_nowPvPUpdateInfoData?.nick == me));
             var other = AnotherPlayer();
             var ranker = Ranker();
-            for (int i = 0; i < 2; i++) Sent(ranker, () => ranker.RqPvpRankUpdate(other.nickname, 0, 1, 0, (int)Result.Win, 0, new byte[0]));
+            // Its worn items, as a client sends them with its result (EodRankServerManager.SetPvPResulPlayerInfo).
+            var worn = new RankUserInvenItemData();
+            worn.ItemRack.AddRange(Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = other.authenticationNumber).playerCharacters[0].basicInfo.equippedItems.Select(i => new ItemInfo(i)));
+            byte[] inventory = EodNetworkManager.Get.Serialize(worn, false);
+            int berserker = EodGameDatascriptManager.Get.CharacterTable.GetDataByClass(PelveBex.EvilOfDarkness.Define.Character.eClass.Berserker).generalTypeCode;
+            for (int i = 0; i < 2; i++) Sent(ranker, () => ranker.RqPvpRankUpdate(other.nickname, berserker, 1, 0, (int)Result.Win, 0, inventory));
             ulong mine = MyAuthenticationNumber();
             Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = other.authenticationNumber; r.nickname = me; });
             ulong asking = Ask(Ev<GetRequestFriendsEvent>(GetRequestFriends.ProtocolCode), r => r.authenticationNumber = mine).requestFriends.Single().userId;
@@ -73,7 +79,7 @@ namespace Game.Tests
 
         // The lobby's ranking button opens the ranking window on its PvP tab: the player's record, rank and points from the
         // ranking server (a won fight, as the game-play scene sends it), the total tab listing the ranks with another player's
-        // two wins above, the friend tab only that player, a friend.
+        // two wins above, the friend tab only that player, a friend, whose character and weapon are viewed.
         [Fact]
         public void TheLobbysRankingWindowShowsThePvPRanks()
         {
@@ -99,10 +105,37 @@ namespace Game.Tests
             Assert.True(RunUntil(() => pvp.m_pvpRankingSlot.Count == 1 && Idle()));
             Assert.Equal(other.nickname, pvp.m_pvpRankingSlot[0].m_LabelCharacterName.text);
             Assert.Equal("20" + Text(21138), pvp.m_pvpRankingSlot[0].m_LabelLeaguePoint.text);
+
+            pvp.m_pvpRankingSlot[0].OnClickShowItem();
+            TheRankedPlayersWeaponViewed(other, eStatePosition.RankUserViewWindow);
+            Assert.True(window.Visible);
+        }
+
+        // The ranked player's view (asked of the ranking server by its nickname): its name and record, its worn weapon's slot opening
+        // the item's information; the back key closes both.
+        void TheRankedPlayersWeaponViewed(LoginUserByInput.Response other, eStatePosition state)
+        {
+            EodUIRankUserViewWindow view = null;
+            Assert.True(RunUntil(() => (view = Unit<EodUIRankUserViewWindow>("RankUserViewWindow")) != null && Idle()));
+            Assert.Equal(state, EodStateManager.Get.GetNowState());
+            Assert.Equal(other.nickname, view.m_labelPlayerNickname.text);
+            Assert.Equal(string.Format("{0} : {1}", Text(21310), string.Format(Text(21140), 2, 0)), view.m_labelTranscendenceGrade.text);
+            Assert.NotNull(view.entity); // the class's model
+            view.m_gridItemEquipSlot.GetComponentsInChildren<EodUIRankUserViewEquipItemSlot>().Single(s => s.SlotEquipType == eEquipType.Weapon).OnClickItem();
+            var item = Unit<EodUIRankUserViewSelectItemInfo>("RankUserViewSelectItemInfo");
+            Assert.True(item.Visible);
+            Assert.Equal("0 / " + EodGameDatascriptManager.Get.ItemTable.GetData(151101001).upgradeLimit, item.labelEnhanceLevel.text); // the Berserker's starting axe
+            for (int i = 0; i < 2; i++)
+            {
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                EodStateManager.Get.OutState();
+            }
+            Assert.Null(Unit<EodUIRankUserViewWindow>("RankUserViewWindow"));
         }
 
         // The PvP window (the lobby's PvP waypoint, the other player matched): its total tab has the player's record and the
-        // ranking server's ranks, the friend's two wins above the player's one; its friend tab that friend alone.
+        // ranking server's ranks, the friend's two wins above the player's one; its friend tab that friend alone, whose character
+        // and weapon are viewed.
         [Fact]
         public void ThePvPWindowShowsTheRanksOfAllAndOfFriends()
         {
@@ -123,6 +156,10 @@ namespace Game.Tests
             Assert.True(RunUntil(() => pvp.m_RankSlotList.Count == 1 && Idle()));
             Assert.Equal(other.nickname, pvp.m_RankSlotList[0].m_LabelCharacterName.text);
             Assert.Equal("20" + Text(21138), pvp.m_RankSlotList[0].m_LabelLeaguePoint.text);
+
+            pvp.m_RankSlotList[0].OnClickShowEquipeItem();
+            TheRankedPlayersWeaponViewed(other, eStatePosition.PvPRankingUserViewWindow);
+            Assert.True(pvp.Visible);
         }
 
         // The ranking window's transcendence tab: its total ranking of the player's class has the player's clear alone (step 1
