@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
+using PelveBex.EvilOfDarkness.Protocol.Authentication;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using Xunit;
@@ -18,18 +19,8 @@ namespace Game.Tests
         {
             IntoTheLobby();
             ulong mine = MyAuthenticationNumber();
-            var login = AnotherPlayer();
-            ulong other = login.authenticationNumber;
-            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = other; r.nickname = EodDataManager.Get.Nickname; });
-            ulong otherUser = Ask(Ev<GetRequestFriendsEvent>(GetRequestFriends.ProtocolCode), r => r.authenticationNumber = mine).requestFriends.Single().userId;
-            Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { r.authenticationNumber = mine; r.friendUserId = otherUser; });
-            ulong myUser = Ask(Ev<GetFriendsEvent>(GetFriends.ProtocolCode), r => r.authenticationNumber = other).friends.Single().friendUserId;
-            Ask(Ev<SendTrophyEvent>(SendTrophy.ProtocolCode), r => { r.authenticationNumber = other; r.friendUserId = myUser; });
-
-            Unit<EodUILobby>("Lobby").OnClickMailBox();
-            var box = Unit<EodUIMailBox>("MailBox");
-            Assert.True(RunUntil(() => box.gameObject.activeSelf));
-            box.toggleTrophyItemTab.value = true; // the trophy tab
+            var login = AFriendsTrophy();
+            var box = TheMailBoxsTrophyTab();
             var slot = box.uiTable.GetComponentsInChildren<EodUIMailBoxItem>(true).Single(s => s.gameObject.activeSelf); // the tab's posts shown
             Assert.Equal(login.nickname, slot.labelSenderName.text);
             Assert.Equal("1 / 100", box.labelStorageCount.text);
@@ -52,6 +43,76 @@ namespace Game.Tests
             Assert.Equal(held + 1, character.FindWorthes(trophy).Count);
             Assert.True(slot == null); // destroyed
             Assert.Equal("0 / 100", box.labelStorageCount.text);
+        }
+
+        // Another player, made a friend, sends the player a trophy (a post in the player's box, as the friend window sends it).
+        LoginUserByInput.Response AFriendsTrophy()
+        {
+            ulong mine = MyAuthenticationNumber();
+            var login = AnotherPlayer();
+            ulong other = login.authenticationNumber;
+            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { r.authenticationNumber = other; r.nickname = EodDataManager.Get.Nickname; });
+            ulong otherUser = Ask(Ev<GetRequestFriendsEvent>(GetRequestFriends.ProtocolCode), r => r.authenticationNumber = mine).requestFriends.Single().userId;
+            Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { r.authenticationNumber = mine; r.friendUserId = otherUser; });
+            ulong myUser = Ask(Ev<GetFriendsEvent>(GetFriends.ProtocolCode), r => r.authenticationNumber = other).friends.Single().friendUserId;
+            Ask(Ev<SendTrophyEvent>(SendTrophy.ProtocolCode), r => { r.authenticationNumber = other; r.friendUserId = myUser; });
+            return login;
+        }
+
+        EodUIMailBox TheMailBoxsTrophyTab()
+        {
+            Unit<EodUILobby>("Lobby").OnClickMailBox();
+            var box = Unit<EodUIMailBox>("MailBox");
+            Assert.True(RunUntil(() => box.gameObject.activeSelf));
+            box.toggleTrophyItemTab.value = true; // the trophy tab
+            return box;
+        }
+
+        // A player whose inventory has no free slot (the InvenExtend row's 50, filled with axes made on the developer's path, the
+        // lobby's item panel) receives a friend's trophy, a new stack: the receive-all button checks the free slots first, and the
+        // overflow pop-up tells the player so; nothing is asked of the server and the post stays; its OK closes it.
+        [Fact]
+        public void ATrophyIsNotReceivedIntoAFullInventory()
+        {
+            entered = -1; // a new player, left to no other test with its full inventory
+            try
+            {
+                IntoTheLobby();
+                var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
+                var panel = Unit<EodUILobby>("Lobby").GetComponentInChildren<EodUICheatItemCreate>(true);
+                panel.OnClickCheatWindow();
+                var weapons = panel.transform.Find("TabWeapon").GetComponent<UIToggle>();
+                weapons.value = true;
+                panel.OnToggleWeapon(weapons);
+                panel.uiTable.GetComponentsInChildren<EodUICheatItemSlot>().First(s => s.labelItemName.text == "강철 도끼").OnClickItem();
+                panel.OnClickGradeSlider();
+                panel.OnClickEnhaceSlider();
+                while (character.GetInventoryResidual() > 0)
+                {
+                    int items = character.ItemRack.Count;
+                    panel.OnClickItemCreate();
+                    Assert.True(RunUntil(() => character.ItemRack.Count > items && !EodStateManager.Get.Delay));
+                    Unit<EodUIItemAutoEquipmentPopup>("ItemAutoEquipmentPopup")?.OnClickClose();
+                }
+                panel.OnClickClose();
+                AFriendsTrophy();
+                var box = TheMailBoxsTrophyTab();
+                var receive = Ev<ReceiveAllPostEvent>(ReceiveAllPost.ProtocolCode);
+                receive.OnTransfer = null; // a request sent sets its handler
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                box.OnClickReceiveAllPost();
+
+                var popup = Unit<EodUIInvenOverflowPopup>("InvenOverflowPopup");
+                Assert.True(popup.Visible);
+                Assert.Equal(eStatePosition.InvenOverflowPopup, EodStateManager.Get.GetNowState());
+                Assert.Equal(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(230), popup.labelContent.text);
+                Assert.Null(receive.OnTransfer);
+                Assert.Contains(Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => r.authenticationNumber = MyAuthenticationNumber()).posts, p => p.itemCode == 160009001);
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                popup.OnClick();
+                Assert.Equal(eStatePosition.MailBoxMode, EodStateManager.Get.GetNowState());
+            }
+            finally { entered = -1; }
         }
     }
 }
