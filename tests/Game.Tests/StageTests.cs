@@ -234,7 +234,9 @@ namespace Game.Tests
         // tier (3 stars: five sweep tickets, the ActClearGradeReward row) claimed from its panel, which then shows the next tier; the
         // information window's repetition reward (the ActRewardInfo row: 50 gems once the act is run once), which then counts towards
         // the gold reward; the server gives both. Then the stage is swept from that window: X1 takes a sweep ticket and an admission
-        // and gives a run's rewards at once in the reward pop-up (each run's five more tickets); X5 five of each.
+        // and gives a run's rewards at once in the reward pop-up (each run's five more tickets); X5 five of each. Before X1 the player
+        // is raised to level 48 with 96 of its 100 experience (the lobby's cheat window: its character panel), so X1's 10 take it
+        // to 49; before X5 to 60 of 49's 100, so X5's 50 take it to 50, the top, which the congratulation pop-up tells.
         [Fact]
         public void ATopGradeStagesActRewardsAreClaimedAndItIsSweptWithTickets()
         {
@@ -283,6 +285,7 @@ namespace Game.Tests
             var sweep = Ev<ClearStageImmediatelyNormalEvent>(eProtocolCode.ClearStageImmediatelyNormal);
             foreach (int times in new[] { 1, 5 })
             {
+                if (times == 1) LevelAndExperience(48, 0.96f); else LevelAndExperience(49, 0.6f);
                 ClearStageImmediatelyNormal.Response swept = null;
                 if (times == 1) popup.OnClickImmediatelyClearX1(); else popup.OnClickImmediatelyClearX5();
                 var sweeps = sweep.OnComplete;
@@ -298,9 +301,40 @@ namespace Game.Tests
                 Assert.True(rewards.Visible);
                 Assert.True(RunUntil(() => rewards.m_UItable.transform.childCount == times + 1)); // a slot a run, then the sum
                 Assert.True(RunUntil(() => !EodStateManager.Get.OutStateStop && !EodStateManager.Get.Delay), "the sum's count-up ends");
+                Assert.Equal(times == 5, EodUIManager.Get.GetVisible("CongratulationLeveUp"));
+                Assert.Equal(times == 5 ? 50 : 49, (int)character.Level);
                 rewards.OnClickClose();
                 Assert.True(RunUntil(() => Unit<EodUIImmediatelyClearRewardPopup>("ImmediatelyClearRewardPopup") == null), "closed");
             }
+            var congratulation = Unit<EodUICongratulationLeveUp>("CongratulationLeveUp");
+            Assert.Equal(50, congratulation.m_characterLevel);
+            congratulation.OnFinishTweenAlpha(); // its fade in ends: the talk
+            Assert.Equal(string.Format(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(365), character.Name, 50, character.Name), congratulation.m_labelLorvitorTalk.text);
+            congratulation.OnClickClose();
+            Assert.Null(Unit<EodUICongratulationLeveUp>("CongratulationLeveUp"));
+        }
+
+        // The lobby's cheat window, its character panel: the level slider moved to the level and applied (unless the character has it),
+        // then the experience slider to the share of the level's experience and applied.
+        void LevelAndExperience(int level, float share)
+        {
+            var cheat = Unit<EodUILobby>("Lobby").GetComponentInChildren<EodUICheatItemCreate>(true);
+            cheat.OnClickCheatWindow();
+            var panel = cheat.GetComponentInChildren<EodUICheatCharacter>(true);
+            var me = EodDataManager.Get.GetCharacterInfo();
+            if (me.Level != level)
+            {
+                panel.characterLevelSlider.value = (level - 1) / 49f;
+                panel.OnSliderCharacterLevel();
+                panel.OnClickCharacterLevelApply();
+                Assert.True(RunUntil(() => me.Level == level));
+            }
+            long experience = me.Experience;
+            panel.experienceSlider.value = share;
+            panel.OnSliderExperience();
+            panel.OnClickExperienceApply();
+            Assert.True(RunUntil(() => me.Experience > experience));
+            cheat.OnClickClose();
         }
 
         // A new player's star reward pressed with none of the 3 stars its first tier needs: the server refuses it, the panel shows its
