@@ -48,7 +48,7 @@ namespace Game.Tests
         // The fight button opens the match window, whose count-down enters the arena: the game-play scene in the PvP mode, the
         // player against the matched player's character (the trigger's red spawn), both fighting on their own; the player holds
         // the attack button and strikes first. The opponent falls: the game server counts the win, the ranking server its 10
-        // points, and the PvP result window shows the record.
+        // points, and the PvP result window shows the record; its stay button the PvP window in the arena, under the goods bar.
         [Fact]
         public void ThePlayerFightsTheMatchedPlayerInTheArena()
         {
@@ -77,6 +77,22 @@ namespace Game.Tests
             finally { Time.captureFramerate = 0; }
             ulong mine = Mine(), id = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
             Assert.Equal(9, Ask(Ev<MatchStageArenaAsyncEvent>(MatchStageArenaAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; }).remainPlayCount);
+
+            // The result window's stay button: the PvP window again in the arena (the next match asked), the goods bar over it; the
+            // back key returns to the result, the bar hidden.
+            var shown = Unit<EodUIPvPClearResult>("PvPClearResult");
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay && !EodStateManager.Get.OutStateStop));
+            shown.OnClickStageSelect();
+            Assert.True(RunUntil(() => EodUIManager.Get.GetVisible("PvP") && Idle()));
+            var goods = Unit<EodUIDisplayWorthes>("DisplayWorthes");
+            Assert.True(goods.Visible);
+            Assert.Equal(Gems(), goods.labelGameCashMoney.Value);
+            Assert.Equal(eStatePosition.PvP, EodStateManager.Get.GetNowState());
+            Assert.IsType<EodSceneGamePlay>(EodSceneManager.Get.CurrentScene);
+            EodStateManager.Get.OutState();
+            Assert.Equal(eStatePosition.InGamePlay, EodStateManager.Get.GetNowState());
+            Assert.True(shown.Visible);
+            Assert.False(goods.Visible);
         }
 
         // The day's ten fights spent (entries through the client's network event): the PvP window's reset button asks for the
