@@ -463,5 +463,43 @@ namespace Game.Tests
             Assert.True(RunUntil(() => monster.GetCombateAblility().Life < monster.GetCombateAblility().LifeMax));
             entered = -1;
         }
+
+        // The first stage's information window's continuous battle: the stage starts with the run counter over it (its auto
+        // buttons hidden); the player clears it, the result's three-second count leads into the next run (entered again, one
+        // more admission), counted; the counter's stop button asks, the player agrees, is told the run under way finishes by hand,
+        // and the counter goes, the auto buttons back.
+        [Fact]
+        public void TheContinuousBattleRunsTheStageAgainUntilStopped()
+        {
+            IntoTheLobby();
+            int admission = PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == EodDataManager.Get.SelectedCharacter.CharacterID).worthCore.admission;
+            var popup = TheFirstStagesInformation();
+            popup.OnClickContinuousBattle();
+            EodUIContinuousBattle counter = null;
+            Assert.True(RunUntil(() => (counter = Unit<EodUIContinuousBattle>("ContinuousBattle")) != null && counter.Visible));
+            Assert.Equal("1회 진행중", counter.labelBattleCount.text);
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            Assert.False(buttons.m_AutoButtons.activeSelf);
+            var play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay;
+            WalkIntoTheTrigger(play);
+            Fight();
+            Assert.True(RunUntil(() => EodContinuousBattleManager.Get.currentState == EodContinuousBattleManager.eContinuousBattleState.BattleResult));
+            Assert.True(Unit<EodUIStageClearResult>("StageClearResult").Visible);
+            Assert.True(RunUntil(() => counter.labelNextBattleCount.gameObject.activeSelf));
+            Assert.Equal("3", counter.labelNextBattleCount.text); // the count to the next run
+            Assert.True(RunUntil(() => EodContinuousBattleManager.Get.currentState == EodContinuousBattleManager.eContinuousBattleState.BattleStart
+                && (counter = Unit<EodUIContinuousBattle>("ContinuousBattle")) != null && counter.Visible));
+            Assert.Equal("2회 진행중", counter.labelBattleCount.text);
+            Assert.Equal(admission - 2, PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == EodDataManager.Get.SelectedCharacter.CharacterID).worthCore.admission);
+
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay && !EodStateManager.Get.StopState));
+            counter.OnClickBattlePause();
+            Answer(); // stop? OK
+            Assert.Equal(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(276), EodUISystemMessage.Get.messageLabel.text);
+            Answer();
+            Assert.False(EodContinuousBattleManager.Get.IsContinuousBattle);
+            Assert.Null(Unit<EodUIContinuousBattle>("ContinuousBattle"));
+            Assert.True(Unit<EodUIGameButtons>("GameButtons").m_AutoButtons.activeSelf);
+        }
     }
 }
