@@ -662,5 +662,40 @@ namespace Game.Tests
             Assert.Equal("보석이(가) 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
             Assert.True(EodEntityManager.Get.MyEntity.IsDead);
         }
+
+        // The transcendence window's continuous battle: its pop-up offers the stored or the worn guardian stones for the runs' upgrades;
+        // worn ones, with none worn, are refused with its message and the stored ones stay chosen. Its start takes the grade's rift
+        // stone and runs the transcendence with the run counter over it; the counter's stop button, agreed, ends the runs.
+        [Fact]
+        public void TheTranscendencesContinuousBattleStartsAndStops()
+        {
+            ANewPlayerOfLevel(25);
+            MadeGoods("균열의 돌", 1);
+            TheTranscendenceWindow().OnClickContinuousBattle();
+            var popup = Unit<EodUITranscendenceContinuousBattle>("TranscendenceContinuousBattle");
+            Assert.True(popup.Visible);
+            Assert.Equal(eStatePosition.TranscendenceContinuousBattle, EodStateManager.Get.GetNowState());
+            Assert.True(popup.toggleHoldGuardianStone.value);
+            popup.toggleEquippedGuardianStone.value = true;
+            popup.OnToggleEquippedGuardianStone();
+            Assert.Equal(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(394), EodUISystemMessage.Get.messageLabel.text);
+            Answer();
+            Assert.True(popup.toggleHoldGuardianStone.value);
+            Assert.False(popup.toggleEquippedGuardianStone.value);
+
+            popup.OnClickGameStart();
+            TheStageStarts();
+            EodUIContinuousBattle counter = null;
+            Assert.True(RunUntil(() => (counter = Unit<EodUIContinuousBattle>("ContinuousBattle")) != null && counter.Visible));
+            Assert.Equal("1회 진행중", counter.labelBattleCount.text);
+            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendence, EodSceneManager.Get.m_eInGameMode);
+            Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay && !EodStateManager.Get.StopState));
+            counter.OnClickBattlePause();
+            Answer();
+            Answer(); // the run under way goes on by hand
+            Assert.False(EodContinuousBattleManager.Get.IsContinuousBattle);
+            Assert.Null(Unit<EodUIContinuousBattle>("ContinuousBattle"));
+        }
     }
 }
