@@ -148,8 +148,7 @@ public enum eEquipType : int
 	DefenseRuneStone,
 	DiaMail,
 	EQIUP_OCCUPATION_STONE,
-	EQUIP_TRANSCENDENCE_STONE,
-	EquipHp = EQUIP_TRANSCENDENCE_STONE + 2, // the value it had after EquipAv, now a name of GuildCoin below
+	EquipHp = EQIUP_OCCUPATION_STONE + 3, // the value it had after EquipAv, now a name of GuildCoin below
 	EquipNa,
 	EquipSd,
 	EvolutionStone,
@@ -339,6 +338,7 @@ public enum eEquipType : int
 	RIFT_STONE = RiftKeystone,
 	RiftStone = RiftKeystone,
 	rift = RiftKeystone, // the rift stones the party's entry takes (EodUITranscendenceMatching), as the transcendence window's alone
+	EQUIP_TRANSCENDENCE_STONE = RiftKeystone, // the transcendence's entry cost the invited player's consent counts (EodUIMatchingConsent: too few, text 228)
 	GUARDIAN_STONE = GuardianStone,
 	guardianStone = GuardianStone,
 	E10_GUARDIAN_STONE = GuardianStone,

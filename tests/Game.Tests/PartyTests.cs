@@ -26,7 +26,9 @@ namespace Game.Tests
         {
             public volatile bool Listed, Complete, Started, Left;
             public string Master;
+            public volatile RP_SC_INVITE_PARTY_CREATE Created;
             public readonly List<RP_SC_PARTY_PLAY_DATA> Data = new List<RP_SC_PARTY_PLAY_DATA>();
+            public override void vfInvitePartyCreate(RP_SC_INVITE_PARTY_CREATE rp) { Created = rp; }
             public override void vfPartyServerList(RP_SC_PARTY_SERVER_LIST rp) { Listed = true; }
             public override void vfPartyJoin(RP_SC_PARTY_JOIN rp) { Master = rp.mRoomMaster; }
             public override void vfPartyComplete(RP_SC_PARTY_COMPLETE rp) { Complete = true; }
@@ -336,6 +338,45 @@ namespace Game.Tests
                 Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && other.Left));
             }
             finally { other.End(); }
+        }
+
+        // The other way round: the player's friend (in the lobby's chat channel) makes an invitation party of the transcendence's
+        // first step and invites the player through the chat server; the player's lobby shows the invitation's consent pop-up with
+        // the friend's name and its count-down, and the player's consent (level 25, a rift stone held) joins the party with its
+        // number and key: the matching window, the friend its leader.
+        [Fact]
+        public void TheInvitedPlayerConsentsAndJoinsTheFriendsParty()
+        {
+            entered = -1;
+            IntoTheLobby();
+            var chat = EodChatServerManager.Get;
+            Time.captureFramerate = 10; // the lobby joins its channel once the chat ping has gone 10 s unanswered
+            try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
+            OfLevel25();
+            MadeRiftStones(1);
+            LoginUserByInput.Response friend;
+            var friendsChat = AFriendInTheChannel(out friend);
+            string ip = EodPartyClientManager.Get.PartyServerIP;
+            int port = EodPartyClientManager.Get.PartyServerPort;
+            var friendsParty = PartyClient(friend.nickname, ip, port);
+            try
+            {
+                Assert.True(friendsParty.RqInvitePartyCreate(ip, port, 1));
+                Assert.True(RunUntil(() => friendsParty.Created != null));
+                friendsChat.RqPartyInvite(ip, port, friendsParty.Created.mPartyNo, 1, friendsParty.Created.mAuthKey, friend.nickname, EodDataManager.Get.Nickname, 0);
+                EodUIMatchingConsent consent = null;
+                Assert.True(RunUntil(() => (consent = Unit<EodUIMatchingConsent>("MatchingConsent")) != null && consent.Visible));
+                Assert.Equal(friend.nickname, consent.m_strInviteUserName);
+                Assert.Equal(eMatchingDungeonType.eTranscendentMatching, consent.m_matchingDungeonType);
+                Assert.True(consent.m_checkCountDown);
+
+                consent.OnClickConsent();
+                Assert.True(RunUntil(() => Unit<EodUITranscendenceMatching>("TranscendenceMatching") != null && friendsParty.Complete));
+                Assert.Null(Unit<EodUIMatchingConsent>("MatchingConsent"));
+                Assert.Equal(eStatePosition.TranscendenceMatching, EodStateManager.Get.GetNowState());
+                Assert.Equal(friend.nickname, EodPartyClientManager.Get.PartyMastName);
+            }
+            finally { friendsParty.End(); friendsChat.End(); }
         }
     }
 }
