@@ -135,6 +135,17 @@ namespace GameServer
                         Program.Log("chat", nick + " invites " + (invited.Length > 0 ? invited : "channel " + user.Channel) + " to party " + no + " (" + to.Count + " reached)");
                         break;
                     }
+                case P.RQ_OCCUPATION_INVITE:
+                    {
+                        // An occupation room's invitation, as the party's: to the player named, or with no name to the inviter's channel.
+                        string ip = p.readString();
+                        int occupationPort = p.readInt(), team = p.readInt(), type = p.readInt();
+                        string nick = p.readString(), invited = p.readString();
+                        var to = invited.Length > 0 ? users.Where(u => u.Nick == invited && u != user).ToList() : Others(user).ToList();
+                        foreach (var u in to) Send(u, P.SC_OCCUPATION_INVITE, w => w.write(0).write(ip).write(occupationPort).write(team).write(type).write(nick).write(invited));
+                        Program.Log("chat", nick + " invites " + (invited.Length > 0 ? invited : "channel " + user.Channel) + " to occupation team " + team + " (" + to.Count + " reached)");
+                        break;
+                    }
                 default:
                     Program.Log("chat", "message " + id + " not served");
                     break;

@@ -212,7 +212,9 @@ namespace Game.Tests
         sealed class OtherChat : TcpEodChatClient
         {
             public volatile RP_SC_PARTY_INVITE Invite;
+            public volatile RP_SC_OCCUPATION_INVITE OccupationInvite;
             public override void vfPartyInvite(RP_SC_PARTY_INVITE rp) { Invite = rp; }
+            public override void vfOccupationInvite(RP_SC_OCCUPATION_INVITE rp) { OccupationInvite = rp; }
         }
 
         // The transcendence window's party matching makes the player the leader of a party by invitation; the partner's slot
@@ -377,6 +379,63 @@ namespace Game.Tests
                 Assert.Equal(friend.nickname, EodPartyClientManager.Get.PartyMastName);
             }
             finally { friendsParty.End(); friendsChat.End(); }
+        }
+
+        // The occupation war's room (the lobby's challenge window, its occupation war): the room's empty slot offers an invitation;
+        // its pop-up lists the player's friend (another player in the lobby's chat channel), the friend picked and invited, the
+        // invitation reaches that player through the chat server with the room's team, whose occupation client joins it.
+        [Fact]
+        public void TheOccupationRoomsLeaderInvitesAFriendWhoJoins()
+        {
+            entered = -1;
+            IntoTheLobby();
+            var chat = EodChatServerManager.Get;
+            Time.captureFramerate = 10; // the lobby joins its channel once the chat ping has gone 10 s unanswered
+            try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
+            LoginUserByInput.Response friend;
+            var friendsChat = AFriendInTheChannel(out friend);
+            RunUntil(() => false, 10); // its channel joined
+            friendsChat.RqSetUserState(UserState.Lobby); // as its lobby says it
+            EodNet.EodOccupationClient friendsOccupation = null;
+            try
+            {
+                EodStateManager.Get.InState(eStatePosition.ChallengeWindow);
+                EodUIManager.Get.SetVisible("ChallengeWindow", true); // what the challenge waypoint does
+                Unit<EodUIChallengeWindow>("ChallengeWindow").OnClickOccupation();
+                EodUIOccupationWarWindow war = null;
+                Assert.True(RunUntil(() => (war = Unit<EodUIOccupationWarWindow>("OccupationWarWindow")) != null && !war.m_checkSendRankSerOccupationRecord && EodOccupationManager.Get.PingPlay));
+                war.OnClickMakeRoom();
+                EodUIOccupationBattleMatching room = null;
+                Assert.True(RunUntil(() => (room = Unit<EodUIOccupationBattleMatching>("OccupationBattleMatching")) != null && EodOccupationManager.Get.MyCreateRoom));
+
+                room.m_listOccupationCharacterInfo[1].OnClickInvateUser();
+                var popup = Unit<EodUIOccupationPartyInvitePopup>("OccupationPartyInvitePopup");
+                Assert.True(popup.Visible);
+                Assert.Equal(eStatePosition.OccupationPartyInvitePopup, EodStateManager.Get.GetNowState());
+                popup.m_FriendTab.value = true;
+                popup.OnToggleFriendTab();
+                EodUIOccupationInviteUserSlot slot = null;
+                Assert.True(RunUntil(() => (slot = popup.GetComponentsInChildren<EodUIOccupationInviteUserSlot>().SingleOrDefault(s => s.m_strNickName == friend.nickname)) != null && slot.m_userState == 2));
+                slot.OnClickUserSelect();
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                popup.OnClickSelectUserInvite();
+                Assert.True(RunUntil(() => friendsChat.OccupationInvite != null));
+                Assert.Equal(eStatePosition.OccupationBattleMatching, EodStateManager.Get.GetNowState());
+
+                var invite = friendsChat.OccupationInvite;
+                Assert.Equal(EodDataManager.Get.Nickname, invite.mNick);
+                Assert.Equal(2, invite.mType); // the 2 against 2 war
+                friendsOccupation = new EodNet.EodOccupationClient();
+                var data = new COccupationUserData { strName = friend.nickname, CharacterGeneralTypeCode = EodDataManager.Get.SelectedCharacter.GeneralTypeCode };
+                friendsOccupation.SetUserInfo("127.0.0.1", 0, 0, friend.nickname, PelveBex.EvilOfDarkness.Compress.LZ4Compressor.Compress(EodNetworkManager.Get.Serialize(JsonUtility.ToJson(data))));
+                Assert.True(friendsOccupation.Begin(invite.mOccupationServerIP, invite.mOccupationServerPort)); // the server list asked, then the server listed
+                friendsOccupation.RqOccupationServerList();
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => friendsOccupation.mOccupationServerList.Count > 0 && friendsOccupation.mSocket == null, 5000));
+                Assert.True(friendsOccupation.Begin(invite.mOccupationServerIP, invite.mOccupationServerPort));
+                friendsOccupation.RqOccupationTeamJoin(invite.mTeamNo, invite.mType);
+                Assert.True(RunUntil(() => EodOccupationManager.Get.GetMyTeamCount() == 2));
+            }
+            finally { friendsOccupation?.End(); friendsChat.End(); }
         }
     }
 }
