@@ -51,12 +51,23 @@ namespace Game.Tests
                 p => p.textKey == PostDefine.AttendanceRewardTextKey && p.itemCode == 160001001 && p.amount == 1000);
         }
 
-        // The lobby's guidebook: its category of the GuideMainData table, chosen, shows its first GuideSubData entry.
+        // The lobby's guidebook: a new player's first opening shows its tooltip (the TooltipTutorialData row of the guidebook's
+        // state), tapped away; its category of the GuideMainData table, chosen, shows its first GuideSubData entry. Opened again,
+        // the tooltip, once seen, stays away.
         [Fact]
         public void TheGuidebookShowsACategorysFirstGuide()
         {
+            entered = -1; // a new player, no tooltip seen
             IntoTheLobby();
             Unit<EodUILobby>("Lobby").OnClickGuidebook();
+            var tooltip = Unit<EodUIToolTip>("ToolTip");
+            Assert.True(tooltip.Visible);
+            Assert.Equal(eStatePosition.ToolTip, EodStateManager.Get.GetNowState());
+            Assert.Equal(eStatePosition.Guidebook, tooltip.statePosition);
+            Assert.Equal(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(17001), tooltip.labelToolTip.text);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            tooltip.OnClickTooltip(); // its one step read
+            Assert.False(tooltip.Visible);
             var guidebook = Unit<EodUIGuidebook>("Guidebook");
             Assert.Equal(eStatePosition.Guidebook, EodStateManager.Get.GetNowState());
             var category = guidebook.GetComponentsInChildren<EodUIGuideMainCatagorySlot>().Single();
@@ -67,6 +78,10 @@ namespace Game.Tests
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             guidebook.OnClickClose();
             Assert.Equal(eStatePosition.Lobby, EodStateManager.Get.GetNowState());
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            Unit<EodUILobby>("Lobby").OnClickGuidebook();
+            Assert.Equal(eStatePosition.Guidebook, EodStateManager.Get.GetNowState());
+            Assert.False(tooltip.Visible);
         }
     }
 }
