@@ -59,6 +59,8 @@ namespace Game.Tests
             var shop = Unit<EodUIGoodsShop>("GoodsShop");
             Assert.True(RunUntil(() => shop.IsGetShopBuyCountsComplete));
             Assert.Contains("LiveOps.showPopUp(ShopScreen)", IgaworksUnityPluginAOS.Calls);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            Unit<EodUIGoodsShopEventPackage>("GoodsShopEventPackage").OnClickClose(); // the package tab's event pop-up closed
 
             var item = shop.groupList[(int)EodUIGoodsShop.eGoodsType.Gem].GetComponentInChildren<EodUIGoodsShopItem>();
             EventDelegate.Execute(item.buttonPurchase.onClick);

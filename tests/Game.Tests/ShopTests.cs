@@ -81,6 +81,8 @@ namespace Game.Tests
         {
             IntoTheLobby();
             var gems = Slots(Unit<EodUILobby>("Lobby").OnClickGoodsShop, EodUIGoodsShop.eGoodsType.Package, EodUIGoodsShop.eGoodsType.Equipment)[2];
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            Unit<EodUIGoodsShopEventPackage>("GoodsShopEventPackage").OnClickClose(); // the package tab's event pop-up closed
             int held = EodDataManager.Get.GameCashMoney;
             Assert.True(held < 3000);
             var draw = EodNetworkManager.Get.GetEventHandlerTest<BuyGachaEvent>(eProtocolCode.BuyGacha);
@@ -110,8 +112,9 @@ namespace Game.Tests
             RunUntil(() => false, 2);
         }
 
-        // The packages are sold through the store: the shop's package tab and the lobby's limited, level-up and premium package
-        // windows each send their product to the store, which declines it; nothing is asked of the game server, nothing given.
+        // The packages are sold through the store: the shop's package tab, its event package pop-up and the lobby's limited,
+        // level-up and premium package windows each send their product to the store, which declines it; nothing is asked of the
+        // game server, nothing given.
         [Fact]
         public void PackagesOfTheShopAndOfTheLobbysWindowsAreDeclinedByTheStore()
         {
@@ -120,9 +123,17 @@ namespace Game.Tests
             int gems = EodDataManager.Get.GameCashMoney;
             BuyPackageEvent package = Ev<BuyPackageEvent>(eProtocolCode.BuyPackage); BuyGemEvent gem = Ev<BuyGemEvent>(eProtocolCode.BuyGem);
             BuyLevelupPackageEvent levelupPackage = Ev<BuyLevelupPackageEvent>(eProtocolCode.BuyLevelupPackage); BuyPremiumPackageEvent premium = Ev<BuyPremiumPackageEvent>(eProtocolCode.BuyPremiumPackage);
-            package.OnTransfer = null; gem.OnTransfer = null; levelupPackage.OnTransfer = null; premium.OnTransfer = null; // a request sent sets its handler
+            BuyEventPackageEvent eventPackage = Ev<BuyEventPackageEvent>(eProtocolCode.BuyEventPackage);
+            package.OnTransfer = null; gem.OnTransfer = null; levelupPackage.OnTransfer = null; premium.OnTransfer = null; eventPackage.OnTransfer = null; // a request sent sets its handler
 
-            DeclinedByTheStore(Slots(lobby.OnClickGoodsShop, EodUIGoodsShop.eGoodsType.Package, EodUIGoodsShop.eGoodsType.Package)[0].OnClickPurchasePackage, "package_1");
+            var packages = Slots(lobby.OnClickGoodsShop, EodUIGoodsShop.eGoodsType.Package, EodUIGoodsShop.eGoodsType.Package);
+            var events = Unit<EodUIGoodsShopEventPackage>("GoodsShopEventPackage"); // the package tab's event pop-up, the ShopEventPackage rows
+            Assert.Equal(eStatePosition.GoodsShopEventPackage, EodStateManager.Get.GetNowState());
+            var eventSlot = events.tableGoods.GetComponentsInChildren<EodUIGoodsShopEventPackageItem>().Single();
+            Assert.Equal("1,100", eventSlot.labelGoodsPrice.text);
+            DeclinedByTheStore(eventSlot.OnClickPurchaseGoods, "event_1");
+            Assert.Equal(eStatePosition.GoodsShop, EodStateManager.Get.GetNowState());
+            DeclinedByTheStore(packages[0].OnClickPurchasePackage, "package_1");
             Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.Lobby));
             lobby.OnClickLimitedPackage();
             DeclinedByTheStore(Unit<EodUIGoodsShopLimitedPackage>("GoodsShopLimitedPackage").OnClickPurchase, "gem_100");
@@ -134,7 +145,7 @@ namespace Game.Tests
             DeclinedByTheStore(Unit<EodUIGoodsShopPremiumPackage>("GoodsShopPremiumPackage").OnClickPurchase, "premium_1");
 
             Assert.Equal(eStatePosition.Lobby, EodStateManager.Get.GetNowState());
-            Assert.True(package.OnTransfer == null && gem.OnTransfer == null && levelupPackage.OnTransfer == null && premium.OnTransfer == null);
+            Assert.True(package.OnTransfer == null && gem.OnTransfer == null && levelupPackage.OnTransfer == null && premium.OnTransfer == null && eventPackage.OnTransfer == null);
             Assert.Equal(gems, EodDataManager.Get.GameCashMoney);
             Assert.Equal(gems, PlayerData().player.moneyGameCash);
         }
@@ -146,6 +157,8 @@ namespace Game.Tests
         {
             IntoTheLobby();
             var slot = Slots(Unit<EodUILobby>("Lobby").OnClickGoodsShop, EodUIGoodsShop.eGoodsType.Package, EodUIGoodsShop.eGoodsType.GuildCoin).Single();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            Unit<EodUIGoodsShopEventPackage>("GoodsShopEventPackage").OnClickClose(); // the package tab's event pop-up closed
             Assert.Equal(new[] { "열쇠 10개", "100" }, new[] { slot.labelGoodsName.text, slot.labelGoodsPrice.text });
             Assert.Equal(0, Character.GetWorthesItemCount(eEquipType.GuildCoin));
             var purchase = Ev<PurchaseAtGuildShopEvent>(eProtocolCode.PurchaseAtGuildShop);
