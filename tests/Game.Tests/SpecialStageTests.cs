@@ -418,9 +418,9 @@ namespace Game.Tests
         // The transcendence waypoint's entrance opens the transcendence window (its record asked of the server), its grades listed
         // from the table; playing alone takes the grade's rift stone (made on the developer's path), and the game-play scene runs
         // the transcendence. Fought to its result: the trigger's monster killed fills the monster gauge (the row's
-        // bossSpawnHpAmount), the boss comes (BossAppear) and falls; the first clear gives the row's first reward, a guardian stone
-        // (its reward pop-up), and the upgrade pop-up upgrades it at the GDStoneUpgrade row's rate (EnhanceGuardianStone); then
-        // the result window shows the row's 50 experience and 500 gold.
+        // bossSpawnHpAmount), the boss comes (BossAppear), its life bar tops the screen while it is hit, and it falls; the first
+        // clear gives the row's first reward, a guardian stone (its reward pop-up), and the upgrade pop-up upgrades it at the
+        // GDStoneUpgrade row's rate (EnhanceGuardianStone); then the result window shows the row's 50 experience and 500 gold.
         [Fact]
         public void ThePlayerFightsTheTranscendencesBossGetsAGuardianStoneAndUpgradesIt()
         {
@@ -433,6 +433,10 @@ namespace Game.Tests
             Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendence, EodSceneManager.Get.m_eInGameMode);
             Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
             FightTheTrigger(play);
+            var bar = Unit<EodUIBossMonsterMainInfo>("BossMonsterMainInfo"); // shown as the boss was hit, its life followed down to 0
+            Assert.Equal(0f, bar.m_SliderBossGage.value);
+            Assert.False(bar.Visible); // gone with the boss
+            Assert.Null(bar.Owner);
             Assert.Equal(100f, play.MonsterGage); // the gauge filled: the boss came
             EodUIGuardianStoneUpgradePopup upgrade = null;
             Assert.True(RunUntil(() => (upgrade = Unit<EodUIGuardianStoneUpgradePopup>("GuardianStoneUpgradePopup")) != null && upgrade.Visible, 8000));

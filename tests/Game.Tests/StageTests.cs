@@ -107,7 +107,7 @@ namespace Game.Tests
         // it spawns fights (the player is hurt) and dies under the player's attacks; the last kill starts the clear, which ends
         // cleared and sends the result with the entry's number; the server gives the Stage row's experience and gold and the axe and
         // the sweep tickets of its StageReward rows, and keeps them; the clear effect, then the result window shows them; its
-        // confirm button takes the player back to the lobby.
+        // confirm button takes the player back to the lobby. The player's hits in a row show the combo counter.
         [Fact]
         public void ThePlayerClearsTheFirstStageAndItsResultShowsTheRewards()
         {
@@ -128,6 +128,9 @@ namespace Game.Tests
             var send = Ev<StageResultNormalEvent>(eProtocolCode.StageResultNormal);
             WalkIntoTheTrigger(play);
             Fight();
+            var combo = Unit<EodUIComboHit>("ComboHit"); // the hits in a row, from the second on
+            Assert.True(combo.gameObject.activeSelf);
+            Assert.True(int.Parse(combo.textLabel.text) >= 2);
             Assert.True(me.GetCombateAblility().Life < me.GetCombateAblility().LifeMax);
             Assert.False(me.IsDead);
             StageResultNormal.Response answer = null;

@@ -94,7 +94,6 @@ namespace PelveBex.EvilOfDarkness
 			MonsterAI = 109,
 			MySummon = 110,
 			Named = 111,
-			Normal_Boss = 112,
 			Numbne = 113,
 			Slaughterer = 114,
 			eMonsterGrade_Special = 115,
@@ -104,6 +103,7 @@ namespace PelveBex.EvilOfDarkness
 			ELITE_MISSION = Elite,
 			NON_ELITE = Normal,
 			MiddleBoss = Intermediate,
+			Normal_Boss = Boss, // the boss whose life bar tops the screen (EntityBuilder.CreateMonster)
 			SUMMON = MySummon,
 		}
 
