@@ -438,6 +438,7 @@ namespace Game.Tests
 
         // A new player's active skill put into the skill window's first active slot (ToggleSkill), then the first stage: the game
         // buttons' first skill button holds it; pressed at the trigger's monster, the player uses it, its cooldown shows and the monster is hurt.
+        // The matrix button slows time for the row's time under its fade.
         [Fact]
         public void TheEquippedSkillIsUsedInTheStage()
         {
@@ -464,6 +465,13 @@ namespace Game.Tests
             buttons.OnReleaseSkill1Button();
             Assert.True(buttons.skill1Button.coolTimeCover.gameObject.activeSelf);
             Assert.True(RunUntil(() => monster.GetCombateAblility().Life < monster.GetCombateAblility().LifeMax));
+
+            buttons.OnPressedHPPosionButton(); // the matrix: time slowed for the PlayerBaseStatus row's time, its fade over the screen
+            var life = play.GetMyEntity().GetCombateAblility();
+            Assert.True(life.IsTimeControlMake);
+            Assert.True(Unit<EodUIMatrix_Fade_FX>("Matrix_Fade_FX").Visible);
+            buttons.OnReleaseHPPosionButton();
+            Assert.True(RunUntil(() => Unit<EodUIMatrix_Fade_FX>("Matrix_Fade_FX") == null && !life.IsTimeControlMake)); // its time run out
             entered = -1;
         }
 
