@@ -223,6 +223,26 @@ namespace GameServer
             // craftButtonOrder;resultItemId;craftRate;craftSetLimit;resultItemCountMin;resultItemCountMax;craftMaterialGroupId;craftCost;
             // craftMateriaNeedType): each time its CraftMaterial group's materials and craftCost gold, craftRate percent to succeed
             // with min to max of the result.
+            // A lorvitor item's ability changed (its Item row's lorvitorItem, column 50): the ItemLorvitorEnchant row (code;lorvitorItem;
+            // equipType;grade;valueFlag;valueRecalculate;valuePencentage;lorvitorGradeEnchantRate;enchantMaterialGtc;enchantMaterialCounts)
+            // of the item's equipType and grade (columns 13 and 9) for its next tier takes its count of its material and succeeds at its
+            // rate in percent: the item's optionFactor, its tier, the next one. The answer carries the tier the item has.
+            On<ImbueLorvitorItem.Request>(ImbueLorvitorItem.ProtocolCode, (c, r) =>
+            {
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
+                var item = FindItem(character, r.itemId);
+                var row = ItemRow(item.itemCode);
+                var enchant = World.Table("ItemLorvitorEnchant").Values.FirstOrDefault(x => x[2] == row[13] && x[3] == row[9] && int.Parse(x[4]) == item.optionFactor + 1);
+                if (row[50] != "true" || enchant == null) throw new Fail(Results.BadParameter);
+                int material = int.Parse(enchant[8]), count = int.Parse(enchant[9]);
+                if (GetWorth(account, character, material) < count) throw new Fail(Results.NotEnoughPoint);
+                SetWorth(account, character, material, GetWorth(account, character, material) - count);
+                bool imbued = itemRandom.NextDouble() * 100 < Number(enchant[7]);
+                if (imbued) item.optionFactor++;
+                return new ImbueLorvitorItem.Response { result = imbued, adjustOptionFactor = item.optionFactor };
+            });
+
             On<CraftItem.Request>(CraftItem.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);

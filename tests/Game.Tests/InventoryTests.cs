@@ -491,5 +491,44 @@ namespace Game.Tests
             Assert.True(RunUntil(() => !potion.IsEquipCheck && info.m_btnEquipConsume.activeSelf));
             Assert.Equal(0, Server().Item1.basicInfo.equippedPotionGtc);
         }
+
+        // The starting axe, a lorvitor item (its Item row's lorvitorItem): its pop-up's ability change opens the change pop-up for
+        // the next tier (the ItemLorvitorEnchant row: 5 iron ore, at 100%), which with no ore says so and sends nothing; with 5 ore
+        // made on the developer's path the change (ImbueLorvitorItem) takes them and raises the tier, and the result window shows
+        // the success and the ability of the row's 110%.
+        [Fact]
+        public void ALorvitorItemsAbilityIsChangedForIronOre()
+        {
+            entered = -1; // a new player: no ore
+            IntoTheLobby();
+            var axe = Me.ItemRack.Single(i => i.GeneralTypeCode == 151101001); // worn
+            Select(axe).OnClickLorvitorEnchant();
+            var popup = Unit<EodUILorvitorItemAbiliityChangePopup>("LorvitorItemAbiliityChangePopup");
+            Assert.Equal("0 / 5", popup.m_labelNeedSpellBookCountValue.text);
+            Assert.Equal("철광석", popup.m_strSpellBookName);
+            var imbue = Ev<ImbueLorvitorItemEvent>(eProtocolCode.ImbueLorvitorItem);
+            imbue.OnTransfer = null; // a request sent sets its handler
+            Told(popup.OnClickAbilityChange, string.Format(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(402), "철광석"));
+            Assert.Null(imbue.OnTransfer);
+
+            var ore = Cheat("TabOthers", "철광석", count: 5);
+            Select(axe).OnClickLorvitorEnchant();
+            popup = Unit<EodUILorvitorItemAbiliityChangePopup>("LorvitorItemAbiliityChangePopup");
+            Assert.Equal("5 / 5", popup.m_labelNeedSpellBookCountValue.text);
+            float next = axe.NextImprovedAbility;
+            Assert.Equal(axe.BaseAbility * 1.1f, next, 2);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            popup.OnClickAbilityChange();
+            EodUILorvitorItemAbilityChangeResult result = null;
+            Assert.True(RunUntil(() => (result = Unit<EodUILorvitorItemAbilityChangeResult>("LorvitorItemAbilityChangeResult")) != null && result.Visible));
+            Assert.True(result.m_checkSuccessState);
+            Assert.Equal(1, (int)axe.LorvitorTierLevel);
+            Assert.Equal(string.Format("{0:#,##0.#}", next), result.m_labelNowAbilityValue.text);
+            Assert.Equal(0, ore.Count);
+            Assert.Equal(1, Server().Item1.basicInfo.equippedItems.Single(i => i.itemId == axe.ID).optionFactor);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            result.OnClickResultBack();
+            Assert.Null(Unit<EodUILorvitorItemAbilityChangeResult>("LorvitorItemAbilityChangeResult"));
+        }
     }
 }

@@ -184,7 +184,7 @@ namespace Game.Tests
             ulong id = Character(auth, eCharacterClass.Knight);
             int gems = PlayerData(auth).player.moneyGameCash;
 
-            Assert.Null(Ask(Ev<ImbueLorvitorItemEvent>(ImbueLorvitorItem.ProtocolCode), r => Id(r, auth, id), GameServer.Results.UnknownProtocol));
+            Assert.Null(Ask(Ev<EnhanceGuildSkillEvent>(EnhanceGuildSkill.ProtocolCode), r => Id(r, auth, id), GameServer.Results.UnknownProtocol));
             Ask(Ev<BuyGemEvent>(BuyGem.ProtocolCode), r => { Id(r, auth, id); r.productId = "gem_100"; r.purchaseToken = "token"; }, GameServer.Results.PurchaseUnpaid);
             Assert.Equal(gems, PlayerData(auth).player.moneyGameCash);
         }
