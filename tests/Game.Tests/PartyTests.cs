@@ -437,5 +437,46 @@ namespace Game.Tests
             }
             finally { friendsOccupation?.End(); friendsChat.End(); }
         }
+
+        // A war's invitation the other way round: the player's friend makes a room of the 2 against 2 occupation war on the occupation
+        // server and invites the player through the chat server; the player's lobby shows the consent pop-up for the war, and the
+        // consent (the 2 against 2 war costs no ticket) joins the friend's room: the player's matching window with the two of them.
+        [Fact]
+        public void TheInvitedPlayerConsentsAndJoinsTheFriendsOccupationRoom()
+        {
+            entered = -1;
+            IntoTheLobby();
+            var chat = EodChatServerManager.Get;
+            Time.captureFramerate = 10; // the lobby joins its channel once the chat ping has gone 10 s unanswered
+            try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
+            LoginUserByInput.Response friend;
+            var friendsChat = AFriendInTheChannel(out friend);
+            var friendsOccupation = new EodNet.EodOccupationClient();
+            try
+            {
+                var data = new COccupationUserData { strName = friend.nickname, CharacterGeneralTypeCode = EodDataManager.Get.SelectedCharacter.GeneralTypeCode };
+                friendsOccupation.SetUserInfo("127.0.0.1", 0, 0, friend.nickname, PelveBex.EvilOfDarkness.Compress.LZ4Compressor.Compress(EodNetworkManager.Get.Serialize(JsonUtility.ToJson(data))));
+                int port = EodOccupationManager.Get.OccupationServerPort;
+                Assert.True(friendsOccupation.Begin("127.0.0.1", port)); // the server list asked, then the server listed
+                friendsOccupation.RqOccupationServerList();
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => friendsOccupation.mOccupationServerList.Count > 0 && friendsOccupation.mSocket == null, 5000));
+                Assert.True(friendsOccupation.Begin("127.0.0.1", port));
+                friendsOccupation.RqOccupationTeamCreate(2);
+                System.Threading.Thread.Sleep(200);
+                friendsChat.RqOccupationInvite("127.0.0.1", port, 0, 2, friend.nickname, EodDataManager.Get.Nickname);
+
+                EodUIMatchingConsent consent = null;
+                Assert.True(RunUntil(() => (consent = Unit<EodUIMatchingConsent>("MatchingConsent")) != null && consent.Visible));
+                Assert.Equal(friend.nickname, consent.m_strInviteUserName);
+                Assert.Equal(eMatchingDungeonType.eOccupationMatching, consent.m_matchingDungeonType);
+                Assert.Equal(eOccupationWarMode.e2Vs2, consent.m_eOccupationWarMode);
+
+                consent.OnClickConsent();
+                Assert.True(RunUntil(() => Unit<EodUIOccupationBattleMatching>("OccupationBattleMatching") != null && EodOccupationManager.Get.GetMyTeamCount() == 2));
+                Assert.Null(Unit<EodUIMatchingConsent>("MatchingConsent"));
+                Assert.Equal(eStatePosition.OccupationBattleMatching, EodStateManager.Get.GetNowState());
+            }
+            finally { friendsOccupation.End(); friendsChat.End(); }
+        }
     }
 }
