@@ -26,7 +26,9 @@ namespace Game.Tests
         {
             public volatile bool Listed, Complete, Started, Left;
             public string Master;
+            public volatile RP_SC_INVITE_PARTY_CREATE Created;
             public readonly List<RP_SC_PARTY_PLAY_DATA> Data = new List<RP_SC_PARTY_PLAY_DATA>();
+            public override void vfInvitePartyCreate(RP_SC_INVITE_PARTY_CREATE rp) { Created = rp; }
             public override void vfPartyServerList(RP_SC_PARTY_SERVER_LIST rp) { Listed = true; }
             public override void vfPartyJoin(RP_SC_PARTY_JOIN rp) { Master = rp.mRoomMaster; }
             public override void vfPartyComplete(RP_SC_PARTY_COMPLETE rp) { Complete = true; }
@@ -204,7 +206,9 @@ namespace Game.Tests
         sealed class OtherChat : TcpEodChatClient
         {
             public volatile RP_SC_PARTY_INVITE Invite;
+            public volatile RP_SC_OCCUPATION_INVITE OccupationInvite;
             public override void vfPartyInvite(RP_SC_PARTY_INVITE rp) { Invite = rp; }
+            public override void vfOccupationInvite(RP_SC_OCCUPATION_INVITE rp) { OccupationInvite = rp; }
         }
 
         // The transcendence window's party matching makes the player the leader of a party by invitation; the partner's slot
@@ -330,6 +334,143 @@ namespace Game.Tests
                 Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && other.Left));
             }
             finally { other.End(); }
+        }
+
+        // The other way round: the player's friend (in the lobby's chat channel) makes an invitation party of the transcendence's
+        // first step and invites the player through the chat server; the player's lobby shows the invitation's consent pop-up with
+        // the friend's name and its count-down, and the player's consent (level 25, a rift stone held) joins the party with its
+        // number and key: the matching window, the friend its leader.
+        [Fact]
+        public void TheInvitedPlayerConsentsAndJoinsTheFriendsParty()
+        {
+            entered = -1;
+            IntoTheLobby();
+            var chat = EodChatServerManager.Get;
+            Time.captureFramerate = 10; // the lobby joins its channel once the chat ping has gone 10 s unanswered
+            try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
+            OfLevel25();
+            MadeRiftStones(1);
+            LoginUserByInput.Response friend;
+            var friendsChat = AFriendInTheChannel(out friend);
+            string ip = EodPartyClientManager.Get.PartyServerIP;
+            int port = EodPartyClientManager.Get.PartyServerPort;
+            var friendsParty = PartyClient(friend.nickname, ip, port);
+            try
+            {
+                Assert.True(friendsParty.RqInvitePartyCreate(ip, port, 1));
+                Assert.True(RunUntil(() => friendsParty.Created != null));
+                friendsChat.RqPartyInvite(ip, port, friendsParty.Created.mPartyNo, 1, friendsParty.Created.mAuthKey, friend.nickname, EodDataManager.Get.Nickname, 0);
+                EodUIMatchingConsent consent = null;
+                Assert.True(RunUntil(() => (consent = Unit<EodUIMatchingConsent>("MatchingConsent")) != null && consent.Visible));
+                Assert.Equal(friend.nickname, consent.m_strInviteUserName);
+                Assert.Equal(eMatchingDungeonType.eTranscendentMatching, consent.m_matchingDungeonType);
+                Assert.True(consent.m_checkCountDown);
+
+                consent.OnClickConsent();
+                Assert.True(RunUntil(() => Unit<EodUITranscendenceMatching>("TranscendenceMatching") != null && friendsParty.Complete));
+                Assert.Null(Unit<EodUIMatchingConsent>("MatchingConsent"));
+                Assert.Equal(eStatePosition.TranscendenceMatching, EodStateManager.Get.GetNowState());
+                Assert.Equal(friend.nickname, EodPartyClientManager.Get.PartyMastName);
+            }
+            finally { friendsParty.End(); friendsChat.End(); }
+        }
+
+        // The occupation war's room (the lobby's challenge window, its occupation war): the room's empty slot offers an invitation;
+        // its pop-up lists the player's friend (another player in the lobby's chat channel), the friend picked and invited, the
+        // invitation reaches that player through the chat server with the room's team, whose occupation client joins it.
+        [Fact]
+        public void TheOccupationRoomsLeaderInvitesAFriendWhoJoins()
+        {
+            entered = -1;
+            IntoTheLobby();
+            var chat = EodChatServerManager.Get;
+            Time.captureFramerate = 10; // the lobby joins its channel once the chat ping has gone 10 s unanswered
+            try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
+            LoginUserByInput.Response friend;
+            var friendsChat = AFriendInTheChannel(out friend);
+            RunUntil(() => false, 10); // its channel joined
+            friendsChat.RqSetUserState(UserState.Lobby); // as its lobby says it
+            EodNet.EodOccupationClient friendsOccupation = null;
+            try
+            {
+                EodStateManager.Get.InState(eStatePosition.ChallengeWindow);
+                EodUIManager.Get.SetVisible("ChallengeWindow", true); // what the challenge waypoint does
+                Unit<EodUIChallengeWindow>("ChallengeWindow").OnClickOccupation();
+                EodUIOccupationWarWindow war = null;
+                Assert.True(RunUntil(() => (war = Unit<EodUIOccupationWarWindow>("OccupationWarWindow")) != null && !war.m_checkSendRankSerOccupationRecord && EodOccupationManager.Get.PingPlay));
+                war.OnClickMakeRoom();
+                EodUIOccupationBattleMatching room = null;
+                Assert.True(RunUntil(() => (room = Unit<EodUIOccupationBattleMatching>("OccupationBattleMatching")) != null && EodOccupationManager.Get.MyCreateRoom));
+
+                room.m_listOccupationCharacterInfo[1].OnClickInvateUser();
+                var popup = Unit<EodUIOccupationPartyInvitePopup>("OccupationPartyInvitePopup");
+                Assert.True(popup.Visible);
+                Assert.Equal(eStatePosition.OccupationPartyInvitePopup, EodStateManager.Get.GetNowState());
+                popup.m_FriendTab.value = true;
+                popup.OnToggleFriendTab();
+                EodUIOccupationInviteUserSlot slot = null;
+                Assert.True(RunUntil(() => (slot = popup.GetComponentsInChildren<EodUIOccupationInviteUserSlot>().SingleOrDefault(s => s.m_strNickName == friend.nickname)) != null && slot.m_userState == 2));
+                slot.OnClickUserSelect();
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                popup.OnClickSelectUserInvite();
+                Assert.True(RunUntil(() => friendsChat.OccupationInvite != null));
+                Assert.Equal(eStatePosition.OccupationBattleMatching, EodStateManager.Get.GetNowState());
+
+                var invite = friendsChat.OccupationInvite;
+                Assert.Equal(EodDataManager.Get.Nickname, invite.mNick);
+                Assert.Equal(2, invite.mType); // the 2 against 2 war
+                friendsOccupation = new EodNet.EodOccupationClient();
+                var data = new COccupationUserData { strName = friend.nickname, CharacterGeneralTypeCode = EodDataManager.Get.SelectedCharacter.GeneralTypeCode };
+                friendsOccupation.SetUserInfo("127.0.0.1", 0, 0, friend.nickname, PelveBex.EvilOfDarkness.Compress.LZ4Compressor.Compress(EodNetworkManager.Get.Serialize(JsonUtility.ToJson(data))));
+                Assert.True(friendsOccupation.Begin(invite.mOccupationServerIP, invite.mOccupationServerPort)); // the server list asked, then the server listed
+                friendsOccupation.RqOccupationServerList();
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => friendsOccupation.mOccupationServerList.Count > 0 && friendsOccupation.mSocket == null, 5000));
+                Assert.True(friendsOccupation.Begin(invite.mOccupationServerIP, invite.mOccupationServerPort));
+                friendsOccupation.RqOccupationTeamJoin(invite.mTeamNo, invite.mType);
+                Assert.True(RunUntil(() => EodOccupationManager.Get.GetMyTeamCount() == 2));
+            }
+            finally { friendsOccupation?.End(); friendsChat.End(); }
+        }
+
+        // A war's invitation the other way round: the player's friend makes a room of the 2 against 2 occupation war on the occupation
+        // server and invites the player through the chat server; the player's lobby shows the consent pop-up for the war, and the
+        // consent (the 2 against 2 war costs no ticket) joins the friend's room: the player's matching window with the two of them.
+        [Fact]
+        public void TheInvitedPlayerConsentsAndJoinsTheFriendsOccupationRoom()
+        {
+            entered = -1;
+            IntoTheLobby();
+            var chat = EodChatServerManager.Get;
+            Time.captureFramerate = 10; // the lobby joins its channel once the chat ping has gone 10 s unanswered
+            try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
+            LoginUserByInput.Response friend;
+            var friendsChat = AFriendInTheChannel(out friend);
+            var friendsOccupation = new EodNet.EodOccupationClient();
+            try
+            {
+                var data = new COccupationUserData { strName = friend.nickname, CharacterGeneralTypeCode = EodDataManager.Get.SelectedCharacter.GeneralTypeCode };
+                friendsOccupation.SetUserInfo("127.0.0.1", 0, 0, friend.nickname, PelveBex.EvilOfDarkness.Compress.LZ4Compressor.Compress(EodNetworkManager.Get.Serialize(JsonUtility.ToJson(data))));
+                int port = EodOccupationManager.Get.OccupationServerPort;
+                Assert.True(friendsOccupation.Begin("127.0.0.1", port)); // the server list asked, then the server listed
+                friendsOccupation.RqOccupationServerList();
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => friendsOccupation.mOccupationServerList.Count > 0 && friendsOccupation.mSocket == null, 5000));
+                Assert.True(friendsOccupation.Begin("127.0.0.1", port));
+                friendsOccupation.RqOccupationTeamCreate(2);
+                System.Threading.Thread.Sleep(200);
+                friendsChat.RqOccupationInvite("127.0.0.1", port, 0, 2, friend.nickname, EodDataManager.Get.Nickname);
+
+                EodUIMatchingConsent consent = null;
+                Assert.True(RunUntil(() => (consent = Unit<EodUIMatchingConsent>("MatchingConsent")) != null && consent.Visible));
+                Assert.Equal(friend.nickname, consent.m_strInviteUserName);
+                Assert.Equal(eMatchingDungeonType.eOccupationMatching, consent.m_matchingDungeonType);
+                Assert.Equal(eOccupationWarMode.e2Vs2, consent.m_eOccupationWarMode);
+
+                consent.OnClickConsent();
+                Assert.True(RunUntil(() => Unit<EodUIOccupationBattleMatching>("OccupationBattleMatching") != null && EodOccupationManager.Get.GetMyTeamCount() == 2));
+                Assert.Null(Unit<EodUIMatchingConsent>("MatchingConsent"));
+                Assert.Equal(eStatePosition.OccupationBattleMatching, EodStateManager.Get.GetNowState());
+            }
+            finally { friendsOccupation.End(); friendsChat.End(); }
         }
     }
 }

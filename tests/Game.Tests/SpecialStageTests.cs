@@ -436,9 +436,10 @@ namespace Game.Tests
         // The transcendence waypoint's entrance opens the transcendence window (its record asked of the server), its grades listed
         // from the table; playing alone takes the grade's rift stone (made on the developer's path), and the game-play scene runs
         // the transcendence. Fought to its result: the trigger's monster killed fills the monster gauge (the row's
-        // bossSpawnHpAmount), the boss comes (BossAppear) and falls; the first clear gives the row's first reward, a guardian stone
-        // (its reward pop-up), and the upgrade pop-up upgrades it at the GDStoneUpgrade row's rate (EnhanceGuardianStone); then
-        // the result window shows the row's 50 experience and 500 gold and its TranscendentStageReward row's 5 essences.
+        // bossSpawnHpAmount), the boss comes (BossAppear), its life bar tops the screen while it is hit, and it falls; the first
+        // clear gives the row's first reward, a guardian stone (its reward pop-up), and the upgrade pop-up upgrades it at the
+        // GDStoneUpgrade row's rate (EnhanceGuardianStone); then the result window shows the row's 50 experience and 500 gold and
+        // its TranscendentStageReward row's 5 essences.
         [Fact]
         public void ThePlayerFightsTheTranscendencesBossGetsAGuardianStoneAndUpgradesIt()
         {
@@ -451,6 +452,10 @@ namespace Game.Tests
             Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendence, EodSceneManager.Get.m_eInGameMode);
             Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
             FightTheTrigger(play);
+            var bar = Unit<EodUIBossMonsterMainInfo>("BossMonsterMainInfo"); // shown as the boss was hit, its life followed down to 0
+            Assert.Equal(0f, bar.m_SliderBossGage.value);
+            Assert.False(bar.Visible); // gone with the boss
+            Assert.Null(bar.Owner);
             Assert.Equal(100f, play.MonsterGage); // the gauge filled: the boss came
             EodUIGuardianStoneUpgradePopup upgrade = null;
             Assert.True(RunUntil(() => (upgrade = Unit<EodUIGuardianStoneUpgradePopup>("GuardianStoneUpgradePopup")) != null && upgrade.Visible, 8000));
@@ -705,6 +710,41 @@ namespace Game.Tests
             FallInTheRaid().OnClickRevival();
             Assert.Equal("보석이(가) 부족합니다.", EodUISystemMessage.Get.messageLabel.text);
             Assert.True(EodEntityManager.Get.MyEntity.IsDead);
+        }
+
+        // The transcendence window's continuous battle: its pop-up offers the stored or the worn guardian stones for the runs' upgrades;
+        // worn ones, with none worn, are refused with its message and the stored ones stay chosen. Its start takes the grade's rift
+        // stone and runs the transcendence with the run counter over it; the counter's stop button, agreed, ends the runs.
+        [Fact]
+        public void TheTranscendencesContinuousBattleStartsAndStops()
+        {
+            ANewPlayerOfLevel(25);
+            MadeGoods("균열의 돌", 1);
+            TheTranscendenceWindow().OnClickContinuousBattle();
+            var popup = Unit<EodUITranscendenceContinuousBattle>("TranscendenceContinuousBattle");
+            Assert.True(popup.Visible);
+            Assert.Equal(eStatePosition.TranscendenceContinuousBattle, EodStateManager.Get.GetNowState());
+            Assert.True(popup.toggleHoldGuardianStone.value);
+            popup.toggleEquippedGuardianStone.value = true;
+            popup.OnToggleEquippedGuardianStone();
+            Assert.Equal(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(394), EodUISystemMessage.Get.messageLabel.text);
+            Answer();
+            Assert.True(popup.toggleHoldGuardianStone.value);
+            Assert.False(popup.toggleEquippedGuardianStone.value);
+
+            popup.OnClickGameStart();
+            TheStageStarts();
+            EodUIContinuousBattle counter = null;
+            Assert.True(RunUntil(() => (counter = Unit<EodUIContinuousBattle>("ContinuousBattle")) != null && counter.Visible));
+            Assert.Equal("1회 진행중", counter.labelBattleCount.text);
+            Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eTranscendence, EodSceneManager.Get.m_eInGameMode);
+            Assert.Equal(0, EodDataManager.Get.SelectedCharacter.GetWorthesItemCount(eEquipType.RiftKeystone));
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay && !EodStateManager.Get.StopState));
+            counter.OnClickBattlePause();
+            Answer();
+            Answer(); // the run under way goes on by hand
+            Assert.False(EodContinuousBattleManager.Get.IsContinuousBattle);
+            Assert.Null(Unit<EodUIContinuousBattle>("ContinuousBattle"));
         }
     }
 }

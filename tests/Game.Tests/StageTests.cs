@@ -103,7 +103,7 @@ namespace Game.Tests
         // it spawns fights (the player is hurt) and dies under the player's attacks; the last kill starts the clear, which ends
         // cleared and sends the result with the entry's number; the server gives the Stage row's experience and gold and the axe and
         // the sweep tickets of its StageReward rows, and keeps them; the clear effect, then the result window shows them; its
-        // confirm button takes the player back to the lobby.
+        // confirm button takes the player back to the lobby. The player's hits in a row show the combo counter.
         [Fact]
         public void ThePlayerClearsTheFirstStageAndItsResultShowsTheRewards()
         {
@@ -124,6 +124,9 @@ namespace Game.Tests
             var send = Ev<StageResultNormalEvent>(eProtocolCode.StageResultNormal);
             WalkIntoTheTrigger(play);
             Fight();
+            var combo = Unit<EodUIComboHit>("ComboHit"); // the hits in a row, from the second on
+            Assert.True(combo.gameObject.activeSelf);
+            Assert.True(int.Parse(combo.textLabel.text) >= 2);
             Assert.True(me.GetCombateAblility().Life < me.GetCombateAblility().LifeMax);
             Assert.False(me.IsDead);
             StageResultNormal.Response answer = null;
@@ -299,7 +302,9 @@ namespace Game.Tests
         // tier (3 stars: five sweep tickets, the ActClearGradeReward row) claimed from its panel, which then shows the next tier; the
         // information window's repetition reward (the ActRewardInfo row: 50 gems once the act is run once), which then counts towards
         // the gold reward; the server gives both. Then the stage is swept from that window: X1 takes a sweep ticket and an admission
-        // and gives a run's rewards at once in the reward pop-up (each run's five more tickets); X5 five of each.
+        // and gives a run's rewards at once in the reward pop-up (each run's five more tickets); X5 five of each. Before X1 the player
+        // is raised to level 48 with 96 of its 100 experience (the lobby's cheat window: its character panel), so X1's 10 take it
+        // to 49; before X5 to 60 of 49's 100, so X5's 50 take it to 50, the top, which the congratulation pop-up tells.
         [Fact]
         public void ATopGradeStagesActRewardsAreClaimedAndItIsSweptWithTickets()
         {
@@ -348,6 +353,7 @@ namespace Game.Tests
             var sweep = Ev<ClearStageImmediatelyNormalEvent>(eProtocolCode.ClearStageImmediatelyNormal);
             foreach (int times in new[] { 1, 5 })
             {
+                if (times == 1) LevelAndExperience(48, 0.96f); else LevelAndExperience(49, 0.6f);
                 ClearStageImmediatelyNormal.Response swept = null;
                 if (times == 1) popup.OnClickImmediatelyClearX1(); else popup.OnClickImmediatelyClearX5();
                 var sweeps = sweep.OnComplete;
@@ -363,9 +369,40 @@ namespace Game.Tests
                 Assert.True(rewards.Visible);
                 Assert.True(RunUntil(() => rewards.m_UItable.transform.childCount == times + 1)); // a slot a run, then the sum
                 Assert.True(RunUntil(() => !EodStateManager.Get.OutStateStop && !EodStateManager.Get.Delay), "the sum's count-up ends");
+                Assert.Equal(times == 5, EodUIManager.Get.GetVisible("CongratulationLeveUp"));
+                Assert.Equal(times == 5 ? 50 : 49, (int)character.Level);
                 rewards.OnClickClose();
                 Assert.True(RunUntil(() => Unit<EodUIImmediatelyClearRewardPopup>("ImmediatelyClearRewardPopup") == null), "closed");
             }
+            var congratulation = Unit<EodUICongratulationLeveUp>("CongratulationLeveUp");
+            Assert.Equal(50, congratulation.m_characterLevel);
+            congratulation.OnFinishTweenAlpha(); // its fade in ends: the talk
+            Assert.Equal(string.Format(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(365), character.Name, 50, character.Name), congratulation.m_labelLorvitorTalk.text);
+            congratulation.OnClickClose();
+            Assert.Null(Unit<EodUICongratulationLeveUp>("CongratulationLeveUp"));
+        }
+
+        // The lobby's cheat window, its character panel: the level slider moved to the level and applied (unless the character has it),
+        // then the experience slider to the share of the level's experience and applied.
+        void LevelAndExperience(int level, float share)
+        {
+            var cheat = Unit<EodUILobby>("Lobby").GetComponentInChildren<EodUICheatItemCreate>(true);
+            cheat.OnClickCheatWindow();
+            var panel = cheat.GetComponentInChildren<EodUICheatCharacter>(true);
+            var me = EodDataManager.Get.GetCharacterInfo();
+            if (me.Level != level)
+            {
+                panel.characterLevelSlider.value = (level - 1) / 49f;
+                panel.OnSliderCharacterLevel();
+                panel.OnClickCharacterLevelApply();
+                Assert.True(RunUntil(() => me.Level == level));
+            }
+            long experience = me.Experience;
+            panel.experienceSlider.value = share;
+            panel.OnSliderExperience();
+            panel.OnClickExperienceApply();
+            Assert.True(RunUntil(() => me.Experience > experience));
+            cheat.OnClickClose();
         }
 
         // A new player's star reward pressed with none of the 3 stars its first tier needs: the server refuses it, the panel shows its
@@ -466,6 +503,7 @@ namespace Game.Tests
 
         // A new player's active skill put into the skill window's first active slot (ToggleSkill), then the first stage: the game
         // buttons' first skill button holds it; pressed at the trigger's monster, the player uses it, its cooldown shows and the monster is hurt.
+        // The matrix button slows time for the row's time under its fade.
         [Fact]
         public void TheEquippedSkillIsUsedInTheStage()
         {
@@ -492,7 +530,52 @@ namespace Game.Tests
             buttons.OnReleaseSkill1Button();
             Assert.True(buttons.skill1Button.coolTimeCover.gameObject.activeSelf);
             Assert.True(RunUntil(() => monster.GetCombateAblility().Life < monster.GetCombateAblility().LifeMax));
+
+            buttons.OnPressedHPPosionButton(); // the matrix: time slowed for the PlayerBaseStatus row's time, its fade over the screen
+            var life = play.GetMyEntity().GetCombateAblility();
+            Assert.True(life.IsTimeControlMake);
+            Assert.True(Unit<EodUIMatrix_Fade_FX>("Matrix_Fade_FX").Visible);
+            buttons.OnReleaseHPPosionButton();
+            Assert.True(RunUntil(() => Unit<EodUIMatrix_Fade_FX>("Matrix_Fade_FX") == null && !life.IsTimeControlMake)); // its time run out
             entered = -1;
+        }
+
+        // The first stage's information window's continuous battle: the stage starts with the run counter over it (its auto
+        // buttons hidden); the player clears it, the result's three-second count leads into the next run (entered again, one
+        // more admission), counted; the counter's stop button asks, the player agrees, is told the run under way finishes by hand,
+        // and the counter goes, the auto buttons back.
+        [Fact]
+        public void TheContinuousBattleRunsTheStageAgainUntilStopped()
+        {
+            IntoTheLobby();
+            int admission = PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == EodDataManager.Get.SelectedCharacter.CharacterID).worthCore.admission;
+            var popup = TheFirstStagesInformation();
+            popup.OnClickContinuousBattle();
+            EodUIContinuousBattle counter = null;
+            Assert.True(RunUntil(() => (counter = Unit<EodUIContinuousBattle>("ContinuousBattle")) != null && counter.Visible));
+            Assert.Equal("1회 진행중", counter.labelBattleCount.text);
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            Assert.False(buttons.m_AutoButtons.activeSelf);
+            var play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay;
+            WalkIntoTheTrigger(play);
+            Fight();
+            Assert.True(RunUntil(() => EodContinuousBattleManager.Get.currentState == EodContinuousBattleManager.eContinuousBattleState.BattleResult));
+            Assert.True(Unit<EodUIStageClearResult>("StageClearResult").Visible);
+            Assert.True(RunUntil(() => counter.labelNextBattleCount.gameObject.activeSelf));
+            Assert.Equal("3", counter.labelNextBattleCount.text); // the count to the next run
+            Assert.True(RunUntil(() => EodContinuousBattleManager.Get.currentState == EodContinuousBattleManager.eContinuousBattleState.BattleStart
+                && (counter = Unit<EodUIContinuousBattle>("ContinuousBattle")) != null && counter.Visible));
+            Assert.Equal("2회 진행중", counter.labelBattleCount.text);
+            Assert.Equal(admission - 2, PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == EodDataManager.Get.SelectedCharacter.CharacterID).worthCore.admission);
+
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay && !EodStateManager.Get.StopState));
+            counter.OnClickBattlePause();
+            Answer(); // stop? OK
+            Assert.Equal(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(276), EodUISystemMessage.Get.messageLabel.text);
+            Answer();
+            Assert.False(EodContinuousBattleManager.Get.IsContinuousBattle);
+            Assert.Null(Unit<EodUIContinuousBattle>("ContinuousBattle"));
+            Assert.True(Unit<EodUIGameButtons>("GameButtons").m_AutoButtons.activeSelf);
         }
     }
 }
