@@ -272,10 +272,12 @@ namespace Game.Tests
         }
 
         // In the party's game the player, its master, walks into the map's trigger: the partner's client hears the trigger entered
-        // and the monster the master brings in; the partner kills it (its death with the full gauge), brings the boss and kills
-        // it (the party server's clear, 21028): the player's stage is cleared, the master's clear time reaches the partner and the
-        // party's clear the ranking server; the result as alone: the first clear's guardian stone and its upgrade pop-up, the
-        // server's record and the stage's experience; back in the lobby the party is left.
+        // and the monster the master brings in. Fallen under it (its life set low), the player revives as alone, free at once (the
+        // revive told to the partner); under the held attack button the player kills it (its death with the full gauge told to
+        // the partner), the boss comes (told to the partner) and falls too: the party server's clear (21028), the player's stage
+        // cleared, the master's clear time to the partner and the party's clear to the ranking server; the result as alone: the
+        // first clear's guardian stone and its upgrade pop-up, the server's record and the stage's experience; back in the lobby
+        // the party is left.
         [Fact]
         public void ThePartyPlaysTheTranscendenceToItsClear()
         {
@@ -287,19 +289,27 @@ namespace Game.Tests
                 var play = TheGameStarts(nick, other);
                 EodTriggerChecker checker = null;
                 Assert.True(RunUntil(() => (checker = Object.FindObjectOfType<EodTriggerChecker>()) != null));
-                play.GetMyEntity().Position = checker.transform.position + Vector3.left * 3f;
+                var me = play.GetMyEntity();
+                me.Position = checker.transform.position + Vector3.left * 3f;
                 Assert.True(RunUntil(() => other.Heard(E_PARTYDATA.eSend_TriggerEnter) && other.Heard(E_PARTYDATA.eSend_ActivateEntity), 200));
                 var monster = EodEntityManager.Get.GetKeyEntity(Said<ActiveEntityNetData>(other, E_PARTYDATA.eSend_ActivateEntity).m_nEntityKey);
                 var row = EodGameDatascriptManager.Get.TranscendentStageTable.GetDataByDifficultyLevel(1);
-                other.Say(E_PARTYDATA.eSend_EntityDieData, new EntityNetDieData { m_nDieEntityKey = monster._EntityKey, m_nAttackerEntityKey = 2, m_bMultyPlayer = true, m_fMonsterGage = row.bossSpawnHpAmount });
-                Assert.True(RunUntil(() => monster.IsDead, 100));
+                Time.captureFramerate = 10;
+                try
+                {
+                    me.GetCombateAblility().Life = 1;
+                    Assert.True(RunUntil(() => me.IsDead));
+                    Assert.True(RunUntil(() => !me.IsDead && other.Heard(E_PARTYDATA.eSend_ReviveStartData), 30));
+                }
+                finally { Time.captureFramerate = 0; }
+                var buttons = Unit<EodUIGameButtons>("GameButtons");
+                buttons.OnPressedBaseAttackButton();
+                Assert.True(RunUntil(() => monster.IsDead && other.Heard(E_PARTYDATA.eSend_BossCreate)));
+                Assert.Equal(1, Said<EntityNetDieData>(other, E_PARTYDATA.eSend_EntityDieData).m_nAttackerEntityKey);
                 Assert.Equal(row.bossSpawnHpAmount, play.MonsterGage);
-
-                int bossKey = EodEntityManager.Get.GetNextMonsterEntityKey();
-                other.Say(E_PARTYDATA.eSend_BossCreate, new ActiveEntityNetData { m_nEntityKey = bossKey, m_nPosZ = 1200 });
-                EodEntity boss = null;
-                Assert.True(RunUntil(() => (boss = EodEntityManager.Get.GetKeyEntity(bossKey)) != null, 100));
-                other.RqPartyClear(bossKey);
+                var boss = EodEntityManager.Get.GetKeyEntity(Said<ActiveEntityNetData>(other, E_PARTYDATA.eSend_BossCreate).m_nEntityKey);
+                Assert.True(RunUntil(() => boss.IsDead));
+                buttons.OnReleaseBaseAttackButton();
                 EodUIGuardianStoneUpgradePopup upgrade = null;
                 Time.captureFramerate = 10;
                 try { Assert.True(RunUntil(() => (upgrade = Unit<EodUIGuardianStoneUpgradePopup>("GuardianStoneUpgradePopup")) != null && upgrade.Visible, 1000)); }

@@ -26,7 +26,6 @@ namespace PelveBex.EvilOfDarkness
 			GamePlay,
 			// scene kinds that callers only compare with; CreateScene makes none of them
 			NonPlayerArea,
-			Tower,
 			COMMUNITY,
 			PVP,
 			SceneLobbyForOccupationWar,
@@ -59,6 +58,7 @@ namespace PelveBex.EvilOfDarkness
 			eScene_InGame = GamePlay,
 			InGameMap = GamePlay,
 			InGameMode = GamePlay,
+			Tower = GamePlay, // the party transcendence's and the occupation war's hits (EodEntityCombatComponent.IsDamageCheck): their game-play scene
 			InGameNormal = GamePlay,
 			TranscendenceScene = GamePlay,
 			eTranscendenceRoom = GamePlay,
