@@ -281,7 +281,7 @@ public sealed class EodUITranscendentStageSelect : EodUIBase
 
     private void SetButtonPosition()
     {
-        if (EodSceneManager.Get.m_eInGameMode == eInGameMode.STAGE)
+        if (EodSceneManager.Get.CurrentScene.SceneType == Type.Lobby) // opened in the town: the lobby is loaded in LobbyMode from the character window, None after a stage, Normal after a party
             return;
 
         m_ButtonPartyMatching.SetActive(false);
@@ -421,7 +421,7 @@ public sealed class EodUITranscendentStageSelect : EodUIBase
             return;
         }
 
-        if (EodSceneManager.Get.m_eInGameMode == eInGameMode.STAGE)
+        if (EodSceneManager.Get.CurrentScene.SceneType == Type.Lobby)
         {
             var _warning = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(0229);
             var _isOverflow = _SelectCharacter.CheckInventoryOverflow(CharacterInfo.InventoryCheckMinimum, _warning, OnMessageStartStage);

@@ -128,7 +128,7 @@ namespace UnityEngine
         }
         /// <summary>A prefab in its plainest form: a text file naming one component type a line, a line "Child/Sub/Type"
         /// (or "Child/" alone) naming a child object by its path under the root, a line "Type.field[N]" giving that component's
-        /// array or list field N elements, a line "Type.field=value" setting its field or property (a vector "x,y,z"; empty: a reference left empty; a child's path: the component on that child; "Type.field[i].member=value" a member of an element). The asset is an inactive object holding
+        /// array or list field N elements, a line "Type.field=value" setting its field or property (a vector "x,y,z"; empty: a reference left empty; a child's path: the component on that child; "Type.field[i].member=value" a member of an element; "UnityEngine.GameObject.layer=Name" the object's layer). The asset is an inactive object holding
         /// those components, its serialized references filled as PlayerLoop.FillReferences does; Instantiate makes an active copy.</summary>
         static Object LoadPrefab(string file)
         {
@@ -160,6 +160,7 @@ namespace UnityEngine
         /// <summary>A line "Type.field=value": that component's field or property holds the value.</summary>
         static void SetValue(Transform owner, string typeName, string fieldName, string value)
         {
+            if (typeName == "UnityEngine.GameObject" && fieldName == "layer") { owner.gameObject.layer = LayerMask.NameToLayer(value); return; } // the object's layer by its name
             var component = owner.GetComponent(FindType(typeName));
             var field = component.GetType().GetField(fieldName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
             if (value.Length == 0 && field?.GetValue(component) is Component made) // "Type.field=": the reference left empty, the child made for it gone

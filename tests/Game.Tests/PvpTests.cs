@@ -279,11 +279,25 @@ namespace Game.Tests
             Message.OnOK();
         }
 
+        // Another player's occupation client: it keeps its war's result.
+        sealed class Occupying : EodNet.EodOccupationClient
+        {
+            public volatile WelraRel.RP_SC_OCCUPATION_PLAY_RESULT Result;
+            public override void vfOccupationPlayResult(WelraRel.RP_SC_OCCUPATION_PLAY_RESULT rp) { Result = rp; }
+        }
+
+        // A ranking client asking for a player's occupation war records.
+        sealed class OccupationRecords : EodNet.EodRankClient
+        {
+            public volatile WelraRel.RP_SC_OCCUPATION_RECORD Record;
+            public override void vfOccupationRecord(WelraRel.RP_SC_OCCUPATION_RECORD rp) { Record = rp; }
+        }
+
         // Another player at the occupation server, through the client's own socket client: its server list asked, then
         // connected again to the listed server with its user data as the client sends its own.
-        static EodNet.EodOccupationClient Occupier(string nick)
+        static Occupying Occupier(string nick)
         {
-            var c = new EodNet.EodOccupationClient();
+            var c = new Occupying();
             var data = new PelveBex.EvilOfDarkness.Data.COccupationUserData { strName = nick, CharacterGeneralTypeCode = 100100001 };
             c.SetUserInfo("127.0.0.1", 0, 0, nick, PelveBex.EvilOfDarkness.Compress.LZ4Compressor.Compress(EodNetworkManager.Get.Serialize(JsonUtility.ToJson(data))));
             int port = EodOccupationManager.Get.OccupationServerPort;
@@ -308,9 +322,12 @@ namespace Game.Tests
         }
 
         // The player makes a room of the 2 against 2 war; another player joins it, two others make the other side; the
-        // room's start matches the two, the war's stage loads and the four count down; the war runs its time (the
-        // stand-in's clock moved on past the OccupationStage row's 60 s), no side kept the zone: the war ends a draw, lost
-        // for both, its result asked of the game server and its record counted at the ranking server.
+        // room's start matches the two, the war's stage loads and the four count down. The first foe's character comes in by
+        // its play data beside the zone (the map's "PvPZone" object); the player stands in the zone and holds the attack
+        // button: the foe falls under the player's hits. The war runs its time (the stand-in's clock moved on past the
+        // OccupationStage row's 60 s) with the zone kept by the player's side alone: the player's side wins, its result asked of
+        // the game server and shown in the result window, the other side loses, and the ranking server counts both (the
+        // player's win and kill in the war window, the foe's loss in its records).
         [Fact]
         public void ThePlayersRoomFightsAnOccupationWar()
         {
@@ -340,16 +357,39 @@ namespace Game.Tests
                 Assert.True(RunUntil(() => play.GetOccupationPlayState() == E_OccupationPlayState.eStartCounting));
                 foreach (var c in enemies.Concat(new[] { ally })) c.RqOccupationCountdownComplete();
                 Assert.True(RunUntil(() => play.GetOccupationPlayState() == E_OccupationPlayState.eGamePlaying));
+
+                var me = play.GetMyEntity();
+                var zone = GameObject.Find("Zone").transform.position;
+                var data = EodNetworkManager.Get.Serialize(new PelveBex.EvilOfDarkness.Data.Send_CreatePlayerData { m_strUserName = "Foe" + tag,
+                    m_nMakeEntityKey = me._EntityKey == 100000 ? 200000 : 100000, m_PosZ = (int)(zone.z * 100) + 150, m_fLife = -1 });
+                enemies[0].RqSendPlayData(ref data, (int)WelraRel.ENet_OccupationData.eSend_CreatePlayer);
+                EodEntity foe = null;
+                Assert.True(RunUntil(() => (foe = EodEntityManager.Get.GetKeyEntity(me._EntityKey == 100000 ? 200000 : 100000)) != null));
+                Assert.NotEqual(me.ForceType, foe.ForceType);
+                me.Position = zone;
+                var buttons = Unit<EodUIGameButtons>("GameButtons");
+                buttons.OnPressedBaseAttackButton();
+                Assert.True(RunUntil(() => foe.IsDead && me.m_ePvPZoneState == E_TeamZone.ePvPZone, 600));
+                buttons.OnReleaseBaseAttackButton();
+
                 GameServer.World.Later = TimeSpan.FromSeconds(61);
                 EodUIOccupationResult result = null;
                 Assert.True(RunUntil(() => (result = Unit<EodUIOccupationResult>("OccupationResult")) != null && result.Visible && Idle()));
-                Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Defeat, result.m_resultType);
+                Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, result.m_resultType);
+                Assert.True(RunUntil(() => enemies[0].Result != null));
+                Assert.NotEqual(enemies[0].Result.mTeam, enemies[0].Result.mWinTeam);
                 result.OnClickGoToTown();
                 Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodStateManager.Get.GetNowState() == eStatePosition.Lobby && Idle()));
             }
             finally { Time.captureFramerate = 0; GameServer.World.Later = TimeSpan.Zero; }
-            // The war window again: the ranking server counts the war lost.
-            Assert.Equal(string.Format(Text(81025), 0, 1), OpenOccupationWar().m_labelSeasonScoreValue.text);
+            // The war window again: the ranking server counts the war won and its kill; the foe's records the war lost.
+            war = OpenOccupationWar();
+            Assert.Equal(Tuple.Create(string.Format(Text(81025), 1, 0), "1"), Tuple.Create(war.m_labelSeasonScoreValue.text, war.m_labelLabelMaxKillCountValue.text));
+            var rank = EodNetworkManager.Get.RankingServer;
+            var records = new OccupationRecords { mServerIp = rank.url, mServerPort = rank.port };
+            records.RqOccupationRecord("Foe" + tag);
+            Assert.True(RunUntil(() => records.Record != null));
+            Assert.Equal(Tuple.Create(0, 1), Tuple.Create(records.Record.record_2vs2.mWin, records.Record.record_2vs2.mLose));
         }
 
         // The 3 against 3 war costs an occupation war ticket (its OccupationStage row), which the player holds none of: the
