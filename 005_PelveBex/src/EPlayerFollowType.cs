@@ -7,6 +7,6 @@ public enum EPlayerFollowType
     eFriend,
     ePvPUser,
     eGuild,
-    eGuildAlly,
-    eGuildEnemy,
+    eGuildAlly = eGuild, // the guild war's players of both sides (EntityBuilder.CreateGuildGamePlayer), whose AI EodPlayerGenInfo.Activate starts as eGuild's
+    eGuildEnemy = eGuild,
 }

@@ -150,6 +150,21 @@ namespace Game.Tests
             Guild(AnotherPlayer().authenticationNumber);
         }
 
+        // The player's character raised to level 25 by the level cheat (stronger than the other guild's new defender); the
+        // lobby entered again from the character window.
+        void OfLevel25()
+        {
+            Ask(Ev<CheatSetupCharacterLevelEvent>(eProtocolCode.CheatSetupCharacterLevel), r =>
+            {
+                r.authenticationNumber = Mine();
+                r.characterId = EodDataManager.Get.SelectedCharacter.CharacterID;
+                r.characterLevel = 25;
+            });
+            BackKeyAndOk<EodSceneCharacterSelect>();
+            Unit<EodUICharacterSelect>("SelectCharacter").OnStartGamePlay();
+            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
+        }
+
         void Guild(ulong auth)
         {
             Ask(Ev<CreateGuildEvent>(CreateGuild.ProtocolCode), r => { r.authenticationNumber = auth; r.guildName = "War" + auth % 10000000; r.guildMarkCode = 1; r.guildMarkBorderCode = 2; r.guildMarkEffectCode = 3; });
@@ -170,8 +185,9 @@ namespace Game.Tests
 
         // The battle window's start matches the other guild; its match window, its first member chosen, enters the guild war
         // against that member's defence squad: the game-play scene in the guild war mode, the two sides' players fighting on
-        // their own. The other side falls: the war is won, its result counts at the server, the guild's clear window shows.
-        EodUIGuildBattleClear WinTheGuildWar(EodUIGuildBattleWindow war)
+        // their own, the defender hitting back. The player falls (its life set low: the defender's hits finish it) or fells the
+        // defender: the war is lost or won, its result counts at the server, the guild's clear window shows.
+        EodUIGuildBattleClear GuildWar(EodUIGuildBattleWindow war, bool fall)
         {
             Assert.Equal("1", war.RemainBattleCount.text);
             war.OnClickStartBattle();
@@ -184,26 +200,45 @@ namespace Game.Tests
                 EodSceneGamePlay play = null;
                 Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting()));
                 Assert.Equal(1, EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red, EClassKind.Player));
+                var me = play.GetMyEntity();
+                var defender = EodEntityManager.Get.GetListTeamEntity(EodEntity.eForce.Red, EClassKind.Player).Single();
+                if (fall) me.GetCombateAblility().Life = 1;
                 EodUIGuildBattleClear clear = null;
                 Assert.True(RunUntil(() => (clear = Unit<EodUIGuildBattleClear>("GuildBattleClear")) != null && clear.Visible));
-                Assert.True(clear.isWin);
-                Assert.False(play.GetMyEntity().IsDead);
+                Assert.Equal(!fall, clear.isWin);
+                Assert.Equal(fall, me.IsDead);
+                Assert.Equal(!fall, defender.IsDead);
+                Assert.True(me.GetCombateAblility().Life < me.GetCombateAblility().LifeMax); // the defender hit back
                 return clear;
             }
             finally { Time.captureFramerate = 0; }
         }
 
-        // The guild war won from the battle window.
+        // The guild war won from the battle window by the stronger player, the defender hitting back.
         [Fact]
         public void TheGuildFightsAnotherGuildsMember()
         {
             InTheLobbyWithAGuildAndAnother();
-            WinTheGuildWar(OpenGuildBattle());
+            OfLevel25();
+            GuildWar(OpenGuildBattle(), false);
             // The war's points (DefaultValue 1002105) the guild's, its contribution (1002107) the player's, at the server as in the client.
             Assert.Equal(Tuple.Create(10UL, 20U), Tuple.Create(EodDataManager.Get.guildInfo.guildWarRecord.warPoint, EodDataManager.Get.guildInfo.guildWarContribute));
             ulong mine = Mine(), id = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
             var squad = Ask(Ev<GetStageGuildWarPartySquadEvent>(GetStageGuildWarAsyncPartySquad.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; });
             Assert.Equal(Tuple.Create(10UL, 1U, 20U, 0), Tuple.Create(squad.guildWarRecord.warPoint, squad.guildWarRecord.winCount, squad.myGuildWarContributionPoint, squad.remainCount));
+        }
+
+        // The player falls under the defender's hits: the war is lost; the clear window says so with the defeat's points
+        // (DefaultValue 1002106) and contribution (1002108), and the server counts the loss.
+        [Fact]
+        public void AFallenPlayerLosesTheGuildWar()
+        {
+            InTheLobbyWithAGuildAndAnother();
+            var clear = GuildWar(OpenGuildBattle(), true);
+            Assert.Equal(new[] { "(+2)", "(+5)" }, new[] { clear.labelGuildScoreValueAdd.text, clear.labelGuildContributeValueAdd.text });
+            ulong mine = Mine(), id = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
+            var squad = Ask(Ev<GetStageGuildWarPartySquadEvent>(GetStageGuildWarAsyncPartySquad.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; });
+            Assert.Equal(Tuple.Create(2UL, 0U, 1U), Tuple.Create(squad.guildWarRecord.warPoint, squad.guildWarRecord.winCount, squad.guildWarRecord.loseCount));
         }
 
         // The war won gives the player the GuildWarRanking WinReward row's 100 guild coins, which the clear window shows; its
@@ -213,7 +248,8 @@ namespace Game.Tests
         public void TheGuildWarsCoinsBuyKeysInTheGuildShop()
         {
             InTheLobbyWithAGuildAndAnother();
-            var clear = WinTheGuildWar(OpenGuildBattle());
+            OfLevel25();
+            var clear = GuildWar(OpenGuildBattle(), false);
             Assert.Equal(new[] { "0", "(+100)" }, new[] { clear.labelGuildCoinValue.text, clear.labelGuildCoinValueAdd.text });
             Assert.Equal(100, PlayerData().player.guildCoin);
             clear.OnClickConfirm();
