@@ -140,13 +140,32 @@ namespace Game.Tests
             return friendsChat;
         }
 
-        // A player of level 25 with a rift stone matched by the transcendence window's auto matching, the party's leader; another
-        // player's client joins: the matching window once the party is complete.
-        EodUITranscendenceMatching MatchedWithAnotherPlayer(string nick, out OtherParty other)
+        // The active skill put into the skill window's first active slot (ToggleSkill) from the lobby's skill button.
+        void TheSkillInTheFirstSlot()
+        {
+            Unit<EodUILobby>("Lobby").OnClickSkillInventory();
+            var window = Unit<EodUISkill>("Skill");
+            window.OnClickActiveSkillTab();
+            var slot = window.activeSkillWindow.slotItemList.Single();
+            var toggle = slot.GetComponent<UIToggle>();
+            EventDelegate.Add(toggle.onChange, slot.OnClickSlotItem);
+            toggle.value = true;
+            window.equipSkillWindow.EquipSlotList[0].OnClickEquipSlot();
+            Assert.True(RunUntil(() => EodDataManager.Get.GetCharacterInfo().FindActiveSkillByCode(100110001).SkillLaneIndex == 0));
+            window.OnClickGoToBack();
+        }
+
+        // A player of level 25 with a rift stone (and its skill in the first slot, if asked) matched by the transcendence window's
+        // auto matching (its button shown in the town), the party's leader; another player's client joins: the matching window
+        // once the party is complete.
+        EodUITranscendenceMatching MatchedWithAnotherPlayer(string nick, out OtherParty other, bool skilled = false)
         {
             ANewPlayerOfLevel25();
+            if (skilled) TheSkillInTheFirstSlot();
             MadeRiftStones(1);
-            TheTranscendenceWindow().OnClickAutoMatching();
+            var window = TheTranscendenceWindow();
+            Assert.True(window.m_ButtonAutoMatching.activeSelf);
+            window.OnClickAutoMatching();
             var matching = Unit<EodUITranscendenceMatching>("TranscendenceMatching");
             Assert.True(RunUntil(() => EodPartyClientManager.Get.PartyMaster && matching.m_partyPlayerInfo.m_pUIPlayer != null));
             Assert.True(matching.m_matChingWaiting.activeSelf);
@@ -232,7 +251,9 @@ namespace Game.Tests
             OtherParty friendsParty = null;
             try
             {
-                TheTranscendenceWindow().OnClickPartyMatching();
+                var window = TheTranscendenceWindow();
+                Assert.True(window.m_ButtonPartyMatching.activeSelf);
+                window.OnClickPartyMatching();
                 var matching = Unit<EodUITranscendenceMatching>("TranscendenceMatching");
                 Assert.True(RunUntil(() => matching.m_partyUserInfo.m_btnInvateUser.activeSelf && matching.m_partyPlayerInfo.m_pUIPlayer != null));
                 Assert.True(matching.m_partyPlayerInfo.m_leaderTitle.activeSelf);
@@ -271,29 +292,33 @@ namespace Game.Tests
             Assert.False(EodPartyClientManager.Get.m_bMatchMakeStart);
         }
 
-        // In the party's game the player, its master, walks into the map's trigger: the partner's client hears the trigger entered
-        // and the monster the master brings in. Fallen under it (its life set low), the player revives as alone, free at once (the
-        // revive told to the partner); under the held attack button the player kills it (its death with the full gauge told to
-        // the partner), the boss comes (told to the partner) and falls too: the party server's clear (21028), the player's stage
-        // cleared, the master's clear time to the partner and the party's clear to the ranking server; the result as alone: the
-        // first clear's guardian stone and its upgrade pop-up, the server's record and the stage's experience; back in the lobby
-        // the party is left.
+        // In the party's game the player, its master, walks with the joystick into the map's trigger: the partner's client hears
+        // the trigger entered and the monster the master brings in. Fallen under it (its life set low), the player revives as
+        // alone, free at once (the revive told to the partner); the held attack button kills the monster (its death with the full
+        // gauge told to the partner), the boss comes (told to the partner), the first skill button's skill (put in its slot in
+        // the lobby) hurts it and the attack button fells it: the party server's clear (21028), the player's stage cleared, the
+        // master's clear time to the partner and the party's clear to the ranking server; the result as alone: the first clear's
+        // guardian stone and its upgrade pop-up, the server's record and the stage's experience; back in the lobby the party is
+        // left.
         [Fact]
         public void ThePartyPlaysTheTranscendenceToItsClear()
         {
             string nick = Partner();
             OtherParty other;
-            MatchedWithAnotherPlayer(nick, out other);
+            MatchedWithAnotherPlayer(nick, out other, true);
             try
             {
                 var play = TheGameStarts(nick, other);
-                EodTriggerChecker checker = null;
-                Assert.True(RunUntil(() => (checker = Object.FindObjectOfType<EodTriggerChecker>()) != null));
                 var me = play.GetMyEntity();
-                me.Position = checker.transform.position + Vector3.left * 3f;
-                Assert.True(RunUntil(() => other.Heard(E_PARTYDATA.eSend_TriggerEnter) && other.Heard(E_PARTYDATA.eSend_ActivateEntity), 200));
+                Assert.True(RunUntil(() => Object.FindObjectOfType<EodTriggerChecker>() != null)); // turned on after the start
+                var joystick = Unit<EodUIInputVirtualJoystick>("JoyStick").guiVirtualJoystick;
+                Input.HoldMouseButton(0, joystick.transform.localPosition / EodUIManager.Get.ScreenResolutionRatio + new Vector3(Screen.width / 2, Screen.height / 2) + Vector3.up * 40);
+                joystick.OnEventTouchOnJoystickSpace();
+                Assert.True(RunUntil(() => other.Heard(E_PARTYDATA.eSend_TriggerEnter) && other.Heard(E_PARTYDATA.eSend_ActivateEntity)));
+                Input.ReleaseMouseButton();
                 var monster = EodEntityManager.Get.GetKeyEntity(Said<ActiveEntityNetData>(other, E_PARTYDATA.eSend_ActivateEntity).m_nEntityKey);
                 var row = EodGameDatascriptManager.Get.TranscendentStageTable.GetDataByDifficultyLevel(1);
+                var buttons = Unit<EodUIGameButtons>("GameButtons");
                 Time.captureFramerate = 10;
                 try
                 {
@@ -302,12 +327,18 @@ namespace Game.Tests
                     Assert.True(RunUntil(() => !me.IsDead && other.Heard(E_PARTYDATA.eSend_ReviveStartData), 30));
                 }
                 finally { Time.captureFramerate = 0; }
-                var buttons = Unit<EodUIGameButtons>("GameButtons");
                 buttons.OnPressedBaseAttackButton();
                 Assert.True(RunUntil(() => monster.IsDead && other.Heard(E_PARTYDATA.eSend_BossCreate)));
+                buttons.OnReleaseBaseAttackButton();
                 Assert.Equal(1, Said<EntityNetDieData>(other, E_PARTYDATA.eSend_EntityDieData).m_nAttackerEntityKey);
                 Assert.Equal(row.bossSpawnHpAmount, play.MonsterGage);
                 var boss = EodEntityManager.Get.GetKeyEntity(Said<ActiveEntityNetData>(other, E_PARTYDATA.eSend_BossCreate).m_nEntityKey);
+                Assert.True(RunUntil(() => Vector3.Distance(boss.Position, me.Position) < 3f && me.m_eState == EodEntity.eState.Idle));
+                buttons.OnPressedSkill1Button();
+                Assert.True(RunUntil(() => !buttons.skill1Button.GetSkill().Usable));
+                buttons.OnReleaseSkill1Button();
+                Assert.True(RunUntil(() => boss.GetCombateAblility().Life < boss.GetCombateAblility().LifeMax));
+                buttons.OnPressedBaseAttackButton();
                 Assert.True(RunUntil(() => boss.IsDead));
                 buttons.OnReleaseBaseAttackButton();
                 EodUIGuardianStoneUpgradePopup upgrade = null;
@@ -347,5 +378,6 @@ namespace Game.Tests
             }
             finally { other.End(); }
         }
+
     }
 }
