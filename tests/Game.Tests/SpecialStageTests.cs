@@ -660,16 +660,13 @@ namespace Game.Tests
             Assert.Empty(team.m_listSelectPartyMemberData);
         }
 
-        // The raid started with a friend (as above) and played by hand (the auto-play button cycled back to the hand) until the
-        // boss stands; the player, its life lowered to 1 as a setup, is bitten by the boss and falls: the revive window opens.
+        // The raid started alone (a friend beside the player fights the boss down first) and played by hand (the auto-play button
+        // cycled back to the hand) until the boss stands; the player, its life lowered to 1 as a setup, is bitten by the boss and
+        // falls: the revive window opens.
         EodUIStageRevival FallInTheRaid()
         {
-            AFriendOfLevel30();
             TheRaidWindow().OnClickTeamSelect();
-            var team = Unit<EodUIGuardianRaidTeamSelectPopup>("GuardianRaidTeamSelectPopup");
-            Assert.True(RunUntil(() => team.m_listGuardianRaidTeam.Count == 1));
-            team.m_listGuardianRaidTeam[0].OnClickUserSelect();
-            team.OnClickGameStart();
+            Unit<EodUIGuardianRaidTeamSelectPopup>("GuardianRaidTeamSelectPopup").OnClickGameStart();
             var me = TheStageStarts().GetMyEntity();
             var buttons = Unit<EodUIGameButtons>("GameButtons");
             buttons.OnClickBtnHandAttack();
