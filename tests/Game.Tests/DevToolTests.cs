@@ -58,14 +58,14 @@ namespace Game.Tests
             Character.Level = level;
         }
 
-        // The dungeon panel's normal act and stage picked (the lists' labels) and applied: the character and the server
+        // The dungeon panel lists the normal acts; an act and stage picked (the lists' labels) and applied: the character and the server
         // have played that far.
         [Fact]
         public void TheDungeonPanelSetsHowFarTheNormalStagesArePlayed()
         {
             var panel = Panel<EodUICheatDungeon>();
             RunUntil(() => false, 2);
-            Assert.Equal(new[] { "1" }, panel.popupListNormalAct.items);
+            Assert.Equal(new[] { "1", "2" }, panel.popupListNormalAct.items);
             panel.labelNormalAct.text = "1";
             panel.labelNormalStageInAct.text = "3";
             panel.OnClickNormalDungeonCheat();
