@@ -319,7 +319,7 @@ namespace Game.Tests
         }
 
         // A new character (level 1) presses the town map's weekly button: below its level the map says the weekly stage opens at
-        // level 15, and the hero stays.
+        // level 10 (its rows' recommended level, as the map checks it), and the hero stays.
         [Fact]
         public void TheWeeklyEntranceSaysTheStageAsksForALevel()
         {
@@ -327,7 +327,7 @@ namespace Game.Tests
             IntoTheLobby();
             ThroughTheTownMap<EodUIBase>(map => map.OnClickDailyDungeon());
             Assert.Equal(eStatePosition.OkMessageButton, EodStateManager.Get.GetNowState());
-            Assert.Equal("주간 던전은 15레벨부터 입장할 수 있습니다.", EodUISystemMessage.Get.messageLabel.text);
+            Assert.Equal("주간 던전은 10레벨부터 입장할 수 있습니다.", EodUISystemMessage.Get.messageLabel.text);
         }
 
         EodUIRiftStageSelect TheRiftWindow()
