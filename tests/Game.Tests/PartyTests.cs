@@ -147,7 +147,7 @@ namespace Game.Tests
             EventDelegate.Add(toggle.onChange, slot.OnClickSlotItem);
             toggle.value = true;
             window.equipSkillWindow.EquipSlotList[0].OnClickEquipSlot();
-            Assert.True(RunUntil(() => EodDataManager.Get.GetCharacterInfo().FindActiveSkillByCode(100110001).SkillLaneIndex == 0));
+            Assert.True(RunUntil(() => EodDataManager.Get.GetCharacterInfo().FindActiveSkillByCode(100110001).SkillLaneIndex == 0 && !EodStateManager.Get.Delay));
             window.OnClickGoToBack();
         }
 

@@ -134,6 +134,10 @@ namespace Game.Tests
         public void TheWeeksRankingRewardIsTakenTheWeekAfter()
         {
             AtLevel(25);
+            // The lobby's ranking notice (its two requests to the ranking server, 5 s apart) answered first: the client's ranking
+            // client holds one request at a time (each answer ends its one socket), so an update sent beside them is lost.
+            Time.captureFramerate = 10;
+            try { Assert.True(RunUntil(() => !EodRankServerManager.Get.m_checkRankingUserNoticeWait)); } finally { Time.captureFramerate = 0; }
             EodRankServerManager.Get.SetPvPResulPlayerInfo((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win);
             Assert.True(RunUntil(() => EodRankServerManager.Get.m_nowPvPUpdateInfoData?.nick == EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).Name));
             GameServer.World.Later = System.TimeSpan.FromDays(7);

@@ -69,14 +69,7 @@ namespace Game.Tests
             EodUICharacterSelect select = null;
             Assert.True(RunUntil(() => (select = Unit<EodUICharacterSelect>("SelectCharacter")) != null && select.nowSelectSlotIndex == 0));
             select.OnStartGamePlay();
-
-            var enter = EodNetworkManager.Get.GetEventHandlerTest<EnterLobbyEvent>(eProtocolCode.GAME_ENTER_LOBBY);
-            enter.OnComplete = null;
-            Assert.True(RunUntil(() => enter.OnComplete != null));
-            entered = -1;
-            var lobbys = enter.OnComplete;
-            enter.OnComplete = (result, response) => { entered = result; lobbys(result, response); };
-            Assert.True(RunUntil(() => entered >= 0));
+            TheLobbysEntryAnswered();
 
             // A new character's tutorial (the TutorialData table's talk in the lobby): its lines read through with the next button.
             tutorialLines.Clear();
@@ -101,6 +94,18 @@ namespace Game.Tests
             if (EodStateManager.Get.GetNowState() == eStatePosition.AttendanceBookMode && RunUntil(() => !EodStateManager.Get.Delay))
                 Unit<EodUIAttendanceBook>("AttendanceBook").OnClickOK();
             Assert.True(RunUntil(() => IgaworksUnityPluginAOS.Calls.Contains(popUp)));
+        }
+
+        // The lobby's entry (EnterLobby) answered and handled: the requests that its answer starts are on their way.
+        void TheLobbysEntryAnswered()
+        {
+            var enter = EodNetworkManager.Get.GetEventHandlerTest<EnterLobbyEvent>(eProtocolCode.GAME_ENTER_LOBBY);
+            enter.OnComplete = null;
+            Assert.True(RunUntil(() => enter.OnComplete != null));
+            entered = -1;
+            var lobbys = enter.OnComplete;
+            enter.OnComplete = (result, response) => { entered = result; lobbys(result, response); };
+            Assert.True(RunUntil(() => entered >= 0));
         }
 
         // The start with a new player's preferences (or, on a second start, those kept at quit) and the servers' stand-in
@@ -150,11 +155,20 @@ namespace Game.Tests
                 r.characterId = EodDataManager.Get.SelectedCharacter.CharacterID;
                 r.characterLevel = level;
             });
+            TheLobbyAgain();
+        }
+
+        // The lobby entered again from the character window, which reads what a developer's cheat set (ten frames a second), its
+        // entry answered.
+        void TheLobbyAgain()
+        {
             Time.captureFramerate = 10;
             try
             {
+                Assert.True(RunUntil(() => EodSceneManager.Get.isLoadingComplete)); // the lobby's windows loaded
                 BackKeyAndOk<EodSceneCharacterSelect>();
                 Unit<EodUICharacterSelect>("SelectCharacter").OnStartGamePlay();
+                TheLobbysEntryAnswered();
                 Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
             }
             finally { Time.captureFramerate = 0; }
@@ -223,12 +237,13 @@ namespace Game.Tests
             input.isSelected = false;
         }
 
-        // A world that another test started is taken down, so the next one starts clean (its chat connection ended as the game
-        // ends it when it quits: no earlier player hears the next one's channel); the store stays registered with its first
-        // IapManager (a static of the process), so that one stays.
+        // A world that another test started is taken down, so the next one starts clean (its chat connection ended, as the game
+        // ends it when it quits, so no earlier player hears the next one's channel: the server leaves the channel for it; a world
+        // left partial may have lost the GameManager that the leave request goes through); the store stays registered with its
+        // first IapManager (a static of the process), so that one stays.
         internal static void TakeDownTheWorld()
         {
-            UnityEngine.Object.FindObjectOfType<EodChatServerManager>()?.SetApplicationQuit();
+            UnityEngine.Object.FindObjectOfType<EodChatServerManager>()?.CmdEndChannel();
             foreach (var g in UnityEngine.Object.FindObjectsOfType<GameObject>())
                 if (g != null && g.transform.parent == null && (IapManager.Instance == null || IapManager.Instance.gameObject != g)) UnityEngine.Object.DestroyImmediate(g);
         }
