@@ -416,9 +416,10 @@ namespace Game.Tests
             finally { friendsParty.End(); friendsChat.End(); }
         }
 
-        // The occupation war's room (the lobby's challenge window, its occupation war): the room's empty slot offers an invitation;
-        // its pop-up lists the player's friend (another player in the lobby's chat channel), the friend picked and invited, the
-        // invitation reaches that player through the chat server with the room's team, whose occupation client joins it.
+        // The occupation war's room (the lobby's challenge window, reached by the quest that walks to its waypoint, its occupation
+        // war): the room's empty slot offers an invitation; its pop-up lists the player's friend (another player in the lobby's chat
+        // channel), the friend picked and invited, the invitation reaches that player through the chat server with the room's team,
+        // whose occupation client joins it.
         [Fact]
         public void TheOccupationRoomsLeaderInvitesAFriendWhoJoins()
         {
@@ -427,6 +428,7 @@ namespace Game.Tests
             var chat = EodChatServerManager.Get;
             Time.captureFramerate = 10; // the lobby joins its channel once the chat ping has gone 10 s unanswered
             try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
+            var challenge = ThroughTheQuest<EodUIChallengeWindow>(3, 301, "ChallengeWindow");
             LoginUserByInput.Response friend;
             var friendsChat = AFriendInTheChannel(out friend);
             RunUntil(() => false, 10); // its channel joined
@@ -434,9 +436,7 @@ namespace Game.Tests
             EodNet.EodOccupationClient friendsOccupation = null;
             try
             {
-                EodStateManager.Get.InState(eStatePosition.ChallengeWindow);
-                EodUIManager.Get.SetVisible("ChallengeWindow", true); // what the challenge waypoint does
-                Unit<EodUIChallengeWindow>("ChallengeWindow").OnClickOccupation();
+                challenge.OnClickOccupation();
                 EodUIOccupationWarWindow war = null;
                 Assert.True(RunUntil(() => (war = Unit<EodUIOccupationWarWindow>("OccupationWarWindow")) != null && !war.m_checkSendRankSerOccupationRecord && EodOccupationManager.Get.PingPlay));
                 war.OnClickMakeRoom();

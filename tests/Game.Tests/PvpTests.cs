@@ -364,14 +364,11 @@ namespace Game.Tests
             return c;
         }
 
-        // The lobby's challenge waypoint, the challenge window's occupation war: its window asks the ranking server for the
-        // player's records (message 31207) and shows the 2 against 2 war.
+        // The lobby's challenge waypoint, reached by the quest that walks there (QuestData 302, after 301), the challenge window's
+        // occupation war: its window asks the ranking server for the player's records (message 31207) and shows the 2 against 2 war.
         EodUIOccupationWarWindow OpenOccupationWar()
         {
-            IntoTheLobby();
-            EodStateManager.Get.InState(eStatePosition.ChallengeWindow);
-            EodUIManager.Get.SetVisible("ChallengeWindow", true); // what the waypoint does
-            Unit<EodUIChallengeWindow>("ChallengeWindow").OnClickOccupation();
+            ThroughTheQuest<EodUIChallengeWindow>(3, 301, "ChallengeWindow").OnClickOccupation();
             EodUIOccupationWarWindow war = null;
             Assert.True(RunUntil(() => (war = Unit<EodUIOccupationWarWindow>("OccupationWarWindow")) != null && !war.m_checkSendRankSerOccupationRecord && EodOccupationManager.Get.PingPlay));
             return war;

@@ -174,6 +174,34 @@ namespace Game.Tests
             finally { Time.captureFramerate = 0; }
         }
 
+        // A quest's way to a content of the town: the developer's quest cheat (the server's SetupQuest) holds the QuestData step
+        // given done, the lobby entered again shows the step after it in the quest window, whose go walks the hero to the step's
+        // town position (ten frames a second), where the content's window opens; the step is then reported done.
+        protected T ThroughTheQuest<T>(int group, int done, string window) where T : EodUIBase
+        {
+            IntoTheLobby();
+            Ask(Ev<CheatSetupQuestEvent>(eProtocolCode.CheatSetupQuest), r =>
+            {
+                r.authenticationNumber = MyAuthenticationNumber();
+                r.characterId = EodDataManager.Get.SelectedCharacter.CharacterID;
+                r.questGroupId = group;
+                r.questGtc = done;
+            });
+            TheLobbyAgain();
+            var step = EodGameDatascriptManager.Get.QuestDataTable.GetNextUnitData(group, done);
+            EodUIQuestMainWindow main = null;
+            Assert.True(RunUntil(() => (main = Unit<EodUIQuestMainWindow>("QuestMainWindow")) != null && main.titleQuestWindow.activeSelf && EodQuestManager.Get.QuestUnitData == step));
+            T unit = null;
+            Time.captureFramerate = 10;
+            try
+            {
+                main.OnClickMainQuest();
+                Assert.True(RunUntil(() => (unit = Unit<T>(window)) != null && unit.Visible && EodQuestManager.Get.QuestUnitData != step && !EodUIManager.Get.GetVisible("Waiting")));
+            }
+            finally { Time.captureFramerate = 0; }
+            return unit;
+        }
+
         // The lobby's developer panel (Host option "cheat": the lobby's item panel) on its others tab, the named item's slot pressed;
         // the panel, for the item's count or level before it is made.
         protected EodUICheatItemCreate TheDevelopersPanelOn(string name)
