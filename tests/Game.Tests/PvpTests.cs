@@ -134,6 +134,10 @@ namespace Game.Tests
         public void TheWeeksRankingRewardIsTakenTheWeekAfter()
         {
             AtLevel(25);
+            // The lobby's ranking notice (its two requests to the ranking server, 5 s apart) answered first: the client's ranking
+            // client holds one request at a time (each answer ends its one socket), so an update sent beside them is lost.
+            Time.captureFramerate = 10;
+            try { Assert.True(RunUntil(() => !EodRankServerManager.Get.m_checkRankingUserNoticeWait)); } finally { Time.captureFramerate = 0; }
             EodRankServerManager.Get.SetPvPResulPlayerInfo((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win);
             Assert.True(RunUntil(() => EodRankServerManager.Get.m_nowPvPUpdateInfoData?.nick == EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).Name));
             GameServer.World.Later = System.TimeSpan.FromDays(7);
@@ -360,14 +364,11 @@ namespace Game.Tests
             return c;
         }
 
-        // The lobby's challenge waypoint, the challenge window's occupation war: its window asks the ranking server for the
-        // player's records (message 31207) and shows the 2 against 2 war.
+        // The lobby's challenge waypoint, reached by the quest that walks there (QuestData 302, after 301), the challenge window's
+        // occupation war: its window asks the ranking server for the player's records (message 31207) and shows the 2 against 2 war.
         EodUIOccupationWarWindow OpenOccupationWar()
         {
-            IntoTheLobby();
-            EodStateManager.Get.InState(eStatePosition.ChallengeWindow);
-            EodUIManager.Get.SetVisible("ChallengeWindow", true); // what the waypoint does
-            Unit<EodUIChallengeWindow>("ChallengeWindow").OnClickOccupation();
+            ThroughTheQuest<EodUIChallengeWindow>(3, 301, "ChallengeWindow").OnClickOccupation();
             EodUIOccupationWarWindow war = null;
             Assert.True(RunUntil(() => (war = Unit<EodUIOccupationWarWindow>("OccupationWarWindow")) != null && !war.m_checkSendRankSerOccupationRecord && EodOccupationManager.Get.PingPlay));
             return war;
