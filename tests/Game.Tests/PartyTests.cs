@@ -118,6 +118,16 @@ namespace Game.Tests
             return other;
         }
 
+        // A new player's lobby, joined to its chat channel (the lobby joins it once the chat ping has gone 10 s unanswered).
+        void IntoTheLobbysChannel()
+        {
+            entered = -1;
+            IntoTheLobby();
+            var chat = EodChatServerManager.Get;
+            Time.captureFramerate = 10;
+            try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
+        }
+
         // Another player of level 25 made the player's friend (its request accepted), its chat client in the lobby's channel.
         OtherChat AFriendInTheChannel(out LoginUserByInput.Response friend)
         {
@@ -134,21 +144,6 @@ namespace Game.Tests
             friendsChat.End();
             friendsChat.RqJoinChannel(chat.m_nowConnecktingChannel, login.nickname, new byte[0], 0, 0, 0, string.Empty);
             return friendsChat;
-        }
-
-        // The active skill put into the skill window's first active slot (ToggleSkill) from the lobby's skill button.
-        void TheSkillInTheFirstSlot()
-        {
-            Unit<EodUILobby>("Lobby").OnClickSkillInventory();
-            var window = Unit<EodUISkill>("Skill");
-            window.OnClickActiveSkillTab();
-            var slot = window.activeSkillWindow.slotItemList.Single();
-            var toggle = slot.GetComponent<UIToggle>();
-            EventDelegate.Add(toggle.onChange, slot.OnClickSlotItem);
-            toggle.value = true;
-            window.equipSkillWindow.EquipSlotList[0].OnClickEquipSlot();
-            Assert.True(RunUntil(() => EodDataManager.Get.GetCharacterInfo().FindActiveSkillByCode(100110001).SkillLaneIndex == 0 && !EodStateManager.Get.Delay));
-            window.OnClickGoToBack();
         }
 
         // A player of level 25 with a rift stone (and its skill in the first slot, if asked) matched by the transcendence window's
@@ -237,11 +232,7 @@ namespace Game.Tests
         [Fact]
         public void TheLeaderInvitesAFriendWhoJoinsTheParty()
         {
-            entered = -1;
-            IntoTheLobby();
-            var chat = EodChatServerManager.Get;
-            Time.captureFramerate = 10; // the lobby joins its channel once the chat ping has gone 10 s unanswered
-            try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
+            IntoTheLobbysChannel();
             OfLevel25(); // the channel joined stays joined
             MadeRiftStones(1);
             LoginUserByInput.Response friend;
@@ -384,11 +375,7 @@ namespace Game.Tests
         [Fact]
         public void TheInvitedPlayerConsentsAndJoinsTheFriendsParty()
         {
-            entered = -1;
-            IntoTheLobby();
-            var chat = EodChatServerManager.Get;
-            Time.captureFramerate = 10; // the lobby joins its channel once the chat ping has gone 10 s unanswered
-            try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
+            IntoTheLobbysChannel();
             OfLevel25();
             MadeRiftStones(1);
             LoginUserByInput.Response friend;
@@ -423,11 +410,7 @@ namespace Game.Tests
         [Fact]
         public void TheOccupationRoomsLeaderInvitesAFriendWhoJoins()
         {
-            entered = -1;
-            IntoTheLobby();
-            var chat = EodChatServerManager.Get;
-            Time.captureFramerate = 10; // the lobby joins its channel once the chat ping has gone 10 s unanswered
-            try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
+            IntoTheLobbysChannel();
             var challenge = ThroughTheQuest<EodUIChallengeWindow>(3, 301, "ChallengeWindow");
             LoginUserByInput.Response friend;
             var friendsChat = AFriendInTheChannel(out friend);
@@ -479,11 +462,7 @@ namespace Game.Tests
         [Fact]
         public void TheInvitedPlayerConsentsAndJoinsTheFriendsOccupationRoom()
         {
-            entered = -1;
-            IntoTheLobby();
-            var chat = EodChatServerManager.Get;
-            Time.captureFramerate = 10; // the lobby joins its channel once the chat ping has gone 10 s unanswered
-            try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
+            IntoTheLobbysChannel();
             LoginUserByInput.Response friend;
             var friendsChat = AFriendInTheChannel(out friend);
             var friendsOccupation = new EodNet.EodOccupationClient();

@@ -125,6 +125,21 @@ namespace Game.Tests
             return AgreeToTheTerms();
         }
 
+        // The active skill put into the skill window's first active slot (ToggleSkill) from the lobby's skill button.
+        protected void TheSkillInTheFirstSlot()
+        {
+            Unit<EodUILobby>("Lobby").OnClickSkillInventory();
+            var window = Unit<EodUISkill>("Skill");
+            window.OnClickActiveSkillTab();
+            var slot = window.activeSkillWindow.slotItemList.Single();
+            var toggle = slot.GetComponent<UIToggle>();
+            EventDelegate.Add(toggle.onChange, slot.OnClickSlotItem);
+            toggle.value = true;
+            window.equipSkillWindow.EquipSlotList[0].OnClickEquipSlot();
+            Assert.True(RunUntil(() => EodDataManager.Get.GetCharacterInfo().FindActiveSkillByCode(100110001).SkillLaneIndex == 0 && !EodStateManager.Get.Delay));
+            window.OnClickGoToBack();
+        }
+
         // The lobby's town map opened by its button and one of its buttons pressed: the hero walks to the content's waypoint, where
         // the content's window opens (ten frames a second, as long as the walk takes); with no window named, what the button says.
         protected T ThroughTheTownMap<T>(Action<EodUITownmap> button, string window = null) where T : EodUIBase

@@ -509,16 +509,7 @@ namespace Game.Tests
         {
             entered = -1;
             IntoTheLobby();
-            Unit<EodUILobby>("Lobby").OnClickSkillInventory();
-            var window = Unit<EodUISkill>("Skill");
-            window.OnClickActiveSkillTab();
-            var slot = window.activeSkillWindow.slotItemList.Single();
-            var toggle = slot.GetComponent<UIToggle>();
-            EventDelegate.Add(toggle.onChange, slot.OnClickSlotItem);
-            toggle.value = true;
-            window.equipSkillWindow.EquipSlotList[0].OnClickEquipSlot();
-            Assert.True(RunUntil(() => EodDataManager.Get.GetCharacterInfo().FindActiveSkillByCode(100110001).SkillLaneIndex == 0));
-            window.OnClickGoToBack();
+            TheSkillInTheFirstSlot();
 
             var play = IntoTheFirstStage(out _);
             var buttons = Unit<EodUIGameButtons>("GameButtons");
