@@ -56,22 +56,7 @@ namespace Game.Tests
         void ANewPlayerOfLevel25()
         {
             entered = -1;
-            IntoTheLobby();
-            OfLevel25();
-        }
-
-        // The player's character raised to level 25 by the level cheat; the lobby entered again from the character window.
-        void OfLevel25()
-        {
-            Ask(Ev<CheatSetupCharacterLevelEvent>(eProtocolCode.CheatSetupCharacterLevel), r =>
-            {
-                r.authenticationNumber = MyAuthenticationNumber();
-                r.characterId = EodDataManager.Get.SelectedCharacter.CharacterID;
-                r.characterLevel = 25;
-            });
-            BackKeyAndOk<EodSceneCharacterSelect>();
-            Unit<EodUICharacterSelect>("SelectCharacter").OnStartGamePlay();
-            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
+            AtLevel(25);
         }
 
         // Rift stones made on the developer's path (the lobby's item panel, its goods tab).
@@ -233,7 +218,7 @@ namespace Game.Tests
         public void TheLeaderInvitesAFriendWhoJoinsTheParty()
         {
             IntoTheLobbysChannel();
-            OfLevel25(); // the channel joined stays joined
+            AtLevel(25); // the channel joined stays joined
             MadeRiftStones(1);
             LoginUserByInput.Response friend;
             var friendsChat = AFriendInTheChannel(out friend);
@@ -376,7 +361,7 @@ namespace Game.Tests
         public void TheInvitedPlayerConsentsAndJoinsTheFriendsParty()
         {
             IntoTheLobbysChannel();
-            OfLevel25();
+            AtLevel(25);
             MadeRiftStones(1);
             LoginUserByInput.Response friend;
             var friendsChat = AFriendInTheChannel(out friend);

@@ -170,21 +170,6 @@ namespace Game.Tests
             Guild(AnotherPlayer().authenticationNumber);
         }
 
-        // The player's character raised to level 25 by the level cheat (stronger than the other guild's new defender); the
-        // lobby entered again from the character window.
-        void OfLevel25()
-        {
-            Ask(Ev<CheatSetupCharacterLevelEvent>(eProtocolCode.CheatSetupCharacterLevel), r =>
-            {
-                r.authenticationNumber = Mine();
-                r.characterId = EodDataManager.Get.SelectedCharacter.CharacterID;
-                r.characterLevel = 25;
-            });
-            BackKeyAndOk<EodSceneCharacterSelect>();
-            Unit<EodUICharacterSelect>("SelectCharacter").OnStartGamePlay();
-            Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
-        }
-
         void Guild(ulong auth)
         {
             Ask(Ev<CreateGuildEvent>(CreateGuild.ProtocolCode), r => { r.authenticationNumber = auth; r.guildName = "War" + auth % 10000000; r.guildMarkCode = 1; r.guildMarkBorderCode = 2; r.guildMarkEffectCode = 3; });
@@ -239,7 +224,7 @@ namespace Game.Tests
         public void TheGuildFightsAnotherGuildsMember()
         {
             InTheLobbyWithAGuildAndAnother();
-            OfLevel25();
+            AtLevel(25); // stronger than the other guild's new defender
             GuildWar(OpenGuildBattle(), false);
             // The war's points (DefaultValue 1002105) the guild's, its contribution (1002107) the player's, at the server as in the client.
             Assert.Equal(Tuple.Create(10UL, 20U), Tuple.Create(EodDataManager.Get.guildInfo.guildWarRecord.warPoint, EodDataManager.Get.guildInfo.guildWarContribute));
@@ -268,7 +253,7 @@ namespace Game.Tests
         public void TheGuildWarsCoinsBuyKeysInTheGuildShop()
         {
             InTheLobbyWithAGuildAndAnother();
-            OfLevel25();
+            AtLevel(25);
             var clear = GuildWar(OpenGuildBattle(), false);
             Assert.Equal(new[] { "0", "(+100)" }, new[] { clear.labelGuildCoinValue.text, clear.labelGuildCoinValueAdd.text });
             Assert.Equal(100, PlayerData().player.guildCoin);
