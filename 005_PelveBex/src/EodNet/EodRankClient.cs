@@ -20,6 +20,8 @@ namespace EodNet
         private bool mSynchronousConnect;
 
         protected Socket mSocket;
+        // The connection whose reply this socket thread is handling.
+        [ThreadStatic] private static Socket mReplyLink;
 
         // recv
         private byte[] mReadBuffer = new byte[RankStateObject.rank_max_packet_size * 1000];
@@ -132,15 +134,17 @@ namespace EodNet
 
         /// <summary>
         /// Safe to call more than once: after the first call mSocket is null and the call does
-        /// nothing.
+        /// nothing. Called by a reply handler, it ends the connection that reply came on, which a
+        /// newer request may already have replaced in mSocket.
         /// </summary>
         public void End()
         {
-            if(mSocket != null)
+            Socket link = mReplyLink ?? mSocket;
+            if(link != null)
             {
-                mSocket.Shutdown(SocketShutdown.Both);
-                mSocket.Close();
-                mSocket = null;
+                link.Shutdown(SocketShutdown.Both);
+                link.Close();
+                Interlocked.CompareExchange(ref mSocket, null, link);
             }
         }
 		        
@@ -187,7 +191,7 @@ namespace EodNet
                 // OnConnect runs before the first receive is posted, so a vfConnect override runs
                 // before any reply can reach a handler.
                 OnConnect();
-                Receive();
+                Receive(clientLink);
             }
             catch (Exception e)
             {
@@ -201,13 +205,13 @@ namespace EodNet
         /// Posts one asynchronous read of up to rank_max_packet_size bytes into a fresh
         /// RankStateObject buffer.
         /// </summary>
-        private void Receive()
+        private void Receive(Socket link)
         {
             try
             {
                 RankStateObject state = new RankStateObject();
-                state.rankWorkSocket = mSocket;
-                mSocket.BeginReceive(state.rankBuffer, 0, RankStateObject.rank_max_packet_size, SocketFlags.None, new AsyncCallback(ReceiveCallback), state);
+                state.rankWorkSocket = link;
+                link.BeginReceive(state.rankBuffer, 0, RankStateObject.rank_max_packet_size, SocketFlags.None, new AsyncCallback(ReceiveCallback), state);
             }
             catch (Exception e)
             {
@@ -305,12 +309,14 @@ namespace EodNet
                     }
 
                     // 패킷을 처리한다.
+                    mReplyLink = clientLink;
                     ProcessRecv(ref data);
+                    mReplyLink = null;
                 }
 
                 // The next receive is posted only after every complete packet in the buffer has
                 // been dispatched, so only one receive is outstanding at a time.
-                Receive();
+                Receive(clientLink);
             }
             catch (Exception e)
             {
