@@ -128,14 +128,18 @@ namespace UnityEngine
         }
         /// <summary>A prefab in its plainest form: a text file naming one component type a line, a line "Child/Sub/Type"
         /// (or "Child/" alone) naming a child object by its path under the root, a line "Type.field[N]" giving that component's
-        /// array or list field N elements, a line "Type.field=value" setting its field or property (a vector "x,y,z"; empty: a reference left empty; a child's path: the component on that child; "Type.field[i].member=value" a member of an element; "UnityEngine.GameObject.layer=Name" the object's layer). The asset is an inactive object holding
+        /// array or list field N elements, a line "Type.field=value" setting its field or property (a vector "x,y,z"; empty: a reference left empty; a child's path: the component on that child; "Type.field[i].member=value" a member of an element; "UnityEngine.GameObject.layer=Name" the object's layer), a line "Type.list+=Path/Target.Method" adding to that component's
+        /// list of callbacks (NGUI's EventDelegate) the method of the component of type Target on the object at Path under the root (the
+        /// root without a path), "+=Path/Target.Method(Path/Type)" with the component given as its argument. The asset is an inactive object holding
         /// those components, its serialized references filled as PlayerLoop.FillReferences does; Instantiate makes an active copy.</summary>
         static Object LoadPrefab(string file)
         {
             var g = new GameObject(Path.GetFileNameWithoutExtension(file)) { asset = true };
             g.SetActive(false);
-            foreach (var line in File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0))
+            foreach (var text in File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0))
             {
+                int wire = text.IndexOf("+=");
+                var line = wire < 0 ? text : text.Substring(0, wire);
                 var owner = g.transform;
                 var parts = line.Split('/');
                 for (int i = 0; i < parts.Length - 1; i++)
@@ -145,6 +149,7 @@ namespace UnityEngine
                     owner = child;
                 }
                 var last = parts[parts.Length - 1];
+                if (wire > 0) { Wire(owner, last, g.transform, text.Substring(wire + 2)); continue; }
                 int open = last.IndexOf('['), dot = open < 0 ? -1 : last.LastIndexOf('.', open);
                 int eq = last.IndexOf('=');
                 if (eq > open && open > 0) { SetElementValue(owner, last.Substring(0, eq), last.Substring(eq + 1)); continue; }
@@ -155,6 +160,18 @@ namespace UnityEngine
                 if (type != null) PlayerLoop.FillReferences(owner.gameObject.AddComponent(type));
             }
             return g;
+        }
+        /// <summary>A line "Type.list+=Path/Target.Method(Path/Type)": the callback made from the target's method (and argument) added to the list.</summary>
+        static void Wire(Transform owner, string typeAndList, Transform root, string call)
+        {
+            var m = System.Text.RegularExpressions.Regex.Match(call, @"^(?:([^(]+)/)?([^/(]+)\.(\w+)(?:\((?:(.+)/)?([^/]+)\))?$");
+            Func<System.Text.RegularExpressions.Group, System.Text.RegularExpressions.Group, Component> at = (path, type) => (path.Success ? root.Find(path.Value) : root).GetComponent(FindType(type.Value));
+            int dot = typeAndList.LastIndexOf('.');
+            var component = owner.GetComponent(FindType(typeAndList.Substring(0, dot)));
+            var list = (System.Collections.IList)component.GetType().GetField(typeAndList.Substring(dot + 1), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).GetValue(component);
+            var target = at(m.Groups[1], m.Groups[2]);
+            list.Add(m.Groups[5].Success ? Activator.CreateInstance(list.GetType().GetGenericArguments()[0], target, m.Groups[3].Value, at(m.Groups[4], m.Groups[5]))
+                : Activator.CreateInstance(list.GetType().GetGenericArguments()[0], target, m.Groups[3].Value));
         }
         static Type FindType(string name) { return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null); }
         /// <summary>A line "Type.field=value": that component's field or property holds the value.</summary>

@@ -20,7 +20,7 @@ namespace Game.Tests
         CharacterInfo character;
 
         // A new player (each servant job starts from none summoned) opens the lobby's servant window: the window gets the player's
-        // servants, the rack holds the table's two; its tabs' toggles wired as the prefab wires them.
+        // servants, the rack holds the table's two.
         void OpenTheServantWindowAsANewPlayer()
         {
             entered = -1;
@@ -31,8 +31,6 @@ namespace Game.Tests
             Assert.True(RunUntil(() => character.ServantRack.Count == 2)); // the window's GetServants answered
             store = window.toggleServantPieceStore;
             tab = window.transform.Find("toggleServant").GetComponent<UIToggle>();
-            EventDelegate.Add(store.onChange, () => window.OnToggleServantPieceStore(store));
-            EventDelegate.Add(tab.onChange, () => window.OnToggleServantInfo(tab));
         }
 
         // In the piece-store tab the player buys each product, confirming each; the servant tab again.

@@ -1,4 +1,5 @@
-// Stand-in for NGUI's EventDelegate: a callback, or a target and method name, kept in lists and run by Execute.
+// Stand-in for NGUI's EventDelegate: a callback, or a target and method name (with the one argument a prefab gives it), kept
+// in lists and run by Execute.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -10,11 +11,13 @@ public class EventDelegate
 
     [SerializeField] MonoBehaviour mTarget;
     [SerializeField] string mMethodName;
+    [SerializeField] Object mArgument;
     Callback mCachedCallback;
 
     public EventDelegate() { }
     public EventDelegate(Callback call) { Set(call); }
     public EventDelegate(MonoBehaviour target, string methodName) { Set(target, methodName); }
+    public EventDelegate(MonoBehaviour target, string methodName, Object argument) { Set(target, methodName); mArgument = argument; }
 
     public MonoBehaviour target { get { return mTarget; } set { mTarget = value; mCachedCallback = null; } }
 
@@ -33,8 +36,9 @@ public class EventDelegate
     {
         if (mCachedCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName))
         {
-            MethodInfo m = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
-            if (m != null) mCachedCallback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, m);
+            MethodInfo m = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, mArgument == null ? System.Type.EmptyTypes : new[] { mArgument.GetType() }, null);
+            if (m != null && mArgument == null) mCachedCallback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, m);
+            else if (m != null) { object target = mTarget, argument = mArgument; mCachedCallback = () => m.Invoke(target, new[] { argument }); }
         }
         if (mCachedCallback == null) return false;
         mCachedCallback();
@@ -86,7 +90,7 @@ public class EventDelegate
     {
         if (list == null || ev == null) return;
         foreach (EventDelegate d in list) if (d != null && d.Equals(ev)) return;
-        list.Add(new EventDelegate { mTarget = ev.mTarget, mMethodName = ev.mMethodName, mCachedCallback = ev.mCachedCallback });
+        list.Add(new EventDelegate { mTarget = ev.mTarget, mMethodName = ev.mMethodName, mArgument = ev.mArgument, mCachedCallback = ev.mCachedCallback });
     }
 
     public static bool Remove(List<EventDelegate> list, Callback callback)
