@@ -173,16 +173,27 @@ namespace Game.Tests
             TheLobbyAgain();
         }
 
+        // The player's character of the class given, in the lobby: from the lobby's back key the character window's slot of that
+        // class (a slot a playable class, at its class value), whose start makes the character the first time and selects it.
+        protected void AsTheClass(PelveBex.EvilOfDarkness.Define.Character.eClass playable)
+        {
+            IntoTheLobby();
+            if (EodDataManager.Get.SelectedCharacter.ClassType != playable) TheLobbyAgain((int)playable);
+            Assert.Equal(playable, EodDataManager.Get.SelectedCharacter.ClassType);
+        }
+
         // The lobby entered again from the character window, which reads what a developer's cheat set (ten frames a second), its
-        // entry answered.
-        void TheLobbyAgain()
+        // entry answered; with a slot given, that slot's character selected (made the first time) before the start.
+        void TheLobbyAgain(int slot = -1)
         {
             Time.captureFramerate = 10;
             try
             {
                 Assert.True(RunUntil(() => EodSceneManager.Get.isLoadingComplete)); // the lobby's windows loaded
                 BackKeyAndOk<EodSceneCharacterSelect>();
-                Unit<EodUICharacterSelect>("SelectCharacter").OnStartGamePlay();
+                var select = Unit<EodUICharacterSelect>("SelectCharacter");
+                if (slot >= 0) select.characterSlotList[slot].OnClickCharacterSelect();
+                select.OnStartGamePlay();
                 TheLobbysEntryAnswered();
                 Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
             }

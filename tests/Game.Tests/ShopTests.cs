@@ -1,7 +1,9 @@
+using System.Collections.Generic;
 using System.Linq;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using PelveBex.EvilOfDarkness.Protocol.Game;
 using Xunit;
+using Class = PelveBex.EvilOfDarkness.Define.Character.eClass;
 
 namespace Game.Tests
 {
@@ -43,39 +45,49 @@ namespace Game.Tests
             Assert.Equal(new[] { gold + 10000, admission + 5 }, new[] { Mine(server).worthCore.moneyGamePlay, Mine(server).worthCore.admission });
         }
 
-        // The gold draws of the shop's equipment tab, one and ten (the ShopGacha rows): each draw gives an item of the row's item
-        // group for the Berserker, its armor to the inventory or 10 essence to the goods, half and half by the group's rates (the
-        // eleven draws give no armor once in 2,048 runs); the result pop-up shows each and the gold is paid.
+        // The gold draws of the shop's equipment tab, one and ten (the ShopGacha rows), for a character of each class (made in the
+        // character window): each draw gives an item of the row's item group for the class, the class's own armor to the inventory
+        // or 10 essence to the goods, half and half by the group's rates (a class whose eleven draws gave no armor, once in 2,048,
+        // draws ten more); the result pop-up shows each and the gold is paid.
         [Fact]
-        public void OneAndTenEquipmentDrawsAreBoughtWithGold()
+        public void OneAndTenEquipmentDrawsGiveEachClassItsOwnArmorForGold()
         {
-            IntoTheLobby();
-            int armor = 0;
-            var slots = Slots(Unit<EodUILobby>("Lobby").OnClickGoodsShop, EodUIGoodsShop.eGoodsType.Package, EodUIGoodsShop.eGoodsType.Equipment);
-            foreach (int pulls in new[] { 1, 10 })
+            var armors = new Dictionary<Class, string> { { Class.Berserker, "광전사의 갑옷" }, { Class.DemonHunter, "데몬헌터의 갑옷" }, { Class.Archon, "아콘의 갑옷" } };
+            try
             {
-                int gold = Character.GetWorthesItemCount(eEquipType.Gold);
-                var draw = EodNetworkManager.Get.GetEventHandlerTest<BuyGachaEvent>(eProtocolCode.BuyGacha);
-                slots[pulls == 1 ? 0 : 1].OnClickPurchaseGacha();
-                Answer();
-                BuyGacha.Response answer = null;
-                var shows = draw.OnComplete;
-                draw.OnComplete = (result, response) => { Assert.Equal(0, result); answer = response; shows(result, response); };
-                EodUIGoodsShopGachaResultPopup popup = null;
-                Assert.True(RunUntil(() => answer != null && (popup = Unit<EodUIGoodsShopGachaResultPopup>("GoodsShopGachaResultPopup")) != null));
+                foreach (var playable in armors.Keys)
+                {
+                    AsTheClass(playable);
+                    int armor = 0, code = 151102001 + 1000000 * (int)playable; // the class's armor: 151102001, 152102001, 153102001
+                    var slots = Slots(Unit<EodUILobby>("Lobby").OnClickGoodsShop, EodUIGoodsShop.eGoodsType.Package, EodUIGoodsShop.eGoodsType.Equipment);
+                    for (int pulls = 1, draws = 0; draws < 2 || armor == 0 && draws < 3; pulls = 10, draws++)
+                    {
+                        int gold = Character.GetWorthesItemCount(eEquipType.Gold);
+                        var draw = EodNetworkManager.Get.GetEventHandlerTest<BuyGachaEvent>(eProtocolCode.BuyGacha);
+                        slots[pulls == 1 ? 0 : 1].OnClickPurchaseGacha();
+                        Answer();
+                        BuyGacha.Response answer = null;
+                        var shows = draw.OnComplete;
+                        draw.OnComplete = (result, response) => { Assert.Equal(0, result); answer = response; shows(result, response); };
+                        EodUIGoodsShopGachaResultPopup popup = null;
+                        Assert.True(RunUntil(() => answer != null && (popup = Unit<EodUIGoodsShopGachaResultPopup>("GoodsShopGachaResultPopup")) != null));
 
-                var names = popup.iconRoot.GetComponentsInChildren<EodUIGoodsShopGachaResultIcon>().Select(i => i.labelItemName.text + i.labelItemAmount.text).ToArray();
-                Assert.Equal(pulls, names.Length);
-                Assert.All(names, n => Assert.Contains(n, new[] { "광전사의 갑옷", "정수X10" }));
-                Assert.Equal(answer.equipmentItems.Length, names.Count(n => n == "광전사의 갑옷"));
-                Assert.All(answer.equipmentItems, i => Assert.Contains(Character.ItemRack, k => k.ID == i.itemId)); // in the inventory
-                armor += answer.equipmentItems.Length;
-                Assert.Equal(gold - (pulls == 1 ? 100 : 900), Character.GetWorthesItemCount(eEquipType.Gold));
-                Assert.Equal(gold - (pulls == 1 ? 100 : 900), Mine(PlayerData()).worthCore.moneyGamePlay);
-                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-                EodStateManager.Get.OutState(); // the pop-up closed with the back key
+                        var names = popup.iconRoot.GetComponentsInChildren<EodUIGoodsShopGachaResultIcon>().Select(i => i.labelItemName.text + i.labelItemAmount.text).ToArray();
+                        Assert.Equal(pulls, names.Length);
+                        Assert.All(names, n => Assert.Contains(n, new[] { armors[playable], "정수X10" }));
+                        Assert.Equal(answer.equipmentItems.Length, names.Count(n => n == armors[playable]));
+                        Assert.All(answer.equipmentItems, i => Assert.Equal(code, i.itemCode));
+                        Assert.All(answer.equipmentItems, i => Assert.Contains(Character.ItemRack, k => k.ID == i.itemId)); // in the inventory
+                        armor += answer.equipmentItems.Length;
+                        Assert.Equal(gold - (pulls == 1 ? 100 : 900), Character.GetWorthesItemCount(eEquipType.Gold));
+                        Assert.Equal(gold - (pulls == 1 ? 100 : 900), Mine(PlayerData()).worthCore.moneyGamePlay);
+                        Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                        EodStateManager.Get.OutState(); // the pop-up closed with the back key
+                    }
+                    Assert.InRange(armor, 1, 21);
+                }
             }
-            Assert.InRange(armor, 1, 11);
+            finally { entered = -1; } // the player's last character, an Archon, is left to no other test
         }
 
         // The gem draws cost 3,000 gems, more than the player holds: the slot's own check refuses them with its message, and no draw
