@@ -1,7 +1,9 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.Protocol.Common.Define;
 using Xunit;
+using Class = PelveBex.EvilOfDarkness.Define.Character.eClass;
 
 namespace Game.Tests
 {
@@ -214,38 +216,48 @@ namespace Game.Tests
             Assert.Equal(0, answered);
         }
 
-        const int Sword = 190101001, Helm = 190102001; // the Avatar rows: a sword for 1,000 gold, a helm for 3,000 gems
+        const int Sword = 190101001, Helm = 190102001; // the Berserker's Avatar rows: a sword for 1,000 gold, a helm for 3,000 gems (the other classes' 100,000 on a class)
 
         PelveBex.EvilOfDarkness.Protocol.Common.Data.AvatarItem[] Worn()
         {
             return PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == Character.CharacterID).basicInfo.equippedAvatarItems;
         }
 
-        // The avatar window lists the class's avatars, not held; the sword bought for 1,000 gold is worn at once, then taken off
-        // and worn again from its info window; the server takes the gold and keeps what is worn.
+        // The avatar window of each class (a character of each made in the character window, the Berserker's last) lists the
+        // class's avatars, its weapon and helm, not held; the weapon (the Berserker's a sword) bought for 1,000 gold is worn at
+        // once, then taken off and worn again from its info window; the server takes the gold and keeps what is worn.
         [Fact]
-        public void AnAvatarIsBoughtWornTakenOffAndWornAgain()
+        public void EachClassesAvatarIsBoughtWornTakenOffAndWornAgain()
         {
             entered = -1; // a new player, with the gold the other tests spend
-            IntoTheLobby();
-            var slot = AvatarSlot(Sword);
-            Assert.Equal(new[] { "미보유", "1000" }, new[] { slot.m_LabelPossessionState.text, slot.m_LabelItemPrice.text });
-            int gold = Character.GetWorthesItemCount(eEquipType.Gold);
-            AvatarInfo(slot).OnClickBuyItem();
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            EodUIConsumeMessage.Get.OnOK(); // the price confirmed
-            Assert.True(RunUntil(() => Character.FindAvatarGeneralCode(Sword) != null));
-            Assert.Equal(new[] { "", "착용중", "Lv.0" }, new[] { slot.m_LabelPossessionState.text, slot.m_LabelEquipState.text, slot.m_labelAvatarEnchantLevel.text });
-            Assert.Equal(gold - 1000, Character.GetWorthesItemCount(eEquipType.Gold));
-            Assert.Equal(Sword, Worn().Single().avatarItemCode);
+            var weapons = new Dictionary<Class, string> { { Class.DemonHunter, "데몬헌터의 의식무기" }, { Class.Archon, "아콘의 의식무기" }, { Class.Berserker, "광전사의 의식검" } };
+            foreach (var playable in weapons.Keys)
+            {
+                AsTheClass(playable);
+                int weapon = Sword + 100000 * (int)playable; // the class's Avatar rows: 1901..., 1902..., 1903...
+                var slot = AvatarSlot(weapon);
+                var avatars = Unit<EodUIItemInventory>("ItemInventory").m_AvatarItemPopup;
+                Assert.Equal(new[] { weapon, Helm + 100000 * (int)playable }, avatars.m_WeaponItemSlotList.Concat(avatars.m_HelmetItemSlotList).Select(a => a.m_AvatarTabel.avatarIndex));
+                Assert.Equal(new[] { "미보유", "1000" }, new[] { slot.m_LabelPossessionState.text, slot.m_LabelItemPrice.text });
+                int gold = Character.GetWorthesItemCount(eEquipType.Gold);
+                var info = AvatarInfo(slot);
+                Assert.Equal(weapons[playable], info.m_LabelItemName.text);
+                info.OnClickBuyItem();
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                EodUIConsumeMessage.Get.OnOK(); // the price confirmed
+                Assert.True(RunUntil(() => Character.FindAvatarGeneralCode(weapon) != null));
+                Assert.Equal(new[] { "", "착용중", "Lv.0" }, new[] { slot.m_LabelPossessionState.text, slot.m_LabelEquipState.text, slot.m_labelAvatarEnchantLevel.text });
+                Assert.Equal(gold - 1000, Character.GetWorthesItemCount(eEquipType.Gold));
+                Assert.Equal(weapon, Worn().Single().avatarItemCode);
 
-            Toggle(AvatarInfo(slot).OnClickClearItem);
-            Assert.Equal("", slot.m_LabelEquipState.text);
-            Assert.Empty(Worn());
-            Toggle(AvatarInfo(slot).OnClickEquipItem);
-            Assert.Equal("착용중", slot.m_LabelEquipState.text);
-            Assert.True(Character.FindAvatarGeneralCode(Sword).IsEquipCheck);
-            Assert.Equal(Sword, Worn().Single().avatarItemCode);
+                Toggle(AvatarInfo(slot).OnClickClearItem);
+                Assert.Equal("", slot.m_LabelEquipState.text);
+                Assert.Empty(Worn());
+                Toggle(AvatarInfo(slot).OnClickEquipItem);
+                Assert.Equal("착용중", slot.m_LabelEquipState.text);
+                Assert.True(Character.FindAvatarGeneralCode(weapon).IsEquipCheck);
+                Assert.Equal(weapon, Worn().Single().avatarItemCode);
+            }
         }
 
         // Five enchant scrolls drawn in the shop's other tab enhance the sword avatar from its info window: its enchant pop-up
@@ -256,7 +268,7 @@ namespace Game.Tests
         [Fact]
         public void TheSwordAvatarIsEnhancedWithScrollsDrawnInTheShop()
         {
-            AnAvatarIsBoughtWornTakenOffAndWornAgain();
+            EachClassesAvatarIsBoughtWornTakenOffAndWornAgain();
             IntoTheLobby();
             Unit<EodUILobby>("Lobby").OnClickGoodsShop();
             var shop = Unit<EodUIGoodsShop>("GoodsShop");
