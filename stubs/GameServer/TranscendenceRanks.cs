@@ -1,7 +1,9 @@
 // Stands in for the game's servers: the ranking server's transcendence rankings (the client's EodRankClient). A clear
 // alone (31101) keeps the player's best and one in party (31201) the party's: the highest step, then the shortest play
-// time; ranks are that order, alone among the players of the asked class. A player (a party) not ranked is answered
-// with an empty record, as the client's ranking notice reads it (an empty nick).
+// time; ranks are that order, alone among the players of the asked class. A player not ranked in the asked class is
+// answered with no record (the client reads none as null and shows "-"), save where the ranks of the asked range follow
+// it, which the client reads after the record: there the record is empty. A party not ranked is answered with an empty
+// record, as the client's ranking notice reads it (an empty nick).
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Sockets;
@@ -63,7 +65,7 @@ namespace GameServer
                         int charClass = p.readInt();
                         string nick = p.readString();
                         var ranks = SoloRanks(charClass);
-                        Send(socket, id + 1, w => WriteMine(w.write(0).write(charClass).write(nick), nick, ranks));
+                        Send(socket, id + 1, w => WriteMine(w.write(0).write(charClass).write(nick), nick, ranks, false));
                         return true;
                     }
                 case CsSoloRange:
@@ -74,7 +76,8 @@ namespace GameServer
                         var slice = ranks.Skip(begin - 1).Take(System.Math.Max(0, end - begin + 1)).ToList();
                         Send(socket, id + 1, w =>
                         {
-                            WriteMine(w.write(0).write(begin).write(end).write(charClass).write(nick), nick, ranks).write(slice.Count);
+                            if (!WriteMine(w.write(0).write(begin).write(end).write(charClass).write(nick), nick, ranks, slice.Count > 0)) return;
+                            w.write(slice.Count);
                             foreach (var c in slice) WriteClearer(w, c, ranks.IndexOf(c) + 1);
                         });
                         return true;
@@ -117,12 +120,16 @@ namespace GameServer
             return false;
         }
 
-        // The asker's rank and record (empty when not ranked).
-        static Packet WriteMine(Packet w, string nick, List<Clearer> ranks)
+        // The asker's rank and record, or, when not ranked, no record (an empty one where something follows it); whether a
+        // record was written.
+        static bool WriteMine(Packet w, string nick, List<Clearer> ranks, bool followed)
         {
             var mine = ranks.FirstOrDefault(c => c.Nick == nick);
             long rank = mine == null ? 0 : ranks.IndexOf(mine) + 1;
-            return WriteClearer(w.write(rank), mine ?? new Clearer(), rank);
+            w.write(rank);
+            if (mine == null && !followed) return false;
+            WriteClearer(w, mine ?? new Clearer(), rank);
+            return true;
         }
 
         static Packet WriteClearer(Packet w, Clearer c, long rank)

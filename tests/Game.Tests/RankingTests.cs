@@ -7,6 +7,7 @@ using PelveBex.EvilOfDarkness.Protocol.Game;
 using UnityEngine;
 using WelraRel;
 using Xunit;
+using Class = PelveBex.EvilOfDarkness.Define.Character.eClass;
 using Result = PelveBex.EvilOfDarkness.Define.Stage.eResult;
 
 namespace Game.Tests
@@ -162,23 +163,21 @@ namespace Game.Tests
             Assert.True(pvp.Visible);
         }
 
-        // The ranking window's transcendence tab: its total ranking of the player's class has the player's clear alone (step 1
-        // in 61.34 s, as the stage's clear sends it) below another player's faster one, with the player's rank and time; the
-        // party tab lists the clears in party, the player's with its partner (the party's master sends it).
-        [Fact]
-        public void TheRankingWindowShowsTheTranscendenceRanksAloneAndInParty()
+        // The player's clear of the transcendence's step 1 alone in 61.34 s (as the stage's clear sends it), in the lobby with its
+        // ranking notice answered: the player's character.
+        PelveBex.EvilOfDarkness.Data.CharacterInfo AClearAlone()
         {
             IntoTheLobbyNoticed();
-            var me = EodDataManager.Get.SelectedCharacter;
             var ranks = EodRankServerManager.Get;
             ranks.SetTranscendenceSoloRankingInfo(1, 61340);
             Assert.True(RunUntil(() => !ranks.m_checkTranscendenceSoloRankingRankUpdateOverTime));
-            var other = AnotherPlayer();
-            var ranker = Ranker();
-            Sent(ranker, () => ranker.RqTranscendSoloRankUpdate(1, 50000, 1000, (int)me.ClassType, other.nickname, me.GeneralTypeCode, 1, 1, 0, new byte[0]));
-            ranks.SetTranscendencePartyRankingInfo(new CPartyUserInfo { nick = other.nickname, char_code = me.GeneralTypeCode, lv = 1 }, 1, 70000);
-            Assert.True(RunUntil(() => !ranks.m_checkTranscendencePartyRankingRankUpdateOverTime));
+            return EodDataManager.Get.SelectedCharacter;
+        }
 
+        // The lobby's ranking button and the ranking window's transcendence tab, on its total ranking of the player's class, listing
+        // the player's clear.
+        EodUITranscendenceRanking TheTranscendenceTab(string me)
+        {
             Unit<EodUILobby>("Lobby").OnClickRanking();
             var window = Unit<EodUIRankingInfoWindow>("RankingInfoWindow");
             window.m_transcendenceDungeonTab.value = true;
@@ -186,7 +185,26 @@ namespace Game.Tests
             var ranking = window.m_objectTranscendenceRanking;
             Assert.True(ranking.m_totalRankingTab.value);
             ranking.ClickTotalRankingTab();
-            Assert.True(RunUntil(() => ranking.m_transcendenceRankingSlotList.Any(s => s.m_transcendUserData.nick == me.Name) && Idle()));
+            Assert.True(RunUntil(() => ranking.m_transcendenceRankingSlotList.Any(s => s.m_transcendUserData.nick == me) && Idle()));
+            return ranking;
+        }
+
+        // The ranking window's transcendence tab: its total ranking of the player's class, named, has the player's clear alone
+        // (step 1 in 61.34 s, as the stage's clear sends it) below another player's faster one, with the player's rank and time;
+        // the party tab lists the clears in party, the player's with its partner (the party's master sends it).
+        [Fact]
+        public void TheRankingWindowShowsTheTranscendenceRanksAloneAndInParty()
+        {
+            var me = AClearAlone();
+            var ranks = EodRankServerManager.Get;
+            var other = AnotherPlayer();
+            var ranker = Ranker();
+            Sent(ranker, () => ranker.RqTranscendSoloRankUpdate(1, 50000, 1000, (int)me.ClassType, other.nickname, me.GeneralTypeCode, 1, 1, 0, new byte[0]));
+            ranks.SetTranscendencePartyRankingInfo(new CPartyUserInfo { nick = other.nickname, char_code = me.GeneralTypeCode, lv = 1 }, 1, 70000);
+            Assert.True(RunUntil(() => !ranks.m_checkTranscendencePartyRankingRankUpdateOverTime));
+
+            var ranking = TheTranscendenceTab(me.Name);
+            Assert.Equal(Text(1001), ranking.m_labelSelectClassType.text); // the player's class, the Berserker
             var names = ranking.m_transcendenceRankingSlotList.Select(s => s.m_LabelCharacterName.text).ToList();
             Assert.True(names.IndexOf(other.nickname) < names.IndexOf(me.Name));
             var mine = ranking.m_transcendenceRankingSlotList.Single(s => s.m_transcendUserData.nick == me.Name);
@@ -202,6 +220,49 @@ namespace Game.Tests
             Assert.True(RunUntil(() => (party = ranking.m_transcendencePartyRankingSlotList.FirstOrDefault(s => s.m_LabelMyCharacterName.text == me.Name)) != null && Idle()));
             Assert.Equal(other.nickname, party.m_LabelUserCharacterName.text);
             Assert.Equal("1:10.000", party.m_LabelClearTime.text);
+        }
+
+        // The transcendence tab's class picker, for an Archon made in the character window that cleared step 1 alone: the tab
+        // opens on the player's class, named (text 1003) and listing its clear; the Berserker's and the DemonHunter's buttons
+        // name their class (1001, 1002) and list the clears filed under it (another player's each); the Knight's, a class that
+        // no one clears, lists none and the player's record shows "-"; back on the Archon, the record shows the clear's time.
+        [Fact]
+        public void TheTranscendenceClassPickerListsEachClassesClearsUnderItsName()
+        {
+            AsTheClass(Class.Archon);
+            var me = AClearAlone();
+            var ranker = Ranker();
+            var others = new Dictionary<Class, string>();
+            foreach (var other in new[] { Class.Berserker, Class.DemonHunter })
+            {
+                string nick = AnotherPlayer().nickname;
+                int code = EodGameDatascriptManager.Get.CharacterTable.GetDataByClass(other).generalTypeCode;
+                Sent(ranker, () => ranker.RqTranscendSoloRankUpdate(1, 50000, 1000, (int)other, nick, code, 1, 1, 0, new byte[0]));
+                others[other] = nick;
+            }
+
+            var ranking = TheTranscendenceTab(me.Name);
+            System.Func<List<string>> listed = () => ranking.m_transcendenceRankingSlotList.Select(s => s.m_transcendUserData.nick).ToList();
+            Assert.Equal(Text(1003), ranking.m_labelSelectClassType.text);
+            System.Action<System.Action> picked = button => { ranking.OnClickBtnSelectClass(); button(); Assert.True(RunUntil(Idle)); };
+
+            picked(ranking.OnClickBerserker);
+            Assert.Equal(Text(1001), ranking.m_labelSelectClassType.text);
+            Assert.Contains(others[Class.Berserker], listed());
+            Assert.DoesNotContain(others[Class.DemonHunter], listed());
+            Assert.DoesNotContain(me.Name, listed());
+            picked(ranking.OnClickDemonHunter);
+            Assert.Equal(Text(1002), ranking.m_labelSelectClassType.text);
+            Assert.Contains(others[Class.DemonHunter], listed());
+            Assert.DoesNotContain(others[Class.Berserker], listed());
+            picked(ranking.OnClickKnight);
+            Assert.Equal(Text(1004), ranking.m_labelSelectClassType.text);
+            Assert.Empty(listed());
+            Assert.Equal(new[] { "-", "-", "-" }, new[] { ranking.m_labelStageGradeValue.text, ranking.m_labelLeagueRankingValue.text, ranking.m_labelClearTimeValue.text });
+            picked(ranking.OnClickArchon);
+            Assert.Equal(Text(1003), ranking.m_labelSelectClassType.text);
+            Assert.Contains(me.Name, listed());
+            Assert.Equal("1:01.340", ranking.m_labelClearTimeValue.text);
         }
     }
 }
