@@ -1345,6 +1345,7 @@ public partial class EodUICharacterSelect : EodUIBase
                             _info.AdmissionRechargeDateTime = response.myCharacter.worthCore.admissionRechargeDateTime;
                             _info.AddWorthesItemCount(eEquipType.Gold, response.myCharacter.worthCore.moneyGamePlay, true);
                         }
+                        _info.AddWorthesItemCount(eEquipType.GuildCoin, m_GuildCoin, true);
                         PelveBex.EvilOfDarkness.Client.PlayerDataGenerator.MakeBaseNormalStage(_info);
                         PelveBex.EvilOfDarkness.Client.PlayerDataGenerator.MakeBaseEliteStage(_info);
                         // The character's skills: its class's racks from the tables, the server's active skill levels and equip slots and its

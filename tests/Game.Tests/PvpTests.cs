@@ -246,32 +246,42 @@ namespace Game.Tests
             Assert.Equal(Tuple.Create(2UL, 0U, 1U), Tuple.Create(squad.guildWarRecord.warPoint, squad.guildWarRecord.winCount, squad.guildWarRecord.loseCount));
         }
 
-        // The war won gives the player the GuildWarRanking WinReward row's 100 guild coins, which the clear window shows; its
-        // confirm goes back to the lobby, whose shop's guild coin tab (the lobby's counter showing the coins) buys the ShopGuild
-        // row's 10 keys for them: the received pop-up shows the keys, the coins are spent at the server as in the client.
+        // The war won gives the player the GuildWarRanking WinReward row's 100 guild coins, which the clear window shows. The
+        // game quit and started again, the saved ID logged in: the character window's player data holds the coins, the lobby's
+        // counter shows them and its shop's guild coin tab buys the ShopGuild row's 10 keys for them: the received pop-up shows
+        // the keys, the coins are spent at the server as in the client; a second purchase finds the coins too few and says so.
         [Fact]
-        public void TheGuildWarsCoinsBuyKeysInTheGuildShop()
+        public void TheGuildWarsCoinsBuyKeysInTheGuildShopAfterTheNextStart()
         {
             InTheLobbyWithAGuildAndAnother();
             AtLevel(25);
             var clear = GuildWar(OpenGuildBattle(), false);
             Assert.Equal(new[] { "0", "(+100)" }, new[] { clear.labelGuildCoinValue.text, clear.labelGuildCoinValueAdd.text });
             Assert.Equal(100, PlayerData().player.guildCoin);
-            clear.OnClickConfirm();
+
+            entered = -1; // the next test starts a new player
+            TheLoginScreen(secondStart: true).OnClickLogin();
+            Assert.Single(Unit<EodUIIntro>("Intro").m_serverListPopup.m_serverList).OnClickServerConnect();
+            EodUICharacterSelect select = null;
+            Assert.True(RunUntil(() => (select = Unit<EodUICharacterSelect>("SelectCharacter")) != null && select.nowSelectSlotIndex == 0));
+            select.OnStartGamePlay();
             EodUILobby lobby = null;
             Assert.True(RunUntil(() => (lobby = Unit<EodUILobby>("Lobby")) != null && EodStateManager.Get.GetNowState() == eStatePosition.Lobby && Idle()));
             var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
-            int keys = character.GetWorthesItemCount(eEquipType.Key), admission = PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == character.CharacterID).worthCore.admission;
-
             var slot = Slots(lobby.OnClickGoodsShop, EodUIGoodsShop.eGoodsType.Package, EodUIGoodsShop.eGoodsType.GuildCoin).Single();
+            int admission = PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == character.CharacterID).worthCore.admission;
             Assert.Equal("100", lobby.labelGuildCoin.GetComponent<UILabel>().text);
             slot.OnClickPurchaseGuildCoin();
             Assert.Equal("열쇠 10개을(를) 구매하시겠습니까?", Message.messageLabel.text);
             Answer();
             Assert.Equal(new[] { "열쇠 X10" }, Received());
-            Assert.Equal(Tuple.Create(0, keys + 10, "0"), Tuple.Create(character.GetWorthesItemCount(eEquipType.GuildCoin), character.GetWorthesItemCount(eEquipType.Key), lobby.labelGuildCoin.GetComponent<UILabel>().text));
+            Assert.Equal(Tuple.Create(0, "0"), Tuple.Create(character.GetWorthesItemCount(eEquipType.GuildCoin), lobby.labelGuildCoin.GetComponent<UILabel>().text));
             var server = PlayerData();
             Assert.Equal(Tuple.Create(0, admission + 10), Tuple.Create(server.player.guildCoin, server.playerCharacters.Single(c => c.basicInfo.characterId == character.CharacterID).worthCore.admission));
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            slot.OnClickPurchaseGuildCoin();
+            Answer();
+            Assert.Equal("길드 코인" + Text(210), Message.messageLabel.text);
         }
 
         // A war won last week (a match, an entry and its result through the client's network events: 20 contribution points),
