@@ -440,10 +440,11 @@ namespace Game.Tests
         }
 
         // Two healing potions crafted in the lobby's craft window from 4 iron ore made on the developer's panel: the potion tab, its
-        // recipe (CraftItem row 1: 2 ore and 100 gold a potion, always made), the slider at its most, 2: the ore and 200 gold taken,
-        // 2 potions held, as the result pop-up says. With no ore left, the craft is refused with its message; the ore's slot lists
-        // where it is got (its Item row's routes: the dungeon and the elite dungeon), and the elite's go walks the hero to the
-        // elite dungeon's waypoint, where the elite window opens.
+        // recipe (CraftItem row 1: 2 ore and 100 gold a potion, always made), the slider at its most, 2, the ore's slot showing the 4
+        // needed (the row's need type 1, a material counted for the craft): the ore and 200 gold taken, 2 potions held, as the
+        // result pop-up says. With no ore left (the slot showing a potion's 2), the craft is refused with its message; the ore's
+        // slot lists where it is got (its Item row's routes: the dungeon and the elite dungeon), and the elite's go walks the hero
+        // to the elite dungeon's waypoint, where the elite window opens.
         [Fact]
         public void TwoHealingPotionsAreCraftedFromIronOre()
         {
@@ -462,7 +463,7 @@ namespace Game.Tests
             recipe.OnClickSlot();
             window.m_sliderCraftItemCount.value = 1f;
             window.SkillPointSliderControl(); // the slider's change
-            Assert.Equal(new[] { "2", "200" }, new[] { window.m_labelsliderCraftItem.text, window.m_labelMakePrice.text });
+            Assert.Equal(new[] { "2", "200", "x 4" }, new[] { window.m_labelsliderCraftItem.text, window.m_labelMakePrice.text, window.m_craftMaterialList.Single().m_labelMaterialItemCount.text });
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             window.OnClickMakeItem();
             EodUICraftItemResultPopup result = null;
@@ -473,6 +474,7 @@ namespace Game.Tests
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             result.OnClickCraftItemResultBack();
 
+            Assert.Equal("x 2", window.m_craftMaterialList.Single().m_labelMaterialItemCount.text);
             Told(() => window.OnClickMakeItem(), "제작에 필요한 재료가 부족합니다.");
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             window.m_craftMaterialList.Single().OnClickCraftMaterialItemSlot();
