@@ -83,7 +83,7 @@ public sealed class EodUIMailBoxItem : MonoBehaviour
 		m_strItemName = string.Empty;
 		ActiveTutorialSelect(false);
 		ActiveTutorialFront(false);
-
+		InitailizeText();
 	}
 
 	private void InitailizeText() 

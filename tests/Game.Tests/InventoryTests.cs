@@ -305,6 +305,43 @@ namespace Game.Tests
             inventory.m_InvenWorkResultPopup.OnClickOK();
         }
 
+        // A lorvitor axe (the starting axe's row, made on the developer's panel) among the first grade's weapons: the sale of
+        // several asks first (text 222), and so does the decomposition of several (text 221); their cancels keep it. A new
+        // player, left to no other test with its second starting axe.
+        [Fact]
+        public void ALorvitorAxeAmongSeveralIsAskedAboutFirst()
+        {
+            entered = -1;
+            try
+            {
+                var axe = Cheat("TabWeapon", "광전사의 도끼");
+                var inventory = Inventory(axe);
+                EodStateManager.Get.OutState(); // the axe's pop-up closed
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                inventory.OnClickMultiSell();
+                var sale = inventory.m_InvenMultiSalesPopup;
+                sale.OnClickCatagoryToggles(); // the weapon category, set by the tab
+                var normal = sale.m_GradeItemSlots.Single(g => g.gradeValue == 1);
+                normal.toggle.value = true;
+                normal.OnToggleSelect();
+                Told(() => sale.OnClickItemSales(), "로르비토르 아이템이 있습니다. 판매하시겠습니까?", cancel: true);
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                sale.OnClickClose();
+
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                inventory.OnClickMultiDecomposition();
+                var decomposition = inventory.m_InvenMultiDecompositionPopup;
+                decomposition.OnClickCatagoryToggles();
+                normal = decomposition.m_GradeItemSlots.Single(g => g.gradeValue == 1);
+                normal.toggle.value = true;
+                normal.OnToggleSelect();
+                Told(() => decomposition.OnClickItemDecomposition(), "로르비토르 아이템이 있습니다. 분해하시겠습니까?", cancel: true);
+                Assert.Contains(axe, Me.ItemRack);
+                Assert.Contains(Server().Item2, i => i.itemId == axe.ID);
+            }
+            finally { entered = -1; }
+        }
+
         // The inventory extended twice from its count button: each confirmation names the InvenExtend table's slots before and
         // after and its price in gold (1,000, then 2,000), taken on the server and in the lobby; at the last grade, its message.
         [Fact]

@@ -12,7 +12,8 @@ namespace Game.Tests
     public class MailBoxTests : RunningClient
     {
         // Another player, made a friend, sends the player a trophy (a post in the player's box, as the friend window sends it).
-        // The lobby's mail box shows it under the trophy tab; its receive-all button asks the server, which adds the trophy
+        // The lobby's mail box shows it under the trophy tab (the slot's remaining-time title and receive button named, texts
+        // 21247 and 21051); its receive-all button asks the server, which adds the trophy
         // and empties the box; the client shows the trophy received and counted, and the tab empty.
         [Fact]
         public void AFriendsTrophyIsReceivedFromTheLobbysMailBox()
@@ -22,7 +23,7 @@ namespace Game.Tests
             var login = AFriendsTrophy();
             var box = TheMailBoxsTrophyTab();
             var slot = box.uiTable.GetComponentsInChildren<EodUIMailBoxItem>(true).Single(s => s.gameObject.activeSelf); // the tab's posts shown
-            Assert.Equal(login.nickname, slot.labelSenderName.text);
+            Assert.Equal(new[] { login.nickname, "남은 시간", "받기" }, new[] { slot.labelSenderName.text, slot.labelRemainingTime.text, slot.labelBtnReceive.text });
             Assert.Equal("1 / 100", box.labelStorageCount.text);
             int trophy = slot.post.itemCode;
             var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);

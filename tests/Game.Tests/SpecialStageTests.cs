@@ -498,6 +498,24 @@ namespace Game.Tests
             Assert.Equal(5, (int)stone.EnhanceLevel);
         }
 
+        // The transcendence played alone, its boss felled past the row's 300 s (the player waiting outside the trigger, the player
+        // loop at a frame a game second): the clear counts as a loss, the server gives no reward, and the result window says so
+        // (text 376).
+        [Fact]
+        public void ATranscendenceClearedPastItsTimeGivesNoReward()
+        {
+            ANewPlayerOfLevel(25);
+            MadeGoods("균열의 돌", 1);
+            TheTranscendenceWindow().OnClickStartStage();
+            var play = TheStageStarts();
+            Time.captureFramerate = 1;
+            try { Assert.True(RunUntil(() => play.GamePlayTime >= 300f, 400)); } finally { Time.captureFramerate = 0; }
+            FightTheTrigger(play);
+            var window = TheResultWindow();
+            Assert.Equal("제한 시간이 지나 보상을 받지 못했습니다.", window.m_labelResultRewardFail.text);
+            Assert.Equal(new[] { 0, 0 }, new[] { window.m_stageExp, window.m_RewardItemList.Count });
+        }
+
         // Playing the transcendence alone without a rift stone: the window says the stones are too few.
         [Fact]
         public void TheTranscendenceSaysRiftStonesAreTooFew()
