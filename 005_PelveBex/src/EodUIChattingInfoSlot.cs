@@ -84,9 +84,9 @@ public sealed class EodUIChattingInfoSlot : EodUIBase
                 break;
             case 1: // 귓속말
                 strText     = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21202);  // 귓속말
-                // sendType 1 picks text 21237 and any other value picks 21238 to wrap the sender
-                // name; the same rule applies to clan and party.
-                if (m_chattingInfo.sendType == 1)
+                // The player's own line (sendType 2, named by its receiver) picks text 21237 and a
+                // received one 21238 to wrap the name, as the mini chat does; clan and party pick by sendType 1.
+                if (m_chattingInfo.sendType == 2)
                 {
                     strTextName = string.Format(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21237), m_chattingInfo.strSender);
                 }

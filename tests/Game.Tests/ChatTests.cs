@@ -66,14 +66,20 @@ namespace Game.Tests
                 Assert.False(lobby.ChattingState);
                 Assert.True(RunUntil(() => Shows(window, "<" + nick + "> [ffffff]anyone there?")));
 
-                // A whisper by nickname, on the whisper tab, and the answer.
+                // A whisper by nickname, on the whisper tab, and the answer: the player's line names its receiver ("To", text
+                // 21237), the answer its sender (21238). A whisper without a message sends nothing.
                 window.m_WhisperTab.value = true;
                 window.ClickWhisperTab();
                 Assert.Equal("/w ", window.m_inputChatting.value);
+                int whispers = chat.m_chattingWhisperMsgList.Count;
+                Say(window, "/w " + nick);
+                Assert.Equal(whispers, chat.m_chattingWhisperMsgList.Count);
                 Say(window, "/w " + nick + " just us");
                 Assert.True(RunUntil(() => other.Has(me + " whispers: just us ")));
+                Assert.True(Shows(window, "<" + nick + "에게> "));
                 other.RqWhisperChat(me, "agreed");
                 Assert.True(RunUntil(() => Shows(window, "agreed")));
+                Assert.True(Shows(window, "<" + nick + "> "));
                 Assert.Equal("/w " + nick + " ", window.m_inputChatting.value);
                 window.m_TotalTab.value = true;
                 window.ClickTotalTab();
