@@ -507,11 +507,18 @@ namespace Game.Tests
             ANewPlayerOfLevel(25);
             MadeGoods("균열의 돌", 1);
             TheTranscendenceWindow().OnClickStartStage();
-            var play = TheStageStarts();
-            Time.captureFramerate = 1;
-            try { Assert.True(RunUntil(() => play.GamePlayTime >= 300f, 400)); } finally { Time.captureFramerate = 0; }
-            FightTheTrigger(play);
-            var window = TheResultWindow();
+            EodUIStageClearResult window;
+            Time.captureFramerate = 10; // the load's, the fight's and the result's frames
+            try
+            {
+                var play = TheStageStarts();
+                Time.captureFramerate = 1;
+                Assert.True(RunUntil(() => play.GamePlayTime >= 300f, 400));
+                Time.captureFramerate = 10;
+                FightTheTrigger(play);
+                window = TheResultWindow();
+            }
+            finally { Time.captureFramerate = 0; }
             Assert.Equal("제한 시간이 지나 보상을 받지 못했습니다.", window.m_labelResultRewardFail.text);
             Assert.Equal(new[] { 0, 0 }, new[] { window.m_stageExp, window.m_RewardItemList.Count });
         }
