@@ -305,6 +305,43 @@ namespace Game.Tests
             inventory.m_InvenWorkResultPopup.OnClickOK();
         }
 
+        // A lorvitor axe (the starting axe's row, made on the developer's panel) among the first grade's weapons: the sale of
+        // several asks first (text 222), and so does the decomposition of several (text 221); their cancels keep it. A new
+        // player, left to no other test with its second starting axe.
+        [Fact]
+        public void ALorvitorAxeAmongSeveralIsAskedAboutFirst()
+        {
+            entered = -1;
+            try
+            {
+                var axe = Cheat("TabWeapon", "광전사의 도끼");
+                var inventory = Inventory(axe);
+                EodStateManager.Get.OutState(); // the axe's pop-up closed
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                inventory.OnClickMultiSell();
+                var sale = inventory.m_InvenMultiSalesPopup;
+                sale.OnClickCatagoryToggles(); // the weapon category, set by the tab
+                var normal = sale.m_GradeItemSlots.Single(g => g.gradeValue == 1);
+                normal.toggle.value = true;
+                normal.OnToggleSelect();
+                Told(() => sale.OnClickItemSales(), "로르비토르 아이템이 있습니다. 판매하시겠습니까?", cancel: true);
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                sale.OnClickClose();
+
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                inventory.OnClickMultiDecomposition();
+                var decomposition = inventory.m_InvenMultiDecompositionPopup;
+                decomposition.OnClickCatagoryToggles();
+                normal = decomposition.m_GradeItemSlots.Single(g => g.gradeValue == 1);
+                normal.toggle.value = true;
+                normal.OnToggleSelect();
+                Told(() => decomposition.OnClickItemDecomposition(), "로르비토르 아이템이 있습니다. 분해하시겠습니까?", cancel: true);
+                Assert.Contains(axe, Me.ItemRack);
+                Assert.Contains(Server().Item2, i => i.itemId == axe.ID);
+            }
+            finally { entered = -1; }
+        }
+
         // The inventory extended twice from its count button: each confirmation names the InvenExtend table's slots before and
         // after and its price in gold (1,000, then 2,000), taken on the server and in the lobby; at the last grade, its message.
         [Fact]
@@ -440,10 +477,11 @@ namespace Game.Tests
         }
 
         // Two healing potions crafted in the lobby's craft window from 4 iron ore made on the developer's panel: the potion tab, its
-        // recipe (CraftItem row 1: 2 ore and 100 gold a potion, always made), the slider at its most, 2: the ore and 200 gold taken,
-        // 2 potions held, as the result pop-up says. With no ore left, the craft is refused with its message; the ore's slot lists
-        // where it is got (its Item row's routes: the dungeon and the elite dungeon), and the elite's go walks the hero to the
-        // elite dungeon's waypoint, where the elite window opens.
+        // recipe (CraftItem row 1: 2 ore and 100 gold a potion, always made), the slider at its most, 2, the ore's slot showing the 4
+        // needed (the row's need type 1, a material counted for the craft): the ore and 200 gold taken, 2 potions held, as the
+        // result pop-up says. With no ore left (the slot showing a potion's 2), the craft is refused with its message; the ore's
+        // slot lists where it is got (its Item row's routes: the dungeon and the elite dungeon), and the elite's go walks the hero
+        // to the elite dungeon's waypoint, where the elite window opens.
         [Fact]
         public void TwoHealingPotionsAreCraftedFromIronOre()
         {
@@ -462,7 +500,7 @@ namespace Game.Tests
             recipe.OnClickSlot();
             window.m_sliderCraftItemCount.value = 1f;
             window.SkillPointSliderControl(); // the slider's change
-            Assert.Equal(new[] { "2", "200" }, new[] { window.m_labelsliderCraftItem.text, window.m_labelMakePrice.text });
+            Assert.Equal(new[] { "2", "200", "x 4" }, new[] { window.m_labelsliderCraftItem.text, window.m_labelMakePrice.text, window.m_craftMaterialList.Single().m_labelMaterialItemCount.text });
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             window.OnClickMakeItem();
             EodUICraftItemResultPopup result = null;
@@ -473,6 +511,7 @@ namespace Game.Tests
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             result.OnClickCraftItemResultBack();
 
+            Assert.Equal("x 2", window.m_craftMaterialList.Single().m_labelMaterialItemCount.text);
             Told(() => window.OnClickMakeItem(), "제작에 필요한 재료가 부족합니다.");
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             window.m_craftMaterialList.Single().OnClickCraftMaterialItemSlot();
