@@ -211,8 +211,8 @@ namespace UnityEngine
             var element = ((System.Collections.IList)component.GetType().GetField(m.Groups[2].Value, flags).GetValue(component))[int.Parse(m.Groups[3].Value)];
             Assign(element, m.Groups[4].Value, value);
         }
-        /// <summary>A line "Type.field[N]": that component's array or list field holds N elements, value types at their
-        /// default, components, game objects and plain classes on (or as) child objects named field0, field1... filled
+        /// <summary>A line "Type.field[N]": that component's array or list field holds N elements, plain values at their
+        /// default, components, game objects, plain classes and serializable structs on (or as) child objects named field0, field1... filled
         /// as PlayerLoop.FillReferences does.</summary>
         static void SetArray(Transform owner, string typeName, string fieldName, int length)
         {
@@ -222,7 +222,8 @@ namespace UnityEngine
             var items = Array.CreateInstance(t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0], length);
             var e = items.GetType().GetElementType();
             bool plain = e.IsClass && !typeof(Object).IsAssignableFrom(e) && e.Assembly != typeof(object).Assembly
-                && e.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+                && e.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                || e.IsValueType && e.IsSerializable && !e.IsPrimitive && !e.IsEnum && e.Assembly != typeof(object).Assembly && e.Assembly != typeof(Object).Assembly;
             for (int i = 0; i < length && (typeof(Component).IsAssignableFrom(e) || e == typeof(GameObject) || plain); i++)
             {
                 var child = new GameObject(fieldName + i);

@@ -68,18 +68,18 @@ namespace UnityEngine
                     var v = f.GetValue(from);
                     Object mapped;
                     if (v is Object o && map.TryGetValue(o, out mapped)) v = mapped;
-                    else if (v is Array a) { var n = (Array)a.Clone(); for (int i = 0; i < n.Length; i++) if (n.GetValue(i) is Object e && map.TryGetValue(e, out mapped)) n.SetValue(mapped, i); v = n; }
+                    else if (v is Array a) { var n = (Array)a.Clone(); for (int i = 0; i < n.Length; i++) n.SetValue(n.GetValue(i) is Object e && map.TryGetValue(e, out mapped) ? mapped : Copy(n.GetValue(i), map), i); v = n; }
                     else if (v is System.Collections.IList l && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
                     { var n = (System.Collections.IList)Activator.CreateInstance(f.FieldType); foreach (var e in l) n.Add(e is Object eo && map.TryGetValue(eo, out mapped) ? mapped : Copy(e, map)); v = n; }
                     f.SetValue(to, v);
                 }
             if (from is Behaviour b) ((Behaviour)to).enabledField = b.enabledField;
         }
-        /// <summary>A serializable plain element of a list (an NGUI callback) is the copy's own, its references into the copied
-        /// tree pointing into the copy and no delegate cached from the original.</summary>
+        /// <summary>A serializable plain element of a list or array (an NGUI callback, a struct of widgets) is the copy's own, its
+        /// references into the copied tree pointing into the copy and no delegate cached from the original.</summary>
         static object Copy(object e, Dictionary<Object, Object> map)
         {
-            if (e == null || e is Object || e is string || !e.GetType().IsClass || !e.GetType().IsSerializable || e.GetType().Assembly == typeof(object).Assembly) return e;
+            if (e == null || e is Object || e is string || e.GetType().IsPrimitive || e.GetType().IsEnum || !e.GetType().IsSerializable || e.GetType().Assembly == typeof(object).Assembly) return e;
             var c = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(e, null);
             foreach (var f in e.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 if (f.GetValue(c) is Object o && map.TryGetValue(o, out var mapped)) f.SetValue(c, mapped);

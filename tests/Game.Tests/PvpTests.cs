@@ -274,9 +274,17 @@ namespace Game.Tests
             Assert.Equal(Tuple.Create(0, admission + 10), Tuple.Create(server.player.guildCoin, server.playerCharacters.Single(c => c.basicInfo.characterId == character.CharacterID).worthCore.admission));
         }
 
+        // The battle window's reward lists (their slots' tier and reward counts, the last reward first, as the slot shows them).
+        static string[] RewardList(EodUIGuildBattleWindow war)
+        {
+            return war.rankingRewardUITable.GetComponentsInChildren<EodUIGuildRankingRewardSlot>()
+                .Select(s => string.Join(" ", new[] { s.m_labelScore.text }.Concat(s.itemIcons.Select(i => i.labelItemCount.text).Where(t => t.Length > 0)))).ToArray();
+        }
+
         // A war won last week (a match, an entry and its result through the client's network events: 20 contribution points),
-        // the stand-in's clock a week on: the battle window's personal reward button takes the GuildWarRanking row that holds
-        // the contribution, 5 essences; a second press finds none left and says so.
+        // the stand-in's clock a week on: the battle window's reward button opens its season list (the GuildWarRanking
+        // SeasonReward rows), its contribution tab the ContributeReward row; the personal reward button takes the row that
+        // holds the contribution, 5 essences; a second press finds none left and says so.
         [Fact]
         public void LastWeeksGuildWarContributionIsRewarded()
         {
@@ -290,6 +298,11 @@ namespace Game.Tests
             {
                 var war = OpenGuildBattle();
                 Assert.True(war.partyResponse.isExistLastWeekReward);
+                war.OnClickGuildRankReward();
+                Assert.Equal(new[] { "1위 길드 X10 X500", "2~10위 길드 X300" }, RewardList(war));
+                war.OnClickContributeReward();
+                RunUntil(() => false, 2); // the season slots gone
+                Assert.Equal(new[] { "기여도 1점 이상 X5" }, RewardList(war));
                 int essence = Essence();
                 war.OnClickPersonalReward();
                 Assert.True(RunUntil(() => Message.messageLabel.text == Text(406) && Idle()));
