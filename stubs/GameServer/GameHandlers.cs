@@ -57,10 +57,14 @@ namespace GameServer
                     remainMonthlyRewardCount = p.remainMonthlyRewardCount, deletableFriendCount = p.deletableFriendCount });
             });
 
+            // The book opened takes the monthly attendance's open reward of the day, posted.
             On<OpenAttendanceRecord.Request>(OpenAttendanceRecord.ProtocolCode, (c, r) =>
             {
                 var account = Session(c, r);
                 var records = Attendance(account);
+                var monthly = records[0];
+                var reward = monthly.isExistReward ? AttendanceReward(eAttendanceType.Monthly, monthly.attendanceCount) : null;
+                if (reward != null) PostReward(account, PostDefine.AttendanceRewardTextKey, int.Parse(reward[4]), int.Parse(reward[5]));
                 account.AttendanceRewardOpen = false;
                 return new OpenAttendanceRecord.Response { attendanceRecords = records };
             });
@@ -199,8 +203,7 @@ namespace GameServer
 
         static AttendanceRecord[] Attendance(Account account)
         {
-            return new[] { new AttendanceRecord { attendanceType = (sbyte)eAttendanceType.Basic, isExistReward = account.AttendanceRewardOpen, attendanceCount = (sbyte)Math.Min(account.AttendanceDays.Count, sbyte.MaxValue) },
-                ContinueAttendance(account) };
+            return new[] { MonthlyAttendance(account), ContinueAttendance(account) };
         }
 
         object Unpaid(Call call, PelveBex.EvilOfDarkness.Protocol.Common.ProtocolGameRequest request)

@@ -2,8 +2,8 @@
 // completed kept as the character's last one, a quest's reward sent to the post box when its complete step is reported;
 // the daily, weekly and monthly missions (Mission table), met as the stand-in counts them, their reward posted once a period;
 // a character's tutorial steps completed (TutorialData table), their rewards posted;
-// the friends' side of the friend window (a friend deleted, a friend's characters viewed); the continuous attendance and the
-// special attendance event, their rewards posted.
+// the friends' side of the friend window (a friend deleted, a friend's characters viewed); the monthly and continuous attendance
+// and the special attendance event, their rewards posted.
 using System;
 using System.Linq;
 using PelveBex.EvilOfDarkness.Protocol.Common.Data;
@@ -41,11 +41,11 @@ namespace GameServer
             return new Mission(code, completed ? eMissionState.Completed : record >= int.Parse(row[5]) ? eMissionState.Succeeded : eMissionState.Activated, record);
         }
 
-        // The AttendanceReward row (rewardGeneralCode;requiredClass;attendanceType;attendanceNum;generalTypeCode;itemCount...) of the
-        // continuous attendance at a count of days, if any.
-        static string[] ContinueReward(int days)
+        // The AttendanceReward row (rewardGeneralCode;requiredClass;attendanceType;attendanceNum;generalTypeCode;itemCount...) of an
+        // attendance (the continuous, the monthly) at a count of days, if any.
+        static string[] AttendanceReward(eAttendanceType type, int days)
         {
-            return World.Table("AttendanceReward").Values.FirstOrDefault(row => row[2] == eAttendanceType.Continue.ToString() && int.Parse(row[3]) == days);
+            return World.Table("AttendanceReward").Values.FirstOrDefault(row => row[2] == type.ToString() && int.Parse(row[3]) == days);
         }
 
         // The continuous attendance: the days the player entered the lobby, its reward open while the table has one at that count
@@ -54,7 +54,16 @@ namespace GameServer
         {
             int days = Math.Min(account.AttendanceDays.Count, sbyte.MaxValue);
             return new AttendanceRecord { attendanceType = (sbyte)eAttendanceType.Continue, attendanceCount = (sbyte)days,
-                isExistReward = ContinueReward(days) != null && account.ContinueRewardDay != DateTime.Now.Date };
+                isExistReward = AttendanceReward(eAttendanceType.Continue, days) != null && account.ContinueRewardDay != DateTime.Now.Date };
+        }
+
+        // The monthly attendance: the days the player entered the lobby this month, the day's reward open from the day's first entry
+        // until the attendance book is opened, while the table has one at that count.
+        static AttendanceRecord MonthlyAttendance(Account account)
+        {
+            int days = Math.Min(account.AttendanceDays.Count(d => d >= DateTime.Now.Date.AddDays(1 - DateTime.Now.Day)), sbyte.MaxValue);
+            return new AttendanceRecord { attendanceType = (sbyte)eAttendanceType.Monthly, attendanceCount = (sbyte)days,
+                isExistReward = account.AttendanceRewardOpen && AttendanceReward(eAttendanceType.Monthly, days) != null };
         }
 
         // The special attendance event running today (AttendanceEventGroup: eventGroupCode;startDate;endDate): its code and the days
@@ -89,7 +98,7 @@ namespace GameServer
                 var account = Session(c, r);
                 var record = ContinueAttendance(account);
                 if (!record.isExistReward) throw new Fail(Results.BadParameter);
-                var reward = ContinueReward(record.attendanceCount);
+                var reward = AttendanceReward(eAttendanceType.Continue, record.attendanceCount);
                 account.ContinueRewardDay = DateTime.Now.Date;
                 PostReward(account, PostDefine.AttendanceRewardTextKey, int.Parse(reward[4]), int.Parse(reward[5]));
                 return new GetAttendanceContinueReward.Response { attendanceNum = record.attendanceCount };

@@ -9,9 +9,10 @@ namespace Game.Tests
     public class AttendanceTests : RunningClient
     {
         // The lobby's attendance button reopens the book and the special attendance event the day's first entry showed: the book's
-        // continuous attendance at day 1, its reward (the AttendanceReward row, claimed with GetAttendanceContinueReward at that
-        // entry) marked received and the next one shown, its rules opened over it and closed; the event's first round
-        // (AttendanceEvent) received, its reward posted.
+        // monthly calendar (the AttendanceReward Monthly rows, a slot a day) with day 1's reward received (taken when that entry
+        // opened the book, and not again); its continuous attendance at day 1, its reward (the AttendanceReward row, claimed with
+        // GetAttendanceContinueReward at that entry) marked received and the next one shown, its rules opened over it and closed;
+        // the event's first round (AttendanceEvent) received, its reward posted.
         [Fact]
         public void TheContinuousAttendanceAndTheSpecialEventShowTheDaysRewardsReceived()
         {
@@ -26,6 +27,9 @@ namespace Game.Tests
 
             var book = Unit<EodUIAttendanceBook>("AttendanceBook");
             Assert.Equal(eStatePosition.AttendanceBookMode, EodStateManager.Get.GetNowState());
+            var days = book.attendanceSlotTable.GetComponentsInChildren<EodUIAttendanceItemSlot>();
+            Assert.Equal("출석부", book.labelTitleName.text);
+            Assert.Equal(new[] { "1 x5 True", "2 x1,000 False", "3 x50 False" }, days.Select(d => d.labelIndex.text + " " + d.labelItemCount.text + " " + d.beforeRewardComplete.activeSelf));
             var board = book.continueAttendanceBoard;
             Assert.Equal(new[] { "1일", "1일 차 보상", "x500", "다음 보상: 2일 차", "x1,000" }, new[] { board.labelContinueAttendanceCount.text,
                 board.currentRewardIcon.labelRewardCount.text, board.currentRewardIcon.labelReawrdItemCount.text, board.nextRewardIcon.labelRewardCount.text, board.nextRewardIcon.labelReawrdItemCount.text });
@@ -43,12 +47,15 @@ namespace Game.Tests
             book.OnClickOK();
             Assert.Equal(eStatePosition.Lobby, EodStateManager.Get.GetNowState());
 
-            // The server: the continuous reward claimed today, the event's gold in the post box.
+            // The server: the monthly and continuous rewards claimed today, the month's first day's essences (once) and the event's
+            // gold in the post box.
             ulong auth = MyAuthenticationNumber();
             var records = Ask(Ev<OpenAttendanceRecordEvent>(OpenAttendanceRecord.ProtocolCode), r => r.authenticationNumber = auth).attendanceRecords;
             Assert.False(records.Single(r => r.attendanceType == (sbyte)eAttendanceType.Continue).isExistReward);
-            Assert.Contains(Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => r.authenticationNumber = auth).posts,
-                p => p.textKey == PostDefine.AttendanceRewardTextKey && p.itemCode == 160001001 && p.amount == 1000);
+            Assert.False(records.Single(r => r.attendanceType == (sbyte)eAttendanceType.Monthly).isExistReward);
+            var posts = Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => r.authenticationNumber = auth).posts.Where(p => p.textKey == PostDefine.AttendanceRewardTextKey);
+            Assert.Single(posts, p => p.itemCode == 150000101 && p.amount == 5);
+            Assert.Contains(posts, p => p.itemCode == 160001001 && p.amount == 1000);
         }
 
         // The lobby's guidebook: a new player's first opening shows its tooltip (the TooltipTutorialData row of the guidebook's
