@@ -3,7 +3,8 @@
 // and two matching teams of a type meet: side 1 and side 2. Each player's loading and count-down done, the war starts;
 // play data goes from each player to the others. A player standing in the occupied zone (state 1) keeps it for its
 // side; when the OccupationStage row's limitTimeSecond has passed (by World.Now) the side that kept it longer wins,
-// and each player's record counts in World.OccupationRecords (the ranking server's occupation record).
+// and each player's record counts in World.OccupationRecords (the ranking server's occupation record), its ranks in the war
+// in World.OccupationRanks (the game server's result).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -245,6 +246,7 @@ namespace GameServer
             {
                 Record(x, war.Teams[0].Type, winner);
                 int damageRank = users.Count(o => o.Damage > x.Damage) + 1, killRank = users.Count(o => o.Kills > x.Kills) + 1, keepRank = users.Count(o => o.Keep > x.Keep) + 1;
+                lock (world.Lock) world.OccupationRanks[x.Nick] = new[] { damageRank, killRank, keepRank };
                 Send(x.Socket, ScPlayResult, w => w.write(0).write(winner).write(x.Side).write(x.Nick).write(x.Damage).write(damageRank).write(x.Kills).write(killRank).write(x.Keep).write(keepRank));
             }
             foreach (var t in war.Teams) teams.Remove(t);

@@ -260,18 +260,33 @@ namespace GameServer
                     seasonDefeatCount = record?.mLose ?? 0, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
             });
 
-            // The result of the war entered: a win gives the row's stageGold.
+            // The result of the war entered: a win gives the row's stageGold; the player's ranks in the war (damage, kills, zone kept:
+            // the occupation server's) each give the PartyContributivenessReward row of the stage's partyRewardGroupCode, its team
+            // size (partyUserCount), the rank's type and the rank (combatRank), if any: its goods (rewardCode, itemMinCount to
+            // itemMaxCount).
             On<StageResultOccupationWar.Request>(StageResultOccupationWar.ProtocolCode, (c, r) =>
             {
-                var character = CharacterOf(c, r);
+                var account = Session(c, r);
+                var character = CharacterOf(account, r.characterId);
                 var row = OccupationStage(r.stageMode);
                 if (character.EnteredStageCode != int.Parse(row[0])) throw new Fail(Results.InvalidStage);
                 character.EnteredStageCode = 0;
                 int gold = r.stageResult == (sbyte)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win ? int.Parse(row[8]) : 0;
                 var w = character.Data.worthCore;
                 w.moneyGamePlay += gold;
+                int[] ranks;
+                lock (world.Lock) if (!world.OccupationRanks.TryGetValue(account.Player.nickname, out ranks)) ranks = new int[0];
+                var partyRanks = ranks.Select((rank, i) => new PartyPlayRank((ePartyPlayRankType)(i + 1), rank)).ToArray();
+                var rewards = partyRanks.Select(rank => World.Table("PartyContributivenessReward").Values.FirstOrDefault(v => v[1] == row[17] && v[2] == row[2]
+                    && int.Parse(v[3]) == rank.rankType && int.Parse(v[4]) == rank.ranking)).Where(v => v != null).Select(v =>
+                {
+                    int amount = new Random().Next(int.Parse(v[7]), int.Parse(v[8]) + 1);
+                    Add(account, character, WorthOf(int.Parse(v[6])), amount);
+                    return new PartyPlayRankReward((ePartyPlayRankType)int.Parse(v[3]), null, new[] { new Worth(int.Parse(v[6]), amount) });
+                }).ToArray();
                 c.Note = r.stageResult == (sbyte)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win ? "won" : "lost";
-                return new StageResultOccupationWar.Response { rewardMoneyGamePlay = gold, admission = w.admission, admissionRechargeDateTime = w.admissionRechargeDateTime };
+                return new StageResultOccupationWar.Response { rewardMoneyGamePlay = gold, partyRanks = partyRanks, partyPlayRewards = rewards, admission = w.admission,
+                    admissionRechargeDateTime = w.admissionRechargeDateTime };
             });
         }
     }

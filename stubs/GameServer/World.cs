@@ -81,6 +81,7 @@ namespace GameServer
         public readonly Dictionary<ulong, Guild> Guilds = new Dictionary<ulong, Guild>();
         public readonly List<object> Logs = new List<object>();
         public readonly Dictionary<string, WelraRel.OccupationRecord[]> OccupationRecords = new Dictionary<string, WelraRel.OccupationRecord[]>(); // by nickname, a record a team type
+        public readonly Dictionary<string, int[]> OccupationRanks = new Dictionary<string, int[]>(); // by nickname, the last war's ranks in damage, kills and zone kept
         public readonly Dictionary<string, int[]> PvpLastWeek = new Dictionary<string, int[]>(); // last week's PvP rank and grade by nickname; a claimed reward taken out
         // The stand-in's clock: the time now, moved on by what a test sets (a week passed, for the weekly PvP ranking).
         public static TimeSpan Later;

@@ -423,10 +423,32 @@ namespace Game.Tests
                 Assert.True(RunUntil(() => foe.IsDead && me.m_ePvPZoneState == E_TeamZone.ePvPZone, 600));
                 buttons.OnReleaseBaseAttackButton();
 
+                // The foe's client tells of the player killed: the revive window counts its 3 s down and the player stands again.
+                var die = EodNetworkManager.Get.Serialize(new PelveBex.EvilOfDarkness.Data.Send_PlayerDieData { m_nDieEntityKey = me._EntityKey, m_nAttackerEntityKey = foe._EntityKey });
+                enemies[0].RqSendPlayData(ref die, (int)WelraRel.ENet_OccupationData.eSend_EntityDieData);
+                EodUICharacterRevival revival = null;
+                Assert.True(RunUntil(() => (revival = Unit<EodUICharacterRevival>("CharacterRevival")) != null && revival.Visible));
+                Assert.True(me.IsDead);
+                var seconds = new System.Collections.Generic.List<string>();
+                Assert.True(RunUntil(() => { if (revival != null && !seconds.Contains(revival.m_LabelRemainSecond.text)) seconds.Add(revival.m_LabelRemainSecond.text); return revival == null; }, 100));
+                Assert.Equal(new[] { "3", "2", "1" }, seconds.Where(t => t.Length > 0));
+                Assert.False(me.IsDead);
+                Assert.Equal(me.GetCombateAblility().LifeMax, me.GetCombateAblility().Life);
+
                 GameServer.World.Later = TimeSpan.FromSeconds(61);
                 EodUIOccupationResult result = null;
                 Assert.True(RunUntil(() => (result = Unit<EodUIOccupationResult>("OccupationResult")) != null && result.Visible && Idle()));
                 Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, result.m_resultType);
+                // The result: the war's time and the OccupationStage row's 300 gold counted up on their labels; a row for each of the
+                // player's ranks (first in damage, kills and the zone kept), the ranks' PartyContributivenessReward rows' goods under
+                // theirs (200 gold, the bonus, and 3 iron ore); the third rank gives none.
+                Assert.True(RunUntil(() => result.m_labelRewardGoldValue.text.Length > 0)); // the counters' next frame
+                int time = result.clearTimeTweener.to;
+                Assert.True(time > 0);
+                Assert.Equal(Tuple.Create(string.Format("{0}:{1:00}", time / 60, time % 60), "300", "(Bonus + 200)"),
+                    Tuple.Create(result.m_labelPlayTimeValue.text, result.m_labelRewardGoldValue.text, result.m_labelRewardBonusGoldValue.text));
+                Assert.Equal(new[] { "1등(포인트) 160001001", "1등(경험치) 150000201", "보상 3" }, result.m_listOccupationRankReward.Select(r =>
+                    string.Join(" ", new[] { r.m_labelRakTitle.text }.Concat(r.m_listOccupationRewardSlot.Select(x => x.m_itemData.generalTypeCode.ToString())))));
                 Assert.True(RunUntil(() => enemies[0].Result != null));
                 Assert.NotEqual(enemies[0].Result.mTeam, enemies[0].Result.mWinTeam);
                 result.OnClickGoToTown();
