@@ -284,9 +284,17 @@ namespace Game.Tests
             Assert.Equal("길드 코인" + Text(210), Message.messageLabel.text);
         }
 
+        // The battle window's reward lists (their slots' tier and reward counts, the last reward first, as the slot shows them).
+        static string[] RewardList(EodUIGuildBattleWindow war)
+        {
+            return war.rankingRewardUITable.GetComponentsInChildren<EodUIGuildRankingRewardSlot>()
+                .Select(s => string.Join(" ", new[] { s.m_labelScore.text }.Concat(s.itemIcons.Select(i => i.labelItemCount.text).Where(t => t.Length > 0)))).ToArray();
+        }
+
         // A war won last week (a match, an entry and its result through the client's network events: 20 contribution points),
-        // the stand-in's clock a week on: the battle window's personal reward button takes the GuildWarRanking row that holds
-        // the contribution, 5 essences; a second press finds none left and says so.
+        // the stand-in's clock a week on: the battle window's reward button opens its season list (the GuildWarRanking
+        // SeasonReward rows), its contribution tab the ContributeReward row; the personal reward button takes the row that
+        // holds the contribution, 5 essences; a second press finds none left and says so.
         [Fact]
         public void LastWeeksGuildWarContributionIsRewarded()
         {
@@ -300,6 +308,11 @@ namespace Game.Tests
             {
                 var war = OpenGuildBattle();
                 Assert.True(war.partyResponse.isExistLastWeekReward);
+                war.OnClickGuildRankReward();
+                Assert.Equal(new[] { "1위 길드 X10 X500", "2~10위 길드 X300" }, RewardList(war));
+                war.OnClickContributeReward();
+                RunUntil(() => false, 2); // the season slots gone
+                Assert.Equal(new[] { "기여도 1점 이상 X5" }, RewardList(war));
                 int essence = Essence();
                 war.OnClickPersonalReward();
                 Assert.True(RunUntil(() => Message.messageLabel.text == Text(406) && Idle()));
@@ -420,10 +433,32 @@ namespace Game.Tests
                 Assert.True(RunUntil(() => foe.IsDead && me.m_ePvPZoneState == E_TeamZone.ePvPZone, 600));
                 buttons.OnReleaseBaseAttackButton();
 
+                // The foe's client tells of the player killed: the revive window counts its 3 s down and the player stands again.
+                var die = EodNetworkManager.Get.Serialize(new PelveBex.EvilOfDarkness.Data.Send_PlayerDieData { m_nDieEntityKey = me._EntityKey, m_nAttackerEntityKey = foe._EntityKey });
+                enemies[0].RqSendPlayData(ref die, (int)WelraRel.ENet_OccupationData.eSend_EntityDieData);
+                EodUICharacterRevival revival = null;
+                Assert.True(RunUntil(() => (revival = Unit<EodUICharacterRevival>("CharacterRevival")) != null && revival.Visible));
+                Assert.True(me.IsDead);
+                var seconds = new System.Collections.Generic.List<string>();
+                Assert.True(RunUntil(() => { if (revival != null && !seconds.Contains(revival.m_LabelRemainSecond.text)) seconds.Add(revival.m_LabelRemainSecond.text); return revival == null; }, 100));
+                Assert.Equal(new[] { "3", "2", "1" }, seconds.Where(t => t.Length > 0));
+                Assert.False(me.IsDead);
+                Assert.Equal(me.GetCombateAblility().LifeMax, me.GetCombateAblility().Life);
+
                 GameServer.World.Later = TimeSpan.FromSeconds(61);
                 EodUIOccupationResult result = null;
                 Assert.True(RunUntil(() => (result = Unit<EodUIOccupationResult>("OccupationResult")) != null && result.Visible && Idle()));
                 Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, result.m_resultType);
+                // The result: the war's time and the OccupationStage row's 300 gold counted up on their labels; a row for each of the
+                // player's ranks (first in damage, kills and the zone kept), the ranks' PartyContributivenessReward rows' goods under
+                // theirs (200 gold, the bonus, and 3 iron ore); the third rank gives none.
+                Assert.True(RunUntil(() => result.m_labelRewardGoldValue.text.Length > 0)); // the counters' next frame
+                int time = result.clearTimeTweener.to;
+                Assert.True(time > 0);
+                Assert.Equal(Tuple.Create(string.Format("{0}:{1:00}", time / 60, time % 60), "300", "(Bonus + 200)"),
+                    Tuple.Create(result.m_labelPlayTimeValue.text, result.m_labelRewardGoldValue.text, result.m_labelRewardBonusGoldValue.text));
+                Assert.Equal(new[] { "1등(포인트) 160001001", "1등(경험치) 150000201", "보상 3" }, result.m_listOccupationRankReward.Select(r =>
+                    string.Join(" ", new[] { r.m_labelRakTitle.text }.Concat(r.m_listOccupationRewardSlot.Select(x => x.m_itemData.generalTypeCode.ToString())))));
                 Assert.True(RunUntil(() => enemies[0].Result != null));
                 Assert.NotEqual(enemies[0].Result.mTeam, enemies[0].Result.mWinTeam);
                 result.OnClickGoToTown();
