@@ -159,8 +159,7 @@ public enum eEquipType : int
 	Genetic_Earring,
 	Genetic_Necklace,
 	Genetic_Ring,
-	GrowthEquip,
-	GuardianRelic,
+	GuardianRelic = Genetic_Ring + 2, // the value it had after GrowthEquip, now a name of Gold below
 	Guardian_Rune,
 	HALLOWS,
 	IceCoffinGem,
@@ -308,6 +307,7 @@ public enum eEquipType : int
 	GOLD_COIN = Gold,
 	eEquipType_Gold = Gold,
 	gold = Gold,
+	GrowthEquip = Gold, // the servant pieces' sale: SellItemWorth's income, which the inventory's sale of goods adds as gold
 	Dia = Gem,
 	ENHANCESKILLITEM = Gem, // the skill unit sets its game cash (gems) under this item's code
 	Jewel = Gem,

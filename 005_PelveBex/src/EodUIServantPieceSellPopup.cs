@@ -244,7 +244,7 @@ public sealed class EodUIServantPieceSellPopup : MonoBehaviour
 					}
 					if (response.income > 0)
 					{
-						// The income is added as GrowthEquip-type currency.
+						// The income is added as gold (GrowthEquip is a name of Gold).
 						characterInfo.AddWorthesItemCount(eEquipType.GrowthEquip, response.income, false);
 					}
 					EodUILobby eodUILobby = EodUIManager.Get.GetUIUnit("Lobby") as EodUILobby;

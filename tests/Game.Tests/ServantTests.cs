@@ -54,9 +54,7 @@ namespace Game.Tests
         EodUIServantIcon Select(int i)
         {
             var icon = window.servantTable.GetComponentsInChildren<EodUIServantIcon>()[i];
-            var toggle = icon.GetComponent<UIToggle>();
-            EventDelegate.Add(toggle.onChange, () => icon.OnToggleIcon(toggle)); // as the icon's prefab wires it
-            toggle.value = true;
+            icon.GetComponent<UIToggle>().value = true;
             return icon;
         }
 
@@ -112,6 +110,64 @@ namespace Game.Tests
             Assert.Equal("LV.1", icon.labelServantLevel.text);
         }
 
+        // The first servant's 15 pieces bought, its servant tab's buttons: the detail button shows its details (the Servant row's
+        // attack and life, its description); the take-route button lists the piece store and the Servant row's route, the elite
+        // stage 1-1, which a new player has not opened (its go says so), and the store's go opens the piece-store tab; the sell
+        // button's pop-up, its slider moved to none (the sell button then asks for a count) and its plus pressed twice, sells two
+        // pieces for the Item row's 20 gold each (SellItemWorth): the server takes the pieces and gives the gold.
+        [Fact]
+        public void TheServantTabsDetailRouteAndSellPopUpsDoTheirWork()
+        {
+            OpenTheServantWindowAsANewPlayer();
+            BuyThePieces(0);
+            var servant = character.ServantRack[0];
+            var info = window.servantInfoWindow;
+            info.OnClickDetailInfo();
+            var detail = info.GetComponentInChildren<EodUIServantDetailInfo>();
+            Assert.Equal(new[] { "조력자 상세 정보", "검을 들고 곁에서 함께 싸우는 조력자입니다.", "10", "100" },
+                new[] { detail.labelTitleName.text, detail.labelServantDesc.text, detail.labelAttackValue.text, detail.labelHpValue.text });
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            detail.OnClickClose();
+            Assert.True(RunUntil(() => detail == null));
+
+            info.OnClickTakeRoute();
+            var routes = info.GetComponentInChildren<EodUIServantPieceGainRoutePopup>().GetComponentsInChildren<EodUIServantPieceGainRouteSlot>();
+            Assert.Equal(new[] { "조각 상점 상점", "마을 외곽 (엘리트) 엘리트" }, routes.Select(r => r.labelStageName.text + " " + r.labelIconName.text));
+            Assert.Equal("15개", info.GetComponentInChildren<EodUIServantPieceGainRoutePopup>().labelServantPieceCount.text);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            Told(() => routes[1].OnClickGotoStage(), "엘리트 1-1 스테이지가 아직 열리지 않았습니다.");
+            routes[0].OnClickGotoStage();
+            Assert.True(RunUntil(() => routes[0] == null && window.servantPieceStoreWindow.gameObject.activeSelf));
+            store.value = false;
+            tab.value = true;
+
+            int gold = character.GetWorthesItemCount(eEquipType.Gold);
+            info.OnClickSell();
+            var sell = info.GetComponentInChildren<EodUIServantPieceSellPopup>();
+            sell.sliderSellController.value = 0f; // the slider dragged to none
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            Told(() => sell.OnClickSellButton(), "판매 수량을 선택하세요.");
+            sell.OnClickSellCountPlus();
+            sell.OnClickSellCountPlus();
+            Assert.Equal(new[] { "2", "40" }, new[] { sell.labelSellCountValue.text, sell.labelSellPriceValue.text });
+            sell.OnClickSellButton();
+            Assert.True(RunUntil(() => sell == null));
+
+            Assert.Equal(new[] { 13, gold + 40 }, new[] { servant.PieceCount, character.GetWorthesItemCount(eEquipType.Gold) });
+            var held = Ask(Ev<SelectPlayerCharacterEvent>(eProtocolCode.SelectPlayerCharacter), r => { r.authenticationNumber = MyAuthenticationNumber(); r.characterId = character.CharacterID; });
+            Assert.Equal(new[] { 13, gold + 40 }, new[] { held.materials.Single(m => m.worth.worthCode == 100701101).worth.amount, held.myCharacter.worthCore.moneyGamePlay });
+        }
+
+        // A press the window answers with a message: the message shown, then its OK.
+        void Told(System.Action press, string message)
+        {
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            press();
+            Assert.Equal(message, EodUISystemMessage.Get.messageLabel.text);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            EodUISystemMessage.Get.OnOK();
+        }
+
         // Both servants summoned (the first goes into the first slot; the second stays out, the character's level 1 below the
         // second slot's level); the second put into the first slot takes the first one off, in the client and on the server.
         [Fact]
@@ -162,7 +218,6 @@ namespace Game.Tests
             Select(1);
             Summon(character.ServantRack[1]);
             var achieve = window.transform.Find("toggleServantAchievement").GetComponent<UIToggle>();
-            EventDelegate.Add(achieve.onChange, () => window.OnToggleServantAchieve(achieve));
             tab.value = false;
             achieve.value = true;
             EodUIServantAchievementSummon row = null;
