@@ -441,9 +441,10 @@ namespace Game.Tests
 
         // Two healing potions crafted in the lobby's craft window from 4 iron ore made on the developer's panel: the potion tab, its
         // recipe (CraftItem row 1: 2 ore and 100 gold a potion, always made), the slider at its most, 2: the ore and 200 gold taken,
-        // 2 potions held, as the result pop-up says. With no ore left, the craft is refused with its message; the ore's slot lists
-        // where it is got (its Item row's routes: the dungeon and the elite dungeon), and the elite's go walks the hero to the
-        // elite dungeon's waypoint, where the elite window opens.
+        // 2 potions held, as the result pop-up says. The owned-materials button lists the materials held (the essence a character
+        // starts with and the ore), and after the craft the essence alone. With no ore left, the craft is refused with its message; the
+        // ore's slot lists where it is got (its Item row's routes: the dungeon and the elite dungeon), and the elite's go walks the
+        // hero to the elite dungeon's waypoint, where the elite window opens.
         [Fact]
         public void TwoHealingPotionsAreCraftedFromIronOre()
         {
@@ -451,6 +452,8 @@ namespace Game.Tests
             int potions = Me.FindWorthes(160101001)?.Count ?? 0, gold = Me.GetWorthesItemCount(eEquipType.Gold), held = Server().Item1.worthCore.moneyGamePlay;
             Unit<EodUILobby>("Lobby").OnClickItemCraft();
             var window = Unit<EodUIItemCraftWindow>("ItemCraftWindow");
+            string essence = "정수 " + Me.FindWorthes(150000101).Count;
+            Assert.Equal(new[] { essence, "철광석 4" }, HeldMaterials(window));
             window.m_potionTab.value = true;
             window.ClickPotionTab();
             var tab = window.m_craftToggleList.Single();
@@ -472,6 +475,7 @@ namespace Game.Tests
             Assert.Equal(held - 200, Server().Item1.worthCore.moneyGamePlay);
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             result.OnClickCraftItemResultBack();
+            Assert.Equal(new[] { essence }, HeldMaterials(window));
 
             Told(() => window.OnClickMakeItem(), "제작에 필요한 재료가 부족합니다.");
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
@@ -485,6 +489,20 @@ namespace Game.Tests
             try { Assert.True(RunUntil(() => (elite = Unit<EodUIEliteStageSelect>("EliteStageSelect")) != null && elite.Visible)); } finally { UnityEngine.Time.captureFramerate = 0; }
             Assert.Null(Unit<EodUIItemCraftWindow>("ItemCraftWindow"));
             Assert.True(EodPathManager.Get.GetWaypoint(EodWayPoint.eType.EliteDungeon).IsArrived(EodEntityManager.Get.MyEntity.Position));
+        }
+
+        // The craft window's owned-materials button: its pop-up's slots (name and count), then its close.
+        string[] HeldMaterials(EodUIItemCraftWindow window)
+        {
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            window.OnClickShoMaterial();
+            var popup = window.m_possesionMaterialPopup;
+            Assert.Equal("보유 재료", popup.m_labelPossesionMaterial.text);
+            var slots = popup.m_possesionMaterialSlotList.Select(m => m.m_labelItemName.text + " " + m.m_labelItemCount.text).OrderBy(m => m).ToArray();
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            popup.OnClickClose();
+            Assert.False(popup.gameObject.activeSelf);
+            return slots;
         }
 
         // A healing potion (one made on the developer's panel) set for use from the inventory's others tab, as a stage uses it: the
