@@ -1098,7 +1098,7 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
 		}
 
 		fSetValue = 0;
-		if (pAttackerEntity.GetCombateAblility().IsEquipGuardianStone(eGuardianStone.Judge , true , null , out fSetValue) == true)
+		if (pAttackerEntity.GetCombateAblility().IsEquipGuardianStone(eGuardianStone.Judge , true , this.entity , out fSetValue) == true)
 		{			
 		}
 	}

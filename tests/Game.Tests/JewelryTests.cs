@@ -8,15 +8,18 @@ namespace Game.Tests
     [Collection("PlayerLoop")]
     public class JewelryTests : RunningClient
     {
-        // The lobby's jewelry box on its guardian stone tab: the GuardianStone row's stone is listed, not held (its slot dimmed);
-        // selected, the info window names it, and its registry slot pressed tells the player the stone is not held.
+        // The lobby's jewelry box on its guardian stone tab: a stone of each GuardianStone row (an ability each) is listed, the
+        // first not held (its slot dimmed); selected, the info window names it, and its registry slot pressed tells the player the
+        // stone is not held.
         [Fact]
         public void TheJewelryBoxListsTheGuardianStonesAndRefusesOneNotHeld()
         {
             IntoTheLobby();
             if (Character.FindGuardianStone(170101001) != null) return; // made by the other guardian stone test first
             var slot = GuardianStoneTab();
-            Assert.Equal("수호석", slot.m_labelItemName.text);
+            var slots = Unit<EodUIGuardianStoneItemListPopup>("GuardianStoneItemListPopup").m_guardianStoneItemSlot;
+            Assert.Equal(15, slots.Count);
+            Assert.Equal(new[] { "수호석", "고통의 수호석", "통제의 수호석" }, new[] { slots[0], slots[1], slots[14] }.Select(s => s.m_labelItemName.text));
             Assert.True(slot.m_hideIcon.activeSelf);
             Assert.False(Unit<EodUIJewelryBoxWindow>("JewelryBoxWindow").GetComponent<EodUIJewelryBoxWindowNoticeStates>().noticeMarks[0].spriteMark.activeSelf);
 
@@ -29,12 +32,12 @@ namespace Game.Tests
             Assert.Equal(eStatePosition.JewelryBox, EodStateManager.Get.GetNowState());
         }
 
-        // The jewelry box on its guardian stone tab: the slot of the GuardianStone row's stone.
+        // The jewelry box on its guardian stone tab: the slot of the first GuardianStone row's stone.
         EodUIGuardianStoneItemSlot GuardianStoneTab()
         {
             Unit<EodUILobby>("Lobby").OnClickJewelryBox();
             Unit<EodUIJewelryBoxWindow>("JewelryBoxWindow").m_tolgleGuardianStoneTab.value = true; // the tab pressed
-            return Unit<EodUIGuardianStoneItemListPopup>("GuardianStoneItemListPopup").m_guardianStoneItemSlot.Single();
+            return Unit<EodUIGuardianStoneItemListPopup>("GuardianStoneItemListPopup").m_guardianStoneItemSlot[0];
         }
 
         // A guardian stone from the developer's panel (Host option "cheat": the lobby's item panel, its others tab) is held in the
@@ -66,6 +69,7 @@ namespace Game.Tests
             Assert.True(info.m_BtnClearGuardinaStone.activeSelf); // the info window offers to take it off
             Assert.Equal(new[] { 170101001, 1 }, PlayerData().playerCharacters.Single(c => c.basicInfo.characterId == Character.CharacterID)
                 .basicInfo.equippedGuardianStones.Select(g => new[] { g.typeCode, g.equipSlotIndex }).Single());
+            entered = -1; // the worn stone's shield is left to no other test: the next one starts a new player
         }
 
         static PelveBex.EvilOfDarkness.Data.CharacterInfo Character { get { return EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID); } }

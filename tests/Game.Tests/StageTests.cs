@@ -75,6 +75,53 @@ namespace Game.Tests
             return revival;
         }
 
+        // A guardian stone made on the developer's panel (level 0) and worn from the lobby's jewelry box: its row's slot on the
+        // guardian stone tab selected, the info window's registry slot pressed.
+        void WearAGuardianStone(string name, int code, int row, int slot)
+        {
+            var panel = TheDevelopersPanelOn(name);
+            panel.itemEnhanceSlider.value = 0;
+            panel.OnClickEnhaceSlider();
+            panel.OnClickItemCreate();
+            var character = EodDataManager.Get.SelectedCharacter;
+            Assert.True(RunUntil(() => character.FindGuardianStone(code) != null));
+            panel.OnClickClose();
+            Unit<EodUILobby>("Lobby").OnClickJewelryBox();
+            Unit<EodUIJewelryBoxWindow>("JewelryBoxWindow").m_tolgleGuardianStoneTab.value = true; // the tab pressed
+            Unit<EodUIGuardianStoneItemListPopup>("GuardianStoneItemListPopup").m_guardianStoneItemSlot[row].OnClickItemSlot();
+            Unit<EodUISelectGuardianStoneInfoPopup>("SelectGuardianStoneInfoPopup").m_guardianStoneRegistrySlotList[slot].OnClickGuardianStoneRegistrySlot();
+            Assert.True(RunUntil(() => character.FindGuardianStone(code).SlotIndex == slot));
+        }
+
+        // A new player wears two guardian stones and plays the first stage: the shield stone (GuardianStone row 170101001, Suspend)
+        // gives a shield of 10% of the player's life every 5 s, which takes the trigger's monster's first hit, and the protection
+        // stone's (170114001, Protect) defence rises when the monster hits the player above half life, its buff shown on the mini
+        // info (a BuffSlot of its ability type).
+        [Fact]
+        public void TwoWornGuardianStonesWorkInTheFirstStage()
+        {
+            entered = -1; // a new player, whose stones no other test sees
+            IntoTheLobby();
+            WearAGuardianStone("수호석", 170101001, 0, 0);
+            WearAGuardianStone("보호의 수호석", 170114001, 13, 1);
+            var play = IntoTheFirstStage(out _);
+            var me = play.GetMyEntity();
+            var ability = me.GetCombateAblility();
+            Time.captureFramerate = 10;
+            try { Assert.True(RunUntil(() => me.ShieldValue > 0)); }
+            finally { Time.captureFramerate = 0; }
+            Assert.Equal(ability.LifeMax * 0.1f, me.ShieldValue, 1);
+
+            WalkIntoTheTrigger(play);
+            var mini = Unit<EodUICharMiniInfo>("CharacterMiniInfo");
+            EodUIBuffSlot buff = null;
+            Assert.True(RunUntil(() => (buff = mini.m_UItable.GetComponentInChildren<EodUIBuffSlot>()) != null));
+            Assert.Equal((int)eGuardianStoneType.DefenseUpPerHpRate, buff.GetBuffIndex());
+            Assert.True(me.ShieldValue < ability.LifeMax * 0.1f); // the hit taken by the shield,
+            Assert.Equal(ability.LifeMax, ability.Life); // not by the life
+            entered = -1;
+        }
+
         // The map's trigger fires when the player's collider (the model's, from the Prefab and Character rows) enters its box:
         // the stand-in's fixed step sends OnTriggerEnter, the trigger plays and its monster group appears. A ray from above
         // the player's start (the map's teleport check) meets no trigger, so nothing fires before.
