@@ -910,6 +910,7 @@ public sealed class EodStateManager : MonoBehaviour
                     if (eodUIServant != null)
                     {
                         eodUIServant.servantInfoWindow.OnClosePieceGainRoutePopup();
+                        eodUIServant.servantPieceWindow.OnClosePieceGainRoutePopup();
                     }
                 } break;
             case eStatePosition.ServantPieceSellPopup:
@@ -919,6 +920,7 @@ public sealed class EodStateManager : MonoBehaviour
                     if (eodUIServant != null)
                     {
                         eodUIServant.servantInfoWindow.OnClosePieceSellPopup();
+                        eodUIServant.servantPieceWindow.OnClosePieceSellPopup();
                     }
                 } break;
             case eStatePosition.SmithyWindow:

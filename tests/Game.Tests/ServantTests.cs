@@ -112,9 +112,10 @@ namespace Game.Tests
 
         // The first servant's 15 pieces bought, its servant tab's buttons: the detail button shows its details (the Servant row's
         // attack and life, its description); the take-route button lists the piece store and the Servant row's route, the elite
-        // stage 1-1, which a new player has not opened (its go says so), and the store's go opens the piece-store tab; the sell
-        // button's pop-up, its slider moved to none (the sell button then asks for a count) and its plus pressed twice, sells two
-        // pieces for the Item row's 20 gold each (SellItemWorth): the server takes the pieces and gives the gold.
+        // stage 1-1, which a new player has not opened (its go says so), and the store's go opens the piece-store tab. The piece
+        // tab's take-route pop-up opens and closes; its sell button's pop-up, its slider moved to none (the sell button then asks
+        // for a count) and its plus pressed twice, sells two pieces for the Item row's 20 gold each (SellItemWorth): the server
+        // takes the pieces and gives the gold.
         [Fact]
         public void TheServantTabsDetailRouteAndSellPopUpsDoTheirWork()
         {
@@ -139,11 +140,20 @@ namespace Game.Tests
             routes[0].OnClickGotoStage();
             Assert.True(RunUntil(() => routes[0] == null && window.servantPieceStoreWindow.gameObject.activeSelf));
             store.value = false;
-            tab.value = true;
+            tab.value = false;
 
+            var pieces = window.servantPieceWindow;
+            window.transform.Find("toggleServantPiece").GetComponent<UIToggle>().value = true; // the piece tab
+            Assert.Equal(new[] { "견습 검사의 조각", "15개" }, new[] { pieces.labelServantName.text, pieces.labelServantPieceCount.text });
+            pieces.OnClickTakeRoute();
+            var route = pieces.GetComponentInChildren<EodUIServantPieceGainRoutePopup>();
+            Assert.Equal(2, route.GetComponentsInChildren<EodUIServantPieceGainRouteSlot>().Length);
+            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+            route.OnClickClose();
+            Assert.True(RunUntil(() => route == null));
             int gold = character.GetWorthesItemCount(eEquipType.Gold);
-            info.OnClickSell();
-            var sell = info.GetComponentInChildren<EodUIServantPieceSellPopup>();
+            pieces.OnClickSell();
+            var sell = pieces.GetComponentInChildren<EodUIServantPieceSellPopup>();
             sell.sliderSellController.value = 0f; // the slider dragged to none
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             Told(() => sell.OnClickSellButton(), "판매 수량을 선택하세요.");
