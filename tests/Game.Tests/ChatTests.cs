@@ -20,6 +20,26 @@ namespace Game.Tests
             public override void vfChannelChat(RP_SC_CHANNEL_CHAT rp) { lock (Heard) Heard.Add(rp.mSender + ": " + rp.mMsg); }
             public override void vfWhisper(RP_SC_WHISPER rp) { lock (Heard) Heard.Add(rp.mSender + " whispers: " + rp.mMsg); }
             public bool Has(string line) { lock (Heard) return Heard.Contains(line); }
+            public int Times(string line) { lock (Heard) return Heard.Count(l => l == line); }
+        }
+
+        // The lobby joins its chat channel once the chat ping has gone 10 s unanswered (EodUIChattingMasterPing, ten frames a
+        // second); another player's chat client joins it too.
+        OtherPlayer AnotherPlayerInTheLobbysChannel(out string me, out string nick)
+        {
+            IntoTheLobby();
+            var chat = EodChatServerManager.Get;
+            Time.captureFramerate = 10;
+            try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
+            me = EodDataManager.Get.Nickname;
+            nick = "Other" + Environment.TickCount % 100000;
+            var other = new OtherPlayer { mChatMasterIP = chat.m_strServerNumber, mChatMasterPort = chat.m_portNumber };
+            other.RqChatServerList();
+            Assert.True(RunUntil(() => other.mChatServers.Count > 0));
+            other.End();
+            other.RqJoinChannel(chat.m_nowConnecktingChannel, nick, new byte[0], 0, 0, 0, string.Empty);
+            Assert.True(RunUntil(() => other.Channel == chat.m_nowConnecktingChannel));
+            return other;
         }
 
         // The lobby joins its chat channel; the player opens the chat window, types and sends a line, which reaches another
@@ -28,20 +48,10 @@ namespace Game.Tests
         [Fact]
         public void APlayerChatsAndWhispersWithAnotherPlayerInTheLobbysChannel()
         {
-            IntoTheLobby();
-            var chat = EodChatServerManager.Get;
-            Time.captureFramerate = 10; // the lobby joins its channel once the chat ping has gone 10 s unanswered (EodUIChattingMasterPing)
-            try { Assert.True(RunUntil(() => chat.m_nowConnecktingChannel > 0, 400)); } finally { Time.captureFramerate = 0; }
-
-            string me = EodDataManager.Get.Nickname, nick = "Other" + Environment.TickCount % 100000;
-            var other = new OtherPlayer { mChatMasterIP = chat.m_strServerNumber, mChatMasterPort = chat.m_portNumber };
-            other.RqChatServerList();
-            Assert.True(RunUntil(() => other.mChatServers.Count > 0));
-            other.End();
-            other.RqJoinChannel(chat.m_nowConnecktingChannel, nick, new byte[0], 0, 0, 0, string.Empty);
+            string me, nick;
+            var other = AnotherPlayerInTheLobbysChannel(out me, out nick);
             try
             {
-                Assert.True(RunUntil(() => other.Channel == chat.m_nowConnecktingChannel));
 
                 var lobby = Unit<EodUILobby>("Lobby");
                 lobby.OnClickChatting();
@@ -78,6 +88,58 @@ namespace Game.Tests
                 window.m_TotalTab.value = true;
                 window.ClickTotalTab();
                 Close(window);
+            }
+            finally { other.End(); }
+        }
+
+        // In a stage, the lines another player says in the lobby's channel show collapsed in the chat panel's ticker; the panel's
+        // open button slides it open with the lines in its list, where a line said then is added; a quick message sent too often
+        // is refused; its close button slides it shut.
+        [Fact]
+        public void AnotherPlayersLinesShowInAStageOpenAndCollapsed()
+        {
+            string me, nick;
+            var other = AnotherPlayerInTheLobbysChannel(out me, out nick);
+            var chat = EodChatServerManager.Get;
+            try
+            {
+                var select = ThroughTheTownMap<EodUIStageSelect>(map => map.OnClickDungeon(), "StageSelect");
+                select.OnClickStageItem(select.m_ObjActList[0].ActObject.GetComponent<EodUIStageAct>().actStageInfo[0]);
+                new EventDelegate(Unit<EodUIStageInformationPopup>("StageInformationPopup"), "OnClickStart").Execute();
+                EodSceneGamePlay play = null;
+                Assert.True(RunUntil(() => (play = EodSceneManager.Get.CurrentScene as EodSceneGamePlay) != null && play.IsInGameStarting()));
+                var panel = Unit<EodUIInGameChatting>("InGameChatting");
+
+                other.RqChannelChat("ready?");
+                var ticker = panel.m_inGameMiniChattingMessage;
+                Assert.True(RunUntil(() => ticker.m_inGameMiniChattingMessageSlotList.Any(s => s.m_labelChattingInfo.text.EndsWith("<" + nick + "> [ffffff]ready?"))));
+                Assert.Empty(panel.m_addInGameChattingSlotList);
+
+                panel.OnClickOpenChatting();
+                Assert.True(RunUntil(() => panel.m_btnCloseChatting.activeSelf && !panel.m_btnOpenChatting.activeSelf));
+                Assert.Contains(panel.m_addInGameChattingSlotList, s => s.m_labelChattingInfo.text.EndsWith("<" + nick + "> [ffffff]ready?"));
+                other.RqChannelChat("go!");
+                Assert.True(RunUntil(() => panel.m_addInGameChattingSlotList.Any(s => s.m_labelChattingInfo.text.EndsWith("<" + nick + "> [ffffff]go!"))));
+
+                // A quick message typed into the macro pop-up's first input is kept; its button sends it, five times within 3 s,
+                // and the sixth press is refused with the client's message (text 371), nothing sent.
+                panel.OnClickMacroInput();
+                var macros = panel.m_messageMacroPopup;
+                TypeIn(macros.m_inputMacroMessage1, "gg");
+                Assert.True(RunUntil(() => EodRegistManager.Get.LoadReg_String(EodRegistManager.ERegID.eInputMacroMessage1) == "gg"));
+                macros.OnClickClose();
+                Func<int> said = () => chat.m_chattingTotalMsgList.Count(m => m.strSender == me && m.strMsg == "gg");
+                for (int i = 0; i < 5; i++) { panel.OnclickInputMacro1(); RunUntil(() => false, 1); }
+                Assert.Equal(5, said());
+                Assert.True(RunUntil(() => other.Times(me + ": gg") == 5));
+                panel.OnclickInputMacro1();
+                Assert.Equal(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(371), EodUISystemMessage.Get.messageLabel.text);
+                Assert.Equal(5, said());
+                Answer();
+
+                panel.OnClickCloseChatting();
+                Assert.True(RunUntil(() => panel.m_btnOpenChatting.activeSelf && !panel.m_btnCloseChatting.activeSelf));
+                Assert.Empty(panel.m_chattingUItable.transform.Cast<Transform>());
             }
             finally { other.End(); }
         }
