@@ -353,39 +353,63 @@ namespace Game.Tests
             finally { other.End(); }
         }
 
-        // The other way round: the player's friend (in the lobby's chat channel) makes an invitation party of the transcendence's
-        // first step and invites the player through the chat server; the player's lobby shows the invitation's consent pop-up with
-        // the friend's name and its count-down, and the player's consent (level 25, a rift stone held) joins the party with its
-        // number and key: the matching window, the friend its leader.
+        // The other way round: the player's friends (in the lobby's chat channel) each make an invitation party of the
+        // transcendence's first step and invite the player through the chat server. The first friend's invitation shows the consent
+        // pop-up with the friend's name and its count-down; declined, the pop-up slides away and is gone. Invited again, and by the
+        // second friend meanwhile, the pop-up keeps the first and queues the second below it (a repeated invitation from the second
+        // queues nothing more); declined, the first gives way to the second, and the player's consent (level 25, a rift stone held)
+        // joins that friend's party with its number and key: the matching window, the friend its leader.
         [Fact]
-        public void TheInvitedPlayerConsentsAndJoinsTheFriendsParty()
+        public void TheInvitedPlayerDeclinesOneFriendAndJoinsTheNextOnesParty()
         {
             IntoTheLobbysChannel();
             AtLevel(25);
             MadeRiftStones(1);
-            LoginUserByInput.Response friend;
+            LoginUserByInput.Response friend, second;
             var friendsChat = AFriendInTheChannel(out friend);
+            var secondsChat = AFriendInTheChannel(out second);
             string ip = EodPartyClientManager.Get.PartyServerIP;
             int port = EodPartyClientManager.Get.PartyServerPort;
             var friendsParty = PartyClient(friend.nickname, ip, port);
+            var secondsParty = PartyClient(second.nickname, ip, port);
             try
             {
                 Assert.True(friendsParty.RqInvitePartyCreate(ip, port, 1));
-                Assert.True(RunUntil(() => friendsParty.Created != null));
-                friendsChat.RqPartyInvite(ip, port, friendsParty.Created.mPartyNo, 1, friendsParty.Created.mAuthKey, friend.nickname, EodDataManager.Get.Nickname, 0);
+                Assert.True(secondsParty.RqInvitePartyCreate(ip, port, 1));
+                Assert.True(RunUntil(() => friendsParty.Created != null && secondsParty.Created != null));
+                System.Action invitedByFriend = () => friendsChat.RqPartyInvite(ip, port, friendsParty.Created.mPartyNo, 1, friendsParty.Created.mAuthKey, friend.nickname, EodDataManager.Get.Nickname, 0);
+                System.Action invitedBySecond = () => secondsChat.RqPartyInvite(ip, port, secondsParty.Created.mPartyNo, 1, secondsParty.Created.mAuthKey, second.nickname, EodDataManager.Get.Nickname, 0);
+                invitedByFriend();
                 EodUIMatchingConsent consent = null;
                 Assert.True(RunUntil(() => (consent = Unit<EodUIMatchingConsent>("MatchingConsent")) != null && consent.Visible));
                 Assert.Equal(friend.nickname, consent.m_strInviteUserName);
                 Assert.Equal(eMatchingDungeonType.eTranscendentMatching, consent.m_matchingDungeonType);
                 Assert.True(consent.m_checkCountDown);
+                consent.OnClickRepusal();
+                Assert.True(RunUntil(() => Unit<EodUIMatchingConsent>("MatchingConsent") == null));
 
+                invitedByFriend();
+                Assert.True(RunUntil(() => (consent = Unit<EodUIMatchingConsent>("MatchingConsent")) != null && consent.m_checkInviteState));
+                invitedBySecond();
+                Assert.True(RunUntil(() => consent.m_listInviteSlot.Count == 1));
+                Assert.Equal(new[] { friend.nickname, second.nickname }, new[] { consent.m_strInviteUserName, consent.m_listInviteSlot[0].m_strInviteUserName });
+                invitedBySecond();
+                secondsChat.RqChannelChat("sent after the invitation");
+                Assert.True(RunUntil(() => EodChatServerManager.Get.m_chattingTotalMsgList.Any(m => m.strMsg == "sent after the invitation")));
+                Assert.Single(consent.m_listInviteSlot);
+
+                consent.OnClickRepusal();
+                Assert.Equal(second.nickname, consent.m_strInviteUserName);
+                Assert.Empty(consent.m_listInviteSlot);
+                Assert.True(consent.Visible);
                 consent.OnClickConsent();
-                Assert.True(RunUntil(() => Unit<EodUITranscendenceMatching>("TranscendenceMatching") != null && friendsParty.Complete));
+                Assert.True(RunUntil(() => Unit<EodUITranscendenceMatching>("TranscendenceMatching") != null && secondsParty.Complete));
                 Assert.Null(Unit<EodUIMatchingConsent>("MatchingConsent"));
                 Assert.Equal(eStatePosition.TranscendenceMatching, EodStateManager.Get.GetNowState());
-                Assert.Equal(friend.nickname, EodPartyClientManager.Get.PartyMastName);
+                Assert.Equal(second.nickname, EodPartyClientManager.Get.PartyMastName);
+                Assert.False(friendsParty.Complete);
             }
-            finally { friendsParty.End(); friendsChat.End(); }
+            finally { friendsParty.End(); secondsParty.End(); friendsChat.End(); secondsChat.End(); }
         }
 
         // The occupation war's room (the lobby's challenge window, reached by the quest that walks to its waypoint, its occupation
