@@ -39,9 +39,7 @@ namespace Game.Tests
             AtLevel(25);
             AnotherPlayer();
             var pvp = ThroughTheTownMap<EodUIPvP>(map => map.OnClickPvP(), "PvP");
-            Assert.True(RunUntil(Idle));
-            pvp.ClickTotalRankingTab();
-            Assert.True(RunUntil(() => !pvp.m_checkUserRankingListInformation && Idle()));
+            Assert.True(RunUntil(() => pvp.m_eRankingType == eRankingTypeState.eTotalRanking && !pvp.m_checkUserRankingListInformation && Idle()));
             return pvp;
         }
 
@@ -78,12 +76,12 @@ namespace Game.Tests
             ulong mine = Mine(), id = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
             Assert.Equal(9, Ask(Ev<MatchStageArenaAsyncEvent>(MatchStageArenaAsync.ProtocolCode), r => { r.authenticationNumber = mine; r.characterId = id; }).remainPlayCount);
 
-            // The result window's stay button: the PvP window again in the arena (the next match asked), the goods bar over it; the
-            // back key returns to the result, the bar hidden.
+            // The result window's stay button: the PvP window again in the arena (the next match asked) with the won fight in its
+            // record, the goods bar over it; the back key returns to the result, the bar hidden.
             var shown = Unit<EodUIPvPClearResult>("PvPClearResult");
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay && !EodStateManager.Get.OutStateStop));
             shown.OnClickStageSelect();
-            Assert.True(RunUntil(() => EodUIManager.Get.GetVisible("PvP") && Idle()));
+            Assert.True(RunUntil(() => EodUIManager.Get.GetVisible("PvP") && Unit<EodUIPvP>("PvP").m_labelScoreValue.text == string.Format(Text(21140), 1, 0) && Idle()));
             var goods = Unit<EodUIDisplayWorthes>("DisplayWorthes");
             Assert.True(goods.Visible);
             Assert.Equal(Gems(), goods.labelGameCashMoney.Value);

@@ -144,8 +144,6 @@ namespace Game.Tests
             string me = EodDataManager.Get.Nickname;
             var other = AWinAndAFriendWithTwo();
             var pvp = ThroughTheTownMap<EodUIPvP>(map => map.OnClickPvP(), "PvP");
-            Assert.True(RunUntil(Idle));
-            pvp.ClickTotalRankingTab();
             Assert.True(RunUntil(() => pvp.m_RankSlotList.Any(s => s.m_pvpUserRankInfo.nick == me) && Idle()));
             var names = pvp.m_RankSlotList.Select(s => s.m_LabelCharacterName.text).ToList();
             Assert.True(names.IndexOf(other.nickname) < names.IndexOf(me));

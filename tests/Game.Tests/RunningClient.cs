@@ -130,11 +130,9 @@ namespace Game.Tests
         {
             Unit<EodUILobby>("Lobby").OnClickSkillInventory();
             var window = Unit<EodUISkill>("Skill");
-            window.OnClickActiveSkillTab();
             var slot = window.activeSkillWindow.slotItemList.Single();
-            var toggle = slot.GetComponent<UIToggle>();
-            EventDelegate.Add(toggle.onChange, slot.OnClickSlotItem);
-            toggle.value = true;
+            Assert.True(RunUntil(() => slot.labelSkillName.text.Length > 0)); // the active tab, on as the window starts, lists its skill
+            slot.GetComponent<UIToggle>().value = true; // the slot's toggle, wired in its prefab
             window.equipSkillWindow.EquipSlotList[0].OnClickEquipSlot();
             Assert.True(RunUntil(() => EodDataManager.Get.GetCharacterInfo().FindActiveSkillByCode(100110001).SkillLaneIndex == 0 && !EodStateManager.Get.Delay));
             window.OnClickGoToBack();

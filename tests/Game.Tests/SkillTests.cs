@@ -33,17 +33,15 @@ namespace Game.Tests
             character = EodDataManager.Get.GetCharacterInfo();
             Unit<EodUILobby>("Lobby").OnClickSkillInventory();
             window = Unit<EodUISkill>("Skill");
-            window.OnClickActiveSkillTab(); // the active tab, on from the start
             slot = window.activeSkillWindow.slotItemList.Single();
+            Assert.True(RunUntil(() => slot.labelSkillName.text.Length > 0)); // the active tab, on as the window starts, lists its skill
             points = window.skillInfoWindow.skillPointProcessor;
         }
 
-        // The skill's slot pressed (its toggle, as its prefab wires it): the skill selected.
+        // The skill's slot pressed (its toggle, which its prefab wires to the slot): the skill selected.
         void SelectTheSkill()
         {
-            var toggle = slot.GetComponent<UIToggle>();
-            EventDelegate.Add(toggle.onChange, slot.OnClickSlotItem);
-            toggle.value = true;
+            slot.GetComponent<UIToggle>().value = true;
         }
 
         // The selected skill enhanced one level in the enhancement pop-up.

@@ -52,7 +52,7 @@ public class UIToggle : UIWidgetContainer
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     bool mIsActive = true;
-    bool mStarted;
+    bool mStarted, mReported;
 
     public bool value
     {
@@ -65,17 +65,20 @@ public class UIToggle : UIWidgetContainer
     protected virtual void OnEnable() { list.Add(this); }
     protected virtual void OnDisable() { list.Remove(this); }
 
+    // As NGUI's, a toggle reports the state it starts in at its Start (a window's tab set on as the window opens runs its handler
+    // then), unless it was set before its start (here a change reports at once).
     protected virtual void Start()
     {
         if (mStarted) return;
         mStarted = true;
         mIsActive = startsActive;
         if (activeSprite != null) activeSprite.alpha = mIsActive ? 1f : 0f;
+        if (!mReported) Change(startsActive, true);
     }
 
     public void Set(bool state, bool notify = true)
     {
-        if (!mStarted) { mIsActive = startsActive; startsActive = state; }
+        if (!mStarted) { mIsActive = startsActive; startsActive = state; mReported = true; }
         if (!state && group != 0 && !optionCanBeNone && mIsActive)
         {
             // A group keeps one toggle on unless it may have none.
@@ -84,6 +87,11 @@ public class UIToggle : UIWidgetContainer
             if (!other) return;
         }
         if (mIsActive == state) return;
+        Change(state, notify);
+    }
+
+    void Change(bool state, bool notify)
+    {
         mIsActive = state;
         if (state && group != 0)
             foreach (UIToggle t in list.ToArray())
