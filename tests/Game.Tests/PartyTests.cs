@@ -392,7 +392,7 @@ namespace Game.Tests
                 Assert.True(RunUntil(() => (consent = Unit<EodUIMatchingConsent>("MatchingConsent")) != null && consent.m_checkInviteState));
                 invitedBySecond();
                 Assert.True(RunUntil(() => consent.m_listInviteSlot.Count == 1));
-                Assert.Equal(new[] { friend.nickname, second.nickname }, new[] { consent.m_strInviteUserName, consent.m_listInviteSlot[0].m_strInviteUserName });
+                Assert.Equal(new[] { friend.nickname, second.nickname, "초대 보기" }, new[] { consent.m_strInviteUserName, consent.m_listInviteSlot[0].m_strInviteUserName, consent.m_listInviteSlot[0].m_labelBtnConsent.text });
                 invitedBySecond();
                 secondsChat.RqChannelChat("sent after the invitation");
                 Assert.True(RunUntil(() => EodChatServerManager.Get.m_chattingTotalMsgList.Any(m => m.strMsg == "sent after the invitation")));
