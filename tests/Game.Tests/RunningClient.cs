@@ -47,11 +47,12 @@ namespace Game.Tests
         // The player's way in, from the start against the servers' stand-in on the ports the client's local setting names,
         // a new player's preferences in a folder of their own: terms agreed, ID and password typed, a server picked
         // (account checked, made, logged in), the character window (player data, a character of the first class made
-        // and selected), the lobby loaded and entered, the new character's tutorial read through, the day's special attendance
-        // event and attendance book closed, the lobby's pop-up shown.
-        protected void IntoTheLobby()
+        // and selected, or of the class whose slot is given), the lobby loaded and entered, the new character's tutorial read
+        // through, the day's special attendance event and attendance book closed, the lobby's pop-up shown. A lobby already
+        // entered serves unless it is another class's than the slot given.
+        protected void IntoTheLobby(int slot = -1)
         {
-            if (entered == 0 && EodSceneManager.Get.CurrentScene is EodSceneLobby)
+            if (entered == 0 && EodSceneManager.Get.CurrentScene is EodSceneLobby && (slot < 0 || (int)EodDataManager.Get.SelectedCharacter.ClassType == slot))
             {
                 // A screen an earlier test left open over the lobby is closed with the back key.
                 for (int i = 0; i < 5 && EodStateManager.Get.GetNowState() != eStatePosition.Lobby; i++)
@@ -68,6 +69,7 @@ namespace Game.Tests
             name.OnClickcharacterNameSelect();
             EodUICharacterSelect select = null;
             Assert.True(RunUntil(() => (select = Unit<EodUICharacterSelect>("SelectCharacter")) != null && select.nowSelectSlotIndex == 0));
+            if (slot > 0) select.characterSlotList[slot].OnClickCharacterSelect();
             select.OnStartGamePlay();
             TheLobbysEntryAnswered();
 
@@ -136,7 +138,9 @@ namespace Game.Tests
             EventDelegate.Add(toggle.onChange, slot.OnClickSlotItem);
             toggle.value = true;
             window.equipSkillWindow.EquipSlotList[0].OnClickEquipSlot();
-            Assert.True(RunUntil(() => EodDataManager.Get.GetCharacterInfo().FindActiveSkillByCode(100110001).SkillLaneIndex == 0 && !EodStateManager.Get.Delay));
+            var me = EodDataManager.Get.GetCharacterInfo();
+            int code = EodGameDatascriptManager.Get.SkillTable.GetActiveSkills(me.GeneralTypeCode, PelveBex.EvilOfDarkness.TableEnum.eSkillType.ACTIVE).Single().generalTypeCode;
+            Assert.True(RunUntil(() => me.FindActiveSkillByCode(code).SkillLaneIndex == 0 && !EodStateManager.Get.Delay));
             window.OnClickGoToBack();
         }
 

@@ -501,33 +501,84 @@ namespace Game.Tests
             RunUntil(() => false, 100); // the friend follows without fault
         }
 
-        // A new player's active skill put into the skill window's first active slot (ToggleSkill), then the first stage: the game
-        // buttons' first skill button holds it; pressed at the trigger's monster, the player uses it, its cooldown shows and the monster is hurt.
-        // The matrix button slows time for the row's time under its fade.
-        [Fact]
-        public void TheEquippedSkillIsUsedInTheStage()
+        // A new player's character of each class (the first slot's Berserker; the DemonHunter and the Archon made from their slots in the
+        // character window), its active skill put into the skill window's first active slot (ToggleSkill), then the first stage: the game
+        // buttons' first skill button holds it; pressed at the trigger's monster (the Blue side's enemy), the player uses it, its cooldown
+        // shows and the monster is hurt. The matrix button slows time for the row's time under its fade. The held attack button attacks
+        // with the class's own base attack (its isCombo Skill row) until the monster dies; the stage clears and the result window shows
+        // the win with the class's weapon of the stage's StageReward rows.
+        [Theory]
+        [InlineData(0, 100110001, 100100101, 151101001)] // Berserker
+        [InlineData(1, 100210001, 100200101, 152101001)] // DemonHunter
+        [InlineData(2, 100310001, 100300101, 153101001)] // Archon
+        public void EachClassFightsTheStageWithItsSkillAndBaseAttack(int slot, int active, int attack, int weapon)
         {
             entered = -1;
-            IntoTheLobby();
+            IntoTheLobby(slot);
             TheSkillInTheFirstSlot();
 
             var play = IntoTheFirstStage(out _);
             var buttons = Unit<EodUIGameButtons>("GameButtons");
             Assert.False(buttons.skill1Button.IsLock());
             WalkIntoTheTrigger(play);
-            var monster = EodEntityManager.Get.GetListForceTypeEntity(EodEntity.eForce.Red).Single();
+            var me = play.GetMyEntity();
+            var foe = EodEntityManager.Get.GetListForceTypeEntity(EodEntity.eForce.Blue).Single();
+            var monster = foe.GetCombateAblility();
+            Assert.True(RunUntil(() => Vector3.Distance(foe.Position, me.Position) < 3f && me.m_eState == EodEntity.eState.Idle)); // the monster come near
             buttons.OnPressedSkill1Button();
             Assert.True(RunUntil(() => !buttons.skill1Button.GetSkill().Usable));
             buttons.OnReleaseSkill1Button();
+            Assert.Equal(active, buttons.skill1Button.GetSkill().Data.generalTypeCode);
             Assert.True(buttons.skill1Button.coolTimeCover.gameObject.activeSelf);
-            Assert.True(RunUntil(() => monster.GetCombateAblility().Life < monster.GetCombateAblility().LifeMax));
+            Assert.True(RunUntil(() => monster.Life < monster.LifeMax));
 
             buttons.OnPressedHPPosionButton(); // the matrix: time slowed for the PlayerBaseStatus row's time, its fade over the screen
-            var life = play.GetMyEntity().GetCombateAblility();
+            var life = me.GetCombateAblility();
             Assert.True(life.IsTimeControlMake);
             Assert.True(Unit<EodUIMatrix_Fade_FX>("Matrix_Fade_FX").Visible);
             buttons.OnReleaseHPPosionButton();
             Assert.True(RunUntil(() => Unit<EodUIMatrix_Fade_FX>("Matrix_Fade_FX") == null && !life.IsTimeControlMake)); // its time run out
+
+            float hurt = monster.Life;
+            var skills = me.GetComponent<EodEntitySkillComponent>();
+            buttons.OnPressedBaseAttackButton();
+            Assert.True(RunUntil(() => skills.SelectedUsingSkill?.Data.generalTypeCode == attack && monster.Life < hurt));
+            Fight();
+            EodUIStageClearResult result = null;
+            Assert.True(RunUntil(() => (result = Unit<EodUIStageClearResult>("StageClearResult")) != null && result.Visible));
+            Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, result.m_resultType);
+            Assert.Equal(new[] { weapon, 160010001 }, result.m_RewardItemList.Select(i => (int)i.GeneralTypeCode));
+            entered = -1;
+        }
+
+        // The skill button pressed again within the skill's cooldown (its SkillLevelUseData row's ten seconds): a DemonHunter's skill, used
+        // once in the first stage, is pressed again once its action is over; the skill's own check refuses it, nothing is used and the
+        // cooldown runs on.
+        [Fact]
+        public void ASkillPressedWithinItsCooldownIsNotUsedAgain()
+        {
+            entered = -1;
+            IntoTheLobby(1);
+            TheSkillInTheFirstSlot();
+            var play = IntoTheFirstStage(out _);
+            WalkIntoTheTrigger(play);
+            var me = play.GetMyEntity();
+            var skills = me.GetComponent<EodEntitySkillComponent>();
+            var buttons = Unit<EodUIGameButtons>("GameButtons");
+            var skill = buttons.skill1Button.GetSkill();
+            buttons.OnPressedSkill1Button();
+            Assert.True(RunUntil(() => !skill.Usable));
+            buttons.OnReleaseSkill1Button();
+            Assert.True(RunUntil(() => skills.SelectedUsingSkill == null)); // its action over
+
+            float left = skill.CooldownTime;
+            Assert.True(left > 0);
+            buttons.OnPressedSkill1Button();
+            RunUntil(() => skills.SelectedUsingSkill != null, 20);
+            buttons.OnReleaseSkill1Button();
+            Assert.Null(skills.SelectedUsingSkill);
+            Assert.True(skill.CooldownTime < left);
+            Assert.True(buttons.skill1Button.coolTimeCover.gameObject.activeSelf);
             entered = -1;
         }
 
