@@ -503,16 +503,16 @@ namespace Game.Tests
             Assert.Equal(0, Server().Item1.basicInfo.equippedPotionGtc);
         }
 
-        // The starting axe, a lorvitor item (its Item row's lorvitorItem): its pop-up's ability change opens the change pop-up for
-        // the next tier (the ItemLorvitorEnchant row: 5 iron ore, at 100%), which with no ore says so and sends nothing; with 5 ore
-        // made on the developer's path the change (ImbueLorvitorItem) takes them and raises the tier, and the result window shows
+        // A new DemonHunter's starting weapon, a lorvitor item (its Item row's lorvitorItem): its pop-up's ability change opens the change
+        // pop-up for the next tier (the ItemLorvitorEnchant row: 5 iron ore, at 100%), which with no ore says so and sends nothing; with 5
+        // ore made on the developer's path the change (ImbueLorvitorItem) takes them and raises the tier, and the result window shows
         // the success and the ability of the row's 110%.
         [Fact]
         public void ALorvitorItemsAbilityIsChangedForIronOre()
         {
             entered = -1; // a new player: no ore
-            IntoTheLobby();
-            var axe = Me.ItemRack.Single(i => i.GeneralTypeCode == 151101001); // worn
+            IntoTheLobby(1);
+            var axe = Me.ItemRack.Single(i => i.GeneralTypeCode == 152101001); // worn
             Select(axe).OnClickLorvitorEnchant();
             var popup = Unit<EodUILorvitorItemAbiliityChangePopup>("LorvitorItemAbiliityChangePopup");
             Assert.Equal("0 / 5", popup.m_labelNeedSpellBookCountValue.text);

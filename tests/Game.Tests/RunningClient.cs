@@ -19,6 +19,7 @@ namespace Game.Tests
         protected static int entered = -1;
         protected static readonly List<string> tutorialLines = new List<string>();
         static int players; // the new players of this run: the servers' stand-in keeps every earlier account (ID, nickname) for the whole run
+        int slot; // the character window's slot of the class this test plays
 
         // Every exception the player loop reports is kept.
         protected RunningClient()
@@ -49,10 +50,11 @@ namespace Game.Tests
         // (account checked, made, logged in), the character window (player data, a character of the first class made
         // and selected, or of the class whose slot is given), the lobby loaded and entered, the new character's tutorial read
         // through, the day's special attendance event and attendance book closed, the lobby's pop-up shown. A lobby already
-        // entered serves unless it is another class's than the slot given.
+        // entered serves if its character is of the class this test plays (the first, unless it gave another's slot).
         protected void IntoTheLobby(int slot = -1)
         {
-            if (entered == 0 && EodSceneManager.Get.CurrentScene is EodSceneLobby && (slot < 0 || (int)EodDataManager.Get.SelectedCharacter.ClassType == slot))
+            if (slot >= 0) this.slot = slot;
+            if (entered == 0 && EodSceneManager.Get.CurrentScene is EodSceneLobby && (int)EodDataManager.Get.SelectedCharacter.ClassType == this.slot)
             {
                 // A screen an earlier test left open over the lobby is closed with the back key.
                 for (int i = 0; i < 5 && EodStateManager.Get.GetNowState() != eStatePosition.Lobby; i++)
@@ -69,7 +71,7 @@ namespace Game.Tests
             name.OnClickcharacterNameSelect();
             EodUICharacterSelect select = null;
             Assert.True(RunUntil(() => (select = Unit<EodUICharacterSelect>("SelectCharacter")) != null && select.nowSelectSlotIndex == 0));
-            if (slot > 0) select.characterSlotList[slot].OnClickCharacterSelect();
+            if (this.slot > 0) select.characterSlotList[this.slot].OnClickCharacterSelect();
             select.OnStartGamePlay();
             TheLobbysEntryAnswered();
 

@@ -20,11 +20,12 @@ namespace Game.Tests
         EodUISkillInfoPoint points;
         CharacterInfo character;
 
-        // A new player (each skill job starts from the new character's points) opens the lobby's skill window on its active tab.
-        void OpenTheSkillWindowAsANewPlayer()
+        // A new player (each skill job starts from the new character's points; a character of the first class or of the class whose
+        // slot is given) opens the lobby's skill window on its active tab.
+        void OpenTheSkillWindowAsANewPlayer(int slot = -1)
         {
             entered = -1;
-            IntoTheLobby();
+            IntoTheLobby(slot);
             OpenTheSkillWindow();
         }
 
@@ -71,12 +72,12 @@ namespace Game.Tests
             return Ask(Ev<GetSkillsEvent>(eProtocolCode.GetSkills), r => { r.authenticationNumber = ulong.Parse(account.strAutoLoginNumber); r.characterId = character.CharacterID; }).skills;
         }
 
-        // The new character's active skill selected and enhanced one level in the enhancement pop-up: the server raises it for the
-        // skill point the tables give level 1, and the client shows the new level and no point left.
+        // A new DemonHunter's active skill selected and enhanced one level in the enhancement pop-up (its SkillLevelUseData and SkillLevelup
+        // rows): the server raises it for the skill point the tables give level 1, and the client shows the new level and no point left.
         [Fact]
         public void TheNewCharactersActiveSkillIsEnhancedFromTheLobbysSkillWindow()
         {
-            OpenTheSkillWindowAsANewPlayer();
+            OpenTheSkillWindowAsANewPlayer(1);
             Assert.Equal("[1/7]", slot.labelSkillLevel.text);
             Assert.Equal("1 / 1", points.labelTotalSkillPoint.text);
             SelectTheSkill();

@@ -161,14 +161,15 @@ namespace Game.Tests
             Assert.True(RunUntil(() => EodSceneManager.Get.CurrentScene is EodSceneLobby && EodEntityManager.Get.MyEntity != null && !EodUIManager.Get.GetVisible("Loading")));
         }
 
-        // The elite window's first stage, its information pop-up and its start: the server takes a play of the day and the stage's
-        // entry cost, and the game-play scene runs the elite stage. Fought to its clear, the result brings back the entry's number,
-        // the server grades it (three stars within a minute) and gives the row's 20 experience and 200 gold and its EliteStageReward
-        // row's 2 essences, which the result window shows; back to the lobby.
+        // A new DemonHunter: the elite window's first stage, its information pop-up and its start: the server takes a play of the day and
+        // the stage's entry cost, and the game-play scene runs the elite stage. Fought to its clear (the class's base attack), the result
+        // brings back the entry's number, the server grades it (three stars within a minute) and gives the row's 20 experience and 200
+        // gold and its EliteStageReward row's 2 essences, which the result window shows; back to the lobby.
         [Fact]
         public void ThePlayerClearsTheFirstEliteStage()
         {
             entered = -1;
+            IntoTheLobby(1);
             var play = IntoTheFirstEliteStage();
             Assert.Equal(PelveBex.EvilOfDarkness.TableEnum.eInGameMode.eEliteStage, EodSceneManager.Get.m_eInGameMode);
             Assert.IsType<PelveBex.EvilOfDarkness.Client.StageStoryElite>(play.GetStage());
