@@ -131,7 +131,8 @@ namespace UnityEngine
         /// array or list field N elements, a line "Type.field=value" setting its field or property (a vector "x,y,z"; empty: a reference left empty; a child's path: the component on that child; "Type.field[i].member=value" a member of an element; "UnityEngine.GameObject.layer=Name" the object's layer), a line "Type.list+=Path/Target.Method" adding to that component's
         /// list of callbacks (NGUI's EventDelegate) the method of the component of type Target on the object at Path under the root (the
         /// root without a path), "+=Path/Target.Method(Path/Type)" with the component given as its argument. The asset is an inactive object holding
-        /// those components, its serialized references filled as PlayerLoop.FillReferences does; Instantiate makes an active copy.</summary>
+        /// those components, its serialized references filled as PlayerLoop.FillReferences does, and not one of the scene's objects (not
+        /// kept by the scene, nor walked by its searches and physics step, however often it is loaded); Instantiate makes an active copy.</summary>
         static Object LoadPrefab(string file)
         {
             var g = new GameObject(Path.GetFileNameWithoutExtension(file)) { asset = true };
@@ -159,6 +160,7 @@ namespace UnityEngine
                 var type = last.Length == 0 ? null : FindType(last);
                 if (type != null) PlayerLoop.FillReferences(owner.gameObject.AddComponent(type));
             }
+            g.Unlist();
             return g;
         }
         /// <summary>A line "Type.list+=Path/Target.Method(Path/Type)": the callback made from the target's method (and argument) added to the list.</summary>

@@ -270,6 +270,12 @@ namespace UnityEngine
             DestroyTree();
             tr.SetParent(null, false);
         }
+        /// <summary>The object and its children leave the scene's list (an asset's objects are not the scene's).</summary>
+        internal void Unlist()
+        {
+            foreach (Transform ch in tr.children) ch.gameObject.Unlist();
+            all.Remove(this);
+        }
         void DestroyTree()
         {
             foreach (Transform ch in tr.children.ToArray()) ch.gameObject.DestroyTree();
