@@ -184,6 +184,7 @@ namespace Game.Tests
             IntoTheLobby();
             if (EodDataManager.Get.SelectedCharacter.ClassType != playable) TheLobbyAgain((int)playable);
             Assert.Equal(playable, EodDataManager.Get.SelectedCharacter.ClassType);
+            slot = (int)playable; // the lobby serves this test's next steps as that class
         }
 
         // The lobby entered again from the character window, which reads what a developer's cheat set (ten frames a second), its
