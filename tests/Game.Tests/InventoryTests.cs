@@ -38,7 +38,8 @@ namespace Game.Tests
             popup.OnClickItemUpgrade();
             var shown = enhance.OnComplete;
             enhance.OnComplete = (result, response) => { Assert.Equal(0, result); paid = response.paidMoneyGamePlay; shown(result, response); };
-            Assert.True(RunUntil(() => paid >= 0 && inventory.m_InvenWorkResultPopup != null));
+            // The result pop-up shown, its state entered as the upgrade's effect ends (EffectAnimationEnd steps back twice).
+            Assert.True(RunUntil(() => paid >= 0 && inventory.m_InvenWorkResultPopup != null && EodStateManager.Get.GetNowState() == eStatePosition.InvenWorkResultPopup));
 
             // Levels 1 and 2 of a grade-1 item of value 100: (10 + 20) (upgrade costs) x (int)(1^1.25 x 100 x 1.25) gold and
             // 5 + 6 essence, as the pop-up showed.
