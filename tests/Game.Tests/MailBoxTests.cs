@@ -12,17 +12,22 @@ namespace Game.Tests
     public class MailBoxTests : RunningClient
     {
         // Another player, made a friend, sends the player a trophy (a post in the player's box, as the friend window sends it).
-        // The lobby's mail box shows it under the trophy tab (the slot's remaining-time title and receive button named, texts
-        // 21247 and 21051); its receive-all button asks the server, which adds the trophy
-        // and empties the box; the client shows the trophy received and counted, and the tab empty.
+        // The lobby's mail box opens on its key tab, which lists none of the player's posts (the trophy, the tutorial's gold);
+        // the trophy tab shows the trophy (the slot's remaining-time title and receive button named, texts 21247 and 21051);
+        // its receive-all button asks the server, which adds the trophy and takes it from the box; the client shows the trophy
+        // received and counted, and the tab empty; the gift box tab still lists the tutorial's gold, which stays in the box.
         [Fact]
         public void AFriendsTrophyIsReceivedFromTheLobbysMailBox()
         {
             IntoTheLobby();
             ulong mine = MyAuthenticationNumber();
             var login = AFriendsTrophy();
-            var box = TheMailBoxsTrophyTab();
-            var slot = box.uiTable.GetComponentsInChildren<EodUIMailBoxItem>(true).Single(s => s.gameObject.activeSelf); // the tab's posts shown
+            var box = TheMailBox();
+            Assert.True(box.toggleKeyItemTab.value);
+            Assert.Equal("0 / 100", box.labelStorageCount.text);
+            Assert.Empty(Shown(box));
+            box.toggleTrophyItemTab.value = true; // the trophy tab
+            var slot = Shown(box).Single(); // the tab's posts shown
             Assert.Equal(new[] { login.nickname, "남은 시간", "받기" }, new[] { slot.labelSenderName.text, slot.labelRemainingTime.text, slot.labelBtnReceive.text });
             Assert.Equal("1 / 100", box.labelStorageCount.text);
             int trophy = slot.post.itemCode;
@@ -44,7 +49,12 @@ namespace Game.Tests
             Assert.Equal(held + 1, character.FindWorthes(trophy).Count);
             Assert.True(slot == null); // destroyed
             Assert.Equal("0 / 100", box.labelStorageCount.text);
+            box.toggleGiftBoxTab.value = true;
+            Assert.Contains(Shown(box), s => s.post.textKey == PostDefine.TutorialRewardTextKey);
+            Assert.Contains(Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => r.authenticationNumber = mine).posts, p => p.textKey == PostDefine.TutorialRewardTextKey);
         }
+
+        static EodUIMailBoxItem[] Shown(EodUIMailBox box) { return box.uiTable.GetComponentsInChildren<EodUIMailBoxItem>(); }
 
         // Another player, made a friend, sends the player a trophy (a post in the player's box, as the friend window sends it).
         LoginUserByInput.Response AFriendsTrophy()
@@ -60,12 +70,11 @@ namespace Game.Tests
             return login;
         }
 
-        EodUIMailBox TheMailBoxsTrophyTab()
+        EodUIMailBox TheMailBox()
         {
             Unit<EodUILobby>("Lobby").OnClickMailBox();
             var box = Unit<EodUIMailBox>("MailBox");
             Assert.True(RunUntil(() => box.gameObject.activeSelf));
-            box.toggleTrophyItemTab.value = true; // the trophy tab
             return box;
         }
 
@@ -97,7 +106,8 @@ namespace Game.Tests
                 }
                 panel.OnClickClose();
                 AFriendsTrophy();
-                var box = TheMailBoxsTrophyTab();
+                var box = TheMailBox();
+                box.toggleTrophyItemTab.value = true;
                 var receive = Ev<ReceiveAllPostEvent>(ReceiveAllPost.ProtocolCode);
                 receive.OnTransfer = null; // a request sent sets its handler
                 Assert.True(RunUntil(() => !EodStateManager.Get.Delay));

@@ -235,7 +235,6 @@ namespace Game.Tests
                 matching.m_partyUserInfo.OnClickInvateUser();
                 var popup = Unit<EodUITranscendencePartyInvitePopup>("TranscendencePartyInvitePopup");
                 Assert.Equal(eStatePosition.TranscendencePartyInvitePopup, EodStateManager.Get.GetNowState());
-                popup.OnToggleFriendTab();
                 EodUITranscendenceInviteUserSlot slot = null;
                 Assert.True(RunUntil(() => (slot = popup.m_transcendenceUserList.SingleOrDefault(s => s.m_strNickName == friend.nickname)) != null && slot.m_userState != 0));
                 slot.OnClickUserSelect();
@@ -439,8 +438,6 @@ namespace Game.Tests
                 var popup = Unit<EodUIOccupationPartyInvitePopup>("OccupationPartyInvitePopup");
                 Assert.True(popup.Visible);
                 Assert.Equal(eStatePosition.OccupationPartyInvitePopup, EodStateManager.Get.GetNowState());
-                popup.m_FriendTab.value = true;
-                popup.OnToggleFriendTab();
                 EodUIOccupationInviteUserSlot slot = null;
                 Assert.True(RunUntil(() => (slot = popup.GetComponentsInChildren<EodUIOccupationInviteUserSlot>().SingleOrDefault(s => s.m_strNickName == friend.nickname)) != null && slot.m_userState == 2));
                 slot.OnClickUserSelect();
