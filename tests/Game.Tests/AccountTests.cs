@@ -205,7 +205,6 @@ namespace Game.Tests
             Unit<EodUILobby>("Lobby").OnClickItemInventory();
             var inventory = Unit<EodUIItemInventory>("ItemInventory");
             inventory.m_OthersTab.value = true;
-            inventory.OnToggleOthersTab();
             inventory.m_InvenItemSlotList.Single(s => s.m_itemInfo.GeneralTypeCode == TitleTicket).OnClickItem();
             Assert.True(inventory.m_InvenSelectOthersItemInfo.m_btnRegistraionTitle.activeSelf);
             inventory.m_InvenSelectOthersItemInfo.OnClickRegistrationTitle();

@@ -42,7 +42,6 @@ namespace Game.Tests
             Unit<EodUILobby>("Lobby").OnClickItemInventory();
             var inventory = Unit<EodUIItemInventory>("ItemInventory");
             inventory.m_ArmorTab.value = true;
-            inventory.OnToggleArmorTab();
             foreach (int code in new[] { 151102001, 151103001 })
             {
                 inventory.m_InvenItemSlotList.Single(s => s.m_itemInfo.GeneralTypeCode == code).OnClickItem();

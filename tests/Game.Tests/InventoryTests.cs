@@ -18,16 +18,15 @@ namespace Game.Tests
             IntoTheLobby();
             Unit<EodUILobby>("Lobby").OnClickItemInventory();
             var inventory = Unit<EodUIItemInventory>("ItemInventory");
-            inventory.m_WeaponTab.value = true;
-            inventory.OnToggleWeaponTab();
-            var slot = inventory.m_InvenItemSlotList.Single(s => s.m_itemInfo.GeneralTypeCode == 151101001);
+            EodUIItemInventorySlot slot = null;
+            Assert.True(RunUntil(() => (slot = inventory.m_InvenItemSlotList.SingleOrDefault(s => s.m_itemInfo.GeneralTypeCode == 151101001)) != null)); // the weapon tab, on as the window starts
+            Assert.True(inventory.m_WeaponTab.value);
             slot.OnClickItem();
             var info = inventory.m_InvenSelectItemInfo;
             Assert.Equal(151101001, (int)info.m_itemInfo.GeneralTypeCode);
             info.OnClickEnchant();
             var popup = info.m_InvenItemUpgradePopup;
             popup.OnClickStepPlus();
-            popup.SetSlideControll(); // the slider's change
             var character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
             int gold = character.GetWorthesItemCount(eEquipType.Gold), essence = character.Worthes.Single(w => w.GeneralTypeCode == 150000101).Count;
             Assert.Equal(new[] { gold.ToString("#,##0"), essence.ToString("#,##0"), "LV.2", "3,750", "11" }, new[] { popup.m_LabelHoldGoldValue.text, popup.m_LabelHoldEssenceValue.text,
@@ -94,11 +93,12 @@ namespace Game.Tests
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             var inventory = Unit<EodUIItemInventory>("ItemInventory");
             if (inventory == null || !inventory.Visible) { Unit<EodUILobby>("Lobby").OnClickItemInventory(); inventory = Unit<EodUIItemInventory>("ItemInventory"); }
+            Assert.True(RunUntil(() => inventory.m_InvenItemSlotList.Count > 0)); // the weapon tab, on as the window starts, or the tab pressed before
             switch (item.eTargetInvenType)
             {
-                case PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Others: inventory.m_OthersTab.value = true; inventory.OnToggleOthersTab(); break;
-                case PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Armor: inventory.m_ArmorTab.value = true; inventory.OnToggleArmorTab(); break;
-                default: inventory.m_WeaponTab.value = true; inventory.OnToggleWeaponTab(); break;
+                case PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Others: inventory.m_OthersTab.value = true; break;
+                case PelveBex.EvilOfDarkness.TableEnum.eTargetInventoryType.Armor: inventory.m_ArmorTab.value = true; break;
+                default: inventory.m_WeaponTab.value = true; break;
             }
             inventory.m_InvenItemSlotList.Single(s => s.m_itemInfo == item).OnClickItem();
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
@@ -192,7 +192,6 @@ namespace Game.Tests
             inventory.m_InvenSelectItemInfo.OnClickInvenItemItemSale();
             var popup = inventory.m_InvenSingleSalesPopup;
             popup.m_SlideController.value = 1f;
-            popup.SetSlideControll(); // the slider's change
             Assert.Equal("500", popup.m_LabelSalesPrice.text);
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             popup.OnClickItemSales();
@@ -218,7 +217,6 @@ namespace Game.Tests
             var popup = inventory.m_InvenMultiSalesPopup;
             Told(() => popup.OnClickItemSales(), "판매할 아이템을 선택하세요.");
 
-            popup.OnClickCatagoryToggles(); // the weapon category, set by the tab
             var superior = popup.m_GradeItemSlots.Single(g => g.gradeValue == 2);
             superior.toggle.value = true;
             superior.OnToggleSelect();
@@ -242,7 +240,6 @@ namespace Game.Tests
             inventory.m_InvenSelectOthersItemInfo.OnClickSales();
             var popup = inventory.m_InvenSingleSalesPopup;
             popup.m_SlideController.value = 0.6f;
-            popup.SetSlideControll();
             Assert.Equal(new[] { "3", "30" }, new[] { popup.m_LabelSalesCountValue.text, popup.m_LabelSalesPrice.text });
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             popup.OnClickItemSales();
@@ -280,8 +277,8 @@ namespace Game.Tests
             Assert.Contains(Server().Item1.basicInfo.equippedItems, i => i.itemId == body.ID);
         }
 
-        // Two superior axes decomposed at once: the inventory's decomposition of several, the second grade's weapons ticked;
-        // the server takes them for 1 essence each.
+        // Two superior axes decomposed at once: the inventory's decomposition of several, on the weapon category of the tab with
+        // its grades' counts, the second grade's weapons ticked (with none, its message); the server takes them for 1 essence each.
         [Fact]
         public void TwoSuperiorAxesAreDecomposedAtOnce()
         {
@@ -292,8 +289,9 @@ namespace Game.Tests
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             inventory.OnClickMultiDecomposition();
             var popup = inventory.m_InvenMultiDecompositionPopup;
-            popup.OnClickCatagoryToggles();
             var superior = popup.m_GradeItemSlots.Single(g => g.gradeValue == 2);
+            Assert.Equal(count + "개", superior.labelItemCount.text);
+            Told(() => popup.OnClickItemDecomposition(), EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(220));
             superior.toggle.value = true;
             superior.OnToggleSelect();
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
@@ -306,9 +304,9 @@ namespace Game.Tests
             inventory.m_InvenWorkResultPopup.OnClickOK();
         }
 
-        // A lorvitor axe (the starting axe's row, made on the developer's panel) among the first grade's weapons: the sale of
-        // several asks first (text 222), and so does the decomposition of several (text 221); their cancels keep it. A new
-        // player, left to no other test with its second starting axe.
+        // A lorvitor axe (the starting axe's row, made on the developer's panel) among the first grade's weapons, the box that leaves
+        // the lorvitor grade out unticked: the sale of several asks first (text 222), and so does the decomposition of several (text
+        // 221); their cancels keep it. A new player, left to no other test with its second starting axe.
         [Fact]
         public void ALorvitorAxeAmongSeveralIsAskedAboutFirst()
         {
@@ -321,7 +319,7 @@ namespace Game.Tests
                 Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
                 inventory.OnClickMultiSell();
                 var sale = inventory.m_InvenMultiSalesPopup;
-                sale.OnClickCatagoryToggles(); // the weapon category, set by the tab
+                sale.m_ToggleExceptLorvitorItem.value = false;
                 var normal = sale.m_GradeItemSlots.Single(g => g.gradeValue == 1);
                 normal.toggle.value = true;
                 normal.OnToggleSelect();
@@ -332,7 +330,7 @@ namespace Game.Tests
                 Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
                 inventory.OnClickMultiDecomposition();
                 var decomposition = inventory.m_InvenMultiDecompositionPopup;
-                decomposition.OnClickCatagoryToggles();
+                decomposition.m_ToggleExceptLorvitorItem.value = false;
                 normal = decomposition.m_GradeItemSlots.Single(g => g.gradeValue == 1);
                 normal.toggle.value = true;
                 normal.OnToggleSelect();
@@ -401,6 +399,46 @@ namespace Game.Tests
             EodStateManager.Get.OutState(); // the composition's list closed
         }
 
+        // A new player's helm taken off from the armour tab, and its body armour and helm enhanced to their limit, level 10 (gold and
+        // essence made on the developer's panel), beside an axe made at its limit: on the weapon tab, the worn body armour's
+        // composition, from its equipment slot, sets the armour tab, whose list offers the helm of its grade and level, not the axe.
+        [Fact]
+        public void AnArmoursCompositionOffersArmourNotTheAxe()
+        {
+            entered = -1; // its armour left to no other test
+            try
+            {
+                Cheat("TabOthers", "골드", count: 1000000);
+                Cheat("TabOthers", "정수", count: 1000);
+                var axe = Cheat("TabWeapon", "강철 도끼", level: 0.5f);
+                var body = Me.ItemRack.Single(i => i.IsEquipCheck && i.EquipType == eEquipType.Body);
+                var helm = Me.ItemRack.Single(i => i.IsEquipCheck && i.EquipType == eEquipType.Head);
+                var inventory = Inventory(helm);
+                Assert.Contains(inventory.m_InvenItemSlotList, s => s.m_itemInfo == body); // the armour tab lists the armour
+                inventory.m_InvenSelectItemInfo.OnClickInvenItemClear();
+                Assert.True(RunUntil(() => !helm.IsEquipCheck));
+                foreach (var armour in new[] { body, helm })
+                {
+                    var info = Select(armour);
+                    info.OnClickEnchant();
+                    info.m_InvenItemUpgradePopup.m_SlideController.value = 1f; // the slider at the limit
+                    Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                    info.m_InvenItemUpgradePopup.OnClickItemUpgrade();
+                    Assert.True(RunUntil(() => (int)armour.EnhanceLevel == 10 && EodStateManager.Get.GetNowState() == eStatePosition.InvenWorkResultPopup && !EodStateManager.Get.Delay));
+                    inventory.m_InvenWorkResultPopup.OnClickOK();
+                }
+
+                inventory.m_WeaponTab.value = true;
+                Assert.Contains(inventory.m_InvenItemSlotList, s => s.m_itemInfo == axe);
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                inventory.m_InvenEquipItemManager.GetComponentsInChildren<EodUIInventoryEquipItemSlot>().Single(s => s.m_ItemInfo == body).OnClickEquipItemSlot();
+                inventory.m_InvenSelectItemInfo.OnClickInvenItemComposition();
+                Assert.True(inventory.m_ArmorTab.value);
+                Assert.Equal(new[] { helm }, inventory.m_CompositionItemList.Select(s => s.m_itemInfo));
+            }
+            finally { entered = -1; }
+        }
+
         // An axe at its upgrade limit promoted from its pop-up: without the 5 weapon promotion stones it needs (DefaultValue
         // 1003003 x 2^0), its message; with 5 made on the developer's panel, it becomes its promotionItemCode, the superior axe,
         // for the stones and 1003002 x 1^2 = 2,000 gold.
@@ -452,7 +490,6 @@ namespace Game.Tests
             var popup = Unit<EodUIInvenOptionChangePopup>("InvenOptionChangePopup");
             var assigned = popup.m_UITableAssignedOption.GetComponentsInChildren<EodUIInvenOptionChangeSlot>().Single();
             assigned.GetComponent<UIToggle>().value = true;
-            assigned.OnToggleOptionSlot();
             popup.OnClickOptionDescription(); // the description pop-up
             var description = Unit<EodUIInvenOptionDescriptionPopup>("InvenOptionDescriptionPopup");
             Assert.Equal("옵션 변경 안내", description.labelTitleName.text);
@@ -467,7 +504,6 @@ namespace Game.Tests
             Assert.Equal(held - 500, Server().Item1.worthCore.moneyGamePlay);
             var candidate = popup.m_UITableChangeOption.GetComponentsInChildren<EodUIInvenOptionChangeSlot>().First(s => s.OptionData.optionDivision != option.optionDivision);
             candidate.GetComponent<UIToggle>().value = true;
-            candidate.OnToggleOptionSlot();
             popup.OnClickOptionSelect();
             Assert.True(RunUntil(() => axe.RandomOptionList.Single().optionDivision == candidate.OptionData.optionDivision));
             Assert.Equal((float)candidate.OptionData.value, (float)axe.RandomOptionList.Single().value);

@@ -141,9 +141,9 @@ namespace Game.Tests
         {
             Unit<EodUILobby>("Lobby").OnClickItemInventory();
             var inventory = Unit<EodUIItemInventory>("ItemInventory");
-            inventory.m_WeaponTab.value = true;
-            inventory.OnToggleWeaponTab();
-            inventory.m_InvenItemSlotList.Single(s => s.m_itemInfo.GeneralTypeCode == 151101001).OnClickItem();
+            EodUIItemInventorySlot weapon = null;
+            Assert.True(RunUntil(() => (weapon = inventory.m_InvenItemSlotList.SingleOrDefault(s => s.m_itemInfo.GeneralTypeCode == 151101001)) != null)); // the weapon tab, on as the window starts
+            weapon.OnClickItem();
             info = inventory.m_InvenSelectItemInfo;
             info.OnClickFirstRuneStoneButton();
             return Unit<EodUIRuneStoneItemListPopup>("RuneStoneItemListPopup").GetComponentsInChildren<EodUIRuneStoneItemSlot>();

@@ -41,9 +41,7 @@ namespace Game.Tests
             // The goal: the quest opens the inventory, the starting weapon is enhanced one level.
             main.OnClickMainQuest();
             EodUIItemInventory inventory = null;
-            Assert.True(RunUntil(() => (inventory = Unit<EodUIItemInventory>("ItemInventory")) != null && inventory.gameObject.activeSelf));
-            inventory.m_WeaponTab.value = true;
-            inventory.OnToggleWeaponTab();
+            Assert.True(RunUntil(() => (inventory = Unit<EodUIItemInventory>("ItemInventory")) != null && inventory.m_InvenItemSlotList.Count > 0)); // the weapon tab, on as the window starts
             inventory.m_InvenItemSlotList.Single().OnClickItem();
             inventory.m_InvenSelectItemInfo.OnClickEnchant();
             inventory.m_InvenSelectItemInfo.m_InvenItemUpgradePopup.OnClickItemUpgrade();

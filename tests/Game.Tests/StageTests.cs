@@ -497,7 +497,6 @@ namespace Game.Tests
             Unit<EodUILobby>("Lobby").OnClickItemInventory();
             var inventory = Unit<EodUIItemInventory>("ItemInventory");
             inventory.m_OthersTab.value = true;
-            inventory.OnToggleOthersTab();
             inventory.m_InvenItemSlotList.Single(s => s.m_itemInfo == potion).OnClickItem();
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             inventory.m_InvenSelectOthersItemInfo.OnClickEquipConsume();
