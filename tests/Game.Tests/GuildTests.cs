@@ -413,15 +413,13 @@ namespace Game.Tests
             OpenGuild().guildMembershipInfoWindow.OnClickGuildRanking();
             var window = Unit<EodUIRankingInfoWindow>("RankingInfoWindow");
             Assert.True(window.m_guildTab.value);
-            window.ClickGuildTab();
-            var ranking = window.m_objectGuildRanking;
+            EodUIGuildRanking ranking = null;
             Func<EodUIGuildRankingSlot[]> slots = () => ranking.tableGuildSlots.GetComponentsInChildren<EodUIGuildRankingSlot>(true);
-            Assert.True(RunUntil(() => slots().Length == level.rankDatas.Length && Idle()));
+            Assert.True(RunUntil(() => (ranking = window.m_objectGuildRanking) != null && slots().Length == level.rankDatas.Length && Idle()));
             Assert.Equal(level.rankDatas.Select(d => d.guild.name + "  길드"), slots().Select(s => s.labelGuildName.text));
             Assert.Equal(level.myGuildRank + "위", ranking.labelMyGuildRanking.text);
 
             ranking.m_GuildWarRankingTab.value = true;
-            ranking.ClickGuildWarTap();
             Assert.True(RunUntil(() => ranking.labelMyGuildRanking.text == war.myGuildRank + "위" && Idle()));
             Assert.Equal(war.rankDatas.Select(d => d.guild.name + "  길드"), slots().Select(s => s.labelGuildName.text));
             Back(); // the ranking window closed

@@ -90,10 +90,8 @@ namespace Game.Tests
             Unit<EodUILobby>("Lobby").OnClickRanking();
             var window = Unit<EodUIRankingInfoWindow>("RankingInfoWindow");
             Assert.True(window.m_PvPTab.value);
-            window.ClickPvPTab();
-            var pvp = window.m_objectPlayerVsPlayerRanking;
-            pvp.ClickTotalRankingTab();
-            Assert.True(RunUntil(() => pvp.m_pvpRankingSlot.Any(s => s.m_userRankUserInfo.nick == me) && Idle()));
+            EodUIPlayerVsPlayerRanking pvp = null;
+            Assert.True(RunUntil(() => (pvp = window.m_objectPlayerVsPlayerRanking)?.m_pvpRankingSlot.Any(s => s.m_userRankUserInfo.nick == me) == true && Idle()));
             var names = pvp.m_pvpRankingSlot.Select(s => s.m_LabelCharacterName.text).ToList();
             Assert.True(names.IndexOf(other.nickname) < names.IndexOf(me));
             var mySlot = pvp.m_pvpRankingSlot.Single(s => s.m_userRankUserInfo.nick == me);
@@ -102,7 +100,6 @@ namespace Game.Tests
             Assert.Equal("10" + Text(21138), pvp.m_labelLeaguePointValue.text);
 
             pvp.m_friendRankingTab.value = true;
-            pvp.ClickFriendRankingTab();
             Assert.True(RunUntil(() => pvp.m_pvpRankingSlot.Count == 1 && Idle()));
             Assert.Equal(other.nickname, pvp.m_pvpRankingSlot[0].m_LabelCharacterName.text);
             Assert.Equal("20" + Text(21138), pvp.m_pvpRankingSlot[0].m_LabelLeaguePoint.text);
@@ -172,27 +169,33 @@ namespace Game.Tests
             return EodDataManager.Get.SelectedCharacter;
         }
 
-        // The lobby's ranking button and the ranking window's transcendence tab, on its total ranking of the player's class, listing
-        // the player's clear.
-        EodUITranscendenceRanking TheTranscendenceTab(string me)
+        // The ranking window's transcendence tab, on its total ranking of the player's class, listing the player's clear: pressed in
+        // the window of the lobby's ranking button (opened on its PvP tab), or the tab the raid select's ranking button opens it on.
+        EodUITranscendenceRanking TheTranscendenceTab(string me, bool fromTheRaid = false)
         {
-            Unit<EodUILobby>("Lobby").OnClickRanking();
+            if (fromTheRaid) ThroughTheTownMap<EodUIGuardianRaidStageSelect>(map => map.OnClickRaidDungeon(), "GuardianRaidStageSelect").OnClickShowRanking();
+            else Unit<EodUILobby>("Lobby").OnClickRanking();
             var window = Unit<EodUIRankingInfoWindow>("RankingInfoWindow");
-            window.m_transcendenceDungeonTab.value = true;
-            window.ClickTranscendenceDungeonTab();
-            var ranking = window.m_objectTranscendenceRanking;
+            if (!fromTheRaid)
+            {
+                Assert.True(RunUntil(() => window.m_objectPlayerVsPlayerRanking != null && Idle()));
+                window.m_transcendenceDungeonTab.value = true;
+            }
+            Assert.True(window.m_transcendenceDungeonTab.value);
+            EodUITranscendenceRanking ranking = null;
+            Assert.True(RunUntil(() => (ranking = window.m_objectTranscendenceRanking)?.m_transcendenceRankingSlotList.Any(s => s.m_transcendUserData.nick == me) == true && Idle()));
             Assert.True(ranking.m_totalRankingTab.value);
-            ranking.ClickTotalRankingTab();
-            Assert.True(RunUntil(() => ranking.m_transcendenceRankingSlotList.Any(s => s.m_transcendUserData.nick == me) && Idle()));
             return ranking;
         }
 
-        // The ranking window's transcendence tab: its total ranking of the player's class, named, has the player's clear alone
-        // (step 1 in 61.34 s, as the stage's clear sends it) below another player's faster one, with the player's rank and time;
-        // the party tab lists the clears in party, the player's with its partner (the party's master sends it).
+        // The raid select's ranking button (a player of the raid's level 30) opens the ranking window on its transcendence tab: its
+        // total ranking of the player's class, named, has the player's clear alone (step 1 in 61.34 s, as the stage's clear sends it)
+        // below another player's faster one, with the player's rank and time; the party tab lists the clears in party, the player's
+        // with its partner (the party's master sends it).
         [Fact]
         public void TheRankingWindowShowsTheTranscendenceRanksAloneAndInParty()
         {
+            AtLevel(30);
             var me = AClearAlone();
             var ranks = EodRankServerManager.Get;
             var other = AnotherPlayer();
@@ -201,7 +204,7 @@ namespace Game.Tests
             ranks.SetTranscendencePartyRankingInfo(new CPartyUserInfo { nick = other.nickname, char_code = me.GeneralTypeCode, lv = 1 }, 1, 70000);
             Assert.True(RunUntil(() => !ranks.m_checkTranscendencePartyRankingRankUpdateOverTime));
 
-            var ranking = TheTranscendenceTab(me.Name);
+            var ranking = TheTranscendenceTab(me.Name, true);
             Assert.Equal(Text(1001), ranking.m_labelSelectClassType.text); // the player's class, the Berserker
             var names = ranking.m_transcendenceRankingSlotList.Select(s => s.m_LabelCharacterName.text).ToList();
             Assert.True(names.IndexOf(other.nickname) < names.IndexOf(me.Name));
@@ -213,7 +216,6 @@ namespace Game.Tests
             Assert.Equal(mine.m_LabelRankScore.text, ranker.Solo.mNickRank + Text(21137));
 
             ranking.m_partyRankingTab.value = true;
-            ranking.ClickPartyRankingTab();
             EodUITranscendencePartyRankingSlot party = null;
             Assert.True(RunUntil(() => (party = ranking.m_transcendencePartyRankingSlotList.FirstOrDefault(s => s.m_LabelMyCharacterName.text == me.Name)) != null && Idle()));
             Assert.Equal(other.nickname, party.m_LabelUserCharacterName.text);
