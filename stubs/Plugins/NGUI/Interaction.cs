@@ -78,7 +78,7 @@ public class UIToggle : UIWidgetContainer
 
     public void Set(bool state, bool notify = true)
     {
-        if (!mStarted) { mIsActive = startsActive; startsActive = state; mReported = true; }
+        if (!mStarted) { mIsActive = startsActive; startsActive = state; }
         if (!state && group != 0 && !optionCanBeNone && mIsActive)
         {
             // A group keeps one toggle on unless it may have none.
@@ -93,6 +93,7 @@ public class UIToggle : UIWidgetContainer
     void Change(bool state, bool notify)
     {
         mIsActive = state;
+        mReported = true;
         if (state && group != 0)
             foreach (UIToggle t in list.ToArray())
                 if (t != this && t.group == group && t.value) t.Set(false, notify);
