@@ -263,8 +263,16 @@ public sealed class EodUIServant : EodUIBase
 
     GetServantsEvent getServantsEvent = null;
 
+    /// <summary>
+    /// Until the answer the rack holds at least every servant of the table (as EodDataManager.ConvertToCharacterInfo builds
+    /// it), so the servant tab, on as the window starts, lists them.
+    /// </summary>
     void SendNetworkGetServants()
     {
+        var rack = EodDataManager.Get.GetCharacterInfo( EodDataManager.Get.SelectCharacterID ).ServantRack;
+        foreach ( PelveBex.EvilOfDarkness.GameDatascript.Servant data in EodGameDatascriptManager.Get.ServantTable.GetDataList() )
+            if ( !rack.Exists( s => s.GeneralTypeCode == data.generalTypeCode ) )
+                rack.Add( new ServantInfo { GeneralTypeCode = data.generalTypeCode, eGrade = data.summonGrade, Level = 1, EquipIndex = -1 } );
         this.getServantsEvent = EodNetworkManager.Get.GetEventHandlerTest<GetServantsEvent>( eProtocolCode.GAME_GetServants );
         this.getServantsEvent.OnTransfer = OnTransferGetServants;
         this.getServantsEvent.OnComplete = OnCompleteGetServants;
@@ -282,8 +290,8 @@ public sealed class EodUIServant : EodUIBase
     }
 
     /// <summary>
-    /// The rack holds every servant of the table (as EodDataManager.ConvertToCharacterInfo builds it); those the
-    /// server holds are marked summoned with their level, experience, grade and slot.
+    /// The rack's servants (those the window's tabs show) that the server holds are marked summoned with their level,
+    /// experience, grade and slot, and the tab shown is refreshed.
     /// </summary>
     void OnCompleteGetServants( int result , PelveBex.EvilOfDarkness.Protocol.Game.GetServants.Response response )
     {
@@ -293,19 +301,17 @@ public sealed class EodUIServant : EodUIBase
             return;
         }
 
-        character.ServantRack.Clear();
         foreach ( PelveBex.EvilOfDarkness.GameDatascript.Servant data in EodGameDatascriptManager.Get.ServantTable.GetDataList() ?? new System.Collections.Generic.List<PelveBex.EvilOfDarkness.GameDatascript.Servant>() )
         {
             var servant = System.Array.Find( response.servants ?? new PelveBex.EvilOfDarkness.Protocol.Common.Data.Servant[0] , s => s.typeCode == data.generalTypeCode );
-            var info = new ServantInfo();
-            info.GeneralTypeCode = data.generalTypeCode;
+            var info = character.ServantRack.Find( s => s.GeneralTypeCode == data.generalTypeCode );
             info.eGrade = servant != null ? ( PelveBex.EvilOfDarkness.TableEnum.eSummonGrade )servant.grade : data.summonGrade;
             info.Level = servant != null ? servant.level : 1;
             info.Experience = servant != null ? servant.experience : 0;
             info.IsSummonCheck = servant != null;
             info.EquipIndex = servant != null ? servant.equipSlotIndex : -1;
-            character.ServantRack.Add( info );
         }
+        RefreshActivatedWindow();
     }
 
     SaveCombatPowerEvent saveCombatPowerEvent = null;

@@ -20,7 +20,7 @@ namespace Game.Tests
         CharacterInfo character;
 
         // A new player (each servant job starts from none summoned) opens the lobby's servant window: the window gets the player's
-        // servants, the rack holds the table's two.
+        // servants, the rack holds the table's two; it opens on its servant tab, the first servant's info shown.
         void OpenTheServantWindowAsANewPlayer()
         {
             entered = -1;
@@ -28,9 +28,12 @@ namespace Game.Tests
             Unit<EodUILobby>("Lobby").OnClickServant();
             window = Unit<EodUIServant>("Servant");
             character = EodDataManager.Get.GetCharacterInfo();
-            Assert.True(RunUntil(() => character.ServantRack.Count == 2)); // the window's GetServants answered
+            Assert.True(RunUntil(() => Ev<GetServantsEvent>(eProtocolCode.GAME_GetServants).State == GetServantsEvent.eState.None)); // the window's GetServants answered
             store = window.toggleServantPieceStore;
             tab = window.transform.Find("toggleServant").GetComponent<UIToggle>();
+            Assert.Equal(2, character.ServantRack.Count);
+            Assert.True(tab.value);
+            Assert.Equal("견습 검사", window.servantInfoWindow.labelServantName.text);
         }
 
         // In the piece-store tab the player buys each product, confirming each; the servant tab again.
@@ -46,7 +49,6 @@ namespace Game.Tests
                 EodUIConsumeMessage.Get.OnOK(); // the confirmation's OK: the purchase is sent
                 Assert.True(RunUntil(() => shown[i].soldOutMark.activeSelf));
             }
-            store.value = false;
             tab.value = true;
         }
 
@@ -114,8 +116,8 @@ namespace Game.Tests
         // attack and life, its description); the take-route button lists the piece store and the Servant row's route, the elite
         // stage 1-1, which a new player has not opened (its go says so), and the store's go opens the piece-store tab. The piece
         // tab's take-route pop-up opens and closes; its sell button's pop-up, its slider moved to none (the sell button then asks
-        // for a count) and its plus pressed twice, sells two pieces for the Item row's 20 gold each (SellItemWorth): the server
-        // takes the pieces and gives the gold.
+        // for a count) and its plus pressed twice, sells two pieces for the Item row's 20 gold each (SellItemWorth), and opened
+        // again, its count and price shown, its sell pressed at once sells the rest: the server takes the pieces and gives the gold.
         [Fact]
         public void TheServantTabsDetailRouteAndSellPopUpsDoTheirWork()
         {
@@ -139,8 +141,6 @@ namespace Game.Tests
             Told(() => routes[1].OnClickGotoStage(), "엘리트 1-1 스테이지가 아직 열리지 않았습니다.");
             routes[0].OnClickGotoStage();
             Assert.True(RunUntil(() => routes[0] == null && window.servantPieceStoreWindow.gameObject.activeSelf));
-            store.value = false;
-            tab.value = false;
 
             var pieces = window.servantPieceWindow;
             window.transform.Find("toggleServantPiece").GetComponent<UIToggle>().value = true; // the piece tab
@@ -155,17 +155,23 @@ namespace Game.Tests
             pieces.OnClickSell();
             var sell = pieces.GetComponentInChildren<EodUIServantPieceSellPopup>();
             sell.sliderSellController.value = 0f; // the slider dragged to none
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             Told(() => sell.OnClickSellButton(), "판매 수량을 선택하세요.");
             sell.OnClickSellCountPlus();
             sell.OnClickSellCountPlus();
             Assert.Equal(new[] { "2", "40" }, new[] { sell.labelSellCountValue.text, sell.labelSellPriceValue.text });
             sell.OnClickSellButton();
             Assert.True(RunUntil(() => sell == null));
-
             Assert.Equal(new[] { 13, gold + 40 }, new[] { servant.PieceCount, character.GetWorthesItemCount(eEquipType.Gold) });
+
+            pieces.OnClickSell(); // opened again, its slider starts at all 13 pieces, and its sell pressed at once
+            sell = pieces.GetComponentInChildren<EodUIServantPieceSellPopup>();
+            Assert.True(RunUntil(() => sell.labelSellCountValue.text == "13" && !EodStateManager.Get.Delay));
+            Assert.Equal("260", sell.labelSellPriceValue.text);
+            sell.OnClickSellButton();
+            Assert.True(RunUntil(() => sell == null));
+            Assert.Equal(new[] { 0, gold + 300 }, new[] { servant.PieceCount, character.GetWorthesItemCount(eEquipType.Gold) });
             var held = Ask(Ev<SelectPlayerCharacterEvent>(eProtocolCode.SelectPlayerCharacter), r => { r.authenticationNumber = MyAuthenticationNumber(); r.characterId = character.CharacterID; });
-            Assert.Equal(new[] { 13, gold + 40 }, new[] { held.materials.Single(m => m.worth.worthCode == 100701101).worth.amount, held.myCharacter.worthCore.moneyGamePlay });
+            Assert.Equal(new[] { 0, gold + 300 }, new[] { held.materials.Where(m => m.worth.worthCode == 100701101).Sum(m => m.worth.amount), held.myCharacter.worthCore.moneyGamePlay });
         }
 
         // A press the window answers with a message: the message shown, then its OK.
@@ -228,7 +234,6 @@ namespace Game.Tests
             Select(1);
             Summon(character.ServantRack[1]);
             var achieve = window.transform.Find("toggleServantAchievement").GetComponent<UIToggle>();
-            tab.value = false;
             achieve.value = true;
             EodUIServantAchievementSummon row = null;
             Assert.True(RunUntil(() => (row = window.servantAchieveWindow.GetComponentInChildren<EodUIServantAchievementSummon>()) != null));
@@ -241,7 +246,6 @@ namespace Game.Tests
             Assert.True(RunUntil(() => (popup = Unit<EodUIServantAchievementRewardPopup>("ServantAchievementRewardPopup")) != null && popup.Visible));
             Assert.True(row.spriteAchievementComplete.gameObject.activeSelf);
             Assert.False(row.buttonReward.GetComponent<UnityEngine.BoxCollider>().enabled);
-            achieve.value = false;
             return popup;
         }
 

@@ -422,8 +422,7 @@ namespace Game.Tests
                 Assert.True(RunUntil(() => Unit<EodUIImmediatelyClearRewardPopup>("ImmediatelyClearRewardPopup") == null), "closed");
             }
             var congratulation = Unit<EodUICongratulationLeveUp>("CongratulationLeveUp");
-            Assert.Equal(50, congratulation.m_characterLevel);
-            congratulation.OnFinishTweenAlpha(); // its fade in ends: the talk
+            Assert.Equal(50, congratulation.m_characterLevel); // its fade in ended: the talk
             Assert.Equal(string.Format(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(365), character.Name, 50, character.Name), congratulation.m_labelLorvitorTalk.text);
             congratulation.OnClickClose();
             Assert.Null(Unit<EodUICongratulationLeveUp>("CongratulationLeveUp"));

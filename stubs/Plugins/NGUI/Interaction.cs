@@ -113,6 +113,9 @@ public class UIProgressBar : UIWidgetContainer
     public List<EventDelegate> onChange = new List<EventDelegate>();
     [SerializeField] protected float mValue = 1f;
 
+    // As NGUI's, a slider reports its starting value at its Start.
+    protected virtual void Start() { EventDelegate.Execute(onChange); }
+
     public float value
     {
         get
