@@ -215,7 +215,7 @@ namespace Game.Tests
             Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
             inventory.OnClickMultiSell();
             var popup = inventory.m_InvenMultiSalesPopup;
-            Told(() => popup.OnClickItemSales(), "판매할 아이템을 선택하세요.");
+            Told(() => popup.OnClickItemSales(), "아이템을 선택하세요.");
 
             var superior = popup.m_GradeItemSlots.Single(g => g.gradeValue == 2);
             superior.toggle.value = true;
@@ -277,36 +277,53 @@ namespace Game.Tests
             Assert.Contains(Server().Item1.basicInfo.equippedItems, i => i.itemId == body.ID);
         }
 
-        // Two superior axes decomposed at once: the inventory's decomposition of several, on the weapon category of the tab with
-        // its grades' counts, the second grade's weapons ticked (with none, its message); the server takes them for 1 essence each.
+        // Two superior axes decomposed at once, a lorvitor axe (the starting axe's row, made on the developer's panel) among the
+        // first grade's weapons: the inventory's decomposition of several, on the weapon category of the tab with its grades' counts,
+        // its box ticked as it opens leaving the lorvitor axe out of the first grade, which is then not ticked; the second grade's
+        // weapons ticked (with none, its message); the server takes them for 1 essence each and keeps the lorvitor axe. A new
+        // player, left to no other test with its second starting axe.
         [Fact]
         public void TwoSuperiorAxesAreDecomposedAtOnce()
         {
-            var axes = new[] { Cheat("TabWeapon", "강철 도끼", 1f), Cheat("TabWeapon", "강철 도끼", 1f) };
-            int essence = Me.FindWorthes(150000101).Count, count = Superior().Count(); // the two, and any other superior weapon in the bag
-            var inventory = Inventory(axes[0]);
-            EodStateManager.Get.OutState(); // the axe's pop-up closed
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            inventory.OnClickMultiDecomposition();
-            var popup = inventory.m_InvenMultiDecompositionPopup;
-            var superior = popup.m_GradeItemSlots.Single(g => g.gradeValue == 2);
-            Assert.Equal(count + "개", superior.labelItemCount.text);
-            Told(() => popup.OnClickItemDecomposition(), EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(220));
-            superior.toggle.value = true;
-            superior.OnToggleSelect();
-            Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
-            popup.OnClickItemDecomposition();
-            Assert.True(RunUntil(() => inventory.m_InvenWorkResultPopup != null));
-            Assert.Equal(count, inventory.m_InvenWorkResultPopup.m_ItemInfo.Count);
-            Assert.Equal(essence + count, Me.FindWorthes(150000101).Count);
-            Assert.DoesNotContain(Server().Item2, i => axes.Any(a => a.ID == i.itemId));
-            Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.InvenWorkResultPopup && !EodStateManager.Get.Delay));
-            inventory.m_InvenWorkResultPopup.OnClickOK();
+            entered = -1;
+            try
+            {
+                var lorvitor = Cheat("TabWeapon", "광전사의 도끼");
+                var axes = new[] { Cheat("TabWeapon", "강철 도끼", 1f), Cheat("TabWeapon", "강철 도끼", 1f) };
+                int essence = Me.FindWorthes(150000101).Count, count = Superior().Count();
+                var inventory = Inventory(axes[0]);
+                EodStateManager.Get.OutState(); // the axe's pop-up closed
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                inventory.OnClickMultiDecomposition();
+                var popup = inventory.m_InvenMultiDecompositionPopup;
+                var normal = popup.m_GradeItemSlots.Single(g => g.gradeValue == 1);
+                var superior = popup.m_GradeItemSlots.Single(g => g.gradeValue == 2);
+                Assert.True(RunUntil(() => normal.labelItemCount.text == "0개"));
+                Assert.Equal(count + "개", superior.labelItemCount.text);
+                Told(() => popup.OnClickItemDecomposition(), "아이템을 선택하세요.");
+                normal.toggle.value = true;
+                normal.OnToggleSelect();
+                Assert.False(normal.toggle.value);
+                superior.toggle.value = true;
+                superior.OnToggleSelect();
+                Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
+                popup.OnClickItemDecomposition();
+                Assert.True(RunUntil(() => inventory.m_InvenWorkResultPopup != null));
+                Assert.Equal(count, inventory.m_InvenWorkResultPopup.m_ItemInfo.Count);
+                Assert.Equal(essence + count, Me.FindWorthes(150000101).Count);
+                var bag = Server().Item2;
+                Assert.DoesNotContain(bag, i => axes.Any(a => a.ID == i.itemId));
+                Assert.Contains(bag, i => i.itemId == lorvitor.ID);
+                Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.InvenWorkResultPopup && !EodStateManager.Get.Delay));
+                inventory.m_InvenWorkResultPopup.OnClickOK();
+            }
+            finally { entered = -1; }
         }
 
         // A lorvitor axe (the starting axe's row, made on the developer's panel) among the first grade's weapons, the box that leaves
-        // the lorvitor grade out unticked: the sale of several asks first (text 222), and so does the decomposition of several (text
-        // 221); their cancels keep it. A new player, left to no other test with its second starting axe.
+        // the lorvitor grade out (ticked as the sale of several opens: the grade counts none) unticked: the sale of several asks first
+        // (text 222), and so does the decomposition of several (text 221); their cancels keep it. A new player, left to no other test
+        // with its second starting axe.
         [Fact]
         public void ALorvitorAxeAmongSeveralIsAskedAboutFirst()
         {
@@ -319,8 +336,9 @@ namespace Game.Tests
                 Assert.True(RunUntil(() => !EodStateManager.Get.Delay));
                 inventory.OnClickMultiSell();
                 var sale = inventory.m_InvenMultiSalesPopup;
-                sale.m_ToggleExceptLorvitorItem.value = false;
                 var normal = sale.m_GradeItemSlots.Single(g => g.gradeValue == 1);
+                Assert.True(RunUntil(() => normal.labelItemCount.text == "0개"));
+                sale.m_ToggleExceptLorvitorItem.value = false;
                 normal.toggle.value = true;
                 normal.OnToggleSelect();
                 Told(() => sale.OnClickItemSales(), "로르비토르 아이템이 있습니다. 판매하시겠습니까?", cancel: true);
