@@ -23,8 +23,7 @@ namespace Game.Tests
             Unit<EodUILobby>("Lobby").OnClickFriend();
             var window = Unit<EodUIFriendWindow>("FriendWindow");
             Assert.Equal(eStatePosition.FriendMode, EodStateManager.Get.GetNowState());
-            window.m_addFriendTab.value = true;
-            window.ClickAddFriendTab();
+            window.m_addFriendTab.value = true; // the tab pressed
             var add = window.m_addFriendManager;
             EodUIRecommendationFriendSlot slot = null;
             Assert.True(RunUntil(() => (slot = add.m_listRecommendationFriendSlot.FirstOrDefault(s => s.m_labelNickName.text == login.nickname)) != null));
@@ -39,7 +38,6 @@ namespace Game.Tests
 
             // The game-friend tab asks the server for the list (GetFriends) and lists the new friend.
             window.m_gameFriendTab.value = true;
-            window.ClickGameFriendTab();
             var friends = window.m_gameFriendManager;
             Assert.True(RunUntil(() => friends.m_listGameFriendSlot.Any(s => s.m_labelNickName.text == login.nickname)));
             Assert.Contains(window.GameFriends, f => f.playerCache.nickname == login.nickname);
@@ -49,8 +47,8 @@ namespace Game.Tests
             Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.Lobby && Unit<EodUIFriendWindow>("FriendWindow") == null));
         }
 
-        // Another player made the player's friend (its request accepted); the lobby's friend window open on the game-friend tab,
-        // that friend's slot shown.
+        // Another player made the player's friend (its request accepted); the lobby's friend window opens on its game-friend tab
+        // (its tabs wired in its prefab), that friend's slot shown.
         EodUIGameFriendSlot NewFriendsSlot(out EodUIFriendWindow window)
         {
             ulong mine = MyAuthenticationNumber();
@@ -60,8 +58,6 @@ namespace Game.Tests
             Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { r.authenticationNumber = mine; r.friendUserId = other; });
             Unit<EodUILobby>("Lobby").OnClickFriend();
             window = Unit<EodUIFriendWindow>("FriendWindow");
-            window.m_gameFriendTab.value = true;
-            window.ClickGameFriendTab();
             var friends = window.m_gameFriendManager;
             EodUIGameFriendSlot slot = null;
             Assert.True(RunUntil(() => (slot = friends.m_listGameFriendSlot.FirstOrDefault(s => s.m_labelNickName.text == login.nickname)) != null));
@@ -114,8 +110,8 @@ namespace Game.Tests
             Assert.Equal(eStatePosition.FriendViewWindow, EodStateManager.Get.GetNowState());
             Assert.Equal(slot.m_labelNickName.text, view.labelPlayerNickname.text);
             Assert.Equal(new[] { false, true, true, true }, view.spriteBlockedMasks.Select(m => m.gameObject.activeSelf));
-            view.OnToggleBerserker(); // the selected class's toggle
-            Assert.Equal(new[] { "버서커", "Lv.1" }, new[] { view.labelClassType.text, view.labelCharacterLevel.text });
+            Assert.True(RunUntil(() => view.labelClassType.text == "버서커")); // the friend's class, on as the window starts
+            Assert.Equal("Lv.1", view.labelCharacterLevel.text);
             var weapon = view.gridItemEquipSlot.GetComponentsInChildren<EodUIFriendViewEquipItemSlot>().Single(e => e.SlotEquipType == eEquipType.Weapon);
             Assert.Equal("0", weapon.labelEnhanceLevel.text); // the worn starting weapon
             weapon.OnClickItem();
@@ -141,7 +137,6 @@ namespace Game.Tests
             Unit<EodUILobby>("Lobby").OnClickFriend();
             var window = Unit<EodUIFriendWindow>("FriendWindow");
             window.m_facebookFriendTab.value = true;
-            window.ClickFacebookFriendTab();
             var tab = window.m_facebookFriendManager;
             Assert.True(tab.gameObject.activeSelf);
             Assert.Equal(new[] { false, true }, new[] { tab.basePanel.gameObject.activeSelf, tab.facebookConnectPanel.gameObject.activeSelf });

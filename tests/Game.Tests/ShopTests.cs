@@ -158,7 +158,9 @@ namespace Game.Tests
             Assert.True(RunUntil(() => (levelup = Unit<EodUIGoodsShopLevelupPackage>("GoodsShopLevelupPackage")).gameObject.activeSelf)); // shown once its purchase counts came
             DeclinedByTheStore(levelup.OnClickPurChase, "levelup_1");
             lobby.OnClickPremiumPackage();
-            DeclinedByTheStore(Unit<EodUIGoodsShopPremiumPackage>("GoodsShopPremiumPackage").OnClickPurchase, "premium_1");
+            var steps = Unit<EodUIGoodsShopPremiumPackage>("GoodsShopPremiumPackage");
+            Assert.Equal("구매 ￦11,000", steps.buttonPurchase.buttonLabel.text); // its step's toggle, set on as it opens
+            DeclinedByTheStore(steps.OnClickPurchase, "premium_1");
 
             Assert.Equal(eStatePosition.Lobby, EodStateManager.Get.GetNowState());
             Assert.True(package.OnTransfer == null && gem.OnTransfer == null && levelupPackage.OnTransfer == null && premium.OnTransfer == null && eventPackage.OnTransfer == null);

@@ -748,8 +748,7 @@ namespace Game.Tests
             Assert.True(popup.Visible);
             Assert.Equal(eStatePosition.TranscendenceContinuousBattle, EodStateManager.Get.GetNowState());
             Assert.True(popup.toggleHoldGuardianStone.value);
-            popup.toggleEquippedGuardianStone.value = true;
-            popup.OnToggleEquippedGuardianStone();
+            popup.toggleEquippedGuardianStone.value = true; // the toggle pressed
             Assert.Equal(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(394), EodUISystemMessage.Get.messageLabel.text);
             Answer();
             Assert.True(popup.toggleHoldGuardianStone.value);
