@@ -152,6 +152,20 @@ namespace GameServer
             }
         }
 
+        // An operator's message to every user in a channel: an announcement or an event notice as a notify message, a system
+        // message as a system message (errCode, text, eChatState type, then area, condition and the banner's scroll as the
+        // client's own notices give them).
+        public void Broadcast(eChatState type, string msg)
+        {
+            lock (Lock)
+            {
+                var to = users.Where(u => u.Channel != 0).ToList();
+                foreach (var u in to)
+                    Send(u, type == eChatState.eSystem ? P.SC_SYSTEM_MSG : P.SC_NOTIFY_MSG, w => w.write(0).write(msg).write((int)type).write(1).write(1).write(1).write(1).write(2).write(3).write(1));
+                Program.Log("chat", type + " to " + to.Count + ": " + msg);
+            }
+        }
+
         // Channel -1 (or one out of range) puts the user in the first channel with room.
         void Join(User user, Packet p)
         {

@@ -1,8 +1,9 @@
 // Stands in for the game's servers: one console program on 127.0.0.1 with the authentication server,
 // the game server (HTTP, JSON ProtocolBase) on the ports that the client's local-development settings
 // name (a GET there is the CDN, the files of cdn/), and the chat, ranking, party and occupation servers (sockets) on the
-// ports its login answer gives the client.
+// ports its login answer gives the client. Its console takes the operator's lines (Operator).
 using System;
+using System.Collections.Generic;
 using System.Threading;
 
 namespace GameServer
@@ -10,6 +11,7 @@ namespace GameServer
     public static class Program
     {
         static readonly object logLock = new object();
+        static readonly List<ChatServer> chats = new List<ChatServer>(); // the chat servers started in this process (one a program)
 
         public static void Log(string who, string line)
         {
@@ -39,12 +41,13 @@ namespace GameServer
             var registry = new ProtocolRegistry(typeof(PelveBex.EvilOfDarkness.Protocol.Common.ProtocolBase).Assembly);
             var world = new World();
             var handlers = new Handlers(world, registry, ports);
+            var chat = new ChatServer(ports.Chat);
             BundleCdn.Make(AppDomain.CurrentDomain.BaseDirectory);
             try
             {
                 new HttpFront("auth", ports.Authentication, handlers).Start();
                 new HttpFront("game", ports.Game, handlers).Start();
-                new ChatServer(ports.Chat).Start();
+                chat.Start();
                 new RankServer(ports.Rank, world).Start();
                 new PartyServer(ports.Party).Start();
                 new OccupationServer(ports.Occupation, world).Start();
@@ -56,8 +59,22 @@ namespace GameServer
             }
             Log("server", string.Format("authentication http://localhost:{0}/Index, game http://localhost:{1}/Index, chat 127.0.0.1:{2}, ranking 127.0.0.1:{3}, party 127.0.0.1:{4}, occupation 127.0.0.1:{5}; {6} protocols known, {7} handled",
                 ports.Authentication, ports.Game, ports.Chat, ports.Rank, ports.Party, ports.Occupation, registry.Count, handlers.Count));
+            lock (chats) chats.Add(chat);
+            for (string line; (line = Console.ReadLine()) != null;)
+                if (line.Trim().Length > 0 && !Operator(line)) Console.Error.WriteLine("operator: notice TEXT, event TEXT or system TEXT");
             Thread.Sleep(Timeout.Infinite);
             return 0;
+        }
+
+        // The operator's line: "notice TEXT" (an announcement), "event TEXT" (an event notice) or "system TEXT" (a system
+        // message), sent by the chat server to every player in its channels; any other line, or one without a text, sends nothing.
+        public static bool Operator(string line)
+        {
+            var words = line.Trim().Split(new[] { ' ' }, 2);
+            int type = Array.IndexOf(new[] { "notice", "event", "system" }, words[0]); // eChatState's order
+            if (type < 0 || words.Length < 2) return false;
+            lock (chats) foreach (var chat in chats) chat.Broadcast((eChatState)type, words[1]);
+            return true;
         }
     }
 

@@ -19,6 +19,7 @@ namespace Game.Tests
             public override void vfChannelJoin(RP_SC_CHANNEL_JOIN rp) { Channel = rp.mChannelNo; }
             public override void vfChannelChat(RP_SC_CHANNEL_CHAT rp) { lock (Heard) Heard.Add(rp.mSender + ": " + rp.mMsg); }
             public override void vfWhisper(RP_SC_WHISPER rp) { lock (Heard) Heard.Add(rp.mSender + " whispers: " + rp.mMsg); }
+            public override void vfNotifyMsg(RP_SC_NOTIFY_MSG rp) { lock (Heard) Heard.Add((eChatState)rp.mType + ": " + rp.mMsg); }
             public bool Has(string line) { lock (Heard) return Heard.Contains(line); }
             public int Times(string line) { lock (Heard) return Heard.Count(l => l == line); }
         }
@@ -98,9 +99,35 @@ namespace Game.Tests
             finally { other.End(); }
         }
 
+        // The servers' operator gives an announcement and an event notice on the stand-in's console: they reach every player in the
+        // chat's channels, and the lobby's banner shows each text, scrolls it and clears it; a system message goes to the fading list.
+        [Fact]
+        public void TheOperatorsNoticesShowInTheLobbysBanner()
+        {
+            string me, nick;
+            var other = AnotherPlayerInTheLobbysChannel(out me, out nick);
+            try
+            {
+                var banner = Unit<EodUINoticeMassage>("NoticeMassage");
+                Assert.True(GameServer.Program.Operator("notice Double gold all weekend"));
+                Assert.True(GameServer.Program.Operator("event The arena opens at nine"));
+                Assert.True(RunUntil(() => banner.m_AnnouncementMsgMainObject.activeSelf && banner.m_labelAnnouncementMsg.text == "Double gold all weekend"
+                    && banner.m_EventMsgMainObject.activeSelf && banner.m_labelEventMsg.text == "The arena opens at nine"));
+                Assert.True(RunUntil(() => other.Has("eAnnouncement: Double gold all weekend") && other.Has("eEvent: The arena opens at nine")));
+                Cleared(() => !banner.m_AnnouncementMsgMainObject.activeSelf && !banner.m_EventMsgMainObject.activeSelf);
+
+                Assert.True(GameServer.Program.Operator("system Maintenance in ten minutes"));
+                var list = banner.m_noticeMsgInfo.m_noticeMsgInfoSlotList;
+                Assert.True(RunUntil(() => list.Any(s => s.m_labelNoticeMsg.text == "Maintenance in ten minutes")));
+                Cleared(() => list.Count == 0);
+            }
+            finally { other.End(); }
+        }
+
         // In a stage, the lines another player says in the lobby's channel show collapsed in the chat panel's ticker; the panel's
         // open button slides it open with the lines in its list, where a line said then is added; a quick message sent too often
-        // is refused; its close button slides it shut.
+        // is refused (the macro pop-up titled, its buttons labelled); its close button slides it shut; the operator's announcement
+        // shows in the stage's banner and clears.
         [Fact]
         public void AnotherPlayersLinesShowInAStageOpenAndCollapsed()
         {
@@ -131,6 +158,8 @@ namespace Game.Tests
                 // and the sixth press is refused with the client's message (text 371), nothing sent.
                 panel.OnClickMacroInput();
                 var macros = panel.m_messageMacroPopup;
+                Assert.Equal("빠른 메시지", macros.m_labelMacroTitle.text);
+                Assert.Equal("저장", macros.m_labelBtnInputMacroMessage5.text);
                 TypeIn(macros.m_inputMacroMessage1, "gg");
                 Assert.True(RunUntil(() => EodRegistManager.Get.LoadReg_String(EodRegistManager.ERegID.eInputMacroMessage1) == "gg"));
                 macros.OnClickClose();
@@ -146,8 +175,21 @@ namespace Game.Tests
                 panel.OnClickCloseChatting();
                 Assert.True(RunUntil(() => panel.m_btnOpenChatting.activeSelf && !panel.m_btnCloseChatting.activeSelf));
                 Assert.Empty(panel.m_chattingUItable.transform.Cast<Transform>());
+
+                var banner = Unit<EodUINoticeMassage>("NoticeMassage");
+                Assert.True(GameServer.Program.Operator("notice Double gold all weekend"));
+                Assert.True(RunUntil(() => banner.m_AnnouncementMsgMainObject.activeSelf && banner.m_labelAnnouncementMsg.text == "Double gold all weekend"));
+                Cleared(() => !banner.m_AnnouncementMsgMainObject.activeSelf);
             }
             finally { other.End(); }
+        }
+
+        // The banner's scroll (its tweens' finishes, wired in NoticeMassage.prefab) or the fading list's slot ends and its hold of 5 s runs
+        // out (ten frames a second).
+        void Cleared(Func<bool> cleared)
+        {
+            Time.captureFramerate = 10;
+            try { Assert.True(RunUntil(cleared, 100)); } finally { Time.captureFramerate = 0; }
         }
 
         // The player's back key closes the window.
