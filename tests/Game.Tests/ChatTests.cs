@@ -16,6 +16,8 @@ namespace Game.Tests
         {
             public readonly List<string> Heard = new List<string>();
             public int Channel;
+            public bool Listed; // the server list answered, and its connection ended by the client's handler
+            public override void vfChatServerList(RP_SC_CHAT_SERVER_LIST rp) { Listed = true; }
             public override void vfChannelJoin(RP_SC_CHANNEL_JOIN rp) { Channel = rp.mChannelNo; }
             public override void vfChannelChat(RP_SC_CHANNEL_CHAT rp) { lock (Heard) Heard.Add(rp.mSender + ": " + rp.mMsg); }
             public override void vfWhisper(RP_SC_WHISPER rp) { lock (Heard) Heard.Add(rp.mSender + " whispers: " + rp.mMsg); }
@@ -36,8 +38,7 @@ namespace Game.Tests
             nick = "Other" + Environment.TickCount % 100000;
             var other = new OtherPlayer { mChatMasterIP = chat.m_strServerNumber, mChatMasterPort = chat.m_portNumber };
             other.RqChatServerList();
-            Assert.True(RunUntil(() => other.mChatServers.Count > 0));
-            other.End();
+            Assert.True(RunUntil(() => other.Listed));
             other.RqJoinChannel(chat.m_nowConnecktingChannel, nick, new byte[0], 0, 0, 0, string.Empty);
             Assert.True(RunUntil(() => other.Channel == chat.m_nowConnecktingChannel));
             return other;
@@ -109,17 +110,15 @@ namespace Game.Tests
             try
             {
                 var banner = Unit<EodUINoticeMassage>("NoticeMassage");
+                var list = banner.m_noticeMsgInfo.m_noticeMsgInfoSlotList;
                 Assert.True(GameServer.Program.Operator("notice Double gold all weekend"));
                 Assert.True(GameServer.Program.Operator("event The arena opens at nine"));
-                Assert.True(RunUntil(() => banner.m_AnnouncementMsgMainObject.activeSelf && banner.m_labelAnnouncementMsg.text == "Double gold all weekend"
-                    && banner.m_EventMsgMainObject.activeSelf && banner.m_labelEventMsg.text == "The arena opens at nine"));
-                Assert.True(RunUntil(() => other.Has("eAnnouncement: Double gold all weekend") && other.Has("eEvent: The arena opens at nine")));
-                Cleared(() => !banner.m_AnnouncementMsgMainObject.activeSelf && !banner.m_EventMsgMainObject.activeSelf);
-
                 Assert.True(GameServer.Program.Operator("system Maintenance in ten minutes"));
-                var list = banner.m_noticeMsgInfo.m_noticeMsgInfoSlotList;
-                Assert.True(RunUntil(() => list.Any(s => s.m_labelNoticeMsg.text == "Maintenance in ten minutes")));
-                Cleared(() => list.Count == 0);
+                Assert.True(RunUntil(() => banner.m_AnnouncementMsgMainObject.activeSelf && banner.m_labelAnnouncementMsg.text == "Double gold all weekend"
+                    && banner.m_EventMsgMainObject.activeSelf && banner.m_labelEventMsg.text == "The arena opens at nine"
+                    && list.Any(s => s.m_labelNoticeMsg.text == "Maintenance in ten minutes")));
+                Assert.True(RunUntil(() => other.Has("eAnnouncement: Double gold all weekend") && other.Has("eEvent: The arena opens at nine")));
+                Cleared(() => !banner.m_AnnouncementMsgMainObject.activeSelf && !banner.m_EventMsgMainObject.activeSelf && list.Count == 0);
             }
             finally { other.End(); }
         }

@@ -281,7 +281,8 @@ namespace EodNet
         }
 
         /// <summary>
-        /// Appends data to the pending write buffer and starts a send of everything pending. When
+        /// Appends data to the pending write buffer and, when no send is in flight, starts a send of
+        /// everything pending; a send in flight goes on with it from SendCallback. When
         /// the buffer is too small, it is replaced by one sized exactly to the pending bytes plus
         /// data. Socket errors from BeginSend are swallowed.
         /// </summary>
@@ -296,6 +297,9 @@ namespace EodNet
 				}
 				Array.Copy(data, 0, mWriteBuffer, mWritePos, data.Length);
 				mWritePos += data.Length;
+				if (mWritePos > data.Length) {
+					return;
+				}
 
 				try {
 					mSocket.BeginSend(mWriteBuffer, 0, mWritePos, 0, new AsyncCallback(SendCallback), mSocket);
