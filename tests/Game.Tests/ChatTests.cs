@@ -81,7 +81,6 @@ namespace Game.Tests
                 // A whisper by nickname, on the whisper tab, and the answer: the player's line names its receiver ("To", text
                 // 21237), the answer its sender (21238). A whisper without a message sends nothing.
                 window.m_WhisperTab.value = true;
-                window.ClickWhisperTab();
                 Assert.Equal("/w ", window.m_inputChatting.value);
                 int whispers = EodChatServerManager.Get.m_chattingWhisperMsgList.Count;
                 Say(window, "/w " + nick);
@@ -94,7 +93,6 @@ namespace Game.Tests
                 Assert.True(Shows(window, "<" + nick + "> "));
                 Assert.Equal("/w " + nick + " ", window.m_inputChatting.value);
                 window.m_TotalTab.value = true;
-                window.ClickTotalTab();
                 Close(window);
             }
             finally { other.End(); }
