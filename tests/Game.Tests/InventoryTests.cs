@@ -547,15 +547,8 @@ namespace Game.Tests
             var window = Unit<EodUIItemCraftWindow>("ItemCraftWindow");
             string essence = "정수 " + Me.FindWorthes(150000101).Count;
             Assert.Equal(new[] { essence, "철광석 4" }, HeldMaterials(window));
-            window.m_potionTab.value = true;
-            window.ClickPotionTab();
-            var tab = window.m_craftToggleList.Single();
-            Assert.Equal("회복 물약", tab.m_labelButtonName.text);
-            tab.m_toggleButton.value = true;
-            tab.OnClickSlot();
-            var recipe = window.m_craftButtonList.Single();
-            recipe.m_toggleButton.value = true;
-            recipe.OnClickSlot();
+            Assert.True(RunUntil(() => window.m_selectCraftItem != null)); // the potion tab, on as the window opens, its first category and recipe on
+            Assert.Equal("회복 물약", window.m_craftToggleList.Single().m_labelButtonName.text);
             window.m_sliderCraftItemCount.value = 1f;
             window.SkillPointSliderControl(); // the slider's change
             Assert.Equal(new[] { "2", "200", "x 4" }, new[] { window.m_labelsliderCraftItem.text, window.m_labelMakePrice.text, window.m_craftMaterialList.Single().m_labelMaterialItemCount.text });

@@ -8,10 +8,10 @@ namespace Game.Tests
     [Collection("PlayerLoop")]
     public class QuestTests : RunningClient
     {
-        // A dialogue line read to its end (the typewriter's finish) and tapped on.
-        static void Tap(EodUIQuestDialogue dialogue)
+        // A dialogue line read to its end (the typewriter's finish, wired in QuestMainWindow.prefab) and tapped on.
+        void Tap(EodUIQuestDialogue dialogue)
         {
-            dialogue.OnFisishedWriterEffect();
+            Assert.True(RunUntil(() => !dialogue.writerEffect.isActive));
             dialogue.OnClickNextDialogue();
         }
 
@@ -135,18 +135,25 @@ namespace Game.Tests
             return Unit<EodUIStoryDialogueWindow>("StoryDialogueWindow");
         }
 
-        // Once 1-1 is cleared the story plays its StoryDialogue talk, the blacksmith's line and then the player character's, each
-        // tapped on once typed; the tap after the last completes it (CompleteStory): the server keeps the story and posts its
-        // StoryCutscene reward, the client says so and marks the story received.
+        // Once 1-1 is cleared the story plays its StoryDialogue talk, the blacksmith's line and then the player character's: the
+        // first, left alone once typed, moves on by itself five seconds later (the typewriter's finish wired in
+        // StoryDialogueWindow.prefab), the second is tapped on once typed; the tap after the last completes it (CompleteStory):
+        // the server keeps the story and posts its StoryCutscene reward, the client says so and marks the story received.
         [Fact]
         public void AStoryIsPlayedOnceItsStageIsClearedAndCompleted()
         {
             var talk = TheStoryAfterStageOneOne(out var story);
-            Assert.Equal(new[] { "대장장이", "불이 꺼지지 않는 한, 이 마을은 버틸 수 있네." }, new[] { talk.m_labelCharacterName.text, talk.m_labelMainTalk.text });
-            RunUntil(() => false, 2); // typed
-            talk.OnClickStoryNext();
+            string first = "불이 꺼지지 않는 한, 이 마을은 버틸 수 있네.";
+            Assert.Equal(new[] { "대장장이", first }, new[] { talk.m_labelCharacterName.text, talk.m_labelMainTalk.text });
+            UnityEngine.Time.captureFramerate = 10; // a tenth of a second a frame
+            try
+            {
+                RunUntil(() => false, 45);
+                Assert.Equal(first, talk.m_labelMainTalk.text);
+                RunUntil(() => false, 10);
+            }
+            finally { UnityEngine.Time.captureFramerate = 0; }
             Assert.Equal(new[] { EodDataManager.Get.GetCharacterInfo().Name, "어둠이 오기 전에 무기를 준비하겠습니다." }, new[] { talk.m_labelCharacterName.text, talk.m_labelMainTalk.text });
-            RunUntil(() => false, 2);
             talk.OnClickStoryNext(); // the talk's end
             talk.OnClickStoryNext();
             Assert.True(RunUntil(() => EodUISystemMessage.Get.messageLabel.text == "스토리 보상을 전부 획득했습니다."));

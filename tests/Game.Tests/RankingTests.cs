@@ -148,7 +148,6 @@ namespace Game.Tests
             Assert.Equal(string.Format(Text(21140), 1, 0), pvp.m_labelScoreValue.text);
 
             pvp.m_friendRankingTab.value = true;
-            pvp.ClickFriendRankingTab();
             Assert.True(RunUntil(() => pvp.m_RankSlotList.Count == 1 && Idle()));
             Assert.Equal(other.nickname, pvp.m_RankSlotList[0].m_LabelCharacterName.text);
             Assert.Equal("20" + Text(21138), pvp.m_RankSlotList[0].m_LabelLeaguePoint.text);
