@@ -39,10 +39,10 @@ namespace Game.Tests
             public void Say(E_PARTYDATA what, object data) { var bytes = EodNetworkManager.Get.Serialize(data, false); RqPartySendData(ref bytes, (int)what); }
         }
 
-        // The last play data of that kind that reached the other player's client.
-        static T Said<T>(OtherParty other, E_PARTYDATA what) where T : class
+        // The last play data of that kind (and of the given one, if asked) that reached the other player's client.
+        static T Said<T>(OtherParty other, E_PARTYDATA what, System.Func<T, bool> which = null) where T : class
         {
-            lock (other.Data) return EodNetworkManager.Get.Dserialize(other.Data.Last(d => d.mEnumValue == (int)what).mData) as T;
+            lock (other.Data) return other.Data.Where(d => d.mEnumValue == (int)what).Select(d => EodNetworkManager.Get.Dserialize(d.mData) as T).Last(which ?? (t => true));
         }
 
         // A ranking client asking for a party's rank.
@@ -125,8 +125,7 @@ namespace Game.Tests
             var chat = EodChatServerManager.Get;
             var friendsChat = new OtherChat { mChatMasterIP = chat.m_strServerNumber, mChatMasterPort = chat.m_portNumber };
             friendsChat.RqChatServerList();
-            Assert.True(RunUntil(() => friendsChat.mChatServers.Count > 0));
-            friendsChat.End();
+            Assert.True(RunUntil(() => friendsChat.Listed));
             friendsChat.RqJoinChannel(chat.m_nowConnecktingChannel, login.nickname, new byte[0], 0, 0, 0, string.Empty);
             return friendsChat;
         }
@@ -206,6 +205,8 @@ namespace Game.Tests
         {
             public volatile RP_SC_PARTY_INVITE Invite;
             public volatile RP_SC_OCCUPATION_INVITE OccupationInvite;
+            public volatile bool Listed; // the server list answered, and its connection ended by the client's handler
+            public override void vfChatServerList(RP_SC_CHAT_SERVER_LIST rp) { Listed = true; }
             public override void vfPartyInvite(RP_SC_PARTY_INVITE rp) { Invite = rp; }
             public override void vfOccupationInvite(RP_SC_OCCUPATION_INVITE rp) { OccupationInvite = rp; }
         }
@@ -303,7 +304,7 @@ namespace Game.Tests
                 buttons.OnPressedBaseAttackButton();
                 Assert.True(RunUntil(() => monster.IsDead && other.Heard(E_PARTYDATA.eSend_BossCreate)));
                 buttons.OnReleaseBaseAttackButton();
-                Assert.Equal(1, Said<EntityNetDieData>(other, E_PARTYDATA.eSend_EntityDieData).m_nAttackerEntityKey);
+                Assert.Equal(1, Said<EntityNetDieData>(other, E_PARTYDATA.eSend_EntityDieData, d => d.m_nDieEntityKey == monster._EntityKey).m_nAttackerEntityKey);
                 Assert.Equal(row.bossSpawnHpAmount, play.MonsterGage);
                 var boss = EodEntityManager.Get.GetKeyEntity(Said<ActiveEntityNetData>(other, E_PARTYDATA.eSend_BossCreate).m_nEntityKey);
                 Assert.True(RunUntil(() => Vector3.Distance(boss.Position, me.Position) < 3f && me.m_eState == EodEntity.eState.Idle));
