@@ -66,7 +66,7 @@ public class UIToggle : UIWidgetContainer
     protected virtual void OnDisable() { list.Remove(this); }
 
     // As NGUI's, a toggle reports the state it starts in at its Start (a window's tab set on as the window opens runs its handler
-    // then), unless it was set before its start (here a change reports at once).
+    // then), unless a set before its start changed its state (here such a change reports at once).
     protected virtual void Start()
     {
         if (mStarted) return;
