@@ -140,6 +140,10 @@ namespace PelveBex.EvilOfDarkness.EvilOfDarkness
         
         public override bool Equals(object Object)
         {
+            if (Object is GeneralTypeCode)
+            {
+                return (value == ((GeneralTypeCode)Object).value);
+            }
             return (value.Equals(Object));
         }
 
@@ -157,6 +161,10 @@ namespace PelveBex.EvilOfDarkness.EvilOfDarkness
 
         public int CompareTo(object Value)
         {
+            if (Value is GeneralTypeCode)
+            {
+                return (value.CompareTo(((GeneralTypeCode)Value).value));
+            }
             return (value.CompareTo(Value));
         }
 
