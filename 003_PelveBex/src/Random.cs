@@ -369,7 +369,7 @@ namespace PelveBex
             int lowRandomValue = 0;
             // The low half only needs bounding when the drawn high half equals the high half of
             // value. Otherwise any 32 bits are used.
-            if (highRandomValue == halfValue)
+            if (highRandomValue == (int)(value >> 32))
             {
                 lowRandomValue = GetRandomByZero(halfValue, includeValue);
             }
@@ -494,7 +494,7 @@ namespace PelveBex
 
             // Each position is swapped with a random position from nextIndex up to the end. The
             // end bound is exclusive, so randomIndex stays inside the array.
-            for (int index = 0; index < numberDeck.Length; ++index)
+            for (int index = nextIndex; index < numberDeck.Length; ++index)
             {
                 int randomIndex = random.Range(nextIndex, numberDeck.Length, false);
                 int tempValue = numberDeck[randomIndex];
