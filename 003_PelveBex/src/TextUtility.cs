@@ -289,8 +289,11 @@ namespace PelveBex
                 }
             }
 
-            int lastCharacterPosition = Utility.IndexInt.Last(textBuilder.Length);
-            textBuilder.Remove(lastCharacterPosition, 1);
+            if (textBuilder.Length > 0)
+            {
+                int lastCharacterPosition = Utility.IndexInt.Last(textBuilder.Length);
+                textBuilder.Remove(lastCharacterPosition, 1);
+            }
             result = textBuilder.ToString();
             return result;
         }
