@@ -213,6 +213,7 @@ public sealed class EodUILoginAndroidTest : MonoBehaviour
 			loginAccount.relationType = (int)eAccountRelation.None;
 			SendNetworkLoginUser ();
 		} else {
+			loginAccount.relationType = (int)eAccountRelation.None;
 			SendNetworkCreateAccount ();
 		}
 	}
@@ -468,6 +469,9 @@ public sealed class EodUILoginAndroidTest : MonoBehaviour
 			break;
 			
 		default:
+			ResetUI ();
+			buttonGoogle.GetComponent<BoxCollider>().enabled = true;
+			buttonGuest.GetComponent<BoxCollider>().enabled = true;
 			EodStateManager.Get.InState (eStatePosition.OkMessageButton);
             EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, 
 			                             EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(153) + "\nErrorCode : " + result);
