@@ -68,12 +68,12 @@ public class EodAction
 		
 		lastActionTime = data.actionTime;
 		
-		// A dead owner runs at normal speed; otherwise the attack ratio is multiplied by the
-		// time-control speed.
+		// A dead owner runs at normal speed; otherwise the attack ratio is stored, and Update
+		// multiplies it by the current time-control speed.
 		if( owner.IsDead == true )
 			attackSpeedRatio = 1.0f;
 		else
-			attackSpeedRatio = owner.GetCombateAblility().AttackRatio * owner.GetCombateAblility().TimeCtrlSpeed;
+			attackSpeedRatio = owner.GetCombateAblility().AttackRatio;
 		
 		foreach(PelveBex.EvilOfDarkness.Client.TimeEvent evt in events)
 		{
@@ -89,8 +89,8 @@ public class EodAction
 		if( finished == true )
 			return;
 		
-		// TimeCtrlSpeed is applied again every frame on top of the value stored at start, so time
-		// control counts twice: ratio 1.2 and time speed 0.5 gives 0.3.
+		// TimeCtrlSpeed is applied here only, not in the value stored at start, so time control
+		// counts once: ratio 1.2 and time speed 0.5 gives 0.6.
 		float attSpeed = attackSpeedRatio * owner.GetCombateAblility().TimeCtrlSpeed;
 		
 		elapsedTime += Time.deltaTime;
