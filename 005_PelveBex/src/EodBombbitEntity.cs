@@ -430,7 +430,7 @@ public class EodBombbitEntity : MonoBehaviour
 	{
 		bool bNetworkGame = false;
 		// Outside a multiplayer scene nothing is sent. Inside one, the nActCode argument is
-		// ignored and the current m_eState is always transmitted.
+		// transmitted.
 		if( EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eMulty_Transcendence )
 			bNetworkGame = true;
 			
@@ -442,12 +442,12 @@ public class EodBombbitEntity : MonoBehaviour
 			if( EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eMulty_Transcendence )
 			{
 				if( leader.UpdateAblePlayer == true )
-					EodPartyClientManager.Get.SendNetBombbitEntityActMove( leader._EntityKey, this, -1, (int) m_eState );
+					EodPartyClientManager.Get.SendNetBombbitEntityActMove( leader._EntityKey, this, -1, nActCode );
 			}
 			else if( EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eOccupationMode )
 			{
 				if( leader.m_bNetworkUser == false )
-					EodOccupationManager.Get.SendNetBombbitEntityActMove( leader._EntityKey, this, -1, (int) m_eState );
+					EodOccupationManager.Get.SendNetBombbitEntityActMove( leader._EntityKey, this, -1, nActCode );
 			}
 		}
 	}
@@ -564,10 +564,9 @@ public class EodBombbitEntity : MonoBehaviour
 			// At most damageTargetCount enemies are hit, in the order the list returns them.
 			if (nTargetCount >= m_pBombbitTable.damageTargetCount) break;
 				
-			// fAttackPow is overwritten with each enemy's PvP-adjusted value, and that value
-			// becomes the input for the next enemy. Damage can therefore compound across targets.
-			fAttackPow = enemy.GetComponent<EodEntityCombatComponent>().GetPvPDamage(leader, fAttackPow);
-			enemy.GetComponent<EodEntityCombatComponent>().GuardianStoneDamageProcess(leader, eHitType.BombitPoison, fAttackPow);
+			// Each enemy's PvP-adjusted value is computed from the same base fAttackPow.
+			float fDamage = enemy.GetComponent<EodEntityCombatComponent>().GetPvPDamage(leader, fAttackPow);
+			enemy.GetComponent<EodEntityCombatComponent>().GuardianStoneDamageProcess(leader, eHitType.BombitPoison, fDamage);
 			++nTargetCount;
 		}
 	}
