@@ -316,9 +316,9 @@ public class EodCamera : MonoBehaviour
         }
         else if (eCulMode.DarkMap == cullingMode)
         {
-            // Plain subtraction, not a mask clear: a bit of nEtcAdd or nRemoveLayer that is not
-            // set in _OrignalMask borrows from higher bits and changes other layers.
-            int nDark = _OrignalMask - nEtcAdd - nRemoveLayer;
+            // A mask clear: only the bits of nEtcAdd and nRemoveLayer are removed, and other
+            // layers are kept as they are.
+            int nDark = _OrignalMask & ~(nEtcAdd | nRemoveLayer);
             mainCamera.cullingMask = nDark;
             RenderSettings.fog = false;
         }
@@ -1107,9 +1107,9 @@ public class EodCamera : MonoBehaviour
         switch (mode)
         {
             case EodCamera.eMode.Normal:
-                // Reads the configuration field directly, so any switch to Normal fails if no
-                // configuration was assigned.
-                distanceToFollowingTarget = configuration.cameraDistanceMax;
+                // Reads Configuration, so with no configuration assigned the game's default
+                // camera config is used.
+                distanceToFollowingTarget = Configuration.cameraDistanceMax;
                 break;
         }
     }
