@@ -729,9 +729,13 @@ public sealed class EodChatServerManager : MonoBehaviour
     /// </summary>
     public void OutStateChatServer()
     {
-        // Initialize runs first, so it creates a new client and then ends that one and sets it to
-        // null here. Later Cmd calls that check for null become no-ops until CmdSetStateServer
-        // creates a client again.
+        // The current client is ended before Initialize replaces it with a new one, which is then
+        // also ended and set to null here. Later Cmd calls that check for null become no-ops until
+        // CmdSetStateServer creates a client again.
+        if (m_chatClient != null)
+        {
+            m_chatClient.End();
+        }
         Initialize();
 
         m_chatServerInfoList.Clear();
