@@ -1173,13 +1173,12 @@ public sealed class EodDataManager : MonoBehaviour
 				foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.GuardianStone guardianStone in pCharacterInfo.equippedGuardianStones)
 				{
 					ItemInfo pItemInfo = null;
-					// A guardian stone that already exists on the character keeps its entry but
-					// has its enhance level reset to 0. A new stone takes its level from the
-					// server.
+					// A guardian stone that already exists on the character keeps its entry and
+					// takes the server's level, as a new stone does.
 					pItemInfo = pCharacter.FindGuardianStone(guardianStone.typeCode);
 					if (pItemInfo != null)
 					{
-						pItemInfo.EnhanceLevel = 0;
+						pItemInfo.EnhanceLevel = guardianStone.level;
 						pItemInfo.Count = 1;
 						pItemInfo.SlotIndex= guardianStone.equipSlotIndex;
 						// A slot index of -1 means unequipped. Any index of 0 or above counts as
@@ -1302,14 +1301,13 @@ public sealed class EodDataManager : MonoBehaviour
 			foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.Servant servantInfo in pCharacterInfo.equippedServants)
 			{
 				// Find returns null when the server sends a servant code missing from the table.
-				// The null check below tests servantInfo, not this result, so such a code fails on
-				// the first assignment.
+				// The null check below tests this result, so such a code is skipped.
 				ServantInfo pServantDta = pCharacter.ServantRack.Find((ServantInfo target) =>
 				{
 					return target.GeneralTypeCode == servantInfo.typeCode;
 				});
 
-				if (servantInfo != null)
+				if (pServantDta != null)
 				{
 					pServantDta.GeneralTypeCode = servantInfo.typeCode;
 					pServantDta.Level = servantInfo.level;
