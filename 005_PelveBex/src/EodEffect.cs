@@ -305,7 +305,7 @@ public class EodEffect : MonoBehaviour {
 				if(socketNode == null) Release();
 			}
 		}
-		else
+		else if(socketNode != cachedTransform)
 		{
 			cachedTransform.position = socketNode.position + offset;
 		}
