@@ -599,8 +599,8 @@ public class EodEntity : MonoBehaviour
     }
 
     /// <summary>
-    /// Applies stun. The recovery time only grows: if the remaining old duration is longer, it
-    /// wins. For example, old 2.0 and new 1.0 keeps 2.0. Note that hitRecoveryDuration is
+    /// Applies stun. While already stunned, the recovery time only grows: if the old duration is
+    /// longer, it wins. For example, old 2.0 and new 1.0 keeps 2.0. Note that hitRecoveryDuration is
     /// overwritten before CanStun is checked, so a refused stun still changes the stored duration.
     /// </summary>
     public void SetStun(EodProjectile projectile, bool useOptionStun = false)
@@ -610,7 +610,7 @@ public class EodEntity : MonoBehaviour
 
          if( this.CanStun )
         {
-            if (oldHitDuration > hitRecoveryDuration)
+            if (this.ActiveState == (int)EodEntity.eState.Stun && oldHitDuration > hitRecoveryDuration)
             {
                 hitRecoveryDuration = oldHitDuration;
             }
@@ -760,8 +760,8 @@ public class EodEntity : MonoBehaviour
     }
 
     /// <summary>
-    /// Kills the entity without waiting for the combat flow. The death events fire here, and
-    /// OnEntityDieEnter fires them again from ChangeState, so subscribers see each event twice. The
+    /// Kills the entity without waiting for the combat flow. OnEntityDieEnter raises the death
+    /// events from ChangeState; they are raised here only if the Die state was not entered. The
     /// mode is set last because DieEnter resets it to NaturalDie.
     /// </summary>
     public void ForceDie()
@@ -772,19 +772,22 @@ public class EodEntity : MonoBehaviour
         }
         this.ChangeState(EodEntity.eState.Die);
 
-        if (OnDieEnter != null)
+        if (this.ActiveState != (int)EodEntity.eState.Die)
         {
-            OnDieEnter();
-        }
+            if (OnDieEnter != null)
+            {
+                OnDieEnter();
+            }
 
-        if (OnGuildPlayerDie != null)
-        {
-            OnGuildPlayerDie();
-        }
+            if (OnGuildPlayerDie != null)
+            {
+                OnGuildPlayerDie();
+            }
 
-        if (OnDie != null)
-        {
-            OnDie();
+            if (OnDie != null)
+            {
+                OnDie();
+            }
         }
 
         eDieMode = EDieMode.ForceDie;
@@ -1783,6 +1786,7 @@ public class EodEntity : MonoBehaviour
         {
             EodEffectManager.Get.Release(pEffect);
         }
+        m_DicAttatchEffet.Clear();
 
         RemoveAllBombbitEntity();
         CelarEffect();
@@ -2332,6 +2336,10 @@ public class EodEntity : MonoBehaviour
         if (actionIdle != null)
         {
             yield return new WaitForSeconds(actionIdle.actionTime);
+        }
+        else
+        {
+            yield return new WaitForSeconds(DefaultWaitTimeForSpawnning);
         }
 
         int nRate = UnityEngine.Random.Range(0, 100);
