@@ -295,7 +295,8 @@ public sealed class EodEntityFriendPlayerAIComponent : EodEntityBaseAIComponent
             }
         }
 
-        if (this.state != eState.Confuse)
+        if (this.state != eState.Confuse
+            && entity.GetCombateAblility().IsEnumOptionEquip(EOptionBase.Fear_State) == false)
         {
             if (entity.GetCombateAblility().IsEnumOptionEquip(EOptionBase.Confuse_State))
             {
