@@ -266,7 +266,6 @@ public sealed class EodEntityGameButtonComponent : EodEntityComponent
         eventHandlerCallFriendInStageEvent.OnComplete = OnCompleteCallFriendInStage;
 
         eventHandlerCallFriendInStageEvent.Transfer();
-        eventHandlerCallFriendInStageEvent.Transfer();
     }
 
     /// <summary>
