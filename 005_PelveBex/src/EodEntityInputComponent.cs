@@ -152,7 +152,7 @@ public sealed class EodEntityInputComponent : EodEntityComponent, IEntityInputRe
 				{
 					skillInfo = skills[nKey];
 				}
-			}else{
+			}else if(nKey < subSkills.Length){
 				if(subSkills[nKey] != null)
 				{
 					skillInfo = subSkills[nKey];
@@ -688,7 +688,7 @@ public sealed class EodEntityInputComponent : EodEntityComponent, IEntityInputRe
 	{
 		if (input.pressedSkills[input.LastKeyNumber])
 		{
-			if (skills[input.LastKeyNumber] == null)
+			if (GetClickBtnSKill(input, input.LastKeyNumber) == null)
 			{
 				input.pressedSkills[input.LastKeyNumber] = false;
 				return;
