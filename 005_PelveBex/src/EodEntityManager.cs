@@ -171,9 +171,10 @@ public sealed class EodEntityManager : MonoBehaviour
 		// The key is recorded before the lookup, so EndMonsterActiveState keeps this monster even
 		// if it is not in the dictionary.
 		m_lstReActiveMonsterKey.Add( pMonsterActiveState.m_nEntityKey );
-		// GetKeyEntity returns null for an unknown key, and the lines below then dereference
-		// pEntity.
+		// GetKeyEntity returns null for an unknown key, and then there is nothing to update.
 		EodEntity pEntity = GetKeyEntity(pMonsterActiveState.m_nEntityKey );
+		if ( pEntity == null )
+			return;
 		
 		Vector3 pos = Vector3.zero;
 		// This reverses the packing in GetMonsterActiveStateNetData, so 1234 comes back as 12.34.
