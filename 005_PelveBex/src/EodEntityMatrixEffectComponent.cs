@@ -66,6 +66,7 @@ public sealed class EodEntityMatrixEffectComponent : EodEntityComponent
     {
         // Leftover clones from a previous run are destroyed first, so every run starts from an
         // empty list.
+        StopAllCoroutines();
         if (m_listEffectAnimator.Count > 0)
         {
             foreach (Animator item in m_listEffectAnimator)
