@@ -56,6 +56,7 @@ public sealed class EodEntityModelComponent : EodEntityComponent
     private Color[] m_ModelRimColor;
     private Color[] m_PartRimColor;
     private float[] m_RimPower;
+    private float[] m_ModelRimPower;
 
     private float remainShinningTime;
     private bool isPartsChanged;
@@ -402,7 +403,7 @@ public sealed class EodEntityModelComponent : EodEntityComponent
             foreach (Renderer oneRenderer in modelRenderers)
             {
                 Material m = oneRenderer.material;
-                SetDarkState(m, nState, m_ModelRimColor[index], m_RimPower[index]);
+                SetDarkState(m, nState, m_ModelRimColor[index], m_ModelRimPower[index]);
                 index++;
             }
         }
@@ -656,7 +657,7 @@ public sealed class EodEntityModelComponent : EodEntityComponent
             return;
         }
 
-        int partType = 0;
+        int partType = -1;
         foreach (int f in partGTCs)
         {
             partType++;
@@ -947,6 +948,16 @@ public sealed class EodEntityModelComponent : EodEntityComponent
             }
         }
 
+        m_ModelRimPower = new float[modelRenderers.Count];
+        for (int i = 0; i < modelRenderers.Count; ++i)
+        {
+            Material m = modelRenderers[i].material;
+            if (m.HasProperty("_RimPower"))
+            {
+                m_ModelRimPower[i] = m.GetFloat("_RimPower");
+            }
+        }
+
         // The colours are cached before this call, so applying them again only normalises the
         // materials to their own values.
         SetOriginColors();
@@ -999,8 +1010,7 @@ public sealed class EodEntityModelComponent : EodEntityComponent
             }
         }
 
-        // Rim power is captured only for part renderers. SetDarkState also indexes it for model
-        // renderers, so it must have at least as many entries as modelRenderers.
+        // Rim power is captured here for part renderers. Model renderers use m_ModelRimPower.
         m_RimPower = new float[partRenderers.Count];
         for (int i = 0; i < partRenderers.Count; ++i)
         {
