@@ -521,10 +521,10 @@ public sealed class EodEntityMoveComponent : EodEntityComponent
 	{
 		Vector3 findPosition = this.cachedTransform.position;
 		Vector3 bestPosition = this.cachedTransform.position;
-		// The probe walks outward in 0.1 steps, 79 of them, up to 7.9 along the direction; the
-		// length argument is not read.
+		// The probe walks outward in 0.1 steps, at most 79 of them, up to 7.9 along the direction
+		// and no farther than length.
 		float loopLength = 0.1f;
-		for( int i = 1; i < 80; i++ )
+		for( int i = 1; i < 80 && loopLength * i <= length; i++ )
 		{
 			findPosition = this.cachedTransform.position + direction * ( loopLength * i );
 			findPosition = EodMap.GetLandPosition( findPosition  );
@@ -830,7 +830,7 @@ public sealed class EodEntityMoveComponent : EodEntityComponent
 	{
 		// This writes into the shared path, so calling it replaces the corners that movement uses.
 		bool isGoalOn = NavMesh.CalculatePath(cachedTransform.position, position, -1, this.path);
-		return isGoalOn;
+		return isGoalOn && this.path.status == NavMeshPathStatus.PathComplete;
 	}
 
 	/// <summary>
@@ -843,6 +843,7 @@ public sealed class EodEntityMoveComponent : EodEntityComponent
 
 		if (EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eOccupationMode)
 		{
+			this.path.ClearCorners();
 			// Before the match, each team may only target points inside its own zone. During the
 			// match, only the enemy zone is blocked.
 			if (EodSceneManager.Get.CurrentScene.GetOccupationPlayState() != E_OccupationPlayState.eGamePlaying)
@@ -852,8 +853,7 @@ public sealed class EodEntityMoveComponent : EodEntityComponent
 				{
 					if( EodSceneManager.Get.CurrentScene.GetMap().GetTezmZone(position) != E_TeamZone.eBlueZone )
 					{
-						// Returning early leaves the path from the previous query in place, so the
-						// move uses stale corners or none.
+						// Returning early leaves the path empty, so the move uses no corners.
 						return;
 					}
 				}
@@ -893,10 +893,9 @@ public sealed class EodEntityMoveComponent : EodEntityComponent
 		if (this.entity.MoveType == EodEntity.eMoveType.Path)
 		{
 			this.destPosition = TryGetDestination(position);			
-			// Path movers get a clamped destination. The path query still aims at the original
-			// position and fails, so the corners it leaves depend on Unity's result for a failed
-			// query.
-			NavMesh.CalculatePath(cachedTransform.position, position, -1, this.path);
+			// Path movers get a clamped destination, and the path query aims at that clamped
+			// position.
+			NavMesh.CalculatePath(cachedTransform.position, this.destPosition, -1, this.path);
 		}
 	}
 }

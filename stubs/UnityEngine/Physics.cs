@@ -183,6 +183,7 @@ namespace UnityEngine
         internal Vector3[] points = new Vector3[0];
         public Vector3[] corners { get { return points; } }
         public NavMeshPathStatus status { get; internal set; } = NavMeshPathStatus.PathInvalid;
+        public void ClearCorners() { points = new Vector3[0]; status = NavMeshPathStatus.PathInvalid; }
     }
     public struct NavMeshHit
     {
