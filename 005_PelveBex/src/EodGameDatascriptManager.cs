@@ -516,6 +516,7 @@ public class EodGameDatascriptManager : MonoBehaviour
 		if(shopLevelupPackageTable != null)		shopLevelupPackageTable.Clear();
 		if(skillTable != null)					skillTable.Clear();
 		if(skillTypeTable != null)				skillTypeTable.Clear();
+		if(passiveSkillTable != null)			passiveSkillTable.Clear();
 		if(skillEventTable != null)             skillEventTable.Clear();
 		if(skillLevelupTable != null)           skillLevelupTable.Clear();
 		if(skillLevelUseDataTable != null)      skillLevelUseDataTable.Clear();
@@ -534,6 +535,11 @@ public class EodGameDatascriptManager : MonoBehaviour
 		if(riftStageRewardTable != null)        riftStageRewardTable.Clear();
 		if(transcendentStageTable != null)      transcendentStageTable.Clear();
 		if(transcendentStageRewardTable != null)		transcendentStageRewardTable.Clear();
+		if(occupationtStageTable != null)		occupationtStageTable.Clear();
+		if(occupationtRewardTable != null)		occupationtRewardTable.Clear();
+		if(craftItemTable != null)				craftItemTable.Clear();
+		if(craftMaterialTable != null)			craftMaterialTable.Clear();
+		if(weaponGradeEffectTable != null)		weaponGradeEffectTable.Clear();
 
 		if(guardinaStoneTable != null)		    guardinaStoneTable.Clear();
 		if(bombbitTable != null)				bombbitTable.Clear();
