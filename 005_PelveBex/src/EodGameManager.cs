@@ -400,9 +400,11 @@ public sealed class EodGameManager : MonoBehaviour
             EodDataManager.Get.AccountInfo = Account.Load();
         }
 
-		// This assumes the splash screen asset loaded, since it is not null-checked here as it was
+		// The splash screen asset may not have loaded, so it is null-checked here as it was
 		// in SplashScreen.
-		splashScreen.Delete();
+		if (splashScreen != null) {
+			splashScreen.Delete();
+		}
 		SceneManager.LoadScene(TableEnum.Type.Logo, eInGameMode.normal);
 		yield return null;
     }
