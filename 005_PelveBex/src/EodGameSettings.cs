@@ -153,17 +153,18 @@ public sealed class EodGameSettings : MonoBehaviour
     	
 		// The ratio scales both sides by the same factor so the aspect ratio is kept. For example,
 		// a 720 cap on a 1920x1080 screen gives 0.667, which makes about 1280x720.
-		float fScaleRatio = (float)maximumFullscreenResolutionHeight / (float)Screen.height;
-		// A cap above the current height would enlarge the screen, so the resolution is only ever
-		// scaled down, never up.
+		float fScaleRatio = (float)maximumFullscreenResolutionHeight / (float)defaultDeviceFullscreenResolution.height;
+		// A cap above the device height would exceed the device resolution, so the device
+		// resolution is restored instead and never scaled beyond it.
 		if (fScaleRatio > 1.0f)
 		{
-		    LastHeight = Screen.height;
+		    Screen.SetResolution(defaultDeviceFullscreenResolution.width, defaultDeviceFullscreenResolution.height, true);
+		    LastHeight = defaultDeviceFullscreenResolution.height;
 			return;
 		}
 
-		int newWidth = (int)(Screen.width * fScaleRatio);
-		int newheight = (int)(Screen.height * fScaleRatio);
+		int newWidth = (int)(defaultDeviceFullscreenResolution.width * fScaleRatio);
+		int newheight = (int)(defaultDeviceFullscreenResolution.height * fScaleRatio);
 
         Screen.SetResolution(newWidth, newheight, true);
 
