@@ -471,7 +471,7 @@ namespace EodNet
                 else if (typeName.Equals("Int64"))
                     writeLong((long)fieldInfos[i].GetValue(o));
                 else if (typeName.Equals("String"))
-                    writeString((string)fieldInfos[i].GetValue(o));
+                    writeString((string)fieldInfos[i].GetValue(o) ?? string.Empty);
                 else if (typeName.Equals("Byte[]"))
                 {
                     byte[] bytes = (byte[])fieldInfos[i].GetValue(o);
