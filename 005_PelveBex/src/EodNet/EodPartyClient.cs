@@ -25,6 +25,8 @@ namespace EodNet
 
         private byte[] mWriteBuffer = new byte[StateObject.max_packet_size * 10];
 
+        private readonly object mWriteLock = new object();
+
         public string mServerIp = string.Empty;
         public int mServerPort;
 
@@ -427,7 +429,7 @@ namespace EodNet
         /// </summary>
         private void Send(ref byte[] data)
         {
-            lock (mWriteBuffer)
+            lock (mWriteLock)
             {
                 // The buffer grows to exactly the size needed. Everything already queued is kept,
                 // so a large burst is never dropped.
@@ -472,7 +474,7 @@ namespace EodNet
                 Socket socket = (Socket)ar.AsyncState;
                 int bytesSent = socket.EndSend(ar);
 
-                lock (mWriteBuffer)
+                lock (mWriteLock)
                 {
                     // mWriteIng is cleared before the remainder is re-sent. This happens under the
                     // same lock Send takes, so Send cannot start a second concurrent BeginSend.
