@@ -23,13 +23,18 @@ namespace EodNet
         // The connection whose reply this socket thread is handling.
         [ThreadStatic] private static Socket mReplyLink;
 
-        // recv
-        private byte[] mReadBuffer = new byte[RankStateObject.rank_max_packet_size * 1000];
-        private int mReadPos;
+        // recv: each connection gathers its own bytes, so the reply of an earlier request still
+        // arriving does not mix with a newer request's.
+        private sealed class RankReadState : RankStateObject
+        {
+            public byte[] readBuffer = new byte[RankStateObject.rank_max_packet_size * 3];
+            public int readPos;
+        }
 
         // send        
         private byte[] mWriteBuffer = new byte[RankStateObject.rank_max_packet_size * 2];
         private int mWritePos;
+        private readonly object mWriteLock = new object();
 
         // ProtocolHandler
         private ProtocolHandler[] mHandles = new ProtocolHandler[100000];
@@ -90,8 +95,9 @@ namespace EodNet
 
         /// <summary>
         /// Connects synchronously. BeginConnect is followed by a blocking wait on connectDone,
-        /// which ConnectCallback sets. The handler table and both buffer positions are reset on
-        /// every call, and any exception is swallowed, leaving false as the result.
+        /// which ConnectCallback sets. The handler table and the write position are reset on
+        /// every call, and any exception is swallowed, leaving false as the result. An earlier
+        /// connection stays open for its reply, read into its own buffer.
         /// </summary>
         public bool Begin(string ip, int port)
         {
@@ -101,7 +107,6 @@ namespace EodNet
             try
             {
                 InitHandler();
-                mReadPos = 0;
                 mWritePos = 0;
 
                 mSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
@@ -191,7 +196,9 @@ namespace EodNet
                 // OnConnect runs before the first receive is posted, so a vfConnect override runs
                 // before any reply can reach a handler.
                 OnConnect();
-                Receive(clientLink);
+                RankReadState state = new RankReadState();
+                state.rankWorkSocket = clientLink;
+                Receive(state);
             }
             catch (Exception e)
             {
@@ -202,16 +209,14 @@ namespace EodNet
         }
 
         /// <summary>
-        /// Posts one asynchronous read of up to rank_max_packet_size bytes into a fresh
+        /// Posts one asynchronous read of up to rank_max_packet_size bytes into the connection's
         /// RankStateObject buffer.
         /// </summary>
-        private void Receive(Socket link)
+        private void Receive(RankReadState state)
         {
             try
             {
-                RankStateObject state = new RankStateObject();
-                state.rankWorkSocket = link;
-                link.BeginReceive(state.rankBuffer, 0, RankStateObject.rank_max_packet_size, SocketFlags.None, new AsyncCallback(ReceiveCallback), state);
+                state.rankWorkSocket.BeginReceive(state.rankBuffer, 0, RankStateObject.rank_max_packet_size, SocketFlags.None, new AsyncCallback(ReceiveCallback), state);
             }
             catch (Exception e)
             {
@@ -222,11 +227,11 @@ namespace EodNet
         /// <summary>
         /// Reassembles the byte stream into packets. Each packet starts with a 4-byte total length
         /// that counts the whole packet, header included, followed by a 4-byte protocol id. Reads
-        /// accumulate in mReadBuffer from offset 0 up to mReadPos.
+        /// accumulate in the connection's readBuffer from offset 0 up to readPos.
         /// </summary>
         private void ReceiveCallback(IAsyncResult ar)
         {
-            RankStateObject state = (RankStateObject)ar.AsyncState;
+            RankReadState state = (RankReadState)ar.AsyncState;
             Socket clientLink = state.rankWorkSocket;
             int nByte = 0;
 
@@ -250,7 +255,7 @@ namespace EodNet
 
             // Incoming bytes are refused, never partially copied, when they do not fit behind what
             // is already buffered.
-            if (mReadPos + nByte > mReadBuffer.Length)
+            if (state.readPos + nByte > state.readBuffer.Length)
             {
                 OnDisconnect();
                 return;
@@ -258,26 +263,26 @@ namespace EodNet
 
             try
             {
-                // mReadBuffer is locked both for appending and for extracting, so one callback's
+                // The read buffer is locked both for appending and for extracting, so one callback's
                 // copy cannot interleave with a packet being cut out.
-                lock (mReadBuffer)
+                lock (state.readBuffer)
                 {
-                    Array.Copy(state.rankBuffer, 0, mReadBuffer, mReadPos, nByte);
-                    mReadPos += nByte;
+                    Array.Copy(state.rankBuffer, 0, state.readBuffer, state.readPos, nByte);
+                    state.readPos += nByte;
                 }
 
                 // At least 4 bytes are needed to read the length prefix; with fewer, the loop
                 // waits for the next read.
-                while (mReadPos >= 4)
+                while (state.readPos >= 4)
                 {
                     // 하나의 패킷을 충분히 받았는지 검사한다.
                     byte[] data;
-                    lock (mReadBuffer)
+                    lock (state.readBuffer)
                     {
-                        // Example: mReadPos is 20 and the prefix says 12. Bytes 0 to 11 become one
-                        // packet, the remaining 8 bytes move to offset 0, and mReadPos becomes 8,
+                        // Example: readPos is 20 and the prefix says 12. Bytes 0 to 11 become one
+                        // packet, the remaining 8 bytes move to offset 0, and readPos becomes 8,
                         // so the next pass reads the next prefix from offset 0.
-                        int len = BitConverter.ToInt32(mReadBuffer, 0);
+                        int len = BitConverter.ToInt32(state.readBuffer, 0);
 
                         // 헤더(길이 + 프로토콜 아이디)보다 짧은 길이
                         if (len < 8)
@@ -287,7 +292,7 @@ namespace EodNet
                         }
 
                         // 잘림
-                        if (len > mReadPos)
+                        if (len > state.readPos)
                             break;
 
                         // A length above twice rank_max_packet_size stops the loop without
@@ -300,12 +305,12 @@ namespace EodNet
 
                         // 패킷 하나를 뽑아낸다.
                         data = new byte[len];
-                        Array.Copy(mReadBuffer, 0, data, 0, len);
+                        Array.Copy(state.readBuffer, 0, data, 0, len);
 
                         // 버퍼를 한칸씩 땡긴다.
-                        int remain = mReadPos - len;
-                        Array.Copy(mReadBuffer, len, mReadBuffer, 0, remain);
-                        mReadPos = remain;
+                        int remain = state.readPos - len;
+                        Array.Copy(state.readBuffer, len, state.readBuffer, 0, remain);
+                        state.readPos = remain;
                     }
 
                     // 패킷을 처리한다.
@@ -316,7 +321,7 @@ namespace EodNet
 
                 // The next receive is posted only after every complete packet in the buffer has
                 // been dispatched, so only one receive is outstanding at a time.
-                Receive(clientLink);
+                Receive(state);
             }
             catch (Exception e)
             {
@@ -341,7 +346,10 @@ namespace EodNet
         /// </summary>
         private void Send(ref byte[] data)
         {
-            lock(mWriteBuffer)
+            if (mSocket == null)
+                return;
+
+            lock(mWriteLock)
             {
                 if (data.Length > mWriteBuffer.Length - mWritePos)
                 {
@@ -375,7 +383,7 @@ namespace EodNet
 
                 int nBytes = clientLink.EndSend(ar);
 
-                lock (mWriteBuffer)
+                lock (mWriteLock)
                 {
                     // 전송된 부분을 앞으로 옮긴다.
                     Array.Copy(mWriteBuffer, nBytes, mWriteBuffer, 0, mWritePos - nBytes);
