@@ -18,7 +18,7 @@ public class EodObstacle : MonoBehaviour
             animator = GetComponentInChildren<Animator>();
             if (animator == null)
             {
-                // Without an Animator the object stays active; Hide and Start need one.
+                // Without an Animator the object stays active; Hide needs one.
                 return;
             }
         }
@@ -29,6 +29,10 @@ public class EodObstacle : MonoBehaviour
 
     void Start()
     {
+        if (animator == null)
+        {
+            return;
+        }
         EodObstacleStateMachine state = animator.GetBehaviour<EodObstacleStateMachine>();
         if (state != null)
         {
