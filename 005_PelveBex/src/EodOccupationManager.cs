@@ -776,7 +776,7 @@ public class EodOccupationManager : MonoBehaviour
         bool result = false;
         COccupationUserData occupationUserData = GetOccupationUserData(MyName);
         COccupationUserData occupationUserData2 = GetOccupationUserData(strCreateUserName);
-        if (occupationUserData.m_eForce == occupationUserData2.m_eForce)
+        if (occupationUserData != null && occupationUserData2 != null && occupationUserData.m_eForce == occupationUserData2.m_eForce)
         {
             result = true;
         }
