@@ -73,6 +73,7 @@ public class EodPart : MonoBehaviour
 
             foreach (Transform bone in smr.bones)
             {
+                Transform match = bone;
                 foreach (Transform transform in transforms)
                 {
                     if (transform == null)
@@ -82,11 +83,12 @@ public class EodPart : MonoBehaviour
 
                     if (bone.name == transform.name)
                     {
-                        bones.Add(transform);
+                        match = transform;
 
                         break;
                     }
                 }
+                bones.Add(match);
             }
         }
 
