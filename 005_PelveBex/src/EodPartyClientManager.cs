@@ -362,12 +362,12 @@ public class EodPartyClientManager : MonoBehaviour
     }
 	
 	/// <summary>
-	/// A false argument is the resume path and a true argument is the pause path. Both paths act
+	/// A true argument is the pause path and a false argument is the resume path. Both paths act
 	/// only in transcendence multiplayer mode.
 	/// </summary>
 	private void InOutProcess(bool bpaused)
 	{
-		if(bpaused == false)
+		if(bpaused == true)
 		{
 			// If the matching UI is still open, no in-game session exists yet, so the client backs
 			// out of its UI states and leaves the room.
