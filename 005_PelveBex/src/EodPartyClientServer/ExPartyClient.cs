@@ -61,12 +61,9 @@ namespace EodPartyClientServer
 
         public override void vfPartyJoin(RP_SC_PARTY_JOIN rp)
         {
-            // Only successful joins are queued; a nonzero err_code drops the reply and the game
-            // never sees it.
-            if (rp.err_code == 0)
-            {
-                EodNetReceveManager.Get.AddPartyRecevePacket(rp, RP_PartyEnum.RP_SC_PARTY_JOIN);
-            }
+            // Replies are queued whether or not err_code is zero, so the game also sees a failed
+            // join.
+            EodNetReceveManager.Get.AddPartyRecevePacket(rp, RP_PartyEnum.RP_SC_PARTY_JOIN);
         }
 
         public override void vfUserPartyJoin(RP_SC_USER_PARTY_JOIN rp)
