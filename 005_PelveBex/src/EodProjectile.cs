@@ -107,6 +107,10 @@ public class EodProjectile : MonoBehaviour
         {
             bodyEffect.Release();
         }
+        if (target != null)
+        {
+            target.OnDie -= OnTargetDead;
+        }
         // Owner is cleared before returning to the pool, so later Release calls return early.
         owner = null;
 
@@ -196,6 +200,7 @@ public class EodProjectile : MonoBehaviour
         var VarDetectedTargets = EodEntityManager.Get.GetSortedEnemiesInRange(this);
         if (VarDetectedTargets.Count == 0)
         {
+            quickApplyTime = CaculateQuickDetectApplyTime(VarDetectedTargets);
             return;
         }
         foreach (var VarEntity in VarDetectedTargets.Values)
@@ -886,7 +891,7 @@ public class EodProjectile : MonoBehaviour
             
             if (IsOutOfPower)
             {
-                continue;
+                break;
             }
         }
     }
@@ -923,7 +928,7 @@ public class EodProjectile : MonoBehaviour
 
             if (IsOutOfPower)
             {
-                continue;
+                break;
             }
         }
     }
@@ -959,7 +964,7 @@ public class EodProjectile : MonoBehaviour
 
             if (IsOutOfPower)
             {
-                continue;
+                break;
             }
         }
         // Arc hits spawn one follow-up at the landing point, not one per target.
