@@ -84,10 +84,10 @@ public sealed class EodQuestManager : MonoBehaviour
 			// is shown whose OK button quits the application.
 			if (m_nowNetworkGetLastCompletedQuestEventTime >= m_maxNetworkGetLastCompletedQuestEventTime)
 			{
-				// Only the counter moves on here; the elapsed time is not reset, so once the
-				// window has passed every following frame counts another attempt until the limit
-				// is hit.
+				// The counter moves on and the elapsed time starts again, so each attempt waits
+				// a full window until the limit is hit.
 				m_countNetworkGetLastCompletedQuestEventTime++;
+				m_nowNetworkGetLastCompletedQuestEventTime = 0.0f;
 				if (m_countNetworkGetLastCompletedQuestEventTime >= 5)
 				{
 					m_checkNetworkGetLastCompletedQuestEvent = false;
@@ -268,7 +268,7 @@ public sealed class EodQuestManager : MonoBehaviour
 	/// </summary>
 	public void CancelQuest()
 	{
-		if( null != questEnumerator )
+		if( null != questEnumerator && null != questUnitData )
 			SetQuestEvent( questUnitData.questType );
 	}
 
