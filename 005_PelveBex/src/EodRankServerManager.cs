@@ -117,6 +117,7 @@ public sealed class EodRankServerManager : MonoBehaviour
 			m_nowTranscendenceSoloRankingRankUpdateOverTime += Time.deltaTime;	
 			if(m_nowTranscendenceSoloRankingRankUpdateOverTime >= 3.0f)
 			{
+				m_nowTranscendenceSoloRankingRankUpdateOverTime = 0.0f;
 				if(m_nowTranscendenceSoloRankingRankUpdateCount >= 3)
 				{
 					m_checkTranscendenceSoloRankingRankUpdate = true;
@@ -136,6 +137,7 @@ public sealed class EodRankServerManager : MonoBehaviour
 			m_nowTranscendencePartyRankingRankUpdateOverTime += Time.deltaTime;	
 			if(m_nowTranscendencePartyRankingRankUpdateOverTime >= 3.0f)
 			{
+				m_nowTranscendencePartyRankingRankUpdateOverTime = 0.0f;
 				if(m_nowTranscendencePartyRankingRankUpdateCount >= 3)
 				{
 					m_checkTranscendencePartyRankingRankUpdate = true;
