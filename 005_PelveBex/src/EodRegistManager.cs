@@ -393,9 +393,9 @@ public sealed class EodRegistManager : MonoBehaviour
 					break;
 				default :
 					{
-						// Fields not handled above are written with ToString(). This throws when
-						// the field is null.
-						strValue += field.GetValue(value).ToString() + strDelimiter;
+						// Fields not handled above are written with ToString(). A null field is
+						// written as an empty string.
+						strValue += (field.GetValue(value) ?? string.Empty).ToString() + strDelimiter;
 						nIndex++;
 					}
 					break;
@@ -551,12 +551,12 @@ public sealed class EodRegistManager : MonoBehaviour
 						}
 
 						List<int> builder = aryInt.ToList();
-						// Every 0 is removed, so zero entries saved in an int array never come
-						// back on load. For example, "0,4," loads as {4}.
-						builder.RemoveAll
-						(target =>
-						 target == 0
-						 );
+						// Only the empty piece after the trailing comma is removed, so zero entries
+						// are kept. For example, "0,4," loads as {0,4}.
+						if(aryString[aryString.Length - 1] == string.Empty)
+						{
+							builder.RemoveAt(builder.Count - 1);
+						}
 						aryInt = builder.ToArray();
 
 						objectValue = aryInt;
