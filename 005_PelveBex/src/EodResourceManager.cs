@@ -495,8 +495,8 @@ public sealed class EodResourceManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Instantiates a part and tags it for bone attachment. The prefab must resolve and must carry
-	/// an EodPart component.
+	/// Instantiates a part and tags it for bone attachment. Returns null when the prefab does not
+	/// resolve; a resolved prefab must carry an EodPart component.
 	/// </summary>
 	public GameObject LoadPartsGameData(ResourceAsyncLoad data)
 	{
@@ -509,6 +509,11 @@ public sealed class EodResourceManager : MonoBehaviour
 		GameObject objLoad = null;
 		
 		objLoad = this.GetResData( path, eResFileType.Prefab, false ) as GameObject;
+		
+		if (objLoad == null)
+		{
+			return null;
+		}
 		
 		GameObject objInstance = GameObject.Instantiate(objLoad) as GameObject;
 		objInstance.name = objLoad.name;
