@@ -13,12 +13,12 @@ public class EodResourceTexture : MonoBehaviour
 			// Reading renderer.material gives this renderer its own material, so the swap does not
 			// change other objects sharing it.
 			Material material = renderer.material ;
-			Texture texture   = material.GetTexture(0) ;		
+			Texture texture   = material.mainTexture ;		
 			texture = null ;
 			// Resources.Load returns null when no asset is found at folder+tentureName, and that
 			// null is then set as the texture.
 			texture = Resources.Load(folder+tentureName) as Texture ;
-			material.SetTexture(0, texture) ;
+			material.mainTexture = texture ;
 		}
 	}
 	public void Awake()
