@@ -279,7 +279,7 @@ public abstract class EodSceneBase : MonoBehaviour
 
         if (autoHide)
         {
-            switch (EodGameManager.Get.m_nowSceneType)
+            switch (SceneType)
             {
                 case Type.GamePlay:
                     if (EodSceneManager.Get.m_eInGameMode == eInGameMode.RiftWorldInGameMode)
