@@ -283,6 +283,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 			m_nowPvPRankUpdateOverTime += Time.deltaTime;
 			if (m_nowPvPRankUpdateOverTime >= 3f)
 			{
+				m_nowPvPRankUpdateOverTime = 0f;
 				EodRankServerManager.Get.SetPvPResulPlayerInfo(m_resultType);
 				// The count is never cleared in this class; SetPvPRankUpdateOverTime only resets
 				// the timer, so an earlier round's count carries into the next.
@@ -291,9 +292,9 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 				{
 					m_checkPvPRankUpdateOverTime = false;
 					m_nowPvPRankUpdateOverTime = 0f;
-					// From the 3-second mark on, the timer is never reset here, so this call and
-					// the count run every frame until the 11th call ends the polling and hands off
-					// to the failure coroutine.
+					// The timer is reset after each call, so this call and the count run every
+					// 3 seconds until the 11th call ends the polling and hands off to the
+					// failure coroutine.
 					StopCoroutine("ProcessSetPvpRankUpdate");
 					StartCoroutine(ProcessPvPRankUpdateFail());
 				}
