@@ -291,6 +291,7 @@ public sealed class EodSoundManager : MonoBehaviour
 
         // power vr. 사운드 재생시 크레시 문제로 년루한다.
         StopAllCoroutines();
+        StartCoroutine(UpdateReleaseClips());
         StartCoroutine(PlayBGMProcess());
     }
 
