@@ -50,6 +50,7 @@ public class EodSpeechBubbleManager : MonoBehaviour
 
 	public void AllVisibleSpeechBubble(bool bVisible)
 	{
+		bisibleAll = bVisible;
 		foreach (EodUISpeechBubble value in dicUserSpeechBubble.Values)
 		{
 			value.gameObject.SetActive(bVisible);
