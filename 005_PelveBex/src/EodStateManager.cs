@@ -2213,7 +2213,7 @@ public sealed class EodStateManager : MonoBehaviour
                         // selected item is checked first, then the equipped item.
                         if (bVisible == true && oldState == eStatePosition.InvenItemUpgradePopup)
                         {
-                            if(eodUIItemInventory.m_InvenSelectItemInfo.m_InvenItemUpgradePopup != null)
+                            if(eodUIItemInventory.m_InvenSelectItemInfo != null && eodUIItemInventory.m_InvenSelectItemInfo.m_InvenItemUpgradePopup != null)
                             {
                                 eodUIItemInventory.m_InvenSelectItemInfo.m_InvenItemUpgradePopup.Refresh();
                             }
@@ -2225,7 +2225,7 @@ public sealed class EodStateManager : MonoBehaviour
 
                         if (bVisible == true && oldState == eStatePosition.InvenPromotionPopup)
                         {
-                            if (eodUIItemInventory.m_InvenSelectItemInfo.m_InvenPromotionPopup != null)
+                            if (eodUIItemInventory.m_InvenSelectItemInfo != null && eodUIItemInventory.m_InvenSelectItemInfo.m_InvenPromotionPopup != null)
                             {
                                 eodUIItemInventory.m_InvenSelectItemInfo.m_InvenPromotionPopup.Refresh();
                             }
