@@ -83,21 +83,21 @@ public class EodTestChangeGuildMemberGrade : EodTestBase
         if (userGuildMaster == null)
         {
             userGuildMaster = new UserData();
-            // These defaults apply only when the master is created here. A master assigned in the
-            // inspector keeps its own account and nickname values.
-            if (string.IsNullOrEmpty(userGuildMaster.account.account))
-            {
-                userGuildMaster.account.account = "testguildmaster";
-            }
-            if (string.IsNullOrEmpty(userGuildMaster.account.nickname))
-            {
-                userGuildMaster.account.nickname = "대남정보국장";
-            }
+        }
+        // These defaults apply only to empty values. A master assigned in the inspector keeps its
+        // own non-empty account and nickname values.
+        if (string.IsNullOrEmpty(userGuildMaster.account.account))
+        {
+            userGuildMaster.account.account = "testguildmaster";
+        }
+        if (string.IsNullOrEmpty(userGuildMaster.account.nickname))
+        {
+            userGuildMaster.account.nickname = "대남정보국장";
         }
         #endregion
 
         #region Initialize of gulid member datas
-        if (userGuildMembers == null)
+        if (userGuildMembers == null || userGuildMembers.Length == 0)
         {
             // Defaults to exactly one member, which is enough for the banish and rejoin flow
             // because that flow only uses index 0.
@@ -123,9 +123,8 @@ public class EodTestChangeGuildMemberGrade : EodTestBase
                 }
             }
         }
-        // The per-member handler arrays are sized only when there is at least one member.
-        // RegisterEventHandlers always reads index 0, so an empty member array fails when the
-        // handlers are registered.
+        // The per-member handler arrays are sized to the member array, which holds at least one
+        // member, so RegisterEventHandlers can read index 0.
         if (userGuildMembers.Length > 0)
         {
             netEventCreateAccountUserGuildMembers = new NetworkEventCreateAccount[userGuildMembers.Length];
