@@ -54,12 +54,11 @@ public class EodTestChangeGuildNameAndMark : EodTestBase
 		if (userGuildMaster == null)
         {
             userGuildMaster = new UserData();
-            
-            if (string.IsNullOrEmpty (userGuildMaster.account.account)) userGuildMaster.account.account = "testguildmaster";	
-            if (string.IsNullOrEmpty (userGuildMaster.account.nickname)) userGuildMaster.account.nickname = "대남정보국장";	
         }
+        if (string.IsNullOrEmpty (userGuildMaster.account.account)) userGuildMaster.account.account = "testguildmaster";	
+        if (string.IsNullOrEmpty (userGuildMaster.account.nickname)) userGuildMaster.account.nickname = "대남정보국장";	
 
-        if (userGuildMembers == null)
+        if (userGuildMembers == null || userGuildMembers.Length == 0)
         { 
 			// Defaults to a single member. The banish, join-request and approval steps all read
 			// index 0, so the array must hold at least one entry.
