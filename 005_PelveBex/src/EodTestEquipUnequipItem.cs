@@ -34,7 +34,7 @@ public class EodTestEquipUnequipItem : EodTestBase
 	protected override void Start()
 	{
 		// Defaults apply only when the inspector left a value unset. An empty generateItemCodes
-		// array is not null, so it is kept as is.
+		// array counts as unset.
 		if(string.IsNullOrEmpty(account))
 		{
             account = "testgetinven";
@@ -43,7 +43,7 @@ public class EodTestEquipUnequipItem : EodTestBase
 		{
 			nickname = "김정은";
 		}
-		if(generateItemCodes is null)
+		if(generateItemCodes is null || generateItemCodes.Length == 0)
 		{
             generateItemCodes = new int[] { 151501003 };
         }
