@@ -79,6 +79,10 @@ public class EodTestEquipUnequipServant : EodTestBase
 		if (!GeneralTypeCode.IsValid(equipServantCode))
 			equipServantCode = 100701001;
 
+		// A negative slot is the unequip marker, so the equip request falls back to the first slot.
+		if (equipSlotIndex < 0)
+			equipSlotIndex = 0;
+
 		// The cheat grants exactly the servant that is later equipped, at level 1 with no
 		// experience and no slot (-1), so the equip step has something to equip.
 		setupServants = new Servant[] {
