@@ -130,11 +130,11 @@ public class EodTestLoginUser : EodTestBase
     }
 
     /// <summary>
-    /// Returns false whenever a nickname is set, and true only for a null or empty nickname.
+    /// Returns true whenever a nickname is set, and false only for a null or empty nickname.
     /// </summary>
     bool ConditionChangeNickname(INetworkEvent eventHandler)
     {
-        if (!string.IsNullOrEmpty(nickname))
+        if (string.IsNullOrEmpty(nickname))
         {
             return false;
         }
