@@ -65,7 +65,7 @@ public class EodTestPromoteServant : EodTestBase
 		}
 		// Setup values are filled in here only when the inspector left them empty, so a value set
 		// in the inspector always wins over these defaults.
-		if (this.setupServants == null)
+		if (this.setupServants == null || this.setupServants.Length == 0)
 		{
 			this.setupServants = new Servant[1];
 			this.setupServants[0] = new Servant();
