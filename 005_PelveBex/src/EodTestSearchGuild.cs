@@ -170,8 +170,8 @@ public class EodTestSearchGuild : EodTestBase
         }
 
         // With an empty template array this block is skipped and guildMembers stays null. The
-        // member procedures then return early, but RegisterEventHandlers still reads
-        // guildMembers[0].
+        // member procedures then return early, and RegisterEventHandlers skips the search as
+        // well.
         if (guildMemberTemplates.Length > 0)
         {
             // The members are stored flat, grouped by guild. With 2 templates and 50 guilds this
@@ -198,7 +198,7 @@ public class EodTestSearchGuild : EodTestBase
                     // Flat position = templates × guild + member. For example, with 2 templates,
                     // guild 3's member 1 sits at 2·3+1 = 7. ProcedureToJoinGuilds and
                     // RequestJoinGuildPreTransfer map it back to a guild by dividing by
-                    // memberCountPerGuild, so the two counts have to match.
+                    // the template count.
                     Int32 indexOfMembers = guildMemberTemplates.Length * indexOfGuild + indexOfMember;
                     guildMembers[indexOfMembers] = new UserData(accountData, playerData);
                 }
@@ -240,8 +240,8 @@ public class EodTestSearchGuild : EodTestBase
             netEventCreateGuilds = new NetworkEventCreateGuild[makeGuildCount];
             netEventBanishGuildMembers = new NetworkEventBanishGuildMember[makeGuildCount];
             netEventEnableToJoinGuilds = new NetworkEventChangeEnableToJoinGuild[makeGuildCount];
-            // Join-request events are kept one per guild, not one per member. Members of the same
-            // guild share one event instance.
+            // Join-request events are kept one slot per guild. Each member gets its own event
+            // instance, and the guild's slot holds the most recent one.
             netEventRequestJoinGuilds = new NetworkEventRequestJoinGuild[makeGuildCount];
         }
     }
@@ -447,12 +447,13 @@ public class EodTestSearchGuild : EodTestBase
             networkEventHandlers.Add(netEventSelectPlayerCharacterGuildMembers[indexOfGuildMember]);
 
             // 길드 가입 여부
-            Int32 GuildIndex = indexOfGuildMember / memberCountPerGuild;
-            // The event is created only for the first member of each guild. Later members of that
-            // guild append the same instance again.
-            if (netEventRequestJoinGuilds[GuildIndex] == null)
+            Int32 GuildIndex = indexOfGuildMember / guildMemberTemplates.Length;
+            // Each member gets its own event carrying its flat member index. The guild's slot
+            // keeps the most recent one.
+            if (netEventRequestJoinGuilds[GuildIndex] == null
+                || netEventRequestJoinGuilds[GuildIndex].index != indexOfGuildMember)
             {
-                netEventRequestJoinGuilds[GuildIndex] = new NetworkEventRequestJoinGuild(this, GuildIndex);
+                netEventRequestJoinGuilds[GuildIndex] = new NetworkEventRequestJoinGuild(this, indexOfGuildMember);
                 netEventRequestJoinGuilds[GuildIndex].preTransfer = RequestJoinGuildPreTransfer;
                 netEventRequestJoinGuilds[GuildIndex].postComplete = RequestJoinGuildPostComplete;
             }
@@ -477,6 +478,7 @@ public class EodTestSearchGuild : EodTestBase
         MakeCharacterGuildMembers();
         MakeGuilds();
         ProcedureToJoinGuilds();
+        if (guildMembers == null) return;
         // 길드 검색 유저는 멤버 0번
         searchUser = guildMembers[0];
         networkEventHandlers.Add(netEventLoginByInputGuildMembers[0]);
@@ -870,8 +872,8 @@ public class EodTestSearchGuild : EodTestBase
         networkEventRequestJoinGuild.characterId = userData.player.selectedCharacterID;
 
         // Same division as in ProcedureToJoinGuilds: this event's index is divided by
-        // memberCountPerGuild to find the guild.
-        Int32 indexOfGuild = indexOfGuildMember / memberCountPerGuild;
+        // the template count to find the guild.
+        Int32 indexOfGuild = indexOfGuildMember / guildMemberTemplates.Length;
         networkEventRequestJoinGuild.guildId = guilds[indexOfGuild].guildId;
     }
     private void RequestJoinGuildPostComplete(INetworkEvent networkEvent)
