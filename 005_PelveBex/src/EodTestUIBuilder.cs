@@ -36,7 +36,7 @@ public class EodTestUIBuilder : MonoBehaviour {
 		List<UIAtlas> uiAtlas = new List<UIAtlas> ();
 		foreach (var displayObject in gameObjects) {
 			var go = displayObject as GameObject;
-			var atlas = go.GetComponent<UIAtlas> ();
+			var atlas = go != null ? go.GetComponent<UIAtlas> () : null;
 			if (atlas == null) {
 				continue;
 			}
@@ -60,9 +60,9 @@ public class EodTestUIBuilder : MonoBehaviour {
 		if (table == null) {
 			table = GameObject.Find ("TableAtlas").GetComponent<UITable> ();
 		}
-		// DestroyImmediate removes a child at once and the loop index still advances, so the child
-		// that slid into the current slot is not visited.
-		for (var i = 0; i < table.transform.childCount; i++) {
+		// DestroyImmediate removes a child at once, so the loop walks from the last child down and
+		// every remaining index stays valid.
+		for (var i = table.transform.childCount - 1; i >= 0; i--) {
 			DestroyImmediate (table.transform.GetChild (i).gameObject);
 		}
 	}
