@@ -689,6 +689,11 @@ public class EodTownNpcAIComponent : MonoBehaviour
             {
                 m_lstNavy = EodSceneManager.Get.CurrentScene.GetMap().GetPath();
             }
+            else
+            {
+                m_vecNextPos = transform.position;
+                m_lstNavy = new List<Vector3>();
+            }
         }
     }
 
