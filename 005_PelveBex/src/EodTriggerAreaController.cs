@@ -22,7 +22,7 @@ public class EodTriggerAreaController : MonoBehaviour
         else
         {
             // 여기서 생성만 할 뿐이므로 설정이 필요하다.
-            triggerArea = new EodTriggerArea();
+            triggerArea = new GameObject("EodTriggerArea").AddComponent<EodTriggerArea>();
             AddTriggerArea(triggerArea);
         }
 
