@@ -378,10 +378,10 @@ public sealed class EodUIAchievement : EodUIBase
                 {
                     EodUIAchievementItem missionItem = weeklyMissions.Find(target => target.MissionData.missionType == (int)eMissionType.AddFriend && target.MissionData.subMissionType == 1);
 
-                    if(missionItem != null)
+                    if(missionItem != null && missionItem.ResponseMission != null)
                     {
-                        // A matching slot with no server record yet would have a null
-                        // ResponseMission here.
+                        // A matching slot with no server record yet has a null
+                        // ResponseMission and is skipped.
                         missionItem.ResponseMission.record += 1;
                         missionItem.ResponseMission.state = missionItem.ResponseMission.record == missionItem.MissionData.clearValue ? (sbyte)(eMissionState.Succeeded) : missionItem.ResponseMission.state;
                         missionItem.SetMissionRecord(missionItem.ResponseMission);
@@ -391,7 +391,7 @@ public sealed class EodUIAchievement : EodUIBase
                 {
                     EodUIAchievementItem missionItem = dailyMissions.Find(target => target.MissionData.missionType == (int)eMissionType.AddFriend && target.MissionData.subMissionType == 1);
 
-                    if (missionItem != null)
+                    if (missionItem != null && missionItem.ResponseMission != null)
                     {
                         missionItem.ResponseMission.record += 1;
                         missionItem.ResponseMission.state = missionItem.ResponseMission.record == missionItem.MissionData.clearValue ? (sbyte)(eMissionState.Succeeded) : missionItem.ResponseMission.state;
@@ -408,7 +408,7 @@ public sealed class EodUIAchievement : EodUIBase
                 {
                     EodUIAchievementItem missionItem = monthlyMissions.Find(target => target.MissionData.missionType == (int)eMissionType.AddFriend && target.MissionData.subMissionType == 2);
 
-                    if (missionItem != null)
+                    if (missionItem != null && missionItem.ResponseMission != null)
                     {
                         missionItem.ResponseMission.record += 1;
                         missionItem.ResponseMission.state = missionItem.ResponseMission.record == missionItem.MissionData.clearValue ? (sbyte)(eMissionState.Succeeded) : missionItem.ResponseMission.state;
@@ -419,7 +419,7 @@ public sealed class EodUIAchievement : EodUIBase
                 {
                     EodUIAchievementItem missionItem = weeklyMissions.Find(target => target.MissionData.missionType == (int)eMissionType.AddFriend && target.MissionData.subMissionType == 2);
 
-                    if (missionItem != null)
+                    if (missionItem != null && missionItem.ResponseMission != null)
                     {
                         missionItem.ResponseMission.record += 1;
                         missionItem.ResponseMission.state = missionItem.ResponseMission.record == missionItem.MissionData.clearValue ? (sbyte)(eMissionState.Succeeded) : missionItem.ResponseMission.state;
@@ -436,7 +436,7 @@ public sealed class EodUIAchievement : EodUIBase
                 {
                     EodUIAchievementItem missionItem = dailyMissions.Find(target => target.MissionData.missionType == (int)eMissionType.AddFriend && target.MissionData.subMissionType == 2);
 
-                    if (missionItem != null)
+                    if (missionItem != null && missionItem.ResponseMission != null)
                     {
                         missionItem.ResponseMission.record += 1;
                         missionItem.ResponseMission.state = missionItem.ResponseMission.record == missionItem.MissionData.clearValue ? (sbyte)(eMissionState.Succeeded) : missionItem.ResponseMission.state;
