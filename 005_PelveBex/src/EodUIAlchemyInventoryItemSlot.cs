@@ -127,6 +127,18 @@ public sealed class EodUIAlchemyInventoryItemSlot : EodUIBase
         {
             this.InitInvenItemSlot();
         }
+        else
+        {
+            this.SetItemIconTexture(null);
+            this.m_BackgroundIcon.mainTexture = null;
+            this.m_LabelCount.text = string.Empty;
+            this.m_GradeRoot.SetActive(false);
+            NGUITools.SetActive(this.m_SpriteLockIcon, false);
+            this.m_EnhanceLevelIcon.SetActive(false);
+            this.m_BtnRuneStoneSlot1.SetActive(false);
+            this.m_BtnRuneStoneSlot2.SetActive(false);
+            NGUITools.SetActive(this.m_LabelAbilityVariation.gameObject, false);
+        }
     }
 
     private void SetItemName()
@@ -265,14 +277,24 @@ public sealed class EodUIAlchemyInventoryItemSlot : EodUIBase
         }
         else
         {
-            this.m_ItemIcon.mainTexture = texture;
+            this.SetItemIconTexture(texture);
+        }
+    }
+
+    private void SetItemIconTexture(UnityEngine.Texture texture)
+    {
+        this.m_ItemIcon.enabled = true;
+        this.m_ItemIcon.mainTexture = texture;
+        UISprite sprite = this.m_ItemIcon.GetComponent<UISprite>();
+        if (sprite != null)
+        {
+            sprite.enabled = false;
         }
     }
 
     /// <summary>
-    /// This swaps the UITexture on the icon object for a UISprite at the same depth. Destroy is
-    /// deferred to the end of the frame, but after this runs m_ItemIcon refers to a destroyed
-    /// component, so any later texture call through it fails.
+    /// This hides the UITexture on the icon object and shows a UISprite at the same depth in its
+    /// place. m_ItemIcon stays valid, so a later fill can show the texture again.
     /// </summary>
     private void SetSpriteImage()
     {
@@ -282,14 +304,20 @@ public sealed class EodUIAlchemyInventoryItemSlot : EodUIBase
             return;
         }
 
-        UISprite sprite = this.m_ItemIcon.gameObject.AddComponent<UISprite>();
+        UISprite sprite = this.m_ItemIcon.GetComponent<UISprite>();
+        if (sprite == null)
+        {
+            sprite = this.m_ItemIcon.gameObject.AddComponent<UISprite>();
+        }
+
+        sprite.enabled = true;
         sprite.depth = this.m_ItemIcon.depth;
-        // If the atlas fails to load after this point, the icon is left as an empty sprite with no
-        // texture.
-        UnityEngine.Object.Destroy(this.m_ItemIcon);
+        // If the atlas fails to load after this point, the icon is left empty.
+        this.m_ItemIcon.enabled = false;
         UnityEngine.GameObject atlasObject = UnityEngine.Resources.Load(imageData.atlasName) as UnityEngine.GameObject;
         if (atlasObject == null)
         {
+            sprite.enabled = false;
             return;
         }
 
@@ -380,14 +408,14 @@ public sealed class EodUIAlchemyInventoryItemSlot : EodUIBase
             return;
         }
 
+        NGUITools.SetActive(this.m_LabelAbilityVariation.gameObject, true);
         // Compares against the one equipped item in the same EquipType. Find returns the first
         // match, so this assumes at most one item per EquipType is equipped.
         PelveBex.EvilOfDarkness.Data.ItemInfo equippedItem = characterInfo.ItemRack.Find(equipItem => equipItem.IsEquipCheck && equipItem.EquipType == this.m_itemInfo.EquipType);
         if (equippedItem != null)
         {
             // The difference is rounded for display, e.g. 120.4 against 100 shows "▲ 20". When the
-            // two are equal the label is hidden. This branch never calls SetActive(true), so after
-            // a hide the label stays hidden until something else shows it again.
+            // two are equal the label is hidden.
             float variation = this.m_itemInfo.ImprovedAbility - equippedItem.ImprovedAbility;
             if (variation > 0f)
             {
