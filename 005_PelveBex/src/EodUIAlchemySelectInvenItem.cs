@@ -43,8 +43,7 @@ public sealed class EodUIAlchemySelectInvenItem : UnityEngine.MonoBehaviour
     }
 
     /// <summary>
-    /// Counts, grade and rune visibility are only turned off here and never turned back on. A
-    /// preview once filled with an Etc item keeps those parts hidden for later gear items.
+    /// Count, level, grade and rune visibility follow the type of the item on each fill.
     /// </summary>
     public void SetAlchemySelectInvenItem(PelveBex.EvilOfDarkness.Data.ItemInfo itemInfo)
     {
@@ -61,10 +60,11 @@ public sealed class EodUIAlchemySelectInvenItem : UnityEngine.MonoBehaviour
             return;
         }
 
-        // The null path clears only the count, level and textures. The grade and rune widgets keep
+        // The null path clears only the count, level and icons. The grade and rune widgets keep
         // whatever the last item left there.
         this.m_LabelItemCount.text = string.Empty;
         this.m_LabelUpgradeLevel.text = string.Empty;
+        this.UseTextureIcon();
         this.m_TextureBackIcon.mainTexture = null;
         this.m_TextureIcon.mainTexture = null;
     }
@@ -100,6 +100,7 @@ public sealed class EodUIAlchemySelectInvenItem : UnityEngine.MonoBehaviour
                 return;
             }
 
+            this.UseTextureIcon();
             this.m_TextureIcon.mainTexture = texture;
             return;
         }
@@ -108,8 +109,8 @@ public sealed class EodUIAlchemySelectInvenItem : UnityEngine.MonoBehaviour
     }
 
     /// <summary>
-    /// Same texture-to-sprite swap as on the inventory slot. After this runs, m_TextureIcon refers
-    /// to a destroyed component, so a later fill that assigns its texture fails.
+    /// Same texture-to-sprite swap as on the inventory slot. The texture is disabled rather than
+    /// removed, so a later fill can show it again.
     /// </summary>
     private void SetSpriteImage()
     {
@@ -119,9 +120,15 @@ public sealed class EodUIAlchemySelectInvenItem : UnityEngine.MonoBehaviour
             return;
         }
 
-        UISprite sprite = this.m_TextureIcon.gameObject.AddComponent<UISprite>();
+        UISprite sprite = this.m_TextureIcon.gameObject.GetComponent<UISprite>();
+        if (sprite == null)
+        {
+            sprite = this.m_TextureIcon.gameObject.AddComponent<UISprite>();
+        }
+
+        sprite.enabled = true;
         sprite.depth = this.m_TextureIcon.depth;
-        UnityEngine.Object.Destroy(this.m_TextureIcon);
+        this.m_TextureIcon.enabled = false;
         UnityEngine.GameObject atlasObject = UnityEngine.Resources.Load(imageData.atlasName) as UnityEngine.GameObject;
         if (atlasObject == null)
         {
@@ -130,6 +137,17 @@ public sealed class EodUIAlchemySelectInvenItem : UnityEngine.MonoBehaviour
 
         sprite.atlas = atlasObject.GetComponent<UIAtlas>();
         sprite.spriteName = imageData.fileName;
+    }
+
+    private void UseTextureIcon()
+    {
+        UISprite sprite = this.m_TextureIcon.gameObject.GetComponent<UISprite>();
+        if (sprite != null)
+        {
+            sprite.enabled = false;
+        }
+
+        this.m_TextureIcon.enabled = true;
     }
 
     private void SetRuneStoneImage()
@@ -197,6 +215,8 @@ public sealed class EodUIAlchemySelectInvenItem : UnityEngine.MonoBehaviour
             return;
         }
 
+        NGUITools.SetActive(this.m_LabelUpgradeLevel.gameObject, true);
+
         // Both branches write the same text.
         if ((int)this.m_ItemInfo.EnhanceLevel > 0)
         {
@@ -213,6 +233,7 @@ public sealed class EodUIAlchemySelectInvenItem : UnityEngine.MonoBehaviour
         {
             // Unlike the inventory slot, the count here has no thousands separators, e.g. 12345
             // shows as "X 12345".
+            NGUITools.SetActive(this.m_LabelItemCount.gameObject, true);
             this.m_LabelItemCount.text = System.String.Format("X {0}", this.m_ItemInfo.Count);
             return;
         }
@@ -227,6 +248,8 @@ public sealed class EodUIAlchemySelectInvenItem : UnityEngine.MonoBehaviour
             NGUITools.SetActive(this.m_GradeRoot, false);
             return;
         }
+
+        NGUITools.SetActive(this.m_GradeRoot, true);
 
         this.m_LabelItemGrade.text = this.m_ItemInfo.Grade.ToString();
     }
