@@ -99,7 +99,7 @@ public sealed class EodUIAvatarEnchantPopup : MonoBehaviour
         }
 
         // With no avatar table the later steps would read m_AvatarTabel while it is null.
-        if (m_enchantItemTable != null)
+        if (m_enchantItemTable != null && m_AvatarTabel != null)
         {        
             SetAvatarEnchantPopupDescription();
             SetAvatarEnchantSuccessCount();
