@@ -363,10 +363,6 @@ public sealed class EodUIAvatarInfoPopup : MonoBehaviour
 			{
 				EodDataManager.Get.GameCashMoney -= m_AvatarTabel.price;
 			}
-			if (characterInfo != null)
-			{
-				characterInfo.GetWorthesType(eEquipType.GoldServalCoin).Count -= m_AvatarTabel.price;
-			}
 			EodUILobby lobby = EodUIManager.Get.GetUIUnit("Lobby") as EodUILobby;
 			if (lobby != null)
 			{
@@ -584,9 +580,9 @@ public sealed class EodUIAvatarInfoPopup : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Fallback when no texture exists at the path: the UITexture is replaced by a UISprite on the
-	/// same object at the same depth. Because the UITexture is destroyed, a later call for the same
-	/// type finds the field pointing at a destroyed component.
+	/// Fallback when no texture exists at the path: the UITexture is hidden and a UISprite on the
+	/// same object at the same depth is shown. The UITexture is kept, and a later call for the same
+	/// type reuses the existing sprite.
 	/// </summary>
 	private void SetSpriteImage(int avatarEnchantType)
 	{
@@ -597,9 +593,13 @@ public sealed class EodUIAvatarInfoPopup : MonoBehaviour
 			image = EodGameDatascriptManager.Get.ImageTable.GetData(m_normalEnchantItemTable.iconImageCode);
 			if (image != null)
 			{
-				UISprite normalSprite = m_textureNormalEnchantIcon.gameObject.AddComponent<UISprite>();
+				UISprite normalSprite = m_textureNormalEnchantIcon.GetComponent<UISprite>();
+				if (normalSprite == null)
+				{
+					normalSprite = m_textureNormalEnchantIcon.gameObject.AddComponent<UISprite>();
+				}
 				normalSprite.depth = m_textureNormalEnchantIcon.depth;
-				UnityEngine.Object.Destroy(m_textureNormalEnchantIcon);
+				m_textureNormalEnchantIcon.enabled = false;
 				GameObject normalAtlasObject = Resources.Load(image.atlasName) as GameObject;
 				if (normalAtlasObject != null)
 				{
@@ -612,9 +612,13 @@ public sealed class EodUIAvatarInfoPopup : MonoBehaviour
 			image = EodGameDatascriptManager.Get.ImageTable.GetData(m_blessEnchantItemTable.iconImageCode);
 			if (image != null)
 			{
-				UISprite blessSprite = m_textureBlessEnchantIcon.gameObject.AddComponent<UISprite>();
+				UISprite blessSprite = m_textureBlessEnchantIcon.GetComponent<UISprite>();
+				if (blessSprite == null)
+				{
+					blessSprite = m_textureBlessEnchantIcon.gameObject.AddComponent<UISprite>();
+				}
 				blessSprite.depth = m_textureBlessEnchantIcon.depth;
-				UnityEngine.Object.Destroy(m_textureBlessEnchantIcon);
+				m_textureBlessEnchantIcon.enabled = false;
 				GameObject blessAtlasObject = Resources.Load(image.atlasName) as GameObject;
 				if (blessAtlasObject != null)
 				{
