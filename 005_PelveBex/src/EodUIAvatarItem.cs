@@ -238,10 +238,12 @@ public sealed class EodUIAvatarItem : MonoBehaviour
 		m_Parent.m_eInventoryType = eInventoryType.Inventory;
 		m_Parent.SetInventoryTypeState();
 		m_Parent.StartCoroutine(m_Parent.ChangeInvenCharacterParts(null));
+		saveAvatars.Clear();
 	}
 
 	public void SetAvatarItemPopup()
 	{
+		SetCharacterModelPosition(characterPositionInAvatarUI);
 		Initialize();
 	}
 }
