@@ -314,6 +314,7 @@ public abstract class EodUIBase : MonoBehaviour
                 sprite.gameObject.SetActive(false);
             }
 
+            tex.gameObject.SetActive(true);
             tex.mainTexture = pTexture;
 
             // Servant piece boxes use the clipping mask material; other items clear it, since the
