@@ -1480,7 +1480,8 @@ public partial class EodUICharacterSelect : EodUIBase
 
     private void OnCompleteChangeRepresentativeCharacter(int result, PelveBex.EvilOfDarkness.Protocol.Game.ChangeRepresentativeCharacter.Response response)
     {
-        // The waiting UI is removed before the result is checked; failures are silently ignored.
+        // The waiting UI is removed before the result is checked; failures restore the toggle
+        // without a message.
         EodUIManager.Get.RemoveWaitingUI();
 
         switch ((PelveBex.EvilOfDarkness.Result.CommonDefine.ResultOfGame)result)
@@ -1495,6 +1496,7 @@ public partial class EodUICharacterSelect : EodUIBase
                 
                 break;
             default:
+                SetRepresentCharacter();
                 break;
         }
 
