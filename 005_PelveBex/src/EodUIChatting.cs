@@ -515,15 +515,19 @@ public sealed class EodUIChatting : EodUIBase
                 break;
         }
 
-        // On the whisper tab, the input is refilled with "/w <last sender> ". This replaces
-        // anything the user was typing.
-        if(m_eChattingType == eChattingType.eWhisper)
+        // On the whisper tab, while the input is not focused, it is refilled with
+        // "/w <last sender> ".
+        if(m_eChattingType == eChattingType.eWhisper && false == m_inputChatting.isSelected)
         {
             SetTalkMsgState(m_eChattingType, m_strReceiveUserName);
         }
 
-        m_addChattingInfoList.Add(pMsg);
-        m_checkAddChattingInfo = true;        
+        // Only a message for the current tab is shown (the total tab takes every type).
+        if(m_eChattingType == eChattingType.eTotal || (int)m_eChattingType == pMsg.chattingType)
+        {
+            m_addChattingInfoList.Add(pMsg);
+            m_checkAddChattingInfo = true;
+        }
     }
 
     /// <summary>
@@ -660,6 +664,10 @@ public sealed class EodUIChatting : EodUIBase
                             msg += comment + " ";
                         }
                         count++;
+                    }
+                    if (msg.Trim().Length == 0)
+                    {
+                        return;
                     }
                     m_strReceiveUserName = user;
                     whisperInfo.strMsg = msg;
