@@ -189,13 +189,14 @@ public sealed class EodUIClearRewardItemSlot : EodUIBase
     }
     
     /// <summary>
-    /// The grade root is only ever turned off here, never back on, so a reused slot that once held
-    /// a grade of 0 stays hidden.
+    /// The grade root is turned on for a grade above 0 and off otherwise, so a reused slot shows
+    /// the grade of its current item.
     /// </summary>
     private void SetItemGrade()
     {
         if (m_itemInfo.Grade > 0)
         {
+            m_GradeRoot.SetActive(true);
             m_LabelItemGrade.text = m_itemInfo.Grade.ToString();
         }
         else
