@@ -128,9 +128,9 @@ public sealed class EodUICraftMaterialItemSlot : MonoBehaviour
                 ItemInfo pInvenItemInfo = characterInfo.FindWorthes(m_craftMaterial.materialItemId);
                 if (pInvenItemInfo != null)
                 {
-                    // The colour compares owned items with a single craft's amount, not with the
-                    // total in the label; owning 5 of the 12 above still shows green.
-                    if (pInvenItemInfo.Count >= m_craftMaterial.materialItemCount)
+                    // The colour compares owned items with the total in the label; owning 5 of
+                    // the 12 above shows gray.
+                    if (pInvenItemInfo.Count >= nNeedItemCount)
                     {
                         m_labelMaterialItemCount.color = EodDataManager.Get.GetLabelTextColor((int)eLabelTextColor.Green);
                     }
