@@ -320,8 +320,8 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 				l_bCMDProcess = true;
 				
 				
-				EodStateManager.Get.InState(eStatePosition.GuildWindow);
-				EodUIManager.Get.SetVisible("Guild", true);
+				EodStateManager.Get.InState(eStatePosition.EliteStageWindow);
+				EodUIManager.Get.SetVisible("EliteStageSelect", true);
             }
             break;
             
@@ -1326,11 +1326,11 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 						{
 							foreach (Servant servantInfo in response.matchedPlayerCharacter.equippedServants)
 							{										
-								// This assumes every equipped servant's type exists in the servant
-								// table. A type that is not found gives null.
+								// An equipped servant whose type is not in the servant table is
+								// skipped. A type that is not found gives null.
 								ServantInfo l_servant =	EodDataManager.Get.m_matchingUserInfo.ServantRack.Find((ServantInfo target) => target.GeneralTypeCode == servantInfo.typeCode );
 								
-								if (servantInfo != null)
+								if (l_servant != null)
 								{
 									l_servant.GeneralTypeCode = servantInfo.typeCode;
 									l_servant.Level = servantInfo.level;
