@@ -193,7 +193,6 @@ public sealed class EodUIFacebookProposalFriendSlot : MonoBehaviour
             }
         };
         this.eventHandlerAcceptFriend.Transfer();
-        this.eventHandlerAcceptFriend.Transfer();
     }
 
     private void SendNetworkRefuseFriend()
@@ -240,7 +239,6 @@ public sealed class EodUIFacebookProposalFriendSlot : MonoBehaviour
                 this.parent.DeleteProposalFriend(this);
             }
         };
-        this.eventHandlerRefuseFriend.Transfer();
         this.eventHandlerRefuseFriend.Transfer();
     }
     #endregion
