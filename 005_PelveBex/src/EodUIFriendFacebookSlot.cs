@@ -138,7 +138,6 @@ public sealed class EodUIFriendFacebookSlot : MonoBehaviour
         eventHandlerRequestFriend.OnTransfer = OnTransferRequestFriend;
         eventHandlerRequestFriend.OnComplete = OnCompleteRequestFriend;
         eventHandlerRequestFriend.Transfer();
-        eventHandlerRequestFriend.Transfer();        
     }
 
     /// <summary>
@@ -221,7 +220,6 @@ public sealed class EodUIFriendFacebookSlot : MonoBehaviour
 
         eventHandlerViewPlayerCharacter.OnTransfer = OnTransferViewPlayerCharacter;
         eventHandlerViewPlayerCharacter.OnComplete = OnCompleteViewPlayerCharacter;
-        eventHandlerViewPlayerCharacter.Transfer();
         eventHandlerViewPlayerCharacter.Transfer();
 
     }
