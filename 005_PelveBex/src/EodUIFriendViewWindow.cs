@@ -680,7 +680,6 @@ public sealed class EodUIFriendViewWindow : EodUIBase
         deleteFriendEvent.OnTransfer = OnTransferDeleteFriend;
         deleteFriendEvent.OnComplete = OnCompleteDeleteFriend;
         deleteFriendEvent.Transfer();
-        deleteFriendEvent.Transfer();
     }
 
     private void OnTransferDeleteFriend(PelveBex.EvilOfDarkness.Protocol.Game.DeleteFriend.Request request)
@@ -728,7 +727,6 @@ public sealed class EodUIFriendViewWindow : EodUIBase
         requestFriendEvent = EodNetworkManager.Get.GetEventHandlerTest<RequestFriendEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.REQUEST_FRIEND);
         requestFriendEvent.OnTransfer = OnTransferRequestFriend;
         requestFriendEvent.OnComplete = OnCompleteRequestFriend;
-        requestFriendEvent.Transfer();
         requestFriendEvent.Transfer();
     }
 
