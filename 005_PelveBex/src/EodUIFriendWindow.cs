@@ -86,7 +86,7 @@ public sealed class EodUIFriendWindow : EodUIBase
         InitializeText();
 
         m_eFriendType = eFriendType.eGameFriend;
-        NGUITools.SetActive(m_gameFriendManager.gameObject, true);
+        ActivTypeFriendInfoManager(m_eFriendType);
 
         // Both badges are cleared first, because SetFriendWindowNoticeState only turns badges on
         // and never off.
