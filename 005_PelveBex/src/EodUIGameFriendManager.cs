@@ -122,7 +122,7 @@ public sealed class EodUIGameFriendManager : EodUIBase
         {
             if (pFriendSlot.m_gameFriendInfo.friendUserId == friendID)
             {
-                pFriendSlot.m_checkGetTrophy = true;
+                pFriendSlot.m_checkGetTrophy = false;
                 pFriendSlot.ActiveBtnGiftTrophy(false);
             }   // end if
         }   // end foreach
@@ -239,7 +239,6 @@ public sealed class EodUIGameFriendManager : EodUIBase
         eventHandlerGetFriends.OnComplete = OnCompleteGetFriends;
 
         eventHandlerGetFriends.Transfer();
-        eventHandlerGetFriends.Transfer();
     }
     void OnTransferGetFriends(PelveBex.EvilOfDarkness.Protocol.Game.GetFriends.Request request)
     {
@@ -314,7 +313,6 @@ public sealed class EodUIGameFriendManager : EodUIBase
         eventHandlerSendAllTrophy.OnTransfer = OnTransferSendAllTrophy;
         eventHandlerSendAllTrophy.OnComplete = OnCompleteSendAllTrophy;
 
-        eventHandlerSendAllTrophy.Transfer();
         eventHandlerSendAllTrophy.Transfer();
     }
     void OnTransferSendAllTrophy(PelveBex.EvilOfDarkness.Protocol.Game.SendAllTrophy.Request request)
