@@ -402,7 +402,6 @@ public sealed class EodUIGameFriendSlot : MonoBehaviour
 		eventHandlerSendTrophy.Transfer ();
 		
 
-		eventHandlerSendTrophy.Transfer ();
 	}
 	
 	private void OnTransferSendTrophy (Network.SendTrophy.Request request)
@@ -476,7 +475,6 @@ public sealed class EodUIGameFriendSlot : MonoBehaviour
 		eventHandlerDeleteFriend.Transfer ();
 		
 		
-		eventHandlerDeleteFriend.Transfer ();
 	}
 	
 	private void OnTransferDeleteFriend (Network.DeleteFriend.Request request)
@@ -540,7 +538,6 @@ public sealed class EodUIGameFriendSlot : MonoBehaviour
 		eventHandlerViewPlayerCharacter.Transfer ();
 		
 		
-		eventHandlerViewPlayerCharacter.Transfer ();
 	}
 	
 	private void OnTransferViewPlayerCharacter (Network.ViewPlayerCharacter.Request request)
