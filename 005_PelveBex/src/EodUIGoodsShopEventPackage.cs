@@ -33,8 +33,13 @@ public class EodUIGoodsShopEventPackage : EodUIBase
         // The flag is reset before reading the registry, so a failed load leaves the checkbox off.
         m_checkTodayStopShow = false;
         CheckTodayStopShow();
-        // Slots are created on every SetVisible(true), and goodsItems is never cleared in this
-        // class.
+        // Slots are created on every SetVisible(true), and the previous slots are removed first.
+        foreach (var oldItem in goodsItems)
+        {
+            if (oldItem != null)
+                DestroyImmediate(oldItem.gameObject);
+        }
+        goodsItems.Clear();
         CreateGoodsSlot();
     }
 
