@@ -76,13 +76,18 @@ public class EodUIGoodsShopLevelupPackage : EodUIBase
         var goods = EodGameDatascriptManager.Get.ShopLevelupPackageTable.GetDataList();
         if (goods != null)
         {
+            foreach (EodUIGoodsShopLevelupPackageItem slot in levelupPackageItems)
+                if (slot != null)
+                    DestroyImmediate(slot.gameObject);
+            levelupPackageItems.Clear();
+
             foreach (ShopLevelupPackage item in goods)
             {
                 if (item == levelupPackageData)
                     continue;
 
-                // Slots are added each time the screen is made visible, and the list is never
-                // cleared.
+                // Slots are rebuilt each time the screen is made visible, after the old ones are
+                // removed above.
                 GameObject createObj = NGUITools.AddChild(gridGoods.gameObject, obj);
                 EodUIGoodsShopLevelupPackageItem script = createObj.GetComponent<EodUIGoodsShopLevelupPackageItem>();
                 script.SetEodUIGoodsShopLevelupPackageItem(item);
