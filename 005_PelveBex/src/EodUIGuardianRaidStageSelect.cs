@@ -739,8 +739,7 @@ public sealed class EodUIGuardianRaidStageSelect : EodUIBase
 		if (Input.touchCount > 1)
 			return;
 
-		// GeneralTypeCode is zeroed here, so the level check below never runs.
-		GeneralTypeCode = 0;
+		// The level check below uses the GeneralTypeCode of the selected stage.
 		
 		if (GeneralTypeCode != 0)
 		{
@@ -1024,9 +1023,9 @@ public sealed class EodUIGuardianRaidStageSelect : EodUIBase
 				// grade, just before the map loads.
 				EodDataManager.Get.CurrentSelectedStageCode = EnterStageGrade;
 
-				if (EodDataManager.Get.GetAutoConnectionSkillState(eInGameMode.Transcendence) == true)
+				if (EodDataManager.Get.GetAutoConnectionSkillState(eInGameMode.GuardianRaid) == true)
 				{
-					selectedChar.AddWorthesItemCount(eEquipType.ItemBlueSapphire, -EodDataManager.Get.GetStageAutoConnectingSkillGold(eInGameMode.Transcendence, GeneralTypeCode), false);
+					selectedChar.AddWorthesItemCount(eEquipType.ItemBlueSapphire, -EodDataManager.Get.GetStageAutoConnectingSkillGold(eInGameMode.GuardianRaid, GeneralTypeCode), false);
 				}
 				
 				TranscendentStage TranscendenceData = EodGameDatascriptManager.Get.TranscendentStageTable.GetData(GeneralTypeCode);
