@@ -848,10 +848,10 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 					ItemInfo itemInfo = null;
 					itemInfo = characterInfo.FindGuardianStone(guardianStone.typeCode);
 					// A stone that already exists only has its slot and equip state updated. Its
-					// enhance level is reset to 0 instead of taking the received level.
+					// enhance level takes the received level.
 					if (itemInfo != null)
 					{
-						itemInfo.EnhanceLevel = 0;
+						itemInfo.EnhanceLevel = guardianStone.level;
 						itemInfo.Count = 1;
 						itemInfo.SlotIndex = guardianStone.equipSlotIndex;
 						// A slot index of -1 means the stone is not equipped.
