@@ -622,7 +622,9 @@ public class EodUIGuildBattleWindowReady : EodUIBase
 
             // Empty slots and users missing from GuildMembers are skipped. The player's own slot
             // counts toward their class.
-            if (CompareMember.representativeCharacterClass == SelectedMember.representativeCharacterClass)
+            // USER ? 대표캐릭터의 직업 : 서버에서 보낸 대표캐릭터 직업
+            eClass compareClass = (CompareMember.userId == EodDataManager.Get.PlayerID) ? (eClass)CompareMember.characterClass : (eClass)CompareMember.representativeCharacterClass;
+            if (compareClass == (eClass)SelectedMember.representativeCharacterClass)
                 ClassCount++;
         }
         return (ClassCount < LIMIT_CLASS_ON_DECK_COUNT);
