@@ -127,7 +127,7 @@ public class EodUIGuildBattleWindowReadyMemeberSlot : EodUIBase
     {
         bool isOther = guildMemberData.userId != EodDataManager.Get.PlayerID;
 
-        int charLevel = isOther ? guildMemberData.characterLevel : guildMemberData.representativeCharacterLevel;
+        int charLevel = isOther ? guildMemberData.representativeCharacterLevel : guildMemberData.characterLevel;
         int gdLevel = guildMemberData.guardianLevel;
         string nickname = guildMemberData.nickname;
         string guildMembership = string.Empty;
@@ -239,7 +239,6 @@ public class EodUIGuildBattleWindowReadyMemeberSlot : EodUIBase
         viewPlayerCharacterEvent = EodNetworkManager.Get.GetEventHandlerTest<ViewPlayerCharacterEvent>(eProtocolCode.ViewPlayerCharacterRequest);
         viewPlayerCharacterEvent.OnTransfer = OnTransferViewPlayerCharacter;
         viewPlayerCharacterEvent.OnComplete = OnCompleteViewPlayerCharacter;
-        viewPlayerCharacterEvent.Transfer();
         viewPlayerCharacterEvent.Transfer();
     }
 
