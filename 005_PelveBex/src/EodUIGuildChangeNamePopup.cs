@@ -20,6 +20,7 @@ public sealed class EodUIGuildChangeNamePopup : EodUIBase
 	private Data.Guild		guildData			= null;
 	private bool			isCheckGuildName	= false;
 	private string			registerKey			= null;
+	private string			checkedGuildName	= null;
 
 	/// <summary>
 	/// Event handlers are kept in fields so the callbacks stay attached to the handler for the
@@ -44,6 +45,9 @@ public sealed class EodUIGuildChangeNamePopup : EodUIBase
 
 	private void Initialize()
 	{
+		isCheckGuildName = false;
+		registerKey = null;
+		checkedGuildName = null;
 		
 	}
 
@@ -91,10 +95,9 @@ public sealed class EodUIGuildChangeNamePopup : EodUIBase
 			return;
 		}
 
-		// isCheckGuildName becomes true only on a successful name check and is never set back to
-		// false here. Editing the input after a check therefore still lets the rename through with
-		// the earlier registerKey.
-		if (isCheckGuildName == false)
+		// isCheckGuildName becomes true only on a successful name check and is cleared when the
+		// popup opens. The rename also requires the input to still match the checked name.
+		if (isCheckGuildName == false || checkedGuildName != inputChangeName.value)
 		{
             EodStateManager.Get.InState(eStatePosition.OkMessageButton);
             string strMessage = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(277);
@@ -268,6 +271,7 @@ public sealed class EodUIGuildChangeNamePopup : EodUIBase
 			
 			isCheckGuildName = true;
 			registerKey = response.registerKey;
+			checkedGuildName = inputChangeName.value;
 		}
 		break;
 
