@@ -203,21 +203,28 @@ public sealed class EodUIGuildInfoMark : MonoBehaviour
     {
         if(this.guildData.skills == null) return;
 
-        // Icons are created only once. Later calls reuse them by index, in the order they were
-        // first created.
-        if(this.skillIcons.Count > 0)
+        // Existing icons are reused by index, in the order they were first created. Icons beyond
+        // the skill count are hidden, and missing ones are created below.
+        for(int i = 0; i < this.skillIcons.Count; i++)
         {
-            for(int i = 0; i < this.guildData.skills.Length; i++)
+            bool used = i < this.guildData.skills.Length;
+            this.skillIcons[i].gameObject.SetActive(used);
+            if(used)
             {
                 this.skillIcons[i].SetEodUIGuildSkillInvokedIcon(this.guildData.skills[i]);
             }
+        }
+
+        if(this.skillIcons.Count >= this.guildData.skills.Length)
+        {
+            this.tableGulidSkillIcons.repositionNow = true;
         }
         else
         {
             GameObject prefab = EodResourceManager.Get.GetResData("GameData/UI/Guild/EodUIGuildSkillInvokedIcon", eResFileType.Prefab, false) as GameObject;
             if(prefab == null) return;
 
-            Array.ForEach(this.guildData.skills, (skill) =>
+            Array.ForEach(this.guildData.skills.Skip(this.skillIcons.Count).ToArray(), (skill) =>
             {
                 GameObject child = NGUITools.AddChild(this.tableGulidSkillIcons.gameObject,prefab);
                 EodUIGuildSkillInvokedIcon icon = child.GetComponent<EodUIGuildSkillInvokedIcon>();
