@@ -26,7 +26,8 @@ public sealed class EodUIGuildMarkSlot : MonoBehaviour
 		
 		// Adding the type to the prefab's group gives each type its own toggle group, so choosing
 		// a border does not clear the mark.
-		toggle.group += (int)guildMarkData.guildMarkType; //NOTICE: 토글 리스트는 테이블 타입별로 만든다.
+		if(guildMarkData != null)
+			toggle.group += (int)guildMarkData.guildMarkType; //NOTICE: 토글 리스트는 테이블 타입별로 만든다.
 	}
 
 	//! 아이콘 이미지.
