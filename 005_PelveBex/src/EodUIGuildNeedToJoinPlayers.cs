@@ -40,6 +40,7 @@ public sealed class EodUIGuildNeedToJoinPlayers : MonoBehaviour
         else
         {
             labelNotExistRequestPlayers.gameObject.SetActive(false);
+            tableRequestSlots.gameObject.SetActive(true);
         }
         // The prefab is loaded before old rows are destroyed, so if loading fails, the previous
         // rows stay on screen.
