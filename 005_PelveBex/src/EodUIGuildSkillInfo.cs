@@ -160,7 +160,7 @@ public sealed class EodUIGuildSkillInfo : MonoBehaviour
 		}
 		else
 		{
-			PelveBex.EvilOfDarkness.Protocol.Common.Data.GuildSkill guildSkill = System.Array.Find(guildData.skills, delegate (PelveBex.EvilOfDarkness.Protocol.Common.Data.GuildSkill target)
+			PelveBex.EvilOfDarkness.Protocol.Common.Data.GuildSkill guildSkill = guildData.skills == null ? null : System.Array.Find(guildData.skills, delegate (PelveBex.EvilOfDarkness.Protocol.Common.Data.GuildSkill target)
 			{
 				return target.skill.skillCode == guildSkillData.optionCode;
 			});
