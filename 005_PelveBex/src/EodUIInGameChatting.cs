@@ -207,6 +207,7 @@ public sealed class EodUIInGameChatting : EodUIBase
 		m_totalTab.startsActive					= true;
 		m_checkAddChattingInfo					= false;
 		m_checkChattingOpenState				= false;
+		m_totalTab.value						= true;
 		m_checkInpuState						= false;
 		m_strChatting							= string.Empty;
 		m_strReceiveUserName					= string.Empty;
@@ -311,18 +312,22 @@ public sealed class EodUIInGameChatting : EodUIBase
             break;
 		}
 		
-		// While the whisper tab is open, the input is refilled with "/w sender " so a reply goes
-		// to whoever whispered last.
-		if ( m_eChattingType == eChattingType.eWhisper )
+		// While the whisper tab is open and the input is not focused, the input is refilled with
+		// "/w sender " so a reply goes to whoever whispered last.
+		if ( m_eChattingType == eChattingType.eWhisper && false == m_inputChatting.isSelected )
 		{
 			SetTalkMsgState( m_eChattingType, m_strReceiveUserName );
 		}
 		
-		// Incoming messages are queued, and their slots are built on the next Update. This batches
-		// messages that arrive together into a single table reposition.
-		m_addChattingInfoList.Add( pMsg );
-		
-		m_checkAddChattingInfo	= true;
+		// Incoming messages for the current tab of the open window (the total tab takes every type)
+		// are queued, and their slots are built on the next Update. This batches messages that arrive
+		// together into a single table reposition.
+		if ( true == m_checkChattingOpenState && ( eChattingType.eTotal == m_eChattingType || (int)m_eChattingType == pMsg.chattingType ) )
+		{
+			m_addChattingInfoList.Add( pMsg );
+			
+			m_checkAddChattingInfo	= true;
+		}
 	}
 	
 	public void SetTalkMsgState( eChattingType chattingType, string strUserName )
@@ -492,6 +497,7 @@ public sealed class EodUIInGameChatting : EodUIBase
 					cnt++;
 				}
 				
+				if ( 0 == strMsg.Trim().Length )		{		return;	}
 				// The last recipient is remembered so the whisper tab and quick messages can
 				// refill "/w name ".
 				m_strReceiveUserName					= strUserName;
