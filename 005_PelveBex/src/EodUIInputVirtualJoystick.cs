@@ -421,9 +421,8 @@ public sealed class EodUIInputVirtualJoystick : EodUIBase,
 				return;
 			}
 
-			// The threshold reads the mouse timer, not elapsedTimeAfterTouch, so touch starts
-			// depend on mouse time as well.
-			if(!IsEnoughMoveThreshHold) {
+			// The threshold reads the touch timer, so touch starts depend on touch hold time.
+			if(elapsedTimeAfterTouch < EodGameSettings.Get.touchDownTimeForJoypad) {
 				elapsedTimeAfterTouch += Time.deltaTime;
 				return;
 			}
