@@ -247,7 +247,7 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
 
                     // The avatar is null here when the table has no row for the returned code.
                     EodUIItemInventory playingInven = EodUIManager.Get.GetUIUnit("ItemInventory") as EodUIItemInventory;
-                    if (playingInven != null)
+                    if (playingInven != null && avatar != null)
                     {
                         playingInven.m_AvatarItem.RefreshAvatarProductSlot(avatar.equipType);
                         playingInven.m_AvatarItem.AddSaveAvatar(avatar);
@@ -348,7 +348,7 @@ public sealed class EodUIInvenAvatarStoreProductSlot : MonoBehaviour
 
                             // avatarInfo is null here if the returned code is not in the local
                             // rack.
-                            if(avatarInfo.IsEquipCheck)
+                            if(avatarInfo != null && avatarInfo.IsEquipCheck)
                             {
                                 playingInven.m_AvatarItem.AddSaveAvatar(avatarData);
                             }
