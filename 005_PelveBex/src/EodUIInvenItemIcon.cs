@@ -35,8 +35,8 @@ public sealed class EodUIInvenItemIcon : UnityEngine.MonoBehaviour
 	//아이템 인벤토리에 아이템 아이콘의 그림을 설정한다.
 	public void SetEodUIInvenItemIcon(ItemInfo itemInfo)
 	{
-		// Resets the tier label before anything else. A null item then clears the count, level and
-		// both textures, but leaves the grade and rune widgets as they were.
+		// Resets the tier label before anything else. A null item then clears the count, level,
+		// grade and both textures, and hides the rune slots.
 		Initialize();
 
 		m_ItemInfo = itemInfo;
@@ -57,6 +57,9 @@ public sealed class EodUIInvenItemIcon : UnityEngine.MonoBehaviour
 			m_LabelUpgradeLevel.text = string.Empty;
 			m_TextureBackIcon.mainTexture = null;
 			m_TextureIcon.mainTexture = null;
+			m_LabelItemGrade.text = string.Empty;
+			m_RuneStoneSlot1.SetActive(false);
+			m_RuneStoneSlot2.SetActive(false);
 		}
 	}
 
@@ -217,11 +220,12 @@ public sealed class EodUIInvenItemIcon : UnityEngine.MonoBehaviour
 		if (m_ItemInfo.eTargetInvenType == TableEnum.eTargetInventoryType.Currency)
 		{
 			// Currency items hide the level, grade and upgrade widgets, and non-Currency items
-			// hide the count. Nothing here turns these back on, so once a widget is hidden it
-			// stays hidden for whatever item is set next.
+			// hide the count. Each widget is turned back on when the next item needs it.
 			NGUITools.SetActive(m_LabelUpgradeLevel.gameObject, false);
 			return;
 		}
+
+		NGUITools.SetActive(m_LabelUpgradeLevel.gameObject, true);
 
 		if (0 < (int)m_ItemInfo.EnhanceLevel)
 		{
@@ -243,6 +247,8 @@ public sealed class EodUIInvenItemIcon : UnityEngine.MonoBehaviour
 			return;
 		}
 
+		NGUITools.SetActive(m_LabelItemCount.gameObject, true);
+
 		// Shows the count with an "X " prefix, so a count of 25 reads "X 25".
 		m_LabelItemCount.text = string.Format("X {0}", m_ItemInfo.Count);
 	}
@@ -255,6 +261,8 @@ public sealed class EodUIInvenItemIcon : UnityEngine.MonoBehaviour
 			NGUITools.SetActive(m_GradeRoot, false);
 			return;
 		}
+
+		NGUITools.SetActive(m_GradeRoot, true);
 
 		//Grade
 		m_LabelItemGrade.text = m_ItemInfo.Grade.ToString();
