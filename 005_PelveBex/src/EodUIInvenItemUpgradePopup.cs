@@ -353,9 +353,8 @@ public sealed class EodUIInvenItemUpgradePopup : MonoBehaviour
         //아이템 갱신
         CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
         
-        // The ability is read from m_ItemInfo here, after OnCompleteEnhanceItem has already
-        // applied the new level to the item found by ID.
-        m_Parent.m_Parent.m_BeforeUpgradeAbility = m_ItemInfo.ImprovedAbility;
+        // The ability before the upgrade is stored by OnCompleteEnhanceItem, before it applies
+        // the new level to the item found by ID.
 
         EodUILobby lobby = EodUIManager.Get.GetUIUnit("Lobby") as EodUILobby;
         lobby.UpdateGoodsTween();
@@ -691,6 +690,8 @@ public sealed class EodUIInvenItemUpgradePopup : MonoBehaviour
                 ItemInfo itemInfo = characterInfo.FindItem(response.itemId);
                 if(itemInfo != null)
                 {
+                    m_Parent.m_Parent.m_BeforeUpgradeAbility = itemInfo.ImprovedAbility;
+
                     //강화 레벨 변경
                     itemInfo.EnhanceLevel = response.enhanceLevel;
 
