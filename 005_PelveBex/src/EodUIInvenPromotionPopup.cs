@@ -332,10 +332,12 @@ public sealed class EodUIInvenPromotionPopup : MonoBehaviour
 
         // 강화시, 추옵은 1개 증가한 형태로 보여줌
         FixedOptionGroup fixOptionGroup = EodGameDatascriptManager.Get.FixedOptionGroupTable.GetData(lpItem.fixedOptionGroup);
+        if (m_PromotionItemInfo.FixedOptionList != null)
+            m_PromotionItemInfo.FixedOptionList.Clear();
         if (fixOptionGroup != null)
         {
-            // FixedOptionList is only appended to, never cleared, so each re-setup on the same
-            // instance adds one more entry. The displayed value always comes from index 0.
+            // FixedOptionList is cleared above on each setup, so it holds only the current item's
+            // entry. The displayed value always comes from index 0.
             if (m_PromotionItemInfo.FixedOptionList == null)
                 m_PromotionItemInfo.FixedOptionList = new List<OptionData>();
 
