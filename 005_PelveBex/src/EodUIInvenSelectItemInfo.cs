@@ -334,6 +334,7 @@ public sealed class EodUIInvenSelectItemInfo : EodUIBase
         // type; with none equipped the whole value shows as a gain.
         if (!m_itemInfo.IsEquipCheck)
         {
+            NGUITools.SetActive(m_LabelBaseOptionVariation.gameObject, true);
             ItemInfo equipItem = character.ItemRack.Find((ItemInfo target) =>
             {
                 return (target.IsEquipCheck && (target.EquipType == m_itemInfo.EquipType));
@@ -560,9 +561,9 @@ public sealed class EodUIInvenSelectItemInfo : EodUIBase
                             {
                                 NGUITools.SetActive(m_btnBaseAbilityChange, true);
 
-                                // The block overlay is shown while the tier is still below the
-                                // maximum, i.e. when CheckNoxitemTierLevel returns true.
-                                if (CheckNoxitemTierLevel())
+                                // The block overlay is shown once the tier has reached the
+                                // maximum, i.e. when CheckNoxitemTierLevel returns false.
+                                if (!CheckNoxitemTierLevel())
                                 {
                                     NGUITools.SetActive(m_btnBaseAbilityChangeBlock, true);
                                 }
