@@ -139,6 +139,9 @@ public sealed class EodUIInvenSetItemLabels : MonoBehaviour
 
     private void SetItemSetEffectColor()                                                                            // 아이템 세트 이펙트 컬러 설정
     {       
+        StopLabelTweenColor(m_LabelTwoSetEffect);
+        StopLabelTweenColor(m_LabelThreeSetEffect);
+        StopLabelTweenColor(m_LabelFiveSetEffect);
         // If this item is worn, colours follow the equipped count as is. If not, the count is
         // coloured as a preview of what equipping it would change.
         var equippedItem = m_CharacterInfo.FindEquipItem(m_ItemInfo.ID);                                                        // 1. 현재 장착 여부 확인 체크용
@@ -146,12 +149,17 @@ public sealed class EodUIInvenSetItemLabels : MonoBehaviour
         {
             var itemData     = EodGameDatascriptManager.Get.ItemTable.GetData((int)m_ItemInfo.GeneralTypeCode);       
 
+            if (itemData == null)
+                return;
+
             int setGroupID   = itemData.setGroupId;
             SetBasicPaintColor(setGroupID);
         }
         else
         {
             var itemData     = EodGameDatascriptManager.Get.ItemTable.GetData((int)m_ItemInfo.GeneralTypeCode);                    // 1. 현재 착용되어 있지 않음
+            if (itemData == null)
+                return;
                         
             // Looks for the worn item in the same slot. If it belongs to the same set, swapping in
             // this item leaves the set count unchanged, so the plain colouring is used.
@@ -163,7 +171,7 @@ public sealed class EodUIInvenSetItemLabels : MonoBehaviour
             {
                 var equipItemData = EodGameDatascriptManager.Get.ItemTable.GetData((int)equipItem.GeneralTypeCode);           
 
-                // Neither ItemTable lookup here is null-checked.
+                // The ItemTable lookup for the worn item is not null-checked.
                 if (equipItemData.setGroupId == itemData.setGroupId)
                 {                    
                     SetBasicPaintColor(itemData.setGroupId);
@@ -320,5 +328,12 @@ public sealed class EodUIInvenSetItemLabels : MonoBehaviour
 
         TweenColor tc = TweenColor.Begin(label.gameObject, 0.5f, green);
         tc.style      = UITweener.Style.PingPong;
+    }
+
+    private void StopLabelTweenColor(UILabel label)
+    {
+        TweenColor tc = label.GetComponent<TweenColor>();
+        if (tc != null)
+            tc.enabled = false;
     }
 }
