@@ -100,6 +100,8 @@ public sealed class EodUIInvenSingleSalesPopup : MonoBehaviour
             SetItemIcon(itemInfo);
            SetItemName();
            SetLabelItemCount();
+           m_SlideController.value = 0f;
+           CalculationSalesCount();
         }
         else
         {
@@ -119,6 +121,8 @@ public sealed class EodUIInvenSingleSalesPopup : MonoBehaviour
             SetItemIcon(itemInfo);
             SetItemName();
             SetLabelItemCount();
+            m_SlideController.value = 0f;
+            CalculationSalesCount();
         }
         else
         {
