@@ -134,9 +134,10 @@ public sealed class EodUIInventoryCharacterInfo : MonoBehaviour
 		m_labelCharacterTitleDesc.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21429);
 		m_LabelCharacterTitle.text = "-";
 		
-		// This line dereferences the character info before the null check below, so a missing
-		// character fails here rather than being skipped.
-		m_LabelGuardiansLevel.text		= EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(5072) + " " +  m_CharacterInfo.GuardianLevel; //"가디언 ";
+		// This line reads the character info only when it is present, so a missing
+		// character leaves the guardian level label empty.
+		if (m_CharacterInfo != null)
+			m_LabelGuardiansLevel.text		= EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(5072) + " " +  m_CharacterInfo.GuardianLevel; //"가디언 ";
 		
             m_LabelCharacterName.text       = EodDataManager.Get.Nickname;
 		
