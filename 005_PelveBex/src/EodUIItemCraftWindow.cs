@@ -129,8 +129,8 @@ public sealed class EodUIItemCraftWindow : EodUIBase
             EodUICraftItemResultPopup tempCraftItemResultPopup = EodUIManager.Get.GetUIUnit("CraftItemResultPopup") as EodUICraftItemResultPopup;
             if (tempCraftItemResultPopup != null)
             {
-                // Hands over the values cached in OnCompleteCraftItem. On a failed result these
-                // still hold the previous craft's numbers, or the zeros set by Initialize.
+                // Hands over the values cached in OnCompleteCraftItem. A failed result stops the
+                // wait in OnCompleteCraftItem, so this point is reached only after a success.
                 tempCraftItemResultPopup.SetCraftItemResultPopup(this.m_selectCraftItem, this.m_resultCraftItemCode, this.m_resultCraftItemCount, this.m_successCraftItemCount, this.m_tryCraftItemCount);
             }
         }
@@ -149,6 +149,8 @@ public sealed class EodUIItemCraftWindow : EodUIBase
 
         this.m_selectCraftItem = null;
         this.m_selectItemInfo = null;
+        this.DeleteCraftToggleBtnSlot();
+        this.DeleteCraftMaterialItemSlot();
 
         this.m_craftMaterialItemTotalCount = 0;
         this.m_needMaterialItemTotalCount = 0;
@@ -163,6 +165,14 @@ public sealed class EodUIItemCraftWindow : EodUIBase
         // startsActive only applies when the toggle first starts, so showing the window again does
         // not by itself reselect the potion tab.
         this.m_potionTab.startsActive = true;
+        if (this.m_potionTab.value == true)
+        {
+            this.CreateGroupToggleSlot();
+        }
+        else
+        {
+            this.m_potionTab.value = true;
+        }
         this.m_checkWaitCraftItem = false;
         this.m_checkServerRequestCraftItem = false;
         this.m_checkShowMateriialItem = false;
@@ -588,6 +598,12 @@ public sealed class EodUIItemCraftWindow : EodUIBase
         }
         else
         {
+            UISprite sprite = this.m_ItemIcon.GetComponent<UISprite>();
+            if (sprite != null)
+            {
+                sprite.enabled = false;
+            }
+            this.m_ItemIcon.enabled = true;
             this.m_ItemIcon.mainTexture = previewImage1;
         }
     }
@@ -598,11 +614,16 @@ public sealed class EodUIItemCraftWindow : EodUIBase
         Image iconImage = EodGameDatascriptManager.Get.ImageTable.GetData(this.m_selectItemInfo.iconImageCode);
         if (iconImage != null)
         {
-            // Replaces the texture widget with a sprite on the same object and at the same depth.
-            // After this, m_ItemIcon refers to a destroyed component for later calls.
-            UISprite image = this.m_ItemIcon.gameObject.AddComponent<UISprite>();
+            // Shows a sprite in place of the texture widget, on the same object and at the same depth.
+            // The texture widget is only hidden, so m_ItemIcon stays usable for later calls.
+            UISprite image = this.m_ItemIcon.GetComponent<UISprite>();
+            if (image == null)
+            {
+                image = this.m_ItemIcon.gameObject.AddComponent<UISprite>();
+            }
+            image.enabled = true;
             image.depth = this.m_ItemIcon.depth;
-            UnityEngine.Object.Destroy(this.m_ItemIcon);
+            this.m_ItemIcon.enabled = false;
 
             GameObject atlas = UnityEngine.Resources.Load(iconImage.atlasName) as GameObject;
             if (atlas != null)
@@ -1048,6 +1069,9 @@ public sealed class EodUIItemCraftWindow : EodUIBase
         if (UnityEngine.Input.touchCount > 1)
             return;
 
+        if (this.m_selectCraftItem == null)
+            return;
+
         if (!this.CheckGoldWorthes())
         {
             // 현재 보유한 골드가 부족합니다.
@@ -1140,6 +1164,18 @@ public sealed class EodUIItemCraftWindow : EodUIBase
         // also passed. It is cleared whatever the result code is.
         this.m_checkServerRequestCraftItem = false;
         EodUIManager.Get.RemoveWaitingUI();
+
+        if (result != PelveBex.EvilOfDarkness.Result.eCode.SUCCESS)
+        {
+            this.m_checkWaitCraftItem = false;
+            this.m_nowWaitCraftItemTime = 0.0f;
+
+            EodUICraftItemWaitPopup tempCraftItemWaitPopup = EodUIManager.Get.GetUIUnit("CraftItemWaitPopup") as EodUICraftItemWaitPopup;
+            if (tempCraftItemWaitPopup != null)
+            {
+                tempCraftItemWaitPopup.OnClickCraftItemResultBack();
+            }
+        }
 
         switch (result)
         {
