@@ -1840,6 +1840,16 @@ public sealed class EodUIItemInventory : EodUIBase
 
         List<PelveBex.EvilOfDarkness.Data.ItemInfo> sortingItemList = GetCurrentSortingList();
 
+        // When the slots were not built from the current sorting list (others tab or tutorial
+        // layout), they are rebuilt instead.
+        if (m_eCurrentInvenType == TableEnum.eTargetInventoryType.eTargetInventoryType_Other ||
+            m_InvenItemSlotList.Count != sortingItemList.Count)
+        {
+            DeleteItemSlot();
+            CreateInvenItemSlot();
+            return;
+        }
+
         // This rebinds the existing slots in place rather than recreating them. It relies on
         // m_InvenItemSlotList holding one slot per item of the current sorting list, in the same
         // order as built by CreateInvenItemSlot.
