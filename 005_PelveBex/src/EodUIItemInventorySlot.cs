@@ -160,6 +160,7 @@ public sealed class EodUIItemInventorySlot : EodUIBase
 		
 		if( !m_itemInfo.IsEquipCheck )
 		{
+			NGUITools.SetActive( m_LabelAbilityVariation.gameObject, true );
             // Only the first equipped item with a matching EquipType is compared.
             ItemInfo equipedItem = pCharInfo.ItemRack.Find( equipItem => equipItem.IsEquipCheck && equipItem.EquipType == m_itemInfo.EquipType );
 			if( equipedItem != null )
@@ -177,8 +178,7 @@ public sealed class EodUIItemInventorySlot : EodUIBase
 				}
 				else		// abilityVariation == 0
 				{
-					// The label is hidden but never reactivated in this method, so a reused slot
-					// stays hidden until something else shows it.
+					// The label is hidden; it is shown again when a later item differs in ability.
 					NGUITools.SetActive( m_LabelAbilityVariation.gameObject, false );
 				}
 			}
