@@ -137,7 +137,8 @@ public sealed class EodUIJewelryBoxWindow : EodUIBase
 		if( noticeStates == null )
 			noticeStates = GetComponent<EodUIJewelryBoxWindowNoticeStates>();
 
-		noticeStates.SetEodUIJewelryBoxWindowNoticeStates();
+		if( noticeStates != null )
+			noticeStates.SetEodUIJewelryBoxWindowNoticeStates();
 	}
 
 	/// <summary>
