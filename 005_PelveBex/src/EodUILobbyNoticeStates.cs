@@ -183,17 +183,18 @@ public sealed class EodUILobbyNoticeStates : MonoBehaviour
 
         for (int i = 0; i < storyActGroupList.Count; i++)
         {
-            // Each act group is judged alone and later groups overwrite the badge. A group with a
-            // playable cutscene lights it, but a following group without one hides it again, so
-            // the last group in the list decides.
+            // Act groups are judged in order. The first group with a playable cutscene lights the
+            // badge and ends the search; a group without one clears it.
             if (CheckCompletedActSotory(storyActGroupList[i].storyCutSceneGroupId))
             {
                 noticeMarkInfo.checkState = true;
                 NGUITools.SetActive(menuBundleIcon, noticeMarkInfo.checkState);
                 NGUITools.SetActive(noticeMarkInfo.spriteMark, noticeMarkInfo.checkState);
+                break;
             }
             else
             {
+                noticeMarkInfo.checkState = false;
                 // The bundle icon is shared with the guild and quest badges, so it is hidden only
                 // when neither of them still needs it.
                 if (!CheckNoticeList() && !CheckQuestNotice())
