@@ -454,6 +454,12 @@ public sealed class EodUILogin : MonoBehaviour
         {
             checkEnterRePasswordAsciiCode = true;
         }
+        else
+        {
+            EodStateManager.Get.InState(eStatePosition.OkMessageButton);
+            EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(154), null, null, null);
+            return;
+        }
 
         if (checkEnterIDAsciiCode == true && checkEnterPasswordAsciiCode == true)
         {
