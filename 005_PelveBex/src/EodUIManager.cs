@@ -344,10 +344,11 @@ public class EodUIManager : MonoBehaviour
     {
         UIPanel[] panels = target.GetComponentsInChildren<UIPanel>();
 
-        // Even on the fade-in path, an instant request hides the target instead of showing it.
+        // An instant request shows the target at full alpha at once.
         if (panels == null || duration == 0.0f)
         {
-            target.SetActive(false);
+            target.SetActive(true);
+            if (panels != null) Array.ForEach(panels, panel => { panel.alpha = 1.0f; });
             yield break;
         }
 
