@@ -238,33 +238,13 @@ public sealed class EodUIMatchingConsent : EodUIBase
     }
     
     /// <summary>
-    /// Entry point for an incoming invite. The war mode stays eMax unless this is an occupation
-    /// invite and InviteTeamType is 2, 3 or 4.
+    /// Entry point for an incoming invite. The war mode is set for the invite shown; a queued
+    /// invite leaves it, and gets its own when it moves into the pop-up.
     /// </summary>
     public void SetEodUIMatchingConsent(string strUserName, int nStageGrade, eMatchingDungeonType eDungeonType)
     {        
-        m_eOccupationWarMode = eOccupationWarMode.eMax;
-        if(eDungeonType == eMatchingDungeonType.eOccupationMatching)
-        {
-            switch (EodOccupationManager.Get.InviteTeamType)
-            {
-                case 2:
-                    {
-                        m_eOccupationWarMode = eOccupationWarMode.e2Vs2;
-                    }
-                    break;
-                case 3:
-                    {
-                        m_eOccupationWarMode = eOccupationWarMode.e3Vs3;
-                    }
-                    break;
-                case 4:
-                    {
-                        m_eOccupationWarMode = eOccupationWarMode.e4Vs4;
-                    }
-                    break;
-            }
-        }
+        if(m_checkInviteState == false)
+            SetOccupationWarMode(eDungeonType);
 
         if(m_checkInviteState == false)//false일 상태 true되어 준다.
         {
@@ -295,6 +275,36 @@ public sealed class EodUIMatchingConsent : EodUIBase
         
 
     /// <summary>
+    /// The war mode of the invite on screen: eMax unless this is an occupation invite and
+    /// InviteTeamType is 2, 3 or 4.
+    /// </summary>
+    private void SetOccupationWarMode(eMatchingDungeonType eDungeonType)
+    {
+        m_eOccupationWarMode = eOccupationWarMode.eMax;
+        if(eDungeonType == eMatchingDungeonType.eOccupationMatching)
+        {
+            switch (EodOccupationManager.Get.InviteTeamType)
+            {
+                case 2:
+                    {
+                        m_eOccupationWarMode = eOccupationWarMode.e2Vs2;
+                    }
+                    break;
+                case 3:
+                    {
+                        m_eOccupationWarMode = eOccupationWarMode.e3Vs3;
+                    }
+                    break;
+                case 4:
+                    {
+                        m_eOccupationWarMode = eOccupationWarMode.e4Vs4;
+                    }
+                    break;
+            }
+        }
+    }
+
+    /// <summary>
     /// Moves a queued invite into the pop-up. The slot's remaining seconds carry over instead of
     /// restarting at 60, and then the slot is removed from the queue.
     /// </summary>
@@ -307,6 +317,7 @@ public sealed class EodUIMatchingConsent : EodUIBase
         m_strInviteUserName = strUserName;
         m_stageGrade = nStageGrade;
         m_matchingDungeonType = eDungeonType;
+        SetOccupationWarMode(eDungeonType);
                
         SetMatchingInviteMessage();
 
