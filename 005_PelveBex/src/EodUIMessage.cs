@@ -119,6 +119,7 @@ public sealed class EodUIMessage : EodUIBase
 	#region GUI 설정
 	private void SetupGUIContents(eBTN_STATE State)
 	{
+		CancelInvoke("OnCancel");
 		SetVisible(true);
 
 		switch(State)
@@ -128,7 +129,7 @@ public sealed class EodUIMessage : EodUIBase
 				NGUITools.SetActive(OkCancelButtonRoot, false);
 				NGUITools.SetActive(OnlyOkButtonRoot, false);
 				// With no buttons the popup cancels itself after 2 seconds; a pending Invoke is
-				// not cancelled if the popup is closed or reused sooner.
+				// not cancelled if the popup is closed sooner, but is cancelled when it is reused.
 				Invoke("OnCancel", 2.0f);
 				break;
 			}
