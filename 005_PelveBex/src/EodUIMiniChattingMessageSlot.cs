@@ -55,6 +55,8 @@ public sealed class EodUIMiniChattingMessageSlot : MonoBehaviour
 		
 		// Turns off any running fade so a reused slot shows fully opaque again.
 		m_chattingOjbect.gameObject.GetComponent<TweenAlpha>().enabled	= false;
+		m_chattingOjbect.gameObject.GetComponent<TweenAlpha>().ResetToBeginning();
+		m_chattingOjbect.gameObject.GetComponent<TweenAlpha>().value	= 1.0f;
 		
 		m_checkChatAlphaStart			= false;
 		m_nowChatAlphaTime				= 0.0f;	
