@@ -41,7 +41,7 @@ public sealed class EodUINoticeMsgInfo : MonoBehaviour
 
 	public void DeleteNoticeMsgSlot(EodUINoticeMsgInfoSlot itemSlot)
 	{
-		UnityEngine.Object.Destroy(m_noticeMsgInfoSlotList[0].gameObject);
+		UnityEngine.Object.Destroy(itemSlot.gameObject);
 		m_noticeMsgInfoSlotList.Remove(itemSlot);
 	}
 
