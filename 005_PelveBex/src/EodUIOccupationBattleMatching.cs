@@ -656,6 +656,10 @@ public sealed class EodUIOccupationBattleMatching : EodUIBase
                 break;
 
             default:
+                m_bInGameStartingPlay = false;
+                m_fInGameCountingTick = 6.0f;
+                ActiveGameStartCountdownMain(false);
+                EodStateManager.Get.OutStateStop = false;
                 if (PelveBex.EvilOfDarkness.Result.Common.IsValid(result))
                 {
 
