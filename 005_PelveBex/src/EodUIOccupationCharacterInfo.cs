@@ -268,7 +268,7 @@ public sealed class EodUIOccupationCharacterInfo : MonoBehaviour
 		
 		// With ff below 0.9, x becomes originalX*(1-ff) and y rises by (1-ff)*200, e.g. 50 units
 		// at ff 0.75. Otherwise x stays at the saved value.
-		m_Player.transform.localPosition = new Vector3( originalEntityPosition.x*((1-(ff+0.1f)<0.1f)?1:(1-ff)) , m_Player.transform.localPosition.y + ((1 - ff )* 200) , m_Player.transform.localPosition.z );
+		m_Player.transform.localPosition = new Vector3( originalEntityPosition.x*((1-(ff+0.1f)<0.1f)?1:(1-ff)) , originalEntityPosition.y + ((1 - ff )* 200) , m_Player.transform.localPosition.z );
 		m_pUIPlayer = EntityBuilder.CreateUIPlayer(pCharacterInfo);
 		
 		m_pUIPlayer.transform.parent = m_Player.transform;
