@@ -153,11 +153,10 @@ public sealed class EodUIOccupationInviteUserSlot : MonoBehaviour
 	{
 		m_strNickName = m_matchingUserInfo.strNickName;
 
-		if (m_matchingUserInfo.strGuildName != string.Empty || m_matchingUserInfo.strGuildName != string.Empty)
+		if (m_matchingUserInfo.strGuildName != string.Empty)
 		{
-			// The format uses the local player's guild name from EodDataManager, not the
-			// candidate's strGuildName.
-			m_labelNickName.text = string.Format(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21295 ), EodDataManager.Get.m_GuildName, m_matchingUserInfo.strNickName );			
+			// The format uses the candidate's own strGuildName.
+			m_labelNickName.text = string.Format(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage( 21295 ), m_matchingUserInfo.strGuildName, m_matchingUserInfo.strNickName );			
 		}
 		else
 		{
