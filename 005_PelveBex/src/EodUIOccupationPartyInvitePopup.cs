@@ -682,7 +682,6 @@ public sealed class EodUIOccupationPartyInvitePopup : EodUIBase
         eventHandlerGetFriends.OnTransfer = OnTransferGetFriends;
         eventHandlerGetFriends.OnComplete = OnCompleteGetFriends;
         eventHandlerGetFriends.Transfer();
-        eventHandlerGetFriends.Transfer();
     }
 
     private void OnTransferGetFriends(GetFriends.Request request)
@@ -767,7 +766,6 @@ public sealed class EodUIOccupationPartyInvitePopup : EodUIBase
         eventHandlerSearchFriend = EodNetworkManager.Get.GetEventHandlerTest<SearchFriendEvent>(eProtocolCode.SEARCH_FRIEND);
         eventHandlerSearchFriend.OnTransfer = OnTransferSearchFriend;
         eventHandlerSearchFriend.OnComplete = OnCompleteSearchFriend;
-        eventHandlerSearchFriend.Transfer();
         eventHandlerSearchFriend.Transfer();
     }
 
