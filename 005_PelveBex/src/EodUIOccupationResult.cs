@@ -462,10 +462,19 @@ public sealed class EodUIOccupationResult : EodUIBase
 
     /// <summary>
     /// One prefab is loaded and cloned per rank; nCount gives each row its index in the order of
-    /// partyRanks. New rows are added to m_listOccupationRankReward without clearing earlier ones.
+    /// partyRanks. Earlier rows are destroyed and m_listOccupationRankReward is cleared before new rows are added.
     /// </summary>
     public void CreateOccupationRankReward(PartyPlayRank[] partyRanks)
     {
+        foreach (EodUIOccupationRankReward oldRow in m_listOccupationRankReward)
+        {
+            if (oldRow != null)
+            {
+                Destroy(oldRow.gameObject);
+            }
+        }
+        m_listOccupationRankReward.Clear();
+
         if (partyRanks != null)
         {
             GameObject rewardTitleSlot = EodUIManager.Get.CreateSubUI("OccupationRankReward");
