@@ -555,6 +555,7 @@ public sealed class EodUIOccupationWarWindow : EodUIBase
 		m_eSelectOccupationWarMode = eOccupationWarMode;
 
 		SetOccupationModeTitle();
+		SetOccupationWarRecordInfo();
 
 		ActiveMakeRoomButton( false );
 		ActiveEntranceButton( false );
