@@ -434,7 +434,6 @@ public sealed class EodUIPlayerVsPlayerRanking : MonoBehaviour
 		eventHandlerGetFriends.OnTransfer = OnTransferGetFriends;
 		eventHandlerGetFriends.OnComplete = OnCompleteGetFriends;
 		eventHandlerGetFriends.Transfer();
-		eventHandlerGetFriends.Transfer();
 	}
 
 	private void OnTransferGetFriends(GetFriends.Request request)
