@@ -78,6 +78,7 @@ public sealed class EodUIPlayerVsPlayerRankingSlot : MonoBehaviour
 			m_nowNickPvPItemInfoTime = 0f;
 			m_nickPvPItemInfoTimeCoun = 0;
 			StopCoroutine("StartCroutineEquipItemInfo");
+			EodUIManager.Get.RemoveWaitingUI();
 		}
 		if (m_nowNickPvPItemInfoTime >= 3f)
 		{
@@ -253,7 +254,6 @@ public sealed class EodUIPlayerVsPlayerRankingSlot : MonoBehaviour
 		eventHandlerRequestFriendByNickname = EodNetworkManager.Get.GetEventHandlerTest<RequestFriendByNicknameEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.RequestFriendByNicknameRequest);
 		eventHandlerRequestFriendByNickname.OnTransfer = OnTransferRequestFriendByNickname;
 		eventHandlerRequestFriendByNickname.OnComplete = OnCompleteRequestFriendByNickname;
-		eventHandlerRequestFriendByNickname.Transfer();
 		eventHandlerRequestFriendByNickname.Transfer();
 	}
 
