@@ -176,9 +176,6 @@ public sealed class EodUIProposalFriendSlot : MonoBehaviour
 		eventHandlerAcceptFriend.OnComplete = OnCompleteAcceptFriend;
 		
 		eventHandlerAcceptFriend.Transfer ();
-		
-
-		eventHandlerAcceptFriend.Transfer ();
 	}
 	
 	private void OnTransferAcceptFriend (Network.AcceptFriend.Request request)
@@ -266,9 +263,6 @@ public sealed class EodUIProposalFriendSlot : MonoBehaviour
 		eventHandlerRefuseFriend.OnTransfer = OnTransferRefuseFriend;
 		eventHandlerRefuseFriend.OnComplete = OnCompleteRefuseFriend;
 		
-		eventHandlerRefuseFriend.Transfer ();
-		
-
 		eventHandlerRefuseFriend.Transfer ();
 	}
 	
