@@ -968,10 +968,10 @@ public sealed class EodUIPvP : EodUIBase
 		
 		string sCheckTime = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21307);
 		m_labelSeasonEndTime.text = string.Format(sCheckTime, calcTime.Days, calcTime.Hours, calcTime.Minutes);
-		// Treated as settling when 0 days remain, at most 3 hours, and at most 1 in the minutes
-		// part. Settling blocks the start button with a fixed message; otherwise every season
+		// Treated as settling from 1 minute before settlement begins until 3 hours after it
+		// began. Settling blocks the start button with a fixed message; otherwise every season
 		// timer stops.
-		if(calcTime.Days == 0 && calcTime.Hours >= 0 && calcTime.Hours <= nPvPSeasonRewardEndTime && calcTime.Minutes <= 1) 
+		if(calcTime.TotalMinutes <= 1 && calcTime.TotalHours >= -nPvPSeasonRewardEndTime) 
 		{
 			m_checkSeasonTime = false;
 			m_checkSeasonEndTime = false;
@@ -1660,8 +1660,6 @@ public sealed class EodUIPvP : EodUIBase
 		eventHandlerGetFriends.OnTransfer = OnTransferGetFriends;
 		eventHandlerGetFriends.OnComplete = OnCompleteGetFriends;
 		eventHandlerGetFriends.Transfer();
-		// Transfer is called twice in a row, so the request may go out twice.
-		eventHandlerGetFriends.Transfer();
 		
 	}
 	
@@ -1712,8 +1710,6 @@ public sealed class EodUIPvP : EodUIBase
 		RewardStageArenaAsyncWeeklyEvent = EodNetworkManager.Get.GetEventHandlerTest<RewardStageArenaAsyncWeeklyEvent>(eProtocolCode.RewardStageArenaAsyncWeeklyReq);
 		RewardStageArenaAsyncWeeklyEvent.OnTransfer = OnTransferRewardStageArenaAsyncWeeklyEvent;
 		RewardStageArenaAsyncWeeklyEvent.OnComplete = OnCompleteRewardStageArenaAsyncWeeklyEvent;
-		RewardStageArenaAsyncWeeklyEvent.Transfer();
-		// Transfer is called twice, so the claim request may go out twice.
 		RewardStageArenaAsyncWeeklyEvent.Transfer();
 		
 	}
