@@ -159,10 +159,10 @@ public sealed class EodUIPvPBattle : EodUIBase
     private void Update()
     {
         // 게임 스타트
-        if (m_CheckGameStar)
+        if (m_CheckGameStar && !m_PausePopup.activeSelf)
         {
             // Elapsed time is counted up from zero rather than down, so the timer only advances
-            // while the screen is visible and the match flag is set.
+            // while the screen is visible, the match flag is set and the pause popup is closed.
             m_fPvPLimitedNowTime += Time.deltaTime;
 
             // The comparison is >= because frame deltas rarely land exactly on the limit; the
@@ -486,13 +486,13 @@ public sealed class EodUIPvPBattle : EodUIBase
     {
         ActiveUserRankingIcon(false);
 
-        // This reads the local player's rank grade, not the opponent's, so the opponent icon
-        // always shows the same grade as the player's own icon.
-        if (m_MyCharacterInfo.MyPvPRankInfoData.Grade > 0)
+        // This reads the opponent's rank grade, so the opponent icon shows the opponent's own
+        // grade.
+        if (m_UserCharacterInfo.MyPvPRankInfoData.Grade > 0)
         {
             ActiveUserRankingIcon(true);
 
-            PVPRanking pvpRank = EodGameDatascriptManager.Get.PVPRankingTable.GetRankGrade((int)m_MyCharacterInfo.MyPvPRankInfoData.Grade);
+            PVPRanking pvpRank = EodGameDatascriptManager.Get.PVPRankingTable.GetRankGrade((int)m_UserCharacterInfo.MyPvPRankInfoData.Grade);
 
             if (pvpRank != null)
             {
