@@ -249,8 +249,8 @@ public sealed class EodUIPvPClearResult : EodUIBase
                 // 전투 완료 후 서버에서 받아온 갱신된 정보가 있으면 갱신
                 if (EodRankServerManager.Get.m_nowPvPUpdateInfoData != null)
                 {
-                    // Each of these setters decides whether to show "-" using the player's locally
-                    // cached rank info, but the number it shows comes from the server update.
+                    // Each of these setters decides whether to show "-" using the server update,
+                    // and the number it shows comes from the server update too.
                     SetAddLeaguePoint();
                     SetScore();
                     SetNowConsecutiveWin();
@@ -293,9 +293,9 @@ public sealed class EodUIPvPClearResult : EodUIBase
     {
         m_labelScoreValue.text = "-";
 
-        // The win/loss string only appears once the cached win count is above zero. With zero wins
+        // The win/loss string only appears once the updated win count is above zero. With zero wins
         // the label shows "-", even if there are losses.
-        if (m_myPvPRankInfoData.Win_Count > 0)
+        if (EodRankServerManager.Get.m_nowPvPUpdateInfoData.win_tot > 0)
         {
             // The text table entry is a format string that takes the total wins as {0} and the
             // total losses as {1}.
@@ -317,7 +317,7 @@ public sealed class EodUIPvPClearResult : EodUIBase
     {
         m_labelNowConsecutiveWinValue.text = "-";
 
-        if (m_myPvPRankInfoData.Win_Continue_Cur > 0)
+        if (EodRankServerManager.Get.m_nowPvPUpdateInfoData.win_continue_cur > 0)
         {
             // The number comes first and the localized unit text is appended straight after it,
             // with no space in between.
@@ -337,7 +337,7 @@ public sealed class EodUIPvPClearResult : EodUIBase
     {
         m_labelMaxConsecutiveWinValue.text = "-";
 
-        if (m_myPvPRankInfoData.Win_Continue_Max > 0)
+        if (EodRankServerManager.Get.m_nowPvPUpdateInfoData.win_continue_max > 0)
         {
             m_labelMaxConsecutiveWinValue.text = string.Format("{0}{1}",
                 EodRankServerManager.Get.m_nowPvPUpdateInfoData.win_continue_max, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21320));
@@ -355,8 +355,8 @@ public sealed class EodUIPvPClearResult : EodUIBase
     {
         m_labelLeagueRankingValue.text = "-";
 
-        // A cached rank number of 0 or less means the player is unranked, so "-" is shown.
-        if (m_myPvPRankInfoData.Rank_No > 0)
+        // An updated rank number of 0 or less means the player is unranked, so "-" is shown.
+        if (EodRankServerManager.Get.m_nowPvPUpdateInfoData.rank_no > 0)
         {
             m_labelLeagueRankingValue.text = string.Format("{0}{1}",
                 EodRankServerManager.Get.m_nowPvPUpdateInfoData.rank_no, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21137));
@@ -374,7 +374,7 @@ public sealed class EodUIPvPClearResult : EodUIBase
     {
         m_labelLeaguePointValue.text = "-";
 
-        if (m_myPvPRankInfoData.PvP_Point > 0)
+        if (EodRankServerManager.Get.m_nowPvPUpdateInfoData.point > 0)
         {
             m_labelLeaguePointValue.text = string.Format("{0}{1}",
                 EodRankServerManager.Get.m_nowPvPUpdateInfoData.point, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21138));
