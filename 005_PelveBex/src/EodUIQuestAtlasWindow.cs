@@ -162,6 +162,7 @@ public sealed class EodUIQuestAtlasWindow : EodUIBase
                 firstRewardIcon.spriteRewardIcon);
         }
 
+        this.secondRewardIcon.root.SetActive(mainQuestData.rewardItem2Info > 0);
         if (mainQuestData.rewardItem2Info > 0)
         {
             var item = EodGameDatascriptManager.Get.ItemTable.GetData(mainQuestData.rewardItem2Info);
@@ -246,7 +247,7 @@ public sealed class EodUIQuestAtlasWindow : EodUIBase
         {
             if (j >= actIcons.Count)
             {
-                return;
+                break;
             }
 
             var child = actIcons[j].transform;
