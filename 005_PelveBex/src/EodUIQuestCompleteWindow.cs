@@ -77,6 +77,7 @@ public sealed class EodUIQuestCompleteWindow :  MonoBehaviour
 
     void SetSecondRewardIcon()
     {
+        this.secondRewardIcon.root.SetActive(MainQuestData.rewardItem2Info > 0);
         if (MainQuestData.rewardItem2Info > 0)
         {
             var item = EodGameDatascriptManager.Get.ItemTable.GetData(MainQuestData.rewardItem2Info);
