@@ -39,6 +39,7 @@ public sealed class EodUIRankUserViewWindow : EodUIBase
     private Character.eClass m_currentClassType;
     private List<EodUIRankUserViewEquipItemSlot> equipSlots = new List<EodUIRankUserViewEquipItemSlot>();
     public EodEntity entity     = null;
+    private float? m_entityRootBaseX = null;
 
     public eRankUIStateType m_eRankUIStateType  = eRankUIStateType.eNone;
 
@@ -377,7 +378,9 @@ public sealed class EodUIRankUserViewWindow : EodUIBase
         float fRate = 0.5625f / fDef;
                 fRate = fRate > 1.0f ? 1.0f : fRate;
         
-        m_entityRoot.transform.localPosition = new Vector3(m_entityRoot.transform.localPosition.x * fRate, m_entityRoot.transform.localPosition.y, m_entityRoot.transform.localPosition.z);
+        if (!m_entityRootBaseX.HasValue)
+            m_entityRootBaseX = m_entityRoot.transform.localPosition.x;
+        m_entityRoot.transform.localPosition = new Vector3(m_entityRootBaseX.Value * fRate, m_entityRoot.transform.localPosition.y, m_entityRoot.transform.localPosition.z);
 
         entity.transform.parent             = m_entityRoot.transform;
         entity.transform.localPosition      = Vector3.zero;
