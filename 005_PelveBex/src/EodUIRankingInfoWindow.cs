@@ -61,10 +61,10 @@ public sealed class EodUIRankingInfoWindow : EodUIBase
 
         if (m_nowRankingType == eTownTypeCode.eNone)
         {
-            // Only the references are dropped here, without Destroy, and the guild panel reference
-            // is kept.
-            m_objectPlayerVsPlayerRanking = null;
-            m_objectTranscendenceRanking = null;
+            // The player-versus-player and hard-dungeon panels are destroyed here, and the guild
+            // panel reference is kept.
+            DeletePlayerVsPlayerRanking();
+            DeleteTranscendenceRanking();
 
             // Both startsActive and value are cleared so that NGUI does not re-check a tab on its
             // own start and the current check state is also off.
