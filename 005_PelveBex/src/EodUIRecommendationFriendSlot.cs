@@ -224,7 +224,6 @@ public sealed class EodUIRecommendationFriendSlot : MonoBehaviour
         eventHandlerRequestFriend.OnTransfer     = OnTransferRequestFriend;
         eventHandlerRequestFriend.OnComplete     = OnCompleteRequestFriend;
         eventHandlerRequestFriend.Transfer();
-        eventHandlerRequestFriend.Transfer();
     }
 
     private void OnTransferRequestFriend(PelveBex.EvilOfDarkness.Protocol.Game.RequestFriend.Request request)
@@ -314,7 +313,6 @@ public sealed class EodUIRecommendationFriendSlot : MonoBehaviour
         eventHandlerViewPlayerCharacter = EodNetworkManager.Get.GetEventHandlerTest<ViewPlayerCharacterEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.ViewPlayerCharacter);
         eventHandlerViewPlayerCharacter.OnTransfer   = OnTransferViewPlayerCharacter;
         eventHandlerViewPlayerCharacter.OnComplete   = OnCompleteViewPlayerCharacter;
-        eventHandlerViewPlayerCharacter.Transfer();
         eventHandlerViewPlayerCharacter.Transfer();
     }
 
