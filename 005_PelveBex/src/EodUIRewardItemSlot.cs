@@ -82,10 +82,11 @@ public sealed class EodUIRewardItemSlot : EodUIBase
 
     private void SetItemGrade()
     {
-        // A grade of zero or less hides the whole grade root instead of showing "0". The root is
-        // never re-enabled here.
+        // A grade of zero or less hides the whole grade root instead of showing "0". A positive
+        // grade shows the root again.
         if((int)m_RewardItemData.Grade > 0)
         {
+            m_GradeRoot.SetActive(true);
             m_LabelItemGrade.text = ((int)m_RewardItemData.Grade).ToString();
         }
         else
