@@ -304,6 +304,10 @@ public sealed class EodUIRuneStoneDetailInfoPopup : EodUIBase
 		else
 		{
 			m_ItemIcon.mainTexture = itemTexture;
+			m_ItemIcon.enabled = true;
+			UISprite iconSprite = m_ItemIcon.GetComponent<UISprite>();
+			if( iconSprite != null )
+				iconSprite.enabled = false;
 		}
 	}
 
@@ -312,11 +316,14 @@ public sealed class EodUIRuneStoneDetailInfoPopup : EodUIBase
 		PelveBex.EvilOfDarkness.GameDatascript.Image itemImage					= EodGameDatascriptManager.Get.ImageTable.GetData( m_ItemData.iconImageCode );
 		if( itemImage != null )
 		{
-			// The UITexture is replaced by a UISprite at the same depth; after this the texture
-			// path above cannot set the icon again on this object.
-			UISprite itemSprite							= m_ItemIcon.gameObject.AddComponent<UISprite>();
+			// The UITexture is hidden and a UISprite at the same depth is shown instead; a later
+			// texture load on this object switches back to the UITexture.
+			UISprite itemSprite							= m_ItemIcon.GetComponent<UISprite>();
+			if( itemSprite == null )
+				itemSprite								= m_ItemIcon.gameObject.AddComponent<UISprite>();
+			itemSprite.enabled							= true;
 			itemSprite.depth							= m_ItemIcon.depth;
-			Destroy( m_ItemIcon );
+			m_ItemIcon.enabled							= false;
 
 			GameObject itemAtlas						= Resources.Load( itemImage.atlasName ) as GameObject;
 			if( itemAtlas != null )
