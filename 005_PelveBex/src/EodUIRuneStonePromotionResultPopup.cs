@@ -133,7 +133,10 @@ public sealed class EodUIRuneStonePromotionResultPopup : EodUIBase {
         }
         else
         {
+            m_ItemIcon.enabled = true;
             m_ItemIcon.mainTexture = texture;
+            UISprite sprite = m_ItemIcon.GetComponent<UISprite>();
+            if (sprite != null) sprite.enabled = false;
         }
     }
 
@@ -143,10 +146,12 @@ public sealed class EodUIRuneStonePromotionResultPopup : EodUIBase {
 
         if (image != null)
         {
-            // Remove Texture Component
-            UISprite popup = m_ItemIcon.gameObject.AddComponent<UISprite>();
+            // Hide Texture Component and show a sprite in its place
+            UISprite popup = m_ItemIcon.GetComponent<UISprite>();
+            if (popup == null) popup = m_ItemIcon.gameObject.AddComponent<UISprite>();
+            popup.enabled = true;
             popup.depth = m_ItemIcon.depth;
-            Destroy(m_ItemIcon);
+            m_ItemIcon.enabled = false;
 
             string imagePath = image.atlasName;
             GameObject uiObject = Resources.Load(imagePath) as GameObject;
