@@ -232,6 +232,12 @@ public sealed class EodUIServant : EodUIBase
 
     public void OnClose()
     {
+        if ( m_PowerChangeType != 0 )
+        {
+            SendNetworkChangeCombatPower();
+            return;
+        }
+
         if ( noticeStates != null )
         {
             noticeStates.CloseServant();
