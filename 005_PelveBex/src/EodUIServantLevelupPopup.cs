@@ -141,10 +141,11 @@ public sealed class EodUIServantLevelupPopup : MonoBehaviour
     /// </summary>
     public void OnClose()
     {
-        // GenerateUIUnit is used to get the Servant UI so its selection can be cleared before this
+        // GetUIUnit is used to get the Servant UI so its selection can be cleared before this
         // popup is destroyed.
-        EodUIServant eodUI = EodUIManager.Get.GenerateUIUnit("Servant") as EodUIServant;
-        eodUI.OnToggleServantInfo(null);
+        EodUIServant eodUI = EodUIManager.Get.GetUIUnit("Servant") as EodUIServant;
+        if (eodUI != null)
+            eodUI.OnToggleServantInfo(null);
         Destroy(gameObject);
     }
     /// <summary>
