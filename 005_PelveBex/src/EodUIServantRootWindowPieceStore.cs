@@ -109,9 +109,9 @@ public sealed class EodUIServantRootWindowPieceStore : MonoBehaviour
             return;
         }
 
-        // Refresh starts at 32, not 128 as in creation, so with several slots the bits handed out
-        // differ from those given at creation.
-        int isBoughtValue = 32;
+        // Refresh starts at 128, as in creation, so each slot gets the same bit it was given at
+        // creation.
+        int isBoughtValue = 128;
         // Indexes productCodes by slot position; a response list shorter than the slots created
         // would go out of range.
         for (int i = 0; i < servantPieceProducts.Count; ++i) {
