@@ -348,8 +348,15 @@ public sealed class EodUISettingAccountTab : MonoBehaviour
         EodUIManager.Get.RemoveWaitingUI();
 
         // Asks for confirmation only when the call succeeded and the server reports existing data
-        // for this id. Any failure or null response goes straight on to relating the account.
-        if (result == 0 /*Result.Common.NONE */ && response != null && response.existance)
+        // for this id. Any failure or null response shows an error and relates nothing.
+        if (result != 0 /*Result.Common.NONE */ || response == null)
+        {
+            EodStateManager.Get.InState(eStatePosition.OkMessageButton);
+            EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(153) + "\nErrorCode : " + result);
+            buttonGoogleConnect.BoxCollider.enabled = true;
+            buttonFacebookConnect.BoxCollider.enabled = true;
+        }
+        else if (result == 0 /*Result.Common.NONE */ && response != null && response.existance)
         {
             EodLogManager.Get.LogToGUI("해당 구글 계정이 이미 존재함.", this);
             // OK continues with the relate request and overwrites the existing data. Cancel signs
