@@ -184,13 +184,13 @@ public sealed class EodUISettingNoticeTab : MonoBehaviour
             EodGameSettings.Get.GetnoticeSettings().eventNotice = false;
             toggleEventNoticeOn.Set(false, true);
             toggleEventNoticeOff.Set(true, true);
+            AnalyticsManager.Instance.SetPushService(false);
             SaveSettings();
             return;
         }
 
         EodGameSettings.Get.GetnoticeSettings().eventNotice = toggleEventNoticeOn.value;
-        // Only the event notice is passed on to AnalyticsManager's push service setting, and only
-        // while broadcast is on.
+        // Only the event notice is passed on to AnalyticsManager's push service setting.
         AnalyticsManager.Instance.SetPushService(EodGameSettings.Get.GetnoticeSettings().eventNotice);
         SaveSettings();
     }
