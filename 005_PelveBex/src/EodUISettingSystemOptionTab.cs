@@ -622,8 +622,8 @@ public sealed class EodUISettingSystemOptionTab : MonoBehaviour
 		}
 		#endregion 멀티 터치 방지 코드
 
-		// Unlike the High handler, this checks only the stored level and not the toggle state.
-		if (EodGameSettings.Get.GetFrameLevel() != EOptionLevel.Middle)
+		// Like the High handler, this checks both the toggle state and the stored level.
+		if (toggleFrameMiddle.value == true && EodGameSettings.Get.GetFrameLevel() != EOptionLevel.Middle)
 		{
 			EodGameSettings.Get.SetFrameLevel(EOptionLevel.Middle);
 			EodGameSettings.Get.SaveSettingRegistry();
@@ -644,7 +644,7 @@ public sealed class EodUISettingSystemOptionTab : MonoBehaviour
 		}
 		#endregion 멀티 터치 방지 코드
 
-		if (EodGameSettings.Get.GetFrameLevel() != EOptionLevel.Low)
+		if (toggleFrameLow.value == true && EodGameSettings.Get.GetFrameLevel() != EOptionLevel.Low)
 		{
 			EodGameSettings.Get.SetFrameLevel(EOptionLevel.Low);
 			EodGameSettings.Get.SaveSettingRegistry();
