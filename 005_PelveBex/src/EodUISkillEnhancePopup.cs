@@ -247,6 +247,10 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
         {
             labelCurrentOptionValueThird.gameObject.SetActive(false);
         }
+        else
+        {
+            labelCurrentOptionValueThird.gameObject.SetActive(true);
+        }
         labelOptionNameThird.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(nameKey);
         labelCurrentOptionValueThird.text = value;
     }
