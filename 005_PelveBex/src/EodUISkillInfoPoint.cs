@@ -476,6 +476,9 @@ public sealed class EodUISkillInfoPoint : EodUIBase
         //강화하기전에
         SkillPointUpdate();
 
+        if (characterSkillInfo == null)
+            return;
+
         //강화할 수 있는지 여부부터 확인
         if (characterInfo.Level < characterSkillInfo.OpenLevel)
         {
