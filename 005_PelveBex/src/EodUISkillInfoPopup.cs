@@ -630,10 +630,6 @@ public sealed class EodUISkillInfoPopup : EodUIBase
 
 	void FailLocalEvent()
 	{
-		if(null != m_CharacterSkillInfo)
-		{
-			m_CharacterSkillInfo.SkillUpgradeLv = m_CharacterSkillInfo.SkillUpgradeLv + 1;
-		}
 		SetEodUISkillInfoPopup(m_Skill, eSkillTabState.ActiveSkillState);
 	}
 }
