@@ -51,8 +51,7 @@ public sealed class EodUISkillSlotItem : EodUIBase
 		
 		if(visible == true)
 		{
-			// Name, icon and lock are set only on the first show; later shows only refresh the
-			// level label.
+			// Name, icon, lock and level label are refreshed on every show.
 			if(initializeSwich == false)
 			{
 				initializeSwich = true;
@@ -60,7 +59,7 @@ public sealed class EodUISkillSlotItem : EodUIBase
 			}
 			else
 			{
-				SkillSlotLevelCheck();
+				Initialize();
 			}
 		}
 		else
