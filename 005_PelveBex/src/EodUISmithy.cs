@@ -213,7 +213,7 @@ public sealed class EodUISmithy : EodUIBase
 		labelItemUpgradeTab.text			= EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21080);
 		labelcompositionTab.text			= EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21081);
 		labelMaterialTab.text				= EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21082);
-		labelOptionExtractionTab.text		= EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21082);
+		labelOptionExtractionTab.text		= EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21083);
 		labelItemSelectDecomposition.text	= EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21084);
 	}
 
