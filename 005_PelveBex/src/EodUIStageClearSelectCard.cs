@@ -16,7 +16,7 @@ public class EodUIStageClearSelectCard : EodUIBase
 	/// </summary>
 	private bool isBlock = true;
 	/// <summary>
-	/// Cleared on the first pick, so later taps are ignored even after isBlock drops.
+	/// Cleared on a pick and set again after a reshuffle, so later taps are ignored even after isBlock drops.
 	/// </summary>
 	private bool isOpenPossible = true;
 	[SerializeField]
@@ -135,6 +135,7 @@ public class EodUIStageClearSelectCard : EodUIBase
 		AnimationClip Shffle2EAClip = this.shuffleAnimation.GetClip("UICardMix2ea");
 		this.shuffleAnimation.Play(Shffle2EAClip.name);
 		yield return new WaitForSeconds(Shffle2EAClip.length);
+		this.isOpenPossible = true;
 		this.isBlock = false;
 		yield break;
 	}
