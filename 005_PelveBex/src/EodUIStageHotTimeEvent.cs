@@ -154,6 +154,7 @@ public sealed class EodUIStageHotTimeEvent : EodUIBase
 		// The parameter is a percent bonus, shown as a total multiplier: if PercentToRatio turns
 		// 50 into 0.5, the label reads 1.5배. The "#.#" format drops a trailing zero, so 100 gives
 		// 2배.
+		SetHide (expIncreaseEvent, true);
 		labelExpIncreaseValue.text = string.Format("{0:#.#}배", (MathUtility.PercentToRatio((double)serviceData.parameter) + 1.0));
 	}
 
@@ -165,6 +166,7 @@ public sealed class EodUIStageHotTimeEvent : EodUIBase
 			return;
 		}
 
+		SetHide (goldIncreaseEvent, true);
 		labelGoldIncreaseValue.text = string.Format("{0:#.#}배", (MathUtility.PercentToRatio((double)serviceData.parameter) + 1.0));
 	}
 }
