@@ -77,6 +77,7 @@ public sealed class EodUIStageIncreaseEvent : MonoBehaviour
 		}
 
 		// Same multiplier rule as the gold row: a 50 percent bonus reads 1.5배.
+		Visible (expIncreaseEvent, true);
 		labelExpIncreaseValue.text = string.Format("{0:#.#}배", (MathUtility.PercentToRatio((double)serviceData.parameter) + 1.0));
 	}
 
@@ -88,6 +89,7 @@ public sealed class EodUIStageIncreaseEvent : MonoBehaviour
 			return;
 		}
 
+		Visible (goldIncreaseEvent, true);
 		labelGoldIncreaseValue.text = string.Format("{0:#.#}배", (MathUtility.PercentToRatio((double)serviceData.parameter) + 1.0));
 	}
 }
