@@ -341,12 +341,12 @@ public sealed class EodUIStageMapItem : MonoBehaviour
 
     public void SetLastStage()
     {
+        // Cleared and the tween reset before the check, so the effect and tween only remain on
+        // the one open stage whose successor is still locked.
+        DeleteNextOpenStageFX();
+        m_StageTween.Reset();
         if (stageInfo.isOpen)
         {
-            // Cleared and the tween reset before the check, so the effect and tween only remain on
-            // the one open stage whose successor is still locked.
-            DeleteNextOpenStageFX();
-            m_StageTween.Reset();
             CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
             if (characterInfo != null)
             {
@@ -384,6 +384,7 @@ public sealed class EodUIStageMapItem : MonoBehaviour
 
     public void SetStageBonus()
     {
+        DeleteEodUIStageBonus();
         switch (dungeonType_e)
         {
             case PelveBex.EvilOfDarkness.TableEnum.eDungeonType.Normal:
