@@ -54,6 +54,13 @@ public sealed class EodUIStageMissionFailPopup : EodUIBase
 	/// </summary>
 	void Initialize()
 	{
+		for (int i = gridSlots.transform.childCount - 1; i >= 0; --i)
+		{
+			Transform tChild = gridSlots.transform.GetChild (i);
+			tChild.parent = null;
+			Destroy (tChild.gameObject);
+		}
+
 		SetEodUIMissionFailPopup ();
 	}
 
