@@ -143,10 +143,11 @@ public sealed class EodUIStageSelectSlot : MonoBehaviour
                     }
                     else
                     {
-                        // This branch compares only the stage number. It is also reached when the
-                        // far act is lower than this stage's act. For example, far act 1, stage 5
-                        // against stage 2-3 would unlock.
-                        if (playerInfo.StageNormalInfoData.farPlayedStageNumberInActNormal >= stageInfo.stageNumberInAct)
+                        // This branch unlocks only within the same act, by comparing the stage
+                        // number. A lower far act stays locked. For example, far act 1, stage 5
+                        // against stage 2-3 stays locked.
+                        if (playerInfo.StageNormalInfoData.farPlayedActNormal == stageInfo.actNumber &&
+                            playerInfo.StageNormalInfoData.farPlayedStageNumberInActNormal >= stageInfo.stageNumberInAct)
                         {
                             if ((int)playerInfo.Level >= m_storyGroupInfo.needCharLevel)
                             {
