@@ -299,6 +299,9 @@ public sealed class EodUIStarAccumulationReward : MonoBehaviour
         }
         else
         {
+            UISprite spriteIcon = m_ItemIcon.GetComponent<UISprite>();
+            if(spriteIcon != null) spriteIcon.enabled = false;
+            m_ItemIcon.enabled = true;
             m_ItemIcon.mainTexture = m_Texture;
         }
     }
@@ -311,12 +314,13 @@ public sealed class EodUIStarAccumulationReward : MonoBehaviour
         GameDataScript.Image imageData =  EodGameDatascriptManager.Get.ImageTable.GetData(m_itemData.iconImageCode);
         if(imageData != null)
         {
-            // The UITexture is replaced by a UISprite on the same object at the same depth.
-            // Destroy is deferred to the end of the frame, and m_ItemIcon then points at a
-            // destroyed component, so later texture loads on this panel no longer reach it.
-            UISprite spriteIcon = m_ItemIcon.gameObject.AddComponent<UISprite>();
+            // The UITexture is hidden behind a UISprite on the same object at the same depth.
+            // The UITexture is kept disabled, so later texture loads on this panel still reach it.
+            UISprite spriteIcon = m_ItemIcon.GetComponent<UISprite>();
+            if(spriteIcon == null) spriteIcon = m_ItemIcon.gameObject.AddComponent<UISprite>();
+            spriteIcon.enabled = true;
             spriteIcon.depth = m_ItemIcon.depth;
-            Destroy(m_ItemIcon);
+            m_ItemIcon.enabled = false;
             
             GameObject gameSpriteAtlas = Resources.Load(imageData.atlasName) as GameObject;
             
@@ -389,7 +393,7 @@ public sealed class EodUIStarAccumulationReward : MonoBehaviour
             {
                 if(response != null)
                 {
-                    string itemName = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(m_itemData.nameTextKey);
+                    string itemName = m_itemData != null ? EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(m_itemData.nameTextKey) : string.Empty;
 
                     EodStateManager.Get.InState(eStatePosition.OkMessageButton);
                     EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(264), null, null, null);
