@@ -109,9 +109,8 @@ public sealed class EodUIStoryDialogueWindow : EodUIBase
     }
 
     /// <summary>
-    /// Resets all per-showing state so a reopened window starts clean. m_nowStoryDialogueIndex and
-    /// m_storyDialogueGroupList are not reset here, so they keep whatever an earlier showing left
-    /// in them.
+    /// Resets all per-showing state so a reopened window starts clean, including
+    /// m_nowStoryDialogueIndex and m_storyDialogueGroupList.
     /// </summary>
     public void Initialize()
     {
@@ -119,6 +118,8 @@ public sealed class EodUIStoryDialogueWindow : EodUIBase
         DisableCharacterImage();
 
         m_progressStoryGroupInfo = null;
+        m_nowStoryDialogueIndex = 0;
+        m_storyDialogueGroupList.Clear();
 
         m_FirstCharacter = null;
         m_SecondCharacter = null;
@@ -395,6 +396,10 @@ public sealed class EodUIStoryDialogueWindow : EodUIBase
             case eStoryModeCharType.eNPC_4:
             case eStoryModeCharType.eNPC_5:
             case eStoryModeCharType.eNPC_6:
+            case eStoryModeCharType.eNPC_7:
+            case eStoryModeCharType.eNPC_8:
+            case eStoryModeCharType.eNPC_9:
+            case eStoryModeCharType.eNPC_10:
                 rGameObject = GetGameObjectNPC(pStoryDialogue, pStoryDialogue.eStoryModeCharType);
                 break;
         }
@@ -515,9 +520,9 @@ public sealed class EodUIStoryDialogueWindow : EodUIBase
                     }
                     else if (m_SecondCharacter != null && pStoryDialogue.requiredClassType == m_beforeClassType)
                     {
-                        // This repeat branch hides the left character rather than the right one,
-                        // and it does not dim the other side.
-                        NGUITools.SetActive(m_FirstCharacter, false);
+                        // This repeat branch replaces the right character and does not dim the
+                        // other side.
+                        NGUITools.SetActive(m_SecondCharacter, false);
                         m_SecondCharacter = GetCharacterGameObject(pStoryDialogue);
                         NGUITools.SetActive(m_SecondCharacter, true);
                         m_SecondCharacter.GetComponent<EodUIStoryCharacter>().SetEodUIStoryCharacter(pStoryDialogue, eColorProgressType.eWhite);
