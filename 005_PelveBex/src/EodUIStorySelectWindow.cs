@@ -60,6 +60,15 @@ public sealed class EodUIStorySelectWindow : EodUIBase
 
 	}
 
+	private void DeleteActSelectSlot()
+	{
+		foreach (var actSelectSlot in m_actSelectSlotList)
+		{
+			DestroyImmediate(actSelectSlot.gameObject);
+		}
+		m_actSelectSlotList.Clear();
+	}
+
 
 	/// <summary>
 	/// Only turns icons on; callers clear the others first with ActiveAllActSlot(false).
@@ -113,6 +122,8 @@ public sealed class EodUIStorySelectWindow : EodUIBase
 		ActiveStageRewardInfoPopup(false);
 		//
 		SetRegistredActNumber();
+		DeleteActSelectSlot();
+		DeleteStageSelectSlot();
 		SetEodUIStorySelectWindow();
 	}
 
