@@ -74,7 +74,7 @@ public sealed class EodUIToolTip : EodUIBase
 
 	public void SetEodUIToolTip(eStatePosition statePosition)
 	{
-		tooltipGroupData = EodGameDatascriptManager.Get.TooltipTutorialDataTable.GetDataByStatePosition(statePosition);
+		tooltipGroupData = EodGameDatascriptManager.Get.TooltipTutorialDataTable.GetDataByStatePosition(statePosition) ?? new List<TooltipTutorialData>();
 
 		if (tooltipGroupData != null)
 		{
