@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 
 using PelveBex.EvilOfDarkness.Data;
+using CharacterInfo = PelveBex.EvilOfDarkness.Data.CharacterInfo;
 
 
 
