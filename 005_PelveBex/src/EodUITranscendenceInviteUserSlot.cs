@@ -164,8 +164,8 @@ public sealed class EodUITranscendenceInviteUserSlot : MonoBehaviour
         if ((m_matchingUserInfo.strGuildName != string.Empty)
         || (m_matchingUserInfo.strGuildName != string.Empty))
         {
-            // The shown guild is this client's own guild name, not the listed player's.
-            m_labelNickName.text = string.Format(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21295), EodDataManager.Get.m_GuildName, m_matchingUserInfo.strNickName);
+            // The shown guild is the listed player's guild name.
+            m_labelNickName.text = string.Format(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(21295), m_matchingUserInfo.strGuildName, m_matchingUserInfo.strNickName);
         }
         else
         {
