@@ -45,7 +45,7 @@ public sealed class EodUITranscendenceMatching : EodUIBase
     public UIPlaySound m_SoundConsumeRiftstone;
 
     /// <summary>
-    /// True until PartyStartStage runs; while true, destroying this screen ends matching, so
+    /// True until StartStageRequest runs; while true, destroying this screen ends matching, so
     /// leaving the window before the stage starts also drops the party.
     /// </summary>
     private bool m_UsePartyDiconnect = true;
@@ -127,7 +127,7 @@ public sealed class EodUITranscendenceMatching : EodUIBase
                     // if the enter request fails.
                     EodStateManager.Get.OutStateStop = false;
                     EodPartyClientManager.Get.NetReJoinState = ENetReJoinState.eFirst_Join;
-                    PartyStartStage();
+                    StartStageRequest();
                 }
                 else if (m_maxCountDownNumber == 1)
                 {
@@ -549,6 +549,15 @@ public sealed class EodUITranscendenceMatching : EodUIBase
         // A multi-touch press is ignored here, as in the click handlers.
         if (UnityEngine.Input.touchCount > 1) return;
 
+        StartStageRequest();
+    }
+
+    /// <summary>
+    /// Sends the stage request; the countdown calls this directly.
+    /// </summary>
+    private void StartStageRequest()
+    {
+
         // Cleared before the request so destroying the screen during scene load does not end
         // matching.
         m_UsePartyDiconnect = false;
@@ -638,22 +647,22 @@ public sealed class EodUITranscendenceMatching : EodUIBase
                 // 왜곡의 한조각 소모
                 ItemInfo currencyItem = null;
                 currencyItem = charInfo.GetWorthesType(eEquipType.rift);
-                // Subtracts the entry cost read in PartyStartStage; for a cost of 3 and 10 held, 7
+                // Subtracts the entry cost read in StartStageRequest; for a cost of 3 and 10 held, 7
                 // are left.
                 if (currencyItem != null)   currencyItem.Count -= this.m_EntranceRiftSontCount;
             }
 
-            // This and later lines use charInfo even when it was null above.
-            charInfo.StageTranscendenceInfoData.lastPlayedStageGradeTranscendence = EodDataManager.Get.m_LastSelectTranscendenceStage;
+            // This and later lines use charInfo only when it was found above.
+            if (charInfo != null) charInfo.StageTranscendenceInfoData.lastPlayedStageGradeTranscendence = EodDataManager.Get.m_LastSelectTranscendenceStage;
             EodDataManager.Get.CurrentSelectedStageCode = EodDataManager.Get.m_LastSelectTranscendenceStage;
 
             // 자동 골드 소모
-            if(EodDataManager.Get.GetAutoConnectionSkillState(eInGameMode.eInGameMode_Transcendence))
+            if(charInfo != null && EodDataManager.Get.GetAutoConnectionSkillState(eInGameMode.eInGameMode_Transcendence))
             {
                 charInfo.AddWorthesItemCount(eEquipType.gold, -EodDataManager.Get.GetStageAutoConnectingSkillGold(eInGameMode.eInGameMode_Transcendence, m_GeneralTypeCode), false);
             }
 
-            EodPartyClientManager.Get.SaveRegTrascendencePartyPlayData(charInfo.Name);
+            if (charInfo != null) EodPartyClientManager.Get.SaveRegTrascendencePartyPlayData(charInfo.Name);
 
             EodSceneManager.Get.LoadScene(PelveBex.EvilOfDarkness.TableEnum.Type.eTYPE_STAGE, eInGameMode.eInGameMode_Transcendence);
 
