@@ -616,7 +616,6 @@ public sealed class EodUITranscendencePartyInvitePopup : EodUIBase
             PelveBex.EvilOfDarkness.Protocol.Game.GetFriends.Request,
             PelveBex.EvilOfDarkness.Protocol.Game.GetFriends.Response>.CallbackComplete(OnCompleteGetFriends);
         eventHandlerGetFriends.Transfer();
-        eventHandlerGetFriends.Transfer();
     }
 
     private void OnTransferGetFriends(PelveBex.EvilOfDarkness.Protocol.Game.GetFriends.Request request)
@@ -695,7 +694,6 @@ public sealed class EodUITranscendencePartyInvitePopup : EodUIBase
         eventHandlerSearchFriend.OnComplete = new NetworkEvent<
             PelveBex.EvilOfDarkness.Protocol.Game.SearchFriend.Request,
             PelveBex.EvilOfDarkness.Protocol.Game.SearchFriend.Response>.CallbackComplete(OnCompleteSearchFriend);
-        eventHandlerSearchFriend.Transfer();
         eventHandlerSearchFriend.Transfer();
     }
 
