@@ -101,6 +101,7 @@ public sealed class EodUITranscendencePartyRankingSlot : MonoBehaviour
 
         // Members are split by order only. Index 0 fills the "My" side and each later member
         // overwrites the "User" side, so with three or more members the last one is shown.
+        if (m_transcendUserData != null)
         foreach (var transcendPartyData in m_transcendUserData.party_members)
         {
             if (nCount == 0)
