@@ -395,8 +395,6 @@ public sealed class EodUITranscendentStageSelect : EodUIBase
     {
         if (Input.touchCount > 1)
             return;
-
-        GeneralTypeCode = 0;
     }
 
     public void OnClickTotalRanking()
