@@ -98,6 +98,30 @@ namespace Game.Tests
             finally { other.End(); }
         }
 
+        // After a whisper the whisper tab's input holds the receiver again ("/w name "); sent as it stands, with nothing after
+        // the name, it sends nothing: the other player hears no empty whisper.
+        [Fact]
+        public void AWhisperOfTheReceiversNameAloneIsNotSent()
+        {
+            string me, nick;
+            var other = AnotherPlayerInTheLobbysChannel(out me, out nick);
+            try
+            {
+                Unit<EodUILobby>("Lobby").OnClickChatting();
+                var window = Unit<EodUIChatting>("Chatting");
+                window.m_WhisperTab.value = true;
+                Say(window, "/w " + nick + " hi");
+                Assert.True(RunUntil(() => other.Has(me + " whispers: hi ")));
+                Assert.Equal("/w " + nick + " ", window.m_inputChatting.value);
+                int whispers = EodChatServerManager.Get.m_chattingWhisperMsgList.Count;
+                Say(window, window.m_inputChatting.value);
+                RunUntil(() => false, 20);
+                Assert.Equal(whispers, EodChatServerManager.Get.m_chattingWhisperMsgList.Count);
+                lock (other.Heard) Assert.Single(other.Heard, l => l.StartsWith(me + " whispers:"));
+            }
+            finally { other.End(); }
+        }
+
         // The servers' operator gives an announcement and an event notice on the stand-in's console: they reach every player in the
         // chat's channels, and the lobby's banner shows each text, scrolls it and clears it; a system message goes to the fading list.
         [Fact]
