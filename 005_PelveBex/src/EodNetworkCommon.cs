@@ -211,17 +211,16 @@ public sealed class EodNetworkCommon : MonoBehaviour
 								//정령석
 								if (response.matchedPlayerCharacter.equippedGuardianStones != null)
 								{
-									// A stone that is already in the list is updated in place, and
-									// its enhance level is reset to 0 rather than taking
-									// guard.level. Only a newly added stone gets guard.level and
-									// its grades from the item table.
+									// A stone that is already in the list is updated in place,
+									// taking guard.level. Only a newly added stone gets its grades
+									// from the item table.
 									foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.GuardianStone guard in response.matchedPlayerCharacter.equippedGuardianStones)
 									{
 										ItemInfo guardrItemInfo = null;
 										guardrItemInfo = EodDataManager.Get.m_matchingUserInfo.FindGuardianStone(guard.typeCode);
 										if (guardrItemInfo != null)
 										{
-											guardrItemInfo.EnhanceLevel = 0;
+											guardrItemInfo.EnhanceLevel = guard.level;
 											guardrItemInfo.Count = 1;
 											guardrItemInfo.SlotIndex = (int)guard.equipSlotIndex;
 											// Any slot index of 0 or above counts as equipped, and
