@@ -682,13 +682,12 @@ public sealed class EodUIGuardianRaidTeamSelectPopup : EodUIBase
 								foreach (var ownStone in member.equippedGuardianStones)
 								{
 									ItemInfo own = null;
-									// A stone already present is reset to enhance level 0 and only
-									// gets its slot. A new stone takes the server level and its
-									// grades from the item table.
+									// A stone already present takes the server level and its
+									// slot. A new stone also takes its grades from the item table.
 									own = playerInfo.FindGuardianStone(ownStone.typeCode);
 									if (own != null)
 									{
-										own.EnhanceLevel = 0;
+										own.EnhanceLevel = (ObscuredInt)ownStone.level;
 										own.Count = 1;
 										own.SlotIndex = ownStone.equipSlotIndex;
 										// A slot index of -1 marks an unequipped stone, and any
