@@ -343,6 +343,26 @@ namespace Game.Tests
             Assert.Equal(before - 30 - 20, gems());
         }
 
+        // The master checks a name, then types another before pressing rename: the pop-up asks for the check again (text 277),
+        // and the server keeps the guild's name.
+        [Fact]
+        public void ARenameAsksForTheCheckAgainWhenTheNameIsChangedAfterIt()
+        {
+            ulong mine = InTheLobbyMasterOfAGuild().guildId;
+            string held = Server(mine).name;
+            Manage(OpenGuild()).OnClickChangeGuildName();
+            var rename = Unit<EodUIGuildChangeNamePopup>("GuildChangeNamePopup");
+            string name = "Checked" + Environment.TickCount % 100000;
+            rename.inputChangeName.value = name;
+            rename.OnClickDoubleCheck();
+            Assert.True(RunUntil(() => Message.messageLabel.text == Text(282) && Idle()));
+            Message.OnOK();
+            rename.inputChangeName.value = name + "x";
+            rename.OnClickChangeName();
+            Assert.Equal(Text(277), Message.messageLabel.text);
+            Assert.Equal(held, Server(mine).name);
+        }
+
         // A description shorter than five characters: the server refuses it and the window tells the player the length it takes.
         [Fact]
         public void ADescriptionTooShortIsRefused()
