@@ -74,6 +74,7 @@ public sealed class EodUITranscendenceRankingSlot : MonoBehaviour
                 // This string-based stop works only because OnClickShowEquipItem starts the
                 // coroutine by the same name.
                 StopCoroutine( "StartCroutineEquipItemInfo" );
+                EodUIManager.Get.RemoveWaitingUI();
             }
 
             if( m_nowNickRankItemInfoTime >= 3.0f )
