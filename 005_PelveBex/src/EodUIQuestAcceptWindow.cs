@@ -101,6 +101,7 @@ public sealed class EodUIQuestAcceptWindow : MonoBehaviour
 
     private void SetSecondRewardIcon()
     {
+        secondRewardIcon.root.SetActive(MainQuestData.rewardItem2Info > 0);
         if (MainQuestData.rewardItem2Info > 0)
         {
             Item itemData = EodGameDatascriptManager.Get.ItemTable.GetData(MainQuestData.rewardItem2Info);
