@@ -71,6 +71,8 @@ namespace Game.Tests
                 Assert.Equal((int)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win, result.m_pvpClearResult);
                 var rank = EodRankServerManager.Get.m_nowPvPUpdateInfoData;
                 Assert.Equal(Tuple.Create(10, 1, 0), Tuple.Create(rank.point, rank.win_tot, rank.loss_tot));
+                // The result window shows the record the fight made: the first win, not "-".
+                Assert.Equal(string.Format(Text(21140), 1, 0), result.m_labelScoreValue.text);
             }
             finally { Time.captureFramerate = 0; }
             ulong mine = Mine(), id = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID).CharacterID;
