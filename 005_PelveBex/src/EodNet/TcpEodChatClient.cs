@@ -27,6 +27,7 @@ namespace EodNet
 		/// array when a write does not fit.
 		/// </summary>
 		private byte[] mWriteBuffer = new byte[StateObject.max_packet_size * 100];
+		private readonly object mWriteLock = new object();
 
 		private bool mSynchronousConnect = false;
 		private ManualResetEvent connectDone = new ManualResetEvent(false);
@@ -288,7 +289,7 @@ namespace EodNet
         /// </summary>
         public void Send(ref byte[] data)
         {
-			lock (mWriteBuffer) {
+			lock (mWriteLock) {
 				if (data.Length > mWriteBuffer.Length - mWritePos) {
 					int newsize = mWritePos + data.Length;
 					byte[] grown = new byte[newsize];
@@ -319,7 +320,7 @@ namespace EodNet
                 Socket sender = (Socket)ar.AsyncState;
                 int bytesSent = sender.EndSend(ar);
 
-				lock (mWriteBuffer) {
+				lock (mWriteLock) {
 					Array.Copy(mWriteBuffer, bytesSent, mWriteBuffer, 0, (mWritePos - bytesSent));
 					mWritePos = mWritePos - bytesSent;
 					if (mWritePos <= 0) {
