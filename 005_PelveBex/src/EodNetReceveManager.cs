@@ -612,6 +612,15 @@ public sealed class EodNetReceveManager : MonoBehaviour
                     case WelraRel.RP_PartyEnum.RP_SC_PARTY_JOIN:
                         {
                             // 파티 참가.
+                            // A refused join (a full or missing party) closes the matching window as
+                            // its close button does, which ends the matching.
+                            if ((rp_Base as WelraRel.RP_SC_PARTY_JOIN).err_code != 0)
+                            {
+                                EodUITranscendenceMatching pMatching = EodUIManager.Get.GetUIUnit(EodUIManager.NameInfo.TranscendenceMatching) as EodUITranscendenceMatching;
+                                if (pMatching != null) pMatching.OnClickClose();
+                                else EodPartyClientManager.Get.EndMatching();
+                                break;
+                            }
                             if((rp_Base as WelraRel.RP_SC_PARTY_JOIN).mRoomMaster != string.Empty)
                             {
                                 EodPartyClientManager.Get.PartyMastName = (rp_Base as WelraRel.RP_SC_PARTY_JOIN).mRoomMaster;
