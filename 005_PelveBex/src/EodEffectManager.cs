@@ -218,9 +218,15 @@ sealed public class EodEffectManager : MonoBehaviour
     
     void OnEffectLoaded(GameObject effectObj)
     {
-        effectObj.transform.parent = transform;
-
+        // The data is taken off the queue even when the prefab did not load, so the next load
+        // still gets its own data.
         Effect data = dataQueue.Dequeue();
+        if (effectObj == null)
+        {
+            return;
+        }
+
+        effectObj.transform.parent = transform;
 
         Queue<EodEffect> effectQueue = GetQueue(data.name);
 
