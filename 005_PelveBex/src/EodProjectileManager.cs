@@ -75,10 +75,13 @@ public sealed class EodProjectileManager : MonoBehaviour {
 
 	private void OnLoadingComplete( GameObject projectileObj ) {
 
-		EodProjectile projectile = projectileObj.GetComponent<EodProjectile>();
-
-        // FIFO pairing with the order of Load calls.
+        // FIFO pairing with the order of Load calls, kept when the prefab did not load.
         Projectile projectileData = loadingDataQueue.Dequeue();
+		if ( projectileObj == null ) {
+			return;
+		}
+
+		EodProjectile projectile = projectileObj.GetComponent<EodProjectile>();
 
         projectile.transform.parent = transform;
         projectile.name = projectileData.keyName;
