@@ -194,6 +194,7 @@ public sealed class EodUILobby : EodUIBase
         // The chat button pulse stays off until UpdateChattingState starts it.
         m_chattingObject.gameObject.GetComponent<TweenScale>().enabled = false;
         EodUserNameManager.Get.AllVisible(true);
+        EodSpeechBubbleManager.Get.AllVisibleSpeechBubble(true);
         EodCamera.Get.SetMapCullingMask(EodCamera.eCulMode.Orginal);
         InitPackageButtons();
 
