@@ -46,15 +46,14 @@ public class EodTestEnhanceGuildSkill : EodTestBase
 		{
 			// 길드장
 			this.userGuildMaster = new UserData();
-			// A freshly constructed UserData is expected to have a non-null account, or these
-			// lines throw.
-			if (string.IsNullOrEmpty(this.userGuildMaster.account.account))
-				userGuildMaster.account.account = string.Format("testguildmaster");
-			if (string.IsNullOrEmpty(this.userGuildMaster.account.nickname))
-				userGuildMaster.account.nickname = string.Format("대남정보국장");
 		}
+		// A UserData is expected to have a non-null account, or these lines throw.
+		if (string.IsNullOrEmpty(this.userGuildMaster.account.account))
+			userGuildMaster.account.account = string.Format("testguildmaster");
+		if (string.IsNullOrEmpty(this.userGuildMaster.account.nickname))
+			userGuildMaster.account.nickname = string.Format("대남정보국장");
 
-		if (this.userGuildMembers == null)
+		if (this.userGuildMembers == null || this.userGuildMembers.Length == 0)
 		{
 			// When no members are assigned, exactly one member is made. Every member gets the same
 			// account name, so a larger array would try to create one account several times.
@@ -74,8 +73,8 @@ public class EodTestEnhanceGuildSkill : EodTestBase
 			}
 		}
 
-		// The per-member event arrays are sized here. If an empty members array is assigned in the
-		// inspector, they stay null and RegisterEventHandlers fails on index 0.
+		// The per-member event arrays are sized here, to the member array, which holds at least one
+		// member, so RegisterEventHandlers can read index 0.
 		if (this.userGuildMembers.Length > 0)
 		{
 			this.netEventCreateAccountUserGuildMembers = new NetworkEventCreateAccount[this.userGuildMembers.Length];
