@@ -58,20 +58,18 @@ public class EodTestJoinAndLeaveGuild : EodTestBase
         {
             guild = new GuildData();
         }
-        // A fresh UserData gets default account and nickname. A master assigned from outside is
-        // used exactly as given.
+        // An empty account or nickname gets its default, also on a master assigned from outside.
         if (userGuildMaster == null)
         {
             userGuildMaster = new UserData();
-            
-            if (string.IsNullOrEmpty(userGuildMaster.account.account))
-            {
-                userGuildMaster.account.account = "testguildmaster";
-            }
-            if (string.IsNullOrEmpty(userGuildMaster.account.nickname))
-            {
-                userGuildMaster.account.nickname = "nox길드마스터";
-            }
+        }
+        if (string.IsNullOrEmpty(userGuildMaster.account.account))
+        {
+            userGuildMaster.account.account = "testguildmaster";
+        }
+        if (string.IsNullOrEmpty(userGuildMaster.account.nickname))
+        {
+            userGuildMaster.account.nickname = "nox길드마스터";
         }
         // Defaults are applied only when nothing was assigned, for example from the Inspector. A
         // member array set there keeps its own entries, and only empty names inside the default
