@@ -78,9 +78,8 @@ public class EodTestEnhanceServant : EodTestBase
         {
             nickname = "꽃피는애로사항";
         }
-        // Defaults are filled only when nothing was set in the inspector; an empty array set there
-        // is kept and makes enhancement fail when the first entry is read.
-        if (setupServants == null) {
+        // Defaults are filled when nothing was set in the inspector, an empty array included.
+        if (setupServants == null || setupServants.Length == 0) {
             // 강화 재료는 보유해있는 재료 선택
             setupServants = new Servant[1];
             setupServants[0] = new Servant();
