@@ -55,9 +55,8 @@ public class EodTestEquipUnequipGuardianStone : EodTestBase
         if (string.IsNullOrEmpty(nickname))
             nickname = "믿으니까";
 
-        // The default code list applies only when the field is null. An empty array that is
-        // already assigned is sent as it is.
-        if (generateGuardianStoneCodes == null)
+        // The default code list applies when the field is null or empty.
+        if (generateGuardianStoneCodes == null || generateGuardianStoneCodes.Length == 0)
 			generateGuardianStoneCodes = new int[]
 			{
 				150001401, 150001402, 150001403,
