@@ -43,6 +43,19 @@ namespace Game.Tests
             Assert.Equal(30, Assert.Single(data.playerCharacters).basicInfo.level);
         }
 
+        // The login unit makes its account, logs in and sets the nickname it defaults to.
+        [Fact]
+        public void TheLoginUnitSetsItsNickname()
+        {
+            TheGame();
+            var unit = TestScene<EodTestLoginUser>();
+            Assert.True(RunUntil(() => unit.Complete, 3000));
+
+            var login = Login("testlogin");
+            var data = Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = login.authenticationNumber);
+            Assert.Equal("폭행몬스터", data.player.nickname);
+        }
+
         // The account unit finds its account already there: it logs in, deletes it and makes it anew.
         [Fact]
         public void TheAccountUnitDeletesAnAccountItFindsAndMakesItAgain()
