@@ -55,7 +55,7 @@ namespace PelveBex.EvilOfDarkness.Client
 		{
 			if (owner.IsDead == false)
 			{
-				attackSpeedFactor = owner.GetCombateAblility().AttackRatio * owner.GetCombateAblility().TimeCtrlSpeed;
+				attackSpeedFactor = owner.GetCombateAblility().AttackRatio;
 			}
 			else
 			{
