@@ -756,6 +756,8 @@ public sealed class EodUILoginAndroid : MonoBehaviour
                 {
                     ResetUI();
 
+                    buttonGoogle.GetComponent<BoxCollider>().enabled = true;
+                    buttonGuest.GetComponent<BoxCollider>().enabled = true;
                     SetLoginProcessText(eLoginProcessState.SelectLoginType);
 
                     EodStateManager.Get.InState(eStatePosition.OkMessageButton);
