@@ -238,6 +238,7 @@ public sealed class EodEntityPlayerAIComponent : EodEntityBaseAIComponent
 			return false;
 		}
         if (this.state != eState.Confuse &&
+            entity.GetCombateAblility().IsEnumOptionEquip(EOptionBase.Fear_State) == false &&
             entity.GetCombateAblility().IsEnumOptionEquip(EOptionBase.Confuse_State))
         {   //혼란 
             state = eState.Confuse;
