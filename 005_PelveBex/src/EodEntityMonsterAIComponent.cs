@@ -296,7 +296,7 @@ public sealed class EodEntityMonsterAIComponent : EodEntityBaseAIComponent
             return false;
         }
 
-        if (state != eState.Confuse && entity.GetCombateAblility().IsEnumOptionEquip(EOptionBase.Confuse_State) == true)
+        if (state != eState.Confuse && entity.GetCombateAblility().IsEnumOptionEquip(EOptionBase.Fear_State) == false && entity.GetCombateAblility().IsEnumOptionEquip(EOptionBase.Confuse_State) == true)
         {
             state = eState.Confuse;
             return false;
