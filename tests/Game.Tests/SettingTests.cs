@@ -45,6 +45,20 @@ namespace Game.Tests
             Assert.Equal(3, EodGameSettings.Get.GetQualityLevel());
         }
 
+        // The system options tab: the screen set low shrinks the screen to the low level's 640 lines; set high again, the screen
+        // comes back to the device's own resolution.
+        [Fact]
+        public void TheScreenSetLowAndThenHighAgainComesBackToTheDevicesResolution()
+        {
+            var tab = TheSettingWindow().m_settingSystemOptionTab;
+            Tap(tab.toggleScreenHigh, tab.toggleScreenLow, tab.OnToggleScreenHigh);
+            int width = Screen.width, height = Screen.height;
+            Tap(tab.toggleScreenLow, tab.toggleScreenHigh, tab.OnToggleScreenLow);
+            Assert.Equal(640, Screen.height);
+            Tap(tab.toggleScreenHigh, tab.toggleScreenLow, tab.OnToggleScreenHigh);
+            Assert.Equal(new[] { width, height }, new[] { Screen.width, Screen.height });
+        }
+
         // The notices tab: the event notices turned off; kept in the preferences, the next start finds them off.
         [Fact]
         public void TheEventNoticesTurnedOffAreFoundOffAtTheNextStart()
