@@ -243,9 +243,6 @@ public sealed class EodUIMatchingConsent : EodUIBase
     /// </summary>
     public void SetEodUIMatchingConsent(string strUserName, int nStageGrade, eMatchingDungeonType eDungeonType)
     {        
-        if(m_checkInviteState == false)
-            SetOccupationWarMode(eDungeonType);
-
         if(m_checkInviteState == false)//false일 상태 true되어 준다.
         {
             m_checkInviteState = true;
@@ -255,6 +252,7 @@ public sealed class EodUIMatchingConsent : EodUIBase
             m_strInviteUserName = strUserName;
             m_stageGrade = nStageGrade;
             m_matchingDungeonType = eDungeonType;
+            SetOccupationWarMode(eDungeonType);
 
             SetMatchingInviteMessage();
 
