@@ -617,8 +617,14 @@ public sealed class EodNetReceveManager : MonoBehaviour
                             if ((rp_Base as WelraRel.RP_SC_PARTY_JOIN).err_code != 0)
                             {
                                 EodUITranscendenceMatching pMatching = EodUIManager.Get.GetUIUnit(EodUIManager.NameInfo.TranscendenceMatching) as EodUITranscendenceMatching;
-                                if (pMatching != null) pMatching.OnClickClose();
-                                else EodPartyClientManager.Get.EndMatching();
+                                if (pMatching != null)
+                                {
+                                    pMatching.OnClickClose();
+                                }
+                                else
+                                {
+                                    EodPartyClientManager.Get.EndMatching();
+                                }
                                 break;
                             }
                             if((rp_Base as WelraRel.RP_SC_PARTY_JOIN).mRoomMaster != string.Empty)
