@@ -21,10 +21,12 @@ namespace Game.Tests
         static int players; // the new players of this run: the servers' stand-in keeps every earlier account (ID, nickname) for the whole run
         int slot; // the character window's slot of the class this test plays
 
-        // Every exception the player loop reports is kept.
+        // Every exception the player loop reports is kept. A frame of a slow or busy machine counts at most a thirtieth of a
+        // second of game time, so a fight runs the steps it runs on a fast one.
         protected RunningClient()
         {
             PlayerLoop.ExceptionThrown += errors.Add;
+            Time.maximumDeltaTime = 1f / 30f;
         }
 
         public void Dispose()
