@@ -424,6 +424,9 @@ public sealed class EodUITranscendenceRanking : MonoBehaviour
     {
         EodUIManager.Get.CreateWaitingUI(true, true, true);
 
+        m_checkPartyRankingInformation = true;
+        m_nowPartyRankingInformationOverTime = 0f;
+
         SetRankUserRange();
         EodRankServerManager.Get.CmdTranscendPartyRangeRank(string.Empty, m_baseMinRankNumber, m_baseMaxRankNumber);
 
