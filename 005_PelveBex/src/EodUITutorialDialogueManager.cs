@@ -361,7 +361,8 @@ public sealed class EodUITutorialDialogueManager : MonoBehaviour
 					NGUITools.SetActive( m_FirstCharacter, false );
 					m_FirstCharacter = GetCharacterGameObject( pTutorialDialogue );
 					NGUITools.SetActive( m_FirstCharacter, true );
-					m_FirstCharacter.GetComponent<EodUITutorialCharacter>().SetEodUITutorialCharacter( pTutorialDialogue, eColorProgressType.eWhite );
+					if( m_FirstCharacter != null )
+						m_FirstCharacter.GetComponent<EodUITutorialCharacter>().SetEodUITutorialCharacter( pTutorialDialogue, eColorProgressType.eWhite );
 				}
 				else
 				{
@@ -403,7 +404,8 @@ public sealed class EodUITutorialDialogueManager : MonoBehaviour
 					NGUITools.SetActive( m_SecondCharacter, false );
 					m_SecondCharacter = GetCharacterGameObject( pTutorialDialogue );
 					NGUITools.SetActive( m_SecondCharacter, true );
-					m_SecondCharacter.GetComponent<EodUITutorialCharacter>().SetEodUITutorialCharacter( pTutorialDialogue, eColorProgressType.eWhite );
+					if( m_SecondCharacter != null )
+						m_SecondCharacter.GetComponent<EodUITutorialCharacter>().SetEodUITutorialCharacter( pTutorialDialogue, eColorProgressType.eWhite );
 				}
 				else
 				{
