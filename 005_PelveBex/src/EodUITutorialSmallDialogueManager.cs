@@ -378,7 +378,8 @@ public sealed class EodUITutorialSmallDialogueManager : MonoBehaviour
 				NGUITools.SetActive (m_FirstCharacter, false);
 				m_FirstCharacter = GetCharacterGameObject(pTutorialDialogue);
 				NGUITools.SetActive (m_FirstCharacter, true);
-				m_FirstCharacter.GetComponent<EodUITutorialCharacter>().SetEodUITutorialCharacter(pTutorialDialogue, eColorProgressType.eWhite);
+				if(m_FirstCharacter != null)
+					m_FirstCharacter.GetComponent<EodUITutorialCharacter>().SetEodUITutorialCharacter(pTutorialDialogue, eColorProgressType.eWhite);
 			} 
 			else 
 			{
@@ -418,7 +419,8 @@ public sealed class EodUITutorialSmallDialogueManager : MonoBehaviour
 				NGUITools.SetActive (m_SecondCharacter, false);
 				m_SecondCharacter = GetCharacterGameObject(pTutorialDialogue);
 				NGUITools.SetActive (m_SecondCharacter, true);
-				m_SecondCharacter.GetComponent<EodUITutorialCharacter>().SetEodUITutorialCharacter(pTutorialDialogue, eColorProgressType.eWhite);
+				if(m_SecondCharacter != null)
+					m_SecondCharacter.GetComponent<EodUITutorialCharacter>().SetEodUITutorialCharacter(pTutorialDialogue, eColorProgressType.eWhite);
 			} 
 			else 
 			{
