@@ -124,6 +124,8 @@ public sealed class EodUIVirtualJoystick : MonoBehaviour {
     /// </summary>
     void SetNowAlpha()
     {
+        FindPanels();
+
         Array.ForEach(sprits, panel =>
         {
             panel.alpha = m_fNowAlpha;
