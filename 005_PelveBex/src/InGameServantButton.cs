@@ -33,7 +33,8 @@ public class InGameServantButton : MonoBehaviour
 	float			       m_fCoolTick = 0;
 
     /// <summary>
-    /// First summon starts at full HP; later summons reuse the HP saved when the helper was hidden.
+    /// First summon starts at full HP unless network life data arrived; later summons reuse the HP
+    /// saved when the helper was hidden.
     /// </summary>
     bool                   m_bFirstCreate = true;
     int                    m_nLevel = 1;
@@ -116,6 +117,7 @@ public class InGameServantButton : MonoBehaviour
     public void InitNetLifeData( float fLife )
     {
         m_fLastHP = fLife;
+        m_bFirstCreate = false;
         m_LabelHP.text = ((int)fLife).ToString();
     }
 
@@ -188,7 +190,8 @@ public class InGameServantButton : MonoBehaviour
         }
         else
         {
-            // Restores HP saved by HideServant so swapping helpers does not heal them.
+            // Restores HP saved by HideServant or received from the server so swapping helpers does
+            // not heal them.
             m_pServantEntity.GetCombateAblility().Life = m_fLastHP;
         }
 
