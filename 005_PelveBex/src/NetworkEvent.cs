@@ -299,6 +299,8 @@ public abstract class NetworkEvent<TRequest, TResponse> :
                 if (OnComplete != null)
                 {
                     OnComplete(601, default(TResponse)); // 601 네트워크 연결 불안정
+
+                    CheckInvalidAuthentication(601);
                 }
                 yield break;
             }
@@ -333,6 +335,8 @@ public abstract class NetworkEvent<TRequest, TResponse> :
                 if (OnComplete != null)
                 {
                     OnComplete(607, default(TResponse)); // 607 받은 데이터 없음
+
+                    CheckInvalidAuthentication(607);
                 }
             }
         }
