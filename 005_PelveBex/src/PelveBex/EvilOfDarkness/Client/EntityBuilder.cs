@@ -443,7 +443,7 @@ namespace PelveBex.EvilOfDarkness.Client
 				avatarID++;
 				Data.ItemInfo item = new Data.ItemInfo();
 				// Item ids are built as 1000 plus itemID.
-				item.ID = 1000 + itemID;
+				item.ID = 1000 + itemID++;
 				item.GeneralTypeCode = cdi.GeneralTypeCode;
 				item.IsEquipCheck = true;
 				item.EquipType = cdi.EquipType;
@@ -476,18 +476,17 @@ namespace PelveBex.EvilOfDarkness.Client
 		}
 
 		/// <summary>
-		/// Uses the lobbyPlayerPrefab field but loads the UIPlayer path into it when the field is
-		/// empty, so whichever of this method or CreateLobbyPlayer runs first decides which prefab
-		/// both of them get.
+		/// Uses the uiPlayerPrefab field and loads the UIPlayer path into it when the field is
+		/// empty.
 		/// </summary>
 		public static EodEntity CreateInvenUIPlayer( Data.CharacterInfo info )
 		{
-			if( lobbyPlayerPrefab == null )
+			if( uiPlayerPrefab == null )
 			{
-				lobbyPlayerPrefab = EodResourceManager.Get.GetResData( "GameData/Entity/UIPlayer" , eResFileType.Prefab ) as GameObject;
+				uiPlayerPrefab = EodResourceManager.Get.GetResData( "GameData/Entity/UIPlayer" , eResFileType.Prefab ) as GameObject;
 			}
 
-			GameObject tempObject = GameObject.Instantiate( lobbyPlayerPrefab ) as GameObject;
+			GameObject tempObject = GameObject.Instantiate( uiPlayerPrefab ) as GameObject;
 			EodEntity entity = tempObject.GetComponent<EodEntity>();
 			entity.ForceType = EodEntity.eForce.Blue;
 			entity.ClassKind = EClassKind.Player;
