@@ -59,8 +59,12 @@ namespace PelveBex.EvilOfDarkness.Client
                 }
             }
 
-            // This block is outside the owner check, so a null Owner throws here once a network
-            // mode is active.
+            // This block is outside the owner check, so a missing or dead owner sends nothing.
+            if (projectile.Owner == null || projectile.Owner.IsDead)
+            {
+                return;
+            }
+
             if (EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eMulty_Transcendence)
             {
                 if (projectile.Owner.UpdateAblePlayer == true)
@@ -113,13 +117,13 @@ namespace PelveBex.EvilOfDarkness.Client
                     {
                         eodAlly.GetCombateAblility().HealBuff(buffHp);
 
-                        if (EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eMulty_Transcendence)
+                        if (EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eMulty_Transcendence && projectile.Owner.UpdateAblePlayer == true)
                         {
                             // Each heal is sent per ally and per tick, so network traffic grows
                             // with team size times tick count.
                             EodPartyClientManager.Get.SendNetAddLife(eodAlly._EntityKey, buffHp);
                         }
-                        else if (EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eOccupationMode)
+                        else if (EodSceneManager.Get.NetworkGameMode == ENetworkGameMode.eOccupationMode && projectile.Owner.m_bNetworkUser == false)
                         {
                             EodOccupationManager.Get.SendNetAddLife(eodAlly._EntityKey, buffHp);
                         }
