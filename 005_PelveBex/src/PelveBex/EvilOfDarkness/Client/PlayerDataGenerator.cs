@@ -460,7 +460,7 @@ namespace PelveBex.EvilOfDarkness.Client
 
                 ++avatarRIndex;
                 ItemInfo newItem = new ItemInfo();
-                newItem.ID = 1000ul + nInitItemID;
+                newItem.ID = 1000ul + nInitItemID++;
                 newItem.GeneralTypeCode = item.GeneralTypeCode;
                 // Items are always marked as equipped, whatever the input says.
                 newItem.IsEquipCheck = true;
@@ -543,7 +543,7 @@ namespace PelveBex.EvilOfDarkness.Client
 
                 ++avatarRIndex;
                 ItemInfo newItem = new ItemInfo();
-                newItem.ID = 1000ul + nInitItemID;
+                newItem.ID = 1000ul + nInitItemID++;
                 newItem.GeneralTypeCode = item.GeneralTypeCode;
                 newItem.IsEquipCheck = true;
                 newItem.EquipType = item.EquipType;
