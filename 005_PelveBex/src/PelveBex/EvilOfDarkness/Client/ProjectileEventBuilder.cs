@@ -1,6 +1,7 @@
 namespace PelveBex.EvilOfDarkness.Client
 {
     using PelveBex.EvilOfDarkness.GameDatascript;
+    using System.Globalization;
     using System.Runtime.CompilerServices;
 
     public static class ProjectileEventBuilder
@@ -41,20 +42,19 @@ namespace PelveBex.EvilOfDarkness.Client
                         // An empty param2 leaves buffPercent at its default instead of making
                         // float.Parse throw; a malformed value still throws.
                         if (!string.IsNullOrEmpty(data.param2))
-                            eodProjectileEventHealDetection.buffPercent = float.Parse(data.param2);
+                            eodProjectileEventHealDetection.buffPercent = float.Parse(data.param2, CultureInfo.InvariantCulture);
 
                         if (!string.IsNullOrEmpty(data.param3))
-                            eodProjectileEventHealDetection.buffTick = float.Parse(data.param3);
+                            eodProjectileEventHealDetection.buffTick = float.Parse(data.param3, CultureInfo.InvariantCulture);
 
                         eodProjectileEventHealDetection.m_nBuffNowCount = 0;
 
                         if (eodProjectileEventHealDetection.buffTick > 0)
                         {
                             eodProjectileEventHealDetection.m_bUseBuffTick = true;
-                            // Both values are truncated to int before dividing, e.g. duration 5.9
-                            // and buffTick 2.5 give 5 / 2 = 2 ticks. A buffTick between 0 and 1
-                            // truncates to 0 and the division throws.
-                            eodProjectileEventHealDetection.m_nBuffTickCount = (int)eodProjectileEventHealDetection.duration / (int)eodProjectileEventHealDetection.buffTick;
+                            // The quotient is truncated to int, e.g. duration 5.9 and buffTick 2.5
+                            // give 2 ticks.
+                            eodProjectileEventHealDetection.m_nBuffTickCount = (int)(eodProjectileEventHealDetection.duration / eodProjectileEventHealDetection.buffTick);
                         }
                         else
                         {
@@ -75,7 +75,7 @@ namespace PelveBex.EvilOfDarkness.Client
                         eodProjectileEventOwnerHealDetection.effectKey = data.param1;
 
                         if (!string.IsNullOrEmpty(data.param2))
-                            eodProjectileEventOwnerHealDetection.buffPercent = float.Parse(data.param2);
+                            eodProjectileEventOwnerHealDetection.buffPercent = float.Parse(data.param2, CultureInfo.InvariantCulture);
                     }
                     return eodProjectileEventOwnerHealDetection;
 
@@ -88,7 +88,7 @@ namespace PelveBex.EvilOfDarkness.Client
                         eodProjectileEventAttPowDetection.effectKey = data.param1;
 
                         if (!string.IsNullOrEmpty(data.param2))
-                            eodProjectileEventAttPowDetection.buffPercent = float.Parse(data.param2);
+                            eodProjectileEventAttPowDetection.buffPercent = float.Parse(data.param2, CultureInfo.InvariantCulture);
                     }
                     return eodProjectileEventAttPowDetection;
 
@@ -101,7 +101,7 @@ namespace PelveBex.EvilOfDarkness.Client
                         eodProjectileEventDefPowDetection.effectKey = data.param1;
 
                         if (!string.IsNullOrEmpty(data.param2))
-                            eodProjectileEventDefPowDetection.buffPercent = float.Parse(data.param2);
+                            eodProjectileEventDefPowDetection.buffPercent = float.Parse(data.param2, CultureInfo.InvariantCulture);
                     }
                     return eodProjectileEventDefPowDetection;
 
@@ -115,7 +115,7 @@ namespace PelveBex.EvilOfDarkness.Client
                         // An empty param2 gives angle 0, so the spawned projectile uses the
                         // parent's transform with no extra rotation.
                         if (!string.IsNullOrEmpty(data.param2))
-                            projectileEventCreateProjectile.angle = float.Parse(data.param2);
+                            projectileEventCreateProjectile.angle = float.Parse(data.param2, CultureInfo.InvariantCulture);
                         else
                             projectileEventCreateProjectile.angle = 0;
                     }
