@@ -82,7 +82,7 @@ namespace PelveBex.EvilOfDarkness.Client
                         yield return current;
                     else if (current is IEnumerable)
                         taskStack.Push(((IEnumerable)current).GetEnumerator());
-                    else
+                    else if (current is IEnumerator)
                         taskStack.Push(current as IEnumerator);
                 }
 
@@ -182,9 +182,8 @@ namespace PelveBex.EvilOfDarkness.Client
                     }
                     else if (enumerator.Current is IEnumerator)
                     {
-                        // A returned enumerator takes the place of its parent, so the parent is
-                        // never resumed.
-                        stack.Pop();
+                        // A returned enumerator runs on top of its parent, which resumes once the
+                        // nested one finishes.
                         stack.Push(enumerator.Current as IEnumerator);
                     }
                     else
