@@ -91,6 +91,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 					strbuilder.AppendLine("[Index] : " + i + " [SkillCode] : " + skill.skillCode + " [SkillLevel] : " + skill.level + " [SkillLane] : " + skill.skillLane + " [SlotIndex] : " + skill.slotIndex);
 				}
 			}
+			Log(strbuilder.ToString());
 		}
 
 		protected override void Error(int result, Response response)
