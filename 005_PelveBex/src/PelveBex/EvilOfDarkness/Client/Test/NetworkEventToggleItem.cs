@@ -25,8 +25,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 		public ulong itemID;
 		public bool equip;
 		/// <summary>
-		/// Only a getter reads this field, and nothing in this class writes it, so it keeps its
-		/// default value.
+		/// Only a getter reads this field; it is set from the slot in a successful response.
 		/// </summary>
 		private eEquipType equippedType;
 
@@ -92,6 +91,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 			{
 				return;
 			}
+			equippedType = (eEquipType)response.equipType;
 			StringBuilder stringBuilder = new StringBuilder();
 			stringBuilder.AppendLine("[ Response ] : Success");
 			stringBuilder.AppendLine("********** 플레이어 아이템 장착 **********");
