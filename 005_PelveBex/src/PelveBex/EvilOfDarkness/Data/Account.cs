@@ -625,7 +625,8 @@ namespace PelveBex.EvilOfDarkness.Data
         if(index == nSlotNumber)
         {
           PelveBex.EvilOfDarkness.GameDatascript.Character character = EodGameDatascriptManager.Get.CharacterTable.GetDataByClass(classType);
-          p.CharacterID = character_id;
+          p.CharacterID = character_id + (ulong)index;
+          p.ClassType = classType;
 
           p.LastSelectCharacterID = nSlotNumber;
           p.Level = 1;
