@@ -291,9 +291,7 @@ namespace PelveBex.EvilOfDarkness.Data
                             m_bSubInvokeUsable = false;
                             m_nSubInvokeTick = 0;
 
-                            // The duration and value arguments here are in the reverse order
-                            // compared with the calls that pass true for the fifth argument.
-                            m_pMng.MyEntity.GetCombateAblility().GetOptMngSum.SetEctOption(GetTable, EOptionBase.DfsPow_Factor, GetTable.baseDuration, fPercent, false, true );
+                            m_pMng.MyEntity.GetCombateAblility().GetOptMngSum.SetEctOption(GetTable, EOptionBase.DfsPow_Factor, fPercent, GetTable.baseDuration, false, true );
 
 
                             EodUICharMiniInfo charMiniInfo = EodUIManager.Get.GetUIUnit("CharacterMiniInfo") as EodUICharMiniInfo;
@@ -323,7 +321,7 @@ namespace PelveBex.EvilOfDarkness.Data
                             m_bBaseInvokeUsable = false;
                             m_nBaseInvokeTick = 0;
 
-                            m_pMng.MyEntity.GetCombateAblility().GetOptMngSum.SetEctOption(GetTable, EOptionBase.AttkPow_Factor, GetTable.baseDuration,  fPercent, false, true );
+                            m_pMng.MyEntity.GetCombateAblility().GetOptMngSum.SetEctOption(GetTable, EOptionBase.AttkPow_Factor, fPercent, GetTable.baseDuration, false, true );
 
                             EodUICharMiniInfo charMiniInfo = EodUIManager.Get.GetUIUnit("CharacterMiniInfo") as EodUICharMiniInfo;
                             if( charMiniInfo != null && m_pMng.MyEntity.m_bMainPlayer == true)
