@@ -1251,11 +1251,11 @@ namespace PelveBex.EvilOfDarkness.Data
 		{
 			List<int> list = new List<int>();
 			SkillInfo skillInfo = null;
-			// The same first equipped skill is found on each of the 4 passes, so the list gets
-			// that code up to 4 times.
+			// Each of the 4 passes looks up the equipped skill in slot i, so the list gets one
+			// code per filled slot.
 			for (int i = 0; i <= 3; i++)
 			{
-				skillInfo = this.ActiveSkillRack.Find((SkillInfo skill) => skill.IsEquip == true);
+				skillInfo = this.ActiveSkillRack.Find((SkillInfo skill) => skill.IsEquip == true && skill.SkillLaneIndex == i);
 				if (skillInfo != null)
 				{
 					list.Add(skillInfo.GeneralTypeCode);
