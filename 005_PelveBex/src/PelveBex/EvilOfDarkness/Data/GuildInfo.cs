@@ -245,6 +245,10 @@ namespace PelveBex.EvilOfDarkness.Data
                         {
                             SendNetworkEventGetGuild();
                         }
+                        else
+                        {
+                            data = null;
+                        }
                     }
                     else
                     {
