@@ -241,13 +241,13 @@ namespace PelveBex.EvilOfDarkness.Data
             CopyOptions(itemInfo.FixedOptionList, FixedOptionList);
             CopyOptions(itemInfo.RandomOptionList, RandomOptionList);
 
-            // Empty slots are not kept here (isAddEmptySlot false), so a source with an empty
-            // first socket yields a shorter list whose indexes shift down.
+            // Empty slots are kept here (isAddEmptySlot true), so socket indexes stay aligned
+            // with the source.
             if (itemInfo.SocketOptionList != null)
             {
                 foreach (OptionData socketOption in itemInfo.SocketOptionList)
                 {
-                    AddSocketOption(socketOption.generalCode, false);
+                    AddSocketOption(socketOption.generalCode, true);
                 }
             }
 
