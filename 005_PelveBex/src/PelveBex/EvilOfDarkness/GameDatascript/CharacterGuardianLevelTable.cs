@@ -66,9 +66,9 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 				// Relies on enumeration order putting the highest level last, which holds only if
 				// rows are added in ascending level and none are removed.
 				CharacterGuardianLevel maxLevel = datas.Values.LastOrDefault();
-				// Only experience strictly above the top level's end maps to it; exactly equal to
-				// the end, or a gap below, returns null.
-				if( maxLevel != null && accumulateExp > maxLevel.gAccumulationExp + maxLevel.gNeedNextExp)
+				// Only experience at or above the top level's end maps to it; a gap below
+				// returns null.
+				if( maxLevel != null && accumulateExp >= maxLevel.gAccumulationExp + maxLevel.gNeedNextExp)
 					return maxLevel;
 
 				return null;
