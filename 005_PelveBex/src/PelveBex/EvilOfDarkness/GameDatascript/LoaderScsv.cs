@@ -2,6 +2,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using UnityEngine;
     using PelveBex.EvilOfDarkness.Encrypt;
     using PelveBex.EvilOfDarkness.Define;
@@ -357,8 +358,8 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
         }
 
         /// <summary>
-        /// Single.Parse and Double.Parse use the current culture. On a device whose decimal
-        /// separator is a comma, "1.5" can parse wrongly or throw.
+        /// Single and Double cells, and their lists, parse in the invariant culture, so "1.5" reads
+        /// the same on a device whose decimal separator is a comma.
         /// </summary>
         protected Single ParseSingle(String text)
         {
@@ -369,7 +370,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
                 return 0;
             }
 
-            return Single.Parse(trimedText);
+            return Single.Parse(trimedText, CultureInfo.InvariantCulture);
         }
 
         protected List<Single> ParseSingleList(String text)
@@ -385,7 +386,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 
             foreach (String rowTextToken in rowTextTokens)
             {
-                Single element = Single.Parse(rowTextToken.Trim());
+                Single element = Single.Parse(rowTextToken.Trim(), CultureInfo.InvariantCulture);
                 arrayList.Add(element);
             }
 
@@ -401,7 +402,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
                 return 0;
             }
 
-            return Double.Parse(trimedText);
+            return Double.Parse(trimedText, CultureInfo.InvariantCulture);
         }
 
         protected List<Double> ParseDoubleList(String text)
@@ -417,7 +418,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 
             foreach (String rowTextToken in rowTextTokens)
             {
-                Double element = Double.Parse(rowTextToken.Trim());
+                Double element = Double.Parse(rowTextToken.Trim(), CultureInfo.InvariantCulture);
                 arrayList.Add(element);
             }
 
