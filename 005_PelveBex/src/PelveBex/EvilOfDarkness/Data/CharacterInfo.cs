@@ -320,8 +320,6 @@ namespace PelveBex.EvilOfDarkness.Data
 			// row's level.
 			long num = playerLevelExperience.needExperience + this.Experience;
 			GameDatascript.PlayerLevelExperience playerLevelExperience2 = EodGameDatascriptManager.Get.PlayerLevelExperienceTable.GetAccumulateExperienceRangeData(num + addExp);
-			// A total past the last table row gives null, and the method returns before anything
-			// changes, so the gain is dropped whole rather than capped.
 			if (playerLevelExperience2 == null)
 			{
 				return;

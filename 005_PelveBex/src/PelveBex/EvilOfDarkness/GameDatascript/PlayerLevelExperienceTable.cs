@@ -61,9 +61,8 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
                 // level.
                 PlayerLevelExperience lastData = datas.Values.LastOrDefault();
 
-                // A total exactly equal to the last row's end, or below the first row's start,
-                // returns null.
-                if( lastData != null && accumulateExp > ( lastData.needExperience + lastData.needExperienceToNextLevel ) )
+                // A total below the first row's start returns null.
+                if( lastData != null && accumulateExp >= ( lastData.needExperience + lastData.needExperienceToNextLevel ) )
                     return lastData;
                 else
                     return null;
