@@ -44,6 +44,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 			if (words.Length < 32)
 			{
 				var message = "{0} 데이터 스크립트의 필드 개수가 맞지 않음.\r\n[원래 필요한 개수] : " + 32 + ", [실제 탐지된 개수] : " + words.Length + "\r\n[내용] : " + text;
+				return;
 			}
 			// The index advances once per field, so each assignment below consumes exactly one
 			// column in order. Inserting a column in the file means inserting a read here at the
