@@ -66,7 +66,7 @@ namespace PelveBex.EvilOfDarkness.Result
 		public const int GamePlayMoneyIsOverLimit = 24002;
 
 		public const int GameCashMoneyLessThanZero = 24003;
-		public const int GameCashMoneyIsOverLimit = 2400;
+		public const int GameCashMoneyIsOverLimit = 24004;
 
 		public const int RewardSomething = 24201;
 
