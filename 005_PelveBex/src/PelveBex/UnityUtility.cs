@@ -112,9 +112,9 @@ namespace PelveBex
         public static UnityEngine.Vector3 GetProceedCoord(UnityEngine.Vector3 target, UnityEngine.Vector3 direction, float Distance)
         {
             // Invalid Chek
-            if (target == Vector3.Invalid)
+            if (!Vector3.IsValid(target))
                 return target;
-            if (direction == Vector3.Invalid || direction == UnityEngine.Vector3.zero)
+            if (!Vector3.IsValid(direction) || direction == UnityEngine.Vector3.zero)
                 return target;
             if (Distance <= 0f)
                 return target;
