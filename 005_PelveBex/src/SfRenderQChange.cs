@@ -47,9 +47,9 @@ public class SfRenderQChange : MonoBehaviour
             yield break;
         }
 
-        // Waits while the panel still reports 3000, which is taken to mean that its queue is not
-        // yet assigned.
-        while (panel.startingRenderQueue == 3000)
+        // Waits one frame if the panel still reports 3000, as its queue may not yet be assigned;
+        // 3000 is also a valid starting queue, so it is applied after that frame either way.
+        if (panel.startingRenderQueue == 3000)
         {
             yield return null;
         }
