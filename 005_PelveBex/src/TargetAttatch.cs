@@ -210,7 +210,7 @@ public class TargetAttatch : CameraActionBase {
 		    	if(_DistanceTime >= 1) {
 		    		// The overshoot time goes to the next entry. For example, t 1.25 with a move
 		    		// time of 2 carries 0.5 seconds forward.
-		    		_DistanceRemainTime = _DistanceTime * _pDistancData._DistanceMoveTime - _pDistancData._DistanceMoveTime;
+		    		_DistanceRemainTime = _pDistancData._DistanceMoveTime > 0 ? _DistanceTime * _pDistancData._DistanceMoveTime - _pDistancData._DistanceMoveTime : 0;
 		    		
 			    	_pDistancData = GetNextDistance();	
 	    			_DistanceDeltaTime += _DistanceRemainTime;
@@ -228,8 +228,10 @@ public class TargetAttatch : CameraActionBase {
 			// DistanceZoomIn is added on top of the blended distance, and the offset points back
 			// along the camera's current forward direction.
 			Vector3 offsetPos = myDir * (_ResultLerp + _Mng.GetCamera().DistanceZoomIn);
-			_StartPos = LookAtPosition;
-			SetLastPlayPosition(_StartPos);
+			if(_Target != null) {
+				_StartPos = _Target.CameraFocusPosition;
+			}
+			SetLastPlayPosition(LookAtPosition);
 			_Mng.GetCamera().transform.position = LookAtPosition + offsetPos + _Mng.GetCamera().ShakeOffset;
 		}		
 			
