@@ -249,7 +249,11 @@ public class TargetFollow : CameraActionBase {
     		if(_pDistancData._StartDelay <= _DistanceDeltaTime) {
 		    	// The overshoot from the previous entry is added once, on the first frame past the
 		    	// delay.
-		    	_DistanceTime  += (Time.deltaTime * _PlayerAniSpeedPer + _DistanceDelayOverTime) / _pDistancData._DistanceMoveTime;
+		    	if(_pDistancData._DistanceMoveTime != 0) {
+		    		_DistanceTime  += (Time.deltaTime * _PlayerAniSpeedPer + _DistanceDelayOverTime) / _pDistancData._DistanceMoveTime;
+		    	} else {
+		    		_DistanceTime = 1;
+		    	}
 				_DistanceDelayOverTime = 0;		    	
 		    	bool bChanged = false; 
 		    	if(_DistanceTime >= _pDistancData._WeightedRateTime) {
