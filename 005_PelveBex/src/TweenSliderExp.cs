@@ -76,7 +76,7 @@ public class TweenSliderExp : UITweener
     public static TweenSliderExp Begin(GameObject go, float duration, float value)
     {
         TweenSliderExp tweenSliderExp = UITweener.Begin<TweenSliderExp>(go, duration);
-        tweenSliderExp.from = tweenSliderExp.value;
+        tweenSliderExp.from = tweenSliderExp.saveLevel + tweenSliderExp.value;
         tweenSliderExp.to = value;
         if (duration <= 0f)
         {
