@@ -167,5 +167,22 @@ namespace Game.Tests
             Assert.Equal(601, result);
             Assert.Equal(CheckVersionEvent.eState.None, ev.State);
         }
+
+        [Fact]
+        public void AGameServerThatRefusesTheConnectionGivesWayToAnother()
+        {
+            var m = Manager(eServiceRelease.Publish);
+            m.SetupGameServers(new[] { new PelveBex.NetworkAddress { address = "http://127.0.0.1:" + FreePort() + "/Index" }, new PelveBex.NetworkAddress { address = "http://127.0.0.1:" + FreePort() + "/Index" } });
+            m.CurrentGameServerIndex = 0;
+            var ev = m.GetEventHandlerTest<EnterLobbyEvent>(eProtocolCode.EnterLobby);
+            ev.Reset();
+            int result = -1;
+            ev.OnTransfer = null;
+            ev.OnComplete = (r, p) => result = r;
+            ev.Transfer();
+            Assert.True(RunFrames(() => result != -1, 3000));
+            Assert.Equal(601, result);
+            Assert.Equal(1, m.CurrentGameServerIndex);
+        }
     }
 }
