@@ -503,6 +503,7 @@ public sealed class EodUIGuild : EodUIBase
 						}
 						else
 						{
+							GuildData = null;
 							ResponseGetGuild(null);
 						}
 					}
