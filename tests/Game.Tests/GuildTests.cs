@@ -233,6 +233,27 @@ namespace Game.Tests
             Assert.Equal(new[] { target.masterPlayerId }, Server(target.guildId).members.Select(m => m.userId));
         }
 
+        // A member banished while the guild window is closed opens it again: the join list, whose ranking button's window
+        // names no guild of the player's.
+        [Fact]
+        public void ABanishedMemberIsNamedInNoGuildByTheRanking()
+        {
+            InTheLobbyWithoutAGuild();
+            var master = AnotherPlayer().authenticationNumber;
+            var target = MakeGuild(master);
+            Join(Mine(), target.guildId);
+            Assert.True(OpenGuild().guildMembershipInfoWindow.gameObject.activeSelf);
+            Back();
+            Ask(Ev<BanishGuildMemberEvent>(BanishGuildMember.ProtocolCode), r => { r.authenticationNumber = master; r.guildMemberId = EodDataManager.Get.PlayerID; });
+
+            var guild = OpenGuild();
+            Assert.True(guild.guildJoinWindow.gameObject.activeSelf);
+            guild.guildJoinWindow.OnClickGuildRanking();
+            EodUIGuildRanking ranking = null;
+            Assert.True(RunUntil(() => (ranking = Unit<EodUIRankingInfoWindow>("RankingInfoWindow").m_objectGuildRanking) != null && Idle()));
+            Assert.Equal("-", ranking.labelMyGuildName.text);
+        }
+
         // The master's management window sets the guild to take members on permission; two players ask to join. Opened again,
         // the window lists both requests: the master accepts one, who becomes a member, and refuses the other.
         [Fact]
