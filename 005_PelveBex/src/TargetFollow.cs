@@ -32,7 +32,7 @@ public class TargetFollow : CameraActionBase {
             } else if (_Target != null) {
                 targetPosition = _Target.CameraFocusPosition;
             } else {
-            	targetPosition = _StartPos;
+            	return _StartPos;
             }
 			
 			// Unlike TargetAttatch, this reads the camera with no null check, so callers check for
