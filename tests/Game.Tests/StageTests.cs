@@ -117,6 +117,7 @@ namespace Game.Tests
             EodUIBuffSlot buff = null;
             Assert.True(RunUntil(() => (buff = mini.m_UItable.GetComponentInChildren<EodUIBuffSlot>()) != null));
             Assert.Equal((int)eGuardianStoneType.DefenseUpPerHpRate, buff.GetBuffIndex());
+            Assert.InRange(ability.GetSumAbility(EOptionBase.DfsPow_Factor), 0.01f, 1f); // the row's 20% as a factor, for its 5 s (not 5 for 0.2 s)
             Assert.True(me.ShieldValue < ability.LifeMax * 0.1f); // the hit taken by the shield,
             Assert.Equal(ability.LifeMax, ability.Life); // not by the life
             entered = -1;
