@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using static PelveBex.EvilOfDarkness.GameDatascript.SkillEvent;
@@ -19,19 +20,19 @@ namespace PelveBex.EvilOfDarkness.Client
                     return new SkillEventMoveFoward() {
                         EventStartTime = data.skillEventStartTime,
                         Duration = data.duration,
-                        moveSpeed = float.Parse(data.param1),
+                        moveSpeed = float.Parse(data.param1, CultureInfo.InvariantCulture),
                     };
                 case TableEnum.eSkillEventType.TeleportForward:
                     return new SkillEventTeleportFoward() {
                                     EventStartTime = data.skillEventStartTime,
                                     Duration = data.duration,
-                                    _MoveLength = float.Parse(data.param1),
+                                    _MoveLength = float.Parse(data.param1, CultureInfo.InvariantCulture),
                                     };
                 case TableEnum.eSkillEventType.TeleportBack:
                     return new SkillEventTeleportBack() {
                                     EventStartTime = data.skillEventStartTime,
                                     Duration = data.duration,
-                                    _MoveLength = float.Parse(data.param1),
+                                    _MoveLength = float.Parse(data.param1, CultureInfo.InvariantCulture),
                                     };
                 case TableEnum.eSkillEventType.CreateProjectile:
                     {
@@ -39,7 +40,7 @@ namespace PelveBex.EvilOfDarkness.Client
                         SkillEvent.EventStartTime = data.skillEventStartTime;
                         SkillEvent.Duration = data.duration;
                         SkillEvent.projectileKey = data.param1;
-                        SkillEvent.angle = float.Parse(data.param2);
+                        SkillEvent.angle = float.Parse(data.param2, CultureInfo.InvariantCulture);
                         SkillEvent.m_strSocket = data.socket;
 
                         if(SkillEvent.m_strSocket == "NoData" || SkillEvent.m_strSocket == "nodata" || SkillEvent.m_strSocket == "NoneData" || SkillEvent.m_strSocket == "nonedata")
@@ -76,20 +77,20 @@ namespace PelveBex.EvilOfDarkness.Client
                     return new SkillEventMoveDirection() {
                                     EventStartTime = data.skillEventStartTime,
                                     Duration = data.duration,
-                                    moveSpeed = float.Parse(data.param1),
+                                    moveSpeed = float.Parse(data.param1, CultureInfo.InvariantCulture),
                                     };
                 case TableEnum.eSkillEventType.MoveToNearestTarget:
                     return new SkillEventMoveToNearestTarget() {
                                     EventStartTime = data.skillEventStartTime,
                                     Duration = data.duration,
-                                    distance = float.Parse(data.param1),
-                                    maxDistance = float.Parse(data.param2)
+                                    distance = float.Parse(data.param1, CultureInfo.InvariantCulture),
+                                    maxDistance = float.Parse(data.param2, CultureInfo.InvariantCulture)
                                     };
                 case TableEnum.eSkillEventType.MoveForwardAutoToNearTarget:
                     return new SkillEventMoveDirectAutoToNearTarget(){ 
                                     EventStartTime = data.skillEventStartTime,
                                     Duration = data.duration,
-                                    moveSpeed = float.Parse(data.param1),
+                                    moveSpeed = float.Parse(data.param1, CultureInfo.InvariantCulture),
                                     };
                 case TableEnum.eSkillEventType.RotateDirection:
                     return new SkillEventRotateDirection() { 
@@ -105,7 +106,7 @@ namespace PelveBex.EvilOfDarkness.Client
                     return new SkillEventRotate() {
                                     EventStartTime = data.skillEventStartTime,
                                     Duration = data.duration,
-                                    angle = float.Parse(data.param1),
+                                    angle = float.Parse(data.param1, CultureInfo.InvariantCulture),
                                     };
 
                 case TableEnum.eSkillEventType.ShakeCamera:
