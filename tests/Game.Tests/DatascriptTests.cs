@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using PelveBex.EvilOfDarkness.Encrypt;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using UnityEngine;
@@ -90,6 +92,20 @@ namespace Game.Tests
                 var bytes = File.ReadAllBytes(Path.Combine(Folder, Path.GetFileNameWithoutExtension(source) + ".bytes"));
                 Assert.Equal(File.ReadAllText(source, Encoding.UTF8), Encoding.UTF8.GetString(AESEncrypt.Decrypt(bytes)));
             }
+        }
+
+        [Fact]
+        public void DecimalCellsReadTheSameOnACommaDecimalDevice()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var rows = new List<SkillEvent>();
+                Parse(new SkillEventLoaderScsv(c => rows.AddRange(c)), "100100101;1;CreateProjectile;0.2;0.3;BerserkerSlash;0;0;NoData");
+                Assert.Equal(0.2f, rows[0].unitList[0].skillEventStartTime);
+            }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
         }
     }
 }
