@@ -107,5 +107,16 @@ namespace Game.Tests
             }
             finally { Thread.CurrentThread.CurrentCulture = culture; }
         }
+
+        [Fact]
+        public void ExperienceAtTheLastRowsEndMapsToTheTopLevel()
+        {
+            var players = new PlayerLevelExperienceTable();
+            players.Load(Scripts + "PlayerLevelExperience");
+            Assert.Equal(50, players.GetAccumulateExperienceRangeData(5000).level);
+            var guardians = new CharacterGuardianLevelTable();
+            guardians.Load(Scripts + "CharacterGuardianLevel");
+            Assert.Equal(2, guardians.GetAccumulateExperienceRangeData(200).guardianlevel);
+        }
     }
 }
