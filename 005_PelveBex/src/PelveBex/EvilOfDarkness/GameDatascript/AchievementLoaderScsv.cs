@@ -62,12 +62,11 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 
             String[] tokens = text.Split(new Char[] { ';' });
 
-            // With fewer than 15 tokens, the message string is built but nothing stops the row.
-            // The token reads below then throw IndexOutOfRangeException. Extra tokens beyond 15
-            // are ignored.
+            // A row with fewer than 15 tokens is skipped. Extra tokens beyond 15 are ignored.
             if (tokens.Length < 15)
             {
                 String errorText = "{0} 데이터 스크립트의 필드 개수가 맞지 않음.\r\n[원래 필요한 개수] : " + 15 + ", [실제 탐지된 개수] : " + tokens.Length + "\r\n[내용] : " + text;
+                return;
             }
 
             Int32 index = 0;

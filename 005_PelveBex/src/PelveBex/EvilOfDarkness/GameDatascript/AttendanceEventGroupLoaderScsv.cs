@@ -46,6 +46,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 			var fieldCount = (fields != null ? fields.Length : 0);
 			if(fieldCount < 3) {
 				var exceptionContent = string.Format("{{0}} 데이터 스크립트의 필드 개수가 맞지 않음.\r\n[원래 필요한 개수] : {0}, [실제 탐지된 개수] : {1}\r\n[내용] : {2}", 3, fieldCount, text);
+				return;
 			}
 
 			var fieldIndex = 0;

@@ -53,6 +53,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript {
 #if SF_EOD_DEBUG
 				Debug.LogErrorFormat( "{0} 데이터 스크립트의 필드 개수가 맞지 않음.\r\n[원래 필요한 개수] : {1}, [실제 탐지된 개수] : {2}\r\n[내용] : {3}", this.GetType().Name, GridListCount, columns.Length, text );
 #endif
+				return;
 			}
 
 

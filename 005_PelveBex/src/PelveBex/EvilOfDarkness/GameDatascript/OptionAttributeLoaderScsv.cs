@@ -62,6 +62,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
             if (columns.Length < 14)
             {
                 var errorMessage = "{0} 데이터 스크립트의 필드 개수가 맞지 않음.\r\n[원래 필요한 개수] : " + 14 + ", [실제 탐지된 개수] : " + columns.Length + "\r\n[내용] : " + text;
+                return;
             }
 
             // The read order is fixed, and the mixed long, int and float types mean a shifted

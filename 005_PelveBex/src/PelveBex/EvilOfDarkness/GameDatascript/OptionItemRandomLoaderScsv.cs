@@ -53,6 +53,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
             string[] splittedText = text.Split(';');
             if (splittedText.Length < 9) {
                 string errorInfo = "{0} 데이터 스크립트의 필드 개수가 맞지 않음.\r\n[원래 필요한 개수] : " + 9 + ", [실제 탐지된 개수] : " + splittedText.Length + "\r\n[내용] : " + text;
+                return;
             }
 
             // Fields are read strictly by position. Inserting a column in the table means moving

@@ -48,6 +48,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
             string[] splittedText = text.Split(';');
             if (splittedText.Length < 2) {
                 string errorInfo = "{0} 데이터 스크립트의 필드 개수가 맞지 않음.\r\n[원래 필요한 개수] : " + 2 + ", [실제 탐지된 개수] : " + splittedText.Length + "\r\n[내용] : " + text;
+                return;
             }
 
             // Only the first two columns are read. Any extra columns in a row are ignored.

@@ -48,6 +48,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
             string[] splittedText = text.Split(';');
             if (splittedText.Length < 3) {
                 string errorInfo = "{0} 데이터 스크립트의 필드 개수가 맞지 않음.\r\n[원래 필요한 개수] : " + 3 + ", [실제 탐지된 개수] : " + splittedText.Length + "\r\n[내용] : " + text;
+                return;
             }
 
             // Path and name are read as two separate columns, so neither may contain ';'.

@@ -49,6 +49,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
             string[] splittedText = text.Split(';');
             if (splittedText.Length < 8) {
                 string errorInfo = "{0} 데이터 스크립트의 필드 개수가 맞지 않음.\r\n[원래 필요한 개수] : " + 8 + ", [실제 탐지된 개수] : " + splittedText.Length + "\r\n[내용] : " + text;
+                return;
             }
 
             // Values are read into locals first because keyName picks the group. The second column

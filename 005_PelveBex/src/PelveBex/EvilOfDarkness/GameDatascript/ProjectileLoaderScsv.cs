@@ -50,6 +50,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
             string[] splittedText = text.Split(';');
             if (splittedText.Length < 38) {
                 string errorInfo = "{0} 데이터 스크립트의 필드 개수가 맞지 않음.\r\n[원래 필요한 개수] : " + 38 + ", [실제 탐지된 개수] : " + splittedText.Length + "\r\n[내용] : " + text;
+                return;
             }
 
             // Columns are read in a fixed order of 38. A column added or removed in the table

@@ -54,6 +54,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 			if (keys.Length < 12)
 			{
 				string log = "{0} 데이터 스크립트의 필드 개수가 맞지 않음.\r\n[원래 필요한 개수] : 12, [실제 탐지된 개수] : " + keys.Length + "\r\n[내용] : " + text;
+				return;
 			}
 
 			int i = 0;

@@ -45,6 +45,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 			if (words.Length < 12)
 			{
 				var message = "{0} 데이터 스크립트의 필드 개수가 맞지 않음.\r\n[원래 필요한 개수] : " + 12 + ", [실제 탐지된 개수] : " + words.Length + "\r\n[내용] : " + text;
+				return;
 			}
 			int index = 0;
 			// All twelve columns are read into locals first, because the record they belong to is

@@ -44,6 +44,7 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 			if (words.Length < 9)
 			{
 				var message = "{0} 데이터 스크립트의 필드 개수가 맞지 않음.\r\n[원래 필요한 개수] : " + 9 + ", [실제 탐지된 개수] : " + words.Length + "\r\n[내용] : " + text;
+				return;
 			}
 			int index = 0;
 			// Columns are read into locals first, since the target group is found only after the

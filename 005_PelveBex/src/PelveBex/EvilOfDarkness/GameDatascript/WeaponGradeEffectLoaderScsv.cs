@@ -52,10 +52,12 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
                 return;
 
             string[] eachContents = text.Split(';');
-            // The formatted message is built and then discarded, so a short row is not rejected
-            // here; reading fields past the end then throws IndexOutOfRangeException.
+            // A short row is skipped; its formatted message is built and then discarded.
             if (eachContents.Length < 4)
+            {
                 string.Format("{0} 데이터 스크립트의 필드 개수가 맞지 않음.\r\n[원래 필요한 개수] : {1}, [실제 탐지된 개수] : {2}\r\n[내용] : {3}", "weaponGradeEffect.csv", 4, eachContents.Length, text);
+                return;
+            }
 
             int currIndex = 0;
             int classType = ParseInt(eachContents[currIndex++]); // classType

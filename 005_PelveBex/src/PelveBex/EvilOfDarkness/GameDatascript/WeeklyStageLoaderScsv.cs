@@ -50,11 +50,12 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
                 return;
 
             string[] eachContents = text.Split(';');
-            // Only the message is formatted and nothing is raised. A row with fewer than 29 fields
-            // fails with IndexOutOfRangeException at the first missing column, and any fields past
-            // 29 are ignored.
+            // A row with fewer than 29 fields is skipped, and any fields past 29 are ignored.
             if (eachContents.Length < 29)
+            {
                 string.Format("{0} 데이터 스크립트의 필드 개수가 맞지 않음.\r\n[원래 필요한 개수] : {1}, [실제 탐지된 개수] : {2}\r\n[내용] : {3}", "weeklyStage.csv", 29, eachContents.Length, text);
+                return;
+            }
 
             int currIndex = 0;
 

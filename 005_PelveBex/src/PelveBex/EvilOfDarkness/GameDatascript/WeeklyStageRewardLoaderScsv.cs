@@ -45,10 +45,12 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 				return;
 
 			string[] eachContents = text.Split(';');
-			// A row with fewer than 11 fields is not stopped here, since the message is only
-			// formatted. Indexing past the end throws instead.
+			// A row with fewer than 11 fields is skipped.
 			if(eachContents.Length < 11)
+			{
 				string.Format("{0} 데이터 스크립트의 필드 개수가 맞지 않음.\r\n[원래 필요한 개수] : {1}, [실제 탐지된 개수] : {2}\r\n[내용] : {3}", "weeklyStageReward.csv", 11, eachContents.Length, text);
+				return;
+			}
 
 			int currIndex = 0;
 
