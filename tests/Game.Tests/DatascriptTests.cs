@@ -79,9 +79,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ShortRowThrowsAfterItsCountCheck()
+        public void ShortRowIsSkippedAfterItsCountCheck()
         {
-            Assert.Throws<IndexOutOfRangeException>(() => Parse(new TextDataLoaderScsv(c => { }), "9;only two"));
+            var rows = new List<TextData>();
+            Parse(new TextDataLoaderScsv(c => rows.AddRange(c)), "9;only two\r\n8;A;B;C\r\n");
+            Assert.Equal(8, Assert.Single(rows).textKey);
         }
 
         [Fact]
