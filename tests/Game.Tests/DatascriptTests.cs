@@ -87,6 +87,14 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ShortStageRewardRowIsSkippedAndTheRowsAfterItLoad()
+        {
+            var rows = new List<StageReward>();
+            Parse(new StageRewardLoaderScsv(c => rows.AddRange(c)), "10101;101\r\n10102;101;Berserker;1;1;151101001;1;1;100;Weapon;Normal\r\n");
+            Assert.Equal(10102, Assert.Single(rows).rewardGeneralCode);
+        }
+
+        [Fact]
         public void EveryDataFileIsItsSourceEncrypted()
         {
             foreach (var source in Directory.GetFiles(Path.Combine(Folder, "Source"), "*.scsv"))
