@@ -21,6 +21,7 @@ namespace Game.Tests
             EodUIItemInventorySlot slot = null;
             Assert.True(RunUntil(() => (slot = inventory.m_InvenItemSlotList.SingleOrDefault(s => s.m_itemInfo.GeneralTypeCode == 151101001)) != null)); // the weapon tab, on as the window starts
             Assert.True(inventory.m_WeaponTab.value);
+            Assert.Null(inventory.GetPlayerEntity().GetComponent<EodEntityInputComponent>()); // the preview built as a UI player, not the lobby's
             slot.OnClickItem();
             var info = inventory.m_InvenSelectItemInfo;
             Assert.Equal(151101001, (int)info.m_itemInfo.GeneralTypeCode);
