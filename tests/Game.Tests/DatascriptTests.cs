@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using PelveBex.EvilOfDarkness.Encrypt;
 using PelveBex.EvilOfDarkness.GameDatascript;
 using UnityEngine;
@@ -77,9 +79,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ShortRowThrowsAfterItsCountCheck()
+        public void ShortRowIsSkippedAfterItsCountCheck()
         {
-            Assert.Throws<IndexOutOfRangeException>(() => Parse(new TextDataLoaderScsv(c => { }), "9;only two"));
+            var rows = new List<TextData>();
+            Parse(new TextDataLoaderScsv(c => rows.AddRange(c)), "9;only two\r\n8;A;B;C\r\n");
+            Assert.Equal(8, Assert.Single(rows).textKey);
+        }
+
+        [Fact]
+        public void ShortStageRewardRowIsSkippedAndTheRowsAfterItLoad()
+        {
+            var rows = new List<StageReward>();
+            Parse(new StageRewardLoaderScsv(c => rows.AddRange(c)), "10101;101\r\n10102;101;Berserker;1;1;151101001;1;1;100;Weapon;Normal\r\n");
+            Assert.Equal(10102, Assert.Single(rows).rewardGeneralCode);
         }
 
         [Fact]
@@ -90,6 +102,31 @@ namespace Game.Tests
                 var bytes = File.ReadAllBytes(Path.Combine(Folder, Path.GetFileNameWithoutExtension(source) + ".bytes"));
                 Assert.Equal(File.ReadAllText(source, Encoding.UTF8), Encoding.UTF8.GetString(AESEncrypt.Decrypt(bytes)));
             }
+        }
+
+        [Fact]
+        public void DecimalCellsReadTheSameOnACommaDecimalDevice()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var rows = new List<SkillEvent>();
+                Parse(new SkillEventLoaderScsv(c => rows.AddRange(c)), "100100101;1;CreateProjectile;0.2;0.3;BerserkerSlash;0;0;NoData");
+                Assert.Equal(0.2f, rows[0].unitList[0].skillEventStartTime);
+            }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
+        [Fact]
+        public void ExperienceAtTheLastRowsEndMapsToTheTopLevel()
+        {
+            var players = new PlayerLevelExperienceTable();
+            players.Load(Scripts + "PlayerLevelExperience");
+            Assert.Equal(50, players.GetAccumulateExperienceRangeData(5000).level);
+            var guardians = new CharacterGuardianLevelTable();
+            guardians.Load(Scripts + "CharacterGuardianLevel");
+            Assert.Equal(2, guardians.GetAccumulateExperienceRangeData(200).guardianlevel);
         }
     }
 }

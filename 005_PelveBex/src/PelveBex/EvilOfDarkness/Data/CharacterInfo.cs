@@ -320,8 +320,6 @@ namespace PelveBex.EvilOfDarkness.Data
 			// row's level.
 			long num = playerLevelExperience.needExperience + this.Experience;
 			GameDatascript.PlayerLevelExperience playerLevelExperience2 = EodGameDatascriptManager.Get.PlayerLevelExperienceTable.GetAccumulateExperienceRangeData(num + addExp);
-			// A total past the last table row gives null, and the method returns before anything
-			// changes, so the gain is dropped whole rather than capped.
 			if (playerLevelExperience2 == null)
 			{
 				return;
@@ -1251,11 +1249,11 @@ namespace PelveBex.EvilOfDarkness.Data
 		{
 			List<int> list = new List<int>();
 			SkillInfo skillInfo = null;
-			// The same first equipped skill is found on each of the 4 passes, so the list gets
-			// that code up to 4 times.
+			// Each of the 4 passes looks up the equipped skill in slot i, so the list gets one
+			// code per filled slot.
 			for (int i = 0; i <= 3; i++)
 			{
-				skillInfo = this.ActiveSkillRack.Find((SkillInfo skill) => skill.IsEquip == true);
+				skillInfo = this.ActiveSkillRack.Find((SkillInfo skill) => skill.IsEquip == true && skill.SkillLaneIndex == i);
 				if (skillInfo != null)
 				{
 					list.Add(skillInfo.GeneralTypeCode);
