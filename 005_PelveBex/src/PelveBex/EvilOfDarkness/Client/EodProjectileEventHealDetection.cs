@@ -59,7 +59,7 @@ namespace PelveBex.EvilOfDarkness.Client
                 }
             }
 
-            // This block is outside the owner check, so a missing or dead owner sends nothing.
+            // Like the effects above, the sends below need a live owner.
             if (projectile.Owner == null || projectile.Owner.IsDead)
             {
                 return;
