@@ -80,12 +80,12 @@ namespace UnityEngine
                 return values;
             }
         }
-        static string B(string s) { return Convert.ToBase64String(Encoding.UTF8.GetBytes(s)); }
+        static string Base64(string s) { return Convert.ToBase64String(Encoding.UTF8.GetBytes(s)); }
         public static void Save()
         {
             Directory.CreateDirectory(Application.persistentDataPath);
-            File.WriteAllLines(FilePath, Values.Select(kv => B(kv.Key) + "\t" + (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" +
-                B(kv.Value is float f ? f.ToString("R", System.Globalization.CultureInfo.InvariantCulture) : kv.Value.ToString())).ToArray());
+            File.WriteAllLines(FilePath, Values.Select(kv => Base64(kv.Key) + "\t" + (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" +
+                Base64(kv.Value is float f ? f.ToString("R", System.Globalization.CultureInfo.InvariantCulture) : kv.Value.ToString())).ToArray());
         }
         public static void SetInt(string key, int value) { Values[key] = value; }
         public static void SetFloat(string key, float value) { Values[key] = value; }
