@@ -16,14 +16,14 @@ namespace UnityEngine
 
     public static class Debug
     {
-        static readonly Logger logger0 = new Logger();
-        public static ILogger logger { get { return logger0; } }
-        public static ILogger unityLogger { get { return logger0; } }
+        static readonly Logger s_Logger = new Logger();
+        public static ILogger logger { get { return s_Logger; } }
+        public static ILogger unityLogger { get { return s_Logger; } }
         public static bool isDebugBuild { get; set; } = true;
 
         static void Write(LogType type, object message)
         {
-            if (!logger0.logEnabled) return;
+            if (!s_Logger.logEnabled) return;
             var s = message == null ? "Null" : message.ToString();
             if (type == LogType.Log) Console.Out.WriteLine(s);
             else Console.Out.WriteLine(type + ": " + s);
