@@ -76,7 +76,7 @@ namespace Game.Tests
 
         static T Ev<T>(eProtocolCode code) { return EodNetworkManager.Get.GetEventHandlerTest<T>(code); }
 
-        static void Id(PelveBex.EvilOfDarkness.Protocol.Common.ProtocolGameRequest r, ulong auth, ulong character = 0) { r.authenticationNumber = auth; r.characterId = character; }
+        static void Identify(PelveBex.EvilOfDarkness.Protocol.Common.ProtocolGameRequest r, ulong auth, ulong character = 0) { r.authenticationNumber = auth; r.characterId = character; }
 
         // An account made and logged in as the login window does; the answer's servers become the client's.
         static LoginUserByInput.Response Login(out ulong auth)
@@ -93,10 +93,10 @@ namespace Game.Tests
 
         static ulong Character(ulong auth, eCharacterClass characterClass)
         {
-            return Ask(Ev<SelectPlayerCharacterEvent>(SelectPlayerCharacter.ProtocolCode), r => { Id(r, auth); r.characterClass = (sbyte)characterClass; }).myCharacter.basicInfo.characterId;
+            return Ask(Ev<SelectPlayerCharacterEvent>(SelectPlayerCharacter.ProtocolCode), r => { Identify(r, auth); r.characterClass = (sbyte)characterClass; }).myCharacter.basicInfo.characterId;
         }
 
-        static GetPlayerData.Response PlayerData(ulong auth) { return Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => Id(r, auth)); }
+        static GetPlayerData.Response PlayerData(ulong auth) { return Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => Identify(r, auth)); }
 
         [Fact]
         public void LoginGivesServersAndSessionAndACreatedCharacterIsInTheNextList()
@@ -124,24 +124,24 @@ namespace Game.Tests
             ulong id = Character(auth, eCharacterClass.Knight);
             var before = PlayerData(auth);
 
-            Ask(Ev<BuyGoldEvent>(BuyGold.ProtocolCode), r => { Id(r, auth, id); r.productGTC = 210401001; }); // the ShopGoldExchange row
+            Ask(Ev<BuyGoldEvent>(BuyGold.ProtocolCode), r => { Identify(r, auth, id); r.productGTC = 210401001; }); // the ShopGoldExchange row
             var after = PlayerData(auth);
             Assert.Equal(before.player.moneyGameCash - 10, after.player.moneyGameCash);
             Assert.Equal(before.playerCharacters[0].worthCore.moneyGamePlay + 10000, after.playerCharacters[0].worthCore.moneyGamePlay);
 
-            var item = Ask(Ev<CheatGenerateRandomItemEquipmentEvent>(GenerateRandomItemEquipment.ProtocolCode), r => { Id(r, auth, id); r.itemCodes = new[] { 101 }; }).generatedItems.Single();
-            var enhanced = Ask(Ev<EnhanceItemEvent>(EnhanceItem.ProtocolCode), r => { Id(r, auth, id); r.itemId = item.itemId; r.enhanceLevel = item.enhanceLevel; });
+            var item = Ask(Ev<CheatGenerateRandomItemEquipmentEvent>(GenerateRandomItemEquipment.ProtocolCode), r => { Identify(r, auth, id); r.itemCodes = new[] { 101 }; }).generatedItems.Single();
+            var enhanced = Ask(Ev<EnhanceItemEvent>(EnhanceItem.ProtocolCode), r => { Identify(r, auth, id); r.itemId = item.itemId; r.enhanceLevel = item.enhanceLevel; });
             Assert.Equal(Tuple.Create(item.itemId, item.enhanceLevel + 1), Tuple.Create(enhanced.itemId, enhanced.enhanceLevel));
             Assert.Equal(after.playerCharacters[0].worthCore.moneyGamePlay - enhanced.paidMoneyGamePlay, PlayerData(auth).playerCharacters[0].worthCore.moneyGamePlay);
 
-            var entered = Ask(Ev<EnterStageNormalEvent>(EnterStageNormal.ProtocolCode), r => { Id(r, auth, id); r.stageCode = 201; });
+            var entered = Ask(Ev<EnterStageNormalEvent>(EnterStageNormal.ProtocolCode), r => { Identify(r, auth, id); r.stageCode = 201; });
             var result = Ask(Ev<StageResultNormalEvent>(StageResultNormal.ProtocolCode), r =>
             {
-                Id(r, auth, id);
+                Identify(r, auth, id);
                 r.stageCode = 201; r.stageAuthNumber = entered.stageAuthNumber; r.stageResult = (sbyte)PelveBex.EvilOfDarkness.Define.Stage.eResult.Win; r.playSeconds = 90;
             });
             Assert.Equal(2, result.clearGrade);
-            var act = Ask(Ev<GetStageNormalAccomplishmentsInActEvent>(GetStageNormalAccomplishmentsInAct.ProtocolCode), r => { Id(r, auth, id); r.actNumber = 2; });
+            var act = Ask(Ev<GetStageNormalAccomplishmentsInActEvent>(GetStageNormalAccomplishmentsInAct.ProtocolCode), r => { Identify(r, auth, id); r.actNumber = 2; });
             var clear = act.accomplishments.Single();
             Assert.Equal(new[] { 2, 1, 2, 90 }, new[] { clear.actNumber, clear.stageNumberInAct, clear.clearGrade, clear.topSecond });
             Assert.Equal(2, act.sumOfStageNormalClearGrades);
@@ -157,20 +157,20 @@ namespace Game.Tests
             Login(out b);
             ulong characterB = Character(b, eCharacterClass.DemonHunter);
 
-            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { Id(r, b, characterB); r.nickname = loginA.nickname; });
-            ulong userB = Ask(Ev<GetRequestFriendsEvent>(GetRequestFriends.ProtocolCode), r => Id(r, a, characterA)).requestFriends.Single().userId;
-            Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { Id(r, a, characterA); r.friendUserId = userB; });
-            Assert.Equal(loginA.nickname, Ask(Ev<GetFriendsEvent>(GetFriends.ProtocolCode), r => Id(r, b, characterB)).friends.Single().playerCache.nickname);
+            Ask(Ev<RequestFriendByNicknameEvent>(RequestFriendByNickname.ProtocolCode), r => { Identify(r, b, characterB); r.nickname = loginA.nickname; });
+            ulong userB = Ask(Ev<GetRequestFriendsEvent>(GetRequestFriends.ProtocolCode), r => Identify(r, a, characterA)).requestFriends.Single().userId;
+            Ask(Ev<AcceptFriendEvent>(AcceptFriend.ProtocolCode), r => { Identify(r, a, characterA); r.friendUserId = userB; });
+            Assert.Equal(loginA.nickname, Ask(Ev<GetFriendsEvent>(GetFriends.ProtocolCode), r => Identify(r, b, characterB)).friends.Single().playerCache.nickname);
 
-            Ask(Ev<SendTrophyEvent>(SendTrophy.ProtocolCode), r => { Id(r, a, characterA); r.friendUserId = userB; });
-            var post = Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => Id(r, b, characterB)).posts.Single();
+            Ask(Ev<SendTrophyEvent>(SendTrophy.ProtocolCode), r => { Identify(r, a, characterA); r.friendUserId = userB; });
+            var post = Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => Identify(r, b, characterB)).posts.Single();
             Assert.Equal(loginA.nickname, post.playerCache.nickname);
-            var worth = Ask(Ev<ReceivePostEvent>(ReceivePost.ProtocolCode), r => { Id(r, b, characterB); r.no = post.no; }).worth;
+            var worth = Ask(Ev<ReceivePostEvent>(ReceivePost.ProtocolCode), r => { Identify(r, b, characterB); r.no = post.no; }).worth;
             Assert.Equal(Tuple.Create(post.itemCode, post.amount), Tuple.Create(worth.worthCode, worth.amount));
-            Assert.Empty(Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => Id(r, b, characterB)).posts);
+            Assert.Empty(Ask(Ev<GetPostsEvent>(GetPosts.ProtocolCode), r => Identify(r, b, characterB)).posts);
 
-            var guild = Ask(Ev<CreateGuildEvent>(CreateGuild.ProtocolCode), r => { Id(r, a, characterA); r.guildName = "Guild" + a; }).guild;
-            var found = Ask(Ev<GetGuildEvent>(GetGuild.ProtocolCode), r => { Id(r, b, characterB); r.guildId = guild.guildId; }).guild;
+            var guild = Ask(Ev<CreateGuildEvent>(CreateGuild.ProtocolCode), r => { Identify(r, a, characterA); r.guildName = "Guild" + a; }).guild;
+            var found = Ask(Ev<GetGuildEvent>(GetGuild.ProtocolCode), r => { Identify(r, b, characterB); r.guildId = guild.guildId; }).guild;
             Assert.Equal("Guild" + a, found.name);
             Assert.Equal(Tuple.Create(loginA.nickname, (sbyte)eGuildMembership.GuildMaster), Tuple.Create(found.masterPlayer.nickname, found.masterPlayer.guildMembership));
         }
@@ -184,8 +184,8 @@ namespace Game.Tests
             ulong id = Character(auth, eCharacterClass.Knight);
             int gems = PlayerData(auth).player.moneyGameCash;
 
-            Assert.Null(Ask(Ev<EnhanceGuildSkillEvent>(EnhanceGuildSkill.ProtocolCode), r => Id(r, auth, id), GameServer.Results.UnknownProtocol));
-            Ask(Ev<BuyGemEvent>(BuyGem.ProtocolCode), r => { Id(r, auth, id); r.productId = "gem_100"; r.purchaseToken = "token"; }, GameServer.Results.PurchaseUnpaid);
+            Assert.Null(Ask(Ev<EnhanceGuildSkillEvent>(EnhanceGuildSkill.ProtocolCode), r => Identify(r, auth, id), GameServer.Results.UnknownProtocol));
+            Ask(Ev<BuyGemEvent>(BuyGem.ProtocolCode), r => { Identify(r, auth, id); r.productId = "gem_100"; r.purchaseToken = "token"; }, GameServer.Results.PurchaseUnpaid);
             Assert.Equal(gems, PlayerData(auth).player.moneyGameCash);
         }
 
