@@ -1,4 +1,4 @@
-// Stands in for the game's servers: more of the game server's protocol families (coupons, guild attendance,
+// Stands in for the game's servers: more of the game server's protocol families (goods, guild attendance,
 // trophies and posts), by the same small rules.
 using System;
 using System.Collections.Generic;
@@ -51,7 +51,6 @@ namespace GameServer
             On<GetGuardianStones.Request>(GetGuardianStones.ProtocolCode, (c, r) => new GetGuardianStones.Response { guardianStones = CharacterOf(c, r).GuardianStones.ToArray() });
             On<GetAvatarItems.Request>(GetAvatarItems.ProtocolCode, (c, r) => new GetAvatarItems.Response { avatarItems = CharacterOf(c, r).AvatarItems.ToArray() });
 
-            // No coupons are issued by this server, so every serial number is refused.
             On<AttendGuild.Request>(AttendGuild.ProtocolCode, (c, r) =>
             {
                 var player = Session(c, r).Player;
