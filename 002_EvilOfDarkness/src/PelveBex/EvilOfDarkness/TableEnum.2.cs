@@ -385,7 +385,7 @@ namespace PelveBex.EvilOfDarkness
 			GuildOccupationWar = eOccupationStage, // its result pop-up (EodSceneGamePlay.ProcessStageClear)
 			OccupationDungeon = eOccupationStage,
 			OccupationMode = eOccupationStage,
-			eIGM_RaidMode = eRiftStage, // the rift in EodSceneGamePlay.2: a random entrance, no play timer
+			eIGM_RaidMode = eRiftStage, // the rift in EodSceneGamePlay.StageStart: a random entrance, no play timer
 			RAID = eWeeklyStage, // EodTrigger's weekly raid (eWeeklyRaid)
 			Raid = eRaidDungeon,
 			GUILD_STAGE_4VS4 = eGuildTournamentStage4vs4,
@@ -418,11 +418,11 @@ namespace PelveBex.EvilOfDarkness
 			Easy = eEliteStage,
 			Weekend = eWeeklyStage,
 			// the special stages under the names the game-play files give them, as their cases show
-			eIGM_BearTeam = eEliteStage, // EodSceneGamePlay.2: with the normal stage's controls and friend call
+			eIGM_BearTeam = eEliteStage, // EodSceneGamePlay.StageStart: with the normal stage's controls and friend call
 			eIGM_Manuculturing = eWeeklyStage,
 			eIGM_StoryMode = eTranscendence, // its own time label, no death handler (the mini info revives)
 			eIGM_Manuculturing_Occupation = GuardianRaid, // plays the raid's trigger, the friends beside the player
-			DungeonWarrior = GuardianRaid, // EodSceneGamePlay.3 sends the guardian raid's result and reopens its window
+			DungeonWarrior = GuardianRaid, // EodSceneGamePlay.StageClear sends the guardian raid's result and reopens its window
 			Achievement = eEliteStage, // EodTrigger: monsters from the trigger's gen infos
 			BattleArea = eTranscendence, // EodTrigger: trigger monsters without the boss camera (the gauge brings the boss)
 			eWeeklyMissionMode = eWeeklyStage, // the weekly waypoint's entrance
