@@ -13,7 +13,7 @@ public sealed class AcceptFriendEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pro
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6207; }
+        get { return eProtocolCode.AcceptFriend; }
     }
 
     public override short ProtocolVersion

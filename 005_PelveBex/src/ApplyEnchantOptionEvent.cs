@@ -13,7 +13,7 @@ public sealed class ApplyEnchantOptionEvent : NetworkEvent<PelveBex.EvilOfDarkne
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5212; }
+        get { return eProtocolCode.ApplyEnchantOption; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class AttendGuildEvent : NetworkEvent<PelveBex.EvilOfDarkness.Prot
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6321; }
+        get { return eProtocolCode.AttendGuild; }
     }
 
     public override short ProtocolVersion

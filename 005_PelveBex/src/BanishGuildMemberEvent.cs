@@ -13,7 +13,7 @@ public sealed class BanishGuildMemberEvent : NetworkEvent<PelveBex.EvilOfDarknes
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6318; }
+        get { return eProtocolCode.BanishGuildMember; }
     }
 
     public override short ProtocolVersion

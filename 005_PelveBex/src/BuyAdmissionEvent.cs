@@ -13,7 +13,7 @@ public sealed class BuyAdmissionEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pro
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5109; }
+        get { return eProtocolCode.BuyAdmission; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class BuyAvatarItemEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pr
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5234; }
+        get { return eProtocolCode.BuyAvatarItem; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class BuyEventPackageEvent : NetworkEvent<PelveBex.EvilOfDarkness.
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5102; }
+        get { return eProtocolCode.BuyEventPackage; }
     }
 
     public override short ProtocolVersion

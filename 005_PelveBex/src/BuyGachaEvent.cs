@@ -13,7 +13,7 @@ public sealed class BuyGachaEvent : NetworkEvent<PelveBex.EvilOfDarkness.Protoco
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5106; }
+        get { return eProtocolCode.BuyGacha; }
     }
 
     public override short ProtocolVersion

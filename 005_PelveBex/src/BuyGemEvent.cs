@@ -13,7 +13,7 @@ public sealed class BuyGemEvent : NetworkEvent<PelveBex.EvilOfDarkness.Protocol.
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5107; }
+        get { return eProtocolCode.BuyGem; }
     }
 
     public override short ProtocolVersion

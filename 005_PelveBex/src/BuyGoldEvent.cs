@@ -13,7 +13,7 @@ public sealed class BuyGoldEvent : NetworkEvent<PelveBex.EvilOfDarkness.Protocol
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5108; }
+        get { return eProtocolCode.BuyGold; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class BuyLevelupPackageEvent : NetworkEvent<PelveBex.EvilOfDarknes
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5105; }
+        get { return eProtocolCode.BuyLevelupPackage; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class BuyPackageEvent : NetworkEvent<PelveBex.EvilOfDarkness.Proto
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5103; }
+        get { return eProtocolCode.BuyPackage; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class BuyPremiumPackageEvent : NetworkEvent<PelveBex.EvilOfDarknes
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5104; }
+        get { return eProtocolCode.BuyPremiumPackage; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class BuyServantPieceEvent : NetworkEvent<PelveBex.EvilOfDarkness.
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5117; }
+        get { return eProtocolCode.BuyServantPiece; }
     }
 
     public override short ProtocolVersion

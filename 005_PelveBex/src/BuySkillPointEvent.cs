@@ -13,7 +13,7 @@ public sealed class BuySkillPointEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pr
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5306; }
+        get { return eProtocolCode.BuySkillPoint; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CallFriendInStageEvent : NetworkEvent<PelveBex.EvilOfDarknes
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5404; }
+        get { return eProtocolCode.CallFriendInStage; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CancelGuildMembershipEvent : NetworkEvent<PelveBex.EvilOfDar
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6317; }
+        get { return eProtocolCode.CancelGuildMembership; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CancelRequestJoinGuildEvent : NetworkEvent<PelveBex.EvilOfDa
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6314; }
+        get { return eProtocolCode.CancelRequestJoinGuild; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ChangeCharacterTitleEvent : NetworkEvent<PelveBex.EvilOfDark
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5018; }
+        get { return eProtocolCode.ChangeCharacterTitle; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ChangeEnableToJoinGuildEvent : NetworkEvent<PelveBex.EvilOfD
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6309; }
+        get { return eProtocolCode.ChangeEnableToJoinGuild; }
     }
 
     public override short ProtocolVersion

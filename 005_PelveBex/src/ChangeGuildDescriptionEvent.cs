@@ -13,7 +13,7 @@ public sealed class ChangeGuildDescriptionEvent : NetworkEvent<PelveBex.EvilOfDa
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6308; }
+        get { return eProtocolCode.ChangeGuildDescription; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ChangeGuildMarkEvent : NetworkEvent<PelveBex.EvilOfDarkness.
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6307; }
+        get { return eProtocolCode.ChangeGuildMark; }
     }
 
     public override short ProtocolVersion

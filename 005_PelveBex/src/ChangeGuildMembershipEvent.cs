@@ -13,7 +13,7 @@ public sealed class ChangeGuildMembershipEvent : NetworkEvent<PelveBex.EvilOfDar
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6319; }
+        get { return eProtocolCode.ChangeGuildMembership; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ChangeGuildNameEvent : NetworkEvent<PelveBex.EvilOfDarkness.
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6306; }
+        get { return eProtocolCode.ChangeGuildName; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ChangeNicknameEvent : NetworkEvent<PelveBex.EvilOfDarkness.P
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5014; }
+        get { return eProtocolCode.ChangeNickname; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ChangeRepresentativeCharacterEvent : NetworkEvent<PelveBex.E
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5013; }
+        get { return eProtocolCode.ChangeRepresentativeCharacter; }
     }
 
     public override short ProtocolVersion

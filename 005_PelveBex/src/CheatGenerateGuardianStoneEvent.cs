@@ -13,7 +13,7 @@ public sealed class CheatGenerateGuardianStoneEvent : NetworkEvent<PelveBex.Evil
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9007; }
+        get { return eProtocolCode.CheatGenerateGuardianStone; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CheatGenerateRandomItemEquipmentEvent : NetworkEvent<PelveBe
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9002; }
+        get { return eProtocolCode.CheatGenerateRandomItemEquipment; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CheatResetQuestEvent : NetworkEvent<PelveBex.EvilOfDarkness.
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9022; }
+        get { return eProtocolCode.CheatResetQuest; }
     }
 
     public override short ProtocolVersion

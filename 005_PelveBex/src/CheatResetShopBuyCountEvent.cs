@@ -13,7 +13,7 @@ public sealed class CheatResetShopBuyCountEvent : NetworkEvent<PelveBex.EvilOfDa
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9018; }
+        get { return eProtocolCode.CheatResetShopBuyCount; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CheatResetStoryEvent : NetworkEvent<PelveBex.EvilOfDarkness.
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9021; }
+        get { return eProtocolCode.CheatResetStory; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CheatResetTutorialEvent : NetworkEvent<PelveBex.EvilOfDarkne
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9020; }
+        get { return eProtocolCode.CheatResetTutorial; }
     }
 
     public override short ProtocolVersion

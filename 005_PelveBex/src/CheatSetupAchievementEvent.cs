@@ -13,7 +13,7 @@ public sealed class CheatSetupAchievementEvent : NetworkEvent<PelveBex.EvilOfDar
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9016; }
+        get { return eProtocolCode.CheatSetupAchievement; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CheatSetupCharacterLevelEvent : NetworkEvent<PelveBex.EvilOf
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9001; }
+        get { return eProtocolCode.CheatSetupCharacterLevel; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CheatSetupEnhanceItemEquipmentEvent : NetworkEvent<PelveBex.
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9006; }
+        get { return eProtocolCode.CheatSetupEnhanceItemEquipment; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CheatSetupGuardianLevelEvent : NetworkEvent<PelveBex.EvilOfD
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9003; }
+        get { return eProtocolCode.CheatSetupGuardianLevel; }
     }
 
     public override short ProtocolVersion

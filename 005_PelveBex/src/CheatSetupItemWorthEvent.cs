@@ -13,7 +13,7 @@ public sealed class CheatSetupItemWorthEvent : NetworkEvent<PelveBex.EvilOfDarkn
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9005; }
+        get { return eProtocolCode.CheatSetupItemWorth; }
     }
 
     public override short ProtocolVersion

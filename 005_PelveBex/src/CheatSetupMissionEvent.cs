@@ -13,7 +13,7 @@ public sealed class CheatSetupMissionEvent : NetworkEvent<PelveBex.EvilOfDarknes
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9017; }
+        get { return eProtocolCode.CheatSetupMission; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CheatSetupQuestEvent : NetworkEvent<PelveBex.EvilOfDarkness.
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9023; }
+        get { return eProtocolCode.CheatSetupQuest; }
     }
 
     public override short ProtocolVersion

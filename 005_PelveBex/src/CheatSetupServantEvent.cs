@@ -13,7 +13,7 @@ public sealed class CheatSetupServantEvent : NetworkEvent<PelveBex.EvilOfDarknes
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9008; }
+        get { return eProtocolCode.CheatSetupServant; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CheatSetupStageEliteAccomplishmentEvent : NetworkEvent<Pelve
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9010; }
+        get { return eProtocolCode.CheatSetupStageEliteAccomplishment; }
     }
 
     public override short ProtocolVersion

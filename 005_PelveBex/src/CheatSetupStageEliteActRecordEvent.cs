@@ -13,7 +13,7 @@ public sealed class CheatSetupStageEliteActRecordEvent : NetworkEvent<PelveBex.E
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9015; }
+        get { return eProtocolCode.CheatSetupStageEliteActRecord; }
     }
 
     public override short ProtocolVersion

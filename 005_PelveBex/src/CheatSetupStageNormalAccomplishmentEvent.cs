@@ -13,7 +13,7 @@ public sealed class CheatSetupStageNormalAccomplishmentEvent : NetworkEvent<Pelv
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9009; }
+        get { return eProtocolCode.CheatSetupStageNormalAccomplishment; }
     }
 
     public override short ProtocolVersion

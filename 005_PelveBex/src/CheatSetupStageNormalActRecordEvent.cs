@@ -13,7 +13,7 @@ public sealed class CheatSetupStageNormalActRecordEvent : NetworkEvent<PelveBex.
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9014; }
+        get { return eProtocolCode.CheatSetupStageNormalActRecord; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CheatSetupStageRiftAccomplishmentEvent : NetworkEvent<PelveB
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9011; }
+        get { return eProtocolCode.CheatSetupStageRiftAccomplishment; }
     }
 
     public override short ProtocolVersion

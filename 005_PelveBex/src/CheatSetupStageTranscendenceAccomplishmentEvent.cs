@@ -13,7 +13,7 @@ public sealed class CheatSetupStageTranscendenceAccomplishmentEvent : NetworkEve
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9012; }
+        get { return eProtocolCode.CheatSetupStageTranscendenceAccomplishment; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CheatSetupStageWeeklyAccomplishmentEvent : NetworkEvent<Pelv
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 9013; }
+        get { return eProtocolCode.CheatSetupStageWeeklyAccomplishment; }
     }
 
     public override short ProtocolVersion

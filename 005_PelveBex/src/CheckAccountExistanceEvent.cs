@@ -13,7 +13,7 @@ public sealed class CheckAccountExistanceEvent : NetworkEvent<PelveBex.EvilOfDar
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5007; }
+        get { return eProtocolCode.CheckAccountExistance; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CheckGuildMembershipEvent : NetworkEvent<PelveBex.EvilOfDark
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6301; }
+        get { return eProtocolCode.CheckGuildMembership; }
     }
 
     public override short ProtocolVersion

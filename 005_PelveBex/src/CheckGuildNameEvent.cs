@@ -13,7 +13,7 @@ public sealed class CheckGuildNameEvent : NetworkEvent<PelveBex.EvilOfDarkness.P
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6305; }
+        get { return eProtocolCode.CheckGuildName; }
     }
 
     public override short ProtocolVersion

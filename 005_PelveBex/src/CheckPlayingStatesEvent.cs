@@ -13,7 +13,7 @@ public sealed class CheckPlayingStatesEvent : NetworkEvent<PelveBex.EvilOfDarkne
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5016; }
+        get { return eProtocolCode.CheckPlayingStates; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CheckVersionEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pro
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5004; }
+        get { return eProtocolCode.CheckVersion; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ClearStageImmediatelyEliteEvent : NetworkEvent<PelveBex.Evil
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5424; }
+        get { return eProtocolCode.ClearStageImmediatelyElite; }
     }
 
     public override short ProtocolVersion

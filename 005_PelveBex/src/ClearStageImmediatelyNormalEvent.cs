@@ -13,7 +13,7 @@ public sealed class ClearStageImmediatelyNormalEvent : NetworkEvent<PelveBex.Evi
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5414; }
+        get { return eProtocolCode.ClearStageImmediatelyNormal; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ClearStageRiftWaveEvent : NetworkEvent<PelveBex.EvilOfDarkne
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5434; }
+        get { return eProtocolCode.ClearStageRiftWave; }
     }
 
     public override short ProtocolVersion

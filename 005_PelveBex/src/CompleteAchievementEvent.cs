@@ -13,7 +13,7 @@ public sealed class CompleteAchievementEvent : NetworkEvent<PelveBex.EvilOfDarkn
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6012; }
+        get { return eProtocolCode.CompleteAchievement; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CompleteMissionEvent : NetworkEvent<PelveBex.EvilOfDarkness.
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6022; }
+        get { return eProtocolCode.CompleteMission; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CompleteQuestEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pr
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6032; }
+        get { return eProtocolCode.CompleteQuest; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CompleteStoryEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pr
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6041; }
+        get { return eProtocolCode.CompleteStory; }
     }
 
     public override short ProtocolVersion

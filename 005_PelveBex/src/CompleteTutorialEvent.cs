@@ -13,7 +13,7 @@ public sealed class CompleteTutorialEvent : NetworkEvent<PelveBex.EvilOfDarkness
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6051; }
+        get { return eProtocolCode.CompleteTutorial; }
     }
 
     public override short ProtocolVersion

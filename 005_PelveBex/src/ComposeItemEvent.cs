@@ -13,7 +13,7 @@ public sealed class ComposeItemEvent : NetworkEvent<PelveBex.EvilOfDarkness.Prot
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5206; }
+        get { return eProtocolCode.ComposeItem; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CraftItemEvent : NetworkEvent<PelveBex.EvilOfDarkness.Protoc
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5208; }
+        get { return eProtocolCode.CraftItem; }
     }
 
     public override short ProtocolVersion

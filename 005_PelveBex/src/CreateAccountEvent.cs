@@ -13,7 +13,7 @@ public sealed class CreateAccountEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pr
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5001; }
+        get { return eProtocolCode.CreateAccount; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class CreateGuildEvent : NetworkEvent<PelveBex.EvilOfDarkness.Prot
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6303; }
+        get { return eProtocolCode.CreateGuild; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class DecomposeItemEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pr
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5207; }
+        get { return eProtocolCode.DecomposeItem; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class DeleteAccountEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pr
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5002; }
+        get { return eProtocolCode.DeleteAccount; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class DeleteCharacterTitleEvent : NetworkEvent<PelveBex.EvilOfDark
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5019; }
+        get { return eProtocolCode.DeleteCharacterTitle; }
     }
 
     public override short ProtocolVersion

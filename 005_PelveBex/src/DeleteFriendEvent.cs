@@ -13,7 +13,7 @@ public sealed class DeleteFriendEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pro
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6209; }
+        get { return eProtocolCode.DeleteFriend; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class DeleteGuildEvent : NetworkEvent<PelveBex.EvilOfDarkness.Prot
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6304; }
+        get { return eProtocolCode.DeleteGuild; }
     }
 
     public override short ProtocolVersion

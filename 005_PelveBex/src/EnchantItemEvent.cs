@@ -13,7 +13,7 @@ public sealed class EnchantItemEvent : NetworkEvent<PelveBex.EvilOfDarkness.Prot
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5211; }
+        get { return eProtocolCode.EnchantItem; }
     }
 
     public override short ProtocolVersion

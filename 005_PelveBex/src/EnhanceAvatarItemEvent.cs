@@ -13,7 +13,7 @@ public sealed class EnhanceAvatarItemEvent : NetworkEvent<PelveBex.EvilOfDarknes
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5233; }
+        get { return eProtocolCode.EnhanceAvatarItem; }
     }
 
     public override short ProtocolVersion

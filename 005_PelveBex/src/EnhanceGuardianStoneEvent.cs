@@ -13,7 +13,7 @@ public sealed class EnhanceGuardianStoneEvent : NetworkEvent<PelveBex.EvilOfDark
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5313; }
+        get { return eProtocolCode.EnhanceGuardianStone; }
     }
 
     public override short ProtocolVersion

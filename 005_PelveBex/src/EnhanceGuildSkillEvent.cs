@@ -13,7 +13,7 @@ public sealed class EnhanceGuildSkillEvent : NetworkEvent<PelveBex.EvilOfDarknes
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6331; }
+        get { return eProtocolCode.EnhanceGuildSkill; }
     }
 
     public override short ProtocolVersion

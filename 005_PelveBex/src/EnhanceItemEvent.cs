@@ -13,7 +13,7 @@ public sealed class EnhanceItemEvent : NetworkEvent<PelveBex.EvilOfDarkness.Prot
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5204; }
+        get { return eProtocolCode.EnhanceItem; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class EnhanceServantEvent : NetworkEvent<PelveBex.EvilOfDarkness.P
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5323; }
+        get { return eProtocolCode.EnhanceServant; }
     }
 
     public override short ProtocolVersion

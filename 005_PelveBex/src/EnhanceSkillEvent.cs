@@ -13,7 +13,7 @@ public sealed class EnhanceSkillEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pro
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5303; }
+        get { return eProtocolCode.EnhanceSkill; }
     }
 
     public override short ProtocolVersion

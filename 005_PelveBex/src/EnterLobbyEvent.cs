@@ -13,7 +13,7 @@ public sealed class EnterLobbyEvent : NetworkEvent<PelveBex.EvilOfDarkness.Proto
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5011; }
+        get { return eProtocolCode.EnterLobby; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class EnterStageArenaAsyncEvent : NetworkEvent<PelveBex.EvilOfDark
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5621; }
+        get { return eProtocolCode.EnterStageArenaAsync; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class EnterStageEliteEvent : NetworkEvent<PelveBex.EvilOfDarkness.
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5421; }
+        get { return eProtocolCode.EnterStageElite; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class EnterStageGuardianRaidEvent : NetworkEvent<PelveBex.EvilOfDa
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5611; }
+        get { return eProtocolCode.EnterStageGuardianRaid; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class EnterStageGuildWarEvent : NetworkEvent<PelveBex.EvilOfDarkne
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5631; }
+        get { return eProtocolCode.EnterStageGuildWarAsync; }
     }
 
     public override short ProtocolVersion

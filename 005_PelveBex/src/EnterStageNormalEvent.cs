@@ -13,7 +13,7 @@ public sealed class EnterStageNormalEvent : NetworkEvent<PelveBex.EvilOfDarkness
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5411; }
+        get { return eProtocolCode.EnterStageNormal; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class EnterStageOccupationWarEvent : NetworkEvent<PelveBex.EvilOfD
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5641; }
+        get { return eProtocolCode.EnterStageOccupationWar; }
     }
 
     public override short ProtocolVersion

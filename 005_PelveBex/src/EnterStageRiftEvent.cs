@@ -13,7 +13,7 @@ public sealed class EnterStageRiftEvent : NetworkEvent<PelveBex.EvilOfDarkness.P
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5431; }
+        get { return eProtocolCode.EnterStageRift; }
     }
 
     public override short ProtocolVersion

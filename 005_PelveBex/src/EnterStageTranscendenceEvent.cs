@@ -13,7 +13,7 @@ public sealed class EnterStageTranscendenceEvent : NetworkEvent<PelveBex.EvilOfD
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5441; }
+        get { return eProtocolCode.EnterStageTranscendence; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class EnterStageWeeklyEvent : NetworkEvent<PelveBex.EvilOfDarkness
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5451; }
+        get { return eProtocolCode.EnterStageWeekly; }
     }
 
     public override short ProtocolVersion

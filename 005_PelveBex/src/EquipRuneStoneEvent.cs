@@ -13,7 +13,7 @@ public sealed class EquipRuneStoneEvent : NetworkEvent<PelveBex.EvilOfDarkness.P
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5221; }
+        get { return eProtocolCode.EquipRunestone; }
     }
 
     public override short ProtocolVersion

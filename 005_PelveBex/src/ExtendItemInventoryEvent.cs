@@ -13,7 +13,7 @@ public sealed class ExtendItemInventoryEvent : NetworkEvent<PelveBex.EvilOfDarkn
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5201; }
+        get { return eProtocolCode.ExtendItemInventory; }
     }
 
     public override short ProtocolVersion

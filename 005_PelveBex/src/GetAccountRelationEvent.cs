@@ -13,7 +13,7 @@ public sealed class GetAccountRelationEvent : NetworkEvent<PelveBex.EvilOfDarkne
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5008; }
+        get { return eProtocolCode.GetAccountRelations; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class GetAttendanceContinueRewardEvent : NetworkEvent<PelveBex.Evi
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6062; }
+        get { return eProtocolCode.GetAttendanceContinueReward; }
     }
 
     public override short ProtocolVersion

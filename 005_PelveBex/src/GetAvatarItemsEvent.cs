@@ -13,7 +13,7 @@ public sealed class GetAvatarItemsEvent : NetworkEvent<PelveBex.EvilOfDarkness.P
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5231; }
+        get { return eProtocolCode.GetAvatarItems; }
     }
 
     public override short ProtocolVersion

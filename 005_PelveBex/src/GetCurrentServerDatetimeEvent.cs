@@ -13,7 +13,7 @@ public sealed class GetCurrentServerDatetimeEvent : NetworkEvent<PelveBex.EvilOf
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5015; }
+        get { return eProtocolCode.GetCurrentServerDatetime; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class GetEnabledAchievementsEvent : NetworkEvent<PelveBex.EvilOfDa
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6011; }
+        get { return eProtocolCode.GetEnabledAchievements; }
     }
 
     public override short ProtocolVersion

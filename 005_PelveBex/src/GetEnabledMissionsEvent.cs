@@ -13,7 +13,7 @@ public sealed class GetEnabledMissionsEvent : NetworkEvent<PelveBex.EvilOfDarkne
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6021; }
+        get { return eProtocolCode.GetEnabledMissions; }
     }
 
     public override short ProtocolVersion

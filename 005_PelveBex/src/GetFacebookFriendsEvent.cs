@@ -13,7 +13,7 @@ public sealed class GetFacebookFriendsEvent : NetworkEvent<PelveBex.EvilOfDarkne
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6203; }
+        get { return eProtocolCode.GetFacebookFriends; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class GetFriendsEvent : NetworkEvent<PelveBex.EvilOfDarkness.Proto
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6201; }
+        get { return eProtocolCode.GetFriends; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class GetGuardianStonesEvent : NetworkEvent<PelveBex.EvilOfDarknes
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5311; }
+        get { return eProtocolCode.GetGuardianStones; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class GetGuildEvent : NetworkEvent<PelveBex.EvilOfDarkness.Protoco
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6302; }
+        get { return eProtocolCode.GetGuild; }
     }
 
     public override short ProtocolVersion

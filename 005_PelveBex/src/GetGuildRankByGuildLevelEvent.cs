@@ -13,7 +13,7 @@ public sealed class GetGuildRankByGuildLevelEvent : NetworkEvent<PelveBex.EvilOf
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6351; }
+        get { return eProtocolCode.GetGuildRankByGuildLevel; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class GetGuildRankByGuildWarEvent : NetworkEvent<PelveBex.EvilOfDa
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6352; }
+        get { return eProtocolCode.GetGuildRankByGuildWarPoint; }
     }
 
     public override short ProtocolVersion

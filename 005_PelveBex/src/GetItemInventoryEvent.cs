@@ -13,7 +13,7 @@ public sealed class GetItemInventoryEvent : NetworkEvent<PelveBex.EvilOfDarkness
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5017; }
+        get { return eProtocolCode.GetItemInventory; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class GetLastCompletedQuestEvent : NetworkEvent<PelveBex.EvilOfDar
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6031; }
+        get { return eProtocolCode.GetLastCompletedQuest; }
     }
 
     public override short ProtocolVersion

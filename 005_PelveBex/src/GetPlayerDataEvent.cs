@@ -13,7 +13,7 @@ public sealed class GetPlayerDataEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pr
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5012; }
+        get { return eProtocolCode.GetPlayerData; }
     }
 
     public override short ProtocolVersion

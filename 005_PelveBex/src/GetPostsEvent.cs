@@ -13,7 +13,7 @@ public sealed class GetPostsEvent : NetworkEvent<PelveBex.EvilOfDarkness.Protoco
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6071; }
+        get { return eProtocolCode.GetPosts; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class GetRecommandFriendsEvent : NetworkEvent<PelveBex.EvilOfDarkn
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6213; }
+        get { return eProtocolCode.GetRecommandFriends; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class GetRecommendGameServerEvent : NetworkEvent<PelveBex.EvilOfDa
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 1002; }
+        get { return eProtocolCode.GetRecommendGameServer; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class GetRecommendGuildsEvent : NetworkEvent<PelveBex.EvilOfDarkne
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6311; }
+        get { return eProtocolCode.GetRecommendGuilds; }
     }
 
     public override short ProtocolVersion

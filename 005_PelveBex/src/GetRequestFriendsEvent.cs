@@ -13,7 +13,7 @@ public sealed class GetRequestFriendsEvent : NetworkEvent<PelveBex.EvilOfDarknes
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6202; }
+        get { return eProtocolCode.GetRequestFriends; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class GetRequestJoinGuildsEvent : NetworkEvent<PelveBex.EvilOfDark
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6315; }
+        get { return eProtocolCode.GetRequestJoinGuilds; }
     }
 
     public override short ProtocolVersion

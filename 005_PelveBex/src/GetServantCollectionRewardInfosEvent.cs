@@ -13,7 +13,7 @@ public sealed class GetServantCollectionRewardInfosEvent : NetworkEvent<PelveBex
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5326; }
+        get { return eProtocolCode.GetServantCollectionRewardInfos; }
     }
 
     public override short ProtocolVersion

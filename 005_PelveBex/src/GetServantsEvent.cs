@@ -13,7 +13,7 @@ public sealed class GetServantsEvent : NetworkEvent<PelveBex.EvilOfDarkness.Prot
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5321; }
+        get { return eProtocolCode.GetServants; }
     }
 
     public override short ProtocolVersion

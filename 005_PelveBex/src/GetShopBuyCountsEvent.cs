@@ -13,7 +13,7 @@ public sealed class GetShopBuyCountsEvent : NetworkEvent<PelveBex.EvilOfDarkness
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5110; }
+        get { return eProtocolCode.GetShopBuyCounts; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class GetSkillsEvent : NetworkEvent<PelveBex.EvilOfDarkness.Protoc
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5301; }
+        get { return eProtocolCode.GetSkills; }
     }
 
     public override short ProtocolVersion

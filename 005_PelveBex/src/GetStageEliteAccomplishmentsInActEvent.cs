@@ -13,7 +13,7 @@ public sealed class GetStageEliteAccomplishmentsInActEvent : NetworkEvent<PelveB
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5423; }
+        get { return eProtocolCode.GetStageEliteAccomplishmentsInAct; }
     }
 
     public override short ProtocolVersion

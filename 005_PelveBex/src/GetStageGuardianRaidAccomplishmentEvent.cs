@@ -13,7 +13,7 @@ public sealed class GetStageGuardianRaidAccomplishmentEvent : NetworkEvent<Pelve
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5613; }
+        get { return eProtocolCode.GetStageGuardianRaidAccomplishment; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class GetStageGuardianRaidPartySquadEvent : NetworkEvent<PelveBex.
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5614; }
+        get { return eProtocolCode.GetStageGuardianRaidPartySquad; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class GetStageGuildWarPartySquadEvent : NetworkEvent<PelveBex.Evil
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5634; }
+        get { return eProtocolCode.GetStageGuildWarAsyncPartySquad; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class GetStageNormalAccomplishmentsInActEvent : NetworkEvent<Pelve
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5413; }
+        get { return eProtocolCode.GetStageNormalAccomplishmentsInAct; }
     }
 
     public override short ProtocolVersion

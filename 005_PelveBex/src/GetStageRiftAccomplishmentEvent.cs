@@ -13,7 +13,7 @@ public sealed class GetStageRiftAccomplishmentEvent : NetworkEvent<PelveBex.Evil
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5433; }
+        get { return eProtocolCode.GetStageRiftAccomplishment; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class GetStageTranscendenceAccomplishmentEvent : NetworkEvent<Pelv
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5443; }
+        get { return eProtocolCode.GetStageTranscendenceAccomplishment; }
     }
 
     public override short ProtocolVersion

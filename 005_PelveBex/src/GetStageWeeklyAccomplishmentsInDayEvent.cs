@@ -13,7 +13,7 @@ public sealed class GetStageWeeklyAccomplishmentsInDayEvent : NetworkEvent<Pelve
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5453; }
+        get { return eProtocolCode.GetStageWeeklyAccomplishmentsInDay; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ImbueLorvitorItemEvent : NetworkEvent<PelveBex.EvilOfDarknes
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5215; }
+        get { return eProtocolCode.ImbueLorvitorItem; }
     }
 
     public override short ProtocolVersion

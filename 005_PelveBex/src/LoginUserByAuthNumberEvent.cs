@@ -13,7 +13,7 @@ public sealed class LoginUserByAuthNumberEvent : NetworkEvent<PelveBex.EvilOfDar
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5006; }
+        get { return eProtocolCode.LoginUserByAuthNumber; }
     }
 
     public override short ProtocolVersion

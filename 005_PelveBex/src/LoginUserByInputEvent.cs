@@ -13,7 +13,7 @@ public sealed class LoginUserByInputEvent : NetworkEvent<PelveBex.EvilOfDarkness
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5005; }
+        get { return eProtocolCode.LoginUserByInput; }
     }
 
     public override short ProtocolVersion

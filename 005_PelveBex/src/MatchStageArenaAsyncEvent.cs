@@ -13,7 +13,7 @@ public sealed class MatchStageArenaAsyncEvent : NetworkEvent<PelveBex.EvilOfDark
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5623; }
+        get { return eProtocolCode.MatchStageArenaAsync; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class MatchStageGuildWarEvent : NetworkEvent<PelveBex.EvilOfDarkne
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5633; }
+        get { return eProtocolCode.MatchStageGuildWarAsync; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class OpenAttendanceRecordEvent : NetworkEvent<PelveBex.EvilOfDark
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6061; }
+        get { return eProtocolCode.OpenAttendanceRecord; }
     }
 
     public override short ProtocolVersion

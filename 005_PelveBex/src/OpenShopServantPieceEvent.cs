@@ -13,7 +13,7 @@ public sealed class OpenShopServantPieceEvent : NetworkEvent<PelveBex.EvilOfDark
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5115; }
+        get { return eProtocolCode.OpenShopServantPiece; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ProcessJoinGuildEvent : NetworkEvent<PelveBex.EvilOfDarkness
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6316; }
+        get { return eProtocolCode.ProcessJoinGuild; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class PromoteItemEvent : NetworkEvent<PelveBex.EvilOfDarkness.Prot
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5205; }
+        get { return eProtocolCode.PromoteItem; }
     }
 
     public override short ProtocolVersion

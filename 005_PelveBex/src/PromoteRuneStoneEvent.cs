@@ -13,7 +13,7 @@ public sealed class PromoteRuneStoneEvent : NetworkEvent<PelveBex.EvilOfDarkness
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5222; }
+        get { return eProtocolCode.PromoteRunestone; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class PromoteServantEvent : NetworkEvent<PelveBex.EvilOfDarkness.P
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5324; }
+        get { return eProtocolCode.PromoteServant; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class PurchaseAtGuildShopEvent : NetworkEvent<PelveBex.EvilOfDarkn
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6341; }
+        get { return eProtocolCode.PurchaseAtGuildShop; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ReceiveAllPostEvent : NetworkEvent<PelveBex.EvilOfDarkness.P
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6073; }
+        get { return eProtocolCode.ReceiveAllPost; }
     }
 
     public override short ProtocolVersion

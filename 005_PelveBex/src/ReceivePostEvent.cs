@@ -13,7 +13,7 @@ public sealed class ReceivePostEvent : NetworkEvent<PelveBex.EvilOfDarkness.Prot
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6072; }
+        get { return eProtocolCode.ReceivePost; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class RefuseFriendEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pro
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6208; }
+        get { return eProtocolCode.RefuseFriend; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class RelateAccountEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pr
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5003; }
+        get { return eProtocolCode.RelateAccount; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class RequestFriendByNicknameEvent : NetworkEvent<PelveBex.EvilOfD
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6212; }
+        get { return eProtocolCode.RequestFriendByNickname; }
     }
 
     public override short ProtocolVersion

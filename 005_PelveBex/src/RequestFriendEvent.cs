@@ -13,7 +13,7 @@ public sealed class RequestFriendEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pr
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6206; }
+        get { return eProtocolCode.RequestFriend; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class RequestJoinGuildEvent : NetworkEvent<PelveBex.EvilOfDarkness
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6313; }
+        get { return eProtocolCode.RequestJoinGuild; }
     }
 
     public override short ProtocolVersion

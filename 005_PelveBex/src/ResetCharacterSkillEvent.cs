@@ -13,7 +13,7 @@ public sealed class ResetCharacterSkillEvent : NetworkEvent<PelveBex.EvilOfDarkn
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5304; }
+        get { return eProtocolCode.ResetCharacterSkill; }
     }
 
     public override short ProtocolVersion

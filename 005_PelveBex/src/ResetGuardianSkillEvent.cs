@@ -13,7 +13,7 @@ public sealed class ResetGuardianSkillEvent : NetworkEvent<PelveBex.EvilOfDarkne
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5305; }
+        get { return eProtocolCode.ResetGuardianSkill; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ResetGuildSkillEvent : NetworkEvent<PelveBex.EvilOfDarkness.
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6332; }
+        get { return eProtocolCode.ResetGuildSkill; }
     }
 
     public override short ProtocolVersion

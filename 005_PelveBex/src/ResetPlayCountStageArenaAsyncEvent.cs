@@ -13,7 +13,7 @@ public sealed class ResetPlayCountStageArenaAsyncEvent : NetworkEvent<PelveBex.E
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5626; }
+        get { return eProtocolCode.ResetPlayCountStageArenaAsync; }
     }
 
     public override short ProtocolVersion

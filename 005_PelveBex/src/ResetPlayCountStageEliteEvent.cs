@@ -13,7 +13,7 @@ public sealed class ResetPlayCountStageEliteEvent : NetworkEvent<PelveBex.EvilOf
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5426; }
+        get { return eProtocolCode.ResetPlayCountStageElite; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ResetPlayCountStageGuardianRaidEvent : NetworkEvent<PelveBex
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5616; }
+        get { return eProtocolCode.ResetPlayCountStageGuardianRaid; }
     }
 
     public override short ProtocolVersion

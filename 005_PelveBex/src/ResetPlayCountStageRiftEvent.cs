@@ -13,7 +13,7 @@ public sealed class ResetPlayCountStageRiftEvent : NetworkEvent<PelveBex.EvilOfD
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5436; }
+        get { return eProtocolCode.ResetPlayCountStageRift; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ResetPlayCountStageWeeklyEvent : NetworkEvent<PelveBex.EvilO
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5456; }
+        get { return eProtocolCode.ResetPlayCountStageWeekly; }
     }
 
     public override short ProtocolVersion

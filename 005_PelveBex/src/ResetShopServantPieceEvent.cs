@@ -13,7 +13,7 @@ public sealed class ResetShopServantPieceEvent : NetworkEvent<PelveBex.EvilOfDar
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5116; }
+        get { return eProtocolCode.ResetShopServantPiece; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ReviveInStageEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pr
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5401; }
+        get { return eProtocolCode.ReviveInStage; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ReviveInStageGuardianRaidEvent : NetworkEvent<PelveBex.EvilO
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5402; }
+        get { return eProtocolCode.ReviveInStageGuardianRaid; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ReviveInStageTranscendenceEvent : NetworkEvent<PelveBex.Evil
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5403; }
+        get { return eProtocolCode.ReviveInStageTranscendence; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class RewardActClearGradeEvent : NetworkEvent<PelveBex.EvilOfDarkn
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5406; }
+        get { return eProtocolCode.RewardActClearGrade; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class RewardServantCollectionEvent : NetworkEvent<PelveBex.EvilOfD
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5327; }
+        get { return eProtocolCode.RewardServantCollection; }
     }
 
     public override short ProtocolVersion

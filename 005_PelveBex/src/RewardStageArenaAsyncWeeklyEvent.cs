@@ -13,7 +13,7 @@ public sealed class RewardStageArenaAsyncWeeklyEvent : NetworkEvent<PelveBex.Evi
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5625; }
+        get { return eProtocolCode.RewardStageArenaAsyncWeekly; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class RewardStageEliteInActRepetitionEvent : NetworkEvent<PelveBex
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5425; }
+        get { return eProtocolCode.RewardStageEliteInActRepetition; }
     }
 
     public override short ProtocolVersion

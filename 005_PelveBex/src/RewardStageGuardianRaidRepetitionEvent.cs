@@ -13,7 +13,7 @@ public sealed class RewardStageGuardianRaidRepetitionEvent : NetworkEvent<PelveB
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5615; }
+        get { return eProtocolCode.RewardStageGuardianRaidRepetition; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class RewardStageGuildWarEvent : NetworkEvent<PelveBex.EvilOfDarkn
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5635; }
+        get { return eProtocolCode.RewardStageGuildWarAsyncWeekly; }
     }
 
     public override short ProtocolVersion

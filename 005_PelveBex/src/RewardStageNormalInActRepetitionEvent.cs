@@ -13,7 +13,7 @@ public sealed class RewardStageNormalInActRepetitionEvent : NetworkEvent<PelveBe
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5415; }
+        get { return eProtocolCode.RewardStageNormalInActRepetition; }
     }
 
     public override short ProtocolVersion

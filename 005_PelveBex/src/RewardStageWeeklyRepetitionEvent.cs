@@ -13,7 +13,7 @@ public sealed class RewardStageWeeklyRepetitionEvent : NetworkEvent<PelveBex.Evi
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5455; }
+        get { return eProtocolCode.RewardStageWeeklyRepetition; }
     }
 
     public override short ProtocolVersion

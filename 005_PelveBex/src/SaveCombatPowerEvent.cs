@@ -13,7 +13,7 @@ public sealed class SaveCombatPowerEvent : NetworkEvent<PelveBex.EvilOfDarkness.
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5028; }
+        get { return eProtocolCode.SaveCombatPower; }
     }
 
     public override short ProtocolVersion

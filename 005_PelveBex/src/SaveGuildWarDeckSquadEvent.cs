@@ -13,7 +13,7 @@ public sealed class SaveGuildWarDeckSquadEvent : NetworkEvent<PelveBex.EvilOfDar
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5637; }
+        get { return eProtocolCode.SaveGuildWarDeckSquad; }
     }
 
     public override short ProtocolVersion

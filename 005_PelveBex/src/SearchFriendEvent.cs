@@ -13,7 +13,7 @@ public sealed class SearchFriendEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pro
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6205; }
+        get { return eProtocolCode.SearchFriend; }
     }
 
     public override short ProtocolVersion

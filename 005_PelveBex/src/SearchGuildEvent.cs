@@ -13,7 +13,7 @@ public sealed class SearchGuildEvent : NetworkEvent<PelveBex.EvilOfDarkness.Prot
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6312; }
+        get { return eProtocolCode.SearchGuild; }
     }
 
     public override short ProtocolVersion

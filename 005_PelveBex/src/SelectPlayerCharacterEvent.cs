@@ -13,7 +13,7 @@ public sealed class SelectPlayerCharacterEvent : NetworkEvent<PelveBex.EvilOfDar
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5023; }
+        get { return eProtocolCode.SelectPlayerCharacter; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class SellItemEquipmentEvent : NetworkEvent<PelveBex.EvilOfDarknes
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5209; }
+        get { return eProtocolCode.SellItemEquipment; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class SellItemWorthEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pr
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5210; }
+        get { return eProtocolCode.SellItemWorth; }
     }
 
     public override short ProtocolVersion

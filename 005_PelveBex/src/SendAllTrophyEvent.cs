@@ -13,7 +13,7 @@ public sealed class SendAllTrophyEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pr
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6211; }
+        get { return eProtocolCode.SendAllTrophy; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class SendTrophyEvent : NetworkEvent<PelveBex.EvilOfDarkness.Proto
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6210; }
+        get { return eProtocolCode.SendTrophy; }
     }
 
     public override short ProtocolVersion

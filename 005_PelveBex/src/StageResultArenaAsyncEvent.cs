@@ -13,7 +13,7 @@ public sealed class StageResultArenaAsyncEvent : NetworkEvent<PelveBex.EvilOfDar
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5622; }
+        get { return eProtocolCode.StageResultArenaAsync; }
     }
 
     public override short ProtocolVersion

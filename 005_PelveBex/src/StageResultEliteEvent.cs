@@ -13,7 +13,7 @@ public sealed class StageResultEliteEvent : NetworkEvent<PelveBex.EvilOfDarkness
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5422; }
+        get { return eProtocolCode.StageResultElite; }
     }
 
     public override short ProtocolVersion

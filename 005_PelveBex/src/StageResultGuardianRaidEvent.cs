@@ -13,7 +13,7 @@ public sealed class StageResultGuardianRaidEvent : NetworkEvent<PelveBex.EvilOfD
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5612; }
+        get { return eProtocolCode.StageResultGuardianRaid; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class StageResultGuildWarEvent : NetworkEvent<PelveBex.EvilOfDarkn
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5632; }
+        get { return eProtocolCode.StageResultGuildWarAsync; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class StageResultNormalEvent : NetworkEvent<PelveBex.EvilOfDarknes
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5412; }
+        get { return eProtocolCode.StageResultNormal; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class StageResultOccupationWarEvent : NetworkEvent<PelveBex.EvilOf
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5642; }
+        get { return eProtocolCode.StageResultOccupationWar; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class StageResultRiftEvent : NetworkEvent<PelveBex.EvilOfDarkness.
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5432; }
+        get { return eProtocolCode.StageResultRift; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class StageResultTranscendenceEvent : NetworkEvent<PelveBex.EvilOf
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5442; }
+        get { return eProtocolCode.StageResultTranscendence; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class StageResultWeeklyEvent : NetworkEvent<PelveBex.EvilOfDarknes
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5452; }
+        get { return eProtocolCode.StageResultWeekly; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class SummonServantEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pr
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5325; }
+        get { return eProtocolCode.SummonServant; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ToggleAvatarItemEvent : NetworkEvent<PelveBex.EvilOfDarkness
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5232; }
+        get { return eProtocolCode.ToggleAvatarItem; }
     }
 
     public override short ProtocolVersion

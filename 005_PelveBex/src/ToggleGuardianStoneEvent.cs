@@ -13,7 +13,7 @@ public sealed class ToggleGuardianStoneEvent : NetworkEvent<PelveBex.EvilOfDarkn
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5312; }
+        get { return eProtocolCode.ToggleGuardianStone; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ToggleItemEvent : NetworkEvent<PelveBex.EvilOfDarkness.Proto
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5202; }
+        get { return eProtocolCode.ToggleItem; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ToggleLockItemEvent : NetworkEvent<PelveBex.EvilOfDarkness.P
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5203; }
+        get { return eProtocolCode.ToggleLockItem; }
     }
 
     public override short ProtocolVersion

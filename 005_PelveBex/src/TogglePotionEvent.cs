@@ -13,7 +13,7 @@ public sealed class TogglePotionEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pro
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5214; }
+        get { return eProtocolCode.TogglePotion; }
     }
 
     public override short ProtocolVersion

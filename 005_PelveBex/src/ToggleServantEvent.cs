@@ -13,7 +13,7 @@ public sealed class ToggleServantEvent : NetworkEvent<PelveBex.EvilOfDarkness.Pr
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5322; }
+        get { return eProtocolCode.ToggleServant; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ToggleSkillEvent : NetworkEvent<PelveBex.EvilOfDarkness.Prot
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5302; }
+        get { return eProtocolCode.ToggleSkill; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class UseCouponEvent : NetworkEvent<PelveBex.EvilOfDarkness.Protoc
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5111; }
+        get { return eProtocolCode.UseCoupon; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class UsePotionEvent : NetworkEvent<PelveBex.EvilOfDarkness.Protoc
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 5213; }
+        get { return eProtocolCode.UsePotion; }
     }
 
     public override short ProtocolVersion

@@ -13,7 +13,7 @@ public sealed class ViewPlayerCharacterEvent : NetworkEvent<PelveBex.EvilOfDarkn
 	
     public override eProtocolCode ProtocolCode
     {
-        get { return (eProtocolCode) 6204; }
+        get { return eProtocolCode.ViewPlayerCharacter; }
     }
 
     public override short ProtocolVersion
