@@ -445,7 +445,7 @@ public sealed class EodQuestManager : MonoBehaviour
 	public void SendNetworkGetLastCompletedQuestEvent()
 	{
 		IsProtocolComplete = false;
-		getLastCompletedQuestEvent = EodNetworkManager.Get.GetEventHandlerTest<GetLastCompletedQuestEvent>((eProtocolCode)6031);
+		getLastCompletedQuestEvent = EodNetworkManager.Get.GetEventHandlerTest<GetLastCompletedQuestEvent>(eProtocolCode.GetLastCompletedQuest);
 		getLastCompletedQuestEvent.OnTransfer = (NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.GetLastCompletedQuest.Request, PelveBex.EvilOfDarkness.Protocol.Game.GetLastCompletedQuest.Response>.CallbackTransfer)OnTransferGetLastCompletedQuest;
 		getLastCompletedQuestEvent.OnComplete = (NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.GetLastCompletedQuest.Request, PelveBex.EvilOfDarkness.Protocol.Game.GetLastCompletedQuest.Response>.CallbackComplete)OnCompleteGetLastCompletedQuest;
 		getLastCompletedQuestEvent.OnPostTransfer = (NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.GetLastCompletedQuest.Request, PelveBex.EvilOfDarkness.Protocol.Game.GetLastCompletedQuest.Response>.CallbackPostTransfer)OnPostTransfer;
@@ -554,7 +554,7 @@ public sealed class EodQuestManager : MonoBehaviour
 	{
 		EodUIManager.Get.CreateWaitingUI(true, true, true);
 		IsProtocolComplete = false;
-		completeQuestEvent = EodNetworkManager.Get.GetEventHandlerTest<CompleteQuestEvent>((eProtocolCode)6032);
+		completeQuestEvent = EodNetworkManager.Get.GetEventHandlerTest<CompleteQuestEvent>(eProtocolCode.CompleteQuest);
 		completeQuestEvent.OnTransfer = (NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.CompleteQuest.Request, PelveBex.EvilOfDarkness.Protocol.Game.CompleteQuest.Response>.CallbackTransfer)OnTransferCompleteQuest;
 		completeQuestEvent.OnComplete = (NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.CompleteQuest.Request, PelveBex.EvilOfDarkness.Protocol.Game.CompleteQuest.Response>.CallbackComplete)OnCompleteCompleteQuest;
 		completeQuestEvent.OnPostTransfer = (NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.CompleteQuest.Request, PelveBex.EvilOfDarkness.Protocol.Game.CompleteQuest.Response>.CallbackPostTransfer)OnPostTransfer;

@@ -152,7 +152,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
         EodUIManager.Get.CreateWaitingUI(true, true, true);
 
         stageResultEliteEvent =
-            EodNetworkManager.Get.GetEventHandlerTest<StageResultEliteEvent>((eProtocolCode) 5422);
+            EodNetworkManager.Get.GetEventHandlerTest<StageResultEliteEvent>(eProtocolCode.StageResultElite);
         stageResultEliteEvent.OnTransfer = OnTransferStageResultElite;
         stageResultEliteEvent.OnComplete = OnCompleteStageResultElite;
 
@@ -294,7 +294,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
         EodUIManager.Get.CreateWaitingUI(true, true, true);
 
         stageResultWeeklyEvent =
-            EodNetworkManager.Get.GetEventHandlerTest<StageResultWeeklyEvent>((eProtocolCode) 5452);
+            EodNetworkManager.Get.GetEventHandlerTest<StageResultWeeklyEvent>(eProtocolCode.StageResultWeekly);
         stageResultWeeklyEvent.OnTransfer = OnTransferStageResultWeekly;
         stageResultWeeklyEvent.OnComplete = OnCompleteStageResultWeekly;
 
@@ -494,7 +494,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
         EodUIManager.Get.CreateWaitingUI(true, true, true);
 
         stageResultGuardianRaidEvent =
-            EodNetworkManager.Get.GetEventHandlerTest<StageResultGuardianRaidEvent>((eProtocolCode) 5612);
+            EodNetworkManager.Get.GetEventHandlerTest<StageResultGuardianRaidEvent>(eProtocolCode.StageResultGuardianRaid);
         stageResultGuardianRaidEvent.OnTransfer = OnTransferStageResultGuardianRaid;
         stageResultGuardianRaidEvent.OnComplete = OnCompleteStageResultGuardianRaid;
 
@@ -700,7 +700,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
         EodUIManager.Get.CreateWaitingUI(true, true, true);
 
         stageResultRiftEvent =
-            EodNetworkManager.Get.GetEventHandlerTest<StageResultRiftEvent>((eProtocolCode) 5432);
+            EodNetworkManager.Get.GetEventHandlerTest<StageResultRiftEvent>(eProtocolCode.StageResultRift);
         stageResultRiftEvent.OnTransfer = OnTransferStageResultRift;
         stageResultRiftEvent.OnComplete = OnCompleteStageResultRift;
 

@@ -392,7 +392,7 @@ public sealed class EodUIGameFriendSlot : MonoBehaviour
 		
 		// The protocol code is cast from a raw number. It has to match the code the SendTrophy
 		// handler expects.
-		eventHandlerSendTrophy = EodNetworkManager.Get.GetEventHandlerTest<SendTrophyEvent>((PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode)6210);
+		eventHandlerSendTrophy = EodNetworkManager.Get.GetEventHandlerTest<SendTrophyEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.SendTrophy);
 		
 		// The callbacks must be set before Transfer, because the handler calls OnTransfer to fill
 		// in the request.
@@ -467,7 +467,7 @@ public sealed class EodUIGameFriendSlot : MonoBehaviour
 	{
 		EodUIManager.Get.CreateWaitingUI (true, true, true);
 		
-		eventHandlerDeleteFriend = EodNetworkManager.Get.GetEventHandlerTest<DeleteFriendEvent>((PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode)6209);
+		eventHandlerDeleteFriend = EodNetworkManager.Get.GetEventHandlerTest<DeleteFriendEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.DeleteFriend);
 		
 		eventHandlerDeleteFriend.OnTransfer = OnTransferDeleteFriend;
 		eventHandlerDeleteFriend.OnComplete = OnCompleteDeleteFriend;
@@ -530,7 +530,7 @@ public sealed class EodUIGameFriendSlot : MonoBehaviour
 	{
 		EodUIManager.Get.CreateWaitingUI (true, true, true);
 		
-		eventHandlerViewPlayerCharacter = EodNetworkManager.Get.GetEventHandlerTest<ViewPlayerCharacterEvent>((PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode)6204);
+		eventHandlerViewPlayerCharacter = EodNetworkManager.Get.GetEventHandlerTest<ViewPlayerCharacterEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.ViewPlayerCharacter);
 		
 		eventHandlerViewPlayerCharacter.OnTransfer = OnTransferViewPlayerCharacter;
 		eventHandlerViewPlayerCharacter.OnComplete = OnCompleteViewPlayerCharacter;

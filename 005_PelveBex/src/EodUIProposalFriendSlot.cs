@@ -170,7 +170,7 @@ public sealed class EodUIProposalFriendSlot : MonoBehaviour
 		EodUIManager.Get.CreateWaitingUI (true, true, true);
 		
 		// The protocol code is given as a raw number and must match AcceptFriendEvent.
-		eventHandlerAcceptFriend = EodNetworkManager.Get.GetEventHandlerTest<AcceptFriendEvent>((PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode)6207);
+		eventHandlerAcceptFriend = EodNetworkManager.Get.GetEventHandlerTest<AcceptFriendEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.AcceptFriend);
 		
 		eventHandlerAcceptFriend.OnTransfer = OnTransferAcceptFriend;
 		eventHandlerAcceptFriend.OnComplete = OnCompleteAcceptFriend;
@@ -258,7 +258,7 @@ public sealed class EodUIProposalFriendSlot : MonoBehaviour
 	{
 		EodUIManager.Get.CreateWaitingUI (true, true, true);
 		
-		eventHandlerRefuseFriend = EodNetworkManager.Get.GetEventHandlerTest<RefuseFriendEvent>((PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode)6208);
+		eventHandlerRefuseFriend = EodNetworkManager.Get.GetEventHandlerTest<RefuseFriendEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.RefuseFriend);
 		
 		eventHandlerRefuseFriend.OnTransfer = OnTransferRefuseFriend;
 		eventHandlerRefuseFriend.OnComplete = OnCompleteRefuseFriend;

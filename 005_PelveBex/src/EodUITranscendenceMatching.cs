@@ -600,7 +600,7 @@ public sealed class EodUITranscendenceMatching : EodUIBase
         EodUIManager.Get.CreateWaitingUI(true, true, true);
 
         // Protocol code 5441 is the event used for this enter request.
-        enterStageTranscendenceEvent = EodNetworkManager.Get.GetEventHandlerTest <EnterStageTranscendenceEvent>((PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode)5441);
+        enterStageTranscendenceEvent = EodNetworkManager.Get.GetEventHandlerTest <EnterStageTranscendenceEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.EnterStageTranscendence);
         enterStageTranscendenceEvent.OnTransfer = new NetworkEvent<Request, Response>.CallbackTransfer(OnTransferEnterStageTranscendenceParty);
         enterStageTranscendenceEvent.OnComplete = new NetworkEvent<Request, Response>.CallbackComplete(OnCompleteEnterStageTranscendenceParty);
         enterStageTranscendenceEvent.Transfer();

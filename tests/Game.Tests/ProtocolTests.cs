@@ -25,7 +25,7 @@ namespace Game.Tests
             Assert.NotEqual(plain, wire);
 
             var back = JsonConvert.DeserializeObject<ProtocolBase>(Encoding.UTF8.GetString(LZ4Compressor.Decompress(AESEncrypt.Decrypt(wire))));
-            Assert.Equal((eProtocolCode)5106, back.protocolCode);
+            Assert.Equal(eProtocolCode.BuyGacha, back.protocolCode);
             Assert.Equal((short)1, back.version);
             var received = JsonConvert.DeserializeObject<BuyGacha.Request>(back.content);
             Assert.Equal(new object[] { 77ul, 9ul, 1201, true, false },

@@ -63,7 +63,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 
 			Clear();
 
-			networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<AttendGuildEvent>((Protocol.Common.Define.eProtocolCode)6321);
+			networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<AttendGuildEvent>(Protocol.Common.Define.eProtocolCode.AttendGuild);
 		}
 
 		/// <summary>
@@ -75,7 +75,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 		{
 			if (networkEventhandler == null)
 			{
-				networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<AttendGuildEvent>((Protocol.Common.Define.eProtocolCode)6321);
+				networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<AttendGuildEvent>(Protocol.Common.Define.eProtocolCode.AttendGuild);
 			}
 
 			AttendGuildEvent eventHandler = (networkEventhandler as AttendGuildEvent);

@@ -61,14 +61,14 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 
 			Clear();
 
-			networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<BanishGuildMemberEvent>((Protocol.Common.Define.eProtocolCode)6318);
+			networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<BanishGuildMemberEvent>(Protocol.Common.Define.eProtocolCode.BanishGuildMember);
 		}
 
 		protected override void SetupTransfer()
 		{
 			if (networkEventhandler == null)
 			{
-				networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<BanishGuildMemberEvent>((Protocol.Common.Define.eProtocolCode)6318);
+				networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<BanishGuildMemberEvent>(Protocol.Common.Define.eProtocolCode.BanishGuildMember);
 			}
 
 			// The callbacks are rebound on every run, so the completion is routed to this

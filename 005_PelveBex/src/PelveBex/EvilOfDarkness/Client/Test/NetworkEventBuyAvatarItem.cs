@@ -60,14 +60,14 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 
 			Clear();
 
-			networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<BuyAvatarItemEvent>((Protocol.Common.Define.eProtocolCode)5234);
+			networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<BuyAvatarItemEvent>(Protocol.Common.Define.eProtocolCode.BuyAvatarItem);
 		}
 
 		protected override void SetupTransfer()
 		{
 			if (networkEventhandler == null)
 			{
-				networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<BuyAvatarItemEvent>((Protocol.Common.Define.eProtocolCode)5234);
+				networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<BuyAvatarItemEvent>(Protocol.Common.Define.eProtocolCode.BuyAvatarItem);
 			}
 
 			BuyAvatarItemEvent eventHandler = (networkEventhandler as BuyAvatarItemEvent);
@@ -112,7 +112,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 				// For this result the step loads avatarItemCode from the handler's request, so the
 				// next run sends that code.
 				case 2123:
-						var request = EodNetworkManager.Get.GetEventHandlerTest<Request>((Protocol.Common.Define.eProtocolCode)5234);
+						var request = EodNetworkManager.Get.GetEventHandlerTest<Request>(Protocol.Common.Define.eProtocolCode.BuyAvatarItem);
 						avatarItemCode = request.avatarItemCode;
 						break;
 			}

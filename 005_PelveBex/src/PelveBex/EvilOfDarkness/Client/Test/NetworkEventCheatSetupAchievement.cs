@@ -25,7 +25,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 		{
 			Clear();
 
-			networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CheatSetupAchievementEvent>((Protocol.Common.Define.eProtocolCode)9016);
+			networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CheatSetupAchievementEvent>(Protocol.Common.Define.eProtocolCode.CheatSetupAchievement);
 		}
 
 		/// <summary>
@@ -38,7 +38,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 		{
 			if (networkEventhandler == null)
 			{
-				networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CheatSetupAchievementEvent>((Protocol.Common.Define.eProtocolCode)9016);
+				networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CheatSetupAchievementEvent>(Protocol.Common.Define.eProtocolCode.CheatSetupAchievement);
 			}
 
 			CheatSetupAchievementEvent eventHandler = (networkEventhandler as CheatSetupAchievementEvent);

@@ -18,14 +18,14 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 
 			// This binds the step to its handler. SetupTransfer fetches it again if it is still
 			// null when the step runs.
-			networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CheatSetupStageTranscendenceAccomplishmentEvent>((Protocol.Common.Define.eProtocolCode)9012);
+			networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CheatSetupStageTranscendenceAccomplishmentEvent>(Protocol.Common.Define.eProtocolCode.CheatSetupStageTranscendenceAccomplishment);
 		}
 
 		protected override void SetupTransfer()
 		{
 			if (networkEventhandler == null)
 			{
-				networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CheatSetupStageTranscendenceAccomplishmentEvent>((Protocol.Common.Define.eProtocolCode)9012);
+				networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CheatSetupStageTranscendenceAccomplishmentEvent>(Protocol.Common.Define.eProtocolCode.CheatSetupStageTranscendenceAccomplishment);
 			}
 
 			// The callbacks are assigned again on every run because the handler is fetched from

@@ -16,14 +16,14 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 		{
 			Clear();
 
-			networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CheatSetupStageWeeklyAccomplishmentEvent>((Protocol.Common.Define.eProtocolCode)9013);
+			networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CheatSetupStageWeeklyAccomplishmentEvent>(Protocol.Common.Define.eProtocolCode.CheatSetupStageWeeklyAccomplishment);
 		}
 
 		protected override void SetupTransfer()
 		{
 			if (networkEventhandler == null)
 			{
-				networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CheatSetupStageWeeklyAccomplishmentEvent>((Protocol.Common.Define.eProtocolCode)9013);
+				networkEventhandler = EodNetworkManager.Get.GetEventHandlerTest<CheatSetupStageWeeklyAccomplishmentEvent>(Protocol.Common.Define.eProtocolCode.CheatSetupStageWeeklyAccomplishment);
 			}
 
 			// The callbacks are reassigned on each run, so this step receives the transfer and
