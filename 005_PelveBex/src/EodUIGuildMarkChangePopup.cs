@@ -101,7 +101,7 @@ public sealed class EodUIGuildMarkChangePopup : EodUIBase
 			EodStateManager.Get.InState(eStatePosition.ConsnumMessage);
 			// The cost shown comes from default value 1002015; the same row is subtracted locally
 			// on success, so both must read the same entry.
-			EodUIConsumeMessage.Get.SetText((eEquipType)15, (int)data.value, "정말 길드마크를 변경하시겠습니까?",SendNetworkEventChangeGuildMark,null);
+			EodUIConsumeMessage.Get.SetText(eEquipType.Gem, (int)data.value, "정말 길드마크를 변경하시겠습니까?",SendNetworkEventChangeGuildMark,null);
 		}
 	}
 	
@@ -170,7 +170,7 @@ public sealed class EodUIGuildMarkChangePopup : EodUIBase
 				{
 					var characterInfo	= EodDataManager.Get.GetCharacterInfo( EodDataManager.Get.SelectCharacterID );
 					// Deducts the gem cost locally instead of waiting for a refreshed balance.
-					characterInfo.AddWorthesItemCount((eEquipType)15, -(int)data.value);
+					characterInfo.AddWorthesItemCount(eEquipType.Gem, -(int)data.value);
 					EodUILobby ui	= EodUIManager.Get.GetUIUnit("Lobby") as EodUILobby;
 					if( ui != null )
 					{

@@ -131,7 +131,7 @@ namespace PelveBex.EvilOfDarkness.Data
 			ItemMinCount = data.dropItemCountMin;
 			ItemMaxCount = data.dropItemCountMax;
 			DropRate = data.dropRate;
-			EquipType = (eEquipType)24;
+			EquipType = eEquipType.Material;
 			Grade = PelveBex.EvilOfDarkness.Define.Item.eGrade.Normal;
 			
 		}
