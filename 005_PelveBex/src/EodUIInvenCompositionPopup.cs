@@ -374,7 +374,7 @@ public sealed class EodUIInvenCompositionPopup : MonoBehaviour
 		CAutoLoginAccount loginAccount = new CAutoLoginAccount();
 		// Request fields are filled only when the saved login loads; otherwise the request goes
 		// out without them.
-		if ( EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, loginAccount, (eClass)(-1)) )
+		if ( EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, loginAccount, eClass.None) )
 		{
 			// UInt64.Parse throws on a stored number that is empty or not numeric.
 			request.authenticationNumber = UInt64.Parse(loginAccount.strAutoLoginNumber);

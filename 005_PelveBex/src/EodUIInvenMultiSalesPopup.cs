@@ -398,7 +398,7 @@ public sealed class EodUIInvenMultiSalesPopup : EodUIBase
         // an error is logged and the request fields are left unset.
         if (
             EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, loginAccount,
-                (PelveBex.EvilOfDarkness.Define.Character.eClass) (-1)))
+                PelveBex.EvilOfDarkness.Define.Character.eClass.None))
         {
             // UInt64.Parse throws if the stored number is not a valid unsigned integer.
             request.authenticationNumber = UInt64.Parse(loginAccount.strAutoLoginNumber);

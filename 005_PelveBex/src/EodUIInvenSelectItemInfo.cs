@@ -1364,7 +1364,7 @@ public sealed class EodUIInvenSelectItemInfo : EodUIBase
         CAutoLoginAccount autoSave = new CAutoLoginAccount();
         if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount,
                                                autoSave,
-                                               unchecked((Character.eClass)(-1))) == true)
+                                               Character.eClass.None) == true)
         {
             // Throws if the saved login number is not a valid unsigned 64-bit integer; the request
             // is only filled when the saved account loads, otherwise it goes out with default
@@ -1537,7 +1537,7 @@ public sealed class EodUIInvenSelectItemInfo : EodUIBase
     {
         CAutoLoginAccount autoSave = new CAutoLoginAccount();
 
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoSave, unchecked((Character.eClass)(-1))) == true)
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoSave, Character.eClass.None) == true)
         {
             m_Request.authenticationNumber = System.UInt64.Parse(autoSave.strAutoLoginNumber);
 

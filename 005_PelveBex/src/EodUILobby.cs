@@ -1427,7 +1427,7 @@ public sealed class EodUILobby : EodUIBase
                         EodDataManager.Get.specialAttendanceInfo.Clear();
                         // The special attendance is stored as one entry with attendance type -1,
                         // set apart from the regular types.
-                        EodDataManager.Get.specialAttendanceInfo.Add(new AttendanceRewardInfo((eAttendanceType)(-1), response.specialAttendanceCount, response.enableToRewardForSpecialAttendance));
+                        EodDataManager.Get.specialAttendanceInfo.Add(new AttendanceRewardInfo(eAttendanceType.None, response.specialAttendanceCount, response.enableToRewardForSpecialAttendance));
 
                         CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo();
                         // Popup processing starts before the monthly reward popup and the server

@@ -179,7 +179,7 @@ public sealed class EodUILogin : MonoBehaviour
         logic_class.strUserID = strEnterID;
         logic_class.strUserPassword = strEnterPassword;
 
-        EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eAccountClass, logic_class, (eClass)(-1));
+        EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eAccountClass, logic_class, eClass.None);
     }
 
     public void SaveAutoLogin()
@@ -194,14 +194,14 @@ public sealed class EodUILogin : MonoBehaviour
         logic_class.strUserID = strAutoLoginUserID;
         logic_class.strAutoLoginNumber = strAutoLoginAccountNumber;
 
-        EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, logic_class, (eClass)(-1));
+        EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, logic_class, eClass.None);
     }
 
     public void CheckFirstLoginState()
     {
         CUserAccount LoadUserAccount = new CUserAccount();
 
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAccountClass, LoadUserAccount, (eClass)(-1)))
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAccountClass, LoadUserAccount, eClass.None))
         {
             strEnterID = LoadUserAccount.strUserID;
             strEnterPassword = LoadUserAccount.strUserPassword;

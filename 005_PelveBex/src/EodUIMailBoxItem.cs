@@ -312,7 +312,7 @@ public sealed class EodUIMailBoxItem : MonoBehaviour
 
 		// The claim is sent with the saved auto-login number; if none is stored, the request
 		// fields stay unset.
-		if(true == EodRegistManager.Get.LoadReg_Class( EodRegistManager.ERegID.eAutoLoginAccount, acc, (PelveBex.EvilOfDarkness.Define.Character.eClass)(-1) ))
+		if(true == EodRegistManager.Get.LoadReg_Class( EodRegistManager.ERegID.eAutoLoginAccount, acc, PelveBex.EvilOfDarkness.Define.Character.eClass.None ))
 		{
 			// ulong.Parse throws if the stored string is not a plain unsigned number.
 			request.authenticationNumber	= ulong.Parse(acc.strAutoLoginNumber);

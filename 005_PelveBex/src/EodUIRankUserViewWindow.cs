@@ -64,7 +64,7 @@ public sealed class EodUIRankUserViewWindow : EodUIBase
         InitializeText();
         
         ActiveTranscendenceInfo( true );
-        ActiveCharacterType( (Character.eClass)(-1) );
+        ActiveCharacterType( Character.eClass.None );
 
         m_eRankUIStateType = eRankUIStateType.eNone;
     }
@@ -353,7 +353,7 @@ public sealed class EodUIRankUserViewWindow : EodUIBase
     private void SetSelectCharacter(Character.eClass classType)
     {
         // -1 is the "no class" value used by Initialize, so no model is built for it.
-        if(classType == (Character.eClass)(-1)) return;
+        if(classType == Character.eClass.None) return;
         LoadCharacterEntity();
     }
 

@@ -344,7 +344,7 @@ public sealed class EodUIServantRegistration : MonoBehaviour
         // ulong.Parse throws if the stored number is not digits.
         CAutoLoginAccount info = new CAutoLoginAccount();
 
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, info, (eClass)(-1)))
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, info, eClass.None))
         {
             request.authenticationNumber = ulong.Parse(info.strAutoLoginNumber);
 

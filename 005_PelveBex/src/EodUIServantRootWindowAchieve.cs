@@ -127,7 +127,7 @@ public sealed class EodUIServantRootWindowAchieve : MonoBehaviour
     {
         CAutoLoginAccount info = new CAutoLoginAccount();
 
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, info, (eClass)(-1)))
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, info, eClass.None))
         {
             // ulong.Parse throws if the stored login number is not numeric.
             request.authenticationNumber = ulong.Parse(info.strAutoLoginNumber);

@@ -690,14 +690,14 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 
 		// -1 marks no bonus. The bonus label stays hidden unless the stage table gives EXP, GOLD
 		// or ITEM.
-		eBonusType eType = (eBonusType)(-1);
+		eBonusType eType = eBonusType.None;
 		switch (eStageMode)
 		{
 			case eInGameMode.NormalDungeon:
 				Stage stage = EodGameDatascriptManager.Get.StageTable.GetData(nStageGeneralCode);
 				if (stage != null)
 				{
-					if ((eBonusType)(-1) != stage.bonusType)
+					if (eBonusType.None != stage.bonusType)
 					{
 						eType = stage.bonusType;
 					}
@@ -709,7 +709,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 					EliteStage eliteStage = EodGameDatascriptManager.Get.EliteStageTable.GetData(nStageGeneralCode);
 					if (eliteStage != null)
 					{
-						if ((eBonusType)(-1) != eliteStage.bonusType)
+						if (eBonusType.None != eliteStage.bonusType)
 						{
 							eType = eliteStage.bonusType;
 						}
@@ -722,7 +722,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 					RiftStage riftStage = EodGameDatascriptManager.Get.RiftStageTable.GetData(nStageGeneralCode);
 					if (riftStage != null)
 					{
-						eType = (eBonusType)(-1);
+						eType = eBonusType.None;
 					}
 					else { }
 					break;
@@ -732,7 +732,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 					TranscendentStage transcendentStage = EodGameDatascriptManager.Get.TranscendentStageTable.GetDataByDifficultyLevel(nStageGeneralCode);
 					if (transcendentStage != null)
 					{
-						eType = (eBonusType)(-1);
+						eType = eBonusType.None;
 					}
 					else { }
 					break;
@@ -741,7 +741,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 				WeeklyStage weeklystage = EodGameDatascriptManager.Get.WeeklyStageTable.GetData(nStageGeneralCode);
 				if (weeklystage != null)
 				{
-					eType = (eBonusType)(-1);
+					eType = eBonusType.None;
 				}
 				else { }
 				break;
@@ -1094,34 +1094,34 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 		switch ((int)EodDataManager.Get.SelectCharacterID)
 		{
 			case 0:
-				EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot0_Class, save_data, (eClass)(-1));
+				EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot0_Class, save_data, eClass.None);
 				save_data.bAutoSkill = bCheck;
-				EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot0_Class, save_data, (eClass)(-1));
+				EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot0_Class, save_data, eClass.None);
 				break;
 			case 1:
-				EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot1_Class, save_data, (eClass)(-1));
+				EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot1_Class, save_data, eClass.None);
 				save_data.bAutoSkill = bCheck;
-				EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot1_Class, save_data, (eClass)(-1));
+				EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot1_Class, save_data, eClass.None);
 				break;
 			case 2:
-				EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot2_Class, save_data, (eClass)(-1));
+				EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot2_Class, save_data, eClass.None);
 				save_data.bAutoSkill = bCheck;
-				EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot2_Class, save_data, (eClass)(-1));
+				EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot2_Class, save_data, eClass.None);
 				break;
 			case 3:
-				EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot3_Class, save_data, (eClass)(-1));
+				EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot3_Class, save_data, eClass.None);
 				save_data.bAutoSkill = bCheck;
-				EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot3_Class, save_data, (eClass)(-1));
+				EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot3_Class, save_data, eClass.None);
 				break;
 			case 4:
-				EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot4_Class, save_data, (eClass)(-1));
+				EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot4_Class, save_data, eClass.None);
 				save_data.bAutoSkill = bCheck;
-				EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot4_Class, save_data, (eClass)(-1));
+				EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot4_Class, save_data, eClass.None);
 				break;
 			case 5:
-				EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot5_Class, save_data, (eClass)(-1));
+				EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot5_Class, save_data, eClass.None);
 				save_data.bAutoSkill = bCheck;
-				EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot5_Class, save_data, (eClass)(-1));
+				EodRegistManager.Get.SaveReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot5_Class, save_data, eClass.None);
 				break;
 		}
 	}
@@ -1133,9 +1133,9 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 		// The save slot is picked by stage mode, and the existing data is loaded first so the
 		// other flags stored there are kept.
 		EodRegistManager.ERegID nRegID = EodDataManager.Get.GetAutoConnectionSkillRegistID(m_eStageType);
-		EodRegistManager.Get.LoadReg_Class(nRegID, save_data, (eClass)(-1));
+		EodRegistManager.Get.LoadReg_Class(nRegID, save_data, eClass.None);
 		save_data.bAutoSkill = bCheck;
-		EodRegistManager.Get.SaveReg_Class(nRegID, save_data, (eClass)(-1));
+		EodRegistManager.Get.SaveReg_Class(nRegID, save_data, eClass.None);
 	}
 
 	public void SaveIncreaseTicketReg(eEquipType eItemType, bool bCheck)
@@ -1143,7 +1143,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 		CStageConsumItemState save_data = new CStageConsumItemState();
 
 		EodRegistManager.ERegID nRegID = EodDataManager.Get.GetIncreaseItemRegistID(m_eStageType);
-		EodRegistManager.Get.LoadReg_Class(nRegID, save_data, (eClass)(-1));
+		EodRegistManager.Get.LoadReg_Class(nRegID, save_data, eClass.None);
 
 		switch (eItemType)
 		{
@@ -1158,7 +1158,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 				break;
 		}
 
-		EodRegistManager.Get.SaveReg_Class(nRegID, save_data, (eClass)(-1));
+		EodRegistManager.Get.SaveReg_Class(nRegID, save_data, eClass.None);
 	}
 
 	public int GetStageAutoConnectingSkillGold()
@@ -1380,7 +1380,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 		switch (EodDataManager.Get.SelectCharacterID)
 		{
 			case 0:
-				if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot0_Class, save_data, (eClass)(-1)))
+				if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot0_Class, save_data, eClass.None))
 				{
 					switch (eType)
 					{
@@ -1401,7 +1401,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 				}
 				break;
 			case 1:
-				if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot1_Class, save_data, (eClass)(-1)))
+				if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot1_Class, save_data, eClass.None))
 				{
 					switch (eType)
 					{
@@ -1422,7 +1422,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 				}
 				break;
 			case 2:
-				if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot2_Class, save_data, (eClass)(-1)))
+				if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot2_Class, save_data, eClass.None))
 				{
 					switch (eType)
 					{
@@ -1443,7 +1443,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 				}
 				break;
 			case 3:
-				if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot3_Class, save_data, (eClass)(-1)))
+				if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot3_Class, save_data, eClass.None))
 				{
 					switch (eType)
 					{
@@ -1464,7 +1464,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 				}
 				break;
 			case 4:
-				if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot4_Class, save_data, (eClass)(-1)))
+				if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot4_Class, save_data, eClass.None))
 				{
 					switch (eType)
 					{
@@ -1485,7 +1485,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 				}
 				break;
 			case 5:
-				if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot5_Class, save_data, (eClass)(-1)))
+				if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot5_Class, save_data, eClass.None))
 				{
 					switch (eType)
 					{
@@ -2112,7 +2112,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 	private void OnTransferResetPlayCountStageEliteEvent(PelveBex.EvilOfDarkness.Protocol.Game.ResetPlayCountStageElite.Request request)
 	{
 		CAutoLoginAccount save_data = new CAutoLoginAccount();
-		if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, save_data, (eClass)(-1)))
+		if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, save_data, eClass.None))
 		{
 			// The auto-login number is parsed with UInt64.Parse, which throws on text that is not
 			// a number. If nothing is saved, authenticationNumber is left unset.
@@ -2235,7 +2235,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 	private void OnTransferClearStageImmediatelyNormal(PelveBex.EvilOfDarkness.Protocol.Game.ClearStageImmediatelyNormal.Request request)
 	{
 		CAutoLoginAccount save_data = new CAutoLoginAccount();
-		if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, save_data, (eClass)(-1)))
+		if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, save_data, eClass.None))
 		{
 			request.authenticationNumber = UInt64.Parse(save_data.strAutoLoginNumber);
 		}
@@ -2458,7 +2458,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 	private void OnTransferClearStageImmediatelyElite(PelveBex.EvilOfDarkness.Protocol.Game.ClearStageImmediatelyElite.Request request)
 	{
 		CAutoLoginAccount save_data = new CAutoLoginAccount();
-		if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, save_data, (eClass)(-1)))
+		if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, save_data, eClass.None))
 		{
 			request.authenticationNumber = UInt64.Parse(save_data.strAutoLoginNumber);
 		}
@@ -2663,7 +2663,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 	private void OnTransferRewardStageNormalInActRepetition(PelveBex.EvilOfDarkness.Protocol.Game.RewardStageNormalInActRepetition.Request request)
 	{
 		CAutoLoginAccount save_data = new CAutoLoginAccount();
-		if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, save_data, (eClass)(-1)))
+		if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, save_data, eClass.None))
 		{
 			request.authenticationNumber = UInt64.Parse(save_data.strAutoLoginNumber);
 
@@ -2742,7 +2742,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 	private void OnTransferRewardStageEliteInActRepetition(PelveBex.EvilOfDarkness.Protocol.Game.RewardStageEliteInActRepetition.Request request)
 	{
 		CAutoLoginAccount save_data = new CAutoLoginAccount();
-		if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, save_data, (eClass)(-1)))
+		if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, save_data, eClass.None))
 		{
 			request.authenticationNumber = UInt64.Parse(save_data.strAutoLoginNumber);
 
@@ -2870,7 +2870,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
     private void OnTransferSelectSkill(PelveBex.EvilOfDarkness.Protocol.Game.ToggleSkill.Request request)
     {
         CAutoLoginAccount save_data = new CAutoLoginAccount();
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, save_data, (eClass)(-1)))
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, save_data, eClass.None))
         {
             request.authenticationNumber = UInt64.Parse(save_data.strAutoLoginNumber);
 

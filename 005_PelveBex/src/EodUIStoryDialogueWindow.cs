@@ -137,7 +137,7 @@ public sealed class EodUIStoryDialogueWindow : EodUIBase
 
         // -1 matches no real class, so the first speaker is always treated as a new speaker by
         // SetCharacterImage.
-        m_beforeClassType = (eClass)(-1);
+        m_beforeClassType = eClass.None;
         m_beforePosition = 0;
         m_beforeBackgroundCode = 0;
 
@@ -746,7 +746,7 @@ public sealed class EodUIStoryDialogueWindow : EodUIBase
         CAutoLoginAccount tmpclassResult = new CAutoLoginAccount();
         // The auto-login number is stored as text and parsed into a UInt64. Parse throws if the
         // text is not a valid unsigned number.
-        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, tmpclassResult, (eClass)(-1)) == true)
+        if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, tmpclassResult, eClass.None) == true)
         {
             request.authenticationNumber = System.UInt64.Parse(tmpclassResult.strAutoLoginNumber);
         }

@@ -128,7 +128,7 @@ public sealed class EodUITutorialDialogueManager : MonoBehaviour
 		// With this value a finished line moves on by itself after 5 seconds.
 		m_timeWaitMaxDialogueTalk = 5f;
 		// -1 is not a real class, so the first row always counts as a new speaker.
-		m_beforeClassType = (PelveBex.EvilOfDarkness.Define.Character.eClass)(-1);
+		m_beforeClassType = PelveBex.EvilOfDarkness.Define.Character.eClass.None;
 		m_beforePosition = 0;
 		ActiveMainTalkLabel( false );
 		ActiveButtonTutorialNext( true );

@@ -150,7 +150,7 @@ namespace Game.Tests
                 Assert.False(login.buttonGuest.GetComponent<BoxCollider>().enabled);
                 var name = TheNameWindow();
                 var saved = new CLoginAccount();
-                Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLoginAccount, saved, (PelveBex.EvilOfDarkness.Define.Character.eClass)(-1)));
+                Assert.True(EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eLoginAccount, saved, PelveBex.EvilOfDarkness.Define.Character.eClass.None));
                 Assert.Equal(saved.serialCode, saved.account); // a guest's account is its serial code
                 Assert.Equal(string.Empty, PlayerData().player.nickname);
                 TypeIn(name.m_InputCharacterName, "Guest" + Environment.TickCount % 100000);

@@ -403,7 +403,7 @@ namespace PelveBex.EvilOfDarkness.Client.Entity
         /// <summary>
         /// The value −1 cast to the enum marks the attacker class as not set.
         /// </summary>
-        public Character.eClass attackerClass = (Character.eClass)(-1);
+        public Character.eClass attackerClass = Character.eClass.None;
 
         public OnDamaged()
         {
