@@ -1038,7 +1038,7 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
             return null;
         }
 
-        List<Skill> list2 = new List<Skill>();
+        List<Skill> candidateSkills = new List<Skill>();
         foreach (Skill current in list)
         {
             EClassKind classKind2 = entity.ClassKind;
@@ -1055,33 +1055,33 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
                 }
             }
 
-            list2.Add(current);
+            candidateSkills.Add(current);
         }
 
-        if (list2.Count == 0)
+        if (candidateSkills.Count == 0)
         {
             return null;
         }
 
-        int index = UnityEngine.Random.Range(0, list2.Count);
+        int index = UnityEngine.Random.Range(0, candidateSkills.Count);
 
         try
         {
-            if (list2[index].Data.skillType != PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active)
+            if (candidateSkills[index].Data.skillType != PelveBex.EvilOfDarkness.TableEnum.eSkillType.Active)
             {
                 if (entity.ClassKind == EClassKind.User)
                 {
                     // Auto-mode cooldown applies only to skills that are not Active: 1 second for
                     // users, 0 for others.
-                    list2[index].AutoModeCoolTime = 1.0f;
+                    candidateSkills[index].AutoModeCoolTime = 1.0f;
                 }
                 else
                 {
-                    list2[index].AutoModeCoolTime = 0.0f;
+                    candidateSkills[index].AutoModeCoolTime = 0.0f;
                 }
             }
 
-            Skill currentSkill = list2[index];
+            Skill currentSkill = candidateSkills[index];
 
 
             EClassKind classK1 = entity.ClassKind;
@@ -1131,14 +1131,14 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
             return null;
         }
 
-        List<SkillInfo> list2 = new List<SkillInfo>();
+        List<SkillInfo> equippedSkillInfos = new List<SkillInfo>();
 
-        list2 = entity.CharacterInfo.ActiveSkillRack.FindAll((SkillInfo skillInfo) =>
+        equippedSkillInfos = entity.CharacterInfo.ActiveSkillRack.FindAll((SkillInfo skillInfo) =>
         {
             return skillInfo.IsEquip;
         });
 
-        foreach (SkillInfo current in list2)
+        foreach (SkillInfo current in equippedSkillInfos)
         {
             foreach (Skill current2 in equipSkills)
             {

@@ -228,8 +228,8 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 			case PelveBex.EvilOfDarkness.Result.Game.NotEnoughAdmission:
 				//입장료 부족. 일반스테이지.
 				EodStateManager.Get.InState(eStatePosition.OkMessageButton);
-				string tempstr1 = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(TEXT_LOGICDATA.NotEnoughAdmission);
-                EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, tempstr1, OnMessageOk);
+				string admissionMessage = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(TEXT_LOGICDATA.NotEnoughAdmission);
+                EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, admissionMessage, OnMessageOk);
 				break;
 				
 			default:
@@ -307,8 +307,8 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 			case PelveBex.EvilOfDarkness.Result.Game.NotEnoughAdmission:
 				//입장료 부족. 일반스테이지.
 				EodStateManager.Get.InState(eStatePosition.OkMessageButton);
-				string tempstr1 = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(TEXT_LOGICDATA.NotEnoughAdmission);
-                EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, tempstr1, OnMessageOk);
+				string admissionMessage = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(TEXT_LOGICDATA.NotEnoughAdmission);
+                EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, admissionMessage, OnMessageOk);
 				break;
 				
 			default:
@@ -405,8 +405,8 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 			case PelveBex.EvilOfDarkness.Result.Game.NotEnoughAdmission:
 				//입장료 부족. 일반스테이지.
 				EodStateManager.Get.InState(eStatePosition.OkMessageButton);
-				string tempstr1 = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(TEXT_LOGICDATA.NotEnoughAdmission);
-                EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, tempstr1, OnMessageOk);
+				string admissionMessage = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(TEXT_LOGICDATA.NotEnoughAdmission);
+                EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, admissionMessage, OnMessageOk);
 				break;
 				
 			default:
@@ -518,8 +518,8 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 
             case PelveBex.EvilOfDarkness.Result.Game.RestrictedEnter:
                 EodStateManager.Get.InState(eStatePosition.OkMessageButton);
-                string tempstr1 = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(TEXT_LOGICDATA.DungeonList_DayOfWeekNotEnter);
-                EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, tempstr1, null);
+                string restrictedEnterMessage = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(TEXT_LOGICDATA.DungeonList_DayOfWeekNotEnter);
+                EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, restrictedEnterMessage, null);
                 break;
 
 			default:

@@ -415,11 +415,11 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
                                     // ItemInfo added to the list carries the code, count and equip
                                     // type.
                                     info.IsNewItem = true;
-                                    ItemInfo item1 = new ItemInfo();
-                                    item1.GeneralTypeCode = worth.worthCode;
-                                    item1.Count = worth.amount;
-                                    item1.EquipType = info.EquipType;
-                                    m_rewardItemList.Add(item1);
+                                    ItemInfo rewardItem = new ItemInfo();
+                                    rewardItem.GeneralTypeCode = worth.worthCode;
+                                    rewardItem.Count = worth.amount;
+                                    rewardItem.EquipType = info.EquipType;
+                                    m_rewardItemList.Add(rewardItem);
                                 }
 
                                 if (info.Division == eItemDivision.Worth)
@@ -442,12 +442,12 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
                                         // Rune amounts go straight into GameCashMoney before the
                                         // entry is listed as a reward.
                                         EodDataManager.Get.GameCashMoney += worth.amount;
-                                        ItemInfo item1 = new ItemInfo();
-                                        item1.GeneralTypeCode = worth.worthCode;
-                                        item1.Count = worth.amount;
-                                        item1.EquipType = item.equipType;
+                                        ItemInfo rewardItem = new ItemInfo();
+                                        rewardItem.GeneralTypeCode = worth.worthCode;
+                                        rewardItem.Count = worth.amount;
+                                        rewardItem.EquipType = item.equipType;
 
-                                        m_rewardItemList.Add(item1);
+                                        m_rewardItemList.Add(rewardItem);
                                     }
                                 }
                             }
@@ -648,11 +648,11 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
                                         // Rune rewards raise GameCashMoney by the full amount of
                                         // each entry; duplicate entries each add their own amount.
                                         EodDataManager.Get.GameCashMoney += worth.amount;
-                                        ItemInfo item1 = new ItemInfo();
-                                        item1.GeneralTypeCode = worth.worthCode;
-                                        item1.Count = worth.amount;
-                                        item1.EquipType = item.equipType;
-                                        m_rewardItemList.Add(item1);
+                                        ItemInfo rewardItem = new ItemInfo();
+                                        rewardItem.GeneralTypeCode = worth.worthCode;
+                                        rewardItem.Count = worth.amount;
+                                        rewardItem.EquipType = item.equipType;
+                                        m_rewardItemList.Add(rewardItem);
                                     }
                                 }
                             }

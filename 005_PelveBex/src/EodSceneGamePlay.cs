@@ -233,11 +233,11 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 		EodChatServerManager.Get.CmdSetUserState(EodChatServerManager.Get.m_nowUserState);
 		EodStateManager.Get.InState(eStatePosition.InGamePlay);
 		GameObject gameObject = EodGameManager.Get.ResourceManager.GetResData("GameData/Scene/EodGamePlayScene", eResFileType.Prefab, false) as GameObject;
-		GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject);
-		gameObject2.name = "SceneGamePlay";
-		gameObject2.transform.parent = parent;
-		gameObject2.transform.localPosition = Vector3.zero;
-		EodSceneGamePlay component = gameObject2.GetComponent<EodSceneGamePlay>();
+		GameObject sceneObject = UnityEngine.Object.Instantiate(gameObject);
+		sceneObject.name = "SceneGamePlay";
+		sceneObject.transform.parent = parent;
+		sceneObject.transform.localPosition = Vector3.zero;
+		EodSceneGamePlay component = sceneObject.GetComponent<EodSceneGamePlay>();
 		// Returns null when the prefab has no EodSceneGamePlay component, so callers must check
 		// the result.
 		if (component == null)

@@ -26,15 +26,15 @@ public class EodSpeechBubbleManager : MonoBehaviour
 	{
 		string strPath = "GameData/UI/Chatting/EodUISpeechBubble";
 		GameObject gameObject = EodResourceManager.Get.GetResData(strPath, eResFileType.Prefab) as GameObject;
-		GameObject gameObject2 = Object.Instantiate(gameObject);
-		EodUISpeechBubble component = gameObject2.GetComponent<EodUISpeechBubble>();
+		GameObject bubbleObject = Object.Instantiate(gameObject);
+		EodUISpeechBubble component = bubbleObject.GetComponent<EodUISpeechBubble>();
 		if (component != null)
 		{
 			component.SetEodUISpeechBubble(strName, strMsg);
-			gameObject2.transform.parent = base.transform;
+			bubbleObject.transform.parent = base.transform;
 			// Reparenting can change the instance's scale, so the prefab's own scale is restored
 			// afterwards.
-			gameObject2.transform.localScale = gameObject.transform.localScale;
+			bubbleObject.transform.localScale = gameObject.transform.localScale;
 			dicUserSpeechBubble[strName] = component;
 			component.ActivateSpeechBubble(bisibleAll, entity, 0);
 		}
