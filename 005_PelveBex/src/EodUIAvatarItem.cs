@@ -81,8 +81,8 @@ public sealed class EodUIAvatarItem : MonoBehaviour
 		}
 		foreach (Avatar item in datasByClassType)
 		{
-			GameObject gameObject2 = NGUITools.AddChild(tableAvatars.gameObject, gameObject);
-			EodUIInvenAvatarStoreProductSlot component = gameObject2.GetComponent<EodUIInvenAvatarStoreProductSlot>();
+			GameObject slotObject = NGUITools.AddChild(tableAvatars.gameObject, gameObject);
+			EodUIInvenAvatarStoreProductSlot component = slotObject.GetComponent<EodUIInvenAvatarStoreProductSlot>();
 			component.SetEodUIInvenAvatarStoreProductSlot(item);
 			List<EodUIInvenAvatarStoreProductSlot> value;
 			// Groups slots by equip type; the first avatar of a type creates the list, and later

@@ -150,8 +150,8 @@ public sealed class EodUIAvatarItemPopup : MonoBehaviour
 		}
 		foreach (Avatar item in datasByClassType)
 		{
-			GameObject gameObject2 = NGUITools.AddChild(tableAvatars.gameObject, gameObject);
-			EodUIInvenAvatarStoreProductSlot component = gameObject2.GetComponent<EodUIInvenAvatarStoreProductSlot>();
+			GameObject slotObject = NGUITools.AddChild(tableAvatars.gameObject, gameObject);
+			EodUIInvenAvatarStoreProductSlot component = slotObject.GetComponent<EodUIInvenAvatarStoreProductSlot>();
 			component.SetEodUIInvenAvatarStoreProductSlot(item);
 			List<EodUIInvenAvatarStoreProductSlot> value;
 			if (avatarSlots.TryGetValue(item.equipType, out value))
@@ -455,9 +455,9 @@ public sealed class EodUIAvatarItemPopup : MonoBehaviour
 		if (data != null)
 		{
 			List<Avatar> list = new List<Avatar>();
-			List<Avatar> list2 = new List<Avatar>();
-			List<Avatar> list3 = new List<Avatar>();
-			List<Avatar> list4 = new List<Avatar>();
+			List<Avatar> headAvatars = new List<Avatar>();
+			List<Avatar> bodyAvatars = new List<Avatar>();
+			List<Avatar> specialAvatars = new List<Avatar>();
 			// When checked, only the character's AvatarRack entries are sorted by equip type;
 			// entries whose code is not found in the table, or that have any other type, are
 			// skipped.
@@ -474,13 +474,13 @@ public sealed class EodUIAvatarItemPopup : MonoBehaviour
 							list.Add(data2);
 							break;
 						case eEquipType.Head:
-							list2.Add(data2);
+							headAvatars.Add(data2);
 							break;
 						case eEquipType.Body:
-							list3.Add(data2);
+							bodyAvatars.Add(data2);
 							break;
 						case eEquipType.Special:
-							list4.Add(data2);
+							specialAvatars.Add(data2);
 							break;
 						}
 					}
@@ -491,9 +491,9 @@ public sealed class EodUIAvatarItemPopup : MonoBehaviour
 				// When unchecked, the full class list for each type comes from the avatar table;
 				// any of these may be null and is then skipped below.
 				list = EodGameDatascriptManager.Get.AvatarTable.GetParticularEquipments(data.classType, eEquipType.Weapon);
-				list2 = EodGameDatascriptManager.Get.AvatarTable.GetParticularEquipments(data.classType, eEquipType.Head);
-				list3 = EodGameDatascriptManager.Get.AvatarTable.GetParticularEquipments(data.classType, eEquipType.Body);
-				list4 = EodGameDatascriptManager.Get.AvatarTable.GetParticularEquipments(data.classType, eEquipType.Special);
+				headAvatars = EodGameDatascriptManager.Get.AvatarTable.GetParticularEquipments(data.classType, eEquipType.Head);
+				bodyAvatars = EodGameDatascriptManager.Get.AvatarTable.GetParticularEquipments(data.classType, eEquipType.Body);
+				specialAvatars = EodGameDatascriptManager.Get.AvatarTable.GetParticularEquipments(data.classType, eEquipType.Special);
 			}
 			if (list != null)
 			{
@@ -506,8 +506,8 @@ public sealed class EodUIAvatarItemPopup : MonoBehaviour
 					{
 						continue;
 					}
-					GameObject gameObject2 = NGUITools.AddChild(m_WeaponUItable.gameObject, gameObject);
-					EodUIAvatarItemSlot component = gameObject2.GetComponent<EodUIAvatarItemSlot>();
+					GameObject weaponSlotObject = NGUITools.AddChild(m_WeaponUItable.gameObject, gameObject);
+					EodUIAvatarItemSlot component = weaponSlotObject.GetComponent<EodUIAvatarItemSlot>();
 					component.SetAvatarItemSlot(this, i, list[i]);
 					// The local transform is reset to zero, identity and one, so the slot's layout
 					// depends only on the UITable.
@@ -517,55 +517,55 @@ public sealed class EodUIAvatarItemPopup : MonoBehaviour
 					m_WeaponItemSlotList.Add(component);
 				}
 			}
-			if (list2 != null)
+			if (headAvatars != null)
 			{
-				for (int j = 0; j < list2.Count; j++)
+				for (int j = 0; j < headAvatars.Count; j++)
 				{
-					if (!list2[j].isShopShow)
+					if (!headAvatars[j].isShopShow)
 					{
 						continue;
 					}
-					GameObject gameObject3 = NGUITools.AddChild(m_HelmetUItable.gameObject, gameObject);
-					EodUIAvatarItemSlot component2 = gameObject3.GetComponent<EodUIAvatarItemSlot>();
-					component2.SetAvatarItemSlot(this, j, list2[j]);
-					component2.transform.localPosition = Vector3.zero;
-					component2.transform.localRotation = Quaternion.identity;
-					component2.transform.localScale = Vector3.one;
-					m_HelmetItemSlotList.Add(component2);
+					GameObject helmetSlotObject = NGUITools.AddChild(m_HelmetUItable.gameObject, gameObject);
+					EodUIAvatarItemSlot helmetSlot = helmetSlotObject.GetComponent<EodUIAvatarItemSlot>();
+					helmetSlot.SetAvatarItemSlot(this, j, headAvatars[j]);
+					helmetSlot.transform.localPosition = Vector3.zero;
+					helmetSlot.transform.localRotation = Quaternion.identity;
+					helmetSlot.transform.localScale = Vector3.one;
+					m_HelmetItemSlotList.Add(helmetSlot);
 				}
 			}
-			if (list3 != null)
+			if (bodyAvatars != null)
 			{
-				for (int k = 0; k < list3.Count; k++)
+				for (int k = 0; k < bodyAvatars.Count; k++)
 				{
-					if (!list3[k].isShopShow)
+					if (!bodyAvatars[k].isShopShow)
 					{
 						continue;
 					}
-					GameObject gameObject4 = NGUITools.AddChild(m_ArmorUItable.gameObject, gameObject);
-					EodUIAvatarItemSlot component3 = gameObject4.GetComponent<EodUIAvatarItemSlot>();
-					component3.SetAvatarItemSlot(this, k, list3[k]);
-					component3.transform.localPosition = Vector3.zero;
-					component3.transform.localRotation = Quaternion.identity;
-					component3.transform.localScale = Vector3.one;
-					m_ArmorItemSlotList.Add(component3);
+					GameObject armorSlotObject = NGUITools.AddChild(m_ArmorUItable.gameObject, gameObject);
+					EodUIAvatarItemSlot armorSlot = armorSlotObject.GetComponent<EodUIAvatarItemSlot>();
+					armorSlot.SetAvatarItemSlot(this, k, bodyAvatars[k]);
+					armorSlot.transform.localPosition = Vector3.zero;
+					armorSlot.transform.localRotation = Quaternion.identity;
+					armorSlot.transform.localScale = Vector3.one;
+					m_ArmorItemSlotList.Add(armorSlot);
 				}
 			}
-			if (list4 != null)
+			if (specialAvatars != null)
 			{
-				for (int l = 0; l < list4.Count; l++)
+				for (int l = 0; l < specialAvatars.Count; l++)
 				{
-					if (!list4[l].isShopShow)
+					if (!specialAvatars[l].isShopShow)
 					{
 						continue;
 					}
-					GameObject gameObject5 = NGUITools.AddChild(m_SpecialUItable.gameObject, gameObject);
-					EodUIAvatarItemSlot component4 = gameObject5.GetComponent<EodUIAvatarItemSlot>();
-					component4.SetAvatarItemSlot(this, l, list4[l]);
-					component4.transform.localPosition = Vector3.zero;
-					component4.transform.localRotation = Quaternion.identity;
-					component4.transform.localScale = Vector3.one;
-					m_SpecialItemSlotList.Add(component4);
+					GameObject specialSlotObject = NGUITools.AddChild(m_SpecialUItable.gameObject, gameObject);
+					EodUIAvatarItemSlot specialSlot = specialSlotObject.GetComponent<EodUIAvatarItemSlot>();
+					specialSlot.SetAvatarItemSlot(this, l, specialAvatars[l]);
+					specialSlot.transform.localPosition = Vector3.zero;
+					specialSlot.transform.localRotation = Quaternion.identity;
+					specialSlot.transform.localScale = Vector3.one;
+					m_SpecialItemSlotList.Add(specialSlot);
 				}
 			}
 		}

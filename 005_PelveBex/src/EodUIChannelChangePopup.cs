@@ -173,15 +173,15 @@ public class EodUIChannelChangePopup : MonoBehaviour
 				characterDataInfo.IsEquipCheck = item.IsEquipCheck;
 				characterItemData.ItemRack.Add(characterDataInfo);
 			}
-			foreach (AvatarInfo item2 in characterInfo.AvatarRack)
+			foreach (AvatarInfo avatarInfo in characterInfo.AvatarRack)
 			{
-				if (item2.IsEquipCheck)
+				if (avatarInfo.IsEquipCheck)
 				{
 					CharacterDataInfo characterDataInfo2 = new CharacterDataInfo();
-					characterDataInfo2.GeneralTypeCode = item2.GeneralTypeCode;
-					characterDataInfo2.EquipType = item2.EquipType;
+					characterDataInfo2.GeneralTypeCode = avatarInfo.GeneralTypeCode;
+					characterDataInfo2.EquipType = avatarInfo.EquipType;
 					characterDataInfo2.ItemGrade = Item.eGrade.Normal;
-					characterDataInfo2.IsEquipCheck = item2.IsEquipCheck;
+					characterDataInfo2.IsEquipCheck = avatarInfo.IsEquipCheck;
 					characterItemData.AvatarRack.Add(characterDataInfo2);
 				}
 			}
@@ -190,9 +190,9 @@ public class EodUIChannelChangePopup : MonoBehaviour
 			// Position is sent as integer hundredths, so x = 12.345 becomes 1234, with the
 			// fraction truncated toward zero.
 			int num = (int)(myEntity.Position.x * 100f);
-			int num2 = (int)(myEntity.Position.y * 100f);
-			int num3 = (int)(myEntity.Position.z * 100f);
-			EodChatServerManager.Get.CmdUJoinChannel(m_selectChannelNumber, EodDataManager.Get.Nickname, messageBody, num, num2, num3, EodDataManager.Get.m_GuildName);
+			int positionY = (int)(myEntity.Position.y * 100f);
+			int positionZ = (int)(myEntity.Position.z * 100f);
+			EodChatServerManager.Get.CmdUJoinChannel(m_selectChannelNumber, EodDataManager.Get.Nickname, messageBody, num, positionY, positionZ, EodDataManager.Get.m_GuildName);
 		}
 	}
 

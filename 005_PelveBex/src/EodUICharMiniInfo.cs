@@ -331,8 +331,8 @@ public sealed class EodUICharMiniInfo : EodUIBase
 			GameObject gameObject = EodUIManager.Get.CreateSubUI("BuffSlot");
 			if (!(gameObject == null))
 			{
-				GameObject gameObject2 = NGUITools.AddChild(m_UItable.gameObject, gameObject);
-				eodUIBuffSlot = gameObject2.GetComponent<EodUIBuffSlot>();
+				GameObject slotObject = NGUITools.AddChild(m_UItable.gameObject, gameObject);
+				eodUIBuffSlot = slotObject.GetComponent<EodUIBuffSlot>();
 				if (bBase)
 				{
 					eodUIBuffSlot.InitIcon(pTable.baseBuffImageIndex);
@@ -370,18 +370,18 @@ public sealed class EodUICharMiniInfo : EodUIBase
 	{
 		string text = string.Empty;
 		int num = nTime % 60;
-		int num2 = nTime / 60;
-		string text2 = num.ToString();
-		string text3 = num2.ToString();
-		if (text2.Length == 1)
+		int minutes = nTime / 60;
+		string secondsText = num.ToString();
+		string minutesText = minutes.ToString();
+		if (secondsText.Length == 1)
 		{
-			text2 = "0" + text2;
+			secondsText = "0" + secondsText;
 		}
-		if (text3.Length == 1)
+		if (minutesText.Length == 1)
 		{
-			text3 = "0" + text3;
+			minutesText = "0" + minutesText;
 		}
-		return text = text3 + ":" + text2;
+		return text = minutesText + ":" + secondsText;
 	}
 
 	/// <summary>
@@ -391,10 +391,10 @@ public sealed class EodUICharMiniInfo : EodUIBase
 	public void SetPlayTime(int nTime)
 	{
 		int num = nTime % 60;
-		int num2 = nTime / 60;
-		m_nPlayMinitue = num2;
+		int minutes = nTime / 60;
+		m_nPlayMinitue = minutes;
 		m_nPlaySeccond = num;
-		m_LabelPlayTime.text = $"{num2:00}:{num:00}";
+		m_LabelPlayTime.text = $"{minutes:00}:{num:00}";
 	}
 
 	/// <summary>
@@ -422,19 +422,19 @@ public sealed class EodUICharMiniInfo : EodUIBase
 	public void SetPlayerTimeLabelUpdate(float fTime)
 	{
 		int num = (int)fTime;
-		int num2 = num % 60;
-		int num3 = num / 60;
-		string text = num3.ToString();
-		string text2 = num2.ToString();
-		if (text2.Length == 1)
+		int seconds = num % 60;
+		int minutes = num / 60;
+		string text = minutes.ToString();
+		string secondsText = seconds.ToString();
+		if (secondsText.Length == 1)
 		{
-			text2 = "0" + text2;
+			secondsText = "0" + secondsText;
 		}
 		if (text.Length == 1)
 		{
 			text = "0" + text;
 		}
-		string str = text + ":" + text2;
+		string str = text + ":" + secondsText;
 		m_TranscendentPlayTime.text = str;
 	}
 
@@ -483,8 +483,8 @@ public sealed class EodUICharMiniInfo : EodUIBase
 			if (nOldCount != num)
 			{
 				nOldCount = num;
-				int num2 = 5 - num;
-				m_txtCount.text = num2.ToString();
+				int secondsLeft = 5 - num;
+				m_txtCount.text = secondsLeft.ToString();
 				m_txtNextWaveDesc.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(12019);
 			}
 			if (fDelayCountTicm >= 5f)
@@ -750,15 +750,15 @@ public sealed class EodUICharMiniInfo : EodUIBase
 			PlayerLevelExperience data = EodGameDatascriptManager.Get.PlayerLevelExperienceTable.GetData(characterInfo.Level);
 			long experience = characterInfo.Experience;
 			long num = 0L;
-			int num2 = 0;
+			int expPercent = 0;
 			if (data != null)
 			{
 				num = data.needExperienceToNextLevel;
 				// Percent of the next level's requirement. For example, 300 of 1200 gives 25. At
 				// or past the last table level, the bar shows full.
-				num2 = (int)((float)experience / (float)num * 100f);
+				expPercent = (int)((float)experience / (float)num * 100f);
 				m_sliderCharacterExp.value = (float)experience / (float)num;
-				m_labelCharacterExpPer.text = $"Exp : {num2}%";
+				m_labelCharacterExpPer.text = $"Exp : {expPercent}%";
 				if (characterInfo.Level >= EodGameDatascriptManager.Get.PlayerLevelExperienceTable.Count)
 				{
 					m_labelCharacterExpPer.text = "Exp :100%";
@@ -770,14 +770,14 @@ public sealed class EodUICharMiniInfo : EodUIBase
 		NGUITools.SetActive(m_sliderGuardianExp.gameObject, true);
 		CharacterGuardianLevel data2 = EodGameDatascriptManager.Get.CharacterGuardianLevelTable.GetData(characterInfo.GuardianLevel);
 		long guardianExperience = characterInfo.GuardianExperience;
-		long num3 = 0L;
-		int num4 = 0;
+		long guardianNeedExp = 0L;
+		int guardianExpPercent = 0;
 		if (data2 != null)
 		{
-			num3 = data2.gNeedNextExp;
-			num4 = (int)((float)guardianExperience / (float)num3 * 100f);
-			m_sliderGuardianExp.value = (float)guardianExperience / (float)num3;
-			m_labelGuardianExpPer.text = $"Exp : {num4}%";
+			guardianNeedExp = data2.gNeedNextExp;
+			guardianExpPercent = (int)((float)guardianExperience / (float)guardianNeedExp * 100f);
+			m_sliderGuardianExp.value = (float)guardianExperience / (float)guardianNeedExp;
+			m_labelGuardianExpPer.text = $"Exp : {guardianExpPercent}%";
 			if (characterInfo.GuardianLevel >= EodGameDatascriptManager.Get.CharacterGuardianLevelTable.Count)
 			{
 				m_labelGuardianExpPer.text = "Exp : 100%";

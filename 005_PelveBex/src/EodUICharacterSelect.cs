@@ -1043,9 +1043,9 @@ public partial class EodUICharacterSelect : EodUIBase
                             EodStateManager.Get.OutStateStop = true;
                             EodStateManager.Get.InState(eStatePosition.OkMessageButton);
 
-                            string str2 = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(TextData.DataType.DataType_End_TranscendencePlay);
+                            string rejoinMessage = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(TextData.DataType.DataType_End_TranscendencePlay);
 
-                            EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OKCancel, str2, OnMessagePartyPlayOk, OnMessagePartyPlayCancel);
+                            EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OKCancel, rejoinMessage, OnMessagePartyPlayOk, OnMessagePartyPlayCancel);
 
                             // Returning here skips the team-match rejoin check and the pending
                             // purchase prompt, so only one rejoin dialog appears at a time. It
@@ -1078,9 +1078,9 @@ public partial class EodUICharacterSelect : EodUIBase
                             EodStateManager.Get.OutStateStop = true;
                             EodStateManager.Get.InState(eStatePosition.OkMessageButton);
 
-                            string str2 = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(TextData.DataType.DataType_JoinFail_OccupationPlay);
+                            string rejoinMessage = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(TextData.DataType.DataType_JoinFail_OccupationPlay);
 
-                            EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, str2, OnMessageOccupationPlayOk);
+                            EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, rejoinMessage, OnMessageOccupationPlayOk);
                         }
                     }
 
