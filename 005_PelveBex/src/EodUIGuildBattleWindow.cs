@@ -184,8 +184,8 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 		list.Sort((GuildMember i, GuildMember j) => (int)(j.contributionPoint - i.contributionPoint));
 		foreach (GuildMember item in list)
 		{
-			GameObject gameObject2 = NGUITools.AddChild(tableGuildMember.gameObject, gameObject);
-			EodUIGuildMembershipSlot component = gameObject2.GetComponent<EodUIGuildMembershipSlot>();
+			GameObject slotObject = NGUITools.AddChild(tableGuildMember.gameObject, gameObject);
+			EodUIGuildMembershipSlot component = slotObject.GetComponent<EodUIGuildMembershipSlot>();
 			component.SetEodUIGuildMembershipSlot(item.player, true);
 			component.SetContributePoint(item.contributionPoint);
 			slotList.Add(component);
@@ -266,11 +266,11 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 			int num = (int)EodGameDatascriptManager.Get.DefaultValueTable.GetData(1014024).value;
 			// Sunday is mapped to 7 so the week runs Monday=1 through Sunday=7; otherwise Sunday
 			// (0) would push the season end a full week too far.
-			int num2 = ((serverdateTime.DayOfWeek != DayOfWeek.Sunday) ? ((int)serverdateTime.DayOfWeek) : 7);
+			int weekday = ((serverdateTime.DayOfWeek != DayOfWeek.Sunday) ? ((int)serverdateTime.DayOfWeek) : 7);
 			// Days until the next Monday (GUILD_WAR_NOT_ABLE_WEEK). Example: Wednesday gives 7 + 1
 			// - 3 = 5; Monday gives 7, so on a Monday the target is the following Monday.
-			int num3 = 7 + (int)GUILD_WAR_NOT_ABLE_WEEK - num2;
-			DateTime dateTime = serverdateTime.AddDays(num3);
+			int daysLeft = 7 + (int)GUILD_WAR_NOT_ABLE_WEEK - weekday;
+			DateTime dateTime = serverdateTime.AddDays(daysLeft);
 			// The target keeps only the date and is set to the configured start hour of the
 			// calculation window (DefaultValueTable 1014024), so the countdown ends when that
 			// window opens.
@@ -312,10 +312,10 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 			return false;
 		}
 		int num = (int)EodGameDatascriptManager.Get.DefaultValueTable.GetData(1014024).value;
-		int num2 = (int)EodGameDatascriptManager.Get.DefaultValueTable.GetData(1014025).value;
+		int endHour = (int)EodGameDatascriptManager.Get.DefaultValueTable.GetData(1014025).value;
 		// The end hour is exclusive. If the end hour is not greater than the start hour, the range
 		// is empty and this never returns true.
-		return num <= serverdateTime.Hour && serverdateTime.Hour < num2;
+		return num <= serverdateTime.Hour && serverdateTime.Hour < endHour;
 	}
 
 	public void OnClickGuildBattleInfo()
@@ -537,8 +537,8 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 		guildRankingReward.Sort((GuildWarRanking i, GuildWarRanking j) => i.rankGrade - j.rankGrade);
 		for (int j = 0; j < guildRankingReward.Count; j++)
 		{
-			GameObject gameObject2 = NGUITools.AddChild(rankingRewardUITable.gameObject, gameObject);
-			EodUIGuildRankingRewardSlot component = gameObject2.GetComponent<EodUIGuildRankingRewardSlot>();
+			GameObject slotObject = NGUITools.AddChild(rankingRewardUITable.gameObject, gameObject);
+			EodUIGuildRankingRewardSlot component = slotObject.GetComponent<EodUIGuildRankingRewardSlot>();
 			component.SetPvPRankingRewardSlot(guildRankingReward[j], true);
 			component.transform.localPosition = Vector3.zero;
 			component.transform.localRotation = Quaternion.identity;
@@ -570,8 +570,8 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 		contributeReward.Sort((GuildWarRanking i, GuildWarRanking j) => i.rankGrade - j.rankGrade);
 		for (int j = 0; j < contributeReward.Count; j++)
 		{
-			GameObject gameObject2 = NGUITools.AddChild(rankingRewardUITable.gameObject, gameObject);
-			EodUIGuildRankingRewardSlot component = gameObject2.GetComponent<EodUIGuildRankingRewardSlot>();
+			GameObject slotObject = NGUITools.AddChild(rankingRewardUITable.gameObject, gameObject);
+			EodUIGuildRankingRewardSlot component = slotObject.GetComponent<EodUIGuildRankingRewardSlot>();
 			component.SetPvPRankingRewardSlot(contributeReward[j], false);
 			component.transform.localPosition = Vector3.zero;
 			component.transform.localRotation = Quaternion.identity;
@@ -961,9 +961,9 @@ public sealed class EodUIGuildBattleWindow : EodUIBase
 			// This variable is captured by the Find lambda below, so it is reassigned on each loop
 			// pass before Find runs.
 			PelveBex.EvilOfDarkness.Protocol.Common.Data.Servant servantInfo;
-			foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.Servant item2 in pCharacterInfo.equippedServants)
+			foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.Servant equippedServant in pCharacterInfo.equippedServants)
 			{
-				servantInfo = item2;
+				servantInfo = equippedServant;
 				ServantInfo servantInfo2 = characterInfo.ServantRack.Find((ServantInfo target) => target.GeneralTypeCode == servantInfo.typeCode);
 				if (servantInfo != null && servantInfo2 != null)
 				{

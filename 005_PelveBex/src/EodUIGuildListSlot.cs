@@ -64,8 +64,8 @@ public sealed class EodUIGuildListSlot : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject2 = NGUITools.AddChild(guildMarkRoot, gameObject);
-		guildMark = gameObject2.GetComponent<EodUIGuildMark>();
+		GameObject markObject = NGUITools.AddChild(guildMarkRoot, gameObject);
+		guildMark = markObject.GetComponent<EodUIGuildMark>();
 		guildMark.SetEodUIGuildMark(guildData);
 	}
 

@@ -41,8 +41,8 @@ public class EodUIGuildLoading : EodUIBase
 			return;
 		}
 		GameObject gameObject = EodUIManager.Get.CreateSubUI("GuildBattleLoadingMember");
-		GameObject gameObject2 = NGUITools.AddChild(MyGuildTable.gameObject, gameObject);
-		EodUIGuildBattleWindowReadyDeckSlot component = gameObject2.GetComponent<EodUIGuildBattleWindowReadyDeckSlot>();
+		GameObject mySlotObject = NGUITools.AddChild(MyGuildTable.gameObject, gameObject);
+		EodUIGuildBattleWindowReadyDeckSlot component = mySlotObject.GetComponent<EodUIGuildBattleWindowReadyDeckSlot>();
 		// Your own character always takes the first slot, and the guild war member list follows
 		// after it.
 		component.InitInformation(EodDataManager.Get.GetCharacterInfo());
@@ -50,19 +50,19 @@ public class EodUIGuildLoading : EodUIBase
 		List<global::PelveBex.EvilOfDarkness.Data.CharacterInfo> guildWarMemberList = EodDataManager.Get.GetGuildWarMemberList();
 		for (int i = 0; i < guildWarMemberList.Count; i++)
 		{
-			GameObject gameObject3 = NGUITools.AddChild(MyGuildTable.gameObject, gameObject);
-			EodUIGuildBattleWindowReadyDeckSlot component2 = gameObject3.GetComponent<EodUIGuildBattleWindowReadyDeckSlot>();
-			component2.InitInformation(guildWarMemberList[i]);
-			myGuildList.Add(component2);
+			GameObject memberSlotObject = NGUITools.AddChild(MyGuildTable.gameObject, gameObject);
+			EodUIGuildBattleWindowReadyDeckSlot memberSlot = memberSlotObject.GetComponent<EodUIGuildBattleWindowReadyDeckSlot>();
+			memberSlot.InitInformation(guildWarMemberList[i]);
+			myGuildList.Add(memberSlot);
 		}
 		MyGuildTable.Reposition();
 		guildWarMemberList = EodDataManager.Get.GetGuildWarEnemyList();
 		for (int j = 0; j < guildWarMemberList.Count; j++)
 		{
-			GameObject gameObject4 = NGUITools.AddChild(EnemyGuildTable.gameObject, gameObject);
-			EodUIGuildBattleWindowReadyDeckSlot component3 = gameObject4.GetComponent<EodUIGuildBattleWindowReadyDeckSlot>();
-			component3.InitInformation(guildWarMemberList[j]);
-			enemyGuildList.Add(component3);
+			GameObject enemySlotObject = NGUITools.AddChild(EnemyGuildTable.gameObject, gameObject);
+			EodUIGuildBattleWindowReadyDeckSlot enemySlot = enemySlotObject.GetComponent<EodUIGuildBattleWindowReadyDeckSlot>();
+			enemySlot.InitInformation(guildWarMemberList[j]);
+			enemyGuildList.Add(enemySlot);
 		}
 		EnemyGuildTable.Reposition();
 		labelMyGuildName.text = EodDataManager.Get.guildInfo.data.name;
@@ -80,9 +80,9 @@ public class EodUIGuildLoading : EodUIBase
 			Object.Destroy(item.gameObject);
 		}
 		myGuildList.Clear();
-		foreach (EodUIGuildBattleWindowReadyDeckSlot item2 in enemyGuildList)
+		foreach (EodUIGuildBattleWindowReadyDeckSlot enemySlot in enemyGuildList)
 		{
-			Object.Destroy(item2.gameObject);
+			Object.Destroy(enemySlot.gameObject);
 		}
 		enemyGuildList.Clear();
 	}

@@ -113,8 +113,8 @@ public sealed class EodUIGuildManagementWindow : EodUIBase
 		{
 			return;
 		}
-		GameObject gameObject2 = NGUITools.AddChild(guildMarkRoot, gameObject);
-		guildMark = gameObject2.GetComponent<EodUIGuildMark>();
+		GameObject markObject = NGUITools.AddChild(guildMarkRoot, gameObject);
+		guildMark = markObject.GetComponent<EodUIGuildMark>();
 		guildMark.SetEodUIGuildMark(guildData);
 	}
 
