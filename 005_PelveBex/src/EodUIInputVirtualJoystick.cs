@@ -531,8 +531,8 @@ public sealed class EodUIInputVirtualJoystick : EodUIBase,
 				return result;
 			}
 
-			bool result2 = (mouseButtonDown || mouseButton) ?  !CheckUI2DCamera() : false;
-			return result2;
+			bool pressOutsideUI = (mouseButtonDown || mouseButton) ?  !CheckUI2DCamera() : false;
+			return pressOutsideUI;
 		}
 	}
 

@@ -247,11 +247,11 @@ public sealed class EodUIInvenMultiSalesPopup : EodUIBase
 
         if (items.Count == 0)
         {
-            var text2 = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(220);
+            var noSelectionMessage = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(220);
 
             EodStateManager.Get.InState(eStatePosition.OkMessageButton);
 
-            EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, text2);
+            EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, noSelectionMessage);
             return;
         }
         // Step 1: if any item is a lorvitor item, ask for confirmation. OK continues to the enhance

@@ -375,8 +375,8 @@ public sealed class EodUIPlayerVsPlayerRanking : MonoBehaviour
 			int i;
 			for (i = 0; i < list.Count; i++)
 			{
-				GameObject gameObject2 = NGUITools.AddChild(m_UItable.gameObject, gameObject);
-				EodUIPlayerVsPlayerRankingSlot component = gameObject2.GetComponent<EodUIPlayerVsPlayerRankingSlot>();
+				GameObject slotObject = NGUITools.AddChild(m_UItable.gameObject, gameObject);
+				EodUIPlayerVsPlayerRankingSlot component = slotObject.GetComponent<EodUIPlayerVsPlayerRankingSlot>();
 				component.SetPlayerVsPlayerRankingSlot(i, this, list[i], m_eRankingTypeState);
 				component.transform.localPosition = Vector3.zero;
 				component.transform.localRotation = Quaternion.identity;

@@ -1005,8 +1005,8 @@ public sealed class EodUIRiftStageSelect : EodUIBase
         // never protects this path.
         float nGuardianLevel        = characterInfo.GuardianLevel;
         float level 				= 0f;
-		float value1                = EodGameDatascriptManager.Get.DefaultValueTable.GetData(1000001).value;               //나누기;
-		float value2                = EodGameDatascriptManager.Get.DefaultValueTable.GetData(1000002).value;             //곱하기로 함.;
+		float divisor               = EodGameDatascriptManager.Get.DefaultValueTable.GetData(1000001).value;               //나누기;
+		float multiplier            = EodGameDatascriptManager.Get.DefaultValueTable.GetData(1000002).value;             //곱하기로 함.;
 
 
         if (characterInfo != null)
@@ -1028,7 +1028,7 @@ public sealed class EodUIRiftStageSelect : EodUIBase
         // This must stay identical to the tier formula in SetRiftStageInformation; the server
         // receives this grade while the screen looks up rewards and cost by EnterWaveStep, so a
         // change to one alone makes them disagree.
-        float stageGrade            = (nGuardianLevel + (level - 19) * 50) / value1 * value2;
+        float stageGrade            = (nGuardianLevel + (level - 19) * 50) / divisor * multiplier;
         float stageGrade2			= Mathf.CeilToInt(stageGrade);
 		int stageGrade3 			= (int)((stageGrade2 - 1) * 5 + 1);
 

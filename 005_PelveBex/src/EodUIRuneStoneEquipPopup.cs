@@ -292,8 +292,8 @@ public sealed class EodUIRuneStoneEquipPopup : EodUIBase
                         string str = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(dataByDivision.optionTextCode);
                         // A dataType of 2 is shown with a percent sign, for example value 5 gives
                         // "+5%", otherwise "+5".
-                        string str2 = $"+{equippedRuneStoneInfo.value}{((equippedRuneStoneInfo.dataType == 2) ? "%" : string.Empty)}";
-                        this.m_LabelBeforeAbility.text = $"{str}\n\n{str2}";
+                        string beforeValueText = $"+{equippedRuneStoneInfo.value}{((equippedRuneStoneInfo.dataType == 2) ? "%" : string.Empty)}";
+                        this.m_LabelBeforeAbility.text = $"{str}\n\n{beforeValueText}";
                     }
                     else
                     {
@@ -310,11 +310,11 @@ public sealed class EodUIRuneStoneEquipPopup : EodUIBase
                     OptionParameter parameter3 = EodGameDatascriptManager.Get.OptionParameterTable.GetDataByDivision(runeOptionByEquipType.optionDivision);
                     if (parameter3 != null)
                     {
-                        string str3 = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(parameter3.optionTextCode);
+                        string afterOptionName = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(parameter3.optionTextCode);
                         // The after side shows optionValueMax, not a rolled value. For example a
                         // max of 12 with Percentage type shows "+12%".
-                        string str4 = $"+{runeOptionByEquipType.optionValueMax}{((runeOptionByEquipType.optionDataType == eOptionDataType.Percentage) ? "%" : string.Empty)}";
-                        this.m_LabelAfterAbility.text = $"{str3}\n\n{str4}";
+                        string afterValueText = $"+{runeOptionByEquipType.optionValueMax}{((runeOptionByEquipType.optionDataType == eOptionDataType.Percentage) ? "%" : string.Empty)}";
+                        this.m_LabelAfterAbility.text = $"{afterOptionName}\n\n{afterValueText}";
                     }
                 }
             }

@@ -91,11 +91,11 @@ public sealed class EodUIServantPieceGainRoutePopup : MonoBehaviour
 			}
 			// The icon is added as a sibling of the placeholder and copies its position and scale.
 			// The placeholder is hidden, and later calls reuse the same icon.
-			GameObject gameObject2 = NGUITools.AddChild(servantIconRoot.transform.parent.gameObject, gameObject);
-			gameObject2.transform.localPosition = servantIconRoot.transform.localPosition;
-			gameObject2.transform.localScale = servantIconRoot.transform.localScale;
+			GameObject iconObject = NGUITools.AddChild(servantIconRoot.transform.parent.gameObject, gameObject);
+			iconObject.transform.localPosition = servantIconRoot.transform.localPosition;
+			iconObject.transform.localScale = servantIconRoot.transform.localScale;
 			servantIconRoot.SetActive(false);
-			servantPieceIcon = gameObject2.GetComponent<EodUIServantIcon>();
+			servantPieceIcon = iconObject.GetComponent<EodUIServantIcon>();
 			servantPieceIcon.SetEodUIServantIcon(servantInfo, EodUIServantIcon.eIconType.PieceItem);
 		}
 		else
@@ -140,8 +140,8 @@ public sealed class EodUIServantPieceGainRoutePopup : MonoBehaviour
 		GameObject gameObject = EodUIManager.Get.CreateSubUI("ServantPieceGainRouteSlot");
 		if (gameObject != null)
 		{
-			GameObject gameObject2 = NGUITools.AddChild(slotUITable.gameObject, gameObject);
-			gameObject2.GetComponent<EodUIServantPieceGainRouteSlot>().SetEodUIServantPieceGainRouteSlot();
+			GameObject storeSlotObject = NGUITools.AddChild(slotUITable.gameObject, gameObject);
+			storeSlotObject.GetComponent<EodUIServantPieceGainRouteSlot>().SetEodUIServantPieceGainRouteSlot();
 		}
 		foreach (int pieceGainRoot in servantInfo.ServantData.pieceGainRoot)
 		{
@@ -150,11 +150,11 @@ public sealed class EodUIServantPieceGainRoutePopup : MonoBehaviour
 			EliteStage data = EodGameDatascriptManager.Get.EliteStageTable.GetData(pieceGainRoot);
 			if (data != null)
 			{
-				GameObject gameObject3 = EodUIManager.Get.CreateSubUI("ServantPieceGainRouteSlot");
-				if (gameObject3 != null)
+				GameObject stageSlotTemplate = EodUIManager.Get.CreateSubUI("ServantPieceGainRouteSlot");
+				if (stageSlotTemplate != null)
 				{
-					GameObject gameObject4 = NGUITools.AddChild(slotUITable.gameObject, gameObject3);
-					gameObject4.GetComponent<EodUIServantPieceGainRouteSlot>().SetEodUIServantPieceGainRouteSlot(data);
+					GameObject stageSlotObject = NGUITools.AddChild(slotUITable.gameObject, stageSlotTemplate);
+					stageSlotObject.GetComponent<EodUIServantPieceGainRouteSlot>().SetEodUIServantPieceGainRouteSlot(data);
 				}
 			}
 		}

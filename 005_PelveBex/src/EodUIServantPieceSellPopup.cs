@@ -159,11 +159,11 @@ public sealed class EodUIServantPieceSellPopup : MonoBehaviour
 			{
 				return;
 			}
-			GameObject gameObject2 = NGUITools.AddChild(servantIconRoot.transform.parent.gameObject, gameObject);
-			gameObject2.transform.localPosition = servantIconRoot.transform.localPosition;
-			gameObject2.transform.localScale = servantIconRoot.transform.localScale;
+			GameObject iconObject = NGUITools.AddChild(servantIconRoot.transform.parent.gameObject, gameObject);
+			iconObject.transform.localPosition = servantIconRoot.transform.localPosition;
+			iconObject.transform.localScale = servantIconRoot.transform.localScale;
 			servantIconRoot.SetActive(false);
-			servantPieceIcon = gameObject2.GetComponent<EodUIServantIcon>();
+			servantPieceIcon = iconObject.GetComponent<EodUIServantIcon>();
 			servantPieceIcon.SetEodUIServantIcon(servantInfo, EodUIServantIcon.eIconType.PieceItem);
 		}
 		else

@@ -93,8 +93,8 @@ public sealed class EodUIStageMapItem : MonoBehaviour
         }
         // Parented under the tween object so the effect moves with the stage's tween. The local
         // transform is then reset so it sits centred at scale one.
-        GameObject gameObject2 = NGUITools.AddChild(m_StageTween.gameObject, gameObject);
-        m_PlayStageFX = gameObject2.GetComponent<EodUIPlayStageFX>();
+        GameObject fxObject = NGUITools.AddChild(m_StageTween.gameObject, gameObject);
+        m_PlayStageFX = fxObject.GetComponent<EodUIPlayStageFX>();
         m_PlayStageFX.SetEodUIPlayStageFX(m_NowAct, m_NowStage);
         m_PlayStageFX.transform.localPosition = Vector3.zero;
         m_PlayStageFX.transform.localRotation = Quaternion.identity;
@@ -109,8 +109,8 @@ public sealed class EodUIStageMapItem : MonoBehaviour
         {
             return;
         }
-        GameObject gameObject2 = NGUITools.AddChild(m_StageTween.gameObject, gameObject);
-        m_NextOpenStageFX = gameObject2.GetComponent<EodUINextOpenStageFX>();
+        GameObject fxObject = NGUITools.AddChild(m_StageTween.gameObject, gameObject);
+        m_NextOpenStageFX = fxObject.GetComponent<EodUINextOpenStageFX>();
         m_NextOpenStageFX.SetEodUINextOpenStageFX(m_NowAct, m_NowStage);
         m_NextOpenStageFX.transform.localPosition = Vector3.zero;
         m_NextOpenStageFX.transform.localRotation = Quaternion.identity;
@@ -125,8 +125,8 @@ public sealed class EodUIStageMapItem : MonoBehaviour
         {
             return;
         }
-        GameObject gameObject2 = NGUITools.AddChild(m_StageTween.gameObject, gameObject);
-        m_StageBonus = gameObject2.GetComponent<EodUIStageBonus>();
+        GameObject bonusObject = NGUITools.AddChild(m_StageTween.gameObject, gameObject);
+        m_StageBonus = bonusObject.GetComponent<EodUIStageBonus>();
         m_StageBonus.SetEodUIPlayStageFX(m_NowAct, m_NowStage, dungeonType_e);
         m_StageBonus.transform.localPosition = Vector3.zero;
         m_StageBonus.transform.localRotation = Quaternion.identity;
@@ -143,8 +143,8 @@ public sealed class EodUIStageMapItem : MonoBehaviour
         }
         // Unlike the other effects, the quest notice is parented to the item itself, so it does
         // not follow the stage tween.
-        GameObject gameObject2 = NGUITools.AddChild(base.gameObject, gameObject);
-        m_QuestStageNotice = gameObject2.GetComponent<EodUIQuestStageNotice>();
+        GameObject noticeObject = NGUITools.AddChild(base.gameObject, gameObject);
+        m_QuestStageNotice = noticeObject.GetComponent<EodUIQuestStageNotice>();
         m_QuestStageNotice.SetEodUIQuestStageNotice();
         m_QuestStageNotice.transform.localPosition = Vector3.zero;
         m_QuestStageNotice.transform.localRotation = Quaternion.identity;
@@ -264,7 +264,7 @@ public sealed class EodUIStageMapItem : MonoBehaviour
     public void SetPlayStage()
     {
         int num = 0;
-        int num2 = 0;
+        int lastPlayedStage = 0;
         // Removed up front so only the matching stage keeps the effect after each refresh.
         DeletePalyStageFX();
         switch (dungeonType_e)
@@ -290,13 +290,13 @@ public sealed class EodUIStageMapItem : MonoBehaviour
                         {
                             if (characterInfo2.StageNormalInfoData.lastPlayedStageNumberInActNormal > 0)
                             {
-                                num2 = characterInfo2.StageNormalInfoData.lastPlayedStageNumberInActNormal;
+                                lastPlayedStage = characterInfo2.StageNormalInfoData.lastPlayedStageNumberInActNormal;
                             }
                             else
                             {
-                                num2 = 1;
+                                lastPlayedStage = 1;
                             }
-                            if (num2 == m_NowStage)
+                            if (lastPlayedStage == m_NowStage)
                             {
                                 CreateEodUIPlayStageFX();
                             }
@@ -322,13 +322,13 @@ public sealed class EodUIStageMapItem : MonoBehaviour
                         {
                             if (characterInfo.StageEliteInfoData.lastPlayedStageNumberInActElite > 0)
                             {
-                                num2 = characterInfo.StageEliteInfoData.lastPlayedStageNumberInActElite;
+                                lastPlayedStage = characterInfo.StageEliteInfoData.lastPlayedStageNumberInActElite;
                             }
                             else
                             {
-                                num2 = 1;
+                                lastPlayedStage = 1;
                             }
-                            if (num2 == m_NowStage)
+                            if (lastPlayedStage == m_NowStage)
                             {
                                 CreateEodUIPlayStageFX();
                             }
