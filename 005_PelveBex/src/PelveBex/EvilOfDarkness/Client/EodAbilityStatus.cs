@@ -288,13 +288,13 @@ namespace PelveBex.EvilOfDarkness.Client
 						{
 							return (this.GetBaseAbility(EOptionBase.HP_Base, false) + this.GetSumAbility(EOptionBase.HP_Adjust)) * (1f + this.GetSumAbility(EOptionBase.HP_Factor) / 100f);
 						}
-						float num2 = (this.GetBaseAbility(EOptionBase.HP_Base, false) + this.GetSumAbility(EOptionBase.HP_Adjust)) * (1f + this.GetSumAbility(EOptionBase.HP_Factor) / 100f) * 2f;
-						return num2;
+						float lifeMax = (this.GetBaseAbility(EOptionBase.HP_Base, false) + this.GetSumAbility(EOptionBase.HP_Adjust)) * (1f + this.GetSumAbility(EOptionBase.HP_Factor) / 100f) * 2f;
+						return lifeMax;
 					}
 					else
 					{
-						float num2 = (this.GetBaseAbility(EOptionBase.HP_Base, false) + this.GetSumAbility(EOptionBase.HP_Adjust)) * (1f + this.GetSumAbility(EOptionBase.HP_Factor) / 100f);
-						return num2;
+						float lifeMax = (this.GetBaseAbility(EOptionBase.HP_Base, false) + this.GetSumAbility(EOptionBase.HP_Adjust)) * (1f + this.GetSumAbility(EOptionBase.HP_Factor) / 100f);
+						return lifeMax;
 					}
 				}
 				else
@@ -899,12 +899,12 @@ namespace PelveBex.EvilOfDarkness.Client
 				classType = this.characterInfo.ClassType;
 			}
 			float num = 0f;
-			float num2 = this.GetAttackPow(true);
-			float num3 = this.GetDefensePower();
+			float attackPower = this.GetAttackPow(true);
+			float defensePower = this.GetDefensePower();
 			float lifeMax = this.LifeMax;
-			float num4 = 0f;
-			float num5 = 0f;
-			float num6 = 0f;
+			float attackScore = 0f;
+			float defenseScore = 0f;
+			float lifeScore = 0f;
 			if (classType != eClass.Soldier)
 			{
 				if (classType != eClass.Archer)
@@ -913,32 +913,32 @@ namespace PelveBex.EvilOfDarkness.Client
 					{
 						if (classType == eClass.Priest)
 						{
-							num4 = 0.5f * (1.33f * num2);
-							num5 = 0.35f * (0.92f * num3);
-							num6 = 0.15f * (1.42f * lifeMax);
+							attackScore = 0.5f * (1.33f * attackPower);
+							defenseScore = 0.35f * (0.92f * defensePower);
+							lifeScore = 0.15f * (1.42f * lifeMax);
 						}
 					}
 					else
 					{
-						num4 = 0.5f * (1.25f * num2);
-						num5 = 0.35f * (0.95f * num3);
-						num6 = 0.15f * (1.24f * lifeMax);
+						attackScore = 0.5f * (1.25f * attackPower);
+						defenseScore = 0.35f * (0.95f * defensePower);
+						lifeScore = 0.15f * (1.24f * lifeMax);
 					}
 				}
 				else
 				{
-					num4 = 0.5f * (1.54f * num2);
-					num5 = 0.35f * (0.88f * num3);
-					num6 = 0.15f * (1.53f * lifeMax);
+					attackScore = 0.5f * (1.54f * attackPower);
+					defenseScore = 0.35f * (0.88f * defensePower);
+					lifeScore = 0.15f * (1.53f * lifeMax);
 				}
 			}
 			else
 			{
-				num4 = 0.5f * (1f * num2);
-				num5 = 0.35f * (1f * num3);
-				num6 = 0.15f * (1f * lifeMax);
+				attackScore = 0.5f * (1f * attackPower);
+				defenseScore = 0.35f * (1f * defensePower);
+				lifeScore = 0.15f * (1f * lifeMax);
 			}
-			num = num4 + num5 + num6;
+			num = attackScore + defenseScore + lifeScore;
 			int result = (int)num;
 			return result;
 		}
@@ -1044,7 +1044,7 @@ namespace PelveBex.EvilOfDarkness.Client
 		public float GetAvoidRate()
 		{
 			float num = this.GetBaseAbility(EOptionBase.AvdRt_Base, false) + this.GetSumAbility(EOptionBase.AvdRt_Adjust);
-			float num2 = 1f + this.GetSumAbility(EOptionBase.AvdRt_Factor) / 100f;
+			float avoidFactor = 1f + this.GetSumAbility(EOptionBase.AvdRt_Factor) / 100f;
 			return num;
 		}
 
@@ -1222,35 +1222,35 @@ namespace PelveBex.EvilOfDarkness.Client
 					global::PelveBex.EvilOfDarkness.Data.ServantInfo generalTypeCodeServant = characterInfo.GetEquipGeneralTypeCodeServant(generalTypeCode);
 					if (generalTypeCodeServant != null)
 					{
-						float num2 = global::PelveBex.EvilOfDarkness.Data.ServantInfo.ImprovedValueCalculator(data3.hp, generalTypeCodeServant.eGrade);
-						float num3 = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.hp, num2, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
-						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.HP_Base, num3);
-						float num4 = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.hpRegenerationPer5Sec, data3.hpRegenerationPer5Sec, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
-						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.HpRgn_Base, num4);
-						float num5 = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.attkPow, data3.attkPow, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
-						this.MinAttackPow = num5;
-						this.MaxAttackPow = num5;
-						float num6 = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.attkSpd, data3.attkSpd, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
-						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.AttkSpd_Base, num6);
-						float num7 = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.crtRt, data3.crtRt, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
-						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.CrtRt_Base, num7);
-						float num8 = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.ctrPow, data3.ctrPow, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
-						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.CtrPow_Base, num8);
-						float num9 = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.crtPowDecr, data3.crtPowDecr, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
-						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.CrtPowDecr_Base, num9);
-						float num10 = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.dmgDecr, data3.dmgDecr, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
-						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.DmgDecr_Base, num10);
-						float num11 = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.dfsPow, data3.dfsPow, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
-						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.DfsPow_Base, num11);
-						float num12 = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.avdRt, data3.avdRt, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
-						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.AvdRt_Base, num12);
-						float num13 = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.accr, data3.accr, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
-						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.Accr_Base, num13);
-						float num14 = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.stReg, data3.stReg, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
-						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.StReg_Base, num14);
+						float improvedHp = global::PelveBex.EvilOfDarkness.Data.ServantInfo.ImprovedValueCalculator(data3.hp, generalTypeCodeServant.eGrade);
+						float hp = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.hp, improvedHp, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
+						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.HP_Base, hp);
+						float hpRgn = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.hpRegenerationPer5Sec, data3.hpRegenerationPer5Sec, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
+						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.HpRgn_Base, hpRgn);
+						float attkPow = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.attkPow, data3.attkPow, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
+						this.MinAttackPow = attkPow;
+						this.MaxAttackPow = attkPow;
+						float attkSpd = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.attkSpd, data3.attkSpd, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
+						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.AttkSpd_Base, attkSpd);
+						float crtRt = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.crtRt, data3.crtRt, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
+						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.CrtRt_Base, crtRt);
+						float ctrPow = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.ctrPow, data3.ctrPow, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
+						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.CtrPow_Base, ctrPow);
+						float crtPowDecr = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.crtPowDecr, data3.crtPowDecr, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
+						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.CrtPowDecr_Base, crtPowDecr);
+						float dmgDecr = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.dmgDecr, data3.dmgDecr, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
+						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.DmgDecr_Base, dmgDecr);
+						float dfsPow = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.dfsPow, data3.dfsPow, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
+						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.DfsPow_Base, dfsPow);
+						float avdRt = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.avdRt, data3.avdRt, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
+						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.AvdRt_Base, avdRt);
+						float accr = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.accr, data3.accr, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
+						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.Accr_Base, accr);
+						float stReg = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.stReg, data3.stReg, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
+						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.StReg_Base, stReg);
 						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.DkFrc_Adjust, data2.dkFrc);
-						float num15 = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.mvSpd, data3.mvSpd, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
-						this._TableMoveSpeedPerSec = num15;
+						float mvSpd = global::PelveBex.EvilOfDarkness.Data.ServantInfo.GradeImprovedAbilityCalculator(generalTypeCodeServant.ServantData.mvSpd, data3.mvSpd, generalTypeCodeServant.eGrade, generalTypeCodeServant.Level);
+						this._TableMoveSpeedPerSec = mvSpd;
 						// Servant move speed is capped at 8 per second.
 						if (this._TableMoveSpeedPerSec >= 8f)
 						{
@@ -1275,21 +1275,21 @@ namespace PelveBex.EvilOfDarkness.Client
 					{
 						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.HP_Base, data5.hp * (float)data4.hp);
 						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.HpRgn_Base, (float)data4.hpRegenerationPer5Sec);
-						float num16 = 1f;
-						float num17 = 1f;
+						float atkRatio = 1f;
+						float defRatio = 1f;
 						if (global::EodSceneManager.Get.CurrentScene != null)
 						{
-							num16 = global::EodSceneManager.Get.CurrentScene.GetStage().GetAtkRatio();
-							num17 = global::EodSceneManager.Get.CurrentScene.GetStage().DefRatio();
+							atkRatio = global::EodSceneManager.Get.CurrentScene.GetStage().GetAtkRatio();
+							defRatio = global::EodSceneManager.Get.CurrentScene.GetStage().DefRatio();
 						}
-						this.MinAttackPow = data5.attkPow * (float)data4.attkPow * num16;
-						this.MaxAttackPow = data5.attkPow * (float)data4.attkPow * num16;
+						this.MinAttackPow = data5.attkPow * (float)data4.attkPow * atkRatio;
+						this.MaxAttackPow = data5.attkPow * (float)data4.attkPow * atkRatio;
 						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.AttkSpd_Base, data5.attkSpd * (float)data4.attkSpd);
 						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.CrtRt_Base, data5.crtRt * (float)data4.crtRt);
 						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.CtrPow_Base, data5.ctrPow * (float)data4.ctrPow);
 						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.CrtPowDecr_Base, data5.crtPowDecr * (float)data4.crtPowDecr);
 						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.DmgDecr_Base, data5.dmgDecr * (float)data4.dmgDecr);
-						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.DfsPow_Base, data5.dfsPow * (float)data4.dfsPow * num17);
+						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.DfsPow_Base, data5.dfsPow * (float)data4.dfsPow * defRatio);
 						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.AvdRt_Base, data5.avdRt * (float)data4.avdRt);
 						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.Accr_Base, data5.accr * (float)data4.accr);
 						this._OptionMngBase.SetOnlyOptionEntity(EOptionBase.StReg_Base, data5.stReg * (float)data4.stReg);
@@ -1326,8 +1326,8 @@ namespace PelveBex.EvilOfDarkness.Client
 			// Unity's integer Range excludes the upper bound. Attacks roll from min up to max - 1,
 			// and equal min and max return that value. Both bounds are truncated to whole numbers
 			// first.
-			int num2 = UnityEngine.Random.Range(minAttackPow, maxAttackPow);
-			num = (float)num2;
+			int rolledAttack = UnityEngine.Random.Range(minAttackPow, maxAttackPow);
+			num = (float)rolledAttack;
 			return num;
 		}
 
@@ -1371,19 +1371,19 @@ namespace PelveBex.EvilOfDarkness.Client
 		public void RefreshUpdate()
 		{
 			float num = 0f;
-			float num2 = 0f;
+			float staminaGain = 0f;
 			float lifeMax = this.LifeMax;
 			float staminaMax = this.StaminaMax;
 			this.RefreshOptionAbility();
 			num = this.LifeMax - lifeMax;
-			num2 = this.StaminaMax - staminaMax;
+			staminaGain = this.StaminaMax - staminaMax;
 			if (num > 0f)
 			{
 				this.Life += num;
 			}
-			if (num2 > 0f)
+			if (staminaGain > 0f)
 			{
-				this.Stamina += num2;
+				this.Stamina += staminaGain;
 			}
 			if (this.Life > this.LifeMax)
 			{

@@ -244,7 +244,7 @@ namespace PelveBex.EvilOfDarkness.Data
 			List<ItemInfo> list = this.ItemRack.FindAll((ItemInfo target) => target.IsEquipCheck == true);
 			if (list != null)
 			{
-				List<int> list2 = new List<int>();
+				List<int> setGroupIds = new List<int>();
 				using (List<ItemInfo>.Enumerator enumerator = list.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
@@ -252,12 +252,12 @@ namespace PelveBex.EvilOfDarkness.Data
 						ItemInfo current = enumerator.Current;
 						// This reads ItemData on every equipped item, so each one must have its
 						// table data attached.
-						list2.Add(current.ItemData.setGroupId);
+						setGroupIds.Add(current.ItemData.setGroupId);
 					}
 				}
-				foreach (int setID in list2.Distinct<int>().ToList<int>())
+				foreach (int setID in setGroupIds.Distinct<int>().ToList<int>())
 				{
-					int count = list2.Count((int findID) => findID == setID);
+					int count = setGroupIds.Count((int findID) => findID == setID);
 					if (count < 2 || setID == 0)
 					{
 					}
@@ -353,14 +353,14 @@ namespace PelveBex.EvilOfDarkness.Data
 			}
 			// Same accumulate-then-subtract scheme as the character track, using gAccumulationExp
 			// as each row's starting total.
-			long num2 = characterGuardianLevel.gAccumulationExp + this.GuardianExperience;
-			GameDatascript.CharacterGuardianLevel characterGuardianLevel2 = EodGameDatascriptManager.Get.CharacterGuardianLevelTable.GetAccumulateExperienceRangeData(num2 + addExp);
+			long accumulatedExp = characterGuardianLevel.gAccumulationExp + this.GuardianExperience;
+			GameDatascript.CharacterGuardianLevel characterGuardianLevel2 = EodGameDatascriptManager.Get.CharacterGuardianLevelTable.GetAccumulateExperienceRangeData(accumulatedExp + addExp);
 			if (characterGuardianLevel2 == null)
 			{
 				return;
 			}
 			this.GuardianLevel = characterGuardianLevel2.guardianlevel;
-			this.GuardianExperience = num2 + addExp - characterGuardianLevel2.gAccumulationExp;
+			this.GuardianExperience = accumulatedExp + addExp - characterGuardianLevel2.gAccumulationExp;
 		}
 
 		/// <summary>
@@ -376,18 +376,18 @@ namespace PelveBex.EvilOfDarkness.Data
 				List<ItemInfo> list = characterInfo.ItemRack.FindAll((ItemInfo target) => target.IsEquipCheck == true);
 				if (list != null)
 				{
-					List<int> list2 = new List<int>();
+					List<int> setGroupIds = new List<int>();
 					using (List<ItemInfo>.Enumerator enumerator = list.GetEnumerator())
 					{
 						while (enumerator.MoveNext())
 						{
 							ItemInfo current = enumerator.Current;
-							list2.Add(current.ItemData.setGroupId);
+							setGroupIds.Add(current.ItemData.setGroupId);
 						}
 					}
-					foreach (int setID in list2.Distinct<int>().ToList<int>())
+					foreach (int setID in setGroupIds.Distinct<int>().ToList<int>())
 					{
-						int count = list2.Count((int findID) => findID == setID);
+						int count = setGroupIds.Count((int findID) => findID == setID);
 						if (count < 2 || setID == 0)
 						{
 						}
@@ -1349,8 +1349,8 @@ namespace PelveBex.EvilOfDarkness.Data
 				}
 			}
 			this.MaxNormalSkillPoint = num;
-			int num2 = this.GetUpgradeActiveSkillPointByType(TableEnum.eSkillType.Core) + this.GetUpgradePassiveSkillPointByType(TableEnum.eSkillType.Passive);
-			this.CurrentNormalSkillPoint = (this.MaxBuySkillPoint + this.MaxNormalSkillPoint - num2);
+			int usedSkillPoint = this.GetUpgradeActiveSkillPointByType(TableEnum.eSkillType.Core) + this.GetUpgradePassiveSkillPointByType(TableEnum.eSkillType.Passive);
+			this.CurrentNormalSkillPoint = (this.MaxBuySkillPoint + this.MaxNormalSkillPoint - usedSkillPoint);
 			int upgradeGuardianSkillPointByType = this.GetUpgradeGuardianSkillPointByType(TableEnum.eSkillType.Guardian);
 			int dataSkillPointCount = EodGameDatascriptManager.Get.CharacterGuardianLevelTable.GetDataSkillPointCount(this.GuardianLevel);
 			this.CurrentGuardianSkillPoint = (dataSkillPointCount - upgradeGuardianSkillPointByType);
@@ -1673,8 +1673,8 @@ namespace PelveBex.EvilOfDarkness.Data
 					{
 						if (current8.SkillUpgradeLv >= 1)
 						{
-							float value2 = (float)(data3.optionBaseValue + data3.optionUpAdd * current8.SkillUpgradeLv);
-							pOptMng.AddItemOptionEntity((EOptionBase)data3.optionCode, value2);
+							float guardianOptionValue = (float)(data3.optionBaseValue + data3.optionUpAdd * current8.SkillUpgradeLv);
+							pOptMng.AddItemOptionEntity((EOptionBase)data3.optionCode, guardianOptionValue);
 						}
 					}
 				}
