@@ -53,10 +53,10 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
         {
             return datas.Values.First(target =>
             {
-                bool b1 = target.equipType == equipType;
-                bool b2 = target.itemSetType == setItemType;
+                bool sameEquipType = target.equipType == equipType;
+                bool sameSetItemType = target.itemSetType == setItemType;
 
-                return b1 && b2 ? true : false;
+                return sameEquipType && sameSetItemType ? true : false;
             });
         }
 
@@ -68,10 +68,10 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
         {
             return datas.Values.First(target =>
             {
-                bool b1 = target.alchemyType == alchemyType;
-                bool b2 = target.equipType == equipType;
-                bool b3 = target.itemSetType == setItemType;
-                return b1 && b2 && b3 ? true : false;
+                bool sameAlchemyType = target.alchemyType == alchemyType;
+                bool sameEquipType = target.equipType == equipType;
+                bool sameSetItemType = target.itemSetType == setItemType;
+                return sameAlchemyType && sameEquipType && sameSetItemType ? true : false;
             });
         }
 

@@ -78,11 +78,11 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
         {
             List<Monster> monsters = datas.Values.Where(data =>
             {
-                bool result1 = data.monsterGradeType == grade ? true : false;
-                bool result2_1 = data.randomMonsterLevelPart == randomLevelPart_1 ? true : false;
-                bool result2_2 = data.randomMonsterLevelPart == randomLevelPart_2 ? true : false;
+                bool sameGrade = data.monsterGradeType == grade ? true : false;
+                bool samePart1 = data.randomMonsterLevelPart == randomLevelPart_1 ? true : false;
+                bool samePart2 = data.randomMonsterLevelPart == randomLevelPart_2 ? true : false;
 
-                return result1 && (result2_1 || result2_2);
+                return sameGrade && (samePart1 || samePart2);
             }
             ).ToList();
             return monsters;

@@ -103,15 +103,15 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 			// compared exactly, so 0.1 and 0.10 parse alike but near values stay distinct.
 			var groupData = group.unitList.FirstOrDefault((target) =>
 			{
-				var result1 = target.index == index ? true : false;
-				var result2 = target.eventType == eventType ? true : false;
-				var result3 = target.skillEventStartTime == skillEventStartTime ? true : false;
-				var result4 = target.duration == duration ? true : false;
-				var result5 = target.param1 == param1 ? true : false;
-				var result6 = target.param2 == param2 ? true : false;
-				var result7 = target.param3 == param3 ? true : false;
-				var result8 = target.socket == socket ? true : false;
-				return result1 && result2 && result3 && result4 && result5 && result6 && result7 && result8 ? true : false;
+				var sameIndex = target.index == index ? true : false;
+				var sameEventType = target.eventType == eventType ? true : false;
+				var sameStartTime = target.skillEventStartTime == skillEventStartTime ? true : false;
+				var sameDuration = target.duration == duration ? true : false;
+				var sameParam1 = target.param1 == param1 ? true : false;
+				var sameParam2 = target.param2 == param2 ? true : false;
+				var sameParam3 = target.param3 == param3 ? true : false;
+				var sameSocket = target.socket == socket ? true : false;
+				return sameIndex && sameEventType && sameStartTime && sameDuration && sameParam1 && sameParam2 && sameParam3 && sameSocket ? true : false;
 			}
 			);
 			// A new unit is appended in row order; duplicate indexes with differing fields are all

@@ -97,11 +97,11 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 			// different values both remain, and levels are not sorted.
 			var groupData = group.levelDataList.FirstOrDefault((target) =>
 			{
-				var result1 = target.skillLevel == skillLevel ? true : false;
-				var result2 = target.skillCoolTimeMin == skillCoolTimeMin ? true : false;
-				var result3 = target.skillCoolTime == skillCoolTime ? true : false;
-				var result4 = target.useStamina == useStamina ? true : false;
-				return result1 && result2 && result3 && result4 ? true : false;
+				var sameSkillLevel = target.skillLevel == skillLevel ? true : false;
+				var sameCoolTimeMin = target.skillCoolTimeMin == skillCoolTimeMin ? true : false;
+				var sameCoolTime = target.skillCoolTime == skillCoolTime ? true : false;
+				var sameUseStamina = target.useStamina == useStamina ? true : false;
+				return sameSkillLevel && sameCoolTimeMin && sameCoolTime && sameUseStamina ? true : false;
 			}
 			);
 			// Entries keep file order, so any lookup by level must not assume that the list

@@ -108,22 +108,22 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 			// hitStateDuration is compared as an exact float.
 			var groupData = group.skillCodeList.FirstOrDefault((target) =>
 			{
-				var result1 = target.keyName == keyName ? true : false;
-				var result2 = target.skillLevel == skillLevel ? true : false;
-				var result3 = target.hitStateDuration == hitStateDuration ? true : false;
-				var result4 = target.needSkillPointType == needSkillPointType ? true : false;
-				var result5 = target.needSkillPoint == needSkillPoint ? true : false;
-				var result6 = target.rootinFormula == rootinFormula ? true : false;
-				var result7 = target.skDmgPercent == skDmgPercent ? true : false;
-				var result8 = target.skDmgDisplay == skDmgDisplay ? true : false;
-				var result9 = target.staminaAbs == staminaAbs ? true : false;
-				var result10 = target.useCoolTime == useCoolTime ? true : false;
-				var result11 = target.recognitionRange == recognitionRange ? true : false;
-				var result12 = target.range == range ? true : false;
-				var result13 = target.aggroValue == aggroValue ? true : false;
-				var result14 = target.optionGroupRatio == optionGroupRatio ? true : false;
-				var result15 = target.optionGroupId == optionGroupId ? true : false;
-				return result1 && result2 && result3 && result4 && result5 && result6 && result7 && result8 && result9 && result10 && result11 && result12 && result13 && result14 && result15 ? true : false;
+				var sameKeyName = target.keyName == keyName ? true : false;
+				var sameSkillLevel = target.skillLevel == skillLevel ? true : false;
+				var sameHitStateDuration = target.hitStateDuration == hitStateDuration ? true : false;
+				var sameNeedSkillPointType = target.needSkillPointType == needSkillPointType ? true : false;
+				var sameNeedSkillPoint = target.needSkillPoint == needSkillPoint ? true : false;
+				var sameRootinFormula = target.rootinFormula == rootinFormula ? true : false;
+				var sameSkDmgPercent = target.skDmgPercent == skDmgPercent ? true : false;
+				var sameSkDmgDisplay = target.skDmgDisplay == skDmgDisplay ? true : false;
+				var sameStaminaAbs = target.staminaAbs == staminaAbs ? true : false;
+				var sameUseCoolTime = target.useCoolTime == useCoolTime ? true : false;
+				var sameRecognitionRange = target.recognitionRange == recognitionRange ? true : false;
+				var sameRange = target.range == range ? true : false;
+				var sameAggroValue = target.aggroValue == aggroValue ? true : false;
+				var sameOptionGroupRatio = target.optionGroupRatio == optionGroupRatio ? true : false;
+				var sameOptionGroupId = target.optionGroupId == optionGroupId ? true : false;
+				return sameKeyName && sameSkillLevel && sameHitStateDuration && sameNeedSkillPointType && sameNeedSkillPoint && sameRootinFormula && sameSkDmgPercent && sameSkDmgDisplay && sameStaminaAbs && sameUseCoolTime && sameRecognitionRange && sameRange && sameAggroValue && sameOptionGroupRatio && sameOptionGroupId ? true : false;
 			}
 			);
 			// Entries are appended in file order with no sorting by skillLevel, and same-level

@@ -68,8 +68,8 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
             // 클래스 정보 얻기
             WeaponGradeEffect curr = container.FirstOrDefault(target =>
             {
-                bool b1 = target.classType == classType ? true : false;
-                return b1 ? true : false;
+                bool sameClassType = target.classType == classType ? true : false;
+                return sameClassType ? true : false;
             });
 
             // 클래스 정보가 없다면 새로 생성함.
@@ -88,10 +88,10 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
             // 특정 타입 가지고 오기
             WeaponGradeEffect.Type currType = curr.typeList.FirstOrDefault(target =>
             {
-                bool b1 = target.enhanceLevelMin == enhanceLevelMin ? true : false;
-                bool b2 = target.enhanceLevelMax == enhanceLevelMax ? true : false;
-                bool b3 = target.resourcePath == resourcePath ? true : false;
-                return b1 && b2 && b3 ? true : false;
+                bool sameLevelMin = target.enhanceLevelMin == enhanceLevelMin ? true : false;
+                bool sameLevelMax = target.enhanceLevelMax == enhanceLevelMax ? true : false;
+                bool sameResourcePath = target.resourcePath == resourcePath ? true : false;
+                return sameLevelMin && sameLevelMax && sameResourcePath ? true : false;
             });
 
 
