@@ -20,7 +20,7 @@ namespace PelveBex.EvilOfDarkness
 				// Major takes the top 8 bits, Minor the next 8 and Build the low 16. With 1, 20
 				// and 664 this gives 16777216 + 1310720 + 664 = 18088600. Minor must stay below
 				// 256 and Build below 65536, or the fields overlap.
-				return (uint)((Version.Major << 24) | (Version.Minor << 16) | Version.Build);
+				return (Version.Major << 24) | (Version.Minor << 16) | Version.Build;
 			}
 		}
 

@@ -23,7 +23,7 @@ namespace PelveBex.EvilOfDarkness.Compress
         public static byte[] Decompress(byte[] data)
         {
             var sourceSize = System.BitConverter.ToInt32(data, 0);
-            if (sourceSize < 0 || sourceSize > (long)(data.Length - 4) * MaximumExpansionRatio)
+            if (sourceSize < 0 || sourceSize > (data.Length - 4) * MaximumExpansionRatio)
                 throw new ArgumentException("Invalid decompressed size in data header.", "data");
             var result = new byte[sourceSize];
             LZ4.LZ4Codec.Decode(data, 4, data.Length - 4, result, 0, result.Length, true);

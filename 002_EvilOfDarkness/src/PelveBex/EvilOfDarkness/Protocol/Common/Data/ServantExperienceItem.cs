@@ -16,7 +16,7 @@ namespace PelveBex.EvilOfDarkness.Protocol.Common.Data
         // <summary>
         // 기본 생성자
         // </summary>
-        public ServantExperienceItem() : this((Worth)null) {}
+        public ServantExperienceItem() : this(null) {}
 
         // <summary>
         // 생성자

@@ -5,7 +5,7 @@ namespace PelveBex.EvilOfDarkness.Protocol.Common.Define
 	/// </summary>
 	public enum eProtocolErr
 	{
-		Success = (int)eResultCode.R_SUCCESS,
-		Game_No_Nick_Name_Card = (int)eResultCode.Game_No_Nick_Name_Card,
+		Success = eResultCode.R_SUCCESS,
+		Game_No_Nick_Name_Card = eResultCode.Game_No_Nick_Name_Card,
 	}
 }

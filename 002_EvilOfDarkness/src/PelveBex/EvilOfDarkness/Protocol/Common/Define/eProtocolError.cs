@@ -5,6 +5,6 @@ namespace PelveBex.EvilOfDarkness.Protocol.Common.Define
 	/// </summary>
 	public enum eProtocolError
 	{
-		NONE = (int)eResultCode.R_SUCCESS,
+		NONE = eResultCode.R_SUCCESS,
 	}
 }

@@ -5,8 +5,8 @@ namespace PelveBex.EvilOfDarkness.Protocol.Common.Define
 	/// </summary>
 	public enum eProtocolResult
 	{
-		None = (int)eResultCode.R_SUCCESS,
-		Success = (int)eResultCode.R_SUCCESS,
-		RESULT_CODE_NOT_ENOUGH_PARAMETER = (int)eResultCode.RESULT_CODE_NOT_ENOUGH_PARAMETER,
+		None = eResultCode.R_SUCCESS,
+		Success = eResultCode.R_SUCCESS,
+		RESULT_CODE_NOT_ENOUGH_PARAMETER = eResultCode.RESULT_CODE_NOT_ENOUGH_PARAMETER,
 	}
 }
