@@ -638,7 +638,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_ACHIEVEMENT_DAY", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_ACHIEVEMENT_DAY", "0", gem_value, fianllevel);
     }
     public void LogWeekGetGem(int gem_value, int level, int guardianlevel)
     {
@@ -655,7 +655,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_ACHIEVEMENT_WEEK", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_ACHIEVEMENT_WEEK", "0", gem_value, fianllevel);
     }
     public void LogLevelGetGem(int gem_value, int level, int guardianlevel)
     {
@@ -672,7 +672,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_ACHIEVEMENT_LEVEL", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_ACHIEVEMENT_LEVEL", "0", gem_value, fianllevel);
     }
     public void LogGuardianLevelGetGem(int gem_value, int level, int guardianlevel)
     {
@@ -689,7 +689,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_GUARDIAN_LEVEL", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_GUARDIAN_LEVEL", "0", gem_value, fianllevel);
     }
     public void LogHelperGetGem(int gem_value, int level, int guardianlevel)
     {
@@ -706,7 +706,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_HELPER", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_HELPER", "0", gem_value, fianllevel);
     }
     public void LogCrackDungeonGetGem(int gem_value, int level, int guardianlevel)
     {
@@ -723,7 +723,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_CRACK_DUNGEON", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_CRACK_DUNGEON", "0", gem_value, fianllevel);
     }
     public void LogColosseumGetGem(int gem_value, int level, int guardianlevel)
     {
@@ -740,7 +740,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_COLOSSEUM", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_COLOSSEUM", "0", gem_value, fianllevel);
     }
     public void LogGuardstoneGetGold(int gold_value, int level, int guardianlevel)
     {
@@ -757,7 +757,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_GUARDSTONE", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_GUARDSTONE", "1", gold_value, fianllevel);
 
     }
     public void LogRunestoneGetGold(int gold_value, int level, int guardianlevel)
@@ -775,7 +775,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_RUNESTONE", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_RUNESTONE", "1", gold_value, fianllevel);
     }
     public void LogItemUpgradeGetGold(int gold_value, int level, int guardianlevel)
     {
@@ -792,7 +792,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_ITEM_UPGRADE", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_ITEM_UPGRADE", "1", gold_value, fianllevel);
     }
     public void LogReadScenarioGetGold(int gold_value, int level, int guardianlevel)
     {
@@ -810,7 +810,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_READ_SCENARIO", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_READ_SCENARIO", "1", gold_value, fianllevel);
     }
     public void LogSellItemGetGold(int gold_value, int level, int guardianlevel)
     {
@@ -828,7 +828,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_ITEM_SELL", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_ITEM_SELL", "1", gold_value, fianllevel);
     }
     public void LogDungeonGetGold(int gold_value, int level, int guardianlevel)
     {
@@ -846,7 +846,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_DUNGEON", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_DUNGEON", "1", gold_value, fianllevel);
     }
     public void LogRepetDungeonGetGold(int gold_value, int level, int guardianlevel)
     {
@@ -864,7 +864,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_DUNGEON_REPET", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_DUNGEON_REPET", "1", gold_value, fianllevel);
     }
     public void LogTrancendenceDungeonGetGold(int gold_value, int level, int guardianlevel)
     {
@@ -882,7 +882,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_TRANSCENDENCE", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_TRANSCENDENCE", "1", gold_value, fianllevel);
     }
     public void LogCrackDungeonGetGold(int gold_value, int level, int guardianlevel)
     {
@@ -900,7 +900,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_CRACK", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_CRACK", "1", gold_value, fianllevel);
     }
     /// <summary>
     /// Logs both sides of an exchange. The gem spend is tagged _GOLD (what it bought) and the gold
@@ -921,8 +921,8 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_GOLD", "0", (float)gem_value, fianllevel);
-        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_GEM", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_GOLD", "0", gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyAcquisition(ServerNumber.ToString() + "_GEM", "1", gold_value, fianllevel);
     }
     public void LogGemToItem(int gem_value, int level, int guardianlevel)
     {
@@ -939,7 +939,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_ITEM", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_ITEM", "0", gem_value, fianllevel);
 
     }
     public void LogGemToRune(int gem_value, int level, int guardianlevel)
@@ -958,7 +958,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RUNE", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RUNE", "0", gem_value, fianllevel);
 
     }
     public void LogGemToItemOption(int gem_value, int level, int guardianlevel)
@@ -977,7 +977,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_ITEM_OPTION", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_ITEM_OPTION", "0", gem_value, fianllevel);
 
     }
     public void LogGemToKey(int gem_value, int level, int guardianlevel)
@@ -996,7 +996,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_KEY", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_KEY", "0", gem_value, fianllevel);
 
     }
     public void LogGemToHelper(int gem_value, int level, int guardianlevel)
@@ -1015,7 +1015,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_HELPER", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_HELPER", "0", gem_value, fianllevel);
 
     }
     public void LogGemToSkillPoint(int gem_value, int level, int guardianlevel)
@@ -1033,7 +1033,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_SKILLPOINT", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_SKILLPOINT", "0", gem_value, fianllevel);
 
     }
     public void LogGemToAvatar(int gem_value, int level, int guardianlevel)
@@ -1052,7 +1052,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_AVATAR", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_AVATAR", "0", gem_value, fianllevel);
 
     }
     public void LogGemToCrack(int gem_value, int level, int guardianlevel)
@@ -1071,7 +1071,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_CRACK", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_CRACK", "0", gem_value, fianllevel);
 
     }
     public void LogGemToSubname(int gem_value, int level, int guardianlevel)
@@ -1089,7 +1089,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_SUBNAME", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_SUBNAME", "0", gem_value, fianllevel);
     }
     public void LogGemToBag(int gem_value, int level, int guardianlevel)
     {
@@ -1106,7 +1106,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_BAG", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_BAG", "0", gem_value, fianllevel);
     }
     public void LogGemToResetColosseum(int gem_value, int level, int guardianlevel)
     {
@@ -1124,7 +1124,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RESET_COLOSSEUM", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RESET_COLOSSEUM", "0", gem_value, fianllevel);
         // Google Analytics gets the gem amount as the label and a value of 1, so the event counts
         // resets and does not sum gems.
         if (GoogleAnalyticsV4.instance != null)
@@ -1145,7 +1145,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RESET_RAID", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RESET_RAID", "0", gem_value, fianllevel);
         if (GoogleAnalyticsV4.instance != null)
             GoogleAnalyticsV4.instance.LogEvent("RESET", "RAID", gem_value.ToString(), 1);
 
@@ -1165,7 +1165,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RESET_CRACK", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RESET_CRACK", "0", gem_value, fianllevel);
         if (GoogleAnalyticsV4.instance != null)
             GoogleAnalyticsV4.instance.LogEvent("RESET", "RIFT", gem_value.ToString(), 1);
     }
@@ -1185,7 +1185,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RESET_DAY", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RESET_DAY", "0", gem_value, fianllevel);
         // The Toast tag is _RESET_DAY but the Google Analytics action is "WEEK". Reports must
         // match these names exactly as written.
         if (GoogleAnalyticsV4.instance != null)
@@ -1207,7 +1207,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RESET_HARD", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RESET_HARD", "0", gem_value, fianllevel);
         if (GoogleAnalyticsV4.instance != null)
             GoogleAnalyticsV4.instance.LogEvent("RESET", "HARD", gem_value.ToString(), 1);
     }
@@ -1226,7 +1226,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RESET_GUILDMARK", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RESET_GUILDMARK", "0", gem_value, fianllevel);
     }
     public void LogGemToResetGuildName(int gem_value, int level, int guardianlevel)
     {
@@ -1244,7 +1244,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RESET_GUILDNAME", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RESET_GUILDNAME", "0", gem_value, fianllevel);
     }
     public void LogGemToResetSuggestShop(int gem_value, int level, int guardianlevel)
     {
@@ -1261,7 +1261,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RESET_SUGGEST", "0", (float)gem_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RESET_SUGGEST", "0", gem_value, fianllevel);
     }
     public void LogGoldToItem(int gold_value, int level, int guardianlevel)
     {
@@ -1279,7 +1279,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_ITEM", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_ITEM", "1", gold_value, fianllevel);
 
     }
     public void LogGoldToMake(int gold_value, int level, int guardianlevel)
@@ -1298,7 +1298,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_MAKE", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_MAKE", "1", gold_value, fianllevel);
 
     }
     public void LogReinforceItem(int grade, bool weapon)
@@ -1333,7 +1333,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RUNE", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_RUNE", "1", gold_value, fianllevel);
 
     }
     public void LogGoldToItemUpgrade(int gold_value, int level, int guardianlevel)
@@ -1352,7 +1352,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_ITEM_UP", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_ITEM_UP", "1", gold_value, fianllevel);
 
     }
     public void LogGoldToItemSynthesize(int gold_value, int level, int guardianlevel)
@@ -1371,7 +1371,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_ITEM_SY", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_ITEM_SY", "1", gold_value, fianllevel);
 
     }
     public void LogGoldToItemPromotion(int gold_value, int level, int guardianlevel)
@@ -1390,7 +1390,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_ITEM_PM", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_ITEM_PM", "1", gold_value, fianllevel);
 
     }
     public void LogGoldToItemOption(int gold_value, int level, int guardianlevel)
@@ -1409,7 +1409,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_ITEM_OC", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_ITEM_OC", "1", gold_value, fianllevel);
 
     }
     public void LogGoldToBAG(int gold_value, int level, int guardianlevel)
@@ -1427,7 +1427,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_BAG", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_BAG", "1", gold_value, fianllevel);
 
     }
     public void LogGoldToHelper(int gold_value, int level, int guardianlevel)
@@ -1446,7 +1446,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_HELPER", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_HELPER", "1", gold_value, fianllevel);
 
     }
     public void LogGoldToHelperUp(int gold_value, int level, int guardianlevel)
@@ -1465,7 +1465,7 @@ public class AnalyticsManager : MonoBehaviour
         int fianllevel = level + guardian;
 
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_HELPER_UP", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_HELPER_UP", "1", gold_value, fianllevel);
 
     }
     public void LogGoldToAvatar(int gold_value, int level, int guardianlevel)
@@ -1483,7 +1483,7 @@ public class AnalyticsManager : MonoBehaviour
 
         int fianllevel = level + guardian;
 
-        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_AVATAR", "1", (float)gold_value, fianllevel);
+        Toast.Analytics.GameAnalytics.traceMoneyConsumption(ServerNumber.ToString() + "_AVATAR", "1", gold_value, fianllevel);
 
     }
     /*
