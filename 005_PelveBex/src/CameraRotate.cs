@@ -353,7 +353,7 @@ public class CameraRotate : CameraActionBase
 		_RotatePostion.x = _Mng.GetCamera().transform.eulerAngles.x;
 		
 		// Right adds to the base yaw; any other type subtracts.
-		if ((int)_CameraRotateY._eRotateY == (int)ERotateYDirection.Clockwise)
+		if (_CameraRotateY._eRotateY == (int)ERotateYDirection.Clockwise)
 			_RotatePostion.y = _FistAngleY + _ResultLerpRotateY;
 		else
 			_RotatePostion.y = _FistAngleY - _ResultLerpRotateY;

@@ -55,7 +55,7 @@ public class EodAnimatorBlur : MonoBehaviour
 		{
 			// Clones stay inactive until processStartEffect staggers them in. The original must
 			// carry a Materials component.
-			GameObject obj = (GameObject)Instantiate(originalObj.gameObject);
+			GameObject obj = Instantiate(originalObj.gameObject);
 			Materials mats = obj.GetComponent<Materials>();
 
 			for (int n = 0; n < mats.renderers.Count; n++)

@@ -393,7 +393,7 @@ public class EodBombbitEntity : MonoBehaviour
 					
 						transform.position = m_vNextPos;
 						m_eState = eBombState.Idel;
-						SetActMove( leader._EntityKey, this, (int) 4 );
+						SetActMove( leader._EntityKey, this, 4 );
 						m_fNetTimeTick = 0;
 						
 					}
@@ -419,7 +419,7 @@ public class EodBombbitEntity : MonoBehaviour
 			if (diff.magnitude >= 10.0f)
 			{
 				transform.position = EodMap.GetLandPositionByRange(leader.Position, minSideDistance, maxSideDistance);
-				SetActMove( leader._EntityKey, this, (int) 4 );
+				SetActMove( leader._EntityKey, this, 4 );
 			}
 		}
 		

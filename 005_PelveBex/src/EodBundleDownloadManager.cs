@@ -279,15 +279,15 @@ public sealed class EodBundleDownloadManager : MonoBehaviour
 
     public IDictionaryEnumerator GetBundleListInfoEnumerator()
     {
-        return (IDictionaryEnumerator)DicBundleListInfo.GetEnumerator();
+        return DicBundleListInfo.GetEnumerator();
     }
     public IDictionaryEnumerator GetDownloadBundleListInfoEnumerator()
     {
-        return (IDictionaryEnumerator)DicDownloadBundleListInfo.GetEnumerator();
+        return DicDownloadBundleListInfo.GetEnumerator();
     }
     public IDictionaryEnumerator GetFailDownloadBundleListInfoEnumerator()
     {
-        return (IDictionaryEnumerator)DicFailDownloadBundleListInfo.GetEnumerator();
+        return DicFailDownloadBundleListInfo.GetEnumerator();
     }
 
     public bool IsCacheSaveSpace(out long needSpace)

@@ -883,7 +883,7 @@ public sealed class EodDataManager : MonoBehaviour
 	{
 		float fTemp = 0.0f;
 		for (int i = 1; i < 61; ++i)
-			fTemp = (float)i;
+			fTemp = i;
 	}
 
 	private void OnApplicationQuit()
@@ -1188,7 +1188,7 @@ public sealed class EodDataManager : MonoBehaviour
 					else
 					{
 						pItemInfo = new ItemInfo();
-						pItemInfo.GeneralTypeCode = (int)guardianStone.typeCode;
+						pItemInfo.GeneralTypeCode = guardianStone.typeCode;
 						pItemInfo.EquipType = eEquipType.GuardianRelic;
 						pItemInfo.EnhanceLevel = guardianStone.level;
 						pItemInfo.Count = 1;

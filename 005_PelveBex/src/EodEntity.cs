@@ -201,7 +201,7 @@ public class EodEntity : MonoBehaviour
     /// </summary>
     public void SetEntityDiePvPZoneOut()
     {
-        if ((int)EodSceneManager.Get.CurrentScene.GetMap().GetTezmZone(this.Position) == 0)
+        if (EodSceneManager.Get.CurrentScene.GetMap().GetTezmZone(this.Position) == 0)
         {
             EodOccupationManager.Get.CmdOccupationState(2);
         }
@@ -2070,7 +2070,7 @@ public class EodEntity : MonoBehaviour
             List<EodEntity> lstNearMyTeamEntity = EodEntityManager.Get.GetNearestTeamList(this.ForceType);
             foreach (EodEntity pEntity in lstNearMyTeamEntity)
             {
-                if((int)EodSceneManager.Get.CurrentScene.GetMap().GetTezmZone(pEntity.Position) == 0)
+                if(EodSceneManager.Get.CurrentScene.GetMap().GetTezmZone(pEntity.Position) == 0)
                 {
                     nMyTeamCount++;
                 }
@@ -2080,7 +2080,7 @@ public class EodEntity : MonoBehaviour
             List<EodEntity> lstNearOtherTeamEntity = EodEntityManager.Get.GetNearestTeamList(otherForce);
             foreach (EodEntity pEntity in lstNearOtherTeamEntity)
             {
-                if ((int)EodSceneManager.Get.CurrentScene.GetMap().GetTezmZone(pEntity.Position) == 0)
+                if (EodSceneManager.Get.CurrentScene.GetMap().GetTezmZone(pEntity.Position) == 0)
                 {
                     nOtherTeamCount++;
                 }
@@ -2106,7 +2106,7 @@ public class EodEntity : MonoBehaviour
         {
             if(!this.IsDead)
             {
-                if ((int)EodSceneManager.Get.CurrentScene.GetMap().GetTezmZone(this.Position) == 0)
+                if (EodSceneManager.Get.CurrentScene.GetMap().GetTezmZone(this.Position) == 0)
                 {
                     // Enter is sent once per transition, not on every frame.
                     if (this.m_ePvPZoneState != E_TeamZone.ePvPZone)
@@ -2148,7 +2148,7 @@ public class EodEntity : MonoBehaviour
             List<EodEntity> lstNearMyTeamEntity = EodEntityManager.Get.GetListTeamEntity(myTeam, EClassKind.Player);
             foreach (EodEntity pEntity in lstNearMyTeamEntity)
             {
-                if ((int)EodSceneManager.Get.CurrentScene.GetMap().GetTezmZone(pEntity.Position) == 0)
+                if (EodSceneManager.Get.CurrentScene.GetMap().GetTezmZone(pEntity.Position) == 0)
                 {
                     nMyTeamCount++;
                 }
@@ -2158,7 +2158,7 @@ public class EodEntity : MonoBehaviour
             List<EodEntity> lstNearOtherTeamEntity = EodEntityManager.Get.GetListTeamEntity(otherTeam, EClassKind.Player);
             foreach (EodEntity pEntity in lstNearOtherTeamEntity)
             {
-                if ((int)EodSceneManager.Get.CurrentScene.GetMap().GetTezmZone(pEntity.Position) == 0)
+                if (EodSceneManager.Get.CurrentScene.GetMap().GetTezmZone(pEntity.Position) == 0)
                 {
                     nOtherTeamCount++;
                 }

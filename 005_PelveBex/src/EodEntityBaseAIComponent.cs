@@ -430,7 +430,7 @@ public abstract class EodEntityBaseAIComponent : EodEntityComponent
 	private bool IsMainPlayer()
 	{
 		bool bMine = false;
-		EodEntity pMyEntity = EodSceneManager.Get.CurrentScene.GetMyEntity() as EodEntity;
+		EodEntity pMyEntity = EodSceneManager.Get.CurrentScene.GetMyEntity();
 		if(entity == pMyEntity)
 			bMine = true;
 		return bMine;

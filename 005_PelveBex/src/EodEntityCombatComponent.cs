@@ -309,7 +309,7 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
         float _nDamageDecrease = this.combateAblility.GetDamageDecrease();
 
 		// 스킬 대미지 보정.		
-		atk = atk * (1f + ((float)attackProjectile.SkillCode.skDmgPercent / 100f) + _nAddDamage);
+		atk = atk * (1f + (attackProjectile.SkillCode.skDmgPercent / 100f) + _nAddDamage);
 
 		// 피격자의 레벨
 		float level = this.entity.Level;
@@ -790,9 +790,9 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
         {
             if (this.combateAblility.IsTimeControlMake == true)
             {
-                if (((Component)this.entity).GetComponent<EodEntityCombatComponent>() != null)
+                if (this.entity.GetComponent<EodEntityCombatComponent>() != null)
                 {
-                    ((Component)this.entity).GetComponent<EodEntityCombatComponent>().ActiveMatrixTrail(false, 0f);
+                    this.entity.GetComponent<EodEntityCombatComponent>().ActiveMatrixTrail(false, 0f);
                 }
                 EodCamera.Get.SetTimeControlBlue(false);
             }
@@ -857,9 +857,9 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
         {
 			if(this.combateAblility.IsTimeControlMake == true)
             {
-				if (((Component)this.entity).GetComponent<EodEntityCombatComponent>() != null)
+				if (this.entity.GetComponent<EodEntityCombatComponent>() != null)
 				{
-					((Component)this.entity).GetComponent<EodEntityCombatComponent>().ActiveMatrixTrail(false, 0f);
+					this.entity.GetComponent<EodEntityCombatComponent>().ActiveMatrixTrail(false, 0f);
 				}
 				EodCamera.Get.SetTimeControlBlue(false);
 			}
@@ -922,9 +922,9 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
 		{
 			if (this.combateAblility.IsTimeControlMake == true)
 			{
-				if (((Component)this.entity).GetComponent<EodEntityCombatComponent>() != null)
+				if (this.entity.GetComponent<EodEntityCombatComponent>() != null)
 				{
-					((Component)this.entity).GetComponent<EodEntityCombatComponent>().ActiveMatrixTrail(false, 0f);
+					this.entity.GetComponent<EodEntityCombatComponent>().ActiveMatrixTrail(false, 0f);
 				}
 				EodCamera.Get.SetTimeControlBlue(false);
 			}
@@ -978,7 +978,7 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
 				if(_checkFirstKill == null)
 				{
 					// 처치한 놈의 fristkill을 true로 변경시켜줍니다.
-					((EodEntity)pAttackerEntity).IsFirstKill = true;
+					pAttackerEntity.IsFirstKill = true;
 				}
             }
 
@@ -1042,9 +1042,9 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
 		// 반격 체크
 		if (fReflectEtc > 0)
 		{
-			if (((Component)pAttackerEntity).GetComponent<EodEntityCombatComponent>() != null)
+			if (pAttackerEntity.GetComponent<EodEntityCombatComponent>() != null)
 			{
-				((Component)pAttackerEntity).GetComponent<EodEntityCombatComponent>().SetDamageProcess
+				pAttackerEntity.GetComponent<EodEntityCombatComponent>().SetDamageProcess
 				(this.entity, null, TableEnum.eHitType.SACRED_DAMAGE, false, fReflectEtc, 0f, false);
 			}
 		}
@@ -1242,7 +1242,7 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
 				EodUIServantMiniInfo _servantMiniInfo = EodUIManager.Get.GetUIUnit("ServantMiniInfo") as EodUIServantMiniInfo;
 				if (_servantMiniInfo != null)
 				{
-					_servantMiniInfo.SetDamageUI((int)this.entity.GetCombateAblility().ServantKey, combateAblility.Life, combateAblility.LifeMax);
+					_servantMiniInfo.SetDamageUI(this.entity.GetCombateAblility().ServantKey, combateAblility.Life, combateAblility.LifeMax);
 				}
 			}
 			// 엔터티 컨포넌트에 있는 엔터티의 HP도 변경해준다.
@@ -1374,7 +1374,7 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
                 EodUIServantMiniInfo _servantMiniInfo = EodUIManager.Get.GetUIUnit("ServantMiniInfo") as EodUIServantMiniInfo;
                 if (_servantMiniInfo != null)
                 {
-                    _servantMiniInfo.DeadServant((int)this.entity.GetCombateAblility().ServantKey);
+                    _servantMiniInfo.DeadServant(this.entity.GetCombateAblility().ServantKey);
                 }
             }
         }
@@ -1525,7 +1525,7 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
 			}
 
 			// 플레이어 이동 정지
-			if (((Component)pAttackEntity).GetComponent<EodEntityPlayerAIComponent>() != null)
+			if (pAttackEntity.GetComponent<EodEntityPlayerAIComponent>() != null)
 			{
 				// 이동을 멈춥니다.
 				Vector3 vDirection = Vector3.zero;
@@ -1533,12 +1533,12 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
 				vDirection.Normalize();
 
 				//객체 정지
-				((Component)pAttackEntity).GetComponent<EodEntityPlayerAIComponent>().StopState();
+				pAttackEntity.GetComponent<EodEntityPlayerAIComponent>().StopState();
 
 				//엔터티 회전 방향을 몬스터 시체를 향해서 바라보도록 합니다.
 				pAttackEntity.RotateToPosition(vMonsterPos);
 			}
-			else if (((Component)pAttackEntity).GetComponent<EodEntityFriendPlayerAIComponent>() != null)
+			else if (pAttackEntity.GetComponent<EodEntityFriendPlayerAIComponent>() != null)
 			{
 				Vector3 _axisPos = pAttackEntity.Position;
 
@@ -1555,7 +1555,7 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
 				vDirection.Normalize();
 
 				//객체 정지
-				((Component)pAttackEntity).GetComponent<EodEntityFriendPlayerAIComponent>().StopState();
+				pAttackEntity.GetComponent<EodEntityFriendPlayerAIComponent>().StopState();
 
 				//엔터티 회전 방향을 몬스터 시체를 향해서 바라보도록 합니다.
 				pAttackEntity.RotateToPosition(vMonsterPos);
@@ -1580,9 +1580,9 @@ public sealed class EodEntityCombatComponent : EodEntityComponent // 전투에 �
 	{
 		yield return StartCoroutine(EodUIManager.Get.FadeOut(0.1f)) ;
 
-		if (((Component)entity).GetComponent<EodEntityCombatComponent>() != null)
+		if (entity.GetComponent<EodEntityCombatComponent>() != null)
 		{
-			((Component)entity).GetComponent<EodEntityCombatComponent>().ActiveMatrixTrail(false, 0f);
+			entity.GetComponent<EodEntityCombatComponent>().ActiveMatrixTrail(false, 0f);
 		}
 
 		EodCamera.Get.SetTimeControlBlue(false);

@@ -123,7 +123,7 @@ public sealed class EodEntityManager : MonoBehaviour
 	{
 		EodEntity pEntity = null;
 		if ( m_dicEntitys.ContainsKey( nKey ) == true )
-			pEntity = m_dicEntitys[ nKey ] as EodEntity;
+			pEntity = m_dicEntitys[ nKey ];
 		return pEntity;
 	}
 	
@@ -178,9 +178,9 @@ public sealed class EodEntityManager : MonoBehaviour
 		
 		Vector3 pos = Vector3.zero;
 		// This reverses the packing in GetMonsterActiveStateNetData, so 1234 comes back as 12.34.
-		pos.x = (float)pMonsterActiveState.m_nPosX / 100.0f;
-		pos.y = (float)pMonsterActiveState.m_nPosY / 100.0f;
-		pos.z = (float)pMonsterActiveState.m_nPosZ / 100.0f;
+		pos.x = pMonsterActiveState.m_nPosX / 100.0f;
+		pos.y = pMonsterActiveState.m_nPosY / 100.0f;
+		pos.z = pMonsterActiveState.m_nPosZ / 100.0f;
 		// Only state 1 wakes the monster and resets its option abilities. State 0 only moves it.
 		if ( pMonsterActiveState.m_nState == 1 )
 		{

@@ -94,8 +94,8 @@ public sealed class EodEntityMatrixEffectComponent : EodEntityComponent
         int end = m_effectValueCount;
         for (int i = 0; i < end; ++i)
         {
-            GameObject obj = GameObject.Instantiate(((EodEntityAnimationComponent)
-                transform.GetComponent<EodEntityAnimationComponent>()).Animator.gameObject) as GameObject;
+            GameObject obj = GameObject.Instantiate(
+                transform.GetComponent<EodEntityAnimationComponent>().Animator.gameObject);
             Animator anim = obj.GetComponent<Animator>();
             m_listEffectAnimator.Add(anim);
 

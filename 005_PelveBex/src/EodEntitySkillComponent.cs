@@ -1290,7 +1290,7 @@ public sealed class EodEntitySkillComponent : EodEntityComponent
                     bAdd = true;
                 }
 
-                if (info2.IsEquip && (int)info2.OpenLevel <= info.Level)
+                if (info2.IsEquip && info2.OpenLevel <= info.Level)
                 {
                     bAdd = true;
                 }

@@ -229,7 +229,7 @@ public sealed class EodGameManager : MonoBehaviour
                 if (gameObject == null)
                 {
                     GameObject gamaManager = Resources.Load("GameManager", typeof(GameObject)) as GameObject;
-                    gameObject = GameObject.Instantiate(gamaManager) as GameObject;
+                    gameObject = GameObject.Instantiate(gamaManager);
                 }
             }
             return singleton;

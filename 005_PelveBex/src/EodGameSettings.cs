@@ -115,7 +115,7 @@ public sealed class EodGameSettings : MonoBehaviour
 		Application.targetFrameRate = framePerSecondMax;
 
 		// 화면 off 타임아웃 설정
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		// This captures the device resolution before SetupFullscreenResolution may shrink it.
 		defaultDeviceFullscreenResolution = Screen.currentResolution;
@@ -153,7 +153,7 @@ public sealed class EodGameSettings : MonoBehaviour
     	
 		// The ratio scales both sides by the same factor so the aspect ratio is kept. For example,
 		// a 720 cap on a 1920x1080 screen gives 0.667, which makes about 1280x720.
-		float fScaleRatio = (float)maximumFullscreenResolutionHeight / (float)defaultDeviceFullscreenResolution.height;
+		float fScaleRatio = maximumFullscreenResolutionHeight / (float)defaultDeviceFullscreenResolution.height;
 		// A cap above the device height would exceed the device resolution, so the device
 		// resolution is restored instead and never scaled beyond it.
 		if (fScaleRatio > 1.0f)

@@ -177,9 +177,9 @@ public sealed class EodNetReceveManager : MonoBehaviour
                                 foreach (WelraRel.ChatUserInfo user in (rp_Base as WelraRel.RP_SC_CHANNEL_JOIN).mList)
                                 {
                                     Vector3 pos = Vector3.zero;
-                                    pos.x = (float)user.mX / 100.0f;
-                                    pos.y = (float)user.mY / 100.0f;
-                                    pos.z = (float)user.mZ / 100.0f;
+                                    pos.x = user.mX / 100.0f;
+                                    pos.y = user.mY / 100.0f;
+                                    pos.z = user.mZ / 100.0f;
 
                                     if (user.mData != null && user.mData.Length > 0)
                                     {
@@ -216,12 +216,12 @@ public sealed class EodNetReceveManager : MonoBehaviour
                             WelraRel.ChatUserInfo user = (rp_Base as WelraRel.RP_SC_CHANNEL_JOIN_USER).mUser;
 
                             Vector3 pos = Vector3.zero;
-                            pos.x = (float)user.mX / 100.0f;
-                            pos.y = (float)user.mY / 100.0f;
-                            pos.z = (float)user.mZ / 100.0f;
+                            pos.x = user.mX / 100.0f;
+                            pos.y = user.mY / 100.0f;
+                            pos.z = user.mZ / 100.0f;
 
                             Vector3 rot = Vector3.zero;
-                            rot.y = (float)user.mDirect / 100.0f;
+                            rot.y = user.mDirect / 100.0f;
 
                             if (user.mData != null && user.mData.Length > 0)
                             {
@@ -1886,9 +1886,9 @@ public sealed class EodNetReceveManager : MonoBehaviour
                         pos.z = pData.m_PosZ / 100f;
                         Vector3 rot = Vector3.zero;
                         rot.y = pData.m_nDirect / 100f;
-                        float nSpeed = (float)pData.m_nMoveSpeed / 100f;
-                        float nSpeedRatio = (float)pData.m_nMoveSpeedRatio / 100f;
-                        float nAttackSpeedRatio = (float)pData.m_nAttackSpeedRatio / 100f;
+                        float nSpeed = pData.m_nMoveSpeed / 100f;
+                        float nSpeedRatio = pData.m_nMoveSpeedRatio / 100f;
+                        float nAttackSpeedRatio = pData.m_nAttackSpeedRatio / 100f;
                         int nCode = pData.m_nActionCode;
                         int nPacketIndex = pData.m_nPacktetIndex;
 
@@ -1956,9 +1956,9 @@ public sealed class EodNetReceveManager : MonoBehaviour
                             pos.z = eodData.m_PosZ / 100f;
                             Vector3 rot = Vector3.zero;
                             rot.y = eodData.m_nDirect / 100f;
-                            float nSpeed = (float)eodData.m_nMoveSpeed / 100f;
-                            float nSpeedRatio = (float)eodData.m_nMoveSpeedRatio / 100f;
-                            float nAttackSpeedRatio = (float)eodData.m_nAttackSpeedRatio / 100f;
+                            float nSpeed = eodData.m_nMoveSpeed / 100f;
+                            float nSpeedRatio = eodData.m_nMoveSpeedRatio / 100f;
+                            float nAttackSpeedRatio = eodData.m_nAttackSpeedRatio / 100f;
                             int nCode = eodData.m_nActionCode;
                             int nPacketIndex = eodData.m_nPacktetIndex;
 
@@ -2810,13 +2810,13 @@ public sealed class EodNetReceveManager : MonoBehaviour
 
                             byte[] uncompress = LZ4Compressor.Decompress(pData.mUserData);
                             string sTmp = (string)EodNetworkManager.Get.Dserialize(uncompress);
-                            var serializedClassData = (COccupationUserData)UnityEngine.JsonUtility.FromJson<COccupationUserData>(sTmp);
+                            var serializedClassData = UnityEngine.JsonUtility.FromJson<COccupationUserData>(sTmp);
                             if (serializedClassData != null)
                             {
                                 serializedClassData.m_nPartyNo = pData.mTeamNo;
                                 EodOccupationManager.Get.CreateRoomTeamNo = pData.mTeamNo;
                                 EodOccupationManager.Get.AddOccupationUserData(serializedClassData, true);
-                                EodOccupationManager.Get.SetPartyLeader((int)serializedClassData.m_nPartyNo, pData.mLeader);
+                                EodOccupationManager.Get.SetPartyLeader(serializedClassData.m_nPartyNo, pData.mLeader);
 
 #if UNITY_EDITOR
                                 Debug.Log("<PelveBex> <color=#0000FFFF>" +  "EodNetReceveManager.RP_SC_USER_OCCUPATION_TEAM_JOIN create User" + "</color>");
@@ -2901,7 +2901,7 @@ public sealed class EodNetReceveManager : MonoBehaviour
                             WelraRel.RP_SC_USER_OCCUPATION_MATCHING_COMPLETE pData = (rp_Base as WelraRel.RP_SC_USER_OCCUPATION_MATCHING_COMPLETE);
                             byte[] uncompress = LZ4Compressor.Decompress(pData.mUserData);
                             string sTmp = (string)EodNetworkManager.Get.Dserialize(uncompress);
-                            COccupationUserData pUserData = (COccupationUserData)UnityEngine.JsonUtility.FromJson<COccupationUserData>(sTmp);
+                            COccupationUserData pUserData = UnityEngine.JsonUtility.FromJson<COccupationUserData>(sTmp);
                             if(pUserData != null)
                             {
                                 pUserData.m_nTeamNo = pData.mTeam;
@@ -3096,7 +3096,7 @@ public sealed class EodNetReceveManager : MonoBehaviour
     {
         string strName = pRp.mNick;
         WelraRel.ENet_OccupationData rp_Enum = (WelraRel.ENet_OccupationData)pRp.mEnumValue;
-        switch ((WelraRel.ENet_OccupationData)rp_Enum)
+        switch (rp_Enum)
         {
             case WelraRel.ENet_OccupationData.eSend_Test:
                 {
@@ -3270,9 +3270,9 @@ public sealed class EodNetReceveManager : MonoBehaviour
                         pos.z = pData.m_PosZ / 100f;
                         Vector3 rot = Vector3.zero;
                         rot.y = pData.m_nDirect / 100f;
-                        float nSpeed = (float)pData.m_nMoveSpeed / 100f;
-                        float nSpeedRatio = (float)pData.m_nMoveSpeedRatio / 100f;
-                        float nAttackSpeedRatio = (float)pData.m_nAttackSpeedRatio / 100f;
+                        float nSpeed = pData.m_nMoveSpeed / 100f;
+                        float nSpeedRatio = pData.m_nMoveSpeedRatio / 100f;
+                        float nAttackSpeedRatio = pData.m_nAttackSpeedRatio / 100f;
                         int nCode = pData.m_nActionCode;
                         int nPacketIndex = pData.m_nPacktetIndex;
 

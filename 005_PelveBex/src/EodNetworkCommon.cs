@@ -222,7 +222,7 @@ public sealed class EodNetworkCommon : MonoBehaviour
 										{
 											guardrItemInfo.EnhanceLevel = guard.level;
 											guardrItemInfo.Count = 1;
-											guardrItemInfo.SlotIndex = (int)guard.equipSlotIndex;
+											guardrItemInfo.SlotIndex = guard.equipSlotIndex;
 											// Any slot index of 0 or above counts as equipped, and
 											// -1 means unequipped. The cast from equipSlotIndex to
 											// int keeps that sign.
@@ -235,7 +235,7 @@ public sealed class EodNetworkCommon : MonoBehaviour
 											guardrItemInfo.EquipType = eEquipType.E10_GUARDIAN_STONE;
 											guardrItemInfo.EnhanceLevel = guard.level;
 											guardrItemInfo.Count = 1;
-											guardrItemInfo.SlotIndex = (int)guard.equipSlotIndex;
+											guardrItemInfo.SlotIndex = guard.equipSlotIndex;
 											guardrItemInfo.IsEquipCheck = (guardrItemInfo.SlotIndex > -1) ? true : false;
 
 											PelveBex.EvilOfDarkness.GameDatascript.Item itemData = EodGameDatascriptManager.Get.ItemTable.GetData((int)guardrItemInfo.GeneralTypeCode);

@@ -446,9 +446,9 @@ public sealed class EodQuestManager : MonoBehaviour
 	{
 		IsProtocolComplete = false;
 		getLastCompletedQuestEvent = EodNetworkManager.Get.GetEventHandlerTest<GetLastCompletedQuestEvent>(eProtocolCode.GetLastCompletedQuest);
-		getLastCompletedQuestEvent.OnTransfer = (NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.GetLastCompletedQuest.Request, PelveBex.EvilOfDarkness.Protocol.Game.GetLastCompletedQuest.Response>.CallbackTransfer)OnTransferGetLastCompletedQuest;
-		getLastCompletedQuestEvent.OnComplete = (NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.GetLastCompletedQuest.Request, PelveBex.EvilOfDarkness.Protocol.Game.GetLastCompletedQuest.Response>.CallbackComplete)OnCompleteGetLastCompletedQuest;
-		getLastCompletedQuestEvent.OnPostTransfer = (NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.GetLastCompletedQuest.Request, PelveBex.EvilOfDarkness.Protocol.Game.GetLastCompletedQuest.Response>.CallbackPostTransfer)OnPostTransfer;
+		getLastCompletedQuestEvent.OnTransfer = OnTransferGetLastCompletedQuest;
+		getLastCompletedQuestEvent.OnComplete = OnCompleteGetLastCompletedQuest;
+		getLastCompletedQuestEvent.OnPostTransfer = OnPostTransfer;
 		getLastCompletedQuestEvent.Transfer();
 	}
 	private void OnTransferGetLastCompletedQuest(PelveBex.EvilOfDarkness.Protocol.Game.GetLastCompletedQuest.Request request)
@@ -456,14 +456,14 @@ public sealed class EodQuestManager : MonoBehaviour
 		CAutoLoginAccount readData = new CAutoLoginAccount();
 		// The stored auto-login number must parse as UInt64; UInt64.Parse throws if it does not.
 		if (true == EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, readData))
-			((PelveBex.EvilOfDarkness.Protocol.Common.ProtocolGameRequest)request).authenticationNumber = UInt64.Parse(readData.strAutoLoginNumber);
+			request.authenticationNumber = UInt64.Parse(readData.strAutoLoginNumber);
 		else
 			EodEnvironment.DebugError("[OnTransferGetLastCompletedQuest] ApplicationRegisterKey is null");
 
 
 		CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
 		if (null != characterInfo)
-			((PelveBex.EvilOfDarkness.Protocol.Common.ProtocolGameRequest)request).characterId = characterInfo.CharacterID;
+			request.characterId = characterInfo.CharacterID;
 		else
 			EodEnvironment.DebugError("[OnTransferGetLastCompletedQuest] No CharacterID");
 
@@ -555,9 +555,9 @@ public sealed class EodQuestManager : MonoBehaviour
 		EodUIManager.Get.CreateWaitingUI(true, true, true);
 		IsProtocolComplete = false;
 		completeQuestEvent = EodNetworkManager.Get.GetEventHandlerTest<CompleteQuestEvent>(eProtocolCode.CompleteQuest);
-		completeQuestEvent.OnTransfer = (NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.CompleteQuest.Request, PelveBex.EvilOfDarkness.Protocol.Game.CompleteQuest.Response>.CallbackTransfer)OnTransferCompleteQuest;
-		completeQuestEvent.OnComplete = (NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.CompleteQuest.Request, PelveBex.EvilOfDarkness.Protocol.Game.CompleteQuest.Response>.CallbackComplete)OnCompleteCompleteQuest;
-		completeQuestEvent.OnPostTransfer = (NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.CompleteQuest.Request, PelveBex.EvilOfDarkness.Protocol.Game.CompleteQuest.Response>.CallbackPostTransfer)OnPostTransfer;
+		completeQuestEvent.OnTransfer = OnTransferCompleteQuest;
+		completeQuestEvent.OnComplete = OnCompleteCompleteQuest;
+		completeQuestEvent.OnPostTransfer = OnPostTransfer;
 		
 
 		completeQuestEvent.Transfer();
@@ -567,7 +567,7 @@ public sealed class EodQuestManager : MonoBehaviour
 	{
 		CAutoLoginAccount readData = new CAutoLoginAccount();
 		if (true == EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, readData))
-			((PelveBex.EvilOfDarkness.Protocol.Common.ProtocolGameRequest)request).authenticationNumber = UInt64.Parse(readData.strAutoLoginNumber);
+			request.authenticationNumber = UInt64.Parse(readData.strAutoLoginNumber);
 		else
 			EodEnvironment.DebugError("[OnTransferCompleteQuest] ApplicationRegisterKey is null");
 
@@ -576,7 +576,7 @@ public sealed class EodQuestManager : MonoBehaviour
 		if (null != characterInfo)
 		{
 
-			((PelveBex.EvilOfDarkness.Protocol.Common.ProtocolGameRequest)request).characterId = characterInfo.CharacterID;
+			request.characterId = characterInfo.CharacterID;
 			
 			// Reads questProtocolData, questUnitData and mainQuestData without null checks, so a
 			// complete request may only be sent while a quest step is loaded.

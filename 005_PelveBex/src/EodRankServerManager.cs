@@ -723,7 +723,7 @@ public sealed class EodRankServerManager : MonoBehaviour
 		int avatar = characterInfo.GeneralTypeCode;
 		int level = (int)characterInfo.Level;
 		int guardian_level = (int)characterInfo.GuardianLevel;
-		int win = (int)nResult;
+		int win = nResult;
 		int lose = 0;
 		
 		RankUserInvenItemData inven_data = new RankUserInvenItemData();

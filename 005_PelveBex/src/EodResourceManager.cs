@@ -445,7 +445,7 @@ public sealed class EodResourceManager : MonoBehaviour
 		
 		// The prefab's name, local transform and layer are copied onto the clone, so the "(Clone)"
 		// suffix never appears.
-		GameObject objInstance = GameObject.Instantiate(objLoad) as GameObject;
+		GameObject objInstance = GameObject.Instantiate(objLoad);
 		objInstance.name = objLoad.name;
 		
 		objInstance.transform.localPosition = objLoad.transform.localPosition;
@@ -459,7 +459,7 @@ public sealed class EodResourceManager : MonoBehaviour
 	
 	public GameObject LoadPlayerGameData(GameObject objPrefab)
 	{
-		GameObject objInstance = GameObject.Instantiate(objPrefab) as GameObject;
+		GameObject objInstance = GameObject.Instantiate(objPrefab);
 		objInstance.name = objPrefab.name;
 
 		objInstance.transform.localPosition = objPrefab.transform.localPosition;
@@ -482,7 +482,7 @@ public sealed class EodResourceManager : MonoBehaviour
 			return null;
 		}
 
-		GameObject objInstance = GameObject.Instantiate(objLoad) as GameObject;
+		GameObject objInstance = GameObject.Instantiate(objLoad);
 		objInstance.name = objLoad.name;
 
 		objInstance.transform.localPosition = objLoad.transform.localPosition;
@@ -515,7 +515,7 @@ public sealed class EodResourceManager : MonoBehaviour
 			return null;
 		}
 		
-		GameObject objInstance = GameObject.Instantiate(objLoad) as GameObject;
+		GameObject objInstance = GameObject.Instantiate(objLoad);
 		objInstance.name = objLoad.name;
 		
 		objInstance.transform.localPosition = objLoad.transform.localPosition;

@@ -14,7 +14,7 @@ public sealed class EodSceneCharacterSelect : EodSceneBase
         GameObject resource
             = EodGameManager.Get.ResourceManager.GetResData("GameData/Scene/EodCharacterSelectScene", eResFileType.Prefab) as GameObject;
 
-        GameObject go = Instantiate(resource) as GameObject;
+        GameObject go = Instantiate(resource);
 
         go.name = GameObjectName.SceneCharacterSelect;
         go.transform.parent = parent;

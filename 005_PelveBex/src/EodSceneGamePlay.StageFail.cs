@@ -573,7 +573,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
         float criticalRate = abilityStatus.GetCriticalRate();
 
         AnalyticsManager.Instance.LogClearDungeon(currentMode, currentStageNum, clearsecond, currentClassName, level, guardianLevel, BattlePower, AttackPower, DefencePower, HP);
-        AnalyticsManager.Instance.CheckCheatUser(EodDataManager.Get.Nickname, BattlePower, EodDataManager.Get.analyticsRecord.HitCount, EodDataManager.Get.analyticsRecord.CriticalHitCount, attackSpeed, moveSpeed, disconnectedRate, avoidRate, EodDataManager.Get.analyticsRecord.AverageDamage, criticalRate, (int)EodDataManager.Get.analyticsRecord.UsedSkillCount);
+        AnalyticsManager.Instance.CheckCheatUser(EodDataManager.Get.Nickname, BattlePower, EodDataManager.Get.analyticsRecord.HitCount, EodDataManager.Get.analyticsRecord.CriticalHitCount, attackSpeed, moveSpeed, disconnectedRate, avoidRate, EodDataManager.Get.analyticsRecord.AverageDamage, criticalRate, EodDataManager.Get.analyticsRecord.UsedSkillCount);
 
         // The hit and skill counters are cleared after logging, so each clear reports only its own
         // run.

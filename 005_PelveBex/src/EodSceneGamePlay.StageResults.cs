@@ -29,7 +29,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
                     m_starGrade = response.clearGrade;
                     // From here on, m_resultType holds the server's verdict rather than the one
                     // that was sent.
-                    m_resultType = (int)response.resultType;
+                    m_resultType = response.resultType;
                     // Below level 50 the preview level comes from the normal level curve. From 50
                     // on it comes from the guardian level curve instead, so m_characterLevel means
                     // a different kind of level on each side.
@@ -46,7 +46,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
                     EodGameManager.Get.ServerdateTime = response.nowTime;
                     // Passing true here treats admission as a value to apply directly. The reward
                     // loop below passes false for each worth.
-                    charInfo.AddWorthesItemCount(eEquipType.Admission, (int)response.admission, true);
+                    charInfo.AddWorthesItemCount(eEquipType.Admission, response.admission, true);
 
                     if (response.rewardEquipments != null)
                     {
@@ -118,7 +118,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
                     // clear is logged and post-processed.
                     CheckHotTimeEvent(response.playerNotice, response.playerCharacterNotice);
 
-                    AnalyticsDungeonClearLog((int)stage.GetActNumber(), stage.GetStageNumberInAct(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
+                    AnalyticsDungeonClearLog(stage.GetActNumber(), stage.GetStageNumberInAct(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
                     AnalyticsDungeonClearRewardGoldLog(m_stageGold, (int)charInfo.Level, (int)charInfo.GuardianLevel);
 
                     // This runs last, so m_rewardItemList, m_stageGold, m_starGrade and
@@ -126,7 +126,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
                     PostProcessStageClear();
                     break;
                 case PelveBex.EvilOfDarkness.Define.Stage.eResult.Fail:
-                    AnalyticsDungeonFailedLog((int)stage.GetActNumber(), stage.GetStageNumberInAct().ToString(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
+                    AnalyticsDungeonFailedLog(stage.GetActNumber(), stage.GetStageNumberInAct().ToString(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
                     // The fade-out starts before the fail coroutine, so the fail flow begins from
                     // a faded screen.
                     EodSceneManager.Get.CurrentScene.SetFadeOutUI();
@@ -194,7 +194,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
                 case PelveBex.EvilOfDarkness.Define.Stage.eResult.Success:
                     m_stageExp = (int)response.experience;
                     m_starGrade = response.clearGrade;
-                    m_resultType = (int)response.resultType;
+                    m_resultType = response.resultType;
                     if (charInfo.Level < 50)
                     {
                         m_characterLevel = EodDataManager.Get.GetCharacterNextLevel(m_stageExp);
@@ -206,7 +206,7 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 
                     charInfo.AdmissionRechargeDateTime = response.admissionRechargeDateTime;
                     EodGameManager.Get.ServerdateTime = response.nowTime;
-                    charInfo.AddWorthesItemCount(eEquipType.Admission, (int)response.admission, true);
+                    charInfo.AddWorthesItemCount(eEquipType.Admission, response.admission, true);
 
                     if (response.rewardEquipments != null)
                     {
@@ -264,13 +264,13 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 
                     CheckHotTimeEvent(response.playerNotice, response.playerCharacterNotice);
 
-                    AnalyticsDungeonClearLog((int)stage.GetActNumber(), stage.GetStageNumberInAct(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
+                    AnalyticsDungeonClearLog(stage.GetActNumber(), stage.GetStageNumberInAct(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
                     AnalyticsDungeonClearRewardGoldLog(m_stageGold, (int)charInfo.Level, (int)charInfo.GuardianLevel);
 
                     PostProcessStageClear();
                     break;
                 case PelveBex.EvilOfDarkness.Define.Stage.eResult.Fail:
-                    AnalyticsDungeonFailedLog((int)stage.GetActNumber(), stage.GetStageNumberInAct().ToString(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
+                    AnalyticsDungeonFailedLog(stage.GetActNumber(), stage.GetStageNumberInAct().ToString(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
                     EodSceneManager.Get.CurrentScene.SetFadeOutUI();
                     StartCoroutine(ProcessStageFail());
                     break;
@@ -333,10 +333,10 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
                 case PelveBex.EvilOfDarkness.Define.Stage.eResult.Success:
                     m_stageExp = (int)response.experience;
                     m_starGrade = response.clearGrade;
-                    m_resultType = (int)response.resultType;
+                    m_resultType = response.resultType;
                     charInfo.AdmissionRechargeDateTime = response.admissionRechargeDateTime;
                     EodGameManager.Get.ServerdateTime = response.nowTime;
-                    charInfo.AddWorthesItemCount(eEquipType.Admission, (int)response.admission, true);
+                    charInfo.AddWorthesItemCount(eEquipType.Admission, response.admission, true);
 
                     if (charInfo.Level < 50)
                     {
@@ -463,13 +463,13 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 
                     CheckHotTimeEvent(response.playerNotice, response.playerCharacterNotice);
 
-                    AnalyticsDungeonClearLog((int)stage.GetActNumber(), stage.GetStageNumberInAct(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
+                    AnalyticsDungeonClearLog(stage.GetActNumber(), stage.GetStageNumberInAct(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
                     AnalyticsDungeonClearRewardGoldLog(m_stageGold, (int)charInfo.Level, (int)charInfo.GuardianLevel);
 
                     PostProcessStageClear();
                     break;
                 case PelveBex.EvilOfDarkness.Define.Stage.eResult.Fail:
-                    AnalyticsDungeonFailedLog((int)stage.GetActNumber(), stage.GetStageNumberInAct().ToString(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
+                    AnalyticsDungeonFailedLog(stage.GetActNumber(), stage.GetStageNumberInAct().ToString(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
                     EodSceneManager.Get.CurrentScene.SetFadeOutUI();
                     StartCoroutine(ProcessStageFail());
                     break;
@@ -555,14 +555,14 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
             {
                 case PelveBex.EvilOfDarkness.Define.Stage.eResult.Success:
                     m_stageExp = (int)response.experience;
-                    m_resultType = (int)response.resultType;
+                    m_resultType = response.resultType;
                     // A guardian raid clear always shows three stars, since this response's
                     // clearGrade is not used.
                     m_starGrade = 3;
 
                     charInfo.AdmissionRechargeDateTime = response.admissionRechargeDateTime;
                     EodGameManager.Get.ServerdateTime = response.nowTime;
-                    charInfo.AddWorthesItemCount(eEquipType.Admission, (int)response.admission, true);
+                    charInfo.AddWorthesItemCount(eEquipType.Admission, response.admission, true);
 
                     if (charInfo.Level < 50)
                     {
@@ -666,13 +666,13 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 
                     CheckHotTimeEvent(response.playerNotice, response.playerCharacterNotice);
 
-                    AnalyticsDungeonClearLog((int)stage.GetActNumber(), stage.GetStageNumberInAct(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
+                    AnalyticsDungeonClearLog(stage.GetActNumber(), stage.GetStageNumberInAct(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
                     AnalyticsDungeonClearRewardGoldLog(m_stageGold, (int)charInfo.Level, (int)charInfo.GuardianLevel);
 
                     PostProcessStageClear();
                     break;
                 case PelveBex.EvilOfDarkness.Define.Stage.eResult.Fail:
-                    AnalyticsDungeonFailedLog((int)stage.GetActNumber(), stage.GetStageNumberInAct().ToString(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
+                    AnalyticsDungeonFailedLog(stage.GetActNumber(), stage.GetStageNumberInAct().ToString(), GamePlayTime, (int)charInfo.Level, (int)charInfo.GuardianLevel);
                     EodSceneManager.Get.CurrentScene.SetFadeOutUI();
                     StartCoroutine(ProcessStageFail());
                     break;

@@ -30,7 +30,7 @@ public sealed class EodSceneIntro : EodSceneBase {
 		// Assumes the prefab loads; a null prefab makes Instantiate fail before the component
 		// check.
 		GameObject prefab = EodGameManager.Get.ResourceManager.GetResData("GameData/Scene/EodIntroScene", eResFileType.Prefab, false) as GameObject;
-		GameObject instance = GameObject.Instantiate(prefab) as GameObject;
+		GameObject instance = GameObject.Instantiate(prefab);
 
 		instance.name = "SceneIntro";
 		instance.transform.parent = parent;

@@ -274,7 +274,7 @@ public sealed class EodSceneLobby : EodSceneBase
 	{
 		GameObject pPrefab = EodGameManager.Get.ResourceManager.GetResData("GameData/Scene/EodLobbyScene", eResFileType.Prefab, false) as GameObject;
 
-		GameObject obj = GameObject.Instantiate(pPrefab) as GameObject;
+		GameObject obj = GameObject.Instantiate(pPrefab);
 		obj.name = @"SceneLobby";
 		obj.transform.parent = parent;
 		obj.transform.localPosition = Vector3.zero;

@@ -296,7 +296,7 @@ public sealed class EodSceneLogo : EodSceneBase
 
                 // For example, on the 3rd result of 10 with progress 1, the value is (3-1+1)/10 =
                 // 0.3.
-                nProgress = (m_iDownloadCount-1+result.progress)/(float)result.maxCount;
+                nProgress = (m_iDownloadCount-1+result.progress)/result.maxCount;
                 if (pUiLoading) {
                     pUiLoading.SetProgress(nProgress);
                     pUiLoading.SetDownloadProgress(nProgress);
@@ -336,7 +336,7 @@ public sealed class EodSceneLogo : EodSceneBase
                 m_iDownloadCount++;
                 EodBundleDownloadManager.Get.m_NowMultiDownCount--;
 
-                nProgress = (m_iDownloadCount-1+result.progress)/(float)result.maxCount;
+                nProgress = (m_iDownloadCount-1+result.progress)/result.maxCount;
                 if (pUiLoading) {
                     pUiLoading.SetProgress(nProgress);
                     pUiLoading.SetDownloadProgress(nProgress);

@@ -73,38 +73,38 @@ public class EodTestBuySkillEnhancePoint : EodTestBase
     protected override void RegisterEventHandlers()
     {
         // CreateAccountUser
-        netEventCreateAccountUser = new NetworkEventCreateAccount(this as IEodTestBase);
+        netEventCreateAccountUser = new NetworkEventCreateAccount(this);
         netEventCreateAccountUser.preTransfer = CreateAccountUserPreTransfer;
         netEventCreateAccountUser.postComplete = CreateAccountUserPostComplete;
         networkEventHandlers.Add(netEventCreateAccountUser);
 
         // LoginUserByInput
-        netEventLoginByInput = new NetworkEventLoginUserByInput(this as IEodTestBase);
+        netEventLoginByInput = new NetworkEventLoginUserByInput(this);
         netEventLoginByInput.preTransfer = LoginUserByInputPreTransfer;
         netEventLoginByInput.postComplete = LoginUserByInputPostComplete;
         networkEventHandlers.Add(netEventLoginByInput);
 
         // ChangeNickname
-        netEventChangeNickname = new NetworkEventChangeNickname(this as IEodTestBase);
+        netEventChangeNickname = new NetworkEventChangeNickname(this);
         netEventChangeNickname.preTransfer = ChangeNicknamePreTransfer;
         netEventChangeNickname.postComplete = ChangeNicknamePostComplete;
         networkEventHandlers.Add(netEventChangeNickname);
 
         // GetPlayerData
-        netEventGetPlayerData = new NetworkEventGetPlayerData(this as IEodTestBase);
+        netEventGetPlayerData = new NetworkEventGetPlayerData(this);
         netEventGetPlayerData.preTransfer = GetPlayerDataPreTransfer;
         netEventGetPlayerData.postComplete = GetPlayerDataPostComplete;
         networkEventHandlers.Add(netEventGetPlayerData);
 
         // SelectPlayerCharacter
-        netEventSelectPlayerCharacter = new NetworkEventSelectPlayerCharacter(this as IEodTestBase);
+        netEventSelectPlayerCharacter = new NetworkEventSelectPlayerCharacter(this);
         netEventSelectPlayerCharacter.preTransfer = SelectPlayerCharacterPreTransfer;
         netEventSelectPlayerCharacter.postComplete = SelectPlayerCharacterPostComplete;
         networkEventHandlers.Add(netEventSelectPlayerCharacter);
 
 
         // BuySkillEnhancePoint
-        netEventBuySkillEnhancePoint = new NetworkEventBuySkillPoint(this as IEodTestBase);
+        netEventBuySkillEnhancePoint = new NetworkEventBuySkillPoint(this);
         netEventBuySkillEnhancePoint.preTransfer = BuySkillEnhancePointPreTransfer;
         netEventBuySkillEnhancePoint.postComplete = BuySkillEnhancePointPostComplete;
         networkEventHandlers.Add(netEventBuySkillEnhancePoint);

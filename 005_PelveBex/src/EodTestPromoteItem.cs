@@ -226,7 +226,7 @@ public class EodTestPromoteItem : EodTestBase
 		}
 		else 
 		{
-			concreteEvent.selectCharacterID = (ulong)0;
+			concreteEvent.selectCharacterID = 0;
 			concreteEvent.selectCharacterClass = (eCharacterClass)selectedCharacterSlot;
 		}
 	}

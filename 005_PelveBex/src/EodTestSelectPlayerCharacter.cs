@@ -211,7 +211,7 @@ public class EodTestSelectPlayerCharacter : EodTestBase
 		PelveBex.EvilOfDarkness.Protocol.Common.Data.PlayerCharacter playerCharacter = user.player.playerCharacters[user.player.selectedCharacterSlot];
 		if (playerCharacter != null)
 		{
-			networkEventSelectPlayerCharacter.selectCharacterID = (ulong)playerCharacter.basicInfo.characterId;
+			networkEventSelectPlayerCharacter.selectCharacterID = playerCharacter.basicInfo.characterId;
 			networkEventSelectPlayerCharacter.selectCharacterClass = (eCharacterClass)playerCharacter.basicInfo.characterClass;
 		}
 		else

@@ -311,7 +311,7 @@ public class EodTestSellItem : EodTestBase
 		// Must match the code granted in GenerateItemWorthPreTransfer; 100 out of the 10000
 		// granted is sold.
 		t.sellItemCode = 160000601;
-		t.sellAmount = (int)100;
+		t.sellAmount = 100;
 	}
 
 	private void SellItemWorthPostComplete(INetworkEvent networkEvent)

@@ -188,7 +188,7 @@ public class EodTestSkillLevelup : EodTestBase
 
 		// selectedCharacterSlot must be a valid index into playerCharacters, or this throws.
 		// playerCharacters is null until GetPlayerDataPostComplete has run.
-		PlayerCharacter playerChar = playerCharacters[(int)selectedCharacterSlot];
+		PlayerCharacter playerChar = playerCharacters[selectedCharacterSlot];
 		if (playerChar != null) {
 			_networkEvent.selectCharacterID = playerChar.basicInfo.characterId;
 			_networkEvent.selectCharacterClass = (eCharacterClass)playerChar.basicInfo.characterClass;				

@@ -87,43 +87,43 @@ public class EodTestStageEnterAndResultNormal : EodTestBase
 	protected override void RegisterEventHandlers()
 	{
 		//유저를 생성합니다
-		netEventCreateAccountUser = new NetworkEventCreateAccount(this as IEodTestBase);
+		netEventCreateAccountUser = new NetworkEventCreateAccount(this);
 		netEventCreateAccountUser.preTransfer = CreateAccountUserPreTransfer;
 		netEventCreateAccountUser.postComplete = CreateAccountUserPostComplete;
 		networkEventHandlers.Add(netEventCreateAccountUser);
 
 		//유저 로그인
-		netEventLoginByInput = new NetworkEventLoginUserByInput(this as IEodTestBase);
+		netEventLoginByInput = new NetworkEventLoginUserByInput(this);
 		netEventLoginByInput.preTransfer = LoginUserByInputPreTransfer;
 		netEventLoginByInput.postComplete = LoginUserByInputPostComplete;
 		networkEventHandlers.Add(netEventLoginByInput);
 
 		//유저 닉네임 변경
-		netEventChangeNickname = new NetworkEventChangeNickname(this as IEodTestBase);
+		netEventChangeNickname = new NetworkEventChangeNickname(this);
 		netEventChangeNickname.preTransfer = ChangeNicknamePreTransfer;
 		netEventChangeNickname.postComplete = ChangeNicknamePostComplete;
 		networkEventHandlers.Add(netEventChangeNickname);
 
 		//유저 기본 데이터 요청
-		netEventGetPlayerData = new NetworkEventGetPlayerData(this as IEodTestBase);
+		netEventGetPlayerData = new NetworkEventGetPlayerData(this);
 		netEventGetPlayerData.preTransfer = GetPlayerDataPreTransfer;
 		netEventGetPlayerData.postComplete = GetPlayerDataPostComplete;
 		networkEventHandlers.Add(netEventGetPlayerData);
 
 		//유저 캐릭터 선택
-		netEventSelectPlayerCharacter = new NetworkEventSelectPlayerCharacter(this as IEodTestBase);
+		netEventSelectPlayerCharacter = new NetworkEventSelectPlayerCharacter(this);
 		netEventSelectPlayerCharacter.preTransfer = SelectPlayerCharacterPreTransfer;
 		netEventSelectPlayerCharacter.postComplete = SelectPlayerCharacterPostComplete;
 		networkEventHandlers.Add(netEventSelectPlayerCharacter);
 
 		//스테이지 시작
-		netEventEnterStage = new NetworkEventEnterStageNormal(this as IEodTestBase);
+		netEventEnterStage = new NetworkEventEnterStageNormal(this);
 		netEventEnterStage.preTransfer = EnterStageNormalPreTransfer;
 		netEventEnterStage.postComplete = EnterStageNormalPostComplete;
 		networkEventHandlers.Add(netEventEnterStage);
 
 		//스테이지 종료
-		netEventStageResult = new NetworkEventStageResultNormal(this as IEodTestBase);
+		netEventStageResult = new NetworkEventStageResultNormal(this);
 		netEventStageResult.preTransfer = StageResultNormalPreTransfer;
 		netEventStageResult.postComplete = StageResultNormalPostComplete;
 		networkEventHandlers.Add(netEventStageResult);
@@ -209,7 +209,7 @@ public class EodTestStageEnterAndResultNormal : EodTestBase
 		}
 		else
 		{
-			curNetEventSelectPlayerCharacter.selectCharacterID = (ulong)0;
+			curNetEventSelectPlayerCharacter.selectCharacterID = 0;
 			curNetEventSelectPlayerCharacter.selectCharacterClass = (eCharacterClass)selectedCharacterSlot;
 		}
 	}

@@ -234,7 +234,7 @@ public sealed class EodTutorialManager : UnityEngine.MonoBehaviour
         CharacterInfo character = EodDataManager.Get.SelectedCharacter;
         if (character != null)
         {
-            eStatePosition nowState = (eStatePosition)EodStateManager.Get.GetNowState();
+            eStatePosition nowState = EodStateManager.Get.GetNowState();
 
             if (nowState == eStatePosition.InGamePlay)
             {

@@ -96,10 +96,10 @@ public sealed class EodUIAchievement : EodUIBase
         labelAdventureDesc.text = string.Empty;
         labelCollectionDesc.text = string.Empty;
 
-        labelTitle.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)eText.UI_Mission);
-        labelMissionDesc.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)eText.PresentBoxDesc_3);
-        labelAdventureDesc.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)eText.PresentBoxDesc_4);
-        labelCollectionDesc.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)eText.PresentBoxDesc_5);
+        labelTitle.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(eText.UI_Mission);
+        labelMissionDesc.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(eText.PresentBoxDesc_3);
+        labelAdventureDesc.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(eText.PresentBoxDesc_4);
+        labelCollectionDesc.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(eText.PresentBoxDesc_5);
     }
 
     private void CreateMissionSlot()

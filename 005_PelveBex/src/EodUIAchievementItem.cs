@@ -150,7 +150,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
             SetMissionAchieveValue((int)responseData.record, missionData.clearValue);
             // A clearValue of 0 gives a float division of Infinity or NaN for the slider. A record
             // past the goal gives a value above 1, which is left to UISlider to handle.
-            sliderMissionRecord.value = (float)responseData.record / (float)missionData.clearValue;
+            sliderMissionRecord.value = responseData.record / (float)missionData.clearValue;
 
             SetButtonState((eMissionState)responseData.state);
         }
@@ -167,7 +167,7 @@ public sealed class EodUIAchievementItem : MonoBehaviour
         if (responseData != null)
         {
             SetMissionAchieveValue((int)responseData.record, achievementData.clearValue);
-            sliderMissionRecord.value = (float)responseData.record / (float)achievementData.clearValue;
+            sliderMissionRecord.value = responseData.record / (float)achievementData.clearValue;
 
             SetButtonState((eAchievementState)responseData.state);
         }

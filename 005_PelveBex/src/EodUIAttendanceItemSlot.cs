@@ -84,18 +84,18 @@ public sealed class EodUIAttendanceItemSlot : MonoBehaviour
 		// ItemTable, the "x1" text from above stays.
 		if(1 >= this.attendanceData.itemCount)
 		{
-			Item dataItem = EodGameDatascriptManager.Get.ItemTable.GetData((int)this.attendanceData.generalTypeCode);
+			Item dataItem = EodGameDatascriptManager.Get.ItemTable.GetData(this.attendanceData.generalTypeCode);
 			
 			if(null != dataItem)
 			{
-				this.labelItemCount.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)dataItem.nameTextKey);
+				this.labelItemCount.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(dataItem.nameTextKey);
 			}
 		}
 	}
 
 	void SetItemImage()
 	{
-		Item dataItem = EodGameDatascriptManager.Get.ItemTable.GetData((int)this.attendanceData.generalTypeCode);
+		Item dataItem = EodGameDatascriptManager.Get.ItemTable.GetData(this.attendanceData.generalTypeCode);
 		
 		if(null != dataItem)
 		{

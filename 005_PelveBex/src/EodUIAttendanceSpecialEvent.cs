@@ -102,14 +102,14 @@ public sealed class EodUIAttendanceSpecialEvent : EodUIBase
 	    {
             EodUIBase.SetImage(data.rewardItemCode1, slot.textureIconFirst, slot.textureBackgroundFirst, null);
 
-            Item itemData = EodGameDatascriptManager.Get.ItemTable.GetData((int)data.rewardItemCode1);
+            Item itemData = EodGameDatascriptManager.Get.ItemTable.GetData(data.rewardItemCode1);
             if(null != itemData)
             {
                 // LOTTO rewards show the item name; other items show the amount, e.g. 1500 becomes
                 // "x1,500". If the item is not found, the label is left unchanged.
                 if(itemData.equipType == eEquipType.Lotto)
                 {
-                    slot.labelItemNameFirst.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)itemData.nameTextKey);
+                    slot.labelItemNameFirst.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(itemData.nameTextKey);
                 }
                 else
                 {
@@ -122,12 +122,12 @@ public sealed class EodUIAttendanceSpecialEvent : EodUIBase
 	    {
             EodUIBase.SetImage(data.rewardItemCode2, slot.textureIconSecond, slot.textureBackgroundSecond, null);
 
-            Item itemData = EodGameDatascriptManager.Get.ItemTable.GetData((int)data.rewardItemCode2);
+            Item itemData = EodGameDatascriptManager.Get.ItemTable.GetData(data.rewardItemCode2);
             if(null != itemData)
             {
                 if(itemData.equipType == eEquipType.Lotto)
                 {
-                    slot.labelItemNameSecond.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage((int)itemData.nameTextKey);
+                    slot.labelItemNameSecond.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(itemData.nameTextKey);
                 }
                 else
                 {

@@ -756,8 +756,8 @@ public sealed class EodUICharMiniInfo : EodUIBase
 				num = data.needExperienceToNextLevel;
 				// Percent of the next level's requirement. For example, 300 of 1200 gives 25. At
 				// or past the last table level, the bar shows full.
-				expPercent = (int)((float)experience / (float)num * 100f);
-				m_sliderCharacterExp.value = (float)experience / (float)num;
+				expPercent = (int)(experience / (float)num * 100f);
+				m_sliderCharacterExp.value = experience / (float)num;
 				m_labelCharacterExpPer.text = $"Exp : {expPercent}%";
 				if (characterInfo.Level >= EodGameDatascriptManager.Get.PlayerLevelExperienceTable.Count)
 				{
@@ -775,8 +775,8 @@ public sealed class EodUICharMiniInfo : EodUIBase
 		if (data2 != null)
 		{
 			guardianNeedExp = data2.gNeedNextExp;
-			guardianExpPercent = (int)((float)guardianExperience / (float)guardianNeedExp * 100f);
-			m_sliderGuardianExp.value = (float)guardianExperience / (float)guardianNeedExp;
+			guardianExpPercent = (int)(guardianExperience / (float)guardianNeedExp * 100f);
+			m_sliderGuardianExp.value = guardianExperience / (float)guardianNeedExp;
 			m_labelGuardianExpPer.text = $"Exp : {guardianExpPercent}%";
 			if (characterInfo.GuardianLevel >= EodGameDatascriptManager.Get.CharacterGuardianLevelTable.Count)
 			{

@@ -932,7 +932,7 @@ public partial class EodUICharacterSelect : EodUIBase
                             // Server characters are matched to local slots by class value, so each
                             // class fills at most one slot and a second character of the same
                             // class overwrites the first.
-                            CharacterInfo _info = EodDataManager.Get.GetCharacterInfo((int)playerCharacter.basicInfo.characterClass);
+                            CharacterInfo _info = EodDataManager.Get.GetCharacterInfo(playerCharacter.basicInfo.characterClass);
                             if (_info != null)
                             {
                                 _info.ItemRack.Clear();
@@ -954,7 +954,7 @@ public partial class EodUICharacterSelect : EodUIBase
                                             {
                                                 AvatarInfo avatarInfo = new AvatarInfo();
 
-                                                avatarInfo.GeneralTypeCode = (int)avatarData.avatarIndex;
+                                                avatarInfo.GeneralTypeCode = avatarData.avatarIndex;
                                                 avatarInfo.ClassType = avatarData.classType;
                                                 avatarInfo.EquipType = avatarData.equipType;
                                                 avatarInfo.Count = 1;
@@ -1388,7 +1388,7 @@ public partial class EodUICharacterSelect : EodUIBase
                                 {
                                     AvatarInfo avatarInfo = new AvatarInfo();
 
-                                    avatarInfo.GeneralTypeCode = (int)avatarData.avatarIndex;
+                                    avatarInfo.GeneralTypeCode = avatarData.avatarIndex;
                                     avatarInfo.ClassType = avatarData.classType;
                                     avatarInfo.EquipType = avatarData.equipType;
                                     avatarInfo.Count = 1;

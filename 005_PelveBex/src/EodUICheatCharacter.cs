@@ -97,7 +97,7 @@ public sealed class EodUICheatCharacter : MonoBehaviour
         {
             CharacterGuardianLevel characterGuardianLevel =
                 EodGameDatascriptManager.Get.CharacterGuardianLevelTable.GetData((int)characterInfo.GuardianLevel);
-            float sliderMin = (float)characterInfo.GuardianExperience / (float)characterGuardianLevel.gNeedNextExp;
+            float sliderMin = (float)characterInfo.GuardianExperience / characterGuardianLevel.gNeedNextExp;
             if (experienceSlider.value < sliderMin)
             {
                 experienceSlider.value = sliderMin;
@@ -107,7 +107,7 @@ public sealed class EodUICheatCharacter : MonoBehaviour
         {
             PlayerLevelExperience playerLevelExperience =
                 EodGameDatascriptManager.Get.PlayerLevelExperienceTable.GetData(characterInfo.Level);
-            float sliderMin = (float)characterInfo.Experience / (float)playerLevelExperience.needExperienceToNextLevel;
+            float sliderMin = (float)characterInfo.Experience / playerLevelExperience.needExperienceToNextLevel;
             if (experienceSlider.value < sliderMin)
             {
                 experienceSlider.value = sliderMin;

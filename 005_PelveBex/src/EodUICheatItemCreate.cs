@@ -154,8 +154,8 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 
 			if (atlas != null)
 			{
-				(spriteIconImage.GetComponent<UISprite>() as UISprite).atlas = atlas.GetComponent<UIAtlas>();
-				(spriteIconImage.GetComponent<UISprite>() as UISprite).spriteName = imageData.fileName;
+				spriteIconImage.GetComponent<UISprite>().atlas = atlas.GetComponent<UIAtlas>();
+				spriteIconImage.GetComponent<UISprite>().spriteName = imageData.fileName;
 			}
 			else
 			{
@@ -165,8 +165,8 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 
 				if (defaultAtlas != null)
 				{
-					(spriteIconImage.GetComponent<UISprite>() as UISprite).atlas = defaultAtlas.GetComponent<UIAtlas>();
-					(spriteIconImage.GetComponent<UISprite>() as UISprite).spriteName = "character_Question";
+					spriteIconImage.GetComponent<UISprite>().atlas = defaultAtlas.GetComponent<UIAtlas>();
+					spriteIconImage.GetComponent<UISprite>().spriteName = "character_Question";
 				}
 			}
 		}
@@ -401,7 +401,7 @@ public sealed class EodUICheatItemCreate : MonoBehaviour
 			labelCountValue.text = currentStack.ToString();
 			// The slider position is the count's fraction of the cap, e.g. 2500 of 10000 gives
 			// 0.25.
-			itemCountSlider.value = (float)currentStack / (float)maxStack;
+			itemCountSlider.value = currentStack / (float)maxStack;
 		}
 		else
 		{

@@ -544,7 +544,7 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 					float fLifeMax		=	EodSceneManager.Get.CurrentScene.GetMyEntity().GetCombateAblility().LifeMax;
 					float fLife			=	EodSceneManager.Get.CurrentScene.GetMyEntity().GetCombateAblility().Life;
 					float fLifePercent	=	EodSceneManager.Get.CurrentScene.GetMyEntity().GetCombateAblility().LifePercent;
-					float fLifePrecent	=	( ( float )m_consumeValue / ( float )100.0 );
+					float fLifePrecent	=	( m_consumeValue / ( float )100.0 );
 
 					float fNowLife		=	fLife + ( fLifeMax * fLifePrecent );
 					if( fNowLife > fLifeMax )
@@ -564,7 +564,7 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 					float fStaminaMax		=	EodSceneManager.Get.CurrentScene.GetMyEntity().GetCombateAblility().StaminaMax;
 					float fStamina			=	EodSceneManager.Get.CurrentScene.GetMyEntity().GetCombateAblility().Stamina;
 					float fStaminaPercent	=	EodSceneManager.Get.CurrentScene.GetMyEntity().GetCombateAblility().StaminaPercent;
-					float fStaminaPrecent	=	( ( float )m_consumeValue / ( float )100.0 );
+					float fStaminaPrecent	=	( m_consumeValue / ( float )100.0 );
 
 					float fNowStamina		=	fStamina + ( fStaminaMax * fStaminaPrecent );
 					if( fNowStamina > fStaminaMax )

@@ -147,7 +147,7 @@ public sealed class EodUIContinueAttendance : MonoBehaviour
 	{
 		if(null != this.attendanceInfo.AttendanceData)
 		{
-			Item dataItem = EodGameDatascriptManager.Get.ItemTable.GetData((int)this.attendanceInfo.AttendanceData.generalTypeCode);
+			Item dataItem = EodGameDatascriptManager.Get.ItemTable.GetData(this.attendanceInfo.AttendanceData.generalTypeCode);
 			
 			if(null != dataItem)
 			{
@@ -171,7 +171,7 @@ public sealed class EodUIContinueAttendance : MonoBehaviour
 			{
 				return;
 			}
-			Item nextItemdata = EodGameDatascriptManager.Get.ItemTable.GetData((int)nextReward.generalTypeCode);
+			Item nextItemdata = EodGameDatascriptManager.Get.ItemTable.GetData(nextReward.generalTypeCode);
 			if(null != nextItemdata)
 			{
 				this.nextRewardIcon.textureRewardIcon.mainTexture = EodUIBase.GetTexture(nextItemdata);
@@ -182,7 +182,7 @@ public sealed class EodUIContinueAttendance : MonoBehaviour
 		}
 		else
 		{
-			Item nextItemdata = EodGameDatascriptManager.Get.ItemTable.GetData((int)nextReward.generalTypeCode);
+			Item nextItemdata = EodGameDatascriptManager.Get.ItemTable.GetData(nextReward.generalTypeCode);
 			if(null != nextItemdata)
 			{
 				this.nextRewardIcon.textureRewardIcon.mainTexture = EodUIBase.GetTexture(nextItemdata);

@@ -82,7 +82,7 @@ public sealed class EodUIContinueAttendancePopup : EodUIBase
 	{
 		if(null != attendanceInfo.AttendanceData)
 		{
-			Item dataItem = EodGameDatascriptManager.Get.ItemTable.GetData((int)attendanceInfo.AttendanceData.generalTypeCode);
+			Item dataItem = EodGameDatascriptManager.Get.ItemTable.GetData(attendanceInfo.AttendanceData.generalTypeCode);
 			
 			if(null != dataItem)
 			{
@@ -105,7 +105,7 @@ public sealed class EodUIContinueAttendancePopup : EodUIBase
 				// With no entry 1 either, the next-reward widgets keep what they showed before.
 				return;
 			}
-			Item nextItemdata = EodGameDatascriptManager.Get.ItemTable.GetData((int)nextReward.generalTypeCode);
+			Item nextItemdata = EodGameDatascriptManager.Get.ItemTable.GetData(nextReward.generalTypeCode);
 			if(null != nextItemdata)
 			{
 				this.textureNextRewardItemIcon.mainTexture = EodUIBase.GetTexture(nextItemdata);
@@ -116,7 +116,7 @@ public sealed class EodUIContinueAttendancePopup : EodUIBase
 		}
 		else
 		{
-			Item nextItemdata = EodGameDatascriptManager.Get.ItemTable.GetData((int)nextReward.generalTypeCode);
+			Item nextItemdata = EodGameDatascriptManager.Get.ItemTable.GetData(nextReward.generalTypeCode);
 			if(null != nextItemdata)
 			{
 				this.textureNextRewardItemIcon.mainTexture = EodUIBase.GetTexture(nextItemdata);

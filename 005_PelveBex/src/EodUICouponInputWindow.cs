@@ -70,7 +70,7 @@ public sealed class EodUICouponInputWindow : EodUIBase
         CAutoLoginAccount autoLoginData = new CAutoLoginAccount();
 
         if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginData, eClass.None)) {
-            request.authenticationNumber = (ulong)ulong.Parse(autoLoginData.strAutoLoginNumber);
+            request.authenticationNumber = ulong.Parse(autoLoginData.strAutoLoginNumber);
 
             CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
             if (characterInfo != null) {
@@ -87,7 +87,7 @@ public sealed class EodUICouponInputWindow : EodUIBase
         EodUIManager.Get.RemoveWaitingUI();
 
         switch (result) {
-            case (int)eGameResultCode.GAME_SUCCESS:
+            case eGameResultCode.GAME_SUCCESS:
                 {
                     // The success message is shown even when the response is null; notices update
                     // only with a response.

@@ -524,7 +524,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 			{
 				// The star reward total adds normal and elite clear grades, so both stage-select
 				// screens show the same combined sum.
-				l_UIStageSelect.InitStarAccumulationReward( (int)response.sumOfStageNormalClearGrades + (int)response.sumOfStageEliteClearGrades, response.actRecordNormal, response.actRecordElite );
+				l_UIStageSelect.InitStarAccumulationReward( response.sumOfStageNormalClearGrades + response.sumOfStageEliteClearGrades, response.actRecordNormal, response.actRecordElite );
 			}
 				
 			if( EodTutorialManager.Get.m_nowProgressTutorialData != null )
@@ -688,7 +688,7 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 				
 			if( l_UIEliteStageSelect != null )
 			{
-				l_UIEliteStageSelect.InitStarAccumulationReward( (int)response.sumOfStageNormalClearGrades + (int)response.sumOfStageEliteClearGrades, response.actRecordNormal, response.actRecordElite );
+				l_UIEliteStageSelect.InitStarAccumulationReward( response.sumOfStageNormalClearGrades + response.sumOfStageEliteClearGrades, response.actRecordNormal, response.actRecordElite );
 			}
 			
 		}
@@ -1207,13 +1207,13 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 							{		
 								ItemInfo l_ItemInfo = null;
 								
-								l_ItemInfo = EodDataManager.Get.m_matchingUserInfo.FindGuardianStone((int)m_EquipmentItem.typeCode);
+								l_ItemInfo = EodDataManager.Get.m_matchingUserInfo.FindGuardianStone(m_EquipmentItem.typeCode);
 								
 								if( l_ItemInfo != null )
 								{
 									l_ItemInfo.EnhanceLevel = 0;
 									l_ItemInfo.Count				=	1;
-									l_ItemInfo.SlotIndex			=	(int)m_EquipmentItem.equipSlotIndex;
+									l_ItemInfo.SlotIndex			=	m_EquipmentItem.equipSlotIndex;
 									
 									// 빈 스톤슬롯 인덱스에 -1 넣어서 처리함
 									
@@ -1222,11 +1222,11 @@ public sealed class EodUIDungeonEntrance : EodUIBase
 								else
 								{
 									l_ItemInfo	= new ItemInfo();
-									l_ItemInfo.GeneralTypeCode	=	(int)m_EquipmentItem.typeCode;
+									l_ItemInfo.GeneralTypeCode	=	m_EquipmentItem.typeCode;
 									l_ItemInfo.EquipType		=	eEquipType.GuardianStone;
 									l_ItemInfo.EnhanceLevel		=	m_EquipmentItem.level;
 									l_ItemInfo.Count			=	1;
-									l_ItemInfo.SlotIndex		=	(int)m_EquipmentItem.equipSlotIndex;
+									l_ItemInfo.SlotIndex		=	m_EquipmentItem.equipSlotIndex;
 									
 									l_ItemInfo.IsEquipCheck		=	(int)l_ItemInfo.SlotIndex > -1 ? true : false;
 									

@@ -76,7 +76,7 @@ public sealed class EodUIEliteStageInitLimitCountPopup : MonoBehaviour
 			PelveBex.EvilOfDarkness.GameDatascript.EliteStage eliteStageInfo = EodGameDatascriptManager.Get.EliteStageTable.GetData(m_GeneralTypeCode);
 			if(eliteStageInfo != null)
 			{
-				PelveBex.EvilOfDarkness.Data.StageInfo stageInfo = characterInfo.FindEliteStage((int)eliteStageInfo.actNumber, (int)eliteStageInfo.stageNumberInAct);
+				PelveBex.EvilOfDarkness.Data.StageInfo stageInfo = characterInfo.FindEliteStage(eliteStageInfo.actNumber, eliteStageInfo.stageNumberInAct);
 				if(stageInfo != null)
 				{
 					nCurrentResetCount = stageInfo.resetCount; //x회 초기화 중

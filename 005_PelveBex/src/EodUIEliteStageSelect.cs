@@ -122,7 +122,7 @@ public sealed class EodUIEliteStageSelect : EodUIBase
       {
         EodQuestManager.Get.IsProcessDungeonClear = false;
         if (EodQuestManager.Get.MainQuestData != null)
-          this.m_ActNowCount = (int) EodQuestManager.Get.MainQuestData.actNumber;
+          this.m_ActNowCount = EodQuestManager.Get.MainQuestData.actNumber;
       }
       else
         this.m_ActNowCount = characterInfo.StageEliteInfoData.lastPlayedActElite == 0 ? 1 : characterInfo.StageEliteInfoData.lastPlayedActElite;
@@ -163,8 +163,8 @@ public sealed class EodUIEliteStageSelect : EodUIBase
     // matches.
     this.m_ObjActList[this.m_ActNowCount - 1].ActObject.GetComponent<EodUIStageAct>().SetStageAct();
     // Every act object is hidden first so that exactly one act page is active afterwards.
-    this.m_ObjActList.ForEach((Action<EodUIEliteStageSelect.UIActToggleData>) (obj => NGUITools.SetActive(obj.ActObject, false)));
-    EodUIEliteStageSelect.UIActToggleData uiActToggleData = this.m_ObjActList.Find((Predicate<EodUIEliteStageSelect.UIActToggleData>) (act => act.ActNum == ActNum));
+    this.m_ObjActList.ForEach((obj => NGUITools.SetActive(obj.ActObject, false)));
+    EodUIEliteStageSelect.UIActToggleData uiActToggleData = this.m_ObjActList.Find((act => act.ActNum == ActNum));
     if (uiActToggleData != null)
       NGUITools.SetActive(uiActToggleData.ActObject, true);
     else
@@ -201,9 +201,9 @@ public sealed class EodUIEliteStageSelect : EodUIBase
 
   public void ShowInfomationPopup(bool active)
   {
-    EodUIStageInformationPopup uiStageInformationPopup = EodUIManager.Get.GenerateUIUnit("StageInformationPopup", (Transform) null) as EodUIStageInformationPopup;
+    EodUIStageInformationPopup uiStageInformationPopup = EodUIManager.Get.GenerateUIUnit("StageInformationPopup", null) as EodUIStageInformationPopup;
     uiStageInformationPopup.OnEventStartStage = new Action(this.OnEventChangeStage);
-    if ((UnityEngine.Object) uiStageInformationPopup != (UnityEngine.Object) null)
+    if (uiStageInformationPopup != null)
     {
       if (!EodStateManager.Get.ContainState(eStatePosition.EliteBaseStageInfoPopupState))
         EodStateManager.Get.InState(eStatePosition.EliteBaseStageInfoPopupState);
@@ -211,7 +211,7 @@ public sealed class EodUIEliteStageSelect : EodUIBase
       uiStageInformationPopup.InitDungeonState();
       // The act and stage numbers set by SelectStageItem or OnClickStageItem pick the table row,
       // so they must be set before this call.
-      PelveBex.EvilOfDarkness.GameDatascript.EliteStage data = EodGameDatascriptManager.Get.EliteStageTable.GetData((int) this.m_NowAct, (int) this.m_Nowstage, 0);
+      PelveBex.EvilOfDarkness.GameDatascript.EliteStage data = EodGameDatascriptManager.Get.EliteStageTable.GetData(this.m_NowAct, this.m_Nowstage, 0);
       if (data != null)
         uiStageInformationPopup.SetDungeonStageInfo(eInGameMode.eEliteStage, data.generalTypeCode, data.nameTextKey, data.stageDescriptionKey, data.stageExp, data.stageGold, data.rewardGeneralCode, data.rewardGeneralCode1, data.entryCostAmount, data.recommendAtk, data.addRewardGroupCode);
     }
@@ -224,7 +224,7 @@ public sealed class EodUIEliteStageSelect : EodUIBase
     // after a successful enter response.
     if (this.StartGamePlay)
       return;
-    PelveBex.EvilOfDarkness.GameDatascript.EliteStage data = EodGameDatascriptManager.Get.EliteStageTable.GetData((int) this.m_NowAct, (int) this.m_Nowstage, 0);
+    PelveBex.EvilOfDarkness.GameDatascript.EliteStage data = EodGameDatascriptManager.Get.EliteStageTable.GetData(this.m_NowAct, this.m_Nowstage, 0);
     if (data != null)
     {
       this.m_SelectStageGeneralTypeCode = data.generalTypeCode;
@@ -264,7 +264,7 @@ public sealed class EodUIEliteStageSelect : EodUIBase
       return;
     // A horizontal drag beyond 20 units in either direction changes the act by one. The drag panel
     // is hidden until the server response reactivates it.
-    if ((double) delta.x < -20.0 && this.m_ActNowCount < this.m_ActMaxCount)
+    if (delta.x < -20.0 && this.m_ActNowCount < this.m_ActMaxCount)
     {
       this.StagePanelPress = true;
       NGUITools.SetActive(this.m_DragPanel, false);
@@ -273,7 +273,7 @@ public sealed class EodUIEliteStageSelect : EodUIBase
     }
     // Runs after the forward check. It cannot fire in the same call, because StagePanelPress is
     // not rechecked but delta.x cannot be both below -20 and above 20.
-    if ((double) delta.x <= 20.0 || this.m_ActNowCount <= 1)
+    if (delta.x <= 20.0 || this.m_ActNowCount <= 1)
       return;
     this.StagePanelPress = true;
     NGUITools.SetActive(this.m_DragPanel, false);
@@ -355,10 +355,10 @@ public sealed class EodUIEliteStageSelect : EodUIBase
 
   public void OnClickStageItem(GameObject target)
   {
-    if (!this.CheckStageClear((int) target.GetComponent<EodUIStageMapItem>().m_NowAct, (int) target.GetComponent<EodUIStageMapItem>().m_NowStage))
+    if (!this.CheckStageClear(target.GetComponent<EodUIStageMapItem>().m_NowAct, target.GetComponent<EodUIStageMapItem>().m_NowStage))
     {
       EodStateManager.Get.InState(eStatePosition.OkMessageButton);
-      EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(12), (Action) null, (Action) null, (Action) null);
+      EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(12), null, null, null);
     }
     else
     {
@@ -367,7 +367,7 @@ public sealed class EodUIEliteStageSelect : EodUIBase
       if (characterInfo != null && (int) characterInfo.Level < EodDataManager.Get.GetDungeonEntryLevel(eInGameMode.eEliteStage))
       {
         EodStateManager.Get.InState(eStatePosition.OkMessageButton);
-        EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(291), (Action) null, (Action) null, (Action) null);
+        EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(291), null, null, null);
       }
       else
       {
@@ -432,9 +432,9 @@ public sealed class EodUIEliteStageSelect : EodUIBase
   private void AnalyticsDungeonStartLog(int act, int stageInAct, int level, int guardianLevel)
   {
     string difficulty = "ELITE";
-    string stage = string.Format("{0}-{1}", (object) act, (object) stageInAct);
+    string stage = string.Format("{0}-{1}", act, stageInAct);
     string currentClassType = EodDataManager.Get.selectClassType.ToString();
-    if ((UnityEngine.Object) EodEntityManager.Get.MyEntity == (UnityEngine.Object) null)
+    if (EodEntityManager.Get.MyEntity == null)
       return;
     EodAbilityStatus combateAblility = EodEntityManager.Get.MyEntity.GetCombateAblility();
     int characterCP = combateAblility.GetBattlePower();
@@ -494,8 +494,8 @@ public sealed class EodUIEliteStageSelect : EodUIBase
           break;
         EodSpeechBubbleManager.Get.RemoveAllSpeechBubble();
         this.StartGamePlay = true;
-        EodUIStageInformationPopup uiStageInformationPopup = EodUIManager.Get.GenerateUIUnit("StageInformationPopup", (Transform) null) as EodUIStageInformationPopup;
-        if ((UnityEngine.Object) uiStageInformationPopup != (UnityEngine.Object) null)
+        EodUIStageInformationPopup uiStageInformationPopup = EodUIManager.Get.GenerateUIUnit("StageInformationPopup", null) as EodUIStageInformationPopup;
+        if (uiStageInformationPopup != null)
         {
           CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
           if (characterInfo != null)
@@ -534,12 +534,12 @@ public sealed class EodUIEliteStageSelect : EodUIBase
         break;
       case 2342:
         EodStateManager.Get.InState(eStatePosition.OkMessageButton);
-        EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(244), (Action) null, (Action) null, (Action) null);
+        EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(244), null, null, null);
         break;
       case 2061:
         EodStateManager.Get.InState(eStatePosition.OkMessageButton);
         string text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(232);
-        EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, text, (Action) null, (Action) null, (Action) null);
+        EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, text, null, null, null);
         break;
     }
     // The waiting UI is removed for every result, including codes without a case of their own.
@@ -566,7 +566,7 @@ public sealed class EodUIEliteStageSelect : EodUIBase
       request.characterId = characterInfo.CharacterID;
       // An act number of 0 means no normal act has been played yet, so act 1 is requested.
       if (characterInfo.StageNormalInfoData.lastPlayedActNormal == 0)
-        request.actNumber = (sbyte) 1;
+        request.actNumber = 1;
       else
         request.actNumber = (sbyte) characterInfo.StageNormalInfoData.lastPlayedActNormal;
     }
@@ -576,8 +576,8 @@ public sealed class EodUIEliteStageSelect : EodUIBase
   {
     if (response != null)
     {
-      this.m_ObjActList.ForEach((Action<EodUIEliteStageSelect.UIActToggleData>) (obj => NGUITools.SetActive(obj.ActObject, false)));
-      EodUIEliteStageSelect.UIActToggleData uiActToggleData = this.m_ObjActList.Find((Predicate<EodUIEliteStageSelect.UIActToggleData>) (act => act.ActNum == this.m_ActNowCount));
+      this.m_ObjActList.ForEach((obj => NGUITools.SetActive(obj.ActObject, false)));
+      EodUIEliteStageSelect.UIActToggleData uiActToggleData = this.m_ObjActList.Find((act => act.ActNum == this.m_ActNowCount));
       if (uiActToggleData != null)
       {
         NGUITools.SetActive(uiActToggleData.ActObject, true);
@@ -587,10 +587,10 @@ public sealed class EodUIEliteStageSelect : EodUIBase
       StringBuilder stringBuilder = new StringBuilder();
       if (selectedCharacter != null)
       {
-        stringBuilder.AppendLine("response.actRecordNormal.actClearRewardGrade : " + (object) response.actRecordNormal.rewardedClearGrade);
-        stringBuilder.AppendLine("response.actRecordNormal.actNumber : " + (object) response.actRecordNormal.actNumber);
-        stringBuilder.AppendLine("response.actRecordNormal.repeatCount : " + (object) response.actRecordNormal.repeatCount);
-        stringBuilder.AppendLine("response.actRecordNormal.ReceivedFirstReward : " + (object) response.actRecordNormal.receivedFirstReward);
+        stringBuilder.AppendLine("response.actRecordNormal.actClearRewardGrade : " + response.actRecordNormal.rewardedClearGrade);
+        stringBuilder.AppendLine("response.actRecordNormal.actNumber : " + response.actRecordNormal.actNumber);
+        stringBuilder.AppendLine("response.actRecordNormal.repeatCount : " + response.actRecordNormal.repeatCount);
+        stringBuilder.AppendLine("response.actRecordNormal.ReceivedFirstReward : " + response.actRecordNormal.receivedFirstReward);
         selectedCharacter.StageActRewardInfo.ActNo = response.actRecordNormal.actNumber;
         selectedCharacter.StageActRewardInfo.RefeatCount = response.actRecordNormal.repeatCount;
         selectedCharacter.StageActRewardInfo.actClearRewardGrade = response.actRecordNormal.rewardedClearGrade;
@@ -601,23 +601,23 @@ public sealed class EodUIEliteStageSelect : EodUIBase
         {
           foreach (PelveBex.EvilOfDarkness.Protocol.Common.Data.StageNormal accomplishment in response.accomplishments)
           {
-            stringBuilder.AppendLine("stageInfo.stageNumberInAct : " + (object) accomplishment.stageNumberInAct);
-            PelveBex.EvilOfDarkness.Data.StageInfo stageInfo1 = selectedCharacter.FindNormalStage((int) accomplishment.actNumber, (int) accomplishment.stageNumberInAct);
+            stringBuilder.AppendLine("stageInfo.stageNumberInAct : " + accomplishment.stageNumberInAct);
+            PelveBex.EvilOfDarkness.Data.StageInfo stageInfo1 = selectedCharacter.FindNormalStage(accomplishment.actNumber, accomplishment.stageNumberInAct);
             stageInfo1.clearGrade = accomplishment.clearGrade;
             stageInfo1.isOpen = true;
-            if (accomplishment.clearGrade != (byte) 0)
+            if (accomplishment.clearGrade != 0)
             {
               // Same unlock rule as the elite handler. Stage 10 opens stage 1 of the next act, and
               // any other cleared stage opens the following one in its act.
-              if ((int) accomplishment.stageNumberInAct >= 10)
+              if (accomplishment.stageNumberInAct >= 10)
               {
-                PelveBex.EvilOfDarkness.Data.StageInfo stageInfo2 = selectedCharacter.FindNormalStage((int) accomplishment.actNumber + 1, 1);
+                PelveBex.EvilOfDarkness.Data.StageInfo stageInfo2 = selectedCharacter.FindNormalStage(accomplishment.actNumber + 1, 1);
                 if (stageInfo2 != null)
                   stageInfo2.isOpen = true;
               }
               else
               {
-                PelveBex.EvilOfDarkness.Data.StageInfo stageInfo2 = selectedCharacter.FindNormalStage((int) accomplishment.actNumber, (int) accomplishment.stageNumberInAct + 1);
+                PelveBex.EvilOfDarkness.Data.StageInfo stageInfo2 = selectedCharacter.FindNormalStage(accomplishment.actNumber, accomplishment.stageNumberInAct + 1);
                 if (stageInfo2 != null)
                   stageInfo2.isOpen = true;
               }
@@ -631,8 +631,8 @@ public sealed class EodUIEliteStageSelect : EodUIBase
       this.m_Difficulty = 0;
       EodStateManager.Get.InState(eStatePosition.NormalStageWindow);
       EodUIManager.Get.SetVisible("StageSelect", true);
-      EodUIStageSelect uiStageSelect = EodUIManager.Get.GenerateUIUnit("StageSelect", (Transform) null) as EodUIStageSelect;
-      if ((UnityEngine.Object) uiStageSelect != (UnityEngine.Object) null)
+      EodUIStageSelect uiStageSelect = EodUIManager.Get.GenerateUIUnit("StageSelect", null) as EodUIStageSelect;
+      if (uiStageSelect != null)
         uiStageSelect.InitStarAccumulationReward(response.sumOfStageNormalClearGrades + response.sumOfStageEliteClearGrades, response.actRecordNormal, response.actRecordElite);
     }
     EodUIManager.Get.RemoveWaitingUI();
@@ -668,8 +668,8 @@ public sealed class EodUIEliteStageSelect : EodUIBase
   {
     if (response != null)
     {
-      this.m_ObjActList.ForEach((Action<EodUIEliteStageSelect.UIActToggleData>) (obj => NGUITools.SetActive(obj.ActObject, false)));
-      EodUIEliteStageSelect.UIActToggleData uiActToggleData = this.m_ObjActList.Find((Predicate<EodUIEliteStageSelect.UIActToggleData>) (act => act.ActNum == this.m_ActNowCount));
+      this.m_ObjActList.ForEach((obj => NGUITools.SetActive(obj.ActObject, false)));
+      EodUIEliteStageSelect.UIActToggleData uiActToggleData = this.m_ObjActList.Find((act => act.ActNum == this.m_ActNowCount));
       if (uiActToggleData != null)
       {
         NGUITools.SetActive(uiActToggleData.ActObject, true);
@@ -679,10 +679,10 @@ public sealed class EodUIEliteStageSelect : EodUIBase
       CharacterInfo selectedCharacter = EodDataManager.Get.SelectedCharacter;
       if (selectedCharacter != null)
       {
-        stringBuilder.AppendLine("response.actRecordElite.actClearRewardGrade : " + (object) response.actRecordElite.rewardedClearGrade);
-        stringBuilder.AppendLine("response.actRecordElite.actNumber : " + (object) response.actRecordElite.actNumber);
-        stringBuilder.AppendLine("response.actRecordElite.repeatCount : " + (object) response.actRecordElite.repeatCount);
-        stringBuilder.AppendLine("response.actRecordElite.receivedFirstReward : " + (object) response.actRecordElite.receivedFirstReward);
+        stringBuilder.AppendLine("response.actRecordElite.actClearRewardGrade : " + response.actRecordElite.rewardedClearGrade);
+        stringBuilder.AppendLine("response.actRecordElite.actNumber : " + response.actRecordElite.actNumber);
+        stringBuilder.AppendLine("response.actRecordElite.repeatCount : " + response.actRecordElite.repeatCount);
+        stringBuilder.AppendLine("response.actRecordElite.receivedFirstReward : " + response.actRecordElite.receivedFirstReward);
         selectedCharacter.StageActRewardInfo.ActNo = response.actRecordElite.actNumber;
         selectedCharacter.StageActRewardInfo.RefeatCount = response.actRecordElite.repeatCount;
         selectedCharacter.StageActRewardInfo.actClearRewardGrade = response.actRecordElite.rewardedClearGrade;
@@ -692,28 +692,28 @@ public sealed class EodUIEliteStageSelect : EodUIBase
         {
           foreach (StageElite accomplishment in response.accomplishments)
           {
-            stringBuilder.AppendLine("stageInfo.stageNumberInAct : " + (object) accomplishment.stageNumberInAct);
-            PelveBex.EvilOfDarkness.Data.StageInfo stageInfo1 = selectedCharacter.FindEliteStage((int) accomplishment.actNumber, (int) accomplishment.stageNumberInAct);
+            stringBuilder.AppendLine("stageInfo.stageNumberInAct : " + accomplishment.stageNumberInAct);
+            PelveBex.EvilOfDarkness.Data.StageInfo stageInfo1 = selectedCharacter.FindEliteStage(accomplishment.actNumber, accomplishment.stageNumberInAct);
             // The server's record overwrites the local grade, open flag, remaining plays and reset
             // count. Any stage listed in the response is treated as open.
             stageInfo1.clearGrade = accomplishment.clearGrade;
             stageInfo1.isOpen = true;
             stageInfo1.remainPlayCount = accomplishment.remainPlayCount;
             stageInfo1.resetCount = accomplishment.resetCount;
-            if (accomplishment.clearGrade != (byte) 0)
+            if (accomplishment.clearGrade != 0)
             {
               // Clearing stage 10 (or higher) opens stage 1 of the next act, for example 2-10
               // opens 3-1. Any other clear opens the next stage in the same act, for example 2-4
               // opens 2-5. FindEliteStage returning null, such as past the last act, is skipped.
-              if ((int) accomplishment.stageNumberInAct >= 10)
+              if (accomplishment.stageNumberInAct >= 10)
               {
-                PelveBex.EvilOfDarkness.Data.StageInfo stageInfo2 = selectedCharacter.FindEliteStage((int) accomplishment.actNumber + 1, 1);
+                PelveBex.EvilOfDarkness.Data.StageInfo stageInfo2 = selectedCharacter.FindEliteStage(accomplishment.actNumber + 1, 1);
                 if (stageInfo2 != null)
                   stageInfo2.isOpen = true;
               }
               else
               {
-                PelveBex.EvilOfDarkness.Data.StageInfo stageInfo2 = selectedCharacter.FindEliteStage((int) accomplishment.actNumber, (int) accomplishment.stageNumberInAct + 1);
+                PelveBex.EvilOfDarkness.Data.StageInfo stageInfo2 = selectedCharacter.FindEliteStage(accomplishment.actNumber, accomplishment.stageNumberInAct + 1);
                 if (stageInfo2 != null)
                   stageInfo2.isOpen = true;
               }

@@ -415,7 +415,7 @@ public sealed class EodUIFriendViewWindow : EodUIBase
         }
 
         // 뷰포트 비율에 비례하여 Entity Scale Rate 재계산 (GUI 가로 세로 비율 : 16 / 9)
-        float viewportHeightRate = (float)Screen.height / (float)Screen.width;
+        float viewportHeightRate = Screen.height / (float)Screen.width;
         // Reference aspect is 16:9 (9 / 16 = 0.5625). On 1920x1080 the viewport ratio is 0.5625,
         // so the scale is 1. On 1024x768 it is 0.75, so the scale is 0.5625 / 0.75 = 0.75, which
         // shrinks the model and pulls the root's x offset toward the centre.

@@ -435,7 +435,7 @@ public class EodUIGoodsShopGachaResultPopup : EodUIBase
         CharacterInfo charInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);        
         // The price type is an eEquipType value that is cast back to itself to look up the
         // currency count.
-        int count = charInfo.GetWorthesItemCount((eEquipType)shopGachaData.priceType);
+        int count = charInfo.GetWorthesItemCount(shopGachaData.priceType);
         var worth = EodGameDatascriptManager.Get.ItemTable.GetItemType(shopGachaData.priceType);  //재화타입
 
         // The player needs at least the price; an equal balance is enough.

@@ -1817,7 +1817,7 @@ public class EodUIGoodsShopItem : MonoBehaviour
 		Item goldItemData = EodGameDatascriptManager.Get.ItemTable.GetItemType( eEquipType.Gold );
 		if( goldItemData != null )
 		{
-			bool isOverFlow = characterInfo.CheckItemStackOverFlow( goldItemData, ( int )shopPackageData.product2Amount );
+			bool isOverFlow = characterInfo.CheckItemStackOverFlow( goldItemData, shopPackageData.product2Amount );
 			if( isOverFlow == true )
 			{
 				EodStateManager.Get.InState( eStatePosition.OkMessageButton );

@@ -930,7 +930,7 @@ public sealed class EodUIGuardianRaidStageSelect : EodUIBase
 		int defensePower = (int)status.GetDefensePower();
 		int healthPoint = (int)status.GetHealthPoint();
 
-		AnalyticsManager.Instance.LogStartDungeon(dungeonType, dungeonCode, userClass, (int)level, (int)guardianLevel,
+		AnalyticsManager.Instance.LogStartDungeon(dungeonType, dungeonCode, userClass, level, guardianLevel,
 			combatPower, attackPower, defensePower, healthPoint);
 	}
 	
@@ -1102,10 +1102,10 @@ public sealed class EodUIGuardianRaidStageSelect : EodUIBase
 			CharacterInfo charInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
 			if (charInfo != null)
 			{
-				charInfo.GuardianRaidResetCount = (int)response.resetCount;
+				charInfo.GuardianRaidResetCount = response.resetCount;
 				m_EntranceInitCount = response.resetCount;
 
-				charInfo.GuardianRaidRemainPlayCount = (int)response.remainPlayCount;
+				charInfo.GuardianRaidRemainPlayCount = response.remainPlayCount;
 				m_EntranceCount = (int)charInfo.GuardianRaidRemainPlayCount;
 
 				SetGuardianRaidStageEntranceCount();
@@ -1222,9 +1222,9 @@ public sealed class EodUIGuardianRaidStageSelect : EodUIBase
 				CharacterInfo charInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
 				if (charInfo != null)
 				{
-					charInfo.GuardianRaidPlayCountMax = (int)response.playCountMax;
-					charInfo.GuardianRaidRemainPlayCount = (int)response.remainPlayCount;
-					charInfo.GuardianRaidResetCount = (int)response.resetCount;
+					charInfo.GuardianRaidPlayCountMax = response.playCountMax;
+					charInfo.GuardianRaidRemainPlayCount = response.remainPlayCount;
+					charInfo.GuardianRaidResetCount = response.resetCount;
 				}
 				else
 				{

@@ -821,7 +821,7 @@ public sealed class EodUIGuardianRaidTeamSelectPopup : EodUIBase
 									// An equipped servant whose type code is not in the servant
 									// table finds no rack entry and is dropped.
 									var servantRac = playerInfo.ServantRack.Find(target => target.GeneralTypeCode == servantInfo.typeCode);
-									if ((object)servantInfo != null && servantRac != null)
+									if (servantInfo != null && servantRac != null)
 									{
 										servantRac.GeneralTypeCode = servantInfo.typeCode;
 										servantRac.Level = (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)servantInfo.level;

@@ -139,7 +139,7 @@ public sealed class EodUIGuildInfoMark : MonoBehaviour
         if(exData != null)
         {
             // The cast truncates toward zero: 1,250 of 5,000 gives 25, and 999 of 1,000 gives 99.
-            int percentage = (int)(((float)guildData.experience / (float)exData.needExperienceToNextLevel) * 100);
+            int percentage = (int)((guildData.experience / (float)exData.needExperienceToNextLevel) * 100);
             // For example "1,250(25%)". With no table row for the level, the experience line stays
             // empty but the three-line layout remains.
             experience = string.Format("{0:#,##0}({1}%)", guildData.experience, percentage);

@@ -219,12 +219,12 @@ public sealed class EodUIImmediatelyClearResult : MonoBehaviour
         {
             // Bar value is level plus fraction, e.g. level 12 with 300 of 1000 experience gives
             // 12.3.
-            m_ExpTweener.from = previousExperienceInfo.characterLevel + ((float)previousExperienceInfo.characterExperience / (float)beginning.needExperienceToNextLevel);
+            m_ExpTweener.from = previousExperienceInfo.characterLevel + (previousExperienceInfo.characterExperience / (float)beginning.needExperienceToNextLevel);
         }
         PlayerLevelExperience ending = EodGameDatascriptManager.Get.PlayerLevelExperienceTable.GetData((int)characterInfo.Level);
         if (ending != null)
         {
-            m_ExpTweener.to = (float)characterInfo.Level + ((float)(long)characterInfo.Experience / (float)ending.needExperienceToNextLevel);
+            m_ExpTweener.to = (float)characterInfo.Level + ((long)characterInfo.Experience / (float)ending.needExperienceToNextLevel);
             m_LabelNowExp.text = characterInfo.Experience.ToString();
             m_LabelNextExp.text = ending.needExperienceToNextLevel.ToString();
 

@@ -136,7 +136,7 @@ public sealed class EodUIInvenCompositionPopup : MonoBehaviour
 
 			// Discount parameter is a percent: a parameter of 20 and a fee of 900 give 900 * 0.8 =
 			// 720 gold shown on the event label.
-			double cost = 1.0d - MathUtility.PercentToRatio((double)ev.parameter);
+			double cost = 1.0d - MathUtility.PercentToRatio(ev.parameter);
 			int sale = (int)(m_CompositionCost * cost);
 
 			m_LabelEventValue.text = string.Format("이벤트 DC {0}%\n{1:#,##0}", ev.parameter, sale);
@@ -210,7 +210,7 @@ public sealed class EodUIInvenCompositionPopup : MonoBehaviour
 
 		// 합성 이벤트가 있을 경우
 		if(gameServiceData != null) {
-			double discountRate		= 1.0d - MathUtility.PercentToRatio((double)gameServiceData.parameter);
+			double discountRate		= 1.0d - MathUtility.PercentToRatio(gameServiceData.parameter);
 			cost					= (int)(m_CompositionCost * discountRate);
 		}
 
@@ -255,7 +255,7 @@ public sealed class EodUIInvenCompositionPopup : MonoBehaviour
 
 		int cost							= m_CompositionCost;
 		if(gameServiceData != null) {
-			double discountRate				= 1.0d - MathUtility.PercentToRatio((double)gameServiceData.parameter);
+			double discountRate				= 1.0d - MathUtility.PercentToRatio(gameServiceData.parameter);
 			cost							= (int)(m_CompositionCost * discountRate);
 		}
 

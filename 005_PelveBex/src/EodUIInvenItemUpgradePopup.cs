@@ -485,7 +485,7 @@ public sealed class EodUIInvenItemUpgradePopup : MonoBehaviour
             float vari = 0.01f;
             // The 1% bump vanishes under truncation until alpha reaches 100. For example, an alpha
             // of 5 gives 5 + i, and an alpha of 100 gives 101 + i.
-            int betaValue = (int)((float)alphaValue + (float)alphaValue * vari) + i;
+            int betaValue = (int)(alphaValue + alphaValue * vari) + i;
 
             // 1레벨이면 가중치 없고
             if(i > 0)
@@ -499,8 +499,8 @@ public sealed class EodUIInvenItemUpgradePopup : MonoBehaviour
 
             // The gold multiplier is the same for every level step. For example, Grade 1 with
             // itemValue 100 gives (int)(1 * 125) = 125.
-            int bbeta = (int)(Mathf.Pow((float)(int)m_ItemInfo.Grade, 1.25f)
-                * ((float)m_ItemInfo.ItemData.itemValue * 1.25f));
+            int bbeta = (int)(Mathf.Pow((int)m_ItemInfo.Grade, 1.25f)
+                * (m_ItemInfo.ItemData.itemValue * 1.25f));
 
             // This is the table's per-level cost for level i + 1 multiplied by the item's
             // multiplier. The totals are int sums.

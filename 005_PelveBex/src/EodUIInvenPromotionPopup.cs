@@ -362,16 +362,16 @@ public sealed class EodUIInvenPromotionPopup : MonoBehaviour
             case eEquipType.Equip_shield_1h:
             case eEquipType.Equip_armor_heavy:
             case eEquipType.Equip_armor_cloth:
-                m_PromotionItemInfo.BaseAbility = (float)lpItem.ibDfsPowConstant;
+                m_PromotionItemInfo.BaseAbility = lpItem.ibDfsPowConstant;
                 break;
             case eEquipType.Equip_weapon_2h:
-                m_PromotionItemInfo.BaseAbility = (float)lpItem.ibAttkPowConstant;
+                m_PromotionItemInfo.BaseAbility = lpItem.ibAttkPowConstant;
                 break;
             case eEquipType.Equip_gloves:
-                m_PromotionItemInfo.BaseAbility = (float)lpItem.ibHpConstant;
+                m_PromotionItemInfo.BaseAbility = lpItem.ibHpConstant;
                 break;
             case eEquipType.Equip_shoes:
-                m_PromotionItemInfo.BaseAbility = (float)lpItem.ibStReg;
+                m_PromotionItemInfo.BaseAbility = lpItem.ibStReg;
                 break;
             default:
                 m_PromotionItemInfo.BaseAbility = 0.0f;
@@ -729,7 +729,7 @@ public sealed class EodUIInvenPromotionPopup : MonoBehaviour
                     // 강화에 성공
                     // success. 강화시 장비를 갈아 쳐준다
                     charInfo.ItemRack.Remove(m_ItemInfo);
-                    ItemInfo newItem = new ItemInfo(response.promotedItem, (CharacterInfo)null, true);
+                    ItemInfo newItem = new ItemInfo(response.promotedItem, null, true);
                     newItem.IsNewItem = true;
 
                     // 강화 처리

@@ -1251,7 +1251,7 @@ public sealed class EodUIInvenSelectItemInfo : EodUIBase
 
     private void SetRuneStoneImage(int itemCode, UITexture iconTexture)
     {
-        Item data = EodGameDatascriptManager.Get.ItemTable.GetData((int)itemCode);
+        Item data = EodGameDatascriptManager.Get.ItemTable.GetData(itemCode);
         if (data != null)
         {
             PelveBex.EvilOfDarkness.GameDatascript.Image imageData = EodGameDatascriptManager.Get.ImageTable.GetData(data.iconImageCode);
@@ -1351,7 +1351,7 @@ public sealed class EodUIInvenSelectItemInfo : EodUIBase
     {
         EodUIManager.Get.CreateWaitingUI(true, true, true);
 
-        toggleItemEvent = EodNetworkManager.Get.GetEventHandlerTest<ToggleItemEvent>((PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode)PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.TOGGLE_ITEM_BASE_CODE);
+        toggleItemEvent = EodNetworkManager.Get.GetEventHandlerTest<ToggleItemEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.TOGGLE_ITEM_BASE_CODE);
 
         toggleItemEvent.OnTransfer = new NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.ToggleItem.Request, PelveBex.EvilOfDarkness.Protocol.Game.ToggleItem.Response>.CallbackTransfer(OnTransferEquipItem);
         toggleItemEvent.OnComplete = new NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.ToggleItem.Request, PelveBex.EvilOfDarkness.Protocol.Game.ToggleItem.Response>.CallbackComplete(OnCompleteEquipItem);
@@ -1510,7 +1510,7 @@ public sealed class EodUIInvenSelectItemInfo : EodUIBase
 
         // Same protocol and callbacks as equipping; the direction comes from IsEquipCheck in
         // OnTransferEquipItem, so unequip only works while the item is marked equipped.
-        toggleItemEvent = EodNetworkManager.Get.GetEventHandlerTest<ToggleItemEvent>((PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode)PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.TOGGLE_ITEM_BASE_CODE);
+        toggleItemEvent = EodNetworkManager.Get.GetEventHandlerTest<ToggleItemEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.TOGGLE_ITEM_BASE_CODE);
 
         toggleItemEvent.OnTransfer = new NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.ToggleItem.Request, PelveBex.EvilOfDarkness.Protocol.Game.ToggleItem.Response>.CallbackTransfer(OnTransferEquipItem);
         toggleItemEvent.OnComplete = new NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.ToggleItem.Request, PelveBex.EvilOfDarkness.Protocol.Game.ToggleItem.Response>.CallbackComplete(OnCompleteEquipItem);
@@ -1525,7 +1525,7 @@ public sealed class EodUIInvenSelectItemInfo : EodUIBase
     {
         EodUIManager.Get.CreateWaitingUI(true, true, true);
 
-        toggleLockItemEvent = EodNetworkManager.Get.GetEventHandlerTest<ToggleLockItemEvent>((PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode)PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.TOGGLE_LOCK_ITEM_BASE_CODE);
+        toggleLockItemEvent = EodNetworkManager.Get.GetEventHandlerTest<ToggleLockItemEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.TOGGLE_LOCK_ITEM_BASE_CODE);
 
         toggleLockItemEvent.OnTransfer = new NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.ToggleLockItem.Request, PelveBex.EvilOfDarkness.Protocol.Game.ToggleLockItem.Response>.CallbackTransfer(OnTransferLockItem);
         toggleLockItemEvent.OnComplete = new NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.ToggleLockItem.Request, PelveBex.EvilOfDarkness.Protocol.Game.ToggleLockItem.Response>.CallbackComplete(OnCompleteLockItem);
@@ -1592,7 +1592,7 @@ public sealed class EodUIInvenSelectItemInfo : EodUIBase
     {
         EodUIManager.Get.CreateWaitingUI(true, true, true);
 
-        toggleLockItemEvent = EodNetworkManager.Get.GetEventHandlerTest<ToggleLockItemEvent>((PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode)PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.TOGGLE_LOCK_ITEM_BASE_CODE);
+        toggleLockItemEvent = EodNetworkManager.Get.GetEventHandlerTest<ToggleLockItemEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.TOGGLE_LOCK_ITEM_BASE_CODE);
 
         toggleLockItemEvent.OnTransfer = new NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.ToggleLockItem.Request, PelveBex.EvilOfDarkness.Protocol.Game.ToggleLockItem.Response>.CallbackTransfer(OnTransferLockItem);
         toggleLockItemEvent.OnComplete = new NetworkEvent<PelveBex.EvilOfDarkness.Protocol.Game.ToggleLockItem.Request, PelveBex.EvilOfDarkness.Protocol.Game.ToggleLockItem.Response>.CallbackComplete(OnCompleteLockItem);

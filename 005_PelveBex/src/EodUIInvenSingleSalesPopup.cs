@@ -414,7 +414,7 @@ public sealed class EodUIInvenSingleSalesPopup : MonoBehaviour
                             {
                                 // IDs the client doesn't hold are skipped, so a stale list cannot
                                 // throw here.
-                                ItemInfo item = Character.FindItem((ulong)ID);
+                                ItemInfo item = Character.FindItem(ID);
                                 if (item != null)
                                 {
                                     Character.ItemRack.Remove(item);
@@ -427,7 +427,7 @@ public sealed class EodUIInvenSingleSalesPopup : MonoBehaviour
                             if (response.income > 0)
                             {
                                 Character.AddWorthesItemCount(eEquipType.GOLD, response.income, false);
-                                AnalyticsManager.Instance.LogSellItemGetGold((int)response.income, (int)Character.Level, (int)Character.GuardianLevel);
+                                AnalyticsManager.Instance.LogSellItemGetGold(response.income, (int)Character.Level, (int)Character.GuardianLevel);
                             }
                             
                             SuccessItemSell();
@@ -498,7 +498,7 @@ public sealed class EodUIInvenSingleSalesPopup : MonoBehaviour
 					if (response.income > 0)
 					{
 						Character.AddWorthesItemCount(eEquipType.GOLD, response.income, false);
-						AnalyticsManager.Instance.LogSellItemGetGold((int)response.income, (int)Character.Level, (int)Character.GuardianLevel);
+						AnalyticsManager.Instance.LogSellItemGetGold(response.income, (int)Character.Level, (int)Character.GuardianLevel);
 					}
 					
 					SuccessItemSell();

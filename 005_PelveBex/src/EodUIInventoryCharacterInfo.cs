@@ -161,8 +161,8 @@ public sealed class EodUIInventoryCharacterInfo : MonoBehaviour
 				nowCharacterLevelMaxExp = characterLevelExp.needExperienceToNextLevel;
 				// Percent is truncated toward zero: 450 of 1000 gives 45, and 999 of 1000 gives
 				// 99.
-				nExpPer = (int)((float)nowCharacterExp / (float)nowCharacterLevelMaxExp * 100);
-				m_sliderCharacterLevel.value = (float)nowCharacterExp / (float)nowCharacterLevelMaxExp;
+				nExpPer = (int)(nowCharacterExp / (float)nowCharacterLevelMaxExp * 100);
+				m_sliderCharacterLevel.value = nowCharacterExp / (float)nowCharacterLevelMaxExp;
 				
 				m_labelCharacterNowExp.text = nowCharacterExp.ToString() + " / " + nowCharacterLevelMaxExp;
 				m_labelCharacterExpPer.text = nExpPer.ToString() + "%";
@@ -186,8 +186,8 @@ public sealed class EodUIInventoryCharacterInfo : MonoBehaviour
 			if(characterGuardianLevelExp != null)
 			{
 				nowGuardianLevelMaxExp = characterGuardianLevelExp.gNeedNextExp;
-				nGExpPer = (int)((float)nowGuardianExp / (float)nowGuardianLevelMaxExp * 100);
-				m_sliderGuardiansLevel.value = (float)nowGuardianExp / (float)nowGuardianLevelMaxExp;
+				nGExpPer = (int)(nowGuardianExp / (float)nowGuardianLevelMaxExp * 100);
+				m_sliderGuardiansLevel.value = nowGuardianExp / (float)nowGuardianLevelMaxExp;
 				
 				m_labelGuardiansNowExp.text = nowGuardianExp.ToString() + " / " + nowGuardianLevelMaxExp;
 				m_labelGuardiansExpPer.text = nGExpPer.ToString() + "%";

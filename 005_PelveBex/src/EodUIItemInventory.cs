@@ -1080,7 +1080,7 @@ public sealed class EodUIItemInventory : EodUIBase
         StartCoroutine(ActivatePlayer(entity));
         
         // Scale
-        float screenRatio = (float)Screen.height / (float)Screen.width;
+        float screenRatio = Screen.height / (float)Screen.width;
         float baseRatio = (9.0f) / (16.0f);
         float Z_VALUE = baseRatio / screenRatio;
 

@@ -566,7 +566,7 @@ public sealed class EodUILorvitorItemAbiliityChangePopup : EodUIBase
                             // The server's adjustOptionFactor becomes the new tier; this runs on
                             // both success and failure, and the result screen reads the tier from
                             // this object.
-                            m_ItemInfo.LorvitorTierLevel = (int)response.adjustOptionFactor;
+                            m_ItemInfo.LorvitorTierLevel = response.adjustOptionFactor;
 
                             // Deducts the cost locally with the count cached when the popup was
                             // filled, so it must still match what the server charged.

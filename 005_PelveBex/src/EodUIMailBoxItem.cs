@@ -192,7 +192,7 @@ public sealed class EodUIMailBoxItem : MonoBehaviour
 		{
 			// Deadline is three days after receipt. Example: received 10:00 day 1, server time
 			// 08:30 day 3 leaves 1 day 1 hour; at 09:20 day 4 it shows 40 minutes.
-			System.DateTime	deadline		= post.receivedDatetime.AddDays((double)3);
+			System.DateTime	deadline		= post.receivedDatetime.AddDays(3);
 			int				remainDays		= deadline.Subtract(EodGameManager.Get.ServerdateTime).Days;
 			int				remainHours		= deadline.Subtract(EodGameManager.Get.ServerdateTime).Hours;
 			int				remainMinutes	= deadline.Subtract(EodGameManager.Get.ServerdateTime).Minutes;

@@ -72,7 +72,7 @@ public sealed class EodUINoticeMsgInfo : MonoBehaviour
 
 		GameObject newSlot;
 
-		newSlot = NGUITools.AddChild(m_UItable.gameObject, mCreateSlot1) as GameObject;
+		newSlot = NGUITools.AddChild(m_UItable.gameObject, mCreateSlot1);
 		EodUINoticeMsgInfoSlot noticeMsgInfoSlot = newSlot.GetComponent<EodUINoticeMsgInfoSlot>();
 		noticeMsgInfoSlot.SetNoticeMsgInfoSlot(this, m_msgType, m_strNoticeMessage);
 		// The transform is reset after AddChild, and repositionNow makes the UITable lay out the

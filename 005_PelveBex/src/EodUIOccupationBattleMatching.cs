@@ -596,8 +596,8 @@ public sealed class EodUIOccupationBattleMatching : EodUIBase
         EodUIManager.Get.CreateWaitingUI(true, true, true);
 
         enterStageOccupationWarEvent = EodNetworkManager.Get.GetEventHandlerTest<EnterStageOccupationWarEvent>(eProtocolCode.EnterStageOccupationWar);
-        enterStageOccupationWarEvent.OnTransfer = (EnterStageOccupationWarEvent.CallbackTransfer)OnTransferEnterStageOccupation;
-        enterStageOccupationWarEvent.OnComplete = (EnterStageOccupationWarEvent.CallbackComplete)OnCompleteEnterStageOccupation;
+        enterStageOccupationWarEvent.OnTransfer = OnTransferEnterStageOccupation;
+        enterStageOccupationWarEvent.OnComplete = OnCompleteEnterStageOccupation;
         enterStageOccupationWarEvent.Transfer();
     }
     private void OnTransferEnterStageOccupation(PelveBex.EvilOfDarkness.Protocol.Game.EnterStageOccupationWar.Request request)

@@ -380,7 +380,7 @@ public sealed class EodUIOccupationResult : EodUIBase
     {
         rewardMoneyTweener.from = 0;
 
-        float fValue = (float)(m_stageGold);
+        float fValue = m_stageGold;
         rewardMoneyTweener.to = (int)fValue;
     }
 
@@ -420,7 +420,7 @@ public sealed class EodUIOccupationResult : EodUIBase
         {
             m_LimitedExp = playerLevelExperience.needExperienceToNextLevel;
 
-            m_sliderCharacterLevel.value = (float)m_NowExp / (float)m_LimitedExp;
+            m_sliderCharacterLevel.value = m_NowExp / (float)m_LimitedExp;
             m_labelNowExpValue.text = string.Format("{0} / {1}", m_NowExp, m_LimitedExp);
 
             if (characterInfo.Level >= EodGameDatascriptManager.Get.PlayerLevelExperienceTable.Count)
@@ -447,7 +447,7 @@ public sealed class EodUIOccupationResult : EodUIBase
         {
             m_LimitedExp = characterGuardianLevel.gNeedNextExp;
 
-            m_sliderGuardiansLevel.value = (float)m_NowExp / (float)m_LimitedExp;
+            m_sliderGuardiansLevel.value = m_NowExp / (float)m_LimitedExp;
 
             m_labelNowExpValue.text = string.Format("{0} / {1}", m_NowExp, m_LimitedExp);
 

@@ -75,7 +75,7 @@ public sealed class EodUIOccupationRewardSlot : MonoBehaviour
 
         if (pEquipItem != null)
         {
-            m_itemData = EodGameDatascriptManager.Get.ItemTable.GetData((int)pEquipItem.itemCode);
+            m_itemData = EodGameDatascriptManager.Get.ItemTable.GetData(pEquipItem.itemCode);
             if (m_itemData != null)
             {
                 SetItemGrade();
@@ -203,7 +203,7 @@ public sealed class EodUIOccupationRewardSlot : MonoBehaviour
         Initialize();
 
 
-        m_itemData = EodGameDatascriptManager.Get.ItemTable.GetData((int)pWorth.worthCode);
+        m_itemData = EodGameDatascriptManager.Get.ItemTable.GetData(pWorth.worthCode);
         if (m_itemData != null)
         {
             SetItemGrade();

@@ -385,7 +385,7 @@ public sealed class EodUIOccupationWarWindow : EodUIBase
 				// The float casts keep this from being an integer division, which would give 0 for
 				// any record with losses. For example, 7 wins and 3 losses gives 7 / 10.0 * 100 =
 				// 70.
-				m_rateWinPer					= (int)( ( m_seasonWin / ( (float)m_seasonWin + (float)m_seasonLost ) ) * 100f );
+				m_rateWinPer					= (int)( ( m_seasonWin / ( m_seasonWin + (float)m_seasonLost ) ) * 100f );
 				
 				// The win rate is clamped so that it never shows below 0%.
 				if( m_rateWinPer < 0 ) { m_rateWinPer = 0; }
@@ -410,7 +410,7 @@ public sealed class EodUIOccupationWarWindow : EodUIBase
 			{
 				m_seasonWin						= m_record_3vs3.mWin;
 				m_seasonLost					= m_record_3vs3.mLose;
-				m_rateWinPer					= (int)( ( m_seasonWin / ( (float)m_seasonWin + (float)m_seasonLost ) ) * 100f );
+				m_rateWinPer					= (int)( ( m_seasonWin / ( m_seasonWin + (float)m_seasonLost ) ) * 100f );
 
 				if( m_rateWinPer < 0 ) { m_rateWinPer = 0; }
 
@@ -433,7 +433,7 @@ public sealed class EodUIOccupationWarWindow : EodUIBase
 			{
 				m_seasonWin						= m_record_4vs4.mWin;
 				m_seasonLost					= m_record_4vs4.mLose;
-				m_rateWinPer					= (int)( ( m_seasonWin / ( (float)m_seasonWin + (float)m_seasonLost ) ) * 100f );
+				m_rateWinPer					= (int)( ( m_seasonWin / ( m_seasonWin + (float)m_seasonLost ) ) * 100f );
 
 				if( m_rateWinPer < 0 ) { m_rateWinPer = 0; }
 

@@ -209,7 +209,7 @@ public sealed class EodUIProposalFriendSlot : MonoBehaviour
 		// removed and the count refreshed. Any other code leaves the row in place.
 		switch (result) 
 		{
-		case (int)0:
+		case 0:
 			if(response != null)
 			{
 				//현재 리스트에서 지우는 레이아웃 정보.

@@ -228,7 +228,7 @@ public sealed class EodUIPvPCharacterInfo : MonoBehaviour
         // The 0.5625 constant is a 9:16 ratio. On a 1080x2340 screen, aspect = 2.1667 and the
         // scale is 0.5625 / 2.1667 ≈ 0.26. On a 16:9 screen or a wider one the scale is capped at
         // 1.
-        float aspect = (float)Screen.height / (float)Screen.width;
+        float aspect = Screen.height / (float)Screen.width;
         float calcAspect = 0.5625f / aspect;
         calcAspect = calcAspect > 1f ? 1f : calcAspect;
 

@@ -474,7 +474,7 @@ public sealed class EodUIPvPMatch : EodUIBase
     /// </summary>
     public void CreatePVPStageCount(int nCount)
     {
-        GameObject newStageCount = Instantiate (m_PvPStartCount) as GameObject;
+        GameObject newStageCount = Instantiate (m_PvPStartCount);
         if (newStageCount != null)
         {
             EodUIPvPStartCount pPvpCount = newStageCount.GetComponent<EodUIPvPStartCount>();

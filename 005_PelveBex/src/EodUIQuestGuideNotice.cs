@@ -69,7 +69,7 @@ public sealed class EodUIQuestGuideNotice : EodUIBase
 
                 // The Y position is scaled for screens narrower than 9:16. For 9:19.5, adjustment
                 // is 0.5625/0.923 ≈ 0.61, so y is divided by 0.61 and then by 0.96.
-                var aspectRatio = (float)Screen.height / (float)Screen.width;
+                var aspectRatio = Screen.height / (float)Screen.width;
                 var viewRatio = (float)9 / 16;
 
                 float adjustment = viewRatio / aspectRatio;

@@ -112,7 +112,7 @@ public sealed class EodUIQuestRewardItem : EodUIBase
         {
             // The sprite is added before the UITexture is removed so it can copy the texture's
             // depth and keep the same draw order.
-            UISprite itemSprite = m_ItemIcon.gameObject.AddComponent<UISprite>() as UISprite;
+            UISprite itemSprite = m_ItemIcon.gameObject.AddComponent<UISprite>();
             itemSprite.depth = m_ItemIcon.depth;
 
             GameObject.Destroy(m_ItemIcon);

@@ -271,7 +271,7 @@ public sealed class EodUIRankUserViewWindow : EodUIBase
         // play_time is in milliseconds. For example, 125340 gives fTime 125.34 and whole seconds
         // 125, which is 2 minutes and 5 seconds. The remainder 125.34 % 125 is 0.34, which rounds
         // to 340 ms. These three values fill the format from text key 21332.
-        float fTime = (float)m_transcendUserData.play_time / 1000.0f;
+        float fTime = m_transcendUserData.play_time / 1000.0f;
 
         int nAllClearTime     = m_transcendUserData.play_time /1000;
 
@@ -372,8 +372,8 @@ public sealed class EodUIRankUserViewWindow : EodUIBase
         // For 1920x1080, the ratio is 0.5625, so the scale is 1. For 1024x768, the ratio is 0.75,
         // so the scale is 0.75. On narrower screens, such as 2340x1080 with a ratio of about 0.46,
         // the result is above 1 and is capped. The root's x position is scaled by the same factor.
-        float ui    = (float)Screen.height;
-        float up    = (float)Screen.width;
+        float ui    = Screen.height;
+        float up    = Screen.width;
         float fDef  = ui / up;
         float fRate = 0.5625f / fDef;
                 fRate = fRate > 1.0f ? 1.0f : fRate;

@@ -349,7 +349,7 @@ public sealed class EodUIRankingInfoWindow : EodUIBase
         }
 
         GameObject hChild = NGUITools.AddChild(m_mainPanel.gameObject, hObject);
-        m_objectPlayerVsPlayerRanking = (hChild.GetComponent<EodUIPlayerVsPlayerRanking>() as EodUIPlayerVsPlayerRanking);
+        m_objectPlayerVsPlayerRanking = hChild.GetComponent<EodUIPlayerVsPlayerRanking>();
         // The back-reference is given before the transform reset, so the panel can reach this
         // window from then on.
         m_objectPlayerVsPlayerRanking.SetPlayerVsPlsyerRankingInfo(this);
@@ -371,7 +371,7 @@ public sealed class EodUIRankingInfoWindow : EodUIBase
         }
 
         GameObject hChild = NGUITools.AddChild(m_mainPanel.gameObject, hObject);
-        m_objectTranscendenceRanking = (hChild.GetComponent<EodUITranscendenceRanking>() as EodUITranscendenceRanking);
+        m_objectTranscendenceRanking = hChild.GetComponent<EodUITranscendenceRanking>();
         m_objectTranscendenceRanking.SetTranscendenceRanking(this);
 
         m_objectTranscendenceRanking.transform.localPosition = Vector3.zero;
@@ -391,7 +391,7 @@ public sealed class EodUIRankingInfoWindow : EodUIBase
         GameObject hChild = NGUITools.AddChild(m_mainPanel.gameObject, hObject);
         // The guild panel gets no transform reset, unlike the other two, so it keeps the local
         // transform set by AddChild and the prefab.
-        m_objectGuildRanking = (hChild.GetComponent<EodUIGuildRanking>() as EodUIGuildRanking);
+        m_objectGuildRanking = hChild.GetComponent<EodUIGuildRanking>();
         m_objectGuildRanking.SetGuildRanking(this);
     }
 

@@ -178,7 +178,7 @@ public sealed class EodUIRuneStoneEquipPopup : EodUIBase
                     // The owned stack of the socketed rune goes down by one on the client side,
                     // for example 3 becomes 2. The list popup is then refreshed so its counts and
                     // new marks match.
-                    ItemInfo info2 = characterInfo.FindWorthes((int) response.equippedRunestoneCode);
+                    ItemInfo info2 = characterInfo.FindWorthes(response.equippedRunestoneCode);
                     if (info2 != null)
                     {
                         info2.Count--;
@@ -190,7 +190,7 @@ public sealed class EodUIRuneStoneEquipPopup : EodUIBase
                     }
                     // The socket is updated from the code and slot index in the server response,
                     // not from the values held by this popup.
-                    Item item = EodGameDatascriptManager.Get.ItemTable.GetData((int) response.equippedRunestoneCode);
+                    Item item = EodGameDatascriptManager.Get.ItemTable.GetData(response.equippedRunestoneCode);
                     if (item != null)
                     {
                         EodUIItemInventory inventory2 = EodUIManager.Get.GenerateUIUnit("ItemInventory", null) as EodUIItemInventory;

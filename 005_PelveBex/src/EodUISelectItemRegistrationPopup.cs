@@ -197,26 +197,26 @@ public sealed class EodUISelectItemRegistrationPopup : MonoBehaviour
         switch (m_itemInfo.ItemGrade)
         {
             case eGrade.Common:
-                    m_LabelGradeValue.color = new Color(EodDataManager.Get.ItemGradeColor[(int)0].r, EodDataManager.Get.ItemGradeColor[(int)0].g, EodDataManager.Get.ItemGradeColor[(int)0].b, 1.0f);
+                    m_LabelGradeValue.color = new Color(EodDataManager.Get.ItemGradeColor[0].r, EodDataManager.Get.ItemGradeColor[0].g, EodDataManager.Get.ItemGradeColor[0].b, 1.0f);
                     break;
             case eGrade.Rare:
-                    m_LabelGradeValue.color = new Color(EodDataManager.Get.ItemGradeColor[(int)1].r, EodDataManager.Get.ItemGradeColor[(int)1].g, EodDataManager.Get.ItemGradeColor[(int)1].b, 1.0f);
+                    m_LabelGradeValue.color = new Color(EodDataManager.Get.ItemGradeColor[1].r, EodDataManager.Get.ItemGradeColor[1].g, EodDataManager.Get.ItemGradeColor[1].b, 1.0f);
                     break;
 
             case eGrade.Unique:
-                    m_LabelGradeValue.color = new Color(EodDataManager.Get.ItemGradeColor[(int)2].r, EodDataManager.Get.ItemGradeColor[(int)2].g, EodDataManager.Get.ItemGradeColor[(int)2].b, 1.0f);
+                    m_LabelGradeValue.color = new Color(EodDataManager.Get.ItemGradeColor[2].r, EodDataManager.Get.ItemGradeColor[2].g, EodDataManager.Get.ItemGradeColor[2].b, 1.0f);
                     break;
 
             case eGrade.Epic:
-                    m_LabelGradeValue.color = new Color(EodDataManager.Get.ItemGradeColor[(int)3].r, EodDataManager.Get.ItemGradeColor[(int)3].g, EodDataManager.Get.ItemGradeColor[(int)3].b, 1.0f);
+                    m_LabelGradeValue.color = new Color(EodDataManager.Get.ItemGradeColor[3].r, EodDataManager.Get.ItemGradeColor[3].g, EodDataManager.Get.ItemGradeColor[3].b, 1.0f);
                     break;
 
             case eGrade.Heroic:
-                    m_LabelGradeValue.color = new Color(EodDataManager.Get.ItemGradeColor[(int)4].r, EodDataManager.Get.ItemGradeColor[(int)4].g, EodDataManager.Get.ItemGradeColor[(int)4].b, 1.0f);
+                    m_LabelGradeValue.color = new Color(EodDataManager.Get.ItemGradeColor[4].r, EodDataManager.Get.ItemGradeColor[4].g, EodDataManager.Get.ItemGradeColor[4].b, 1.0f);
                     break;
 
             case eGrade.Legend:
-                    m_LabelGradeValue.color = new Color(EodDataManager.Get.ItemGradeColor[(int)5].r, EodDataManager.Get.ItemGradeColor[(int)5].g, EodDataManager.Get.ItemGradeColor[(int)5].b, 1.0f);
+                    m_LabelGradeValue.color = new Color(EodDataManager.Get.ItemGradeColor[5].r, EodDataManager.Get.ItemGradeColor[5].g, EodDataManager.Get.ItemGradeColor[5].b, 1.0f);
                     break;
 
             default:

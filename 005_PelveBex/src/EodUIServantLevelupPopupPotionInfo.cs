@@ -176,7 +176,7 @@ public sealed class EodUIServantLevelupPopupPotionInfo : MonoBehaviour
 				accelerationCount++;
 				// Batch size is 3^(n/5) truncated to an int, clamped to 1..100. For example n=5
 				// gives 3, n=10 gives 9, n=15 gives 27, and from n=21 on it gives 100.
-				parent.accelerationConsumeValue = (int)Mathf.Pow(3f, (float)accelerationCount / 5f);
+				parent.accelerationConsumeValue = (int)Mathf.Pow(3f, accelerationCount / 5f);
 				parent.accelerationConsumeValue = ((1 > parent.accelerationConsumeValue) ? 1 : parent.accelerationConsumeValue);
 				parent.accelerationConsumeValue = ((parent.accelerationConsumeValue > 100) ? 100 : parent.accelerationConsumeValue);
 				tempItemCount -= parent.accelerationConsumeValue;
@@ -211,7 +211,7 @@ public sealed class EodUIServantLevelupPopupPotionInfo : MonoBehaviour
 	private void SetItemInfoByTableData()
 	{
 		CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
-		itemInfo = characterInfo.FindWorthes((int)itemData.generalTypeCode);
+		itemInfo = characterInfo.FindWorthes(itemData.generalTypeCode);
 	}
 
 	private void SetPotionName()

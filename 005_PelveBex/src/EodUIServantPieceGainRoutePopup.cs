@@ -170,7 +170,7 @@ public sealed class EodUIServantPieceGainRoutePopup : MonoBehaviour
 		Vector2 vector = new Vector2(scrollPanel.baseClipRegion.z, scrollPanel.baseClipRegion.w);
 		if (num < 3)
 		{
-			scrollPanel.baseClipRegion = new Vector4(0f, (float)num * 90f / 4f, vector.x, (float)num * 90f);
+			scrollPanel.baseClipRegion = new Vector4(0f, num * 90f / 4f, vector.x, num * 90f);
 		}
 		else
 		{

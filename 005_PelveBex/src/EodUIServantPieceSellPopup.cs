@@ -118,7 +118,7 @@ public sealed class EodUIServantPieceSellPopup : MonoBehaviour
 		{
 			// One step is 1/(numberOfSteps-1) of the slider. For example, 5 pieces give 6 steps,
 			// so each step is 0.2.
-			sliderSellController.value += 1f / ((float)sliderSellController.numberOfSteps - 1f);
+			sliderSellController.value += 1f / (sliderSellController.numberOfSteps - 1f);
 		}
 	}
 
@@ -126,7 +126,7 @@ public sealed class EodUIServantPieceSellPopup : MonoBehaviour
 	{
 		if (Input.touchCount <= 1)
 		{
-			sliderSellController.value -= 1f / ((float)sliderSellController.numberOfSteps - 1f);
+			sliderSellController.value -= 1f / (sliderSellController.numberOfSteps - 1f);
 		}
 	}
 
@@ -144,8 +144,8 @@ public sealed class EodUIServantPieceSellPopup : MonoBehaviour
 		}
 		// The count rounds the slider back to a whole step. For example, 0.6 × 5 = 3 pieces, and
 		// at a sale price of 100 the price is 300.
-		labelSellCountValue.text = Mathf.RoundToInt(sliderSellController.value * (float)(sliderSellController.numberOfSteps - 1)).ToString();
-		sellCountValue = Mathf.RoundToInt(sliderSellController.value * (float)(sliderSellController.numberOfSteps - 1));
+		labelSellCountValue.text = Mathf.RoundToInt(sliderSellController.value * (sliderSellController.numberOfSteps - 1)).ToString();
+		sellCountValue = Mathf.RoundToInt(sliderSellController.value * (sliderSellController.numberOfSteps - 1));
 		labelSellPriceValue.text = (servantInfo.ServantPiece.ItemData.storeSalePrice * sellCountValue).ToString("#,##0");
 		sellPriceValue = servantInfo.ServantPiece.ItemData.storeSalePrice * sellCountValue;
 	}

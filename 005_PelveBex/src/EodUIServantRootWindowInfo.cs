@@ -264,13 +264,13 @@ public sealed class EodUIServantRootWindowInfo : MonoBehaviour
 				return;
 			}
 
-			ServantPieceStoreProduct servantPieceData = EodGameDatascriptManager.Get.ServantPieceStoreProductTable.GetData((int)servantInfo.GeneralTypeCode);
+			ServantPieceStoreProduct servantPieceData = EodGameDatascriptManager.Get.ServantPieceStoreProductTable.GetData(servantInfo.GeneralTypeCode);
 
 			if (servantPieceData != null)
 			{
 				// The summon price is the per-piece price times summonCount, the same formula
 				// applied when the summon succeeds.
-				int price = (int)servantPieceData.price * servantInfo.ServantData.summonCount;
+				int price = servantPieceData.price * servantInfo.ServantData.summonCount;
 
 				EodStateManager.Get.InState(eStatePosition.ConsnumMessage);
 				// SendNetworkSummonServant runs only if the player confirms in the consume dialog.
@@ -498,7 +498,7 @@ public sealed class EodUIServantRootWindowInfo : MonoBehaviour
 		if ((servantInfo == null) || (servantInfo.ServantData == null))
 			return;
 
-		ServantLevelUPStatus servantLevelupStatus = EodGameDatascriptManager.Get.ServantLevelUPStatusTable.GetData((int)servantInfo.GeneralTypeCode);
+		ServantLevelUPStatus servantLevelupStatus = EodGameDatascriptManager.Get.ServantLevelUPStatusTable.GetData(servantInfo.GeneralTypeCode);
 
 		// Shown values combine base stat, per-level growth, grade and level, rounded to whole
 		// numbers with thousands separators.
@@ -517,7 +517,7 @@ public sealed class EodUIServantRootWindowInfo : MonoBehaviour
 		if ((servantInfo == null) || (servantInfo.ServantData == null))
 			return;
 
-		ServantLevelUPStatus servantLevelupStatus = EodGameDatascriptManager.Get.ServantLevelUPStatusTable.GetData((int)servantInfo.GeneralTypeCode);
+		ServantLevelUPStatus servantLevelupStatus = EodGameDatascriptManager.Get.ServantLevelUPStatusTable.GetData(servantInfo.GeneralTypeCode);
 
 		// Per-level growth at the current grade is shown with at most one decimal place.
 		labelImprovedHpValue.text = ServantInfo.ImprovedValueCalculator(servantLevelupStatus.hp, servantInfo.eGrade).ToString("0.#");
@@ -544,9 +544,9 @@ public sealed class EodUIServantRootWindowInfo : MonoBehaviour
 
 		// When the servant row points to another type through targetTypeCode, the skills of that
 		// type are shown instead.
-		int generalTypeCode = (int)servantInfo.ServantData.generalTypeCode;
+		int generalTypeCode = servantInfo.ServantData.generalTypeCode;
 
-		Servant servantData = EodGameDatascriptManager.Get.ServantTable.GetData((int)servantInfo.ServantData.generalTypeCode);
+		Servant servantData = EodGameDatascriptManager.Get.ServantTable.GetData(servantInfo.ServantData.generalTypeCode);
 		
 		if (servantData != null && servantData.targetTypeCode > 0)
 		{
@@ -600,7 +600,7 @@ public sealed class EodUIServantRootWindowInfo : MonoBehaviour
 		ServantLevelExperience levelupInfo = EodGameDatascriptManager.Get.ServantLevelExperienceTable.GetData(servantInfo.Level);
 
 		if (levelupInfo != null)
-			progressBarLevelup.value = (float)servantInfo.Experience / (float)levelupInfo.needExperienceToNextLevel;
+			progressBarLevelup.value = servantInfo.Experience / levelupInfo.needExperienceToNextLevel;
 
 		// The level table row count is treated as the maximum level, and at or above it the bar is
 		// forced full whatever the experience.
@@ -613,7 +613,7 @@ public sealed class EodUIServantRootWindowInfo : MonoBehaviour
 	void SetPieceCountProgressBar()
 	{
 		CharacterInfo noc = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
-		ServantLevelUPStatus servantLevelupData = EodGameDatascriptManager.Get.ServantLevelUPStatusTable.GetData((int)servantInfo.GeneralTypeCode);
+		ServantLevelUPStatus servantLevelupData = EodGameDatascriptManager.Get.ServantLevelUPStatusTable.GetData(servantInfo.GeneralTypeCode);
 		
 		if (servantLevelupData == null)
 			return;
@@ -625,7 +625,7 @@ public sealed class EodUIServantRootWindowInfo : MonoBehaviour
 				// pieceCounts is indexed by the current grade, so it needs an entry for every
 				// grade below maxGrade; at max grade the index is skipped and the bar is shown
 				// full.
-				progressBarPromotion.value = (float)servantInfo.PieceCount / (float)servantInfo.ServantData.pieceCounts[(int)servantInfo.eGrade];
+				progressBarPromotion.value = servantInfo.PieceCount / (float)servantInfo.ServantData.pieceCounts[(int)servantInfo.eGrade];
 				labelServantPieceCount.text = string.Format("{0} / {1}", servantInfo.PieceCount, servantInfo.ServantData.pieceCounts[(int)servantInfo.eGrade]);
 			}
 			else
@@ -639,7 +639,7 @@ public sealed class EodUIServantRootWindowInfo : MonoBehaviour
 		{
 			// Before summoning, progress is measured against summonCount; 7 pieces of a 10-piece
 			// summon shows 0.7 and "7 / 10".
-			progressBarPromotion.value = (float)servantInfo.PieceCount / (float)servantInfo.ServantData.summonCount;
+			progressBarPromotion.value = servantInfo.PieceCount / (float)servantInfo.ServantData.summonCount;
 			labelServantPieceCount.text = string.Format("{0} / {1}", servantInfo.PieceCount, servantInfo.ServantData.summonCount);
 		}
 	}
@@ -773,11 +773,11 @@ public sealed class EodUIServantRootWindowInfo : MonoBehaviour
 						// what the player paid, so the panel matches the server without a refetch.
 						servantInfo.ServantPiece.Count -= servantInfo.ServantData.summonCount;
 
-						ServantPieceStoreProduct servantPieceData = EodGameDatascriptManager.Get.ServantPieceStoreProductTable.GetData((int)servantInfo.GeneralTypeCode);
+						ServantPieceStoreProduct servantPieceData = EodGameDatascriptManager.Get.ServantPieceStoreProductTable.GetData(servantInfo.GeneralTypeCode);
 
 						if (servantPieceData != null)
 						{
-							int price = (int)servantPieceData.price * servantInfo.ServantData.summonCount;
+							int price = servantPieceData.price * servantInfo.ServantData.summonCount;
 
 							// Currency is deducted on the client with the same price formula used
 							// in the confirm dialog, piece price times summonCount; for a price of

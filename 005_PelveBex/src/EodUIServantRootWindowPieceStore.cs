@@ -182,7 +182,7 @@ public sealed class EodUIServantRootWindowPieceStore : MonoBehaviour
 
         if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginData, eClass.None)) {
             // ulong.Parse throws if the stored login number is empty or not numeric.
-            request.authenticationNumber = (ulong)ulong.Parse(autoLoginData.strAutoLoginNumber);
+            request.authenticationNumber = ulong.Parse(autoLoginData.strAutoLoginNumber);
 
             CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
             if (characterInfo != null) {
@@ -197,7 +197,7 @@ public sealed class EodUIServantRootWindowPieceStore : MonoBehaviour
         EodUIManager.Get.RemoveWaitingUI();
 
         switch (result) {
-            case (int)eGameResultCode.GAME_SUCCESS:
+            case eGameResultCode.GAME_SUCCESS:
                 if (response != null) {
                     // Server time is updated before the countdown starts so that the countdown
                     // reads the fresh value.
@@ -231,7 +231,7 @@ public sealed class EodUIServantRootWindowPieceStore : MonoBehaviour
         CAutoLoginAccount autoLoginData = new CAutoLoginAccount();
 
         if (EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eAutoLoginAccount, autoLoginData, eClass.None)) {
-            request.authenticationNumber = (ulong)ulong.Parse(autoLoginData.strAutoLoginNumber);
+            request.authenticationNumber = ulong.Parse(autoLoginData.strAutoLoginNumber);
 
             CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
             if (characterInfo != null) {
@@ -246,7 +246,7 @@ public sealed class EodUIServantRootWindowPieceStore : MonoBehaviour
         EodUIManager.Get.RemoveWaitingUI();
 
         switch (result) {
-            case (int)eGameResultCode.GAME_SUCCESS:
+            case eGameResultCode.GAME_SUCCESS:
                 if (response != null) {
                     CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
                     // Gems are deducted on the client at the price computed from the count before

@@ -133,7 +133,7 @@ public sealed class EodUIServerListPopup : MonoBehaviour
 		{
 			GameObject newSlot;
 
-			newSlot = NGUITools.AddChild(m_serverListUITable.gameObject, mCreateSlot1) as GameObject;
+			newSlot = NGUITools.AddChild(m_serverListUITable.gameObject, mCreateSlot1);
 			EodUIServerListSlot serverListSlot = newSlot.GetComponent<EodUIServerListSlot>();
 			serverListSlot.SetCdnServerListSlot(this, m_pCdnServerListData[i], mLastLoginServer == m_pCdnServerListData[i]);
 			serverListSlot.transform.localPosition = Vector3.zero;

@@ -215,7 +215,7 @@ public sealed class EodUISettingSystemOptionTab : MonoBehaviour
 		m_SlideLobbyUser.numberOfSteps = EodGameSettings.Get.MaxLobbyUser;
 		// Maps the saved count onto the slider's 0..1 range, one step per user. With MaxLobbyUser
 		// 10 and MinLobbyUser 4, the value is 3/9, about 0.333, which lands on step index 3.
-		m_SlideLobbyUser.value = (float)(EodGameSettings.Get.MinLobbyUser - 1) / (float)(EodGameSettings.Get.MaxLobbyUser - 1);
+		m_SlideLobbyUser.value = (EodGameSettings.Get.MinLobbyUser - 1) / (float)(EodGameSettings.Get.MaxLobbyUser - 1);
 
 		int nCnt = EodGameSettings.Get.MinLobbyUser;
 		m_LabelLobbyUser.text = nCnt.ToString();

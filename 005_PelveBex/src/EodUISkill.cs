@@ -503,7 +503,7 @@ public sealed class EodUISkill : EodUIBase
 
             if (EodEntityManager.Get.MyEntity.GetCombateAblility() != null)
             {
-                request.combatPower = (int)EodEntityManager.Get.MyEntity.GetCombateAblility().GetBattlePower();
+                request.combatPower = EodEntityManager.Get.MyEntity.GetCombateAblility().GetBattlePower();
             }
 
             // needUpdates, characterId and combatPower are filled only when the stored auto-login

@@ -195,7 +195,7 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
                         // level is at or past the limit, the step count drops to 1 or lower.
                         sliderSkillLevel.numberOfSteps = passiveData.skillLevelLimit - (int)skillInfo.SkillUpgradeLv;
                         sliderSkillLevel.value = 0.0f;
-                        labelDestEnhanceLevel.text = (Mathf.RoundToInt((float)sliderSkillLevel.value * (float)(sliderSkillLevel.numberOfSteps - 1)) + ((int)skillInfo.SkillUpgradeLv + 1)).ToString();
+                        labelDestEnhanceLevel.text = (Mathf.RoundToInt((float)sliderSkillLevel.value * (sliderSkillLevel.numberOfSteps - 1)) + ((int)skillInfo.SkillUpgradeLv + 1)).ToString();
 
                         OptionParameter optionParameter = EodGameDatascriptManager.Get.OptionParameterTable.GetData(passiveData.optionCode);
 
@@ -366,7 +366,7 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
 
         // Each click moves the slider by the selected unit measured in steps. With 7 steps, one
         // click adds 1/6 of the range. NGUI clamps the value to 0..1 and snaps it to a step.
-        sliderSkillLevel.value -= (float)(int)skillEnhanceUnit / (float)(sliderSkillLevel.numberOfSteps - 1);        
+        sliderSkillLevel.value -= (int)skillEnhanceUnit / (float)(sliderSkillLevel.numberOfSteps - 1);        
     }
 
     // 스킬 강화 단계 조절 슬라이더(대량 조절)
@@ -377,18 +377,18 @@ public sealed class EodUISkillEnhancePopup : EodUIBase
             return;
         }
 
-        sliderSkillLevel.value += (float)(int)skillEnhanceUnit / (float)(sliderSkillLevel.numberOfSteps - 1);        
+        sliderSkillLevel.value += (int)skillEnhanceUnit / (float)(sliderSkillLevel.numberOfSteps - 1);        
     }
 
     // 스킬 강화 단계 조절 슬라이더
     public void OnSliderSkillLevelControll()
     {
         // 강화 시 변경될 스킬 포인트(전역으로 변수가 없어서 만듬) = 조정값 * 남은 스킬강화 수치 + 현재 강화단계
-        destSkillEhanceLevel = Mathf.RoundToInt((float)sliderSkillLevel.value * (float)(sliderSkillLevel.numberOfSteps - 1)) + ((int)skillInfo.SkillUpgradeLv + 1);
+        destSkillEhanceLevel = Mathf.RoundToInt((float)sliderSkillLevel.value * (sliderSkillLevel.numberOfSteps - 1)) + ((int)skillInfo.SkillUpgradeLv + 1);
         labelDestEnhanceLevel.text = destSkillEhanceLevel.ToString();
 
         // 강화단계
-        int level = Mathf.RoundToInt((float)sliderSkillLevel.value * (float)(sliderSkillLevel.numberOfSteps - 1)) + (1);
+        int level = Mathf.RoundToInt((float)sliderSkillLevel.value * (sliderSkillLevel.numberOfSteps - 1)) + (1);
 
 
         switch (skillInfo.SkillType)

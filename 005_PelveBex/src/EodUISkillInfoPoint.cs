@@ -725,7 +725,7 @@ public sealed class EodUISkillInfoPoint : EodUIBase
                 if (response != null)
                 {
                     // The server value is cast to int before it is stored.
-                    characterInfo.SetGuardianSkillLevelInitialize((int)response.remainDefaultGuardianSkillPoint);
+                    characterInfo.SetGuardianSkillLevelInitialize(response.remainDefaultGuardianSkillPoint);
                     parent.ReceiveSelectSkillInfo(skillInfo, eSkillType);
 
                     EodQuestManager.Get.SetState(eQuestKindType.GuardianSkillReset, EodQuestEvent.eQuestState.Completed);

@@ -134,8 +134,8 @@ public sealed class EodUISkillNoticeStates : MonoBehaviour
     private void SendNetworkEventCheckPlayingStates()
     {
         checkedNoticeEvent = EodNetworkManager.Get.GetEventHandlerTest<CheckPlayingStatesEvent>(PelveBex.EvilOfDarkness.Protocol.Common.Define.eProtocolCode.CheckPlayingStates);
-        checkedNoticeEvent.OnTransfer = (CheckPlayingStatesEvent.CallbackTransfer)OnTransferCheckPlayingStates;
-        checkedNoticeEvent.OnComplete = (CheckPlayingStatesEvent.CallbackComplete)OnCompleteCheckPlayingStates;
+        checkedNoticeEvent.OnTransfer = OnTransferCheckPlayingStates;
+        checkedNoticeEvent.OnComplete = OnCompleteCheckPlayingStates;
         checkedNoticeEvent.Transfer();
     }
 	

@@ -115,7 +115,7 @@ public sealed class EodUIStageBonus : MonoBehaviour
 	            Stage NormalStageGD = EodGameDatascriptManager.Get.StageTable.GetData(m_ActNo, m_StageNo, 0);
 	            if(NormalStageGD != null)
 	            {
-			        switch((eBonusType)NormalStageGD.bonusType)
+			        switch(NormalStageGD.bonusType)
 			        {
 			            case eBonusType.EXP:
 			                m_LabelNormalBonusType.text = "Exp";
@@ -140,7 +140,7 @@ public sealed class EodUIStageBonus : MonoBehaviour
 				EliteStage EliteStageGD = EodGameDatascriptManager.Get.EliteStageTable.GetData(m_ActNo, m_StageNo, 0);
 				if(EliteStageGD != null)
 				{
-			        switch((eBonusType)EliteStageGD.bonusType)
+			        switch(EliteStageGD.bonusType)
 			        {
 			            case eBonusType.EXP:
 			                m_LabelNormalBonusType.text = "Exp";

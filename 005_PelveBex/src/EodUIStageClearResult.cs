@@ -1282,7 +1282,7 @@ public sealed class EodUIStageClearResult : EodUIBase
     {
         Stage stage = EodGameDatascriptManager.Get.StageTable.GetData(EodDataManager.Get.CurrentSelectedStageCode);
         CStagePlayData StagePlayData = new CStagePlayData();
-        StagePlayData.UserID = (int)EodDataManager.Get.SelectCharacterID;
+        StagePlayData.UserID = EodDataManager.Get.SelectCharacterID;
         StagePlayData.StageActNo = stage.actNumber;
         StagePlayData.StageNo = stage.stageNumberInAct;
 
@@ -1313,7 +1313,7 @@ public sealed class EodUIStageClearResult : EodUIBase
     {
         EliteStage stage = EodGameDatascriptManager.Get.EliteStageTable.GetData(EodDataManager.Get.CurrentSelectedStageCode);
         CStagePlayData StagePlayData = new CStagePlayData();
-        StagePlayData.UserID = (int)EodDataManager.Get.SelectCharacterID;
+        StagePlayData.UserID = EodDataManager.Get.SelectCharacterID;
         StagePlayData.StageActNo = stage.actNumber;
         StagePlayData.StageNo = stage.stageNumberInAct;
 

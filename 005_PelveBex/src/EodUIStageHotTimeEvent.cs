@@ -155,7 +155,7 @@ public sealed class EodUIStageHotTimeEvent : EodUIBase
 		// 50 into 0.5, the label reads 1.5배. The "#.#" format drops a trailing zero, so 100 gives
 		// 2배.
 		SetHide (expIncreaseEvent, true);
-		labelExpIncreaseValue.text = string.Format("{0:#.#}배", (MathUtility.PercentToRatio((double)serviceData.parameter) + 1.0));
+		labelExpIncreaseValue.text = string.Format("{0:#.#}배", (MathUtility.PercentToRatio(serviceData.parameter) + 1.0));
 	}
 
 	void SetGoldIncreaseEvent(GameServiceData serviceData)
@@ -167,6 +167,6 @@ public sealed class EodUIStageHotTimeEvent : EodUIBase
 		}
 
 		SetHide (goldIncreaseEvent, true);
-		labelGoldIncreaseValue.text = string.Format("{0:#.#}배", (MathUtility.PercentToRatio((double)serviceData.parameter) + 1.0));
+		labelGoldIncreaseValue.text = string.Format("{0:#.#}배", (MathUtility.PercentToRatio(serviceData.parameter) + 1.0));
 	}
 }

@@ -78,7 +78,7 @@ public sealed class EodUIStageIncreaseEvent : MonoBehaviour
 
 		// Same multiplier rule as the gold row: a 50 percent bonus reads 1.5배.
 		Visible (expIncreaseEvent, true);
-		labelExpIncreaseValue.text = string.Format("{0:#.#}배", (MathUtility.PercentToRatio((double)serviceData.parameter) + 1.0));
+		labelExpIncreaseValue.text = string.Format("{0:#.#}배", (MathUtility.PercentToRatio(serviceData.parameter) + 1.0));
 	}
 
 	void SetGoldIncreaseEvent(GameServiceData serviceData)
@@ -90,6 +90,6 @@ public sealed class EodUIStageIncreaseEvent : MonoBehaviour
 		}
 
 		Visible (goldIncreaseEvent, true);
-		labelGoldIncreaseValue.text = string.Format("{0:#.#}배", (MathUtility.PercentToRatio((double)serviceData.parameter) + 1.0));
+		labelGoldIncreaseValue.text = string.Format("{0:#.#}배", (MathUtility.PercentToRatio(serviceData.parameter) + 1.0));
 	}
 }

@@ -228,7 +228,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 		// toward zero. For example, power 850 against a recommendation of 1000 gives -15, which
 		// still counts as the middle colour band. A recommendation of 0 divides a float by zero
 		// instead of throwing, so the cast result depends on the platform.
-		int resultValue = (int)((float)(srcBattlePower - recommendBattlePower) / ((float)recommendBattlePower) * 100);
+		int resultValue = (int)((srcBattlePower - recommendBattlePower) / ((float)recommendBattlePower) * 100);
 		// Colour bands: 0 or above uses Normal, -1 to -15 uses LevelCheck, and anything below -15
 		// uses SubName.
 		if (resultValue >= 0)
@@ -790,18 +790,18 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 									{
 										// The bonus is a percentage of the base reward, truncated.
 										// For example, stageExp 1234 with bonusValue 10 gives 123.
-										m_StageBonusExp = (Int32)((float)stage.stageExp * ((float)stage.bonusValue / 100.0f));
+										m_StageBonusExp = (Int32)(stage.stageExp * ((float)stage.bonusValue / 100.0f));
 									}
 									else
 									{
-										m_StageBonusExp = (Int32)((float)stage.guardianExp * ((float)stage.bonusValue / 100.0f));
+										m_StageBonusExp = (Int32)(stage.guardianExp * ((float)stage.bonusValue / 100.0f));
 									}
 								}
 								else { }
 							}
 							break;
 						case eBonusType.GOLD:
-							m_StageBonusGold = (Int32)((float)stage.stageGold * ((float)stage.bonusValue / 100.0f));
+							m_StageBonusGold = (Int32)(stage.stageGold * ((float)stage.bonusValue / 100.0f));
 							break;
 					}
 				}
@@ -821,18 +821,18 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 									{
 										if (caInfo.Level < 50)
 										{
-											m_StageBonusExp = (Int32)((float)eliteStage.stageExp * ((float)eliteStage.bonusValue / 100.0f));
+											m_StageBonusExp = (Int32)(eliteStage.stageExp * ((float)eliteStage.bonusValue / 100.0f));
 										}
 										else
 										{
-											m_StageBonusExp = (Int32)((float)eliteStage.guardianExp * ((float)eliteStage.bonusValue / 100.0f));
+											m_StageBonusExp = (Int32)(eliteStage.guardianExp * ((float)eliteStage.bonusValue / 100.0f));
 										}
 									}
 									else { }
 								}
 								break;
 							case eBonusType.GOLD:
-								m_StageBonusGold = (Int32)((float)eliteStage.stageGold * ((float)eliteStage.bonusValue / 100.0f));
+								m_StageBonusGold = (Int32)(eliteStage.stageGold * ((float)eliteStage.bonusValue / 100.0f));
 								break;
 						}
 					}
@@ -1016,7 +1016,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 
 		m_LabelStageActRewardCount.text = string.Format("{0} / {1}", chInfo.StageActRewardInfo.RefeatCount, nMaxCount);
 
-		m_StageActRewardBar.value = (float)chInfo.StageActRewardInfo.RefeatCount / (float)nMaxCount;
+		m_StageActRewardBar.value = chInfo.StageActRewardInfo.RefeatCount / (float)nMaxCount;
 
 		// The claim button is active only once the repeat count reaches the maximum. For example,
 		// 5 / 5 is active and 4 / 5 is not.
@@ -1091,7 +1091,7 @@ public sealed class EodUIStageInformationPopup : EodUIBase
 		CStageConsumItemState save_data = new CStageConsumItemState();
 
 		// Only character IDs 0 to 5 have a save slot. Any other ID saves nothing.
-		switch ((int)EodDataManager.Get.SelectCharacterID)
+		switch (EodDataManager.Get.SelectCharacterID)
 		{
 			case 0:
 				EodRegistManager.Get.LoadReg_Class(EodRegistManager.ERegID.eNormalStageIncreaseItemSlot0_Class, save_data, eClass.None);

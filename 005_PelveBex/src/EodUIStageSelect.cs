@@ -906,10 +906,10 @@ public sealed class EodUIStageSelect : EodUIBase
 
                         // Every stage returned by the server counts as open, even one with a clear
                         // grade of 0.
-                        data1.clearGrade = (int)stageInfo.clearGrade;
+                        data1.clearGrade = stageInfo.clearGrade;
                         data1.isOpen = true;
 
-						if( (int)stageInfo.clearGrade != 0 )
+						if( stageInfo.clearGrade != 0 )
 						{
 							// Clearing stage 10 opens stage 1 of the next act. Any other clear
 							// opens the next stage in the same act. The null check covers the last
@@ -979,7 +979,7 @@ public sealed class EodUIStageSelect : EodUIBase
             // stored 0 means no elite act has been played yet, so act 1 is sent.
             if (charInfo.StageEliteInfoData.lastPlayedActElite == 0)
             {
-                request.actNumber = (sbyte)1;
+                request.actNumber = 1;
             }
             else
             {
@@ -1036,12 +1036,12 @@ public sealed class EodUIStageSelect : EodUIBase
                         StageInfo data = charInfo.FindEliteStage(stageInfo.actNumber, stageInfo.stageNumberInAct);
                         if (data != null)
                         {
-                            data.clearGrade = (int)stageInfo.clearGrade;
+                            data.clearGrade = stageInfo.clearGrade;
                             data.isOpen = true;
                             data.remainPlayCount = stageInfo.remainPlayCount;
                             data.resetCount = stageInfo.resetCount;
 
-							if( (int)stageInfo.clearGrade != 0 )
+							if( stageInfo.clearGrade != 0 )
 							{
 								// This uses the same rollover rule as the normal stages: clearing
 								// stage 10 opens the next act's stage 1, and any other clear opens

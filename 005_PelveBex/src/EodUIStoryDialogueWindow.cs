@@ -431,15 +431,15 @@ public sealed class EodUIStoryDialogueWindow : EodUIBase
 
         switch (pStoryDialogue.requiredClassType)
         {
-            case (eClass)eClass.Warrior:
-            case (eClass)eClass.Archer:
-            case (eClass)eClass.Wizard:
-            case (eClass)eClass.Priest:
+            case eClass.Warrior:
+            case eClass.Archer:
+            case eClass.Wizard:
+            case eClass.Priest:
                 tmpObject = m_characterImageList[(int)pStoryDialogue.requiredClassType];
                 break;
             // Max + 1 marks a row that uses its own NPC image rather than a class image. Any other
             // class value returns null.
-            case (eClass)eClass.Max + 1:
+            case eClass.Max + 1:
                 tmpObject = m_characterImageList[nCharacterImageIndex];
                 break;
         }

@@ -95,7 +95,7 @@ public sealed class EodUIToolTip : EodUIBase
 		{
 			SetTooltipAlign(tooltipTutorialData.tooltipAlign);
 			SetTooltipPosition(tooltipTutorialData.tooltipPosition);
-			SetTooltipSize(new Vector2((float)tooltipTutorialData.tooltipWidth, tooltipTutorialData.tooltipHeight));
+			SetTooltipSize(new Vector2(tooltipTutorialData.tooltipWidth, tooltipTutorialData.tooltipHeight));
 			SetClippingRegion(new Vector4(tooltipTutorialData.clipPositionX, tooltipTutorialData.clipPositionY, tooltipTutorialData.clipWidth, tooltipTutorialData.clipHeight));
 			labelToolTip.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(tooltipTutorialData.textTooltipCode);
 		}

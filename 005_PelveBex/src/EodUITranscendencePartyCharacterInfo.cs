@@ -316,7 +316,7 @@ public sealed class EodUITranscendencePartyCharacterInfo : UnityEngine.MonoBehav
         
         // Scales the model down on screens wider than 16:9; for 1080x2340 the ratio is
         // 0.5625/0.4615, about 1.22, which is clamped to 1, and 1080x1920 gives exactly 1.
-        float nScreenRatio = (float)UnityEngine.Screen.height / (float)UnityEngine.Screen.width;
+        float nScreenRatio = UnityEngine.Screen.height / (float)UnityEngine.Screen.width;
         float nBackRatio = 0.5625f;//16:9
         float nRatio = nBackRatio / nScreenRatio;
  

@@ -189,7 +189,7 @@ public sealed class EodUITranscendencePartyRankingSlot : MonoBehaviour
     {
         m_LabelClearTime.text = "-";
 
-        float duringTime = (float)m_transcendUserData.play_time / 1000f;
+        float duringTime = m_transcendUserData.play_time / 1000f;
 
         int totalSeconds = (m_transcendUserData.play_time / 1000);
         int seconds = totalSeconds % 60;

@@ -518,8 +518,8 @@ public sealed class EodUITranscendenceRanking : MonoBehaviour
             // For example, 125340 ms gives millf 125.34 and mill 125. That is 2 minutes and 5
             // seconds. The remainder 0.34 is rounded to two places and scaled to 340 for the third
             // format argument.
-            float millf = (float)m_rankTranscendUserData.play_time / 1000.0f;
-            int mill = (int)(m_rankTranscendUserData.play_time / 1000);
+            float millf = m_rankTranscendUserData.play_time / 1000.0f;
+            int mill = m_rankTranscendUserData.play_time / 1000;
             int sec = mill % 60;
             int minute = mill / 60;
             float decimeter = millf % mill;
@@ -568,7 +568,7 @@ public sealed class EodUITranscendenceRanking : MonoBehaviour
                                 a_rankingUserData.step = mTranscendUserData.step;
                                 a_rankingUserData.play_time = mTranscendUserData.play_time;
                                 a_rankingUserData.rank_no = mTranscendUserData.rank_no;
-                                a_rankingUserData.rank_point = (long)(-1);
+                                a_rankingUserData.rank_point = -1;
                                 a_rankingUserData.win_tot = -1;
                                 a_rankingUserData.loss_tot = -1;
                                 a_rankingUserData.inven_data = mTranscendUserData.inven_data;

@@ -242,7 +242,7 @@ public sealed class EodUITranscendenceRankingSlot : MonoBehaviour
     {
         m_LabelClearTime.text = "-";
 
-        float floatMs = ( float )m_transcendUserData.play_time / 1000f;
+        float floatMs = m_transcendUserData.play_time / 1000f;
 
         int second = m_transcendUserData.play_time / 1000;              
 

@@ -289,11 +289,11 @@ public sealed class EodUIWeeklyStageSelect : EodUIBase
 
 			infoPopup.InitDungeonState();
 			WeeklyStage rowData; 
-			rowData = EodGameDatascriptManager.Get.WeeklyStageTable.GetDataInfo ((int)m_beforeWeeklyType, (int)m_selectStageGrade);
+			rowData = EodGameDatascriptManager.Get.WeeklyStageTable.GetDataInfo ((int)m_beforeWeeklyType, m_selectStageGrade);
 			if (null != rowData)
 			{
-				infoPopup.SetDungeonStageInfo( eInGameMode.eInGameMode_Weekly, (int)rowData.generalTypeCode, rowData.nameTextKey, rowData.stageDescriptionKey,
-					rowData.stageExp, rowData.stageGold, (int)rowData.rewardGeneralCode, -1, rowData.entryCostAmount, rowData.recommendAtk, rowData.addRewardGroupCode);
+				infoPopup.SetDungeonStageInfo( eInGameMode.eInGameMode_Weekly, rowData.generalTypeCode, rowData.nameTextKey, rowData.stageDescriptionKey,
+					rowData.stageExp, rowData.stageGold, rowData.rewardGeneralCode, -1, rowData.entryCostAmount, rowData.recommendAtk, rowData.addRewardGroupCode);
 			}
 
 		}
@@ -382,7 +382,7 @@ public sealed class EodUIWeeklyStageSelect : EodUIBase
 		if(false == StartGamePlay)
 		{
 			WeeklyStage rowData; 
-			rowData = EodGameDatascriptManager.Get.WeeklyStageTable.GetDataInfo ((int)m_beforeWeeklyType, (int)m_selectStageGrade);
+			rowData = EodGameDatascriptManager.Get.WeeklyStageTable.GetDataInfo ((int)m_beforeWeeklyType, m_selectStageGrade);
 			if (null != rowData)
 			{
 				m_SelectStageGeneralTypeCode = rowData.generalTypeCode;

@@ -49,7 +49,7 @@ public sealed class EodUserNameManager : MonoBehaviour
         }
 
         GameObject prefab = EodResourceManager.Get.GetResData(_StrUserNamePathResource, eResFileType.Prefab, false) as GameObject;
-        GameObject obj = (GameObject)Instantiate(prefab);
+        GameObject obj = Instantiate(prefab);
 		EodUserName userName = obj.GetComponent<EodUserName>();
         // IDs only increase and are never reused, so a released ID cannot match a newer tag.
         userName.userID = userIDCount++;

@@ -256,7 +256,7 @@ public class MainControl : MonoBehaviour
 			if (objPrefab != null)
 			{
 				
-				GameObject objData = GameObject.Instantiate (objPrefab) as GameObject;
+				GameObject objData = GameObject.Instantiate (objPrefab);
 				
 				if (objData != null)
 				{

@@ -1,4 +1,4 @@
 public enum PartyPlayMode
 {
-	SINGLE = (int)ePartyPlayMode.Single,
+	SINGLE = ePartyPlayMode.Single,
 }

@@ -21,8 +21,8 @@ public class UIScreenOnBaseWidth : MonoBehaviour {
         // recomputes only on a size change.
         if (Screen.width != savedWidth || Screen.height != savedHeight)
         {
-            float origianlRatio = (float)Screen.height / (float)Screen.width;
-            float originalDesignResolutionRatio = (float)height / (float)width;
+            float origianlRatio = Screen.height / (float)Screen.width;
+            float originalDesignResolutionRatio = height / (float)width;
 
             // Example: 1024x768 gives 0.5625 / 0.75 = 0.75; 2560x1080 gives 1.33, which is clamped
             // to 1, so the UI only shrinks and never grows.

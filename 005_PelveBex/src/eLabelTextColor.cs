@@ -1,6 +1,6 @@
 /// <summary>Indexes of EodDataManager.LabelTextColor; the numbers are those of eTextColor.</summary>
 public enum eLabelTextColor
 {
-	Green = (int)eTextColor.Green,
-	Gray = (int)eTextColor.DisableText,
+	Green = eTextColor.Green,
+	Gray = eTextColor.DisableText,
 }

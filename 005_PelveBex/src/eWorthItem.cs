@@ -1,4 +1,4 @@
 public enum eWorthItem
 {
-	Gold = (int)eEquipType.Gold,
+	Gold = eEquipType.Gold,
 }

@@ -333,7 +333,7 @@ namespace EodNet
                             // The remaining bytes are shifted to offset zero, so every frame
                             // always starts at index 0. For example, with 30 bytes buffered and a
                             // 24-byte frame, 6 bytes move to the front and mReadPos becomes 6.
-                            int left = (int)(this.mReadPos - length);
+                            int left = this.mReadPos - length;
 
                             Array.Copy(this.mReadBuffer, length, this.mReadBuffer, 0, left);
 

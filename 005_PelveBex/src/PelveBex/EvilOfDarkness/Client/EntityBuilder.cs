@@ -28,7 +28,7 @@ namespace PelveBex.EvilOfDarkness.Client
 				gamePlayerPrefab = EodResourceManager.Get.GetResData( "GameData/Entity/GamePlayer" , eResFileType.Prefab ) as GameObject;
 			}
 
-			GameObject tempObject = GameObject.Instantiate( gamePlayerPrefab ) as GameObject;
+			GameObject tempObject = GameObject.Instantiate( gamePlayerPrefab );
 			EodEntity entity = tempObject.GetComponent<EodEntity>();
 			entity.name = "Player";
 			entity.ForceType = eTeamForce;
@@ -36,7 +36,7 @@ namespace PelveBex.EvilOfDarkness.Client
 
 			// The class comes from the character table keyed by GeneralTypeCode; it is copied back
 			// into info so the entity and its data agree.
-			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( (int)info.GeneralTypeCode );
+			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( info.GeneralTypeCode );
 			entity.ClassType = tableInfo.classType;
 
 			entity.m_bMainPlayer = true;
@@ -65,7 +65,7 @@ namespace PelveBex.EvilOfDarkness.Client
 				friendGamePlayerPrefab = EodResourceManager.Get.GetResData( "GameData/Entity/FriendGamePlayer" , eResFileType.Prefab ) as GameObject;
 			}
 
-			GameObject tempObject = GameObject.Instantiate( friendGamePlayerPrefab ) as GameObject;
+			GameObject tempObject = GameObject.Instantiate( friendGamePlayerPrefab );
 			EodEntity entity = tempObject.GetComponent<EodEntity>();
 			entity.name = "FriendPlayer";
 			entity.ForceType = force;
@@ -99,7 +99,7 @@ namespace PelveBex.EvilOfDarkness.Client
 				friendGamePlayerPrefab = EodResourceManager.Get.GetResData( "GameData/Entity/FriendGamePlayer" , eResFileType.Prefab ) as GameObject;
 			}
 
-			GameObject tempObject = GameObject.Instantiate( friendGamePlayerPrefab ) as GameObject;
+			GameObject tempObject = GameObject.Instantiate( friendGamePlayerPrefab );
 			EodEntity entity = tempObject.GetComponent<EodEntity>();
 			entity.name = "GuildPlayer_" + force.ToString();
 			entity.ForceType = force;
@@ -125,7 +125,7 @@ namespace PelveBex.EvilOfDarkness.Client
 		public static EodEntity CreatePvPGamePlayer( Data.CharacterInfo info, EodEntity.eForce force )
 		{
 			GameObject tempPrefab = EodResourceManager.Get.GetResData( "GameData/Entity/PvPGamePlayer" , eResFileType.Prefab ) as GameObject;
-			GameObject tempObject = GameObject.Instantiate( tempPrefab ) as GameObject;
+			GameObject tempObject = GameObject.Instantiate( tempPrefab );
 			EodEntity entity = tempObject.GetComponent<EodEntity>();
 			entity.name = "PvPEnemyPlayer";
 			entity.ForceType = force;
@@ -133,7 +133,7 @@ namespace PelveBex.EvilOfDarkness.Client
 
 			entity.PlayerFollowType = EPlayerFollowType.ePvPUser;
 
-			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( (int)info.GeneralTypeCode );
+			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( info.GeneralTypeCode );
 			entity.ClassType = tableInfo.classType;
 			info.ClassType = entity.ClassType;
 			entity.CharacterInfo = info;
@@ -158,13 +158,13 @@ namespace PelveBex.EvilOfDarkness.Client
 				lobbyPlayerPrefab = EodResourceManager.Get.GetResData( "GameData/Entity/LobbyPlayer" , eResFileType.Prefab ) as GameObject;
 			}
 
-			GameObject tempObject = GameObject.Instantiate( lobbyPlayerPrefab ) as GameObject;
+			GameObject tempObject = GameObject.Instantiate( lobbyPlayerPrefab );
 			EodEntity entity = tempObject.GetComponent<EodEntity>();
 			entity.name = "Player";
 			entity.ForceType = EodEntity.eForce.Blue;
 			entity.ClassKind = EClassKind.Player;
 
-			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( (int)info.GeneralTypeCode );
+			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( info.GeneralTypeCode );
 			entity.ClassType = tableInfo.classType;
 
 			entity.m_bMainPlayer = true;
@@ -189,13 +189,13 @@ namespace PelveBex.EvilOfDarkness.Client
 				lobbyOtherPlayerPrefab = EodResourceManager.Get.GetResData( "GameData/Entity/LobbyOtherPlayer" , eResFileType.Prefab ) as GameObject;
 			}
 
-			GameObject tempObject = GameObject.Instantiate( lobbyOtherPlayerPrefab ) as GameObject;
+			GameObject tempObject = GameObject.Instantiate( lobbyOtherPlayerPrefab );
 			EodEntity entity = tempObject.GetComponent<EodEntity>();
 			entity.name = "OtherPlayer";
 			entity.ForceType = EodEntity.eForce.Blue;
 			entity.ClassKind = EClassKind.Player;
 
-			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( (int)info.GeneralTypeCode );
+			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( info.GeneralTypeCode );
 			entity.ClassType = tableInfo.classType;
 
 			entity.m_bNetworkUser = true;
@@ -235,13 +235,13 @@ namespace PelveBex.EvilOfDarkness.Client
 			
 			GameObject pOtherPlayerPrefab = EodResourceManager.Get.GetResData( strOtherPlaterPrefab, eResFileType.Prefab ) as GameObject;
 
-			GameObject tempObject = GameObject.Instantiate( pOtherPlayerPrefab ) as GameObject;
+			GameObject tempObject = GameObject.Instantiate( pOtherPlayerPrefab );
 			EodEntity entity = tempObject.GetComponent<EodEntity>();
 			entity.name = "OtherPlayer";
 			entity.ForceType = EodEntity.eForce.Blue;
 			entity.ClassKind = EClassKind.Player;
 
-			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( (int)info.GeneralTypeCode );
+			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( info.GeneralTypeCode );
 			entity.ClassType = tableInfo.classType;
 
 			entity.m_bNetworkUser = true;
@@ -282,7 +282,7 @@ namespace PelveBex.EvilOfDarkness.Client
 			info.Title = pMatchingUserData.strTitle;
 			info.TitleColorType = (eTextColorKey)pMatchingUserData.m_nTitleColor;
 			
-			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( (int)info.GeneralTypeCode );
+			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( info.GeneralTypeCode );
 			entity.ClassType = tableInfo.classType;
 			info.ClassType = entity.ClassType;
 
@@ -312,7 +312,7 @@ namespace PelveBex.EvilOfDarkness.Client
             entity.ForceType = teamForceType;
             entity.ClassKind = EClassKind.Player;
 
-            GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData((int)info.GeneralTypeCode);
+            GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData(info.GeneralTypeCode);
             entity.ClassType = tableInfo.classType;
 
             entity.m_bNetworkUser = true;
@@ -351,8 +351,8 @@ namespace PelveBex.EvilOfDarkness.Client
 				uiPlayerPrefab = EodResourceManager.Get.GetResData( "GameData/Entity/UIPlayer" , eResFileType.Prefab ) as GameObject;
 			}
 
-			GameObject tempObject = GameObject.Instantiate( uiPlayerPrefab ) as GameObject;
-			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( (int)info.GeneralTypeCode );
+			GameObject tempObject = GameObject.Instantiate( uiPlayerPrefab );
+			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( info.GeneralTypeCode );
 			// For example, a ratio of 0.8 gives a local scale of (0.8, 0.8, 0.8).
 			tempObject.transform.localScale = Vector3.one * tableInfo.uiCharacterRatio;
 
@@ -382,8 +382,8 @@ namespace PelveBex.EvilOfDarkness.Client
 				uiPlayerPrefab = EodResourceManager.Get.GetResData( "GameData/Entity/UIPlayer" , eResFileType.Prefab ) as GameObject;
 			}
 
-			GameObject tempObject = GameObject.Instantiate( uiPlayerPrefab ) as GameObject;
-			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( (int)info.GeneralTypeCode );
+			GameObject tempObject = GameObject.Instantiate( uiPlayerPrefab );
+			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( info.GeneralTypeCode );
 			tempObject.transform.localScale = Vector3.one * tableInfo.uiCharacterRatio;
 
 			EodEntity entity = tempObject.GetComponent<EodEntity>();
@@ -400,7 +400,7 @@ namespace PelveBex.EvilOfDarkness.Client
 
 		public static EodEntity CreateMatchingUIPlayer( Data.CharacterMatchingData pMatchingData, int InstanceID = 0 )
 		{
-			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( (int)pMatchingData.CharacterGeneralTypeCode );
+			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( pMatchingData.CharacterGeneralTypeCode );
 						
 			// Returns null when the character code is missing from the table.
 			if ( tableInfo == null )
@@ -448,7 +448,7 @@ namespace PelveBex.EvilOfDarkness.Client
 				item.IsEquipCheck = true;
 				item.EquipType = cdi.EquipType;
 				item.Count = 1;
-				item.ItemGrade = (PelveBex.EvilOfDarkness.Define.Item.eGrade)cdi.ItemGrade;
+				item.ItemGrade = cdi.ItemGrade;
 				item.Grade = (int)cdi.ItemGrade;
 				item.EnhanceLevel = 0;
 				item.PartModelCode = itemData.partModelCode;
@@ -460,7 +460,7 @@ namespace PelveBex.EvilOfDarkness.Client
 			// local name hides the static uiPlayerPrefab field.
 			GameObject uiPlayerPrefab = EodResourceManager.Get.LoadGameData( "GameData/Entity/UIPlayer" );
 
-			GameDatascript.Character tableInfo2 = EodGameDatascriptManager.Get.CharacterTable.GetData( (int)info.GeneralTypeCode );
+			GameDatascript.Character tableInfo2 = EodGameDatascriptManager.Get.CharacterTable.GetData( info.GeneralTypeCode );
 			uiPlayerPrefab.transform.localScale = Vector3.one * tableInfo2.uiCharacterRatio;
 			
 			EodEntity entity = uiPlayerPrefab.GetComponent<EodEntity>();
@@ -486,12 +486,12 @@ namespace PelveBex.EvilOfDarkness.Client
 				uiPlayerPrefab = EodResourceManager.Get.GetResData( "GameData/Entity/UIPlayer" , eResFileType.Prefab ) as GameObject;
 			}
 
-			GameObject tempObject = GameObject.Instantiate( uiPlayerPrefab ) as GameObject;
+			GameObject tempObject = GameObject.Instantiate( uiPlayerPrefab );
 			EodEntity entity = tempObject.GetComponent<EodEntity>();
 			entity.ForceType = EodEntity.eForce.Blue;
 			entity.ClassKind = EClassKind.Player;
 
-			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( (int)info.GeneralTypeCode );
+			GameDatascript.Character tableInfo = EodGameDatascriptManager.Get.CharacterTable.GetData( info.GeneralTypeCode );
 			entity.ClassType = tableInfo.classType;
 
 			entity.m_bMainPlayer = true;
@@ -515,7 +515,7 @@ namespace PelveBex.EvilOfDarkness.Client
 			monsterPrefab = null;
 			monsterPrefab = EodResourceManager.Get.GetResData( "GameData/Entity/Monster" , eResFileType.Prefab ) as GameObject;
 
-			GameObject tempObject = GameObject.Instantiate( monsterPrefab ) as GameObject;
+			GameObject tempObject = GameObject.Instantiate( monsterPrefab );
 
 			EodEntity entity = tempObject.GetComponent<EodEntity>();
 
@@ -584,7 +584,7 @@ namespace PelveBex.EvilOfDarkness.Client
 		{
 			GameDatascript.MonsterSpawnTable monsterSpawnTable = EodGameDatascriptManager.Get.MonsterSpawnTable;
 			// Every call uses up one temporary instance id from monsterTempID.
-			Data.CharacterInfo info = CreateSupportCharacterInfo( (int)servantData.generalTypeCode, creatorLevel );
+			Data.CharacterInfo info = CreateSupportCharacterInfo( servantData.generalTypeCode, creatorLevel );
 
 			// Reuses the prefab that CreateMonster last stored in the field, and loads it only if
 			// that field is still empty.
@@ -593,7 +593,7 @@ namespace PelveBex.EvilOfDarkness.Client
 				monsterPrefab = EodResourceManager.Get.GetResData( "GameData/Entity/Monster" , eResFileType.Prefab ) as GameObject;
 			}
 
-			GameObject tempObject = GameObject.Instantiate( monsterPrefab ) as GameObject;
+			GameObject tempObject = GameObject.Instantiate( monsterPrefab );
 			EodEntity entity = tempObject.GetComponent<EodEntity>();
 
 			if( tempObject.GetComponent<EodEntityMonsterAIComponent>() != null )
@@ -683,7 +683,7 @@ namespace PelveBex.EvilOfDarkness.Client
 		{
 			GameDatascript.MonsterSpawn data;
 			Data.CharacterInfo info = CreateMonsterDataBySpawn( creatorLevel, spawnCode, out data );
-			GameDatascript.Monster monsterData = EodGameDatascriptManager.Get.MonsterTable.GetData( (int)data.monsterCode );
+			GameDatascript.Monster monsterData = EodGameDatascriptManager.Get.MonsterTable.GetData( data.monsterCode );
 
 			// CreateMonster registers the entity and colours its bar first; the fields below then
 			// overwrite the name, position, grade and class it set.

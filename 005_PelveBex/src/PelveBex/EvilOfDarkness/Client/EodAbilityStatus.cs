@@ -831,43 +831,43 @@ namespace PelveBex.EvilOfDarkness.Client
 			switch (nOptionDivision)
 			{
 			case 12:
-				result = (float)((int)this.GetAttackPow(true));
+				result = (int)this.GetAttackPow(true);
 				break;
 			case 18:
-				result = (float)((int)this.GetAttackSpeed(eOptionDataType.Percent));
+				result = (int)this.GetAttackSpeed(eOptionDataType.Percent);
 				break;
 			case 21:
-				result = (float)((int)this.GetDefensePower());
+				result = (int)this.GetDefensePower();
 				break;
 			case 25:
-				result = (float)((int)this.GetHealthPoint());
+				result = (int)this.GetHealthPoint();
 				break;
 			case 30:
 				result = this.GetHealthRegenPer5Sec();
 				break;
 			case 33:
-				result = (float)((int)this.GetCriticalRate());
+				result = (int)this.GetCriticalRate();
 				break;
 			case 36:
-				result = (float)((int)this.GetCriticalPower());
+				result = (int)this.GetCriticalPower();
 				break;
 			case 39:
-				result = (float)((int)this.GetCricalPowerDcrease());
+				result = (int)this.GetCricalPowerDcrease();
 				break;
 			case 42:
-				result = (float)((int)this.GetDamageDecrease());
+				result = (int)this.GetDamageDecrease();
 				break;
 			case 45:
 				result = this.GetStaminaPerSec();
 				break;
 			case 48:
-				result = (float)((int)this.GetAvoidRate());
+				result = (int)this.GetAvoidRate();
 				break;
 			case 51:
-				result = (float)((int)this.GetAccreaseRate());
+				result = (int)this.GetAccreaseRate();
 				break;
 			case 54:
-				result = (float)((int)this.GetStateRagistRate());
+				result = (int)this.GetStateRagistRate();
 				break;
 			case 57:
 				result = this.GetCoolTimeDecrease();
@@ -876,7 +876,7 @@ namespace PelveBex.EvilOfDarkness.Client
 				result = this.GetMoveSpeed(eOptionDataType.Constant);
 				break;
 			case 63:
-				result = (float)((int)this.GetDvForce());
+				result = (int)this.GetDvForce();
 				break;
 			}
 			return result;
@@ -1327,7 +1327,7 @@ namespace PelveBex.EvilOfDarkness.Client
 			// and equal min and max return that value. Both bounds are truncated to whole numbers
 			// first.
 			int rolledAttack = UnityEngine.Random.Range(minAttackPow, maxAttackPow);
-			num = (float)rolledAttack;
+			num = rolledAttack;
 			return num;
 		}
 

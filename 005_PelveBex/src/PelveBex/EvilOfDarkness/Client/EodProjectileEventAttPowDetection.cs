@@ -47,7 +47,7 @@ namespace PelveBex.EvilOfDarkness.Client
                     var effectInstance = EodEffectManager.Get.ActivateEffect(effectKey, eodAlly, eodAlly.CashedTr, effectDuration);
                     if (effectInstance != null)
                     {
-                        eodAlly.AttatchEffect((int)effectIndex, effectInstance);
+                        eodAlly.AttatchEffect(effectIndex, effectInstance);
                     }
                 }
 
@@ -62,7 +62,7 @@ namespace PelveBex.EvilOfDarkness.Client
                         eodBuffData.m_nForceTypeEnum = (int)projectile.Owner.ForceType;
                         eodBuffData.m_nOptionBaseEnum = (int)EOptionBase.AttkPow_Factor;
                         eodBuffData.m_fBuffPercent = buffPercent;
-                        eodBuffData.m_nEffectIndex = (int)effectIndex;
+                        eodBuffData.m_nEffectIndex = effectIndex;
                         eodBuffData.m_fEffectDuration = effectDuration;
                         eodBuffData.m_strEffectKey = effectKey;
 
@@ -80,7 +80,7 @@ namespace PelveBex.EvilOfDarkness.Client
                         eodBuffData.m_nForceTypeEnum = (int)projectile.Owner.ForceType;
                         eodBuffData.m_nOptionBaseEnum = (int)EOptionBase.AttkPow_Factor;
                         eodBuffData.m_fBuffPercent = buffPercent;
-                        eodBuffData.m_nEffectIndex = (int)effectIndex;
+                        eodBuffData.m_nEffectIndex = effectIndex;
                         eodBuffData.m_fEffectDuration = effectDuration;
                         eodBuffData.m_strEffectKey = effectKey;
 

@@ -54,7 +54,7 @@ namespace PelveBex.EvilOfDarkness.Client
                     var effectInstance = EodEffectManager.Get.ActivateEffect(effectKey, eodAlly, eodAlly.CashedTr, effectDuration);
                     if (effectInstance != null)
                     {
-                        eodAlly.AttatchEffect((int)effectIndex, effectInstance);
+                        eodAlly.AttatchEffect(effectIndex, effectInstance);
                     }
                 }
             }
@@ -76,7 +76,7 @@ namespace PelveBex.EvilOfDarkness.Client
                     // itself is sent per tick.
                     eodBuffData.m_nOptionBaseEnum = -1;
                     eodBuffData.m_fBuffPercent = buffPercent;
-                    eodBuffData.m_nEffectIndex = (int)effectIndex;
+                    eodBuffData.m_nEffectIndex = effectIndex;
                     eodBuffData.m_fEffectDuration = effectDuration;
                     eodBuffData.m_strEffectKey = effectKey;
 
@@ -92,7 +92,7 @@ namespace PelveBex.EvilOfDarkness.Client
                     eodBuffData.m_nForceTypeEnum = (int)projectile.Owner.ForceType;
                     eodBuffData.m_nOptionBaseEnum = -1;
                     eodBuffData.m_fBuffPercent = buffPercent;
-                    eodBuffData.m_nEffectIndex = (int)effectIndex;
+                    eodBuffData.m_nEffectIndex = effectIndex;
                     eodBuffData.m_fEffectDuration = effectDuration;
                     eodBuffData.m_strEffectKey = effectKey;
 

@@ -773,66 +773,66 @@ namespace PelveBex.EvilOfDarkness.Client
             {
                 case 0:
                     //전사
-                    ItemInfo HelmetInfo = InitMakeItemInfo((ulong)1, 151101001, eEquipType.Weapon, 611111001);
+                    ItemInfo HelmetInfo = InitMakeItemInfo(1, 151101001, eEquipType.Weapon, 611111001);
                     lstItemInfo.Add(HelmetInfo);
-                    ItemInfo ClothesInfo = InitMakeItemInfo((ulong)2, 151102001, eEquipType.Clothes, 611121001);
+                    ItemInfo ClothesInfo = InitMakeItemInfo(2, 151102001, eEquipType.Clothes, 611121001);
                     lstItemInfo.Add(ClothesInfo);
-                    ItemInfo WeaponInfo = InitMakeItemInfo((ulong)3, 151103001, eEquipType.Helmet, 611131001);
+                    ItemInfo WeaponInfo = InitMakeItemInfo(3, 151103001, eEquipType.Helmet, 611131001);
                     lstItemInfo.Add(WeaponInfo);
-                    ItemInfo GlovesInfo = InitMakeItemInfo((ulong)4, 151106001, eEquipType.Boots, 0);
+                    ItemInfo GlovesInfo = InitMakeItemInfo(4, 151106001, eEquipType.Boots, 0);
                     lstItemInfo.Add(GlovesInfo);
-                    ItemInfo BelowInfo = InitMakeItemInfo((ulong)5, 151105001, eEquipType.Gloves, 0);
+                    ItemInfo BelowInfo = InitMakeItemInfo(5, 151105001, eEquipType.Gloves, 0);
                     lstItemInfo.Add(BelowInfo);
-                    ItemInfo ShoseInfo = InitMakeItemInfo((ulong)6, 151107001, eEquipType.Below, 0);
+                    ItemInfo ShoseInfo = InitMakeItemInfo(6, 151107001, eEquipType.Below, 0);
                     lstItemInfo.Add(ShoseInfo);
                     break;
 
                 case 1:
                     //궁수
-                    ItemInfo HelmetInfo2 = InitMakeItemInfo((ulong)1, 152101001, eEquipType.Weapon, 611211001);
+                    ItemInfo HelmetInfo2 = InitMakeItemInfo(1, 152101001, eEquipType.Weapon, 611211001);
                     lstItemInfo.Add(HelmetInfo2);
-                    ItemInfo ClothesInfo2 = InitMakeItemInfo((ulong)2, 152102001, eEquipType.Clothes, 611221001);
+                    ItemInfo ClothesInfo2 = InitMakeItemInfo(2, 152102001, eEquipType.Clothes, 611221001);
                     lstItemInfo.Add(ClothesInfo2);
-                    ItemInfo WeaponInfo2 = InitMakeItemInfo((ulong)3, 152103001, eEquipType.Helmet, 611231001);
+                    ItemInfo WeaponInfo2 = InitMakeItemInfo(3, 152103001, eEquipType.Helmet, 611231001);
                     lstItemInfo.Add(WeaponInfo2);
-                    ItemInfo GlovesInfo2 = InitMakeItemInfo((ulong)4, 152106001, eEquipType.Boots, 0);
+                    ItemInfo GlovesInfo2 = InitMakeItemInfo(4, 152106001, eEquipType.Boots, 0);
                     lstItemInfo.Add(GlovesInfo2);
-                    ItemInfo BelowInfo2 = InitMakeItemInfo((ulong)5, 152105001, eEquipType.Gloves, 0);
+                    ItemInfo BelowInfo2 = InitMakeItemInfo(5, 152105001, eEquipType.Gloves, 0);
                     lstItemInfo.Add(BelowInfo2);
-                    ItemInfo ShoseInfo2 = InitMakeItemInfo((ulong)6, 152107001, eEquipType.Below, 0);
+                    ItemInfo ShoseInfo2 = InitMakeItemInfo(6, 152107001, eEquipType.Below, 0);
                     lstItemInfo.Add(ShoseInfo2);
                     break;
 
                 case 2:
                     //도적
-                    ItemInfo HelmetInfo3 = InitMakeItemInfo((ulong)1, 153101001, eEquipType.Weapon, 611311001);
+                    ItemInfo HelmetInfo3 = InitMakeItemInfo(1, 153101001, eEquipType.Weapon, 611311001);
                     lstItemInfo.Add(HelmetInfo3);
-                    ItemInfo ClothesInfo3 = InitMakeItemInfo((ulong)2, 153102001, eEquipType.Clothes, 611321001);
+                    ItemInfo ClothesInfo3 = InitMakeItemInfo(2, 153102001, eEquipType.Clothes, 611321001);
                     lstItemInfo.Add(ClothesInfo3);
-                    ItemInfo WeaponInfo3 = InitMakeItemInfo((ulong)3, 153103001, eEquipType.Helmet, 611331001);
+                    ItemInfo WeaponInfo3 = InitMakeItemInfo(3, 153103001, eEquipType.Helmet, 611331001);
                     lstItemInfo.Add(WeaponInfo3);
-                    ItemInfo GlovesInfo3 = InitMakeItemInfo((ulong)4, 153106001, eEquipType.Boots, 0);
+                    ItemInfo GlovesInfo3 = InitMakeItemInfo(4, 153106001, eEquipType.Boots, 0);
                     lstItemInfo.Add(GlovesInfo3);
-                    ItemInfo BelowInfo3 = InitMakeItemInfo((ulong)5, 153105001, eEquipType.Gloves, 0);
+                    ItemInfo BelowInfo3 = InitMakeItemInfo(5, 153105001, eEquipType.Gloves, 0);
                     lstItemInfo.Add(BelowInfo3);
-                    ItemInfo ShoseInfo3 = InitMakeItemInfo((ulong)6, 153107001, eEquipType.Below, 0);
+                    ItemInfo ShoseInfo3 = InitMakeItemInfo(6, 153107001, eEquipType.Below, 0);
                     lstItemInfo.Add(ShoseInfo3);
                     break;
 
                 // Class 3 reuses the general codes of class 2 but uses its own part model codes.
                 case 3:
                     //어쌔신
-                    ItemInfo HelmetInfo4 = InitMakeItemInfo((ulong)1, 153101001, eEquipType.Weapon, 611411001);
+                    ItemInfo HelmetInfo4 = InitMakeItemInfo(1, 153101001, eEquipType.Weapon, 611411001);
                     lstItemInfo.Add(HelmetInfo4);
-                    ItemInfo ClothesInfo4 = InitMakeItemInfo((ulong)2, 153102001, eEquipType.Clothes, 611421001);
+                    ItemInfo ClothesInfo4 = InitMakeItemInfo(2, 153102001, eEquipType.Clothes, 611421001);
                     lstItemInfo.Add(ClothesInfo4);
-                    ItemInfo WeaponInfo4 = InitMakeItemInfo((ulong)3, 153103001, eEquipType.Helmet, 611431001);
+                    ItemInfo WeaponInfo4 = InitMakeItemInfo(3, 153103001, eEquipType.Helmet, 611431001);
                     lstItemInfo.Add(WeaponInfo4);
-                    ItemInfo GlovesInfo4 = InitMakeItemInfo((ulong)4, 153106001, eEquipType.Boots, 0);
+                    ItemInfo GlovesInfo4 = InitMakeItemInfo(4, 153106001, eEquipType.Boots, 0);
                     lstItemInfo.Add(GlovesInfo4);
-                    ItemInfo BelowInfo4 = InitMakeItemInfo((ulong)5, 153105001, eEquipType.Gloves, 0);
+                    ItemInfo BelowInfo4 = InitMakeItemInfo(5, 153105001, eEquipType.Gloves, 0);
                     lstItemInfo.Add(BelowInfo4);
-                    ItemInfo ShoseInfo4 = InitMakeItemInfo((ulong)6, 153107001, eEquipType.Below, 0);
+                    ItemInfo ShoseInfo4 = InitMakeItemInfo(6, 153107001, eEquipType.Below, 0);
                     lstItemInfo.Add(ShoseInfo4);
                     break;
 
@@ -853,65 +853,65 @@ namespace PelveBex.EvilOfDarkness.Client
             {
                 case 0:
                     //전사
-                    ItemInfo HelmetInfo = InitMakeItemInfo((ulong)1, 151101001, eEquipType.Weapon, 611111001);
+                    ItemInfo HelmetInfo = InitMakeItemInfo(1, 151101001, eEquipType.Weapon, 611111001);
                     lstItemInfo.Add(HelmetInfo);
-                    ItemInfo ClothesInfo = InitMakeItemInfo((ulong)2, 151102001, eEquipType.Clothes, 611121001);
+                    ItemInfo ClothesInfo = InitMakeItemInfo(2, 151102001, eEquipType.Clothes, 611121001);
                     lstItemInfo.Add(ClothesInfo);
-                    ItemInfo WeaponInfo = InitMakeItemInfo((ulong)3, 151103001, eEquipType.Helmet, 611131001);
+                    ItemInfo WeaponInfo = InitMakeItemInfo(3, 151103001, eEquipType.Helmet, 611131001);
                     lstItemInfo.Add(WeaponInfo);
-                    ItemInfo GlovesInfo = InitMakeItemInfo((ulong)4, 151106001, eEquipType.Boots, 0);
+                    ItemInfo GlovesInfo = InitMakeItemInfo(4, 151106001, eEquipType.Boots, 0);
                     lstItemInfo.Add(GlovesInfo);
-                    ItemInfo BelowInfo = InitMakeItemInfo((ulong)5, 151105001, eEquipType.Gloves, 0);
+                    ItemInfo BelowInfo = InitMakeItemInfo(5, 151105001, eEquipType.Gloves, 0);
                     lstItemInfo.Add(BelowInfo);
-                    ItemInfo ShoseInfo = InitMakeItemInfo((ulong)6, 151107001, eEquipType.Below, 0);
+                    ItemInfo ShoseInfo = InitMakeItemInfo(6, 151107001, eEquipType.Below, 0);
                     lstItemInfo.Add(ShoseInfo);
                     break;
 
                 case 1:
                     //궁수
-                    ItemInfo HelmetInfo2 = InitMakeItemInfo((ulong)1, 152101001, eEquipType.Weapon, 611211001);
+                    ItemInfo HelmetInfo2 = InitMakeItemInfo(1, 152101001, eEquipType.Weapon, 611211001);
                     lstItemInfo.Add(HelmetInfo2);
-                    ItemInfo ClothesInfo2 = InitMakeItemInfo((ulong)2, 152102001, eEquipType.Clothes, 611221001);
+                    ItemInfo ClothesInfo2 = InitMakeItemInfo(2, 152102001, eEquipType.Clothes, 611221001);
                     lstItemInfo.Add(ClothesInfo2);
-                    ItemInfo WeaponInfo2 = InitMakeItemInfo((ulong)3, 152103001, eEquipType.Helmet, 611231001);
+                    ItemInfo WeaponInfo2 = InitMakeItemInfo(3, 152103001, eEquipType.Helmet, 611231001);
                     lstItemInfo.Add(WeaponInfo2);
-                    ItemInfo GlovesInfo2 = InitMakeItemInfo((ulong)4, 152106001, eEquipType.Boots, 0);
+                    ItemInfo GlovesInfo2 = InitMakeItemInfo(4, 152106001, eEquipType.Boots, 0);
                     lstItemInfo.Add(GlovesInfo2);
-                    ItemInfo BelowInfo2 = InitMakeItemInfo((ulong)5, 152105001, eEquipType.Gloves, 0);
+                    ItemInfo BelowInfo2 = InitMakeItemInfo(5, 152105001, eEquipType.Gloves, 0);
                     lstItemInfo.Add(BelowInfo2);
-                    ItemInfo ShoseInfo2 = InitMakeItemInfo((ulong)6, 152107001, eEquipType.Below, 0);
+                    ItemInfo ShoseInfo2 = InitMakeItemInfo(6, 152107001, eEquipType.Below, 0);
                     lstItemInfo.Add(ShoseInfo2);
                     break;
 
                 case 2:
                     //도적
-                    ItemInfo HelmetInfo3 = InitMakeItemInfo((ulong)1, 153101001, eEquipType.Weapon, 611311001);
+                    ItemInfo HelmetInfo3 = InitMakeItemInfo(1, 153101001, eEquipType.Weapon, 611311001);
                     lstItemInfo.Add(HelmetInfo3);
-                    ItemInfo ClothesInfo3 = InitMakeItemInfo((ulong)2, 153102001, eEquipType.Clothes, 611321001);
+                    ItemInfo ClothesInfo3 = InitMakeItemInfo(2, 153102001, eEquipType.Clothes, 611321001);
                     lstItemInfo.Add(ClothesInfo3);
-                    ItemInfo WeaponInfo3 = InitMakeItemInfo((ulong)3, 153103001, eEquipType.Helmet, 611331001);
+                    ItemInfo WeaponInfo3 = InitMakeItemInfo(3, 153103001, eEquipType.Helmet, 611331001);
                     lstItemInfo.Add(WeaponInfo3);
-                    ItemInfo GlovesInfo3 = InitMakeItemInfo((ulong)4, 153106001, eEquipType.Boots, 0);
+                    ItemInfo GlovesInfo3 = InitMakeItemInfo(4, 153106001, eEquipType.Boots, 0);
                     lstItemInfo.Add(GlovesInfo3);
-                    ItemInfo BelowInfo3 = InitMakeItemInfo((ulong)5, 153105001, eEquipType.Gloves, 0);
+                    ItemInfo BelowInfo3 = InitMakeItemInfo(5, 153105001, eEquipType.Gloves, 0);
                     lstItemInfo.Add(BelowInfo3);
-                    ItemInfo ShoseInfo3 = InitMakeItemInfo((ulong)6, 153107001, eEquipType.Below, 0);
+                    ItemInfo ShoseInfo3 = InitMakeItemInfo(6, 153107001, eEquipType.Below, 0);
                     lstItemInfo.Add(ShoseInfo3);
                     break;
 
                 case 3:
                     //어쌔신
-                    ItemInfo HelmetInfo4 = InitMakeItemInfo((ulong)1, 153101001, eEquipType.Weapon, 611411001);
+                    ItemInfo HelmetInfo4 = InitMakeItemInfo(1, 153101001, eEquipType.Weapon, 611411001);
                     lstItemInfo.Add(HelmetInfo4);
-                    ItemInfo ClothesInfo4 = InitMakeItemInfo((ulong)2, 153102001, eEquipType.Clothes, 611421001);
+                    ItemInfo ClothesInfo4 = InitMakeItemInfo(2, 153102001, eEquipType.Clothes, 611421001);
                     lstItemInfo.Add(ClothesInfo4);
-                    ItemInfo WeaponInfo4 = InitMakeItemInfo((ulong)3, 153103001, eEquipType.Helmet, 611431001);
+                    ItemInfo WeaponInfo4 = InitMakeItemInfo(3, 153103001, eEquipType.Helmet, 611431001);
                     lstItemInfo.Add(WeaponInfo4);
-                    ItemInfo GlovesInfo4 = InitMakeItemInfo((ulong)4, 153106001, eEquipType.Boots, 0);
+                    ItemInfo GlovesInfo4 = InitMakeItemInfo(4, 153106001, eEquipType.Boots, 0);
                     lstItemInfo.Add(GlovesInfo4);
-                    ItemInfo BelowInfo4 = InitMakeItemInfo((ulong)5, 153105001, eEquipType.Gloves, 0);
+                    ItemInfo BelowInfo4 = InitMakeItemInfo(5, 153105001, eEquipType.Gloves, 0);
                     lstItemInfo.Add(BelowInfo4);
-                    ItemInfo ShoseInfo4 = InitMakeItemInfo((ulong)6, 153107001, eEquipType.Below, 0);
+                    ItemInfo ShoseInfo4 = InitMakeItemInfo(6, 153107001, eEquipType.Below, 0);
                     lstItemInfo.Add(ShoseInfo4);
                     break;
 

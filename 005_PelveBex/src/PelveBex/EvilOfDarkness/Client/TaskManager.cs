@@ -67,7 +67,7 @@ namespace PelveBex.EvilOfDarkness.Client
                     {
                         leftCount--;
                         // If 4 tasks are registered, each one that finishes adds 0.25.
-                        Progress = (float)(totalCount - leftCount) / (float)totalCount;
+                        Progress = (totalCount - leftCount) / (float)totalCount;
                         taskStack.Pop();
                         continue;
                     }
@@ -151,7 +151,7 @@ namespace PelveBex.EvilOfDarkness.Client
             while (this.enumerators.Count > 0)
             {
                 // Gives the fraction done before this task starts, e.g. the 3rd of 4 gives 0.5.
-                this.Progress = (float)(totalCount - this.enumerators.Count) / (float)totalCount;
+                this.Progress = (totalCount - this.enumerators.Count) / (float)totalCount;
                 var taskEnumerator = this.enumerators.Dequeue();
                 taskEnumerator.Start();
 

@@ -69,7 +69,7 @@ namespace PelveBex.EvilOfDarkness.Data
 		public float GetComboPer5Time
 		{
 			get { 
-				int nSetTime = (int)((float)m_nComboCount / m_fComboPer5Time);
+				int nSetTime = (int)(m_nComboCount / m_fComboPer5Time);
 				return nSetTime;
 			}
 			set { m_fComboPer5Time = value; }

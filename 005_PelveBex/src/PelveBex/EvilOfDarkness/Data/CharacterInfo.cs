@@ -270,21 +270,21 @@ namespace PelveBex.EvilOfDarkness.Data
 						{
 							OptionData optionData = new OptionData();
 							optionData.optionDivision = itemSet.optionDivision1;
-							optionData.value = (float)itemSet.optionValue1;
+							optionData.value = itemSet.optionValue1;
 							this.SetItemEffectRack.Add(optionData);
 						}
 						if (count >= 3)
 						{
 							OptionData optionData2 = new OptionData();
 							optionData2.optionDivision = itemSet.optionDivision2;
-							optionData2.value = (float)itemSet.optionValue2;
+							optionData2.value = itemSet.optionValue2;
 							this.SetItemEffectRack.Add(optionData2);
 						}
 						if (count >= 5)
 						{
 							OptionData optionData3 = new OptionData();
 							optionData3.optionDivision = itemSet.optionDivision3;
-							optionData3.value = (float)itemSet.optionValue3;
+							optionData3.value = itemSet.optionValue3;
 							this.SetItemEffectRack.Add(optionData3);
 						}
 					}
@@ -398,21 +398,21 @@ namespace PelveBex.EvilOfDarkness.Data
 							{
 								OptionData optionData = new OptionData();
 								optionData.optionDivision = itemSet.optionDivision1;
-								optionData.value = (float)itemSet.optionValue1;
+								optionData.value = itemSet.optionValue1;
 								this.SetItemEffectRack.Add(optionData);
 							}
 							if (count >= 3)
 							{
 								OptionData optionData2 = new OptionData();
 								optionData2.optionDivision = itemSet.optionDivision2;
-								optionData2.value = (float)itemSet.optionValue2;
+								optionData2.value = itemSet.optionValue2;
 								this.SetItemEffectRack.Add(optionData2);
 							}
 							if (count >= 5)
 							{
 								OptionData optionData3 = new OptionData();
 								optionData3.optionDivision = itemSet.optionDivision3;
-								optionData3.value = (float)itemSet.optionValue3;
+								optionData3.value = itemSet.optionValue3;
 								this.SetItemEffectRack.Add(optionData3);
 							}
 						}

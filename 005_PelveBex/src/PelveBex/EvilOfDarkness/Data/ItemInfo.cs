@@ -182,7 +182,7 @@ namespace PelveBex.EvilOfDarkness.Data
             ID = responseEquipItem.itemId;
             GeneralTypeCode = responseEquipItem.itemCode;
             EnhanceLevel = responseEquipItem.enhanceLevel;
-            LorvitorTierLevel = (int)responseEquipItem.optionFactor;
+            LorvitorTierLevel = responseEquipItem.optionFactor;
             IsLock = responseEquipItem.locked;
             // Any nonzero server equipType counts as equipped; zero means in the bag.
             IsEquipCheck = responseEquipItem.equipType != 0;
@@ -458,7 +458,7 @@ namespace PelveBex.EvilOfDarkness.Data
                 if (nSlot == index)
                 {
                     optionData.generalCode = nCode;
-                    optionData.value = (float)nValue;
+                    optionData.value = nValue;
                 }
                 index++;
             }
@@ -489,16 +489,16 @@ namespace PelveBex.EvilOfDarkness.Data
                 case eEquipType.Gloves:
                 case eEquipType.Pants:
                 case eEquipType.Boots:
-                    BaseAbility = (float)ItemData.ibDfsPowConstant;
+                    BaseAbility = ItemData.ibDfsPowConstant;
                     break;
                 case eEquipType.Weapon:
-                    BaseAbility = (float)ItemData.ibAttkPowConstant;
+                    BaseAbility = ItemData.ibAttkPowConstant;
                     break;
                 case eEquipType.Necklace:
-                    BaseAbility = (float)ItemData.ibHpConstant;
+                    BaseAbility = ItemData.ibHpConstant;
                     break;
                 case eEquipType.Ring:
-                    BaseAbility = (float)ItemData.ibStReg;
+                    BaseAbility = ItemData.ibStReg;
                     break;
                 default:
                     BaseAbility = 0f;

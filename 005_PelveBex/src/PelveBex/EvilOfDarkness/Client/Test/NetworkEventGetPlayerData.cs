@@ -102,7 +102,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
                 {
                     // The class value is cast and used as the slot index, so a class of 4 or more
                     // throws. A second character of the same class overwrites the first.
-                    playerCharacters[(int)cData.basicInfo.characterClass] = cData;
+                    playerCharacters[cData.basicInfo.characterClass] = cData;
                     // The builder is emptied for every character, so the final log holds only the
                     // last character's lines and drops the account summary.
                     sb.Remove(0, sb.Length);

@@ -61,7 +61,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 			request.authenticationNumber = authenticationNumber;
 			request.characterId = characterID;
 
-			request.guardianStoneCode = (int)guardianStoneCode;
+			request.guardianStoneCode = guardianStoneCode;
 			// The cast keeps only the low 8 bits, so the slot must lie in -128..127; 200 would go
 			// out as -56.
 			request.equipSlotIndex = (sbyte)slotIndex;
