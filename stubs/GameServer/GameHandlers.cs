@@ -237,8 +237,8 @@ namespace GameServer
             {
                 var character = CharacterOf(c, r);
                 var records = character.NormalStages.Values.Where(s => s.actNumber == r.actNumber).ToArray();
-                return new GetStageNormalAccomplishmentsInAct.Response { accomplishments = records, sumOfStageNormalClearGrades = records.Sum(s => (int)s.clearGrade),
-                    sumOfStageEliteClearGrades = character.EliteStages.Values.Where(s => s.actNumber == r.actNumber).Sum(s => (int)s.clearGrade),
+                return new GetStageNormalAccomplishmentsInAct.Response { accomplishments = records, sumOfStageNormalClearGrades = records.Sum(s => s.clearGrade),
+                    sumOfStageEliteClearGrades = character.EliteStages.Values.Where(s => s.actNumber == r.actNumber).Sum(s => s.clearGrade),
                     actRecordNormal = NormalAct(character, r.actNumber), actRecordElite = new StageEliteActRecord { actNumber = r.actNumber } };
             });
 

@@ -129,8 +129,8 @@ namespace GameServer
                 var character = CharacterOf(c, r);
                 var records = character.EliteStages.Keys.ToList().Select(code => EliteRecord(character, code)).Where(s => s.actNumber == r.actNumber).ToArray();
                 var normal = character.NormalStages.Values.Where(s => s.actNumber == r.actNumber);
-                return new GetStageEliteAccomplishmentsInAct.Response { accomplishments = records, sumOfStageEliteClearGrades = records.Sum(s => (int)s.clearGrade),
-                    sumOfStageNormalClearGrades = normal.Sum(s => (int)s.clearGrade), actRecordNormal = new StageNormalActRecord { actNumber = r.actNumber }, actRecordElite = EliteAct(character, r.actNumber) };
+                return new GetStageEliteAccomplishmentsInAct.Response { accomplishments = records, sumOfStageEliteClearGrades = records.Sum(s => s.clearGrade),
+                    sumOfStageNormalClearGrades = normal.Sum(s => s.clearGrade), actRecordNormal = new StageNormalActRecord { actNumber = r.actNumber }, actRecordElite = EliteAct(character, r.actNumber) };
             });
 
             On<EnterStageElite.Request>(EnterStageElite.ProtocolCode, (c, r) =>

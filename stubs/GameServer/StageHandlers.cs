@@ -174,7 +174,7 @@ namespace GameServer
                 var character = CharacterOf(account, r.characterId);
                 var record = NormalAct(character, r.actNumber);
                 var row = World.Table("ActClearGradeReward").Values.FirstOrDefault(a => int.Parse(a[2]) == r.actNumber);
-                int tier = r.actClearRewardGrade, stars = character.NormalStages.Values.Where(s => s.actNumber == r.actNumber).Sum(s => (int)s.clearGrade);
+                int tier = r.actClearRewardGrade, stars = character.NormalStages.Values.Where(s => s.actNumber == r.actNumber).Sum(s => s.clearGrade);
                 if (row == null || tier != record.rewardedClearGrade + 1 || tier > 4) throw new Fail(Results.BadParameter);
                 if (stars < int.Parse(row[3 * tier])) throw new Fail(StarsShort);
                 int code = int.Parse(row[3 * tier + 1]), count = int.Parse(row[3 * tier + 2]);

@@ -75,7 +75,7 @@ namespace UnityEngine
                     {
                         var p = line.Split(new[] { '\t' }, 3); if (p.Length < 3) continue;
                         var v = Encoding.UTF8.GetString(Convert.FromBase64String(p[2]));
-                        values[Encoding.UTF8.GetString(Convert.FromBase64String(p[0]))] = p[1] == "i" ? int.Parse(v) : p[1] == "f" ? float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : (object)v;
+                        values[Encoding.UTF8.GetString(Convert.FromBase64String(p[0]))] = p[1] == "i" ? int.Parse(v) : p[1] == "f" ? float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : v;
                     }
                 return values;
             }
@@ -230,11 +230,11 @@ namespace UnityEngine
             {
                 var child = new GameObject(fieldName + i);
                 child.transform.SetParent(owner, false);
-                var c = typeof(Component).IsAssignableFrom(e) ? child.AddComponent(e) : e == typeof(GameObject) ? (object)child : Activator.CreateInstance(e, true);
+                var c = typeof(Component).IsAssignableFrom(e) ? child.AddComponent(e) : e == typeof(GameObject) ? child : Activator.CreateInstance(e, true);
                 if (c is Component k) PlayerLoop.FillReferences(k); else if (!(c is GameObject)) PlayerLoop.FillReferences(c, child.transform);
                 items.SetValue(c, i);
             }
-            field.SetValue(component, t.IsArray ? (object)items : Activator.CreateInstance(t, items));
+            field.SetValue(component, t.IsArray ? items : Activator.CreateInstance(t, items));
         }
         public static Object Load(string path) { return Load(path, null); }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }

@@ -85,7 +85,7 @@ namespace UnityEngine
                     {
                         var child = new GameObject(f.Name);
                         child.transform.SetParent(parent, false);
-                        value = t == typeof(GameObject) ? (object)child : t == typeof(Transform) ? child.transform : child.AddComponent(t);
+                        value = t == typeof(GameObject) ? child : t == typeof(Transform) ? child.transform : child.AddComponent(t);
                     }
                     else if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
                         value = t.IsArray ? Array.CreateInstance(t.GetElementType(), 0) : Activator.CreateInstance(t);
