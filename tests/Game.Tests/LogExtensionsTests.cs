@@ -22,7 +22,7 @@ namespace Game.Tests
             Assert.Equal("<i><b><size=14><color=#FF7F007F>hit</color></size></b></i>",
                 Capture(() => LogExtensions.Log("hit", new UnityEngine.Color(1f, 0.5f, 0f, 0.5f), 14, true, true)));
             Assert.Equal("<color=white></color>", Capture(() => LogExtensions.Log(null)));
-            Assert.Throws<NullReferenceException>(() => LogExtensions.Log(null, (short)11));
+            Assert.Throws<NullReferenceException>(() => LogExtensions.Log(null, 11));
         }
     }
 }

@@ -105,7 +105,7 @@ namespace Game.Tests
             ulong auth;
             var login = Login(out auth);
 
-            Assert.Equal(ports[1], (int)EodNetworkManager.Get.GameServer.port);
+            Assert.Equal(ports[1], EodNetworkManager.Get.GameServer.port);
             Assert.Equal(ports[2], EodChatServerManager.Get.m_portNumber);
             Assert.StartsWith("EODSESSION=", EodNetworkManager.Get.AuthenticationServer.sessionKey);
             Assert.Null(PlayerData(auth).playerCharacters);

@@ -158,7 +158,7 @@ namespace Game.Tests
             Assert.True(RunUntil(() => skill.SkillLaneIndex == 0));
 
             Assert.True(skill.IsEquip);
-            Assert.Equal(1, (int)skill.SkillEquipeLane); // the active lane
+            Assert.Equal(1, skill.SkillEquipeLane); // the active lane
             Assert.Same(skill, character.FindEquipSkillInfo(0, 1));
             var held = ServersSkills().Single();
             Assert.Equal(new[] { 0, 1 }, new[] { (int)held.slotIndex, (int)held.skillLane });
@@ -172,7 +172,7 @@ namespace Game.Tests
             window.equipSkillWindow.EquipSlotList[0].OnClickEquipSlot();
 
             Assert.Equal("장착할 액티브 스킬을 선택해 주세요.", EodUISystemMessage.Get.messageLabel.text);
-            Assert.Equal(-1, (int)ServersSkills().Single().slotIndex);
+            Assert.Equal(-1, ServersSkills().Single().slotIndex);
         }
     
 

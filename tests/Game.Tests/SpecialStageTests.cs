@@ -117,7 +117,7 @@ namespace Game.Tests
         }
 
         // The essences (Item 150000101) among the rewards the result window shows: the stage's reward row.
-        static int Essences(EodUIStageClearResult window) { return (int)window.m_RewardItemList.Single(i => i.GeneralTypeCode == 150000101).Count; }
+        static int Essences(EodUIStageClearResult window) { return window.m_RewardItemList.Single(i => i.GeneralTypeCode == 150000101).Count; }
 
         // The player in the map's trigger and the attack button held until its monsters are dead; the clear sends the mode's result,
         // and the clear effect and then the result window show what the server gave.

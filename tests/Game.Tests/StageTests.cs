@@ -192,8 +192,8 @@ namespace Game.Tests
             Assert.Equal(10, window.m_stageExp);
             Assert.Equal(100, window.m_stageGold);
             Assert.Equal(new[] { 151101001, 160010001 }, window.m_RewardItemList.Select(i => (int)i.GeneralTypeCode)); // the axe, five sweep tickets
-            Assert.Equal(5, (int)window.m_RewardItemList[1].Count);
-            Assert.Equal(gold + 100, (int)character.GetWorthesItemCount(eEquipType.Gold));
+            Assert.Equal(5, window.m_RewardItemList[1].Count);
+            Assert.Equal(gold + 100, character.GetWorthesItemCount(eEquipType.Gold));
             Assert.Equal(experience + 10, (long)character.Experience);
             Assert.Equal(151101001, answer.rewardEquipments.Single().itemCode);
 
@@ -411,7 +411,7 @@ namespace Game.Tests
                 Assert.Equal(151101001, swept.rewards[0].rewardEquipments.Single().itemCode);
                 Assert.Equal(10 * times, swept.experience);
                 tickets += 5 * times - times; // each run drops five more
-                Assert.Equal(tickets, (int)character.GetWorthesItemCount(eEquipType.ImmediatelyClearTicket));
+                Assert.Equal(tickets, character.GetWorthesItemCount(eEquipType.ImmediatelyClearTicket));
                 Assert.Equal(admission -= times, swept.admission);
                 var rewards = Unit<EodUIImmediatelyClearRewardPopup>("ImmediatelyClearRewardPopup");
                 Assert.True(rewards.Visible);
