@@ -116,8 +116,7 @@ public class EodUIChannelChangePopup : MonoBehaviour
 			textNumberAsset = Resources.Load(path) as TextAsset;
 		}
 		string text = textNumberAsset.text;
-		char[] array = str.ToCharArray();
-		foreach (char value in array)
+		foreach (char value in str.ToCharArray())
 		{
 			if (!text.Contains(value))
 			{

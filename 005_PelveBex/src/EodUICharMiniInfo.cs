@@ -601,8 +601,7 @@ public sealed class EodUICharMiniInfo : EodUIBase
 				label_ReviveRemainTime.text = string.Format(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(132), m_nOldReviveTick);
 				return;
 			}
-			float num = m_fReviveTick / m_fLastReviveTime;
-			slider_Revive.value = num;
+			slider_Revive.value = m_fReviveTick / m_fLastReviveTime;
 			label_ReviveRemainTime.text = string.Format(EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(132), m_nOldReviveTick);
 		}
 	}
@@ -640,15 +639,13 @@ public sealed class EodUICharMiniInfo : EodUIBase
 		case eInGameMode.eStage:
 		{
 			PelveBex.EvilOfDarkness.GameDatascript.Stage data2 = EodGameDatascriptManager.Get.StageTable.GetData(EodDataManager.Get.CurrentSelectedStageCode);
-			string textByCurrentLanguage2 = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(data2.nameTextKey);
-			labelNowStage.text = textByCurrentLanguage2;
+			labelNowStage.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(data2.nameTextKey);
 			break;
 		}
 		case eInGameMode.eEliteStage:
 		{
 			EliteStage data3 = EodGameDatascriptManager.Get.EliteStageTable.GetData(EodDataManager.Get.CurrentSelectedStageCode);
-			string textByCurrentLanguage3 = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(data3.nameTextKey);
-			labelNowStage.text = textByCurrentLanguage3;
+			labelNowStage.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(data3.nameTextKey);
 			break;
 		}
 		case eInGameMode.eRiftStage:
@@ -662,15 +659,13 @@ public sealed class EodUICharMiniInfo : EodUIBase
 		case eInGameMode.eWeeklyStage:
 		{
 			WeeklyStage data = EodGameDatascriptManager.Get.WeeklyStageTable.GetData(EodDataManager.Get.CurrentSelectedStageCode);
-			string textByCurrentLanguage = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(data.nameTextKey);
-			labelNowStage.text = textByCurrentLanguage;
+			labelNowStage.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(data.nameTextKey);
 			break;
 		}
 		case eInGameMode.eTranscendence:
 		{
 			TranscendentStage dataByDifficultyLevel = EodGameDatascriptManager.Get.TranscendentStageTable.GetDataByDifficultyLevel(EodDataManager.Get.CurrentSelectedStageCode);
-			string textByCurrentLanguage5 = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(dataByDifficultyLevel.nameTextKey);
-			labelNowStage.text = textByCurrentLanguage5;
+			labelNowStage.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(dataByDifficultyLevel.nameTextKey);
 			break;
 		}
 		}

@@ -527,12 +527,10 @@ public sealed class EodUIInputVirtualJoystick : EodUIBase,
 			// the UI.
 			if (guiVirtualJoystick.isTouchOnJoystickSpace)
 			{
-				bool result = (mouseButtonDown || mouseButton) ? guiVirtualJoystick.isTouchOnJoystickSpace : false;
-				return result;
+				return (mouseButtonDown || mouseButton) ? guiVirtualJoystick.isTouchOnJoystickSpace : false;
 			}
 
-			bool pressOutsideUI = (mouseButtonDown || mouseButton) ?  !CheckUI2DCamera() : false;
-			return pressOutsideUI;
+			return (mouseButtonDown || mouseButton) ?  !CheckUI2DCamera() : false;
 		}
 	}
 

@@ -277,8 +277,7 @@ namespace PelveBex.EvilOfDarkness.Client
 				// status built from CharacterInfo.
 				if (global::EodSceneManager.Get.NetworkGameMode == 0)
 				{
-					float num = (this.GetBaseAbility(EOptionBase.HP_Base, false) + this.GetSumAbility(EOptionBase.HP_Adjust)) * (1f + this.GetSumAbility(EOptionBase.HP_Factor) / 100f);
-					return num;
+					return (this.GetBaseAbility(EOptionBase.HP_Base, false) + this.GetSumAbility(EOptionBase.HP_Adjust)) * (1f + this.GetSumAbility(EOptionBase.HP_Factor) / 100f);
 				}
 				if (this.entityowner != null)
 				{
@@ -288,13 +287,11 @@ namespace PelveBex.EvilOfDarkness.Client
 						{
 							return (this.GetBaseAbility(EOptionBase.HP_Base, false) + this.GetSumAbility(EOptionBase.HP_Adjust)) * (1f + this.GetSumAbility(EOptionBase.HP_Factor) / 100f);
 						}
-						float lifeMax = (this.GetBaseAbility(EOptionBase.HP_Base, false) + this.GetSumAbility(EOptionBase.HP_Adjust)) * (1f + this.GetSumAbility(EOptionBase.HP_Factor) / 100f) * 2f;
-						return lifeMax;
+						return (this.GetBaseAbility(EOptionBase.HP_Base, false) + this.GetSumAbility(EOptionBase.HP_Adjust)) * (1f + this.GetSumAbility(EOptionBase.HP_Factor) / 100f) * 2f;
 					}
 					else
 					{
-						float lifeMax = (this.GetBaseAbility(EOptionBase.HP_Base, false) + this.GetSumAbility(EOptionBase.HP_Adjust)) * (1f + this.GetSumAbility(EOptionBase.HP_Factor) / 100f);
-						return lifeMax;
+						return (this.GetBaseAbility(EOptionBase.HP_Base, false) + this.GetSumAbility(EOptionBase.HP_Adjust)) * (1f + this.GetSumAbility(EOptionBase.HP_Factor) / 100f);
 					}
 				}
 				else
@@ -375,8 +372,7 @@ namespace PelveBex.EvilOfDarkness.Client
 			{
 				// Divides by LifeMax with no guard. A zero maximum yields NaN or infinity rather
 				// than an exception, because this is float arithmetic.
-				float num = this.Life / this.LifeMax * 100f;
-				return num;
+				return this.Life / this.LifeMax * 100f;
 			}
 		}
 
@@ -412,8 +408,7 @@ namespace PelveBex.EvilOfDarkness.Client
 		{
 			get
 			{
-				float num = this.Stamina / this.StaminaMax * 100f;
-				return num;
+				return this.Stamina / this.StaminaMax * 100f;
 			}
 		}
 
@@ -540,8 +535,7 @@ namespace PelveBex.EvilOfDarkness.Client
 
 		public bool IsEnumOptionEquip(EOptionBase optionEnum)
 		{
-			bool result = this._OptionMngSum.IsEnumOption(optionEnum);
-			return result;
+			return this._OptionMngSum.IsEnumOption(optionEnum);
 		}
 
 		public bool IsEquipGuardinaStoneCheck(eGuardianStone guardianStone)
@@ -939,8 +933,7 @@ namespace PelveBex.EvilOfDarkness.Client
 				lifeScore = 0.15f * (1f * lifeMax);
 			}
 			num = attackScore + defenseScore + lifeScore;
-			int result = (int)num;
-			return result;
+			return (int)num;
 		}
 
 		/// <summary>
@@ -989,56 +982,47 @@ namespace PelveBex.EvilOfDarkness.Client
 
 		public float GetHealthRegenPer5Sec()
 		{
-			float num = this.GetBaseAbility(EOptionBase.HpRgn_Base, false) * (1f + this.GetSumAbility(EOptionBase.HpRgn_Factor) / 100f);
-			return num;
+			return this.GetBaseAbility(EOptionBase.HpRgn_Base, false) * (1f + this.GetSumAbility(EOptionBase.HpRgn_Factor) / 100f);
 		}
 
 		public float GetVampRate()
 		{
-			float num = this.GetBaseAbility(EOptionBase.Vamp_Factor, false) + this.GetSumAbility(EOptionBase.Vamp_Factor);
-			return num;
+			return this.GetBaseAbility(EOptionBase.Vamp_Factor, false) + this.GetSumAbility(EOptionBase.Vamp_Factor);
 		}
 
 		public float GetSkillDamageRate()
 		{
-			float num = this.GetBaseAbility(EOptionBase.skDMG, false) + this.GetSumAbility(EOptionBase.skDMG);
-			return num;
+			return this.GetBaseAbility(EOptionBase.skDMG, false) + this.GetSumAbility(EOptionBase.skDMG);
 		}
 
 		public float GetLastDamageRate()
 		{
-			float num = this.GetBaseAbility(EOptionBase.LastDMG_Factor, false) + this.GetSumAbility(EOptionBase.LastDMG_Factor);
-			return num;
+			return this.GetBaseAbility(EOptionBase.LastDMG_Factor, false) + this.GetSumAbility(EOptionBase.LastDMG_Factor);
 		}
 
 		public float GetCriticalRate()
 		{
-			float num = this.GetBaseAbility(EOptionBase.CrtRt_Base, false) + this.GetSumAbility(EOptionBase.CrtRt_Adjust);
-			return num;
+			return this.GetBaseAbility(EOptionBase.CrtRt_Base, false) + this.GetSumAbility(EOptionBase.CrtRt_Adjust);
 		}
 
 		public float GetCriticalPower()
 		{
-			float num = this.GetBaseAbility(EOptionBase.CtrPow_Base, false) + this.GetSumAbility(EOptionBase.CtrPow_Adjust);
-			return num;
+			return this.GetBaseAbility(EOptionBase.CtrPow_Base, false) + this.GetSumAbility(EOptionBase.CtrPow_Adjust);
 		}
 
 		public float GetCricalPowerDcrease()
 		{
-			float num = this.GetBaseAbility(EOptionBase.CrtPowDecr_Base, false) + this.GetSumAbility(EOptionBase.CrtPowDecr_Adjust);
-			return num;
+			return this.GetBaseAbility(EOptionBase.CrtPowDecr_Base, false) + this.GetSumAbility(EOptionBase.CrtPowDecr_Adjust);
 		}
 
 		public float GetDamageDecrease()
 		{
-			float num = this.GetBaseAbility(EOptionBase.DmgDecr_Base, false) + this.GetSumAbility(EOptionBase.DmgDecr_Adjust);
-			return num;
+			return this.GetBaseAbility(EOptionBase.DmgDecr_Base, false) + this.GetSumAbility(EOptionBase.DmgDecr_Adjust);
 		}
 
 		public float GetStaminaPerSec()
 		{
-			float num = this.GetBaseAbility(EOptionBase.StmChrg_Base, false) * (1f + this.GetSumAbility(EOptionBase.StmChrg_Factor) / 100f);
-			return num;
+			return this.GetBaseAbility(EOptionBase.StmChrg_Base, false) * (1f + this.GetSumAbility(EOptionBase.StmChrg_Factor) / 100f);
 		}
 
 		public float GetAvoidRate()
@@ -1050,14 +1034,12 @@ namespace PelveBex.EvilOfDarkness.Client
 
 		public float GetAccreaseRate()
 		{
-			float num = this.GetBaseAbility(EOptionBase.Accr_Base, false) + this.GetSumAbility(EOptionBase.Accr_Factor);
-			return num;
+			return this.GetBaseAbility(EOptionBase.Accr_Base, false) + this.GetSumAbility(EOptionBase.Accr_Factor);
 		}
 
 		public float GetStateRagistRate()
 		{
-			float num = this.GetBaseAbility(EOptionBase.StReg_Base, false) + this.GetSumAbility(EOptionBase.StReg_Adjust);
-			return num;
+			return this.GetBaseAbility(EOptionBase.StReg_Base, false) + this.GetSumAbility(EOptionBase.StReg_Adjust);
 		}
 
 		/// <summary>
@@ -1129,8 +1111,7 @@ namespace PelveBex.EvilOfDarkness.Client
 		{
 			float optionValue = this._OptionMngBase.GetOptionValue(optionEnum);
 			float optionValue2 = this._OptionMngSum.GetOptionValue(optionEnum);
-			float result = optionValue + optionValue2;
-			return result;
+			return optionValue + optionValue2;
 		}
 
 		/// <summary>
@@ -1326,8 +1307,7 @@ namespace PelveBex.EvilOfDarkness.Client
 			// Unity's integer Range excludes the upper bound. Attacks roll from min up to max - 1,
 			// and equal min and max return that value. Both bounds are truncated to whole numbers
 			// first.
-			int rolledAttack = UnityEngine.Random.Range(minAttackPow, maxAttackPow);
-			num = rolledAttack;
+			num = UnityEngine.Random.Range(minAttackPow, maxAttackPow);
 			return num;
 		}
 

@@ -221,8 +221,7 @@ namespace PelveBex.EvilOfDarkness.Data
 		}
 		public ServantInfo GetEquipGeneralTypeCodeServant(int nGeneralTypeCode)
 		{
-			ServantInfo result = this.ServantRack.Find((ServantInfo target) => target.IsEquipCheck && target.GeneralTypeCode == nGeneralTypeCode);
-			return result;
+			return this.ServantRack.Find((ServantInfo target) => target.IsEquipCheck && target.GeneralTypeCode == nGeneralTypeCode);
 		}
 		public void SetCharacterTitle(string strTitle, int eTextColorType)
 		{
@@ -510,8 +509,7 @@ namespace PelveBex.EvilOfDarkness.Data
 			IEnumerable<StageInfo> source = from stage in this.NormalStageInfo
 			where stage.actNo == actNo
 			select stage;
-			List<StageInfo> result = source.ToList<StageInfo>();
-			return result;
+			return source.ToList<StageInfo>();
 		}
 
 		public bool CheckCompleteNormalStage(int nAct, int stageNo)
@@ -642,8 +640,7 @@ namespace PelveBex.EvilOfDarkness.Data
 			IEnumerable<StageInfo> source = from stage in this.EliteStageInfo
 			where stage.actNo == actNo
 			select stage;
-			List<StageInfo> result = source.ToList<StageInfo>();
-			return result;
+			return source.ToList<StageInfo>();
 		}
 		public StageInfo GetEliteStage(int nNowStage)
 		{
@@ -714,8 +711,7 @@ namespace PelveBex.EvilOfDarkness.Data
 		}
 		public ItemInfo FindItem(ulong itemID)
 		{
-			ItemInfo result = this.ItemRack.Find((ItemInfo item) => item.ID == itemID);
-			return result;
+			return this.ItemRack.Find((ItemInfo item) => item.ID == itemID);
 		}
 		public ItemInfo FindEquipItem(ulong itemID)
 		{
@@ -1232,8 +1228,7 @@ namespace PelveBex.EvilOfDarkness.Data
 		}
 		public SkillInfo FindActiveSkillByCode(int skillCode)
 		{
-			SkillInfo result = this.ActiveSkillRack.Find((SkillInfo skill) => skill.GeneralTypeCode == skillCode);
-			return result;
+			return this.ActiveSkillRack.Find((SkillInfo skill) => skill.GeneralTypeCode == skillCode);
 		}
 		public bool CheckEquipSkill(int skillCode)
 		{
@@ -1391,8 +1386,7 @@ namespace PelveBex.EvilOfDarkness.Data
 		}
 		public SkillInfo FindPassiveSkillByCode(int skillCode)
 		{
-			SkillInfo result = this.PassiveSkillRack.Find((SkillInfo skill) => skill.GeneralTypeCode == skillCode);
-			return result;
+			return this.PassiveSkillRack.Find((SkillInfo skill) => skill.GeneralTypeCode == skillCode);
 		}
 		
 		public SkillInfo FindAllTypeSkill(int skillCode, TableEnum.eSkillType eSkillType)
@@ -1478,8 +1472,7 @@ namespace PelveBex.EvilOfDarkness.Data
 		}
 		public SkillInfo FindGuardianSkillByCode(int skillCode)
 		{
-			SkillInfo result = this.GuardianSkillRack.Find((SkillInfo skill) => skill.GeneralTypeCode == skillCode);
-			return result;
+			return this.GuardianSkillRack.Find((SkillInfo skill) => skill.GeneralTypeCode == skillCode);
 		}
 		public SkillInfo FindGuardianSkilBySlot(int nSlotIndex)
 		{
