@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using EodNet;
 using UnityEngine;
 using WelraRel;
@@ -17,6 +19,8 @@ namespace Game.Tests
             public readonly List<string> Heard = new List<string>();
             public int Channel;
             public bool Listed; // the server list answered, and its connection ended by the client's handler
+            public bool Dropped; // the connection reported dropped
+            public override void vfDisconnect() { Dropped = true; }
             public override void vfChatServerList(RP_SC_CHAT_SERVER_LIST rp) { Listed = true; }
             public override void vfChannelJoin(RP_SC_CHANNEL_JOIN rp) { Channel = rp.mChannelNo; }
             public override void vfChannelChat(RP_SC_CHANNEL_CHAT rp) { lock (Heard) Heard.Add(rp.mSender + ": " + rp.mMsg); }
@@ -203,6 +207,26 @@ namespace Game.Tests
                 Cleared(() => !banner.m_AnnouncementMsgMainObject.activeSelf);
             }
             finally { other.End(); }
+        }
+
+        // A chat master whose answer starts with a length of 0 (a frame's length counts its own 4 bytes): the client reports the
+        // connection dropped, instead of reading that length again and again.
+        [Fact]
+        public void AFrameOfLengthZeroDropsTheConnection()
+        {
+            var master = new TcpListener(IPAddress.Loopback, 0);
+            master.Start();
+            var other = new OtherPlayer { mChatMasterIP = "127.0.0.1", mChatMasterPort = ((IPEndPoint)master.LocalEndpoint).Port };
+            try
+            {
+                other.RqChatServerList();
+                using (var peer = master.AcceptSocket())
+                {
+                    peer.Send(new byte[4]);
+                    Assert.True(RunUntil(() => other.Dropped, 1000));
+                }
+            }
+            finally { other.End(); master.Stop(); }
         }
 
         // The banner's scroll (its tweens' finishes, wired in NoticeMassage.prefab) or the fading list's slot ends and its hold of 5 s runs

@@ -243,6 +243,12 @@ namespace EodNet
 					// for the next chunk.
 					while (mReadPos >= 4) {
 						int packet_size = BitConverter.ToInt32(mReadBuffer, 0);
+						// A length below 4 cannot cover its own prefix, so the stream can no
+						// longer be split and the connection is reported as dropped.
+						if (packet_size < 4) {
+							OnDisconnect();
+							return;
+						}
 						if (packet_size > mReadPos) {
 							break;
 						}
