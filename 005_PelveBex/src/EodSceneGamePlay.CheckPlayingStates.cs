@@ -63,9 +63,9 @@ public sealed partial class EodSceneGamePlay : EodSceneStage
 
                 EodGameManager.Get.ServerdateTime = response.nowTime;
 
-                // Adds the server's admission count to the gold-coin worth items of the selected
-                // character.
-                character.AddWorthesItemCount(eEquipType.GOLD_COIN, response.admission, true);
+                // The server's admission count replaces the selected character's admission
+                // tickets.
+                character.AddWorthesItemCount(eEquipType.AdmissionTicket, response.admission, true);
 
                 character.gameServiceInfo.SetEvent(response.gameServiceEvents);
 
