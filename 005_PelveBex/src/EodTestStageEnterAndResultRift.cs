@@ -250,6 +250,7 @@ public class EodTestStageEnterAndResultRift : EodTestBase
 	void EnterStageRiftPostComplete(INetworkEvent networkEvent) {
 		var networkEventEnterStage = networkEvent as NetworkEventEnterStageRift;
 		enterStageCode = networkEventEnterStage.stageCode;
+		waveAuthNumber = networkEventEnterStage.waveAuthNumber;
         // The wave level reported by the enter response replaces the configured one. The result
         // request then looks up its stage data for the level the server used.
         targetWaveLevel = networkEventEnterStage.TargetWaveLevel;

@@ -56,6 +56,26 @@ namespace Game.Tests
             Assert.Equal("폭행몬스터", data.player.nickname);
         }
 
+        // The rift unit enters the rift and sends the result with the wave number the entry handed out: the server takes the
+        // result, which closes the entry (its wave number back to none).
+        [Fact]
+        public void TheRiftUnitsResultClosesTheRiftEntry()
+        {
+            TheGame();
+            var unit = TestScene<EodTestStageEnterAndResultRift>();
+            Assert.True(RunUntil(() => unit.Complete, 3000));
+
+            var login = Login("teststagerift");
+            var data = Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = login.authenticationNumber);
+            var rift = Ask(Ev<GetStageRiftAccomplishmentEvent>(GetStageRiftAccomplishment.ProtocolCode), r =>
+            {
+                r.authenticationNumber = login.authenticationNumber;
+                r.characterId = Assert.Single(data.playerCharacters).basicInfo.characterId;
+                r.stageGrade = EodGameDatascriptManager.Get.RiftStageTable.GetDataByWaveLevel(1).grade;
+            });
+            Assert.Equal(0u, rift.accomplishment.waveAuthNumber);
+        }
+
         // The account unit finds its account already there: it logs in, deletes it and makes it anew.
         [Fact]
         public void TheAccountUnitDeletesAnAccountItFindsAndMakesItAgain()

@@ -22,6 +22,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 		public int[] applyEnchantedEffects;
 
 		public int[] applyServants;
+
+		public uint waveAuthNumber;
 		int targetWaveLevel;
 
 		/// <summary>
@@ -118,8 +120,9 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 			}
 
 			// The stage code the server returns replaces the requested one, so later reads see the
-			// server's value.
+			// server's value. The wave number it hands out is kept for the result request.
 			this.stageCode = response.stageCode;
+			this.waveAuthNumber = response.waveAuthNumber;
 
 			// The rift table is only read for a valid code. Otherwise the wave level keeps its
 			// earlier value.
