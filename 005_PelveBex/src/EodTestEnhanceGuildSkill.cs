@@ -53,24 +53,22 @@ public class EodTestEnhanceGuildSkill : EodTestBase
 		if (string.IsNullOrEmpty(this.userGuildMaster.account.nickname))
 			userGuildMaster.account.nickname = string.Format("대남정보국장");
 
+		// When no members are assigned, exactly one member is made. Each member left blank, made
+		// here or assigned, gets its own numbered account name and nickname.
 		if (this.userGuildMembers == null || this.userGuildMembers.Length == 0)
-		{
-			// When no members are assigned, exactly one member is made. Every member gets the same
-			// account name, so a larger array would try to create one account several times.
 			this.userGuildMembers = new UserData[1];
-			for (var i = 0; i < this.userGuildMembers.Length; i++)
+		for (var i = 0; i < this.userGuildMembers.Length; i++)
+		{
+			var	userData = this.userGuildMembers[i];
+			if (userData == null)
 			{
-				var	userData = this.userGuildMembers[i];
-				if (userData == null)
-				{
-					userData = new UserData();
-					this.userGuildMembers[i] = userData;
-				}
-				if (string.IsNullOrEmpty(userData.account.account))
-					userData.account.account = "testguildmember1";
-				if (string.IsNullOrEmpty(userData.account.nickname))
-					userData.account.nickname = "정보전사" + i;
+				userData = new UserData();
+				this.userGuildMembers[i] = userData;
 			}
+			if (string.IsNullOrEmpty(userData.account.account))
+				userData.account.account = "testguildmember" + (i + 1);
+			if (string.IsNullOrEmpty(userData.account.nickname))
+				userData.account.nickname = "정보전사" + i;
 		}
 
 		// The per-member event arrays are sized here, to the member array, which holds at least one

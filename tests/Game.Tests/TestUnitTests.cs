@@ -56,6 +56,21 @@ namespace Game.Tests
             Assert.Equal("폭행몬스터", data.player.nickname);
         }
 
+        // The guild skill unit with a member given as the inspector gives one, its names blank: the member's account is made under
+        // the default name and nickname.
+        [Fact]
+        public void TheGuildSkillUnitNamesABlankMember()
+        {
+            TheGame();
+            var unit = TestScene<EodTestEnhanceGuildSkill>();
+            unit.userGuildMembers = new[] { new UserData(new AccountData("", ""), new PlayerData()) };
+            Assert.True(RunUntil(() => unit.Complete, 3000));
+
+            var login = Login("testguildmember1");
+            var data = Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = login.authenticationNumber);
+            Assert.Equal("정보전사0", data.player.nickname);
+        }
+
         // The rift unit enters the rift and sends the result with the wave number the entry handed out: the server takes the
         // result, which closes the entry (its wave number back to none).
         [Fact]
