@@ -58,14 +58,10 @@ public sealed class EodUIItemCompositionMaterialSlot : MonoBehaviour
         m_SlotIndex = nSlot;
         m_MaterialItemNeedCount = nNeedCount;
 
-        // The count is set before the data lookup, so an index outside 0 to 5 still shows the
-        // needed count.
-        SetMaterialItemCount();
-
         // GameData/ItemTable 에서 해당 slot 의 Data 를 검색한다.
         m_ItemData = null;
 
-        // Any other index leaves m_ItemData null, and the name and icon are not set.
+        // Any other index leaves m_ItemData null, and the count, name and icon are not set.
         switch (m_SlotIndex)
         {
             case 0:
@@ -90,6 +86,7 @@ public sealed class EodUIItemCompositionMaterialSlot : MonoBehaviour
 
         if (m_ItemData != null)
         {
+            SetMaterialItemCount();
             SetItemName();
             SetItemImage();
         }
@@ -104,9 +101,10 @@ public sealed class EodUIItemCompositionMaterialSlot : MonoBehaviour
         // CharacterInfo -> ItemRack (List) 에서 CombinationOpera 의 수가 몇개인가 검색.
         PelveBex.EvilOfDarkness.Data.CharacterInfo characterInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
 
-        // Counts every material of this type, whatever its grade, against the need: holding 3 with
-        // a need of 3 turns the label white and marks it enough.
-        if (characterInfo.GetWorthesItemCount(eEquipType.CombinationOpera) >= m_MaterialItemNeedCount)
+        // Counts only the slot's own material, by its code, against the need: holding 3 of this
+        // grade with a need of 3 turns the label white and marks it enough.
+        PelveBex.EvilOfDarkness.Data.ItemInfo itemInfo = characterInfo.FindWorthes(m_ItemData.generalTypeCode);
+        if ((itemInfo != null ? itemInfo.Count : 0) >= m_MaterialItemNeedCount)
         {
             m_LabelMaterialItemCount.color = Color.white;
             m_MaterialCountCheck = true;
