@@ -104,7 +104,7 @@ public sealed class EodUIMaterialItemPopup : MonoBehaviour
 		InitializeText();
 
 		// Overwritten by SetSaleMaterialItemCount when an item is selected, which sets it to 0 if
-		// nothing is owned.
+		// none of it is owned.
 		m_SaleItemCount = 1;
 
 		ActiveButtonManager(false);
@@ -371,7 +371,7 @@ public sealed class EodUIMaterialItemPopup : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the character's total MaterialItem count, not a per-grade count.
+	/// Shows the character's count of the selected material.
 	/// </summary>
 	public void SetPossesionMaterialCount()
 	{
@@ -381,7 +381,7 @@ public sealed class EodUIMaterialItemPopup : MonoBehaviour
 
 		if(data != null)
 		{
-			m_LabelPossesionMaterialCountValue.text = data.GetWorthesItemCount(eEquipType.MaterialItem).ToString();
+			m_LabelPossesionMaterialCountValue.text = GetPossesionItemCount().ToString();
 		}
 		else
 		{
@@ -571,7 +571,11 @@ public sealed class EodUIMaterialItemPopup : MonoBehaviour
 
 		if(data != null)
 		{
-			nItemCount = data.GetWorthesItemCount(eEquipType.MaterialItem);
+			Data.ItemInfo itemInfo = data.FindWorthes(m_ItemData.generalTypeCode);
+			if(itemInfo != null)
+			{
+				nItemCount = itemInfo.Count;
+			}
 		}
 		else
 		{
@@ -606,7 +610,7 @@ public sealed class EodUIMaterialItemPopup : MonoBehaviour
 
 	public void OnClickNormalLeft()
 	{
-		// Each stepper button does nothing when the character owns no materials.
+		// Each stepper button does nothing when the character owns none of the selected material.
 		if(!CheckPossesionItemCount())
 		{
 			return;
@@ -646,8 +650,8 @@ public sealed class EodUIMaterialItemPopup : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows an OK message when nothing is owned, otherwise opens the confirm popup if an item is
-	/// selected.
+	/// Shows an OK message when none of the selected material is owned, otherwise opens the
+	/// confirm popup if an item is selected.
 	/// </summary>
 	public void OnClickMaterialItemSaleOK()
 	{
