@@ -61,7 +61,7 @@ public sealed class EodUIItemCompositionMaterialSlot : MonoBehaviour
         // GameData/ItemTable 에서 해당 slot 의 Data 를 검색한다.
         m_ItemData = null;
 
-        // Any other index leaves m_ItemData null, and the count, name and icon are not set.
+        // Any other index leaves m_ItemData null, and the name and icon are not set.
         switch (m_SlotIndex)
         {
             case 0:
@@ -84,9 +84,12 @@ public sealed class EodUIItemCompositionMaterialSlot : MonoBehaviour
                 break;
         }
 
+        // The count is set after the data lookup, so each slot counts its own material; an index
+        // outside 0 to 5 still shows the needed count.
+        SetMaterialItemCount();
+
         if (m_ItemData != null)
         {
-            SetMaterialItemCount();
             SetItemName();
             SetItemImage();
         }
@@ -103,7 +106,7 @@ public sealed class EodUIItemCompositionMaterialSlot : MonoBehaviour
 
         // Counts only the slot's own material, by its code, against the need: holding 3 of this
         // grade with a need of 3 turns the label white and marks it enough.
-        PelveBex.EvilOfDarkness.Data.ItemInfo itemInfo = characterInfo.FindWorthes(m_ItemData.generalTypeCode);
+        PelveBex.EvilOfDarkness.Data.ItemInfo itemInfo = m_ItemData != null ? characterInfo.FindWorthes(m_ItemData.generalTypeCode) : null;
         if ((itemInfo != null ? itemInfo.Count : 0) >= m_MaterialItemNeedCount)
         {
             m_LabelMaterialItemCount.color = Color.white;

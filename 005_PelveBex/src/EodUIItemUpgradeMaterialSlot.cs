@@ -48,8 +48,6 @@ public sealed class EodUIItemUpgradeMaterialSlot : MonoBehaviour
 		
 		m_SlotIndex					= nSlot;
 		m_MaterialItemNeedCount		= nNeedCount;
-		
-		SetMaterialItemCount();
 
 		m_ItemData = null;
 
@@ -66,6 +64,9 @@ public sealed class EodUIItemUpgradeMaterialSlot : MonoBehaviour
 				case 5: m_ItemData = EodGameDatascriptManager.Get.ItemTable.SearchFirst(eEquipType.EnhanceMaterial, PelveBex.EvilOfDarkness.Define.Item.eGrade.Unique); break;
 				case 6: m_ItemData = EodGameDatascriptManager.Get.ItemTable.SearchFirst(eEquipType.EnhanceMaterial, PelveBex.EvilOfDarkness.Define.Item.eGrade.Legend); break;
 			}
+
+			// Counted after the lookup, so the slot counts its own grade's material.
+			SetMaterialItemCount();
 			
 			if( m_ItemData != null )
 			{
@@ -91,7 +92,8 @@ public sealed class EodUIItemUpgradeMaterialSlot : MonoBehaviour
 		CharacterInfo pCharInfo = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
 
 		// 2015.08.24 보유 수량 비교
-		int possessionCount = pCharInfo.GetWorthesItemCount(eEquipType.EnhanceMaterial);
+		ItemInfo itemInfo = m_ItemData != null ? pCharInfo.FindWorthes(m_ItemData.generalTypeCode) : null;
+		int possessionCount = itemInfo != null ? itemInfo.Count : 0;
 		
 		if( possessionCount >= m_MaterialItemNeedCount )
 		{

@@ -206,9 +206,9 @@ public sealed class EodUIMaterialItemSlot : MonoBehaviour
 
 		if(data != null)
 		{
-			// Shows the character's total material count, the same in every slot regardless of
-			// grade.
-			m_LabelItemCount.text = data.GetWorthesItemCount(eEquipType.MaterialItem).ToString();
+			// Shows the character's count of this slot's own grade of material.
+			Data.ItemInfo itemInfo = data.FindWorthes(m_ItemData.generalTypeCode);
+			m_LabelItemCount.text = (itemInfo != null ? itemInfo.Count : 0).ToString();
 		}
 		else
 		{
