@@ -98,8 +98,6 @@ public sealed class EodUICharacterCreate : EodUIBase
 	/// </summary>
 	void Initialize()
 	{
-		InitializeText();
-
 		strEnterNicname = string.Empty;
 		checkEnterNicnameAsciiCode = true;
 
@@ -107,6 +105,8 @@ public sealed class EodUICharacterCreate : EodUIBase
 		// selectClassType is the shared copy of the chosen class and has to follow every change of
 		// nowCharacterClass.
 		EodDataManager.Get.selectClassType = nowCharacterClass;
+
+		InitializeText();
 
 		SetAvatarBaseSetNumber(nowCharacterClass);
 
