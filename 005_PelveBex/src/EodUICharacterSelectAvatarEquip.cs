@@ -63,6 +63,7 @@ public sealed class EodUICharacterSelectAvatarEquip : MonoBehaviour
         for (int i = 0; i < currentAvatarSet.Count; i++)
         {
             NGUITools.SetActive(listAvatarSetSlot[i].gameObject, true);
+            listAvatarSetSlot[i].SetAvatarSetSlot(m_MainParent, currentAvatarSet[i], currentAvatarSet[i].setNumber);
         }
     }
 

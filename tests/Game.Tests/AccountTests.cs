@@ -134,6 +134,22 @@ namespace Game.Tests
             Assert.Equal("이미 대표 캐릭터입니다.", EodUISystemMessage.Get.messageLabel.text);
         }
 
+        // The outfit button in the character window: the outfit window shows a slot for each set of the class (the first class
+        // has one), and the slot holds that set's row and its number, which a click on it reports to the window.
+        [Fact]
+        public void TheOutfitWindowsSlotHoldsTheClasssSet()
+        {
+            IntoTheLobby();
+            BackKeyAndOk<EodSceneCharacterSelect>();
+            entered = -1;
+            var select = Unit<EodUICharacterSelect>("SelectCharacter");
+            select.OnClickAvatarSet();
+            var set = EodGameDatascriptManager.Get.AvatarSetTable.GetDatas(select.nowCharacterClass).Single();
+            var slot = select.avatarSetSelectWindow.listAvatarSetSlot[0];
+            Assert.Same(set, slot.avatarSetTabelInfo);
+            Assert.Equal(set.setNumber, slot.slotIndex);
+        }
+
         // The Android device's login screen (the Host's option): the guest login, confirmed, makes a guest account and logs in
         // to it; the character window follows, where the new player types a nickname and finds the first class's slot.
         [Fact]
