@@ -102,25 +102,25 @@ public class EodTestChangeGuildMemberGrade : EodTestBase
             // Defaults to exactly one member, which is enough for the banish and rejoin flow
             // because that flow only uses index 0.
             userGuildMembers = new UserData[1];
-            for (int n = 0; n < userGuildMembers.Length; ++n)
+        }
+        for (int n = 0; n < userGuildMembers.Length; ++n)
+        {
+            var user = userGuildMembers[n];
+            if (user == null)
             {
-                var user = userGuildMembers[n];
-                if (user == null)
-                {
-                    user = new UserData();
-                    userGuildMembers[n] = user;
-                }
-                // Every member created here gets the same default account name. Only the nickname
-                // differs by index.
-                if (string.IsNullOrEmpty(user.account.account))
-                {
-                    user.account.account = "testguildmember1";
-                }
-                if (string.IsNullOrEmpty(user.account.nickname))
-                {
-                    // The nickname ends with the member index, so index 0 gets the suffix "0".
-                    user.account.nickname = "정보전사" + n;
-                }
+                user = new UserData();
+                userGuildMembers[n] = user;
+            }
+            // Every member left blank, made here or assigned, gets its own numbered account name,
+            // so index 0 gets "testguildmember1".
+            if (string.IsNullOrEmpty(user.account.account))
+            {
+                user.account.account = "testguildmember" + (n + 1);
+            }
+            if (string.IsNullOrEmpty(user.account.nickname))
+            {
+                // The nickname ends with the member index, so index 0 gets the suffix "0".
+                user.account.nickname = "정보전사" + n;
             }
         }
         // The per-member handler arrays are sized to the member array, which holds at least one

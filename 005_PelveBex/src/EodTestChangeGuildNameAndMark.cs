@@ -58,26 +58,22 @@ public class EodTestChangeGuildNameAndMark : EodTestBase
         if (string.IsNullOrEmpty (userGuildMaster.account.account)) userGuildMaster.account.account = "testguildmaster";	
         if (string.IsNullOrEmpty (userGuildMaster.account.nickname)) userGuildMaster.account.nickname = "대남정보국장";	
 
-        if (userGuildMembers == null || userGuildMembers.Length == 0)
-        { 
-			// Defaults to a single member. The banish, join-request and approval steps all read
-			// index 0, so the array must hold at least one entry.
-			userGuildMembers = new UserData[1];
-			
-			for (int i = 0; i < userGuildMembers.Length; ++i)
-			{
-				var user = userGuildMembers[i];
+		// Defaults to a single member. The banish, join-request and approval steps all read
+		// index 0, so the array must hold at least one entry.
+        if (userGuildMembers == null || userGuildMembers.Length == 0) userGuildMembers = new UserData[1];
 
-				if (user == null) user = userGuildMembers[i] = new UserData();
+		for (int i = 0; i < userGuildMembers.Length; ++i)
+		{
+			var user = userGuildMembers[i];
 
-				// Every member slot falls back to the same account name. With more than one
-				// member, all of them would try to create and log into one account. Nicknames
-				// differ only by the appended index.
-				if (string.IsNullOrEmpty (user.account.account)) user.account.account = "testguildmember1";	
-							 
-            	if (string.IsNullOrEmpty (user.account.nickname)) user.account.nickname = "정보전사" + i;	
-			}
-        }
+			if (user == null) user = userGuildMembers[i] = new UserData();
+
+			// Each member left blank, made here or assigned, gets its own numbered account name.
+			// Nicknames differ by the appended index.
+			if (string.IsNullOrEmpty (user.account.account)) user.account.account = "testguildmember" + (i + 1);	
+
+			if (string.IsNullOrEmpty (user.account.nickname)) user.account.nickname = "정보전사" + i;	
+		}
 
 		// The event arrays are sized to the member count before RegisterEventHandlers runs,
 		// because MakeCharacterGuildMember writes into them by index.

@@ -71,24 +71,24 @@ public class EodTestJoinAndLeaveGuild : EodTestBase
         {
             userGuildMaster.account.nickname = "nox길드마스터";
         }
-        // Defaults are applied only when nothing was assigned, for example from the Inspector. A
-        // member array set there keeps its own entries, and only empty names inside the default
-        // array are filled.
+        // The default array is made only when nothing was assigned, for example from the Inspector.
+        // A member array set there keeps its own entries, and empty names in every member, made
+        // here or assigned, are filled, each with its own numbered account name.
         if (userGuildMembers == null)
         {
             userGuildMembers = new UserData[1] { new UserData() };
-            for (int i = 0; i < userGuildMembers.Length; ++i)
+        }
+        for (int i = 0; i < userGuildMembers.Length; ++i)
+        {
+            UserData userGuildMember = userGuildMembers[i];
+            if (string.IsNullOrEmpty(userGuildMember.account.account))
             {
-                UserData userGuildMember = userGuildMembers[i];
-                if (string.IsNullOrEmpty(userGuildMember.account.account))
-                {
-                    userGuildMember.account.account = "testguildmember1";
-                }
-                if (string.IsNullOrEmpty(userGuildMember.account.nickname))
-                {
-                    // The member index is appended to the nickname, so member 0 gets the suffix 0.
-                    userGuildMember.account.nickname = "nox길드멤버" + i;
-                }
+                userGuildMember.account.account = "testguildmember" + (i + 1);
+            }
+            if (string.IsNullOrEmpty(userGuildMember.account.nickname))
+            {
+                // The member index is appended to the nickname, so member 0 gets the suffix 0.
+                userGuildMember.account.nickname = "nox길드멤버" + i;
             }
         }
         // The per-member handler arrays are sized to the member count. With an empty member array

@@ -52,46 +52,47 @@ namespace PelveBex.EvilOfDarkness.Client.Test
                 guild = new GuildData();
             }
 
-            // Defaults apply only when no leader object exists. A leader set in the inspector
-            // keeps its own fields unchanged, even empty ones.
+            // A leader object is made only when none exists. A leader set in the inspector keeps
+            // its own fields, and only empty ones get the defaults.
             if(userGuildMaster == null)
             {
                 userGuildMaster = new UserData();
-                if(string.IsNullOrEmpty(userGuildMaster.account.account))
-                {
-                    userGuildMaster.account.account = "testguildmaster";
-                }
+            }
+            if(string.IsNullOrEmpty(userGuildMaster.account.account))
+            {
+                userGuildMaster.account.account = "testguildmaster";
+            }
 
-                if(string.IsNullOrEmpty(userGuildMaster.account.nickname))
-                {
-                    userGuildMaster.account.nickname = "테스트길드마";
-                }
+            if(string.IsNullOrEmpty(userGuildMaster.account.nickname))
+            {
+                userGuildMaster.account.nickname = "테스트길드마";
             }
 
             if(userGuildMembers == null)
             {
-                // With no members configured, one member is created by default. Every index gets
-                // the same account name, and the nickname gets the index as a suffix, so slot 0 is
-                // named "테스트길드원0".
+                // With no members configured, one member is created by default.
                 userGuildMembers = new UserData[1];
-                for(int i = 0; i < userGuildMembers.Length; ++i)
+            }
+            // Every member left blank, made here or configured, gets its own numbered account name,
+            // and the nickname gets the index as a suffix, so slot 0 is "testguildmember1" named
+            // "테스트길드원0".
+            for(int i = 0; i < userGuildMembers.Length; ++i)
+            {
+                UserData temp = userGuildMembers[i];
+                if(temp == null)
                 {
-                    UserData temp = userGuildMembers[i];
-                    if(temp == null)
-                    {
-                        temp = new UserData();
-                        userGuildMembers[i] = temp;
-                    }
-                    
-                    if(string.IsNullOrEmpty(temp.account.account))
-                    {
-                        temp.account.account = "testguildmember1";
-                    }
+                    temp = new UserData();
+                    userGuildMembers[i] = temp;
+                }
+                
+                if(string.IsNullOrEmpty(temp.account.account))
+                {
+                    temp.account.account = "testguildmember" + (i + 1);
+                }
 
-                    if(string.IsNullOrEmpty(temp.account.nickname))
-                    {
-                        temp.account.nickname = "테스트길드원" + i.ToString();
-                    }
+                if(string.IsNullOrEmpty(temp.account.nickname))
+                {
+                    temp.account.nickname = "테스트길드원" + i.ToString();
                 }
             }
 

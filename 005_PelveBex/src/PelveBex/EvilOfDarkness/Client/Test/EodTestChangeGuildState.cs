@@ -90,40 +90,39 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 
 			if (userGuildMaster == null) {
 				userGuildMaster = new UserData();
-
-				if (string.IsNullOrEmpty(userGuildMaster.account.account)) {
-					userGuildMaster.account.account = "testguildmaster";
-				}
-
-				if (string.IsNullOrEmpty(userGuildMaster.account.nickname)) {
-					userGuildMaster.account.nickname = "대남정보국장";
-				}
 			}
 
-			// An array already assigned, for example from the Inspector, is kept as it is. Only a
-			// null array is replaced with a single default member.
+			if (string.IsNullOrEmpty(userGuildMaster.account.account)) {
+				userGuildMaster.account.account = "testguildmaster";
+			}
+
+			if (string.IsNullOrEmpty(userGuildMaster.account.nickname)) {
+				userGuildMaster.account.nickname = "대남정보국장";
+			}
+
+			// An array already assigned, for example from the Inspector, keeps its members, and only
+			// their empty names are filled. Only a null array is replaced with one default member.
 			if (userGuildMembers == null) {
 				// 0 또는 1이 들어올 수 있게 함.
 				userGuildMembers = new UserData[1];
+			}
 
-				for (int i = 0; i < userGuildMembers.Length; i++) {
-					UserData userT = userGuildMembers[i];
+			for (int i = 0; i < userGuildMembers.Length; i++) {
+				UserData userT = userGuildMembers[i];
 
-					if (userT == null) {
-						userT = new UserData();
-						userGuildMembers[i] = userT;
-					}
+				if (userT == null) {
+					userT = new UserData();
+					userGuildMembers[i] = userT;
+				}
 
-					// The account name has no index, so every slot that reaches this default gets
-					// the same account. Only the nickname below is made distinct by its index,
-					// e.g. slot 0 ends in "0".
-					if (string.IsNullOrEmpty(userT.account.account)) {
-						userT.account.account = "testguildmember1";
-					}
+				// Each slot that reaches this default gets its own account, numbered from 1, and
+				// the nickname below is made distinct by its index, e.g. slot 0 ends in "0".
+				if (string.IsNullOrEmpty(userT.account.account)) {
+					userT.account.account = "testguildmember" + (i + 1);
+				}
 
-					if (string.IsNullOrEmpty(userT.account.nickname)) {
-						userT.account.nickname = "정보전사" + i;
-					}
+				if (string.IsNullOrEmpty(userT.account.nickname)) {
+					userT.account.nickname = "정보전사" + i;
 				}
 			}
 
