@@ -499,22 +499,29 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 		}
 		else
 		{
+			UISprite itemIcon		=	m_ItemIcon.GetComponent<UISprite>();
+			if( itemIcon != null )
+				itemIcon.enabled	=	false;
+			m_ItemIcon.enabled		=	true;
 			m_ItemIcon.mainTexture	=	texture;
 		}
 	}
 
 	/// <summary>
-	/// Fallback when no loose texture is found. It swaps the UITexture for a UISprite on the same
-	/// object at the same depth, so m_ItemIcon is destroyed after this runs.
+	/// Fallback when no loose texture is found. It hides the UITexture behind a UISprite on the
+	/// same object at the same depth; m_ItemIcon is kept, so a later item set still reaches it.
 	/// </summary>
 	private void SetSpriteImage()
 	{
 		PelveBex.EvilOfDarkness.GameDatascript.Image data = EodGameDatascriptManager.Get.ImageTable.GetData( m_itemInfo.ItemData.iconImageCode );
 		if( data != null )
 		{
-			UISprite itemIcon		=	m_ItemIcon.gameObject.AddComponent<UISprite>();
+			UISprite itemIcon		=	m_ItemIcon.GetComponent<UISprite>();
+			if( itemIcon == null )
+				itemIcon			=	m_ItemIcon.gameObject.AddComponent<UISprite>();
+			itemIcon.enabled		=	true;
 			itemIcon.depth			=	m_ItemIcon.depth;
-			GameObject.Destroy( m_ItemIcon );
+			m_ItemIcon.enabled		=	false;
 
 			GameObject resourceObject	=	Resources.Load( data.atlasName ) as GameObject;
 			if( resourceObject != null )
