@@ -114,6 +114,10 @@ public sealed class EodUIInvenItemIcon : UnityEngine.MonoBehaviour
 			}
 			else
 			{
+				UISprite sprite = m_TextureIcon.GetComponent<UISprite>();
+				if (sprite != null)
+					sprite.enabled = false;
+				m_TextureIcon.enabled = true;
 				m_TextureIcon.mainTexture = texture;
 			}
 		}
@@ -126,17 +130,19 @@ public sealed class EodUIInvenItemIcon : UnityEngine.MonoBehaviour
 
 		if (image != null)
 		{
-			// Turns the icon's GameObject into an NGUI sprite when no texture loads at that path.
-			// It keeps the texture's depth so draw order stays the same, then destroys the
-			// UITexture. m_TextureIcon therefore refers to a destroyed component on any later
-			// call.
-			UISprite sprite = m_TextureIcon.gameObject.AddComponent<UISprite>();
+			// Shows an NGUI sprite on the icon's GameObject when no texture loads at that path.
+			// It keeps the texture's depth so draw order stays the same, then hides the
+			// UITexture, which stays for any later call.
+			UISprite sprite = m_TextureIcon.GetComponent<UISprite>();
+			if (sprite == null)
+				sprite = m_TextureIcon.gameObject.AddComponent<UISprite>();
+			sprite.enabled = true;
 
 			//해당 뎁스
 			sprite.depth = m_TextureIcon.depth;
 
-			//기존 텍스쳐는 제거한다.
-			UnityEngine.Object.Destroy(m_TextureIcon);
+			//기존 텍스쳐는 숨긴다.
+			m_TextureIcon.enabled = false;
 
 			UnityEngine.GameObject go = UnityEngine.Resources.Load(image.atlasName) as UnityEngine.GameObject;
 			if (go != null)
