@@ -84,12 +84,12 @@ public sealed class EodUIQuestNotice : EodUIBase
 
     void SetQuestDescription()
     {
-        labelDescription.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(QuestUnitData.textQuestDescCode);
-
         if (EodQuestManager.Get.QuestUnitData == null)
         {
             return;
         }
+
+        labelDescription.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(QuestUnitData.textQuestDescCode);
 
         // Progress is appended only for quests needing two or more conditions. For example, 1 of 3
         // gives "  (1/3)".
