@@ -79,6 +79,11 @@ public sealed class EodUIQuestNotice : EodUIBase
 
     void SetQuestTitleName()
     {
+        if (MainQuestData == null)
+        {
+            return;
+        }
+
         labelTitleName.text = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(MainQuestData.textQuestTitleCode);
     }
 
