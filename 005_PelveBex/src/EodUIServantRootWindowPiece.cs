@@ -75,11 +75,10 @@ public sealed class EodUIServantRootWindowPiece : MonoBehaviour
     }
 
     public void SetEodUIServantRootWindowPiece(ServantInfo servantInfo) {
-        this.servantInfo = servantInfo;
-
-        // A null info keeps the previous name, count and icon on screen and only replaces the
-        // stored reference, so a later Sell tap would dereference null.
+        // A null info keeps the previous companion: its name, count and icon stay on screen and
+        // the stored info stays with them for the gain-route and Sell taps.
         if (servantInfo != null) {
+            this.servantInfo = servantInfo;
             SetServantName();
             SetServantPieceCount();
             SetServantDescription();
