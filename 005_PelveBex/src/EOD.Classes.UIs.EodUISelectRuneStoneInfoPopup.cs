@@ -412,11 +412,14 @@ public sealed class EodUISelectRuneStoneInfoPopup : EodUIBase
 		Image image = EodGameDatascriptManager.Get.ImageTable.GetData(m_ItemData.iconImageCode);
 		if (image != null)
 		{
-			// The sprite copies the texture's depth before the texture is destroyed, so the draw
-			// order stays the same.
-			UISprite			uiSprite		= uiTexture.gameObject.AddComponent<UISprite>();
+			// The sprite copies the texture's depth before the texture is hidden, so the draw
+			// order stays the same. The texture is kept, so later icon sets still reach it.
+			UISprite			uiSprite		= uiTexture.GetComponent<UISprite>();
+			if (uiSprite == null)
+				uiSprite						= uiTexture.gameObject.AddComponent<UISprite>();
+			uiSprite.enabled					= true;
 			uiSprite.depth						= uiTexture.depth;
-			Destroy(uiTexture);
+			uiTexture.enabled					= false;
 
 			// The atlas prefab is loaded by name from Resources. If it is missing, the sprite is
 			// left without an atlas.

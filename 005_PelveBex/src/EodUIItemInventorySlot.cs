@@ -380,6 +380,10 @@ public sealed class EodUIItemInventorySlot : EodUIBase
 			}
 			else
 			{
+				UISprite itemIconSprite = m_ItemIcon.GetComponent<UISprite>();
+				if( itemIconSprite != null )
+					itemIconSprite.enabled = false;
+				m_ItemIcon.enabled = true;
 				m_ItemIcon.mainTexture = pTexture;
 			}
 		}
@@ -391,15 +395,18 @@ public sealed class EodUIItemInventorySlot : EodUIBase
 	/// </summary>
 	private void SetSpriteImage()
 	{
-		// Replaces the UITexture with a UISprite on the same object, keeping its depth. After
-		// this, m_ItemIcon is destroyed, so the slot cannot go back to a texture icon.
+		// Shows a UISprite on the same object instead of the UITexture, keeping its depth. m_ItemIcon
+		// is only hidden, so a later item set on this slot can go back to a texture icon.
 		PelveBex.EvilOfDarkness.GameDatascript.Image iconData = EodGameDatascriptManager.Get.ImageTable.GetData( m_itemInfo.ItemData.iconImageCode );
 
 		if( iconData != null )
 		{
-			UISprite itemIconSprite		= m_ItemIcon.gameObject.AddComponent<UISprite>();
+			UISprite itemIconSprite		= m_ItemIcon.GetComponent<UISprite>();
+			if( itemIconSprite == null )
+				itemIconSprite			= m_ItemIcon.gameObject.AddComponent<UISprite>();
+			itemIconSprite.enabled		= true;
 			itemIconSprite.depth		= m_ItemIcon.depth;
-			Destroy( m_ItemIcon );
+			m_ItemIcon.enabled			= false;
 
 			GameObject pObject			= Resources.Load( iconData.atlasName ) as GameObject;
 			if( pObject != null )

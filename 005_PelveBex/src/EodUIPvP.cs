@@ -671,6 +671,10 @@ public sealed class EodUIPvP : EodUIBase
 			var itemData = EodGameDatascriptManager.Get.ItemTable.GetData (tableData.seasonItemRewardGtc);
 			if (itemData != null)
 			{
+				UISprite sprite = textureRewardItemIcon.GetComponent<UISprite>();
+				if (sprite != null)
+					sprite.enabled = false;
+				textureRewardItemIcon.enabled = true;
 				textureRewardItemIcon.mainTexture = GetTexture(itemData);
 				
 			}
@@ -723,6 +727,10 @@ public sealed class EodUIPvP : EodUIBase
 		else
 		{
 			//텍스쳐가 있으면 기존 사용
+			UISprite sprite = textureRewardItemIcon.GetComponent<UISprite>();
+			if (sprite != null)
+				sprite.enabled = false;
+			textureRewardItemIcon.enabled = true;
 			textureRewardItemIcon.mainTexture = unitImage;
 		}
 	}
@@ -733,11 +741,14 @@ public sealed class EodUIPvP : EodUIBase
 		
 		if (imagTableData != null)
 		{
-			// Replaces the texture widget with a sprite at the same depth; after this
-			// textureRewardItemIcon no longer refers to a live component.
-			UISprite sprite = textureRewardItemIcon.gameObject.AddComponent<UISprite>();
+			// Shows a sprite at the same depth in place of the texture widget; textureRewardItemIcon
+			// is only hidden, so a later reward icon set still reaches it.
+			UISprite sprite = textureRewardItemIcon.GetComponent<UISprite>();
+			if (sprite == null)
+				sprite = textureRewardItemIcon.gameObject.AddComponent<UISprite>();
+			sprite.enabled = true;
 			sprite.depth = textureRewardItemIcon.depth;
-			Destroy(textureRewardItemIcon);
+			textureRewardItemIcon.enabled = false;
 			GameObject unitAtlasObj = Resources.Load(imagTableData.atlasName) as GameObject;
 			if (unitAtlasObj != null)
 			{
