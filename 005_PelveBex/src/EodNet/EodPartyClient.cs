@@ -576,7 +576,7 @@ namespace EodNet
         }
 
         /// <summary>
-        /// user_step is not stored, and the mUserSetp field sent in requests is left unchanged.
+        /// user_step is stored in mUserSetp, the step field sent in requests.
         /// </summary>
         public void SetUserInfo(string game_server_ip, int game_server_port, long user_key, string user_nick, int user_step, byte[] user_data)
         {
@@ -585,6 +585,7 @@ namespace EodNet
 
             mUserKey = user_key;
             mUserNick = user_nick;
+            mUserSetp = user_step;
             mUserData = user_data;
         }
 
