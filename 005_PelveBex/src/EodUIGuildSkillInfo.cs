@@ -234,7 +234,7 @@ public sealed class EodUIGuildSkillInfo : MonoBehaviour
 				{
 					System.Text.StringBuilder sb = new System.Text.StringBuilder();
 
-					PelveBex.EvilOfDarkness.Protocol.Common.Data.GuildSkill skill = System.Array.Find(guildData.skills, delegate (PelveBex.EvilOfDarkness.Protocol.Common.Data.GuildSkill target)
+					PelveBex.EvilOfDarkness.Protocol.Common.Data.GuildSkill skill = guildData.skills == null ? null : System.Array.Find(guildData.skills, delegate (PelveBex.EvilOfDarkness.Protocol.Common.Data.GuildSkill target)
 					{
 						return target.skill.skillCode == response.targetSkill;
 					});
@@ -244,6 +244,12 @@ public sealed class EodUIGuildSkillInfo : MonoBehaviour
 						// The local guild data is patched instead of fetched again, so
 						// SetGuildSkillPoint and the skill window redraw from this change.
 						skill.skill.level += 1;
+					}
+					else
+					{
+						// A skill the guild had not learned yet is added at the level the server applied.
+						System.Array.Resize(ref guildData.skills, guildData.skills == null ? 1 : guildData.skills.Length + 1);
+						guildData.skills[guildData.skills.Length - 1] = new PelveBex.EvilOfDarkness.Protocol.Common.Data.GuildSkill(response.targetSkill, response.enhanceLevel);
 					}
 
 					SetGuildSkillPoint();
