@@ -220,6 +220,10 @@ public sealed class EodUIGuildChangeNamePopup : EodUIBase
 				
 			default:
 			{
+				EodStateManager.Get.InState(eStatePosition.OkMessageButton);
+				string strMessage = EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(283);
+				EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, strMessage);
+
 				if (PelveBex.EvilOfDarkness.Result.Common.IsValid(result))
 				{
 				}

@@ -466,5 +466,27 @@ namespace Game.Tests
             Back(); // the ranking window closed
             Assert.True(RunUntil(() => Unit<EodUIRankingInfoWindow>("RankingInfoWindow") == null));
         }
+
+        // The master checks a name; another player makes a guild of that name before the rename is confirmed: the server
+        // refuses the rename, and the pop-up tells the player the name cannot be used (text 283); the guild keeps its name.
+        [Fact]
+        public void ARenameToANameTakenSinceTheCheckTellsThePlayer()
+        {
+            ulong mine = InTheLobbyMasterOfAGuild().guildId;
+            string held = Server(mine).name;
+            Manage(OpenGuild()).OnClickChangeGuildName();
+            var rename = Unit<EodUIGuildChangeNamePopup>("GuildChangeNamePopup");
+            string name = "Taken" + Environment.TickCount % 100000;
+            rename.inputChangeName.value = name;
+            rename.OnClickDoubleCheck();
+            Assert.True(RunUntil(() => Message.messageLabel.text == Text(282) && Idle()));
+            Message.OnOK();
+            Ask(Ev<CreateGuildEvent>(CreateGuild.ProtocolCode), r => { r.authenticationNumber = AnotherPlayer().authenticationNumber; r.guildName = name; r.guildMarkCode = 1; r.guildMarkBorderCode = 2; r.guildMarkEffectCode = 3; });
+            rename.OnClickChangeName();
+            EodUIConsumeMessage.Get.OnOK();
+            Assert.True(RunUntil(() => Message.messageLabel.text == Text(283) && Idle()));
+            Message.OnOK();
+            Assert.Equal(held, Server(mine).name);
+        }
     }
 }
