@@ -172,8 +172,8 @@ public sealed class EodUIGuildInfoMark : MonoBehaviour
 
     private void SetGuildDescription()
     {
-        // Edit rights come from the local player's membership, not from the guild being shown.
-        bool isMaster = EodDataManager.Get.m_GuildMembership == eGuildMembership.eMaster;
+        // Edit rights come from the local player's membership, and only for the player's own guild.
+        bool isMaster = EodDataManager.Get.m_GuildMembership == eGuildMembership.eMaster && this.guildData.guildId == EodDataManager.Get.m_GuildID;
         buttonEditGuildDescription.SetActive(isMaster);
 
         // Disabling the collider stops non-masters from focusing the input, in addition to hiding

@@ -488,5 +488,23 @@ namespace Game.Tests
             Message.OnOK();
             Assert.Equal(held, Server(mine).name);
         }
+
+        // The master of a guild this client showed finds it deleted away from the client, and asks to join another player's
+        // guild on permission: the guild's view set for that guild offers no edit of its description.
+        [Fact]
+        public void AGuildThePlayerOnlyAskedToJoinIsNotTheirsToDescribe()
+        {
+            InTheLobbyMasterOfAGuild();
+            OpenGuild();
+            InTheLobbyWithoutAGuild();
+            var target = MakeGuild(AnotherPlayer().authenticationNumber, permission: true);
+            var guild = OpenGuild();
+            Search(guild, target.name).OnClickGuildJoin();
+            Message.OnOK();
+            var info = guild.guildSelectedInfoWindow.guildInfoMark;
+            Assert.True(RunUntil(() => info.labelGuildName.text == "Lv.1 " + target.name && Idle()));
+            Assert.False(info.buttonEditGuildDescription.activeSelf);
+            Assert.Equal("환영합니다.", info.inputChangeDescription.value);
+        }
     }
 }
