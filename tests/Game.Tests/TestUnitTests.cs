@@ -104,5 +104,35 @@ namespace Game.Tests
 
             Assert.NotEqual(first.serialCode, Login("testaccountuser").serialCode);
         }
+
+        // The guild state unit with its member list given empty, as the inspector gives an unset list: it makes its default
+        // member, who asks to join and is let in by the leader.
+        [Fact]
+        public void TheGuildStateUnitWithAnEmptyMemberListMakesItsDefaultMember()
+        {
+            TheGame();
+            var unit = TestScene<EodTestChangeGuildState>();
+            unit.userGuildMembers = new UserData[0];
+            Assert.True(RunUntil(() => unit.Complete, 3000));
+
+            var login = Login("testguildmember1");
+            var data = Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = login.authenticationNumber);
+            Assert.Equal("정보전사0", data.player.nickname);
+            Assert.NotEqual(0ul, data.player.guildId);
+        }
+
+        // The guild character unit with its member list given empty: it makes its default member as well.
+        [Fact]
+        public void TheGuildCharacterUnitWithAnEmptyMemberListMakesItsDefaultMember()
+        {
+            TheGame();
+            var unit = TestScene<EodTestChangeGuildCharacter>();
+            unit.userGuildMembers = new UserData[0];
+            Assert.True(RunUntil(() => unit.Complete, 3000));
+
+            var login = Login("testguildmember1");
+            var data = Ask(Ev<GetPlayerDataEvent>(GetPlayerData.ProtocolCode), r => r.authenticationNumber = login.authenticationNumber);
+            Assert.Equal("테스트길드원0", data.player.nickname);
+        }
     }
 }

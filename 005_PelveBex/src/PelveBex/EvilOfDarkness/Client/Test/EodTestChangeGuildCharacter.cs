@@ -68,7 +68,7 @@ namespace PelveBex.EvilOfDarkness.Client.Test
                 userGuildMaster.account.nickname = "테스트길드마";
             }
 
-            if(userGuildMembers == null)
+            if(userGuildMembers == null || userGuildMembers.Length == 0)
             {
                 // With no members configured, one member is created by default.
                 userGuildMembers = new UserData[1];

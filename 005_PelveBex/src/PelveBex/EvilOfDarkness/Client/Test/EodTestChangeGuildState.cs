@@ -101,8 +101,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 			}
 
 			// An array already assigned, for example from the Inspector, keeps its members, and only
-			// their empty names are filled. Only a null array is replaced with one default member.
-			if (userGuildMembers == null) {
+			// their empty names are filled. A null or empty array is replaced with one default member.
+			if (userGuildMembers == null || userGuildMembers.Length == 0) {
 				// 0 또는 1이 들어올 수 있게 함.
 				userGuildMembers = new UserData[1];
 			}
@@ -126,8 +126,8 @@ namespace PelveBex.EvilOfDarkness.Client.Test
 				}
 			}
 
-			// The per-member event arrays are sized only when there is at least one member. With
-			// an empty array they stay null, and RegisterEventHandlers reads slot 0 of them.
+			// The per-member event arrays are sized to the members, of which there is at least one,
+			// since RegisterEventHandlers reads slot 0 of them.
 			if (userGuildMembers.Length > 0) {
 				this.netEventCreateAccountUserGuildMembers = new NetworkEventCreateAccount[userGuildMembers.Length];
 
