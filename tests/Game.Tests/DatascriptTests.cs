@@ -128,5 +128,15 @@ namespace Game.Tests
             guardians.Load(Scripts + "CharacterGuardianLevel");
             Assert.Equal(2, guardians.GetAccumulateExperienceRangeData(200).guardianlevel);
         }
+
+        [Fact]
+        public void TwoUpgradeGroupsWithTheSameLevelsLoadAndTheFirstGroupAnswers()
+        {
+            var table = new ItemUpgradeTable();
+            var postParse = (ItemUpgradeLoaderScsv.ParseCallback)typeof(ItemUpgradeTable).GetMethod("PostParse", Any).CreateDelegate(typeof(ItemUpgradeLoaderScsv.ParseCallback), table);
+            Parse(new ItemUpgradeLoaderScsv(postParse), "1;1;100;2;1;1;1;10;0;0;0;0;0;0\r\n1;2;90;4;2;2;2;20;0;0;0;0;0;0\r\n2;1;100;3;2;2;2;15;0;0;0;0;0;0\r\n2;2;90;6;4;4;4;30;0;0;0;0;0;0\r\n");
+            Assert.Equal(2, table.Count);
+            Assert.Equal(new[] { 10, 20 }, new[] { table.GetData(1).upgradeCost, table.GetData(2).upgradeCost });
+        }
     }
 }

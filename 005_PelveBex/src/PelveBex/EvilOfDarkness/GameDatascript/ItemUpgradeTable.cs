@@ -66,8 +66,11 @@ namespace PelveBex.EvilOfDarkness.GameDatascript
 		{
 			foreach (var item in container)
 			{
-				// A repeated upgrade level throws, and the rows already added in this batch stay.
-				datas.Add(item.itemUpgradeLevel, item);
+				// Each upgrade group repeats the levels; the first row read for a level is kept.
+				if (false == datas.ContainsKey(item.itemUpgradeLevel))
+				{
+					datas.Add(item.itemUpgradeLevel, item);
+				}
 			}
 		}
 	}
