@@ -559,11 +559,12 @@ public class EodTrigger : MonoBehaviour
         int aliveCount = 0;
         aliveCount = EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red);
 
-        // While gen groups remain, the next group is spawned once all Red entities are dead. The
-        // stage must not have failed, so no new group appears after a defeat.
+        // While gen groups remain, the next group is spawned once all Red entities are dead and
+        // none is still waiting to appear. The stage must not have failed, so no new group appears
+        // after a defeat.
         if (lstMonsterGenGroupIndex.Count > 0)
         {
-            if (aliveCount <= 0 && EodSceneManager.Get.CurrentScene.eStageClearState != eStageClearState.eFailed)
+            if (aliveCount <= 0 && lstActiveEntityEvent.Count <= 0 && EodSceneManager.Get.CurrentScene.eStageClearState != eStageClearState.eFailed)
             {
                 GroupMonsterActive();
             }
@@ -651,7 +652,7 @@ public class EodTrigger : MonoBehaviour
             aliveCount = EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red);
 
 
-            if (aliveCount <= 0)
+            if (aliveCount <= 0 && lstActiveEntityEvent.Count <= 0)
             {
                 movenextline = true;
             }

@@ -665,5 +665,26 @@ namespace Game.Tests
             Assert.Null(Unit<EodUIContinuousBattle>("ContinuousBattle"));
             Assert.True(Unit<EodUIGameButtons>("GameButtons").m_AutoButtons.activeSelf);
         }
+
+        // A trigger of two monster groups whose first comes 3 s after the trigger fires (its gen point's start time, past the
+        // trigger's first 2 s check): the next group waits for the first one's monster, which appears while the next is still to come.
+        [Fact]
+        public void AGroupThatComesLateHoldsBackTheNextGroup()
+        {
+            var play = IntoTheFirstStage(out _);
+            var me = play.GetMyEntity();
+            EodTriggerChecker checker = null;
+            Assert.True(RunUntil(() => (checker = Object.FindObjectOfType<EodTriggerChecker>()) != null)); // turned on after the start
+            var trigger = checker.OwnerTrigger;
+            trigger.GetComponentInChildren<EodMonsterGenInfo>()._GenStartTime = 3f;
+            trigger.lstMonsterGenGroupIndex.Add(2); // a second group after it
+
+            me.Position = checker.transform.position + Vector3.left * 3f; // inside the box's edge
+            Assert.True(RunUntil(() => play.GetMap().PlayTrigger != null, 3));
+            Time.captureFramerate = 10;
+            try { Assert.True(RunUntil(() => EodEntityManager.Get.GetOurForceEntitiesCount(EodEntity.eForce.Red) == 1)); }
+            finally { Time.captureFramerate = 0; }
+            Assert.Equal(new[] { 2 }, trigger.lstMonsterGenGroupIndex);
+        }
     }
 }
