@@ -608,7 +608,7 @@ namespace PelveBex.EvilOfDarkness.Client
 
 		/// <summary>
 		/// Starts the owner's own time-control power from the per-level table. Entities of the
-		/// owner's force get the table slow ratio, while the owner's own speed is set to 1.25.
+		/// opposing force get the table slow ratio, while the owner's own speed is set to 1.25.
 		/// Camera, UI and the force-wide spread run only for the local player. A networked player
 		/// only gets the local state and visuals.
 		/// </summary>
@@ -647,10 +647,9 @@ namespace PelveBex.EvilOfDarkness.Client
 				this.entityowner.transform.GetComponent<global::EodEntityModelComponent>().SetDarkState(2);
 				if (!bNetPlayer)
 				{
-					// The list comes from the owner's own force type, and every entity in it, the
-					// owner included, gets SetTimeControl with the slow ratio. The owner's later
-					// RefreshUpdate then overwrites the owner's speed with that ratio, replacing
-					// the 1.25 set above.
+					// GetListForceTypeEntity gives the living entities of the force opposing the
+					// owner's, and every entity in it gets SetTimeControl with the slow ratio. The
+					// owner is not among them and keeps the 1.25 set above.
 					List<global::EodEntity> listForceTypeEntity = global::EodEntityManager.Get.GetListForceTypeEntity(this.entityowner.ForceType);
 					using (List<global::EodEntity>.Enumerator enumerator = listForceTypeEntity.GetEnumerator())
 					{
