@@ -61,10 +61,9 @@ public sealed class EodUIAlchemyWindow : EodUIBase
         m_metamorphosisManager.SetMetamorphosisManagerInfo();
         m_conversionManager.SetConversionManagerInfo();
 
-        // This drops the reference without destroying any existing inventory object, so an old
-        // instance stays in the scene until CreateAlchemyInventoryItem runs
-        // DeleteAlchemyInventoryItem.
-        m_alchemyInventoryItem = null;
+        // Any inventory object left from an earlier opening is destroyed, so a tab click never
+        // adds a second one to the panel.
+        DeleteAlchemyInventoryItem();
         m_selectItemInfo = null;
 
         // All three managers start hidden; none is shown again until a tab click reaches
