@@ -72,11 +72,11 @@ public sealed class EodUIAlchemyWindow : EodUIBase
         ActiveMetamorphosisManager(false);
         ActiveConversionManager(false);
 
-        // startsActive only sets the toggle state NGUI applies on start, so the Ductility tab
-        // starts checked to match the type set below.
-        m_tabDuctility.startsActive = true;
-        m_tabMetamorphosis.startsActive = false;
-        m_tabConversion.startsActive = false;
+        // The Ductility tab is checked to match the type set below, also on a reopening after
+        // the toggles have started, where a tab switched on runs its click handler.
+        m_tabDuctility.value = true;
+        m_tabMetamorphosis.value = false;
+        m_tabConversion.value = false;
 
         m_eAlchemyType = eAlchemyType.eTransmutation;
         m_eSelectInventoryType = eTargetInventoryType.Weapon;
