@@ -679,6 +679,11 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 			break;
 		case	eConsumeType.StmHeal:
 			{
+				if( EodSceneManager.Get.CurrentScene.GetMyEntity() == null )
+				{
+					return false;
+				}
+
 				if( EodSceneManager.Get.CurrentScene.GetMyEntity().transform.GetComponent<EodEntityModelComponent>() != null )
 				{
 					float fStaminaPercent		=	EodSceneManager.Get.CurrentScene.GetMyEntity().GetCombateAblility().StaminaPercent;
