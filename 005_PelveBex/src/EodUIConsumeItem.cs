@@ -92,8 +92,8 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 					if( CheckAutoConsumeItemUseState() == true )
 					{
 						// Auto-use is disarmed until OnCompleteUsePotion re-arms it from
-						// m_consumeState. This keeps it from firing again every frame while the
-						// request is pending.
+						// m_consumeState on a granted use, or the auto button is pressed. This keeps
+						// it from firing again every frame while the request is pending.
 						m_checkAutoConsumeUseState = false;
 						m_checkUseConsumeNetwork = true;
 
@@ -779,19 +779,20 @@ public sealed class EodUIConsumeItem : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Any reply clears the pending flag and re-arms auto-use. The heal, the count decrement and
-	/// the cooldown are applied only on result 0, so a refused use costs nothing locally.
+	/// Any reply clears the pending flag. Auto-use, the heal, the count decrement and the cooldown
+	/// are re-armed or applied only on result 0, so a refused use costs nothing locally and is not
+	/// asked again at once.
 	/// </summary>
 	private void OnCompleteUsePotion( int result, PelveBex.EvilOfDarkness.Protocol.Game.UsePotion.Response response )
 	{
 		m_checkUseConsumeNetwork = false;
 
-		InitAutoConsumeUseState();
-
 		switch( result )
 		{
 		case 0:
 			{
+				InitAutoConsumeUseState();
+
 				if( response != null )
 				{
 					CharacterInfo charcterInfo = EodDataManager.Get.GetCharacterInfo( EodDataManager.Get.SelectCharacterID );
