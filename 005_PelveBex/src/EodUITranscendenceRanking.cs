@@ -928,15 +928,17 @@ public sealed class EodUITranscendenceRanking : MonoBehaviour
         {
             case eRankingTypeState.eTotalRanking:
                 {
-                    // This steps back one page and reloads it. When the total tab is active,
-                    // ActiveBtnTotalClassType runs after the decrement and resets the total page
-                    // to 0.
+                    // This steps back one page and reloads it. ActiveBtnTotalClassType resets the
+                    // total page to 0, so the page stepped back to is set again after it; a class
+                    // pick (which sets page 0 first) stays on page 0.
                     if (m_mainParent.m_nowSelectTotalRankGradeNumber >= 0)
                     {
                         DeleteItemTotalRankingSlot();
                         m_mainParent.m_nowSelectTotalRankGradeNumber -= 1;
+                        int nPrevGradeNumber = Mathf.Max(m_mainParent.m_nowSelectTotalRankGradeNumber, 0);
 
                         ActiveBtnTotalClassType(true);
+                        m_mainParent.m_nowSelectTotalRankGradeNumber = nPrevGradeNumber;
                         ActiveBtnTopRank(false);
                         ActiveBtnBotRank(false);
                         StartCoroutine("StartCroutineTotalRanking");
@@ -1025,14 +1027,15 @@ public sealed class EodUITranscendenceRanking : MonoBehaviour
             return;
         }
 
-        // Picking a class closes the popup and reloads through OnClickTopRank. With the total tab
-        // active, that reload ends on page 0 for the new class.
+        // Picking a class closes the popup and reloads through OnClickTopRank. The page is set to
+        // 0 first, so with the total tab active that reload ends on page 0 for the new class.
         m_selectClassType = Character.eClass.BARSEKER;
         SetSelectClassName(m_selectClassType);
 
         m_checkOpenCharacterPopupListObject = false;
         SetTotalRankClassPopupList(eDirectPositionType.eBack);
 
+        m_mainParent.m_nowSelectTotalRankGradeNumber = 0;
         OnClickTopRank();
     }
 
@@ -1049,6 +1052,7 @@ public sealed class EodUITranscendenceRanking : MonoBehaviour
         m_checkOpenCharacterPopupListObject = false;
         SetTotalRankClassPopupList(eDirectPositionType.eBack);
 
+        m_mainParent.m_nowSelectTotalRankGradeNumber = 0;
         OnClickTopRank();
     }
 
@@ -1065,6 +1069,7 @@ public sealed class EodUITranscendenceRanking : MonoBehaviour
         m_checkOpenCharacterPopupListObject = false;
         SetTotalRankClassPopupList(eDirectPositionType.eBack);
 
+        m_mainParent.m_nowSelectTotalRankGradeNumber = 0;
         OnClickTopRank();
     }
 
@@ -1081,6 +1086,7 @@ public sealed class EodUITranscendenceRanking : MonoBehaviour
         m_checkOpenCharacterPopupListObject = false;
         SetTotalRankClassPopupList(eDirectPositionType.eBack);
 
+        m_mainParent.m_nowSelectTotalRankGradeNumber = 0;
         OnClickTopRank();
     }
 }

@@ -263,5 +263,31 @@ namespace Game.Tests
             Assert.Contains(me.Name, listed());
             Assert.Equal("1:01.340", ranking.m_labelClearTimeValue.text);
         }
+
+        // The transcendence tab's total ranking past its first page: 200 other players' clears of the player's class, slower than
+        // the player's. The list dragged to its end shows the next page's button (the page full), each press lists the next hundred
+        // ranks; from the third page (ranks from 201) dragged back to its start, the previous page's button lists ranks 101 on.
+        [Fact]
+        public void TheTranscendenceRanksPreviousPageButtonListsThePageBefore()
+        {
+            var me = AClearAlone();
+            var ranker = Ranker();
+            for (int i = 0; i < 200; i++)
+                Sent(ranker, () => ranker.RqTranscendSoloRankUpdate(1, 70000 + i, 1000, (int)me.ClassType, "ranked" + i, me.GeneralTypeCode, 1, 1, 0, new byte[0]));
+
+            var ranking = TheTranscendenceTab(me.Name);
+            var list = ranking.m_TranscendencePanel.transform;
+            System.Func<float, GameObject, System.Action, long> paged = (y, button, press) =>
+            {
+                list.localPosition = new Vector3(list.localPosition.x, y, list.localPosition.z); // the list dragged to its end or start
+                Assert.True(RunUntil(() => button.activeSelf));
+                press();
+                Assert.True(RunUntil(() => ranking.m_transcendenceRankingSlotList.Count > 0 && Idle()));
+                return ranking.m_transcendenceRankingSlotList[0].m_transcendUserData.rank_no;
+            };
+            Assert.Equal(101L, paged(8800f, ranking.m_buttonBotRank, ranking.OnClickBotRank));
+            Assert.Equal(201L, paged(8800f, ranking.m_buttonBotRank, ranking.OnClickBotRank));
+            Assert.Equal(101L, paged(-100f, ranking.m_buttonTopRank, ranking.OnClickTopRank));
+        }
     }
 }
