@@ -254,14 +254,14 @@ public sealed class EodUIInvenSelectItemInfo : EodUIBase
     }
 
     /// <summary>
-    /// Break-down output merges into the first material stack found, or is added as a new entry
+    /// Break-down output merges into the material stack of the same item, or is added as a new entry
     /// when there is none; the broken item is then removed from the rack and its slot deleted.
     /// </summary>
     public void SetItemDecomposition(ItemInfo itemInfo, float delay)
     {
         CharacterInfo character = EodDataManager.Get.GetCharacterInfo(EodDataManager.Get.SelectCharacterID);
 
-        ItemInfo material = character.ItemRack.Find(target => target.EquipType == eEquipType.MATERIAL);
+        ItemInfo material = character.ItemRack.Find(target => target.EquipType == eEquipType.MATERIAL && target.GeneralTypeCode == itemInfo.GeneralTypeCode);
 
         if (material != null)
         {
