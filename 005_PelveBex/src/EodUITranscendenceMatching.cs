@@ -674,8 +674,8 @@ public sealed class EodUITranscendenceMatching : EodUIBase
         {
             switch( result )
             {
-                // Both known failure codes and any other code are only absorbed here; no message
-                // is shown.
+                // Both known failure codes and any other code go on to the message below, which
+                // shows the code.
                 case (int) PelveBex.EvilOfDarkness.Protocol.Common.Define.eResultCode.RESULT_ERROR_CANT_ENTER_DIFFICULTY_TRANSCENDENCE:
                     // 그레이드 지원이 않됩니다. Failed to preferment to the grade.
                     break;
@@ -685,6 +685,10 @@ public sealed class EodUITranscendenceMatching : EodUIBase
                 default:
                     break;
             }
+
+            string message = string.Format("{0} result : {1}", EodGameDatascriptManager.Get.TextDataTable.GetTextByCurrentLanguage(271), result);
+            EodStateManager.Get.InState(eStatePosition.OkMessageButton);
+            EodUISystemMessage.Get.SetText(EodUISystemMessage.eState.OK, message, null, null, null);
         }
     }
 

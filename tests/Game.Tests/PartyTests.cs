@@ -200,6 +200,32 @@ namespace Game.Tests
             finally { other.End(); }
         }
 
+        // The player's rift stone spent elsewhere while the party counts down (the server's count set to 0): the count-down's
+        // EnterStageTranscendence is refused (2061) and the matching window says so with the code; no stage loads.
+        [Fact]
+        public void ARefusedEntryAfterTheCountDownSaysSo()
+        {
+            string nick = Partner();
+            OtherParty other;
+            var matching = MatchedWithAnotherPlayer(nick, out other);
+            try
+            {
+                var stone = EodDataManager.Get.SelectedCharacter.GetWorthesType(eEquipType.RiftKeystone);
+                Ask(Ev<CheatSetupItemWorthEvent>(eProtocolCode.CheatSetupItemWorth), r =>
+                {
+                    r.authenticationNumber = MyAuthenticationNumber();
+                    r.characterId = EodDataManager.Get.SelectedCharacter.CharacterID;
+                    r.worthes = new[] { new PelveBex.EvilOfDarkness.Protocol.Common.Data.Worth { worthCode = stone.GeneralTypeCode, amount = 0 } };
+                    r.operationType = (sbyte)PelveBex.MathUtility.Operation.eType.Equal;
+                });
+                Assert.True(RunUntil(() => EodStateManager.Get.GetNowState() == eStatePosition.OkMessageButton));
+                Assert.EndsWith("result : 2061", EodUISystemMessage.Get.messageLabel.text);
+                Assert.NotNull(Unit<EodUITranscendenceMatching>("TranscendenceMatching"));
+                Assert.Null(EodSceneManager.Get.CurrentScene as EodSceneGamePlay);
+            }
+            finally { other.End(); }
+        }
+
         // Another player's chat client in the channel the lobby joined: it keeps the party invitations that reach it.
         sealed class OtherChat : TcpEodChatClient
         {
