@@ -180,7 +180,7 @@ namespace EodNet
 				Socket s = (Socket)ar.AsyncState;
                 s.EndConnect(ar);
                 OnConnect();
-                Receive();
+                Receive(s);
             }
             catch (Exception)
             {
@@ -193,16 +193,16 @@ namespace EodNet
 
         #region receive....
         /// <summary>
-        /// Arms one asynchronous read of at most max_packet_size bytes into a fresh StateObject.
+        /// Arms one asynchronous read of at most max_packet_size bytes on s into a fresh StateObject.
         /// ReceiveCallback calls this again after each chunk, which keeps the loop going.
         /// </summary>
-        void Receive()
+        void Receive(Socket s)
         {
             try
             {
                 StateObject state = new StateObject();
-                state.workSocket = mSocket;
-                mSocket.BeginReceive(state.buffer, 0, StateObject.max_packet_size, 0, new AsyncCallback(ReceiveCallback), state);
+                state.workSocket = s;
+                s.BeginReceive(state.buffer, 0, StateObject.max_packet_size, 0, new AsyncCallback(ReceiveCallback), state);
             }
             catch (Exception)
             {
@@ -270,7 +270,7 @@ namespace EodNet
 						ProcessRecv(ref data);
 					}
 				}
-				Receive();
+				Receive(s);
 			} catch (Exception) {
                 OnDisconnect();
 				return;
