@@ -229,6 +229,24 @@ namespace Game.Tests
             finally { other.End(); master.Stop(); }
         }
 
+        // The chat master's connection is reset (by the peer or the network): the client reports the connection dropped.
+        [Fact]
+        public void AResetConnectionIsReportedDropped()
+        {
+            var master = new TcpListener(IPAddress.Loopback, 0);
+            master.Start();
+            var other = new OtherPlayer { mChatMasterIP = "127.0.0.1", mChatMasterPort = ((IPEndPoint)master.LocalEndpoint).Port };
+            try
+            {
+                other.RqChatServerList();
+                var peer = master.AcceptSocket();
+                peer.LingerState = new LingerOption(true, 0);
+                peer.Close();
+                Assert.True(RunUntil(() => other.Dropped, 1000));
+            }
+            finally { other.End(); master.Stop(); }
+        }
+
         // The banner's scroll (its tweens' finishes, wired in NoticeMassage.prefab) or the fading list's slot ends and its hold of 5 s runs
         // out (ten frames a second).
         void Cleared(Func<bool> cleared)

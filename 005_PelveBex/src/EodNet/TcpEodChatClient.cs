@@ -221,9 +221,10 @@ namespace EodNet
             Socket s = state.workSocket;
 			int read = 0;
 			try {
-                // If EndReceive throws, the loop stops without a vfDisconnect call.
+                // If EndReceive throws, the loop stops and the connection is reported as dropped.
                 read = s.EndReceive(ar);
             } catch (Exception) {
+                OnDisconnect();
                 return;
             }
             // A zero-byte read means the peer closed the connection.
