@@ -247,6 +247,14 @@ namespace Game.Tests
             finally { other.End(); master.Stop(); }
         }
 
+        // Another player's client asks to join any channel (-1) before the chat server list has come: the join is refused.
+        [Fact]
+        public void AJoinToAnyChannelBeforeTheServerListIsRefused()
+        {
+            var other = new OtherPlayer();
+            Assert.False(other.RqJoinChannel(-1, "Other", new byte[0], 0, 0, 0, string.Empty));
+        }
+
         // The banner's scroll (its tweens' finishes, wired in NoticeMassage.prefab) or the fading list's slot ends and its hold of 5 s runs
         // out (ten frames a second).
         void Cleared(Func<bool> cleared)

@@ -422,13 +422,13 @@ namespace EodNet
         }
 
         /// <summary>
-        /// Channel -1 selects the first listed server. On an empty list that access throws, so
-        /// callers check the count first. Otherwise it returns the first server whose inclusive
-        /// range covers the channel, or null when none does.
+        /// Channel -1 selects the first listed server, or none on an empty list. Otherwise it
+        /// returns the first server whose inclusive range covers the channel, or null when none
+        /// does.
         /// </summary>
         public WelraRel.ChatServerInfo GetChatServerByChannelNo(int channel_no)
         {
-            if (channel_no == -1)
+            if (channel_no == -1 && mChatServers.Count > 0)
             {
                 return mChatServers.First.Value;
             }
