@@ -20,7 +20,9 @@ namespace Game.Tests
             public int Channel;
             public bool Listed; // the server list answered, and its connection ended by the client's handler
             public bool Dropped; // the connection reported dropped
+            public bool Informed; // the channels' user counts answered
             public override void vfDisconnect() { Dropped = true; }
+            public override void vfChannelInfo(ref Dictionary<int, ChannelInfo> channels) { Informed = true; }
             public override void vfChatServerList(RP_SC_CHAT_SERVER_LIST rp) { Listed = true; }
             public override void vfChannelJoin(RP_SC_CHANNEL_JOIN rp) { Channel = rp.mChannelNo; }
             public override void vfChannelChat(RP_SC_CHANNEL_CHAT rp) { lock (Heard) Heard.Add(rp.mSender + ": " + rp.mMsg); }
@@ -205,6 +207,24 @@ namespace Game.Tests
                 Assert.True(GameServer.Program.Operator("notice Double gold all weekend"));
                 Assert.True(RunUntil(() => banner.m_AnnouncementMsgMainObject.activeSelf && banner.m_labelAnnouncementMsg.text == "Double gold all weekend"));
                 Cleared(() => !banner.m_AnnouncementMsgMainObject.activeSelf);
+            }
+            finally { other.End(); }
+        }
+
+        // Another player's client, the chat server list come (its connection ended), asks the chat servers for their channels'
+        // user counts: the answer comes.
+        [Fact]
+        public void AnotherPlayerGetsTheChannelsUserCounts()
+        {
+            IntoTheLobby();
+            var chat = EodChatServerManager.Get;
+            var other = new OtherPlayer { mChatMasterIP = chat.m_strServerNumber, mChatMasterPort = chat.m_portNumber };
+            try
+            {
+                other.RqChatServerList();
+                Assert.True(RunUntil(() => other.Listed));
+                other.RqChannelInfo();
+                Assert.True(RunUntil(() => other.Informed, 1000));
             }
             finally { other.End(); }
         }

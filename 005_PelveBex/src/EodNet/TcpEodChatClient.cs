@@ -581,13 +581,18 @@ namespace EodNet
         }
 
         /// <summary>
-        /// Sends one channel-info request per known server over the current socket.
-        /// H_SC_CHANNEL_INFO counts the replies against mChatServers.Count before it reports.
+        /// Connects to each known server in turn and sends it one channel-info request; a server is
+        /// skipped if Begin fails. H_SC_CHANNEL_INFO counts the replies against mChatServers.Count
+        /// before it reports.
         /// </summary>
         public void RqChannelInfo()
         {
             foreach (WelraRel.ChatServerInfo cs in mChatServers)
             {
+                if (!Begin(cs.mIP, cs.mPort))
+                {
+                    continue;
+                }
                 byte[] buffer = new byte[mMaxPacketSize];
                 Packet p = new Packet();
                 p.SetWritePacket(ref buffer, WelraRel.CHAT_PROTOCOL.RQ_CHANNEL_INFO);
